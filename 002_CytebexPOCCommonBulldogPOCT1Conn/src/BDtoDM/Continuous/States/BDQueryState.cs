@@ -1,0 +1,118 @@
+using System;
+using Cytebex.POC.Common.Diagnostics;
+using Cytebex.POC.Common.POCT1Connectors.Common.States;
+using Cytebex.POC.Common.POCT1Messages;
+using Cytebex.POC.Common.POCT1Messages.POCT1CustomMessages;
+using Cytebex.POC.Framework;
+using Cytebex.POC.Framework.DMLMessage;
+
+namespace Cytebex.POC.Common.BulldogPOCT1Connectors.BDtoDM.Continuous.States
+{
+    /// <summary>
+    /// Sends a BDQueryInfoMessage and passes every parsed reply to MessageReceived until an ACKR01
+    /// or ESCR01 is sent from this state.
+    /// </summary>
+    public class BDQueryState : BaseState
+    {
+        public override event Action<POCT1Message> ExitState;
+        public override event Action<POCT1Message> MessageReceived;
+
+        /// <summary>
+        /// Only a BDQueryInfoMessage is sent. Any other type returns false, and nothing is sent or
+        /// subscribed. The handler is attached only after a successful send.
+        /// </summary>
+        public override bool Enter(POCT1Message message)
+        {
+            var result = false;
+            if (message is BDQueryInfoMessage)
+            {
+                _LogInfo("BDtoDM BDQuery state send BDQueryInfoMessage.");
+                result = base.Send(message);
+
+                if (result && TransportChannel != null)
+                {
+                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Subscribes without sending. Each successful call adds another subscription, so entering
+        /// twice without Exit delivers every message twice.
+        /// </summary>
+        public override bool Enter()
+        {
+            var result = false;
+
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
+                result = true;
+            }
+
+            return result;
+        }
+
+        public override bool Exit()
+        {
+            var result = false;
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+                result = true;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Unlike Enter, any message type is sent here. Only an ACKR01 or ESCR01 ends the state.
+        /// </summary>
+        public override bool Send(POCT1Message message)
+        {
+            var result = false;
+            result = base.Send(message);
+            if (result)
+            {
+                if (message is ACKR01Message || message is ESCR01Message)
+                {
+                    // With no ExitState subscriber the handler stays attached and the state keeps
+                    // receiving.
+                    if (ExitState != null)
+                    {
+                        // Detaching before raising ExitState keeps messages arriving during the
+                        // transition from also reaching this state.
+                        TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+                        ExitState(null);
+                    }
+                }
+            }
+            return result;
+        }
+
+        private void _TransportChannelOnMessageArrived(string receivedMessage)
+        {
+            POCT1Message messageEntity = null;
+            try
+            {
+                messageEntity = MessageTranslator.ParseMessage(receivedMessage);
+                if (MessageReceived != null)
+                {
+                    MessageReceived(messageEntity);
+                }
+            }
+            catch (Exception ex)
+            {
+                // If ParseMessage threw, messageEntity is still null here. It is non-null only
+                // when a MessageReceived handler threw.
+                _SendNakMessage(messageEntity, ErrorDetailCode.ILLEGALVALUE);
+                TraceLog.LogError(ObjectName.POCT1_TRACE, ex.Message);
+            }
+        }
+
+        private void _LogInfo(string message)
+        {
+            TraceLog.LogInfo(ObjectName.POCT1_TRACE, message);
+        }
+    }
+}

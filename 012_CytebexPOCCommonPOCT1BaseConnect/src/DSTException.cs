@@ -1,0 +1,17 @@
+namespace Cytebex.POC.Common.POCT1BaseConnector
+{
+    using System;
+
+    /// <summary>
+    /// Marks a failure whose message handling and alert are already done; MeterExceptionHandler
+    /// does not raise a second alert for it.
+    /// </summary>
+    public class DSTException : Exception
+    {
+        public DSTException(string reason)
+            : base(reason)
+        {
+        }
+
+    }
+}

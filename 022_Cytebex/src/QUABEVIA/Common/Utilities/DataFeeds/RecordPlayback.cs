@@ -1,0 +1,9 @@
+namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+{
+    /// <summary>
+    /// Has no members; it exists only as a type.
+    /// </summary>
+    public class RecordPlayback
+    {
+    }
+}

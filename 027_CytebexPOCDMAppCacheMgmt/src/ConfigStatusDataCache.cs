@@ -1,0 +1,108 @@
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
+
+using System;
+using System.Linq;
+using System.Data.Objects;
+
+namespace Cytebex.POC.DM.AppCacheMgmt
+{
+    /// <summary>
+    /// Cache of configuration statuses, one instance per process through GetInstance.
+    /// </summary>
+    public class ConfigStatusDataCache : DataCache
+    {
+        protected static ConfigStatusDataCache _DataCacheInstance;
+
+        protected ConfigStatusDataCache(int size) : base(size) { }
+
+        public static DataCache GetInstance(int initialSize)
+        {
+            // The null check and the assignment are not locked, so two threads arriving at once
+            // can each build an instance and each run a full _Load.
+            if (_DataCacheInstance == null) _DataCacheInstance = new ConfigStatusDataCache(initialSize);
+            return _DataCacheInstance;
+        }
+
+        protected override CachedItemDTO _FetchItemByID(long id)
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                // First throws InvalidOperationException when no status has this ID, so an unknown
+                // ID raises an exception rather than returning null.
+                ConfigStatusDO cachedItem = da.LoadQuery<ConfigStatusDO>(MergeOption.OverwriteChanges).Where<ConfigStatusDO>(c => (c.ID == id)).First<ConfigStatusDO>();
+                
+                CachedItemDTO dto = CreateCachedItemDTO(cachedItem);
+
+                if(!this._CacheDic.ContainsKey(long.Parse(dto.ID)))
+                {
+                    this._CacheDic.TryAdd(long.Parse(dto.ID),dto);
+                }
+
+                return dto;
+            }
+        }
+
+        protected override void _Load()
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                foreach (ConfigStatusDO cachedItem in da.LoadQuery<ConfigStatusDO>(MergeOption.OverwriteChanges))
+                {
+                    CachedItemDTO dto = CreateCachedItemDTO(cachedItem);
+                    // Rows whose ID is null or does not parse as a long are skipped; an existing
+                    // key is never overwritten during the load.
+                    if(dto.ID != null)
+                    {
+                        long l =0;
+                        if( Int64.TryParse(dto.ID.ToString(),out l))
+                        {
+                            if (!this._CacheDic.ContainsKey(l))
+                            {
+                                this._CacheDic.TryAdd(l, dto);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        protected override CachedItemDTO CreateCachedItemDTO(BaseDO baseDO)
+        {
+            ConfigStatusDO pDO = baseDO as ConfigStatusDO;
+            // Only the ID and Name of the status are carried into the cached entry.
+            CachedItemDTO cacheDTO = (CachedItemDTO)new CachedConfigStatusDTO(pDO.ID,pDO.Name);
+            return cacheDTO;
+        }
+
+        /// <summary>
+        /// Upserts every status from the database; entries whose rows are gone are not removed.
+        /// </summary>
+        public override void Reload()
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                foreach (ConfigStatusDO cachedItem in da.LoadQuery<ConfigStatusDO>(MergeOption.OverwriteChanges))
+                {
+                    CachedItemDTO dto = CreateCachedItemDTO(cachedItem);
+                    if (dto.ID != null)
+                    {
+                        long l = 0;
+                        if (Int64.TryParse(dto.ID.ToString(), out l))
+                        {
+                            if (!this._CacheDic.ContainsKey(l))
+                            {
+                                this._CacheDic.TryAdd(l, dto);
+                            }
+                            else
+                            {
+                                this._CacheDic[l] = dto;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

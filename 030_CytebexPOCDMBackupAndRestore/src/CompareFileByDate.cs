@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+
+namespace Cytebex.POC.DM.BackupAndRestore
+{
+    /// <summary>
+    /// A container for comparing date
+    /// </summary>
+    public class CompareFileByDate : IComparer<Object>
+    {
+        /// <summary>
+        /// Orders two file paths by last write time, oldest first. Both arguments must be path
+        /// strings, otherwise the cast throws.
+        /// </summary>
+        int IComparer<Object>.Compare(object a, object b)
+        {
+            FileInfo fi1 = new FileInfo((string)a);
+            FileInfo fi2 = new FileInfo((string)b);
+
+            DateTime fi4 = fi1.LastWriteTime;
+            DateTime fi3 = fi2.LastWriteTime;
+
+            return DateTime.Compare(fi4, fi3);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Cytebex.POC.DM.BackupAndRestore;
+using Cytebex.POC.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
+
+namespace Cytebex.POC.DM.BackupRestoreUIService
+{
+    internal class GetPercentageCompleteStatus : BaseHandler, IBackupRestoreUICmd
+    {
+        public string CmdName => "GetPercentageCompleteStatus";
+
+        public override ResponseDO Process(RequestDO request)
+        {
+            var response = CreateResponseDO(request);
+            var exceptionStatus = new ExceptionStatusDO();
+            DMExceptionMgr.Process(() =>
+            {
+                response.RequestGuid = request.RequestGuid;
+                response.RequestType = request.RequestType;
+                response.Command = request.Command;
+                response.Data = DMBackup.PercentageCompleted;
+            }, exceptionStatus);
+            if (!exceptionStatus.Success)
+            {
+                response.Error = true;
+                response.Data = exceptionStatus.Message;
+            }
+            return response;
+        }
+    }
+}

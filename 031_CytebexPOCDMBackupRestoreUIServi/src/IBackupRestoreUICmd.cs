@@ -1,0 +1,7 @@
+namespace Cytebex.POC.DM.BackupRestoreUIService
+{
+    public interface IBackupRestoreUICmd
+    {
+        string CmdName { get; }
+    }
+}

@@ -1,0 +1,39 @@
+namespace Cytebex.POC.DM.DashboardServerUIService
+{
+    using Cytebex.POC.DM.Framework;
+    using ExceptionStatusDO = Cytebex.POC.Framework.ExceptionStatusDO;
+
+    public class GetOperatorDataHandler : BaseHandler
+    {
+        #region Methods
+
+        public override ResponseDO Process(RequestDO request)
+        {
+            ExceptionStatusDO status = new ExceptionStatusDO();
+            ResponseDO response = new ResponseDO();
+
+            ExceptionManagement.DMExceptionMgr.Process(delegate() {_GetOperatorData(request, response);}, status);
+
+            if (status.Success)
+            {
+                response.Error = false;
+            }
+            else
+            {
+                response.Error = true;
+                response.Data = TemplateService.LabelMgr.GetParameterizedLabel(TemplateService.MsgConstants.Msg_FailedException_1,  status.Message);
+            }
+
+            return response;
+        }
+
+        private void _GetOperatorData(RequestDO request, ResponseDO response)
+        {
+            response.RequestGuid = request.RequestGuid;
+            response.RequestType = request.RequestType;
+            response.Command = request.Command;
+        }
+
+        #endregion
+    }
+}

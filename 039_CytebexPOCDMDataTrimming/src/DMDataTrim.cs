@@ -1,0 +1,58 @@
+using System;
+using System.Data.SqlClient;
+using Cytebex.POC.Common.DBConnectionProfileMgr;
+using Cytebex.POC.DM.LogManagement;
+using Cytebex.POC.DM.Scheduling.Interface.DataStructures;
+using Cytebex.POC.DM.Scheduling.Exceptions;
+using Cytebex.POC.DM.Scheduling.Interface;
+using Cytebex.POC.DM.Framework.Common.Utility;
+using Cytebex.POC.DM.DataTrimming;
+namespace Cytebex.POC.DM.DataTrimming
+{
+    public class DMDataTrim
+    {
+        private static DMDataTrim _instance = new DMDataTrim();
+
+        public static DMDataTrim Instance { get => _instance; set => _instance = value; }
+
+        private DMDataTrim()
+        {
+            
+        }
+
+        public static void CreateDMDataTrimJob()
+        {
+
+        }
+
+        private void GetTestRecordDateRanges()
+        {
+        }
+
+        /// <summary>
+        /// Dates are formatted with the current culture's default ToString pattern, so the text the
+        /// server receives depends on the culture the process runs under.
+        /// </summary>
+        public string CreateTrimCmd(DateTime startDateTime, DateTime endDateTime)
+        {
+            return string.Format("exec dbo.ExecuteDataTrim '{0}', '{1}'", startDateTime.ToString(), endDateTime.ToString());
+        }
+
+        public DateTimeOffset GetMinMeasureEndTime()
+        {
+            // Starts at MinValue before the out call; callers get that value back if TrimCommands
+            // leaves it unchanged.
+            var min = DateTimeOffset.MinValue;
+            TrimCommands.GetMinMeasureEndTime(out min);
+            return min;
+        }
+
+        public DateTimeOffset GetMaxMeasureEndTime()
+        {
+            // Starts at MinValue before the out call, as in the minimum lookup.
+            var max = DateTimeOffset.MinValue;
+            TrimCommands.GetMaxMeasureEndTime(out max);
+            return max;
+        }
+    }
+}

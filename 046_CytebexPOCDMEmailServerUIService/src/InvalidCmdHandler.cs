@@ -1,0 +1,18 @@
+using Cytebex.POC.DM.Framework;
+
+namespace Cytebex.POC.DM.EmailServerUIService
+{
+    class InvalidCmdHandler : IClientCmdHandler
+    {
+        public ResponseDO Process(RequestDO request)
+        {
+            return new ResponseDO()
+            {
+                RequestGuid = request.RequestGuid,
+                RequestType = request.RequestType,
+                Command = request.Command,
+                Data = "Invalid Command"
+            };
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Runtime.Serialization;
+
+namespace Cytebex.POC.DM.Framework
+{
+    /// <summary>
+    /// Message naming a data type and the ID of one record of that type.
+    /// </summary>
+    [DataContract]
+    public class ActivityMessage
+    {
+        public string DataType;
+
+        public long DataID;
+    }
+}

@@ -1,0 +1,106 @@
+namespace Cytebex.POC.DM.Framework
+{
+    /// <summary>
+    /// Stored as a byte, so at most 256 members. Values are positional, so new members go at the
+    /// end, as Control onward do, to keep already saved values meaningful.
+    /// </summary>
+    public enum AuditTrailFunctionType : byte
+    {
+        PatientTest,
+        QC,
+        Operator,
+        Device,
+        SystemConfig,
+        Label,
+        Inventory_CartridgeLot,
+        Inventory_CartridgeType,
+        Location,
+        iStatDE,
+        Reports,
+        User,
+        Connectivity,
+        Backup,
+        PatientADT,
+        Restore,
+        CompetencyCriteria,
+        CompetencyProfile,
+        CompetencyTracker,
+        Email,
+        DBMaintenance,
+        ClientError,
+        TestRecord,
+        DataTrimming,
+        SWUpdate,
+
+        Control,
+        Dashboard,
+        Device_ProfileCategory,
+        Device_ProfileMgmt
+    }
+
+    /// <summary>
+    /// Also byte-based and positional; append new events only at the end.
+    /// </summary>
+    public enum AuditTrailEventName : byte
+    {
+        Error,
+        Upload,
+        SaveControlConfig,
+        SendtoLIS,
+        ResendtoLIS,
+        LISErrorResponse,
+        Acknowledge,
+        Exclude,
+        Inclusion,
+        UpdatePatientInfo,
+        Certify,
+        Recertify,
+        ExtendCertification,
+        ChangeRole,
+        ChangeLockOut,
+        Download,
+        Backup,
+        Restore,
+        DataTrim,
+        Auto_Register,
+        ChangeLocation,
+        Activate,
+        Deactivate,
+        DuplicateReceived,
+        Connect,
+        Disconnect,
+        AssignWorkLocation,
+        Schedule,
+        BackupFull,
+        BackupDifferential,
+        Login,
+        UserAction,
+        AddComment,
+        ApplyLabel,
+        RemoveLabel,
+        Add,
+        Edit,
+        Delete,
+        Other,
+        ImportCreate,
+        ImportUpdate,
+        EmailQueued,
+        EmailSent,
+        EmailSendFailed,
+        DeleteFluidSelection,
+        AddFluidSelection,
+        ConfigureQCCriteria,
+        EnterCompetencyTrackingData,
+        RemoveCompetencyProfileAssignment,
+        OCM_OperatorChangeDepartment,
+        AssignCompetencyProfile,
+        AssignOrganizationDefaultProfile,
+        ChangeProfileAssignment,
+        AddAnalyteLOINC,
+        EditAnalyteLOINC,
+        ConfigureSpecimenType,
+        ArchiveAndDelete,
+        DeleteOnly,
+        Retrieve
+    }
+}

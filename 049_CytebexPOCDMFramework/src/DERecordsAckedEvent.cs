@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace Cytebex.POC.DM.Framework
+{
+    /// <summary>
+    /// Signal event with no payload; its type alone is the message.
+    /// </summary>
+    [DataContract]
+    public class DERecordsAckedEvent
+    {
+        public DERecordsAckedEvent()
+        { }
+    }
+}

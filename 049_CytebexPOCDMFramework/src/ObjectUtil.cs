@@ -1,0 +1,15 @@
+using System.Xml.Serialization;
+using Cytebex.POC.Common.Utilities;
+using Cytebex.POC.Framework;
+using Cytebex.POC.CommonUtilities.TraceLog;
+
+namespace Cytebex.POC.DM.Framework
+{
+    /// <summary>
+    /// Empty internal class with no members.
+    /// </summary>
+    class ObjectUtil
+    {
+
+    }
+}

@@ -1,0 +1,48 @@
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.Framework;
+using Cytebex.POC.DM.ExceptionManagement;
+using System.Linq;
+using System.Xml.Schema;
+
+namespace Cytebex.POC.DM.OperatorServerUIService
+{
+    public class LoadCertificationOprDetailHandler : BaseHandler
+    {
+        const string _UserID = "UserID";
+        const string _Data= "Data";
+        public override ResponseDO Process(RequestDO request)
+        {
+            ResponseDO response = this.CreateResponseDO(request);
+            ExceptionStatusDO status = new ExceptionStatusDO();
+            DMExceptionMgr.Process(() =>
+            {
+                _LoadCertificationOprDetail(request, response);
+            }, status);
+            if (status.Success)
+            {
+                response.Error = false;
+            }
+            else
+            {
+                response.Error = true;
+                response.Data = LabelMgr.GetParameterizedLabel(MsgConstants.Msg_FailedException_1, new string[] { status.Message });
+            }
+            return response;
+        }
+        private void _LoadCertificationOprDetail(RequestDO request, ResponseDO response)
+        {
+            OCMDataSource ocmDataSource = new OCMDataSource();
+            string userID = string.Empty;
+            CommandParameterDO userIDParm = request.Parameters.Where(c => c.Name == _UserID).FirstOrDefault();
+            string cmbID = request.Parameters.Where(c => c.Name == _Data).FirstOrDefault().Value;
+            OperatorDTO _OperatorDTO = new OperatorDTO();
+            if (userIDParm != null)
+            {
+                userID = userIDParm.Value;
+            }
+            _OperatorDTO = ocmDataSource.LoadCertificationOprDetail(userID, cmbID);
+            response.Data = _OperatorDTO;
+        }
+    }
+}

@@ -1,0 +1,3 @@
+namespace Cytebex.POC.DM.SQLDataAcess
+{
+}

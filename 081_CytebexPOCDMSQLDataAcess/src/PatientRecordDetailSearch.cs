@@ -1,0 +1,14 @@
+using Cytebex.POC.Framework;
+using Cytebex.POC.DM.Framework;
+using System.Data.SqlClient;
+using Cytebex.POC.Common.ExceptionHandling;
+
+namespace Cytebex.POC.DM.SQLDataAcess
+{
+    /// <summary>
+    /// Patient records reuse the flaggable detail search unchanged.
+    /// </summary>
+    class PatientRecordDetailSearch:FlaggableRecordDetailSearch
+    {
+    }
+}

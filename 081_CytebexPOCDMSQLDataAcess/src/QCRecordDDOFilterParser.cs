@@ -1,0 +1,10 @@
+namespace Cytebex.POC.DM.SQLDataAcess
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class QCRecordDDOFilterParser
+    {
+    }
+
+}

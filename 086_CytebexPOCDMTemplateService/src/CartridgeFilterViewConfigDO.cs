@@ -1,0 +1,24 @@
+using Cytebex.POC.DM.Framework;
+
+namespace Cytebex.POC.DM.TemplateService
+{
+    /// <summary>
+    /// Pairs the cartridge filter config with the screen's view headers. Both start as null.
+    /// </summary>
+    public class CartridgeFilterViewConfigDO
+    {
+        private CartridgeFilterConfigDO _FilterConfigDO;
+        private MyViewHeader[] _FilterViewConfigDO;
+
+        public CartridgeFilterConfigDO FilterConfigDO
+        {
+            get { return _FilterConfigDO; }
+            set { _FilterConfigDO = value; }
+        }
+
+        public MyViewHeader[] FilterViewConfigDO {
+            get {return _FilterViewConfigDO; }
+            set {_FilterViewConfigDO = value; }
+        }
+    }
+}

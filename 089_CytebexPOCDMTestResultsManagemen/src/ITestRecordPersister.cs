@@ -1,0 +1,15 @@
+using Cytebex.POC.Framework;
+using System.Collections.Generic;
+
+namespace Cytebex.POC.DM.TestResultsManagement
+{
+    public interface ITestRecordPersister
+    {
+        /// <summary>
+        /// Saves the whole batch; on false, erroNate carries the error to report back to the
+        /// caller.
+        /// </summary>
+        bool Persist<T>(List<T> dtoList, out string erroNate) where T : BaseTestRecordInputDTO;
+    }  
+
+}

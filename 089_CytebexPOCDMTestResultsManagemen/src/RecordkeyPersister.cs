@@ -1,0 +1,29 @@
+using Cytebex.POC.Framework;
+
+namespace Cytebex.POC.DM.TestResultsManagement
+{
+    public class RecordkeyPersister
+    {
+        /// <summary>
+        /// Builds the record key as the device serial plus the device record key, or plus the test
+        /// time if no key was given.
+        /// </summary>
+        public static string ComposeKey<T>(T dto) where T : BaseTestRecordInputDTO
+        {
+            string valStr = string.Empty;
+            // A record key of "0" counts as missing.
+            if (!string.IsNullOrEmpty(dto.RecordKey) && dto.RecordKey != "0")
+            {
+                valStr = dto.DeviceDTO.SerialID + "_" + dto.RecordKey;
+            }
+            else
+            {
+                // Parts are not zero-padded, so 2024-1-12 and 2024-11-2 at the same clock time
+                // give the same digits "2024112".
+                valStr = dto.DeviceDTO.SerialID + "_" + dto.TestTime.Year + dto.TestTime.Month + dto.TestTime.Day + dto.TestTime.Hour + dto.TestTime.Minute + dto.TestTime.Second;
+            }
+
+            return valStr;
+        }
+    }
+}

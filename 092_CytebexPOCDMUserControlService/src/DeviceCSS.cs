@@ -1,0 +1,9 @@
+namespace Cytebex.POC.DM.UserControlService
+{
+    /// <summary>
+    /// No members.
+    /// </summary>
+    class DeviceCSS
+    {
+    }
+}

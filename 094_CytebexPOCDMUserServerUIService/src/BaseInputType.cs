@@ -1,0 +1,6 @@
+namespace Cytebex.POC.DM.UserServerUIService
+{
+    public class BaseInputType
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Cytebex.POC.DM.UserServerUIService
+{
+    public class UnitTestInputType: BaseInputType
+    {
+    }
+
+    public class ProdInputType: BaseInputType
+    {
+    }
+}

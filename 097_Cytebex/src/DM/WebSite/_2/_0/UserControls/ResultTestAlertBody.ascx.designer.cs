@@ -1,0 +1,8 @@
+namespace DM.WebSite._2._0.UserControls
+{
+    public partial class ResultTestAlertBody
+    {
+        protected global::System.Web.UI.WebControls.Panel leftHeader;
+        protected global::System.Web.UI.WebControls.Panel rightBody;
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+
+namespace Cytebex.POC.Framework
+{
+    /// <summary>
+    /// NONE means the analyte carries no standard code.
+    /// </summary>
+    public enum AnalyteEncodingType
+    {
+        LOINC,
+        SNOMED,
+        NONE
+    }
+
+    /// <summary>
+    /// The values are explicit and part of stored or transmitted data; UNKNOWN is 15, not the next
+    /// value after 5.
+    /// </summary>
+    [Serializable]
+    public enum BDTestType
+    {
+        CONTROL = 0,
+        LINEARITY_CONTROL = 1,
+        WHOLE_BLOOD_CONTROL = 2,
+        PROFICIENCY = 3,
+        PATIENT = 4,
+        CALVER_CONTROL = 5,
+        UNKNOWN = 15
+    }
+
+    /// <summary>
+    /// Explicit values start at 1, so a default of 0 is not a valid member.
+    /// </summary>
+    public enum CertificationMethod
+    {
+        Manual = 1,
+        AutoEnabled = 2
+    }
+
+    /// <summary>
+    /// Starts at 1; 0 is not a member.
+    /// </summary>
+    public enum CertificationPhase
+    {
+        InitialCertification = 1,
+        Recertification = 2
+    }
+
+    /// <summary>
+    /// Starts at 1; 0 is not a member.
+    /// </summary>
+    public enum CriteriaSubCatGroup
+    {
+        NameVersion = 1,
+        QCTest = 2,
+        TrainingMode = 3
+    }
+
+    /// <summary>
+    /// Chooses which component a log file belongs to.
+    /// </summary>
+    public enum DMLoggerType
+    {
+        ConnectorSession,
+        ConnectivityApp,
+        ConnectivityWS
+    }
+
+    /// <summary>
+    /// Tells the data layer what a request loads or changes.
+    /// </summary>
+    public enum DataRequestType
+    {
+        Header,
+        Detail,
+        HeaderAndDetail,
+        DetailWithHistory,
+        Delete,
+        Update
+    }
+
+    public enum DetailFunctionType
+    {
+        TestItem,
+        Annotation,
+        CriticalNote,
+        InternalSIM,
+        ExtraItem,
+        RecordFlag,
+        RecordTransfer,
+        RepeatSet,
+        AudiTrail,
+        History
+    }
+
+    [Serializable]
+    public enum DeviceCondition
+    {
+        Busy,
+        Locked,
+        PartialLock,
+        Ready,
+        Standby
+    }
+
+    /// <summary>
+    /// 1 means a full download and 2 an incremental one; 0 is not valid.
+    /// </summary>
+    public enum DownloadMode
+    {
+        Full = 1,
+        Incr = 2
+    }
+
+    public enum FunctionType
+    {
+        Data,
+        Header
+    }
+
+    [Serializable]
+    public enum NotificationType
+    {
+        Event,
+        Error,
+        Warning,
+        Information
+    }
+
+    /// <summary>
+    /// Where an item is kept: in the database or only in memory.
+    /// </summary>
+    [Serializable]
+    public enum PersistenceLevel
+    {
+        Database,
+        Memory
+    }
+
+    /// <summary>
+    /// Status codes matched by name when sent.
+    /// </summary>
+    public enum RCMStatus
+    {
+        USE,
+        REJ,
+        QCO,
+        QCV
+    }
+
+    public enum ReasonCode
+    {
+        NEW,
+        RES
+    }
+
+    /// <summary>
+    /// Disabled is last, so it is not the default value 0; a zero-initialized field means Record.
+    /// </summary>
+    public enum RecordPlaybackMode
+    {
+        Record,
+        Playback,
+        Disabled
+    }
+
+    /// <summary>
+    /// Separates an unknown command from one that ran and failed.
+    /// </summary>
+    public enum SpBkEndCommandExecutionStatus
+    {
+        UnRecognizedCommand,
+        ExecutionSucceeded,
+        ExecutionFailed
+    }
+
+    public enum TestType
+    {
+        HGB,
+        WCB,
+        PLT,
+        MOH,
+        Lymphocyte
+    }
+}

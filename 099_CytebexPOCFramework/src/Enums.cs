@@ -1,0 +1,124 @@
+using System.Runtime.Serialization;
+
+namespace Cytebex.POC.Framework
+{
+    /// <summary>
+    /// Acknowledgement codes compared by name, so renaming a member changes the code sent.
+    /// </summary>
+    public enum ORIAckTypeCode
+    {
+        AA, AR, AE, CA, CR, CE
+    }
+
+    /// <summary>
+    /// Marked as a data contract so it can cross service boundaries.
+    /// </summary>
+    [DataContract]
+    public enum StatusTypeCode
+    {
+        Operation, Debug, Disconnected, Connected, Inactive, Active
+    }
+
+    public enum OBSRoleCode
+    {
+        OBS, TRN
+    }
+
+    /// <summary>
+    /// The numbers are part of the message format: 1xx are content errors and 2xx are processing
+    /// errors.
+    /// </summary>
+    public enum ORIErrorDetailCode
+    {
+        MessageAccepted = 0,
+        SegmentSequenceError = 100,
+        RequiredFieldMissing = 101,
+        DataTypeError = 102,
+        TableValueNotFound = 103,
+        UnsupportedMessageType = 200,
+        UnsupportedEventCode = 201,
+        UnsupportedProcessingId = 202,
+        UnsupportedVersionId = 203,
+        UnknownKeyIdentifier = 204,
+        DuplicateKeyIdentifier = 205,
+        ApplicationRecordLocked = 206,
+        ApplicationInternalError = 207
+    }
+
+    /// <summary>
+    /// Ordered from least to most severe, except that Warning comes before Information.
+    /// </summary>
+    public enum ORISeverityCode
+    {
+        Warning,
+        Information,
+        Error,
+        FatalError
+    }
+
+    /// <summary>
+    /// Result status codes used by name; renaming a member changes the code sent.
+    /// </summary>
+    public enum ResultStatus
+    {
+        QCC,
+        URS,
+        DRS,
+        PRM,
+        PRA,
+        FRM,
+        FRA,
+        ARS,
+        RRS
+    }
+
+    /// <summary>
+    /// Single-letter decision codes matched by name.
+    /// </summary>
+    public enum ResultStatusDecision
+    {
+        M,
+        A,
+        X
+    }
+
+    public enum TestResultType
+    {
+        PATIENT,
+        CONTROL,
+        PROFICIENCY,
+        CALVER_CONTROL,
+        EQC,
+        TRAINING,
+        UNKNOWN
+    }
+
+    /// <summary>
+    /// Values match calendar month numbers, so a member casts directly to a DateTime month.
+    /// </summary>
+    public enum Month
+    {
+        Jan = 1,
+        Feb = 2,
+        Mar = 3,
+        Apr = 4,
+        May = 5,
+        Jun = 6,
+        Jul = 7,
+        Aug = 8,
+        Sep = 9,
+        Oct = 10,
+        Nov = 11,
+        Dec = 12
+    }
+
+    /// <summary>
+    /// Event names matched as strings; receivers must use the same text.
+    /// </summary>
+    public static class SystemEventName
+    {
+        public const string OnServiceCommError = "OnServiceCommError";
+        public const string OnServiceClientCommError = "OnServiceClientCommError";
+        public const string OnRegisterRequest = "OnRegisterRequest";
+    }
+}

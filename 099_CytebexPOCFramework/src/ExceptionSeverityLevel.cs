@@ -1,0 +1,12 @@
+namespace Cytebex.POC.Framework
+{
+    /// <summary>
+    /// Ordered from lowest to highest severity.
+    /// </summary>
+    public enum ExceptionSeverityLevel
+    {
+        WARNING,
+        ERROR,
+        FATAL
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+{
+    public class EVVETIAServiceHeartBeatEvent
+    {
+        /// <summary>
+        /// Time of the heartbeat. The property name is spelled HeatBeatTime.
+        /// </summary>
+        public DateTime HeatBeatTime { get; set; }
+    }
+}

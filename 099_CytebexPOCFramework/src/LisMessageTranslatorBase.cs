@@ -1,0 +1,28 @@
+namespace Cytebex.POC.Framework
+{
+    /// <summary>
+    /// Transfer state of a result to the LIS; NotSent is the default 0.
+    /// </summary>
+    public enum TransferStatusFlag
+    {
+        NotSent,
+        Rejected,
+        NotSelected,
+        Sent,
+        SentFailed,
+        LISPending,
+        DeviceRejected,
+        LabToRepeat,
+        NoResponseFromHost,
+        Queued,
+        AwaitingResponse
+    }
+
+    public enum TransferStatusType
+    {
+        /// <summary>
+        /// The only transfer target currently defined.
+        /// </summary>
+        LIS
+    }
+}

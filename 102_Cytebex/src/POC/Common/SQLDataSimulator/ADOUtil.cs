@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using Cytebex.POC.Common.SQLDataEntity;
+
+namespace Cytebex.POC.Common.SQLDataSimulator
+{
+    /// <summary>
+    /// Helpers that run raw SQL against the same store database the entity context points at.
+    /// </summary>
+    public class ADOUtil
+    {
+        /// <summary>
+        /// Detaches each given test record from its patient by nulling patientpkid, one update per
+        /// record through one reused command.
+        /// </summary>
+        public static void RemoveRecordPatientRef ( List<Framework.TestRecordDO> rds )
+        {
+            ConnMgr _conmgr = new ConnMgr ( ) ;
+            SqlConnection _conn = _conmgr.GetConnection ( ) ;
+            _conn.Open ( ) ;
+
+            SqlCommand _command = new SqlCommand ("" , _conn ) ;
+
+            foreach ( Framework.TestRecordDO _rd in rds )
+            {
+                long _tRecordId = _rd.ID;
+                _command.CommandText =
+                    "update apoctestrecord set patientpkid=null where testrecordpkid=@testRecordId" ;
+                // Parameters are cleared each pass so the command never carries two @testRecordId
+                // values.
+                _command.Parameters.Clear ( ) ;
+                _command.Parameters.AddWithValue ( "@testRecordId" , _tRecordId ) ;
+
+                _command.ExecuteNonQuery ( ) ;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cytebex.POC.Common.SQLDataSimulator
+{
+    /// <summary>
+    /// Adds nothing; the name is an alias for LocationSim.
+    /// </summary>
+    public class Location : LocationSim
+    {
+    }
+}

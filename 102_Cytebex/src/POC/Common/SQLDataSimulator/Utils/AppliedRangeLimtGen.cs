@@ -1,0 +1,9 @@
+namespace Cytebex.POC.Common.SQLDataSimulator.Utils
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class AppliedRangeLimtGen
+    {
+    }
+}

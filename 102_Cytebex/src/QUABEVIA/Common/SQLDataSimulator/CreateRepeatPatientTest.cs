@@ -1,0 +1,34 @@
+using System.Collections.Concurrent;
+using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.QUABEVIA.Common.SQLDataEntity;
+using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.QUABEVIA.Framework;
+
+namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+{
+    internal class CreateRepeatPatientTest : ISimulationTask
+    {
+        private int _count;
+
+        public string Description
+        {
+            get { return "CreateRepeatPatientTestRandom"; }
+        }
+
+        public int Count
+        {
+            get { return _count; }
+            set { _count = value; }
+        }
+
+        /// <summary>
+        /// Any nonzero Count returns without doing anything, so this task creates no records.
+        /// </summary>
+        public void Run()
+        {
+            if (Count == 0)
+                return;
+           
+        }
+    }
+}

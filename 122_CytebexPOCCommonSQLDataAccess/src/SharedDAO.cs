@@ -1,0 +1,6 @@
+namespace Cytebex.POC.Common.SQLDataAccess
+{
+    public class SharedDAO : BaseDAO
+    {
+    }
+}
