@@ -34,33 +34,33 @@ namespace Cytebex.POC.DM.WebReports
             // 
             // ReportHeader: company, title and the lot's details
             // 
-            Label(xrLabel12, "xrLabel12", "CompanyName", 268F, 5F, 300F, 19F, TextAlignment.TopCenter);
-            Label(xrLabel13, "xrLabel13", "Address", 245F, 24F, 346F, 19F, TextAlignment.TopCenter);
-            Table(xrTable5, "xrTable5", 284F, 43F, 75F, 19F, Row(xrTableRow4, "xrTableRow4", Cell(lbl_Ph = new XRTableCell(), "lbl_Ph", "Ph:", null, 1D)));
-            Label(xrLabel14, "xrLabel14", "Phone", 359F, 43F, 152F, 19F, TextAlignment.MiddleLeft);
-            Table(xrTable6, "xrTable6", 284F, 62F, 75F, 19F, Row(xrTableRow7, "xrTableRow7", Cell(lbl_Fax = new XRTableCell(), "lbl_Fax", "Fax:", null, 1D)));
-            Label(xrLabel15, "xrLabel15", "Fax", 359F, 62F, 152F, 19F, TextAlignment.MiddleLeft);
-            Label(xrLabel5, "xrLabel5", "WebAddress", 268F, 81F, 300F, 19F, TextAlignment.TopCenter);
-            Label(LotQCComplianceRpt, "LotQCComplianceRpt", null, 100F, 110F, 650F, 39F, TextAlignment.MiddleCenter);
+            ReportDesign.Label(xrLabel12, "xrLabel12", "CompanyName", 268F, 5F, 300F, 19F, TextAlignment.TopCenter);
+            ReportDesign.Label(xrLabel13, "xrLabel13", "Address", 245F, 24F, 346F, 19F, TextAlignment.TopCenter);
+            ReportDesign.Table(xrTable5, "xrTable5", 284F, 43F, 75F, 19F, ReportDesign.Row(xrTableRow4, "xrTableRow4", ReportDesign.Cell(lbl_Ph = new XRTableCell(), "lbl_Ph", "Ph:", null, 1D)));
+            ReportDesign.Label(xrLabel14, "xrLabel14", "Phone", 359F, 43F, 152F, 19F, TextAlignment.MiddleLeft);
+            ReportDesign.Table(xrTable6, "xrTable6", 284F, 62F, 75F, 19F, ReportDesign.Row(xrTableRow7, "xrTableRow7", ReportDesign.Cell(lbl_Fax = new XRTableCell(), "lbl_Fax", "Fax:", null, 1D)));
+            ReportDesign.Label(xrLabel15, "xrLabel15", "Fax", 359F, 62F, 152F, 19F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(xrLabel5, "xrLabel5", "WebAddress", 268F, 81F, 300F, 19F, TextAlignment.TopCenter);
+            ReportDesign.Label(LotQCComplianceRpt, "LotQCComplianceRpt", null, 100F, 110F, 650F, 39F, TextAlignment.MiddleCenter);
             LotQCComplianceRpt.Font = new Font("Calibri", 20F, FontStyle.Bold);
-            Table(xrTable3, "xrTable3", 0F, 160F, 830F, 150F,
-                Row(xrTableRow3, "xrTableRow3", Cell(lbl_CartridgeType = new XRTableCell(), "lbl_CartridgeType", "Cartridge Type:", null, 1D), Cell(xrTableCell14 = new XRTableCell(), "xrTableCell14", null, "CartridgeTypeName", 1.2D),
-                    Cell(col_LotReceipt = new XRTableCell(), "col_LotReceipt", "Lot Receipt", null, 1D), Cell(xrTableCell12 = new XRTableCell(), "xrTableCell12", null, null, 1.2D),
-                    Cell(col_InventoryQuantity = new XRTableCell(), "col_InventoryQuantity", "Inventory Quantity", null, 1D), Cell(xrTableCell33 = new XRTableCell(), "xrTableCell33", null, null, 0.6D)),
-                Row(xrTableRow5, "xrTableRow5", Cell(lbl_LotNum = new XRTableCell(), "lbl_LotNum", "Lot Number:", null, 1D), Cell(xrTableCell22 = new XRTableCell(), "xrTableCell22", null, "LotNum", 1.2D),
-                    Cell(lbl_Date = new XRTableCell(), "lbl_Date", "Date:", null, 1D), Cell(xrTableCell25 = new XRTableCell(), "xrTableCell25", null, "ReceivedDate", 1.2D),
-                    Cell(lbl_Purchased = new XRTableCell(), "lbl_Purchased", "Purchased:", null, 1D), Cell(xrTableCell34 = new XRTableCell(), "xrTableCell34", null, "PurchasedQty", 0.6D)),
-                Row(xrTableRow6, "xrTableRow6", Cell(lbl_AssignedFacility = new XRTableCell(), "lbl_AssignedFacility", "Assigned Facility:", null, 1D), Cell(xrTableCell27 = new XRTableCell(), "xrTableCell27", null, "AssignedFacility", 1.2D),
-                    Cell(lbl_Loc = new XRTableCell(), "lbl_Loc", "Location:", null, 1D), Cell(xrTableCell28 = new XRTableCell(), "xrTableCell28", null, "ReceivedLocation", 1.2D),
-                    Cell(lbl_Consumed = new XRTableCell(), "lbl_Consumed", "Consumed:", null, 1D), Cell(xrTableCell35 = new XRTableCell(), "xrTableCell35", null, "ConsumedQty", 0.6D)),
-                Row(xrTableRow1, "xrTableRow1", Cell(lbl_LotStatus = new XRTableCell(), "lbl_LotStatus", "Lot Status:", null, 1D), Cell(txtLotStatus = new XRTableCell(), "txtLotStatus", null, "LotStatus", 1.2D),
-                    Cell(lbl_Receiver = new XRTableCell(), "lbl_Receiver", "Receiver:", null, 1D), Cell(xrTableCell5 = new XRTableCell(), "xrTableCell5", null, "ReceiverName", 1.2D),
-                    Cell(lbl_Disposed = new XRTableCell(), "lbl_Disposed", "Disposed:", null, 1D), Cell(xrTableCell36 = new XRTableCell(), "xrTableCell36", null, "DisposedQty", 0.6D)),
-                Row(xrTableRow2, "xrTableRow2", Cell(lbl_ManufactureExpirationDate = new XRTableCell(), "lbl_ManufactureExpirationDate", "Manufacture Expiration Date:", null, 1D), Cell(xrTableCell8 = new XRTableCell(), "xrTableCell8", null, "ManufExpirationDate", 1.2D),
-                    Cell(lbl_TempMonitor = new XRTableCell(), "lbl_TempMonitor", "Temperature Monitor:", null, 1D), Cell(xrTableCell10 = new XRTableCell(), "xrTableCell10", null, "TemperatureMonitor", 1.2D),
-                    Cell(lbl_Remaining = new XRTableCell(), "lbl_Remaining", "Remaining:", null, 1D), Cell(xrTableCell37 = new XRTableCell(), "xrTableCell37", null, "RemainingQty", 0.6D)),
-                Row(xrTableRow8, "xrTableRow8", Cell(lbl_RoomTempExpirationDate = new XRTableCell(), "lbl_RoomTempExpirationDate", "Room Temperature Expiration Date:", null, 1D), Cell(xrTableCell17 = new XRTableCell(), "xrTableCell17", null, "RMTempExpirationDate", 1.2D),
-                    Cell(lbl_Comment = new XRTableCell(), "lbl_Comment", "Comment:", null, 1D), Cell(xrTableCell19 = new XRTableCell(), "xrTableCell19", null, "Comment", 2.8D)));
+            ReportDesign.Table(xrTable3, "xrTable3", 0F, 160F, 830F, 150F,
+                ReportDesign.Row(xrTableRow3, "xrTableRow3", ReportDesign.Cell(lbl_CartridgeType = new XRTableCell(), "lbl_CartridgeType", "Cartridge Type:", null, 1D), ReportDesign.Cell(xrTableCell14 = new XRTableCell(), "xrTableCell14", null, "CartridgeTypeName", 1.2D),
+                    ReportDesign.Cell(col_LotReceipt = new XRTableCell(), "col_LotReceipt", "Lot Receipt", null, 1D), ReportDesign.Cell(xrTableCell12 = new XRTableCell(), "xrTableCell12", null, null, 1.2D),
+                    ReportDesign.Cell(col_InventoryQuantity = new XRTableCell(), "col_InventoryQuantity", "Inventory Quantity", null, 1D), ReportDesign.Cell(xrTableCell33 = new XRTableCell(), "xrTableCell33", null, null, 0.6D)),
+                ReportDesign.Row(xrTableRow5, "xrTableRow5", ReportDesign.Cell(lbl_LotNum = new XRTableCell(), "lbl_LotNum", "Lot Number:", null, 1D), ReportDesign.Cell(xrTableCell22 = new XRTableCell(), "xrTableCell22", null, "LotNum", 1.2D),
+                    ReportDesign.Cell(lbl_Date = new XRTableCell(), "lbl_Date", "Date:", null, 1D), ReportDesign.Cell(xrTableCell25 = new XRTableCell(), "xrTableCell25", null, "ReceivedDate", 1.2D),
+                    ReportDesign.Cell(lbl_Purchased = new XRTableCell(), "lbl_Purchased", "Purchased:", null, 1D), ReportDesign.Cell(xrTableCell34 = new XRTableCell(), "xrTableCell34", null, "PurchasedQty", 0.6D)),
+                ReportDesign.Row(xrTableRow6, "xrTableRow6", ReportDesign.Cell(lbl_AssignedFacility = new XRTableCell(), "lbl_AssignedFacility", "Assigned Facility:", null, 1D), ReportDesign.Cell(xrTableCell27 = new XRTableCell(), "xrTableCell27", null, "AssignedFacility", 1.2D),
+                    ReportDesign.Cell(lbl_Loc = new XRTableCell(), "lbl_Loc", "Location:", null, 1D), ReportDesign.Cell(xrTableCell28 = new XRTableCell(), "xrTableCell28", null, "ReceivedLocation", 1.2D),
+                    ReportDesign.Cell(lbl_Consumed = new XRTableCell(), "lbl_Consumed", "Consumed:", null, 1D), ReportDesign.Cell(xrTableCell35 = new XRTableCell(), "xrTableCell35", null, "ConsumedQty", 0.6D)),
+                ReportDesign.Row(xrTableRow1, "xrTableRow1", ReportDesign.Cell(lbl_LotStatus = new XRTableCell(), "lbl_LotStatus", "Lot Status:", null, 1D), ReportDesign.Cell(txtLotStatus = new XRTableCell(), "txtLotStatus", null, "LotStatus", 1.2D),
+                    ReportDesign.Cell(lbl_Receiver = new XRTableCell(), "lbl_Receiver", "Receiver:", null, 1D), ReportDesign.Cell(xrTableCell5 = new XRTableCell(), "xrTableCell5", null, "ReceiverName", 1.2D),
+                    ReportDesign.Cell(lbl_Disposed = new XRTableCell(), "lbl_Disposed", "Disposed:", null, 1D), ReportDesign.Cell(xrTableCell36 = new XRTableCell(), "xrTableCell36", null, "DisposedQty", 0.6D)),
+                ReportDesign.Row(xrTableRow2, "xrTableRow2", ReportDesign.Cell(lbl_ManufactureExpirationDate = new XRTableCell(), "lbl_ManufactureExpirationDate", "Manufacture Expiration Date:", null, 1D), ReportDesign.Cell(xrTableCell8 = new XRTableCell(), "xrTableCell8", null, "ManufExpirationDate", 1.2D),
+                    ReportDesign.Cell(lbl_TempMonitor = new XRTableCell(), "lbl_TempMonitor", "Temperature Monitor:", null, 1D), ReportDesign.Cell(xrTableCell10 = new XRTableCell(), "xrTableCell10", null, "TemperatureMonitor", 1.2D),
+                    ReportDesign.Cell(lbl_Remaining = new XRTableCell(), "lbl_Remaining", "Remaining:", null, 1D), ReportDesign.Cell(xrTableCell37 = new XRTableCell(), "xrTableCell37", null, "RemainingQty", 0.6D)),
+                ReportDesign.Row(xrTableRow8, "xrTableRow8", ReportDesign.Cell(lbl_RoomTempExpirationDate = new XRTableCell(), "lbl_RoomTempExpirationDate", "Room Temperature Expiration Date:", null, 1D), ReportDesign.Cell(xrTableCell17 = new XRTableCell(), "xrTableCell17", null, "RMTempExpirationDate", 1.2D),
+                    ReportDesign.Cell(lbl_Comment = new XRTableCell(), "lbl_Comment", "Comment:", null, 1D), ReportDesign.Cell(xrTableCell19 = new XRTableCell(), "xrTableCell19", null, "Comment", 2.8D)));
             txtLotStatus.BeforePrint += new System.Drawing.Printing.PrintEventHandler(txtLotStatus_BeforePrint);
             ReportHeader.Controls.AddRange(new XRControl[] { xrLabel12, xrLabel13, xrTable5, xrLabel14, xrTable6, xrLabel15, xrLabel5, LotQCComplianceRpt, xrTable3 });
             ReportHeader.HeightF = 320F;
@@ -68,33 +68,33 @@ namespace Cytebex.POC.DM.WebReports
             // 
             // DetailReport: QC tracking of the lot, one block per device model and phase
             // 
-            Table(xrTable1, "xrTable1", 0F, 5F, 830F, 25F, Row(xrTableRow20, "xrTableRow20", Cell(col_CartridgeLotQCTrackingTab = new XRTableCell(), "col_CartridgeLotQCTrackingTab", "QC Tracking", null, 1D)));
-            Heading(xrTable1);
+            ReportDesign.Table(xrTable1, "xrTable1", 0F, 5F, 830F, 25F, ReportDesign.Row(xrTableRow20, "xrTableRow20", ReportDesign.Cell(col_CartridgeLotQCTrackingTab = new XRTableCell(), "col_CartridgeLotQCTrackingTab", "QC Tracking", null, 1D)));
+            ReportDesign.Heading(xrTable1);
             ReportHeader1.Controls.Add(xrTable1);
             ReportHeader1.HeightF = 35F;
             ReportHeader1.Name = "ReportHeader1";
-            Table(xrTable13, "xrTable13", 0F, 5F, 830F, 22F, Row(xrTableRow22, "xrTableRow22", Cell(col_BasicInfo = new XRTableCell(), "col_BasicInfo", "Basic Info", null, 1D)));
-            Table(xrTable2, "xrTable2", 0F, 27F, 830F, 88F,
-                Row(xrTableRow10, "xrTableRow10", Cell(lbl_DeviceModel = new XRTableCell(), "lbl_DeviceModel", "Device Model:", null, 1D), Cell(xrTableCell44 = new XRTableCell(), "xrTableCell44", null, "QCTracking.DeviceModelName", 1D),
-                    Cell(lbl_FirstCreditQCTime = new XRTableCell(), "lbl_FirstCreditQCTime", "First Credit QC Time:", null, 1D), Cell(xrTableCell46 = new XRTableCell(), "xrTableCell46", null, "QCTracking.FirstCreditQCTime", 1D)),
-                Row(xrTableRow11, "xrTableRow11", Cell(lbl_Phase = new XRTableCell(), "lbl_Phase", "Phase:", null, 1D), Cell(xrTableCell50 = new XRTableCell(), "xrTableCell50", null, "QCTracking.Phase", 1D),
-                    Cell(lbl_QCDueTime = new XRTableCell(), "lbl_QCDueTime", "QC Due Time:", null, 1D), Cell(xrTableCell52 = new XRTableCell(), "xrTableCell52", null, "QCTracking.QCDueTime", 1D)),
-                Row(xrTableRow9, "xrTableRow9", Cell(lbl_QCFrequency = new XRTableCell(), "lbl_QCFrequency", "QC Frequency:", null, 1D), Cell(xrTableCell38 = new XRTableCell(), "xrTableCell38", null, "QCTracking.QCFrequency", 1D),
-                    Cell(lbl_GracePeriod = new XRTableCell(), "lbl_GracePeriod", "Grace Period:", null, 1D), Cell(xrTableCell40 = new XRTableCell(), "xrTableCell40", null, "QCTracking.GracePeriod", 1D)),
-                Row(xrTableRow23, "xrTableRow23", Cell(lbl_QCCreditWindow = new XRTableCell(), "lbl_QCCreditWindow", "QC Credit Window:", null, 1D), Cell(xrTableCell72 = new XRTableCell(), "xrTableCell72", null, "QCTracking.QCCreditWindow", 3D)));
-            Table(xrTable4, "xrTable4", 0F, 120F, 830F, 22F, Row(xrTableRow21, "xrTableRow21",
-                Cell(col_Fluid = new XRTableCell(), "col_Fluid", "Fluid", null, 1D), Cell(col_Result = new XRTableCell(), "col_Result", "Result", null, 1D), Cell(col_Time = new XRTableCell(), "col_Time", "Time", null, 1D),
-                Cell(col_Operator = new XRTableCell(), "col_Operator", "Operator", null, 1D), Cell(col_DeviceSerial_No = new XRTableCell(), "col_DeviceSerial_No", "Device Serial No", null, 1D)));
-            Heading(xrTable13);
-            Heading(xrTable4);
+            ReportDesign.Table(xrTable13, "xrTable13", 0F, 5F, 830F, 22F, ReportDesign.Row(xrTableRow22, "xrTableRow22", ReportDesign.Cell(col_BasicInfo = new XRTableCell(), "col_BasicInfo", "Basic Info", null, 1D)));
+            ReportDesign.Table(xrTable2, "xrTable2", 0F, 27F, 830F, 88F,
+                ReportDesign.Row(xrTableRow10, "xrTableRow10", ReportDesign.Cell(lbl_DeviceModel = new XRTableCell(), "lbl_DeviceModel", "Device Model:", null, 1D), ReportDesign.Cell(xrTableCell44 = new XRTableCell(), "xrTableCell44", null, "QCTracking.DeviceModelName", 1D),
+                    ReportDesign.Cell(lbl_FirstCreditQCTime = new XRTableCell(), "lbl_FirstCreditQCTime", "First Credit QC Time:", null, 1D), ReportDesign.Cell(xrTableCell46 = new XRTableCell(), "xrTableCell46", null, "QCTracking.FirstCreditQCTime", 1D)),
+                ReportDesign.Row(xrTableRow11, "xrTableRow11", ReportDesign.Cell(lbl_Phase = new XRTableCell(), "lbl_Phase", "Phase:", null, 1D), ReportDesign.Cell(xrTableCell50 = new XRTableCell(), "xrTableCell50", null, "QCTracking.Phase", 1D),
+                    ReportDesign.Cell(lbl_QCDueTime = new XRTableCell(), "lbl_QCDueTime", "QC Due Time:", null, 1D), ReportDesign.Cell(xrTableCell52 = new XRTableCell(), "xrTableCell52", null, "QCTracking.QCDueTime", 1D)),
+                ReportDesign.Row(xrTableRow9, "xrTableRow9", ReportDesign.Cell(lbl_QCFrequency = new XRTableCell(), "lbl_QCFrequency", "QC Frequency:", null, 1D), ReportDesign.Cell(xrTableCell38 = new XRTableCell(), "xrTableCell38", null, "QCTracking.QCFrequency", 1D),
+                    ReportDesign.Cell(lbl_GracePeriod = new XRTableCell(), "lbl_GracePeriod", "Grace Period:", null, 1D), ReportDesign.Cell(xrTableCell40 = new XRTableCell(), "xrTableCell40", null, "QCTracking.GracePeriod", 1D)),
+                ReportDesign.Row(xrTableRow23, "xrTableRow23", ReportDesign.Cell(lbl_QCCreditWindow = new XRTableCell(), "lbl_QCCreditWindow", "QC Credit Window:", null, 1D), ReportDesign.Cell(xrTableCell72 = new XRTableCell(), "xrTableCell72", null, "QCTracking.QCCreditWindow", 3D)));
+            ReportDesign.Table(xrTable4, "xrTable4", 0F, 120F, 830F, 22F, ReportDesign.Row(xrTableRow21, "xrTableRow21",
+                ReportDesign.Cell(col_Fluid = new XRTableCell(), "col_Fluid", "Fluid", null, 1D), ReportDesign.Cell(col_Result = new XRTableCell(), "col_Result", "Result", null, 1D), ReportDesign.Cell(col_Time = new XRTableCell(), "col_Time", "Time", null, 1D),
+                ReportDesign.Cell(col_Operator = new XRTableCell(), "col_Operator", "Operator", null, 1D), ReportDesign.Cell(col_DeviceSerial_No = new XRTableCell(), "col_DeviceSerial_No", "Device Serial No", null, 1D)));
+            ReportDesign.Heading(xrTable13);
+            ReportDesign.Heading(xrTable4);
             Detail1.Controls.AddRange(new XRControl[] { xrTable13, xrTable2, xrTable4 });
             Detail1.HeightF = 142F;
             Detail1.KeepTogether = true;
             Detail1.Name = "Detail1";
-            Table(xrTable7, "xrTable7", 0F, 0F, 830F, 22F, Row(xrTableRow12, "xrTableRow12",
-                Cell(xrTableCell42 = new XRTableCell(), "xrTableCell42", null, "QCTracking.QCTrackingItems.Fluid", 1D), Cell(xrTableCell47 = new XRTableCell(), "xrTableCell47", null, "QCTracking.QCTrackingItems.Result", 1D),
-                Cell(xrTableCell48 = new XRTableCell(), "xrTableCell48", null, "QCTracking.QCTrackingItems.Time", 1D), Cell(xrTableCell53 = new XRTableCell(), "xrTableCell53", null, "QCTracking.QCTrackingItems.Operator", 1D),
-                Cell(xrTableCell54 = new XRTableCell(), "xrTableCell54", null, "QCTracking.QCTrackingItems.SerialNum", 1D)));
+            ReportDesign.Table(xrTable7, "xrTable7", 0F, 0F, 830F, 22F, ReportDesign.Row(xrTableRow12, "xrTableRow12",
+                ReportDesign.Cell(xrTableCell42 = new XRTableCell(), "xrTableCell42", null, "QCTracking.QCTrackingItems.Fluid", 1D), ReportDesign.Cell(xrTableCell47 = new XRTableCell(), "xrTableCell47", null, "QCTracking.QCTrackingItems.Result", 1D),
+                ReportDesign.Cell(xrTableCell48 = new XRTableCell(), "xrTableCell48", null, "QCTracking.QCTrackingItems.Time", 1D), ReportDesign.Cell(xrTableCell53 = new XRTableCell(), "xrTableCell53", null, "QCTracking.QCTrackingItems.Operator", 1D),
+                ReportDesign.Cell(xrTableCell54 = new XRTableCell(), "xrTableCell54", null, "QCTracking.QCTrackingItems.SerialNum", 1D)));
             Detail2.Controls.Add(xrTable7);
             Detail2.HeightF = 22F;
             Detail2.Name = "Detail2";
@@ -110,35 +110,35 @@ namespace Cytebex.POC.DM.WebReports
             // 
             // DetailReport2: QC history of the lot; lbl1_/col1_ cells take the keys of the tracking cells
             // 
-            Table(xrTable8, "xrTable8", 0F, 15F, 830F, 25F, Row(xrTableRow13, "xrTableRow13", Cell(col1_CartridgeLotQCHistoryTab = new XRTableCell(), "col1_CartridgeLotQCHistoryTab", "QC History", null, 1D)));
-            Heading(xrTable8);
+            ReportDesign.Table(xrTable8, "xrTable8", 0F, 15F, 830F, 25F, ReportDesign.Row(xrTableRow13, "xrTableRow13", ReportDesign.Cell(col1_CartridgeLotQCHistoryTab = new XRTableCell(), "col1_CartridgeLotQCHistoryTab", "QC History", null, 1D)));
+            ReportDesign.Heading(xrTable8);
             ReportHeader2.Controls.Add(xrTable8);
             ReportHeader2.HeightF = 45F;
             ReportHeader2.Name = "ReportHeader2";
-            Table(xrTable12, "xrTable12", 0F, 5F, 830F, 22F, Row(xrTableRow19, "xrTableRow19", Cell(col1_BasicInfo = new XRTableCell(), "col1_BasicInfo", "Basic Info", null, 1D)));
-            Table(xrTable9, "xrTable9", 0F, 27F, 830F, 88F,
-                Row(xrTableRow14, "xrTableRow14", Cell(lbl1_DeviceModel = new XRTableCell(), "lbl1_DeviceModel", "Device Model:", null, 1D), Cell(xrTableCell57 = new XRTableCell(), "xrTableCell57", null, "QCHistory.DeviceModelName", 1D),
-                    Cell(lbl1_FirstCreditQCTime = new XRTableCell(), "lbl1_FirstCreditQCTime", "First Credit QC Time:", null, 1D), Cell(xrTableCell59 = new XRTableCell(), "xrTableCell59", null, "QCHistory.FirstCreditQCTime", 1D)),
-                Row(xrTableRow15, "xrTableRow15", Cell(lbl1_Phase = new XRTableCell(), "lbl1_Phase", "Phase:", null, 1D), Cell(xrTableCell61 = new XRTableCell(), "xrTableCell61", null, "QCHistory.Phase", 1D),
-                    Cell(lbl1_QCDueTime = new XRTableCell(), "lbl1_QCDueTime", "QC Due Time:", null, 1D), Cell(xrTableCell63 = new XRTableCell(), "xrTableCell63", null, "QCHistory.QCDueTime", 1D)),
-                Row(xrTableRow16, "xrTableRow16", Cell(lbl1_QCCreditWindow = new XRTableCell(), "lbl1_QCCreditWindow", "QC Credit Window:", null, 1D), Cell(xrTableCell65 = new XRTableCell(), "xrTableCell65", null, "QCHistory.QCCreditWindow", 1D),
-                    Cell(lbl1_CompleteTime = new XRTableCell(), "lbl1_CompleteTime", "Complete Time:", null, 1D), Cell(txtCompleteTime = new XRTableCell(), "txtCompleteTime", null, "QCHistory.CompleteTime", 1D)),
-                Row(xrTableRow24, "xrTableRow24", Cell(lbl1_QCFrequency = new XRTableCell(), "lbl1_QCFrequency", "QC Frequency:", null, 1D), Cell(xrTableCell86 = new XRTableCell(), "xrTableCell86", null, "QCHistory.QCFrequency", 1D),
-                    Cell(lbl1_GracePeriod = new XRTableCell(), "lbl1_GracePeriod", "Grace Period:", null, 1D), Cell(xrTableCell88 = new XRTableCell(), "xrTableCell88", null, "QCHistory.GracePeriod", 1D)));
+            ReportDesign.Table(xrTable12, "xrTable12", 0F, 5F, 830F, 22F, ReportDesign.Row(xrTableRow19, "xrTableRow19", ReportDesign.Cell(col1_BasicInfo = new XRTableCell(), "col1_BasicInfo", "Basic Info", null, 1D)));
+            ReportDesign.Table(xrTable9, "xrTable9", 0F, 27F, 830F, 88F,
+                ReportDesign.Row(xrTableRow14, "xrTableRow14", ReportDesign.Cell(lbl1_DeviceModel = new XRTableCell(), "lbl1_DeviceModel", "Device Model:", null, 1D), ReportDesign.Cell(xrTableCell57 = new XRTableCell(), "xrTableCell57", null, "QCHistory.DeviceModelName", 1D),
+                    ReportDesign.Cell(lbl1_FirstCreditQCTime = new XRTableCell(), "lbl1_FirstCreditQCTime", "First Credit QC Time:", null, 1D), ReportDesign.Cell(xrTableCell59 = new XRTableCell(), "xrTableCell59", null, "QCHistory.FirstCreditQCTime", 1D)),
+                ReportDesign.Row(xrTableRow15, "xrTableRow15", ReportDesign.Cell(lbl1_Phase = new XRTableCell(), "lbl1_Phase", "Phase:", null, 1D), ReportDesign.Cell(xrTableCell61 = new XRTableCell(), "xrTableCell61", null, "QCHistory.Phase", 1D),
+                    ReportDesign.Cell(lbl1_QCDueTime = new XRTableCell(), "lbl1_QCDueTime", "QC Due Time:", null, 1D), ReportDesign.Cell(xrTableCell63 = new XRTableCell(), "xrTableCell63", null, "QCHistory.QCDueTime", 1D)),
+                ReportDesign.Row(xrTableRow16, "xrTableRow16", ReportDesign.Cell(lbl1_QCCreditWindow = new XRTableCell(), "lbl1_QCCreditWindow", "QC Credit Window:", null, 1D), ReportDesign.Cell(xrTableCell65 = new XRTableCell(), "xrTableCell65", null, "QCHistory.QCCreditWindow", 1D),
+                    ReportDesign.Cell(lbl1_CompleteTime = new XRTableCell(), "lbl1_CompleteTime", "Complete Time:", null, 1D), ReportDesign.Cell(txtCompleteTime = new XRTableCell(), "txtCompleteTime", null, "QCHistory.CompleteTime", 1D)),
+                ReportDesign.Row(xrTableRow24, "xrTableRow24", ReportDesign.Cell(lbl1_QCFrequency = new XRTableCell(), "lbl1_QCFrequency", "QC Frequency:", null, 1D), ReportDesign.Cell(xrTableCell86 = new XRTableCell(), "xrTableCell86", null, "QCHistory.QCFrequency", 1D),
+                    ReportDesign.Cell(lbl1_GracePeriod = new XRTableCell(), "lbl1_GracePeriod", "Grace Period:", null, 1D), ReportDesign.Cell(xrTableCell88 = new XRTableCell(), "xrTableCell88", null, "QCHistory.GracePeriod", 1D)));
             txtCompleteTime.BeforePrint += new System.Drawing.Printing.PrintEventHandler(txtCompleteTime_BeforePrint);
-            Table(xrTable10, "xrTable10", 0F, 120F, 830F, 22F, Row(xrTableRow17, "xrTableRow17",
-                Cell(col1_Fluid = new XRTableCell(), "col1_Fluid", "Fluid", null, 1D), Cell(col1_Result = new XRTableCell(), "col1_Result", "Result", null, 1D), Cell(col1_Time = new XRTableCell(), "col1_Time", "Time", null, 1D),
-                Cell(col1_Operator = new XRTableCell(), "col1_Operator", "Operator", null, 1D), Cell(col1_DeviceSerial_No = new XRTableCell(), "col1_DeviceSerial_No", "Device Serial No", null, 1D)));
-            Heading(xrTable12);
-            Heading(xrTable10);
+            ReportDesign.Table(xrTable10, "xrTable10", 0F, 120F, 830F, 22F, ReportDesign.Row(xrTableRow17, "xrTableRow17",
+                ReportDesign.Cell(col1_Fluid = new XRTableCell(), "col1_Fluid", "Fluid", null, 1D), ReportDesign.Cell(col1_Result = new XRTableCell(), "col1_Result", "Result", null, 1D), ReportDesign.Cell(col1_Time = new XRTableCell(), "col1_Time", "Time", null, 1D),
+                ReportDesign.Cell(col1_Operator = new XRTableCell(), "col1_Operator", "Operator", null, 1D), ReportDesign.Cell(col1_DeviceSerial_No = new XRTableCell(), "col1_DeviceSerial_No", "Device Serial No", null, 1D)));
+            ReportDesign.Heading(xrTable12);
+            ReportDesign.Heading(xrTable10);
             Detail3.Controls.AddRange(new XRControl[] { xrTable12, xrTable9, xrTable10 });
             Detail3.HeightF = 142F;
             Detail3.KeepTogether = true;
             Detail3.Name = "Detail3";
-            Table(xrTable11, "xrTable11", 0F, 0F, 830F, 22F, Row(xrTableRow18, "xrTableRow18",
-                Cell(xrTableCell78 = new XRTableCell(), "xrTableCell78", null, "QCHistory.QCTrackingItems.Fluid", 1D), Cell(xrTableCell79 = new XRTableCell(), "xrTableCell79", null, "QCHistory.QCTrackingItems.Result", 1D),
-                Cell(xrTableCell80 = new XRTableCell(), "xrTableCell80", null, "QCHistory.QCTrackingItems.Time", 1D), Cell(xrTableCell81 = new XRTableCell(), "xrTableCell81", null, "QCHistory.QCTrackingItems.Operator", 1D),
-                Cell(xrTableCell82 = new XRTableCell(), "xrTableCell82", null, "QCHistory.QCTrackingItems.SerialNum", 1D)));
+            ReportDesign.Table(xrTable11, "xrTable11", 0F, 0F, 830F, 22F, ReportDesign.Row(xrTableRow18, "xrTableRow18",
+                ReportDesign.Cell(xrTableCell78 = new XRTableCell(), "xrTableCell78", null, "QCHistory.QCTrackingItems.Fluid", 1D), ReportDesign.Cell(xrTableCell79 = new XRTableCell(), "xrTableCell79", null, "QCHistory.QCTrackingItems.Result", 1D),
+                ReportDesign.Cell(xrTableCell80 = new XRTableCell(), "xrTableCell80", null, "QCHistory.QCTrackingItems.Time", 1D), ReportDesign.Cell(xrTableCell81 = new XRTableCell(), "xrTableCell81", null, "QCHistory.QCTrackingItems.Operator", 1D),
+                ReportDesign.Cell(xrTableCell82 = new XRTableCell(), "xrTableCell82", null, "QCHistory.QCTrackingItems.SerialNum", 1D)));
             Detail4.Controls.Add(xrTable11);
             Detail4.HeightF = 22F;
             Detail4.Name = "Detail4";
@@ -155,20 +155,20 @@ namespace Cytebex.POC.DM.WebReports
             // 
             // PageFooter and ReportFooter
             // 
-            Label(xrLabel7, "xrLabel7", "FooterName", 10F, 10F, 155F, 23F, TextAlignment.MiddleLeft);
-            Label(xrLabel8, "xrLabel8", "ReportCreated", 310F, 10F, 94F, 23F, TextAlignment.MiddleRight);
-            Label(xrLabel17, "xrLabel17", "ReportCreatedTime", 404F, 10F, 260F, 23F, TextAlignment.MiddleLeft);
-            Label(Page, "Page", null, 689F, 13F, 71F, 20F, TextAlignment.MiddleRight);
-            Label(xrPageInfo1, "xrPageInfo1", null, 760F, 13F, 65F, 20F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(xrLabel7, "xrLabel7", "FooterName", 10F, 10F, 155F, 23F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(xrLabel8, "xrLabel8", "ReportCreated", 310F, 10F, 94F, 23F, TextAlignment.MiddleRight);
+            ReportDesign.Label(xrLabel17, "xrLabel17", "ReportCreatedTime", 404F, 10F, 260F, 23F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(Page, "Page", null, 689F, 13F, 71F, 20F, TextAlignment.MiddleRight);
+            ReportDesign.Label(xrPageInfo1, "xrPageInfo1", null, 760F, 13F, 65F, 20F, TextAlignment.MiddleLeft);
             PageFooter.Controls.AddRange(new XRControl[] { xrLabel7, xrLabel8, xrLabel17, Page, xrPageInfo1 });
             PageFooter.HeightF = 36F;
             PageFooter.Name = "PageFooter";
-            Label(Totalnumberofrows, "Totalnumberofrows", null, 45F, 22F, 136F, 22F, TextAlignment.MiddleRight);
-            Label(xrLabel9, "xrLabel9", "TotalRecords", 195F, 22F, 114F, 22F, TextAlignment.MiddleLeft);
-            Label(ReportCreatedBy, "ReportCreatedBy", null, 50F, 72F, 224F, 23F, TextAlignment.MiddleLeft);
-            Label(Signature, "Signature", null, 575F, 72F, 155F, 23F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(Totalnumberofrows, "Totalnumberofrows", null, 45F, 22F, 136F, 22F, TextAlignment.MiddleRight);
+            ReportDesign.Label(xrLabel9, "xrLabel9", "TotalRecords", 195F, 22F, 114F, 22F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(ReportCreatedBy, "ReportCreatedBy", null, 50F, 72F, 224F, 23F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(Signature, "Signature", null, 575F, 72F, 155F, 23F, TextAlignment.MiddleLeft);
             ReportCreatedBy.Font = Signature.Font = new Font("Calibri", 10.5F, FontStyle.Bold);
-            Label(xrLabel4, "xrLabel4", "CreatedBY", 50F, 122F, 224F, 23F, TextAlignment.MiddleLeft);
+            ReportDesign.Label(xrLabel4, "xrLabel4", "CreatedBY", 50F, 122F, 224F, 23F, TextAlignment.MiddleLeft);
             xrLine3.BorderColor = Color.DarkGray;
             xrLine3.LocationFloat = new PointFloat(575F, 134F);
             xrLine3.Name = "xrLine3";
@@ -198,61 +198,6 @@ namespace Cytebex.POC.DM.WebReports
             DataSourceDemanded += new System.EventHandler(CartridgeLotReport_DataSourceDemanded);
             ((System.ComponentModel.ISupportInitialize)(objectDataSource1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
-        }
-
-        private static void Label(XRLabel label, string name, string dataMember, float x, float y, float width, float height, TextAlignment alignment)
-        {
-            label.Name = name;
-            label.LocationFloat = new PointFloat(x, y);
-            label.SizeF = new SizeF(width, height);
-            label.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            label.TextAlignment = alignment;
-            if (dataMember != null)
-            {
-                label.DataBindings.Add(new XRBinding("Text", null, dataMember));
-            }
-        }
-
-        private static void Table(XRTable table, string name, float x, float y, float width, float height, params XRTableRow[] rows)
-        {
-            table.Name = name;
-            table.LocationFloat = new PointFloat(x, y);
-            table.SizeF = new SizeF(width, height);
-            table.BorderColor = Color.LightGray;
-            table.Borders = BorderSide.All;
-            table.Padding = new PaddingInfo(2, 2, 0, 0, 100F);
-            table.TextAlignment = TextAlignment.MiddleLeft;
-            table.Rows.AddRange(rows);
-        }
-
-        private static void Heading(XRTable table)
-        {
-            table.BackColor = Color.LightGray;
-            table.Font = new Font("Calibri", 10.5F, FontStyle.Bold);
-        }
-
-        private static XRTableRow Row(XRTableRow row, string name, params XRTableCell[] cells)
-        {
-            row.Name = name;
-            row.Weight = 1D;
-            row.Cells.AddRange(cells);
-            return row;
-        }
-
-        private static XRTableCell Cell(XRTableCell cell, string name, string text, string dataMember, double weight)
-        {
-            cell.Name = name;
-            cell.Text = text ?? string.Empty;
-            cell.Weight = weight;
-            if (name.StartsWith("lbl"))
-            {
-                cell.Font = new Font("Calibri", 10.5F, FontStyle.Bold);
-            }
-            if (dataMember != null)
-            {
-                cell.DataBindings.Add(new XRBinding("Text", null, dataMember));
-            }
-            return cell;
         }
     }
 }
