@@ -1,0 +1,11 @@
+using System;
+
+namespace Cytebex.POC.Framework
+{
+    /// <summary>
+    /// A group of operators, by Name and Description.
+    /// </summary>
+    public class OperatorGroupDO : BaseDO
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Cytebex.POC.Framework
+{
+    /// <summary>
+    /// A past password, kept by Name and Description.
+    /// </summary>
+    public class PasswordHisDO : BaseDO
+    {
+    }
+}
