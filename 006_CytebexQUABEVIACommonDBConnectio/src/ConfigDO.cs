@@ -1,4 +1,4 @@
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     /// <summary>
     /// Each property is filled from a profile line whose key, with all whitespace removed, matches

@@ -4,9 +4,9 @@ using System.Text.RegularExpressions;
 using System.Reflection;
 using System.IO;
 
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     public class ConfigPrfParser
     {

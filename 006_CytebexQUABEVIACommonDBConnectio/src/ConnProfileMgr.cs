@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     public class ConnProfileMgr
     {

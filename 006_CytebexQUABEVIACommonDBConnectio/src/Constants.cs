@@ -1,4 +1,4 @@
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     public class Constants
     {

@@ -3,9 +3,9 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     public class RSACryptoService
     {

@@ -1,7 +1,7 @@
 using System.Data.SqlClient;
 using System.Data.EntityClient;
 
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     public class Template
     {
