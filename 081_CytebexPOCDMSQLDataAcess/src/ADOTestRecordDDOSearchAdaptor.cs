@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
+using Cytebex.POC.DM.TemplateService;
  
  
 
@@ -76,13 +77,13 @@ namespace Cytebex.POC.DM.SQLDataAcess
             // location, location is null here.
             switch (location.LocationType.Name)
             {
-                case LocationType.Facility:
+                case LocationConstants.LocationType_FacilityName:
                     fieldName = "FacilityPKID";
                     break;
-                case LocationType.Dept:
+                case LocationConstants.LocationType_DeptName:
                     fieldName = "DeptPKID";
                     break;
-                case LocationType.Ward:
+                case LocationConstants.LocationType_WardName:
                     fieldName = "LocationPKID";
                     break;
                 default:

@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             {
                 SelectedViewName = _FindView(request);
             }
-            return base.Search(request, this.GetFromClauseAlias(), "ID", this.GetSelectedTarget());
+            return this.Search(request, this.GetFromClauseAlias(), "ID", this.GetSelectedTarget());
         }
         public List<T> Search<T>(DataRequest<T> request
             ,string fromClause, string defaultOrderByCol, string dbTableName

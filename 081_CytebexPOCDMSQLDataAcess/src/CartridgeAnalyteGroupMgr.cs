@@ -9,8 +9,6 @@ using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.SQLDataEntity;
 using System.Data;
 using System.Data.SqlClient;
-using Cytebex.POC.CommonSQLDataAccess;
-using Cytebex.POC.Database;
 using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.Utilities;
 

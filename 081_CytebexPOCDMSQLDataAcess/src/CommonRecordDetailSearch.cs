@@ -1,6 +1,5 @@
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.Framework.Search;
 using Cytebex.POC.Framework;
 using System.Data.SqlClient;
 

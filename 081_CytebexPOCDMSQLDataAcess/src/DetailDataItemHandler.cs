@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 
 using CRecords = Cytebex.POC.DM.Framework.CommonTestRecordDDO;
 using RegFlagDDO = Cytebex.POC.DM.Framework.TestRecordFlagDDO;
-using ProcessFlagDDO = Cytebex.POC.DM.Framework.ProcessTestFlagDDO;
 
 using TestItemDDO = Cytebex.POC.DM.Framework.TestItemDDO;
 using TestAnnotationDDO = Cytebex.POC.DM.Framework.TestAnnotationDDO;

@@ -2,11 +2,9 @@ using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Cytebex.POC.DM.TemplateService.TemplateDO;
 
 namespace Cytebex.POC.DM.SQLDataAcess
 {

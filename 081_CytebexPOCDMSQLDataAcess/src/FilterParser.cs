@@ -275,7 +275,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             }
             DateTime dt = (DateTime)outDt;
             DateTime nextDay = dt;
-            return this.ProcessSingleDTTOffset(nextDay, selectedProp, oprSign);
+            return ProcessSingleDTTOffset(nextDay, selectedProp, oprSign);
         }
 
         protected virtual string _ComposeDateOnlyInputCmd(FilterDO filter)

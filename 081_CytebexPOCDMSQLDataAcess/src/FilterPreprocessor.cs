@@ -2,7 +2,6 @@ using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Collections;
 using System;
 using System.Collections.Generic;
 using System.Data.Objects;

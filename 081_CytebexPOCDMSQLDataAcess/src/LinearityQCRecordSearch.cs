@@ -1,8 +1,6 @@
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Collections;
-using Cytebex.POC.POCEnums;
 using System.Collections.Generic;
 using System.Data.Objects;
 using System.Diagnostics.Contracts;

@@ -1,7 +1,5 @@
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Collections;
-using Cytebex.POC.POCEnums;
 using System.Collections.Generic;
 using System.Data.Objects;
 

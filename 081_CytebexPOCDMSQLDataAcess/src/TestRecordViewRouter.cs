@@ -295,7 +295,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             {
                 var partTable = new PartitionTable(part.SchemaName,
                     part.TestTimeStart.Value, part.TestTimeEnd.Value, part.PKIDStart, part.PKIDEnd
-                    , part.CreateTimeStart.Value, part.CreateTimeEnd.Value);
+                    , part.CreateTimeStart, part.CreateTimeEnd);
                 partTable.BuildViewData(part);
                 _PartTables.Add(partTable);
             }
