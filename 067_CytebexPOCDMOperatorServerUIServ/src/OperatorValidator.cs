@@ -50,7 +50,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
         public void CheckOperatorIDDistinct(String opID)
         {
             var dataAccessor = DataAccessor.GetInstance();
-            var result = dataAccessor.LoadQuery<Framework.OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code.Equals(opID));
+            var result = dataAccessor.LoadQuery<Cytebex.POC.Framework.OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code.Equals(opID));
             if (result.Count() > 0)
             {
                 Passed = false;
@@ -68,7 +68,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             using (var dbContext = new DataAccessor())
             {
                 long id = long.Parse(pkid);
-                var result = dbContext.LoadQuery<Framework.OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.ID == id).FirstOrDefault();
+                var result = dbContext.LoadQuery<Cytebex.POC.Framework.OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.ID == id).FirstOrDefault();
                 if (result == null) 
                     return;
                 if(result.Code == opID)
