@@ -11,7 +11,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
     using System.Xml.Serialization;
     using Cytebex.POC.Common.HL7V3DataTypes;
     using Cytebex.POC.Common.Utilities.Logger;
-    using Cytebex.POC.DM.DragonflyConnectivity.POCT1Messages;
+    using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
     using Cytebex.POC.Framework;
 
     public class POCT1Translator 

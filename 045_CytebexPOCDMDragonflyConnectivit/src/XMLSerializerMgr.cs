@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Xml.Serialization;
+using POCT1Messages = Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
 
 namespace Cytebex.POC.DM.DragonflyConnectivity
 {

@@ -10,6 +10,9 @@ namespace Cytebex.POC.Common.POCT1Messages
     /// </summary>
     public class POCT1MessageItem : IXmlSerializable
     {
+        // Joins an item tag and a field tag into an element name, as in "DST.status_dttm".
+        protected const string MESSAGE_PREFIX = ".";
+
         #region IXmlSerializable Members
 
         public virtual bool Validate()
