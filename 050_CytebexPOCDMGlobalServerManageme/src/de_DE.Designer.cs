@@ -11,6 +11,23 @@ namespace Cytebex.POC.DM.GlobalServerManagement.Resources {
     // mit der /str-Option erneut aus, oder Sie erstellen Ihr VS-Projekt neu.
     internal partial class de_DE {
         
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Cytebex.POC.DM.GlobalServerManagement.Resources.de-DE", typeof(de_DE).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
         /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Locations Report ähnelt.
         /// </summary>

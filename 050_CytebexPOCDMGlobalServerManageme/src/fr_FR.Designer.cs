@@ -1,6 +1,23 @@
 namespace Cytebex.POC.DM.GlobalServerManagement.Resources {
     internal partial class fr_FR {
         
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Cytebex.POC.DM.GlobalServerManagement.Resources.fr-FR", typeof(fr_FR).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
         internal static string LocationsReport {
             get {
                 return ResourceManager.GetString("LocationsReport", resourceCulture);

@@ -8,6 +8,23 @@ namespace Cytebex.QUABEVIA.Common.Resources.Properties {
     // with the /str option, or rebuild your VS project.
     public partial class Resources {
         
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Cytebex.QUABEVIA.Common.Resources.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
         public static string UI_CalVerScheduleReminderSubtitle {
             get {
                 return ResourceManager.GetString("UI_CalVerScheduleReminderSubtitle", resourceCulture);
