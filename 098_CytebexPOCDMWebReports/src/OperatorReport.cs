@@ -1,19 +1,11 @@
 using System;
 using System.Collections.Generic;
 using DevExpress.XtraReports.UI;
-using Cytebex.POC.Framework.ExceptionService;
 using Cytebex.POC.DM.AppCacheMgmt;
-using Cytebex.POC.DM.AppCacheMgmt.DataProvider;
-using Cytebex.POC.Common.Constants;
-using Cytebex.POC.DM.Utilities.Utilities;
 using System.Drawing;
 using Cytebex.POC.DM.OCMManagement;
-using Cytebex.POC.DM.Utilities.Exceptions;
 using DevExpress.XtraPrinting;
-using Cytebex.POC.Framework.EntityFrameworkService;
 using Cytebex.POC.DM.TemplateService;
-using Cytebex.POC.Common.Utilities.Tracer;
-using Cytebex.POC.Framework.TraceEventService;
 using Cytebex.POC.DM.InventoryManagement;
 
 namespace Cytebex.POC.DM.WebReports

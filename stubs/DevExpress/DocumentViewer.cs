@@ -217,7 +217,21 @@ namespace DevExpress.XtraReports.Web
             else if (button != null)
             {
                 writer.Write("<button type=\"button\" title=\"" + HttpUtility.HtmlAttributeEncode(button.ToolTip) + "\" onclick=\"" + script + "\">"
-                    + HttpUtility.HtmlEncode(item.Kind.ToString()) + "</button>");
+                    + HttpUtility.HtmlEncode(ButtonText(item.Kind)) + "</button>");
+            }
+        }
+
+        private static string ButtonText(ToolbarItemKind kind)
+        {
+            switch (kind)
+            {
+                case ToolbarItemKind.PrintReport: return "Print";
+                case ToolbarItemKind.PrintPage: return "Print page";
+                case ToolbarItemKind.FirstPage: return "|<";
+                case ToolbarItemKind.PreviousPage: return "<";
+                case ToolbarItemKind.NextPage: return ">";
+                case ToolbarItemKind.LastPage: return ">|";
+                default: return kind.ToString();
             }
         }
 

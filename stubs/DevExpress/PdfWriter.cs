@@ -104,7 +104,7 @@ namespace DevExpress.XtraReports.UI
                 return;
             }
             float size = item.FontSize > 0 ? item.FontSize : 9.75f;
-            float charWidth = size * (item.Bold ? 0.56f : 0.52f);
+            float charWidth = size * (item.Bold ? 0.53f : 0.5f);
             float innerLeft = x + item.PadLeft * Pt, innerWidth = Math.Max(charWidth, w - (item.PadLeft + item.PadRight) * Pt);
             float innerTop = top - item.PadTop * Pt, innerHeight = h - (item.PadTop + item.PadBottom) * Pt;
             int perLine = Math.Max(1, (int)(innerWidth / charWidth));
