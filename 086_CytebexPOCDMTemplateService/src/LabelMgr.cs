@@ -13,7 +13,7 @@ namespace Cytebex.POC.DM.TemplateService
         /// <param name="keyValue">Key for which the value will be returned.</param>
         /// <param name="parametersStrings">the parameters for the label/message.</param>
         /// <returns>Value for the specified key from the resources file.</returns>
-        public static string GetParameterizedLabel(string keyValue, string[] parametersStrings)
+        public static string GetParameterizedLabel(string keyValue, params string[] parametersStrings)
         {
             // Passes the key and parameter array straight to GlobalMgr.Localize, so the resource
             // text decides where each parameter lands.
