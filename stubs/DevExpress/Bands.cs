@@ -94,7 +94,6 @@ namespace DevExpress.XtraReports.UI
 
         public GroupFieldCollection GroupFields { get; private set; }
         public bool RepeatEveryPage { get; set; }
-        public int Level { get; set; }
     }
 
     public class DataSourceRowEventArgs : EventArgs
@@ -220,7 +219,7 @@ namespace DevExpress.XtraReports.UI
     }
 
     /// <summary>
-    /// A report: its bands are laid out on Letter pages within its margins, one detail band per
+    /// A report: its bands are laid out on Letter pages (850 by 1100 hundredths of an inch) within its margins, one detail band per
     /// row of its data source, and the result is exported as PDF or shown by the web viewer.
     /// </summary>
     public class XtraReport : XtraReportBase, ISupportInitialize
@@ -229,8 +228,6 @@ namespace DevExpress.XtraReports.UI
         {
             Margins = new System.Drawing.Printing.Margins(100, 100, 100, 100);
             ComponentStorage = new ReportComponentCollection();
-            PageWidth = 850;
-            PageHeight = 1100;
         }
 
         public event EventHandler DataSourceDemanded;
@@ -238,20 +235,14 @@ namespace DevExpress.XtraReports.UI
         public System.Drawing.Printing.Margins Margins { get; set; }
         public string Version { get; set; }
         public ReportComponentCollection ComponentStorage { get; private set; }
-        public int PageWidth { get; set; }
-        public int PageHeight { get; set; }
 
         public void ExportToPdf(string path)
         {
+            PrintedDocument document = CreatePrintedDocument();
             using (FileStream stream = File.Create(path))
             {
-                ExportToPdf(stream);
+                PdfWriter.Write(document, stream);
             }
-        }
-
-        public void ExportToPdf(Stream stream)
-        {
-            PdfWriter.Write(CreatePrintedDocument(), stream);
         }
 
         internal PrintedDocument CreatePrintedDocument()

@@ -124,7 +124,7 @@ namespace DevExpress.XtraReports.UI
         public SizeF SizeF { get; set; }
         public StylePriority StylePriority { get; private set; }
         public XRBindingCollection DataBindings { get; private set; }
-        public XRControl Parent { get; internal set; }
+        internal XRControl Parent { get; set; }
 
         public float HeightF
         {
@@ -216,7 +216,6 @@ namespace DevExpress.XtraReports.UI
     {
         public bool Multiline { get; set; }
         public bool CanShrink { get; set; }
-        public bool CanGrow { get; set; }
     }
 
     /// <summary>Prints the page number and the page count of the printed document.</summary>

@@ -61,11 +61,11 @@ namespace DevExpress.XtraReports.UI
 
         internal PrintedDocument Run()
         {
-            doc.PageWidth = report.PageWidth;
-            doc.PageHeight = report.PageHeight;
+            doc.PageWidth = 850;
+            doc.PageHeight = 1100;
             left = report.Margins.Left;
             top = report.Margins.Top;
-            bottom = report.PageHeight - report.Margins.Bottom - (pageFooter != null && pageFooter.Visible ? pageFooter.HeightF : 0);
+            bottom = doc.PageHeight - report.Margins.Bottom - (pageFooter != null && pageFooter.Visible ? pageFooter.HeightF : 0);
             report.Rows = report.LoadRows();
             report.Position = 0;
             report.RaiseDataSourceDemanded();
@@ -101,7 +101,7 @@ namespace DevExpress.XtraReports.UI
                 }
                 PrintBand(rb.Band<ReportHeaderBand>(), true);
             }
-            List<GroupHeaderBand> groups = rb.Bands.OfType<GroupHeaderBand>().OrderByDescending(g => g.Level).ToList();
+            List<GroupHeaderBand> groups = rb.Bands.OfType<GroupHeaderBand>().ToList();
             DetailBand detail = rb.Band<DetailBand>();
             SortRows(rb, groups.SelectMany(g => g.GroupFields).Concat(detail != null ? detail.SortFields : Enumerable.Empty<GroupField>()));
 

@@ -7,10 +7,6 @@ namespace DevExpress.DataAccess.ObjectBinding
 {
     public class ObjectDataSource : Component, ISupportInitialize
     {
-        public ObjectDataSource()
-        {
-        }
-
         public ObjectDataSource(IContainer container)
         {
             container.Add(this);
