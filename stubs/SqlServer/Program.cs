@@ -1,0 +1,133 @@
+// SQL Server stand-in (stands in for Microsoft SQL Server, which can't be had here): a TDS listener
+// on 127.0.0.1 that System.Data.SqlClient talks to as to SQL Server; the work is done by PostgreSQL.
+// Settings (environment): SQLSERVER_PORT (1433), SQLSERVER_PG (the Npgsql connection string of the
+// PostgreSQL server; its database is made if missing), SQLSERVER_LOG=1 (print each statement).
+// Each SQL Server database (IVISDM, IVISDM_BCKUP_RESTORE_MGR, master) is a schema of that database.
+using System.Net;
+using System.Net.Sockets;
+using Npgsql;
+
+namespace SqlServerStandIn;
+
+static class Program
+{
+    public static string PgConnectionString;
+    public static readonly string[] Databases = { "master", "IVISDM", "IVISDM_BCKUP_RESTORE_MGR" };
+    public const string DefaultDatabase = "master";
+    public static bool Log;
+
+    static int Main(string[] args)
+    {
+        int port = int.Parse(Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433");
+        PgConnectionString = Environment.GetEnvironmentVariable("SQLSERVER_PG")
+            ?? "Host=127.0.0.1;Port=5432;Username=sqlserver;Password=sqlserver;Database=sqlserver";
+        Log = Environment.GetEnvironmentVariable("SQLSERVER_LOG") == "1";
+        Bootstrap();
+        var listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Console.WriteLine($"SQL Server stand-in listening on 127.0.0.1:{port}");
+        while (true)
+        {
+            var client = listener.AcceptTcpClient();
+            client.NoDelay = true;
+            new Thread(new Session(client).Run) { IsBackground = true }.Start();
+        }
+    }
+
+    /// <summary>Makes the PostgreSQL database, one schema per SQL Server database, and in schema
+    /// tsql the functions, types and the procedure store that the translated T-SQL uses.</summary>
+    static void Bootstrap()
+    {
+        var csb = new NpgsqlConnectionStringBuilder(PgConnectionString);
+        string dbName = csb.Database;
+        csb.Database = "postgres";
+        using (var admin = new NpgsqlConnection(csb.ConnectionString))
+        {
+            admin.Open();
+            using var check = new NpgsqlCommand("SELECT count(*) FROM pg_database WHERE datname = $1", admin);
+            check.Parameters.Add(new NpgsqlParameter { Value = dbName });
+            if (Convert.ToInt32(check.ExecuteScalar()) == 0)
+                new NpgsqlCommand($"CREATE DATABASE \"{dbName}\"", admin).ExecuteNonQuery();
+        }
+        using var pg = new NpgsqlConnection(PgConnectionString);
+        pg.Open();
+        var sql = string.Join("\n", Databases.Select(d => $"CREATE SCHEMA IF NOT EXISTS \"{Session.SchemaOf(d)}\";")) + Functions;
+        new NpgsqlCommand(sql, pg).ExecuteNonQuery();
+    }
+
+    const string Functions = """
+
+CREATE EXTENSION IF NOT EXISTS citext SCHEMA public;
+CREATE SCHEMA IF NOT EXISTS tsql;
+CREATE TABLE IF NOT EXISTS tsql.procs (db text, name text, body text, PRIMARY KEY (db, name));
+CREATE TABLE IF NOT EXISTS tsql.names (lower text PRIMARY KEY, name text);
+-- T-SQL compares bit columns with 1 and 0.
+UPDATE pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
+DO $$ BEGIN CREATE DOMAIN tsql.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255); EXCEPTION WHEN duplicate_object THEN NULL; END $$;
+DO $$ BEGIN CREATE OPERATOR tsql.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+CREATE OR REPLACE FUNCTION tsql.getdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT localtimestamp(3)';
+CREATE OR REPLACE FUNCTION tsql.sysdatetime() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT localtimestamp';
+CREATE OR REPLACE FUNCTION tsql.getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT (now() AT TIME ZONE ''utc'')::timestamp(3)';
+CREATE OR REPLACE FUNCTION tsql.sysutcdatetime() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT now() AT TIME ZONE ''utc''';
+CREATE OR REPLACE FUNCTION tsql.len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT length(rtrim($1))';
+CREATE OR REPLACE FUNCTION tsql.space(integer) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT repeat('' '', $1)';
+CREATE OR REPLACE FUNCTION tsql.square(double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT $1 * $1';
+CREATE OR REPLACE FUNCTION tsql.charindex(text, text, integer DEFAULT 1) RETURNS integer LANGUAGE sql IMMUTABLE AS
+ 'SELECT CASE WHEN strpos(lower(substr($2, greatest($3, 1))), lower($1)) = 0 THEN 0 ELSE strpos(lower(substr($2, greatest($3, 1))), lower($1)) + greatest($3, 1) - 1 END';
+CREATE OR REPLACE FUNCTION tsql.isnumeric(text) RETURNS integer LANGUAGE sql IMMUTABLE AS
+ $f$SELECT CASE WHEN $1 ~ '^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)([eE][-+]?[0-9]+)?\s*$' THEN 1 ELSE 0 END$f$;
+CREATE OR REPLACE FUNCTION tsql.isdate(text) RETURNS integer LANGUAGE plpgsql IMMUTABLE AS
+ $f$BEGIN PERFORM $1::timestamp; RETURN 1; EXCEPTION WHEN others THEN RETURN 0; END$f$;
+CREATE OR REPLACE FUNCTION tsql.unit(text) RETURNS text LANGUAGE sql IMMUTABLE AS $f$SELECT CASE lower($1)
+ WHEN 'yy' THEN 'year' WHEN 'yyyy' THEN 'year' WHEN 'qq' THEN 'quarter' WHEN 'q' THEN 'quarter' WHEN 'mm' THEN 'month' WHEN 'm' THEN 'month'
+ WHEN 'dy' THEN 'dayofyear' WHEN 'y' THEN 'dayofyear' WHEN 'dd' THEN 'day' WHEN 'd' THEN 'day' WHEN 'wk' THEN 'week' WHEN 'ww' THEN 'week'
+ WHEN 'dw' THEN 'weekday' WHEN 'w' THEN 'weekday' WHEN 'hh' THEN 'hour' WHEN 'mi' THEN 'minute' WHEN 'n' THEN 'minute'
+ WHEN 'ss' THEN 'second' WHEN 's' THEN 'second' WHEN 'ms' THEN 'millisecond' ELSE lower($1) END$f$;
+CREATE OR REPLACE FUNCTION tsql.dateadd(text, double precision, timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $f$SELECT $3 + CASE tsql.unit($1)
+ WHEN 'year' THEN interval '1 year' * trunc($2) WHEN 'quarter' THEN interval '3 months' * trunc($2) WHEN 'month' THEN interval '1 month' * trunc($2)
+ WHEN 'week' THEN interval '7 days' * trunc($2) WHEN 'hour' THEN interval '1 hour' * trunc($2) WHEN 'minute' THEN interval '1 minute' * trunc($2)
+ WHEN 'second' THEN interval '1 second' * trunc($2) WHEN 'millisecond' THEN interval '1 millisecond' * trunc($2) ELSE interval '1 day' * trunc($2) END$f$;
+CREATE OR REPLACE FUNCTION tsql.datepart(text, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $f$SELECT CASE tsql.unit($1)
+ WHEN 'weekday' THEN extract(dow FROM $2)::integer + 1 WHEN 'dayofyear' THEN extract(doy FROM $2)::integer
+ WHEN 'week' THEN ((extract(doy FROM $2)::integer + extract(dow FROM date_trunc('year', $2))::integer - 1) / 7) + 1
+ WHEN 'millisecond' THEN (extract(milliseconds FROM $2)::integer % 1000) ELSE floor(date_part(tsql.unit($1), $2))::integer END$f$;
+CREATE OR REPLACE FUNCTION tsql.datename(text, timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS $f$SELECT CASE tsql.unit($1)
+ WHEN 'month' THEN to_char($2, 'FMMonth') WHEN 'weekday' THEN to_char($2, 'FMDay') ELSE tsql.datepart($1, $2)::text END$f$;
+CREATE OR REPLACE FUNCTION tsql.datediff(text, timestamp, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $f$SELECT (CASE tsql.unit($1)
+ WHEN 'year' THEN extract(year FROM $3) - extract(year FROM $2)
+ WHEN 'quarter' THEN (extract(year FROM $3) * 4 + extract(quarter FROM $3)) - (extract(year FROM $2) * 4 + extract(quarter FROM $2))
+ WHEN 'month' THEN (extract(year FROM $3) * 12 + extract(month FROM $3)) - (extract(year FROM $2) * 12 + extract(month FROM $2))
+ WHEN 'week' THEN floor(($3::date - date '1899-12-31') / 7.0) - floor(($2::date - date '1899-12-31') / 7.0)
+ WHEN 'hour' THEN extract(epoch FROM date_trunc('hour', $3) - date_trunc('hour', $2)) / 3600
+ WHEN 'minute' THEN extract(epoch FROM date_trunc('minute', $3) - date_trunc('minute', $2)) / 60
+ WHEN 'second' THEN extract(epoch FROM date_trunc('second', $3) - date_trunc('second', $2))
+ WHEN 'millisecond' THEN extract(epoch FROM date_trunc('milliseconds', $3) - date_trunc('milliseconds', $2)) * 1000
+ ELSE $3::date - $2::date END)::integer$f$;
+CREATE OR REPLACE FUNCTION tsql.day(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(day FROM $1)::integer';
+CREATE OR REPLACE FUNCTION tsql.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';
+CREATE OR REPLACE FUNCTION tsql.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';
+CREATE OR REPLACE FUNCTION tsql.eomonth(timestamp) RETURNS date LANGUAGE sql IMMUTABLE AS $f$SELECT (date_trunc('month', $1) + interval '1 month - 1 day')::date$f$;
+CREATE OR REPLACE FUNCTION tsql.scope_identity() RETURNS numeric LANGUAGE plpgsql AS
+ $f$BEGIN RETURN lastval(); EXCEPTION WHEN others THEN RETURN NULL; END$f$;
+CREATE OR REPLACE FUNCTION tsql.pgname(text) RETURNS text LANGUAGE sql IMMUTABLE AS
+ $f$SELECT lower(replace(replace(replace(replace($1, '[', ''), ']', ''), 'dbo.', ''), '..', '.'))$f$;
+CREATE OR REPLACE FUNCTION tsql.object_id(text, text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS
+ $f$SELECT coalesce(to_regclass(tsql.pgname($1))::oid::integer, (SELECT -abs(hashtext(db || '.' || name)) FROM tsql.procs WHERE name = tsql.pgname($1) AND db = current_schema()))$f$;
+CREATE OR REPLACE FUNCTION tsql.ident_current(text) RETURNS numeric LANGUAGE plpgsql AS $f$DECLARE c text; v numeric; BEGIN
+ SELECT attname INTO c FROM pg_attribute WHERE attrelid = tsql.pgname($1)::regclass AND attidentity <> '';
+ EXECUTE format('SELECT last_value FROM %s', pg_get_serial_sequence(tsql.pgname($1), c)) INTO v; RETURN v; END$f$;
+-- SUM keeps the type of what it adds, as in T-SQL.
+CREATE OR REPLACE FUNCTION tsql.sum_add(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
+CREATE OR REPLACE FUNCTION tsql.sum_add(integer, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
+CREATE OR REPLACE FUNCTION tsql.sum_add(bigint, bigint) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
+CREATE OR REPLACE FUNCTION tsql.sum_add(numeric, numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
+CREATE OR REPLACE FUNCTION tsql.sum_add(double precision, double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
+DO $$ BEGIN
+ CREATE AGGREGATE tsql.sum(smallint) (SFUNC = tsql.sum_add, STYPE = integer);
+ CREATE AGGREGATE tsql.sum(integer) (SFUNC = tsql.sum_add, STYPE = integer);
+ CREATE AGGREGATE tsql.sum(bigint) (SFUNC = tsql.sum_add, STYPE = bigint);
+ CREATE AGGREGATE tsql.sum(numeric) (SFUNC = tsql.sum_add, STYPE = numeric);
+ CREATE AGGREGATE tsql.sum(double precision) (SFUNC = tsql.sum_add, STYPE = double precision);
+EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+""";
+}

@@ -1,0 +1,341 @@
+// SQL Server stand-in (stands in for Microsoft SQL Server, which can't be had here): turns one parsed
+// T-SQL fragment into PostgreSQL text. The fragment's own text is kept and only the pieces that differ
+// are rewritten in place: names (bracketed, case-insensitive, database.dbo.table), N'..', TOP,
+// @variables (bound as $n), @@globals, functions, CAST/CONVERT types and DDL clauses.
+using System.Text;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+namespace SqlServerStandIn;
+
+class Translator : TSqlFragmentVisitor
+{
+    record Edit(int Start, int End, Func<string> Text)
+    {
+        static int next;
+        public readonly int Seq = Interlocked.Increment(ref next);
+    }
+
+    readonly string src;
+    readonly Session session;
+    readonly Func<string, SqlValue> variable;
+    readonly List<Edit> edits = new();
+    readonly HashSet<TSqlFragment> skip = new();
+    readonly HashSet<TSqlFragment> ddlTypes = new();
+    readonly Dictionary<string, int> bound = new();
+    public readonly List<SqlValue> Args = new();
+    /// <summary>Lower-case name to the spelling the statement used, to give result columns back their case.</summary>
+    public readonly Dictionary<string, string> Names = new();
+
+    Translator(string text, Session s, Func<string, SqlValue> vars) { src = text; session = s; variable = vars; }
+
+    public static Translator Of(string text, Session s, Func<string, SqlValue> vars) => new(text, s, vars);
+
+    /// <summary>The PostgreSQL text of a fragment of the script this translator was made for.</summary>
+    public string Translate(TSqlFragment f)
+    {
+        f.Accept(this);
+        Tokens(f);
+        // By start; at one start, insertions first, then the widest edit (it holds the others).
+        edits.Sort((a, b) => a.Start != b.Start ? a.Start.CompareTo(b.Start)
+            : (a.End == a.Start) != (b.End == b.Start) ? (a.End == a.Start ? -1 : 1)
+            : a.End != b.End ? b.End.CompareTo(a.End) : a.Seq.CompareTo(b.Seq)); // a parent node is visited first
+        return Emit(f);
+    }
+
+    string Emit(TSqlFragment f) => f == null ? "" : Emit(f.StartOffset, f.StartOffset + f.FragmentLength);
+
+    string Emit(int s, int e)
+    {
+        var sb = new StringBuilder();
+        int pos = s;
+        foreach (var ed in edits)
+        {
+            if (ed.Start < pos || ed.End > e || ed.Start > e) continue;
+            sb.Append(src, pos, ed.Start - pos).Append(ed.Text());
+            pos = ed.End;
+        }
+        sb.Append(src, pos, e - pos);
+        return sb.ToString();
+    }
+
+    void Replace(TSqlFragment f, Func<string> text) => edits.Add(new Edit(f.StartOffset, f.StartOffset + f.FragmentLength, text));
+    void Replace(TSqlFragment f, string text) => Replace(f, () => text);
+    void Insert(int at, string text) => edits.Add(new Edit(at, at, () => text));
+    static int End(TSqlFragment f) => f.StartOffset + f.FragmentLength;
+
+    public static string Quote(string name) => "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
+
+    string Name(Identifier id)
+    {
+        Names.TryAdd(id.Value.ToLowerInvariant(), id.Value);
+        return Quote(id.Value);
+    }
+
+    public override void Visit(Identifier node)
+    {
+        if (!skip.Contains(node)) Replace(node, () => Name(node));
+    }
+
+    public override void Visit(SchemaObjectName node)
+    {
+        if (node.BaseIdentifier == null) return;
+        Replace(node, () =>
+        {
+            string schema = null;
+            if (node.DatabaseIdentifier != null) schema = Quote(Session.SchemaOf(node.DatabaseIdentifier.Value));
+            else if (node.SchemaIdentifier != null && !node.SchemaIdentifier.Value.Equals("dbo", StringComparison.OrdinalIgnoreCase))
+                schema = node.SchemaIdentifier.Value.ToLowerInvariant();
+            return (schema == null ? "" : schema + ".") + Name(node.BaseIdentifier);
+        });
+    }
+
+    public override void Visit(ColumnReferenceExpression node)
+    {
+        var ids = node.MultiPartIdentifier?.Identifiers;
+        if (ids != null && ids.Count > 2)
+            Replace(node, () => Name(ids[^2]) + "." + Name(ids[^1]));
+    }
+
+    public override void Visit(StringLiteral node)
+    {
+        if (node.IsNational) Replace(node, () => src.Substring(node.StartOffset + 1, node.FragmentLength - 1));
+    }
+
+    public override void Visit(VariableReference node)
+    {
+        Replace(node, () =>
+        {
+            var key = node.Name.ToLowerInvariant();
+            if (!bound.TryGetValue(key, out int i))
+            {
+                var v = variable(key) ?? throw new SqlError(137, $"Must declare the scalar variable \"{node.Name}\".");
+                Args.Add(v);
+                bound[key] = i = Args.Count;
+            }
+            return "$" + i;
+        });
+    }
+
+    public override void Visit(GlobalVariableExpression node)
+    {
+        Replace(node, () => node.Name.ToUpperInvariant() switch
+        {
+            "@@ROWCOUNT" => session.LastRowCount.ToString(),
+            "@@IDENTITY" => "tsql.scope_identity()",
+            "@@TRANCOUNT" => session.TranCount.ToString(),
+            "@@ERROR" => "0",
+            "@@SPID" => "pg_backend_pid()",
+            "@@VERSION" => "'Microsoft SQL Server 2008 R2 (SQL Server stand-in on PostgreSQL)'",
+            "@@SERVERNAME" => "'SQLSTANDIN'",
+            _ => "NULL"
+        });
+    }
+
+    static readonly HashSet<string> DateFunctions = new(StringComparer.OrdinalIgnoreCase) { "DATEADD", "DATEDIFF", "DATEPART", "DATENAME" };
+
+    public override void Visit(FunctionCall node)
+    {
+        skip.Add(node.FunctionName);
+        string name = node.FunctionName.Value.ToUpperInvariant();
+        var ps = node.Parameters;
+        if (DateFunctions.Contains(name) && ps.Count > 0 && ps[0] is ColumnReferenceExpression part)
+            Replace(part, "'" + part.MultiPartIdentifier.Identifiers[^1].Value.ToLowerInvariant() + "'");
+        string pg = name switch
+        {
+            "ISNULL" => "coalesce", "NEWID" => "gen_random_uuid", "DATALENGTH" => "octet_length", "REPLICATE" => "repeat",
+            "CHAR" => "chr", "NCHAR" => "chr", "COUNT_BIG" => "count", "ATN2" => "atan2", "LOG" => "ln", "SUM" => "tsql.sum", "COUNT" => "count",
+            "USER_NAME" or "SUSER_SNAME" or "SUSER_NAME" or "CURRENT_USER" => "current_user",
+            _ => Helpers.Contains(name) ? "tsql." + name.ToLowerInvariant() : null
+        };
+        if (name == "DB_NAME" && ps.Count == 0) { Replace(node, () => "'" + session.Database + "'"); return; }
+        if (name.StartsWith("ERROR_"))
+        {
+            var err = session.LastError as SqlError;
+            Replace(node, () => name switch
+            {
+                "ERROR_MESSAGE" => err == null ? "NULL" : "'" + err.Message.Replace("'", "''") + "'",
+                "ERROR_NUMBER" => err == null ? "NULL" : err.Number.ToString(),
+                "ERROR_SEVERITY" => err == null ? "NULL" : err.Class.ToString(),
+                _ => err == null ? "NULL" : "1"
+            });
+            return;
+        }
+        if (pg != null) Replace(node.FunctionName, pg);
+        if (name == "COUNT" && node.OverClause == null) { Insert(node.StartOffset, "CAST("); Insert(End(node), " AS integer)"); }
+    }
+
+    /// <summary>Functions the stand-in adds in schema tsql of PostgreSQL (see Program.Bootstrap).</summary>
+    public static readonly HashSet<string> Helpers = new(StringComparer.OrdinalIgnoreCase)
+    {
+        "GETDATE", "GETUTCDATE", "SYSDATETIME", "SYSUTCDATETIME", "LEN", "CHARINDEX", "DATEADD", "DATEDIFF", "DATEPART", "DATENAME",
+        "DAY", "MONTH", "YEAR", "SCOPE_IDENTITY", "IDENT_CURRENT", "OBJECT_ID", "ISNUMERIC", "SPACE", "SQUARE", "ISDATE", "EOMONTH"
+    };
+
+    public override void Visit(ConvertCall node)
+    {
+        Replace(node, () =>
+        {
+            string type = PgType(node.DataType, false);
+            if (node.Style is Literal style && (type.StartsWith("varchar") || type == "text"))
+            {
+                string fmt = style.Value switch
+                {
+                    "101" => "MM/DD/YYYY", "103" => "DD/MM/YYYY", "104" => "DD.MM.YYYY", "111" => "YYYY/MM/DD", "112" => "YYYYMMDD",
+                    "108" => "HH24:MI:SS", "120" => "YYYY-MM-DD HH24:MI:SS", "121" => "YYYY-MM-DD HH24:MI:SS.MS", "126" => "YYYY-MM-DD\"T\"HH24:MI:SS.MS",
+                    _ => null
+                };
+                if (fmt != null) return $"CAST(to_char(CAST({Emit(node.Parameter)} AS timestamp), '{fmt}') AS {type})";
+            }
+            return $"CAST({Emit(node.Parameter)} AS {type})";
+        });
+    }
+
+    public override void Visit(TryConvertCall node) => Replace(node, () => $"CAST({Emit(node.Parameter)} AS {PgType(node.DataType, false)})");
+    public override void Visit(TryCastCall node) => Replace(node, () => $"CAST({Emit(node.Parameter)} AS {PgType(node.DataType, false)})");
+
+    public override void Visit(IIfCall node) =>
+        Replace(node, () => $"CASE WHEN {Emit(node.Predicate)} THEN {Emit(node.ThenExpression)} ELSE {Emit(node.ElseExpression)} END");
+
+    public override void Visit(ColumnDefinition node)
+    {
+        if (node.DataType != null) ddlTypes.Add(node.DataType);
+        if (node.IdentityOptions != null)
+        {
+            var io = node.IdentityOptions;
+            Replace(io, () => io.IdentitySeed == null ? "GENERATED BY DEFAULT AS IDENTITY"
+                : $"GENERATED BY DEFAULT AS IDENTITY (START WITH {Emit(io.IdentitySeed)} INCREMENT BY {Emit(io.IdentityIncrement)})");
+        }
+        if (node.Collation != null) Replace(node.Collation, "");
+    }
+
+    public override void Visit(ColumnWithSortOrder node)
+    {
+        if (node.Column != null) Replace(node, () => Emit(node.Column));
+    }
+
+    public override void Visit(SqlDataTypeReference node)
+    {
+        foreach (var id in node.Name.Identifiers) skip.Add(id);
+        Replace(node, () => PgType(node, ddlTypes.Contains(node)));
+    }
+
+    public override void Visit(UserDataTypeReference node)
+    {
+        foreach (var id in node.Name.Identifiers) skip.Add(id);
+        skip.Add(node.Name);
+        string n = node.Name.BaseIdentifier.Value.ToLowerInvariant();
+        Replace(node, n == "sysname" ? "varchar(128)" : n);
+    }
+
+    /// <summary>The PostgreSQL type of a SQL Server type. Columns of character types are citext,
+    /// which compares without case as SQL Server's default collation does.</summary>
+    public string PgType(DataTypeReference t, bool column)
+    {
+        if (t is XmlDataTypeReference) return "xml";
+        if (t is not SqlDataTypeReference s) return Emit(t);
+        var p = s.Parameters;
+        string arg(int i) => p.Count > i ? p[i].Value : null;
+        bool max = p.Count > 0 && p[0] is MaxLiteral;
+        switch (s.SqlDataTypeOption)
+        {
+            case SqlDataTypeOption.BigInt: return "bigint";
+            case SqlDataTypeOption.Int: return "integer";
+            case SqlDataTypeOption.SmallInt: return "smallint";
+            case SqlDataTypeOption.TinyInt: return "tsql.tinyint";
+            case SqlDataTypeOption.Bit: return "boolean";
+            case SqlDataTypeOption.Decimal: case SqlDataTypeOption.Numeric: return $"numeric({arg(0) ?? "18"},{arg(1) ?? "0"})";
+            case SqlDataTypeOption.Money: return "numeric(19,4)";
+            case SqlDataTypeOption.SmallMoney: return "numeric(10,4)";
+            case SqlDataTypeOption.Float: return p.Count > 0 && int.Parse(arg(0)) <= 24 ? "real" : "double precision";
+            case SqlDataTypeOption.Real: return "real";
+            case SqlDataTypeOption.DateTime: case SqlDataTypeOption.SmallDateTime: case SqlDataTypeOption.DateTime2: return "timestamp";
+            case SqlDataTypeOption.Date: return "date";
+            case SqlDataTypeOption.Time: return "time";
+            case SqlDataTypeOption.DateTimeOffset: return "timestamptz";
+            case SqlDataTypeOption.Char: case SqlDataTypeOption.NChar: case SqlDataTypeOption.VarChar: case SqlDataTypeOption.NVarChar:
+                if (column) return "citext";
+                return max || p.Count == 0 ? "text" : $"varchar({arg(0)})";
+            case SqlDataTypeOption.Text: case SqlDataTypeOption.NText: return column ? "citext" : "text";
+            case SqlDataTypeOption.Binary: case SqlDataTypeOption.VarBinary: case SqlDataTypeOption.Image:
+            case SqlDataTypeOption.Timestamp: case SqlDataTypeOption.Rowversion: return "bytea";
+            case SqlDataTypeOption.UniqueIdentifier: return "uuid";
+            default: return "text";
+        }
+    }
+
+    public override void Visit(QuerySpecification node)
+    {
+        var top = node.TopRowFilter;
+        if (top == null) return;
+        Replace(top, "");
+        if (top.Percent) return;
+        int end = End(node);
+        if (node.OrderByClause != null) end = Math.Max(end, End(node.OrderByClause));
+        edits.Add(new Edit(end, end, () => " LIMIT " + Emit(top.Expression)));
+    }
+
+    public override void Visit(InsertSpecification node)
+    {
+        if (node.InsertOption != InsertOption.Into && node.Target != null) Insert(node.Target.StartOffset, "INTO ");
+    }
+
+    public override void Visit(DeleteSpecification node)
+    {
+        if (node.Target == null) return;
+        var tokens = node.ScriptTokenStream;
+        int i = node.Target.FirstTokenIndex - 1;
+        while (i >= 0 && (tokens[i].TokenType == TSqlTokenType.WhiteSpace || tokens[i].TokenType == TSqlTokenType.MultilineComment || tokens[i].TokenType == TSqlTokenType.SingleLineComment)) i--;
+        if (i >= 0 && tokens[i].TokenType != TSqlTokenType.From) Insert(node.Target.StartOffset, "FROM ");
+    }
+
+    public override void Visit(NamedTableReference node)
+    {
+        if (node.TableHints.Count == 0) return;
+        int from = End((TSqlFragment)node.Alias ?? node.SchemaObject);
+        edits.Add(new Edit(from, End(node), () => ""));
+    }
+
+    public override void Visit(CreateTableStatement node)
+    {
+        if (node.SchemaObjectName.BaseIdentifier.Value.StartsWith("#")) Insert(node.StartOffset + "CREATE".Length, " TEMP");
+    }
+
+    public override void Visit(SelectStatement node)
+    {
+        if (node.Into != null && node.Into.BaseIdentifier.Value.StartsWith("#")) Insert(node.Into.StartOffset, "TEMP ");
+    }
+
+    public override void Visit(AlterViewStatement node) => edits.Add(new Edit(node.StartOffset, node.StartOffset + 5, () => "CREATE OR REPLACE"));
+
+    /// <summary>Token-level rewrites for what no node holds: CLUSTERED, ON [PRIMARY], index options,
+    /// WITH CHECK, ROWGUIDCOL.</summary>
+    void Tokens(TSqlFragment f)
+    {
+        var t = f.ScriptTokenStream;
+        if (t == null) return;
+        int last = f.LastTokenIndex;
+        int Next(int i) { i++; while (i <= last && (t[i].TokenType == TSqlTokenType.WhiteSpace || t[i].TokenType == TSqlTokenType.SingleLineComment || t[i].TokenType == TSqlTokenType.MultilineComment)) i++; return i; }
+        string U(int i) => i <= last ? t[i].Text.Trim('[', ']').ToUpperInvariant() : "";
+        void Drop(int a, int b) => edits.Add(new Edit(t[a].Offset, t[b].Offset + t[b].Text.Length, () => ""));
+        for (int i = f.FirstTokenIndex; i <= last; i++)
+        {
+            string u = U(i);
+            if (u is "CLUSTERED" or "NONCLUSTERED" or "ROWGUIDCOL") Drop(i, i);
+            else if ((u == "ON" || u == "TEXTIMAGE_ON") && U(Next(i)) == "PRIMARY") { Drop(i, Next(i)); i = Next(i); }
+            else if (u == "WITH" && (U(Next(i)) is "CHECK" or "NOCHECK")) { Drop(i, Next(i)); i = Next(i); }
+            else if (u == "WITH" && U(Next(i)) == "(" && U(Next(Next(i))) is "PAD_INDEX" or "STATISTICS_NORECOMPUTE" or "IGNORE_DUP_KEY" or "ALLOW_ROW_LOCKS" or "ALLOW_PAGE_LOCKS" or "FILLFACTOR" or "DATA_COMPRESSION" or "SORT_IN_TEMPDB" or "ONLINE" or "DROP_EXISTING" or "OPTIMIZE_FOR_SEQUENTIAL_KEY")
+            {
+                int j = Next(i), depth = 0;
+                for (; j <= last; j++) { if (t[j].Text == "(") depth++; else if (t[j].Text == ")" && --depth == 0) break; }
+                Drop(i, Math.Min(j, last)); i = j;
+            }
+        }
+    }
+}
+
+/// <summary>An error to send to the client as SQL Server would number it.</summary>
+class SqlError : Exception
+{
+    public int Number; public byte Class;
+    public SqlError(int number, string message, byte cls = 16) : base(message) { Number = number; Class = cls; }
+}

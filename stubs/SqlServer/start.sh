@@ -1,0 +1,26 @@
+#!/usr/bin/env bash
+# SQL Server stand-in (stands in for Microsoft SQL Server, which can't be had here): starts
+# PostgreSQL and the stand-in in the background, and waits until the stand-in's port answers.
+# Port: SQLSERVER_PORT (1433). Log: out/sqlserver/standin.log. Does nothing where both already run.
+set -euo pipefail
+cd "$(dirname "$0")/../.."
+port="${SQLSERVER_PORT:-1433}"
+as_postgres() { if [ "$(id -u)" -eq 0 ]; then runuser -u postgres -- "$@"; else sudo -u postgres "$@"; fi; }
+cluster=$(pg_lsclusters -h | awk 'NR==1 {print $1 " " $2}')
+[ -n "$cluster" ] || { echo "no PostgreSQL cluster found" >&2; exit 1; }
+pg_lsclusters -h | awk 'NR==1 {print $4}' | grep -q online || \
+  { if [ "$(id -u)" -eq 0 ]; then pg_ctlcluster $cluster start; else sudo pg_ctlcluster $cluster start; fi; }
+# The stand-in's own PostgreSQL login (local only), made once.
+as_postgres psql -qtAc "SELECT 1 FROM pg_roles WHERE rolname = 'sqlserver'" | grep -q 1 || \
+  as_postgres psql -qc "CREATE ROLE sqlserver LOGIN SUPERUSER PASSWORD 'sqlserver'"
+(exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && exit 0
+[ -f out/sqlserver/SqlServerStandIn.dll ] || dotnet build stubs/SqlServer -nologo -v:q
+mkdir -p out/sqlserver
+SQLSERVER_PORT="$port" nohup dotnet out/sqlserver/SqlServerStandIn.dll >> out/sqlserver/standin.log 2>&1 &
+for _ in $(seq 1 60); do
+  (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && { echo "SQL Server stand-in up on 127.0.0.1:$port"; exit 0; }
+  sleep 0.5
+done
+echo "SQL Server stand-in did not come up: see out/sqlserver/standin.log" >&2
+tail -20 out/sqlserver/standin.log >&2
+exit 1
