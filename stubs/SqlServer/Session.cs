@@ -270,21 +270,24 @@ class Session
                 : Encoding.Unicode.GetString(r.ReadBytes(nameLen * 2));
             r.ReadUInt16();
             var args = new List<(string Name, SqlValue Value)>();
+            var spelt = new List<string>();
             while (r.BaseStream.Position < len && PeekByte(r) is not (0xFF or 0x80 or 0xFE))
             {
                 string name = Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2));
                 byte status = r.ReadByte();
                 var v = TdsTypes.ReadParam(r);
                 args.Add((name.ToLowerInvariant(), v with { Output = (status & 1) != 0 }));
+                spelt.Add(name);
             }
-            RunRpc(proc, args);
+            RunRpc(proc, args, spelt);
             if (r.BaseStream.Position < len) r.ReadByte();
         }
     }
 
     static byte PeekByte(BinaryReader r) { var b = r.ReadByte(); r.BaseStream.Position--; return b; }
 
-    void RunRpc(string proc, List<(string Name, SqlValue Value)> args)
+    /// <summary>Runs one RPC call; output parameters go back by the name the client spelt.</summary>
+    void RunRpc(string proc, List<(string Name, SqlValue Value)> args, List<string> spelt)
     {
         try
         {
@@ -296,22 +299,18 @@ class Session
                 for (int i = 2; i < args.Count; i++)
                 {
                     scope.Vars[args[i].Name] = args[i].Value;
-                    if (args[i].Value.Output) outputs.Add((i, args[i].Name, args[i].Value));
+                    if (args[i].Value.Output) outputs.Add((i, spelt[i], args[i].Value));
                 }
                 Batch((string)args[0].Value.Value, scope);
-                foreach (var o in outputs) ReturnValue(o.Ordinal, o.Name, Coerce(scope.Get(o.Name)?.Value, o.Declared.Type));
+                foreach (var o in outputs) ReturnValue(o.Ordinal, o.Name, Coerce(scope.Get(o.Name.ToLowerInvariant())?.Value, o.Declared.Type));
             }
             else if (p == "sp_reset_connection") Reset();
             else
             {
                 var outs = CallProcedure(proc, args.Select(a => (a.Name.Length > 0 ? a.Name : null, a.Value)).ToList(), scope);
                 w.Byte(0x79); w.Int(scope.ReturnStatus);
-                int ordinal = 0;
-                foreach (var a in args)
-                {
-                    if (a.Value.Output && outs.TryGetValue(a.Name, out var val)) ReturnValue(ordinal, a.Name, Coerce(val?.Value, a.Value.Type));
-                    ordinal++;
-                }
+                for (int i = 0; i < args.Count; i++)
+                    if (args[i].Value.Output && outs.TryGetValue(args[i].Name, out var val)) ReturnValue(i, spelt[i], Coerce(val?.Value, args[i].Value.Type));
             }
             w.Done(DoneProc, 0, 0xE0, 0);
         }

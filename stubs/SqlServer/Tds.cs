@@ -171,10 +171,12 @@ class TokenWriter
     }
 
     /// <summary>The response as bytes, with the MORE bit taken off its last DONE (and a DONE added
-    /// where the request gave none, e.g. an IF whose branch did nothing).</summary>
+    /// where the request gave none or tokens follow the last, e.g. after an IF whose branch did
+    /// nothing or a ROLLBACK's ENVCHANGE).</summary>
     public byte[] ToArray()
     {
-        if (lastDone < 0) Done(0xFD, 0, 0, 0);
+        w.Flush();
+        if (lastDone < 0 || Ms.Length != lastDone + 13) Done(0xFD, 0, 0, 0);
         w.Flush();
         var a = Ms.ToArray();
         if (lastDone >= 0) a[lastDone + 1] &= unchecked((byte)~DoneMore);

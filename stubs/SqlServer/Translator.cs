@@ -19,6 +19,7 @@ class Translator : TSqlFragmentVisitor
     readonly Session session;
     readonly Func<string, SqlValue> variable;
     readonly List<Edit> edits = new();
+    readonly HashSet<Edit> applied = new(ReferenceEqualityComparer.Instance);
     readonly HashSet<TSqlFragment> skip = new();
     readonly HashSet<TSqlFragment> ddlTypes = new();
     readonly Dictionary<string, int> bound = new();
@@ -39,7 +40,10 @@ class Translator : TSqlFragmentVisitor
         edits.Sort((a, b) => a.Start != b.Start ? a.Start.CompareTo(b.Start)
             : (a.End == a.Start) != (b.End == b.Start) ? (a.End == a.Start ? -1 : 1)
             : a.End != b.End ? b.End.CompareTo(a.End) : a.Seq.CompareTo(b.Seq)); // a parent node is visited first
-        return Emit(f);
+        string text = Emit(f);
+        // ScriptDom leaves the EXISTS keyword out of a predicate that stands alone (IF EXISTS ...).
+        if (f is ExistsPredicate && !text.TrimStart().StartsWith("EXISTS", StringComparison.OrdinalIgnoreCase)) text = "EXISTS " + text;
+        return text;
     }
 
     string Emit(TSqlFragment f) => f == null ? "" : Emit(f.StartOffset, f.StartOffset + f.FragmentLength);
@@ -50,7 +54,7 @@ class Translator : TSqlFragmentVisitor
         int pos = s;
         foreach (var ed in edits)
         {
-            if (ed.Start < pos || ed.End > e || ed.Start > e) continue;
+            if (ed.Start < pos || ed.End > e || ed.Start > e || !applied.Add(ed)) continue;
             sb.Append(src, pos, ed.Start - pos).Append(ed.Text());
             pos = ed.End;
         }
@@ -138,8 +142,11 @@ class Translator : TSqlFragmentVisitor
         skip.Add(node.FunctionName);
         string name = node.FunctionName.Value.ToUpperInvariant();
         var ps = node.Parameters;
-        if (DateFunctions.Contains(name) && ps.Count > 0 && ps[0] is ColumnReferenceExpression part)
-            Replace(part, "'" + part.MultiPartIdentifier.Identifiers[^1].Value.ToLowerInvariant() + "'");
+        if (DateFunctions.Contains(name) && ps.Count > 0)
+        {
+            string part = src.Substring(ps[0].StartOffset, ps[0].FragmentLength).Trim('[', ']');
+            if (System.Text.RegularExpressions.Regex.IsMatch(part, @"^\w+$")) Replace(ps[0], "'" + part.ToLowerInvariant() + "'");
+        }
         string pg = name switch
         {
             "ISNULL" => "coalesce", "NEWID" => "gen_random_uuid", "DATALENGTH" => "octet_length", "REPLICATE" => "repeat",
@@ -192,6 +199,9 @@ class Translator : TSqlFragmentVisitor
 
     public override void Visit(TryConvertCall node) => Replace(node, () => $"CAST({Emit(node.Parameter)} AS {PgType(node.DataType, false)})");
     public override void Visit(TryCastCall node) => Replace(node, () => $"CAST({Emit(node.Parameter)} AS {PgType(node.DataType, false)})");
+
+    // SELECT @v = expr: the session reads the row and sets the variable.
+    public override void Visit(SelectSetVariable node) => Replace(node, () => Emit(node.Expression));
 
     public override void Visit(IIfCall node) =>
         Replace(node, () => $"CASE WHEN {Emit(node.Predicate)} THEN {Emit(node.ThenExpression)} ELSE {Emit(node.ElseExpression)} END");
