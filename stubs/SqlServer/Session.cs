@@ -118,7 +118,7 @@ class Session
         switch (m.Type)
         {
             case 1: Guard(Done, () => { AllHeaders(r); Batch(Encoding.Unicode.GetString(m.Data, (int)r.BaseStream.Position, m.Data.Length - (int)r.BaseStream.Position), new Scope()); }); break;
-            case 3: Rpc(r); break;
+            case 3: Guard(DoneProc, () => Rpc(r)); break;
             case 14: Guard(Done, () => { AllHeaders(r); TransactionManager(r); w.Done(Done, 0, 0, 0); }); break;
             case 6: w.Done(Done, TokenWriter.DoneAttn, 0, 0); break;
             default: w.Message(true, 4002, 16, $"The stand-in does not take TDS packets of type {m.Type}."); w.Done(Done, TokenWriter.DoneError, 0, 0); break;
@@ -141,18 +141,21 @@ class Session
 
     void Fail(Exception e, byte doneToken)
     {
-        var err = Map(e);
+        var err = Map(e, lastNames);
         lastError = err;
         if (Program.Log) Console.Error.WriteLine($"error {err.Number}: {err.Message} ({(e is SqlError or PostgresException ? e.Message : e.ToString())})");
         w.Message(true, err.Number, err.Class, err.Message);
         w.Done(doneToken, TokenWriter.DoneError, 0, 0);
     }
 
-    static SqlError Map(Exception e)
+    Dictionary<string, string> lastNames = new();
+
+    static SqlError Map(Exception e, Dictionary<string, string> spelt = null)
     {
         if (e is SqlError s) return s;
         if (e is not PostgresException p) return new SqlError(50000, e.Message);
         string quoted = System.Text.RegularExpressions.Regex.Match(p.MessageText, "\"([^\"]*)\"").Groups[1].Value;
+        if (spelt != null && (spelt.TryGetValue(quoted, out var orig) || names.TryGetValue(quoted, out orig))) quoted = orig;
         return p.SqlState switch
         {
             "42P01" => new SqlError(208, $"Invalid object name '{quoted}'."),
@@ -166,6 +169,7 @@ class Session
             "22012" => new SqlError(8134, "Divide by zero error encountered."),
             "22001" => new SqlError(8152, "String or binary data would be truncated."),
             "22003" => new SqlError(8115, "Arithmetic overflow error: " + p.MessageText),
+            "2BP01" => new SqlError(3726, $"Could not drop object '{quoted}' because it is referenced by another object. " + p.MessageText),
             "42P07" => new SqlError(2714, $"There is already an object named '{quoted}' in the database."),
             "42883" => new SqlError(195, p.MessageText),
             "40P01" => new SqlError(1205, "Transaction was deadlocked on lock resources with another process and has been chosen as the deadlock victim. Rerun the transaction."),
@@ -422,7 +426,7 @@ class Session
                 try { Run(tc.TryStatements.Statements, src, sc); }
                 catch (Exception e) when (e is SqlError || e is PostgresException)
                 {
-                    lastError = Map(e);
+                    lastError = Map(e, lastNames);
                     Run(tc.CatchStatements.Statements, src, sc);
                 }
                 break;
@@ -437,7 +441,7 @@ class Session
                 foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE");
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
-            case AlterTableConstraintModificationStatement: w.Done(DoneToken(sc), 0, 0, 0); break;
+            case AlterTableConstraintModificationStatement or AlterDatabaseSetStatement: w.Done(DoneToken(sc), 0, 0, 0); break;
             case SelectStatement sel when sel.QueryExpression is QuerySpecification q && q.SelectElements.Count > 0 && q.SelectElements.All(e => e is SelectSetVariable):
                 AssignSelect(sel, q, src, sc);
                 break;
@@ -468,6 +472,7 @@ class Session
     void Statement(string sql, Translator tr, Action<NpgsqlDataReader> read)
     {
         if (Program.Log) Console.Error.WriteLine("pg: " + sql);
+        lastNames = tr.Names;
         bool sp = TranCount > 0;
         if (sp) Pg("SAVEPOINT tsql_statement");
         try
