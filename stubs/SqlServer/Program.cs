@@ -116,6 +116,19 @@ CREATE OR REPLACE FUNCTION tsql.object_id(text, text DEFAULT NULL) RETURNS integ
 CREATE OR REPLACE FUNCTION tsql.ident_current(text) RETURNS numeric LANGUAGE plpgsql AS $f$DECLARE c text; v numeric; BEGIN
  SELECT attname INTO c FROM pg_attribute WHERE attrelid = tsql.pgname($1)::regclass AND attidentity <> '';
  EXECUTE format('SELECT last_value FROM %s', pg_get_serial_sequence(tsql.pgname($1), c)) INTO v; RETURN v; END$f$;
+-- The catalog views and functions that schema scripts ask before they create an object.
+CREATE SCHEMA IF NOT EXISTS sys;
+CREATE OR REPLACE FUNCTION tsql.schema_id(text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS
+ $f$SELECT oid::integer FROM pg_namespace WHERE nspname = CASE WHEN $1 IS NULL OR lower($1) = 'dbo' THEN current_schema() ELSE lower($1) END$f$;
+CREATE OR REPLACE VIEW sys.objects AS
+ SELECT c.oid::integer AS object_id, coalesce(nm.name, c.relname)::citext AS name, (CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END)::citext AS type,
+  (CASE WHEN c.relnamespace = tsql.schema_id() THEN 'dbo' ELSE n.nspname END)::citext AS schema_name, c.relnamespace::integer AS schema_id
+ FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace LEFT JOIN tsql.names nm ON nm.lower = c.relname WHERE c.relkind IN ('r', 'v', 'p')
+ UNION ALL SELECT -abs(hashtext(db || '.' || name)), name::citext, 'P'::citext, 'dbo'::citext, (SELECT oid::integer FROM pg_namespace WHERE nspname = db) FROM tsql.procs;
+CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name, schema_id FROM sys.objects WHERE type = 'U';
+CREATE OR REPLACE VIEW sys.views AS SELECT object_id, name, schema_id FROM sys.objects WHERE type = 'V';
+CREATE OR REPLACE VIEW sys.procedures AS SELECT object_id, name, schema_id FROM sys.objects WHERE type = 'P';
+CREATE OR REPLACE VIEW sys.schemas AS SELECT oid::integer AS schema_id, (CASE WHEN oid = tsql.schema_id() THEN 'dbo' ELSE nspname END)::citext AS name FROM pg_namespace;
 -- SUM keeps the type of what it adds, as in T-SQL.
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';

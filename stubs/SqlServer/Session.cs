@@ -442,6 +442,14 @@ class Session
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
             case AlterTableConstraintModificationStatement or AlterDatabaseSetStatement: w.Done(DoneToken(sc), 0, 0, 0); break;
+            case AlterTableAddTableElementStatement at when at.Definition.TableConstraints.Count == 1 && at.Definition.TableConstraints[0] is DefaultConstraintDefinition dc:
+            {
+                // ADD CONSTRAINT DF_x DEFAULT (v) FOR col
+                var tr = Translator.Of(src, this, sc.Get);
+                Pg($"ALTER TABLE {tr.Translate(at.SchemaObjectName)} ALTER COLUMN {Translator.Quote(dc.Column.Value)} SET DEFAULT {tr.Translate(dc.Expression)}");
+                w.Done(DoneToken(sc), 0, 0, 0);
+                break;
+            }
             case SelectStatement sel when sel.QueryExpression is QuerySpecification q && q.SelectElements.Count > 0 && q.SelectElements.All(e => e is SelectSetVariable):
                 AssignSelect(sel, q, src, sc);
                 break;
