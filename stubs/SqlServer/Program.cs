@@ -53,6 +53,7 @@ static class Program
         pg.Open();
         var sql = string.Join("\n", Databases.Select(d => $"CREATE SCHEMA IF NOT EXISTS \"{Session.SchemaOf(d)}\";")) + Functions;
         new NpgsqlCommand(sql, pg).ExecuteNonQuery();
+        pg.ReloadTypes(); // citext and the domain may be new since this connection read the types
     }
 
     const string Functions = """
