@@ -297,6 +297,18 @@ class Translator : TSqlFragmentVisitor
         if (i >= 0 && tokens[i].TokenType != TSqlTokenType.From) Insert(node.Target.StartOffset, "FROM ");
     }
 
+    // CROSS/OUTER APPLY (EF's navigation with FirstOrDefault) are PostgreSQL's LATERAL joins.
+    public override void Visit(UnqualifiedJoin node)
+    {
+        if (node.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin) return;
+        bool outer = node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply;
+        edits.Add(new Edit(End(node.FirstTableReference), node.SecondTableReference.StartOffset, () => outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL "));
+        if (outer) Insert(End(node.SecondTableReference), " ON true");
+    }
+
+    // T-SQL's TRUNCATE starts the identity again.
+    public override void Visit(TruncateTableStatement node) => Insert(End(node), " RESTART IDENTITY");
+
     public override void Visit(NamedTableReference node)
     {
         if (node.TableHints.Count == 0) return;
