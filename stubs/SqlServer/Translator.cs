@@ -9,7 +9,7 @@ namespace SqlServerStandIn;
 
 class Translator : TSqlFragmentVisitor
 {
-    record Edit(int Start, int End, Func<string> Text)
+    record Edit(int Start, int End, Func<string> Text, bool Closing = false)
     {
         static int next;
         public readonly int Seq = Interlocked.Increment(ref next);
@@ -39,7 +39,10 @@ class Translator : TSqlFragmentVisitor
         // By start; at one start, insertions first, then the widest edit (it holds the others).
         edits.Sort((a, b) => a.Start != b.Start ? a.Start.CompareTo(b.Start)
             : (a.End == a.Start) != (b.End == b.Start) ? (a.End == a.Start ? -1 : 1)
-            : a.End != b.End ? b.End.CompareTo(a.End) : a.Seq.CompareTo(b.Seq)); // a parent node is visited first
+            : a.End != b.End ? b.End.CompareTo(a.End)
+            // Insertions at one point: what closes an inner node, then what closes its parent, then
+            // what opens (a parent node is visited first); of equal edits the parent's wins.
+            : a.Closing != b.Closing ? (a.Closing ? -1 : 1) : a.Closing ? b.Seq.CompareTo(a.Seq) : a.Seq.CompareTo(b.Seq));
         string text = Emit(f);
         // ScriptDom leaves the EXISTS keyword out of a predicate that stands alone (IF EXISTS ...).
         if (f is ExistsPredicate && !text.TrimStart().StartsWith("EXISTS", StringComparison.OrdinalIgnoreCase)) text = "EXISTS " + text;
@@ -65,6 +68,7 @@ class Translator : TSqlFragmentVisitor
     void Replace(TSqlFragment f, Func<string> text) => edits.Add(new Edit(f.StartOffset, f.StartOffset + f.FragmentLength, text));
     void Replace(TSqlFragment f, string text) => Replace(f, () => text);
     void Insert(int at, string text) => edits.Add(new Edit(at, at, () => text));
+    void Close(int at, Func<string> text) => edits.Add(new Edit(at, at, text, true));
     static int End(TSqlFragment f) => f.StartOffset + f.FragmentLength;
 
     public static string Quote(string name) => "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
@@ -168,7 +172,7 @@ class Translator : TSqlFragmentVisitor
             return;
         }
         if (pg != null) Replace(node.FunctionName, pg);
-        if (name == "COUNT" && node.OverClause == null) { Insert(node.StartOffset, "CAST("); Insert(End(node), " AS integer)"); }
+        if (name == "COUNT" && node.OverClause == null) { Insert(node.StartOffset, "CAST("); Close(End(node), () => " AS integer)"); }
     }
 
     /// <summary>Functions the stand-in adds in schema tsql of PostgreSQL (see Program.Bootstrap).</summary>
@@ -199,6 +203,13 @@ class Translator : TSqlFragmentVisitor
 
     public override void Visit(TryConvertCall node) => Replace(node, () => $"CAST({Emit(node.Parameter)} AS {PgType(node.DataType, false)})");
     public override void Visit(TryCastCall node) => Replace(node, () => $"CAST({Emit(node.Parameter)} AS {PgType(node.DataType, false)})");
+
+    // A computed column that the query leaves unnamed has no name in SQL Server (PostgreSQL would
+    // name it after its function).
+    public override void Visit(SelectScalarExpression node)
+    {
+        if (node.ColumnName == null && node.Expression is not ColumnReferenceExpression) Close(End(node), () => " AS \"?column?\"");
+    }
 
     // SELECT @v = expr: the session reads the row and sets the variable.
     public override void Visit(SelectSetVariable node) => Replace(node, () => Emit(node.Expression));
@@ -280,7 +291,7 @@ class Translator : TSqlFragmentVisitor
         if (top.Percent) return;
         int end = End(node);
         if (node.OrderByClause != null) end = Math.Max(end, End(node.OrderByClause));
-        edits.Add(new Edit(end, end, () => " LIMIT " + Emit(top.Expression)));
+        Close(end, () => " LIMIT " + Emit(top.Expression));
     }
 
     public override void Visit(InsertSpecification node)
@@ -303,11 +314,11 @@ class Translator : TSqlFragmentVisitor
         if (node.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin) return;
         bool outer = node.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply;
         edits.Add(new Edit(End(node.FirstTableReference), node.SecondTableReference.StartOffset, () => outer ? " LEFT JOIN LATERAL " : " CROSS JOIN LATERAL "));
-        if (outer) Insert(End(node.SecondTableReference), " ON true");
+        if (outer) Close(End(node.SecondTableReference), () => " ON true");
     }
 
     // T-SQL's TRUNCATE starts the identity again.
-    public override void Visit(TruncateTableStatement node) => Insert(End(node), " RESTART IDENTITY");
+    public override void Visit(TruncateTableStatement node) => Close(End(node), () => " RESTART IDENTITY");
 
     public override void Visit(NamedTableReference node)
     {
