@@ -302,11 +302,27 @@ class Translator : TSqlFragmentVisitor
     public override void Visit(DeleteSpecification node)
     {
         if (node.Target == null) return;
+        if (node.TopRowFilter != null) { LimitRows(node, node.Target, node.WhereClause, node.TopRowFilter, t => "DELETE FROM " + t); return; }
         var tokens = node.ScriptTokenStream;
         int i = node.Target.FirstTokenIndex - 1;
         while (i >= 0 && (tokens[i].TokenType == TSqlTokenType.WhiteSpace || tokens[i].TokenType == TSqlTokenType.MultilineComment || tokens[i].TokenType == TSqlTokenType.SingleLineComment)) i--;
         if (i >= 0 && tokens[i].TokenType != TSqlTokenType.From) Insert(node.Target.StartOffset, "FROM ");
     }
+
+    public override void Visit(UpdateSpecification node)
+    {
+        if (node.TopRowFilter != null && node.FromClause == null)
+            LimitRows(node, node.Target, node.WhereClause, node.TopRowFilter,
+                t => "UPDATE " + t + " SET " + string.Join(", ", node.SetClauses.Select(c => Emit(c))));
+    }
+
+    /// <summary>DELETE/UPDATE TOP (n): the statement on the first n rows that its WHERE finds.</summary>
+    void LimitRows(TSqlFragment node, TableReference target, WhereClause where, TopRowFilter top, Func<string, string> head) =>
+        Replace(node, () =>
+        {
+            string t = Emit(target);
+            return $"{head(t)} WHERE ctid IN (SELECT ctid FROM {t} {Emit(where)} LIMIT {Emit(top.Expression)})";
+        });
 
     // CROSS/OUTER APPLY (EF's navigation with FirstOrDefault) are PostgreSQL's LATERAL joins.
     public override void Visit(UnqualifiedJoin node)
