@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using System.Reflection;
 using System.IO;
 
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
 {

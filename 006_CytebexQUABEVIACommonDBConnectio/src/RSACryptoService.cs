@@ -3,7 +3,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
 {

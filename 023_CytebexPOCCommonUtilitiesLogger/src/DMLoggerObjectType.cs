@@ -6,6 +6,10 @@ namespace Cytebex.POC.Common.Utilities.Logger
     public enum DMLoggerObjectType
     {
         ConfigManager,
-        DMLogger
+        DMLogger,
+
+        // the names the callers use for the same objects
+        Config = ConfigManager, ConfigMgr = ConfigManager, DMLoggerConfigMgr = ConfigManager, DMLoggerconfigMgr = ConfigManager, DMLOGGER_CONFIG_MGR = ConfigManager,
+        DMLOGGER = DMLogger, Logger = DMLogger
     }
 }

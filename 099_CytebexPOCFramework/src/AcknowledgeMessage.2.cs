@@ -5,8 +5,7 @@ namespace Cytebex.POC.Framework
     /// <summary>
     /// This is the acknowledgement for the sent messages
     /// </summary>
-    [Serializable]
-    public class AcknowledgeMessage : MessageDO
+    public partial class AcknowledgeMessage : MessageDO
     {
         /// <summary>
         /// Parameterless constructor kept so serializers can create the object.

@@ -6,7 +6,7 @@ namespace Cytebex.POC.Framework
     /// Marked Serializable. The base MessageDO must be too, or binary serialization fails.
     /// </summary>
     [Serializable]
-    public class AcknowledgeMessage : MessageDO {
+    public partial class AcknowledgeMessage : MessageDO {
 
         /// <summary>
         /// ID of the message this acknowledges.

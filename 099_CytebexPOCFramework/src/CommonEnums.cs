@@ -63,7 +63,12 @@ namespace Cytebex.POC.Framework
     {
         ConnectorSession,
         ConnectivityApp,
-        ConnectivityWS
+        ConnectivityWS,
+
+        // the names the loggers and their callers use for the same kinds
+        Log = ConnectorSession, Device = ConnectorSession, DMConsole = ConnectorSession, DF_CONNECTIVITY_LOGGER = ConnectorSession,
+        AppLog = ConnectivityApp, SrvcApplication = ConnectivityApp, FileLogger = ConnectivityApp, SingleContentFromBeginning = ConnectivityApp,
+        WSLog = ConnectivityWS, CSVFile = ConnectivityWS
     }
 
     /// <summary>

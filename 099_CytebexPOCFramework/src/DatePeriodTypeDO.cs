@@ -1,5 +1,5 @@
 using System;
-using CytebexPOC.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Framework
 {

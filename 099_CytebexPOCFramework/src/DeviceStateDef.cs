@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 
-using Cytebex.Framework.GlobalResource;
 
 namespace Cytebex.POC.Framework
 {

@@ -41,8 +41,6 @@ namespace Cytebex.POC.Framework
 
     public enum ValidationCode         { Passed = 0, Failed, NotApplic }
 
-    public enum VerbosityLevel         { Low = 0, High }
-
     [Serializable]
     public enum WestgardRuleStates     { Unknown = 0, In, Out }
 

@@ -1,7 +1,3 @@
-using Cytebex.POC.Framework.Common;
-using Cytebex.POC.Framework.DataMigration.DistributedQuery;
-using Cytebex.POC.Framework.DistributedSettings;
-using Cytebex.POC.Framework.Logging;
 using System;
 
 namespace Cytebex.POC.Framework

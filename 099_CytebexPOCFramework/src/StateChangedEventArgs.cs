@@ -1,6 +1,5 @@
 using System;
 
-using Cytebex.Framework.GlobalResource;
 
 namespace Cytebex.POC.Framework
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
-using Cytebex.POC.Framework.Licensing;
 
 namespace Cytebex.POC.Framework
 {

@@ -9,6 +9,11 @@ namespace Cytebex.POC.Framework
 
         Medium, // text, warning, error will be displayed
 
-        Low     // warning, error will be displayed
+        Low,    // warning, error will be displayed
+
+        // the names the callers use for the same levels
+        INFO = High, Info = High, Informational = High, Detailed = High, AllDetails = High,
+        DEBUG = High, Debug = High, ShowFullMessage = High,
+        ERROR = Low, Error = Low, Errors = Low, TERSE = Low, Release = Low
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ServiceModel;
 using System.ServiceProcess;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.DM.ZendaTia
 {

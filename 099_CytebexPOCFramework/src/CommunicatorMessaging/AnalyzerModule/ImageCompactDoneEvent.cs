@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Cytebex.POC.Framework.DataModel;
 
 namespace Cytebex.POC.Framework.CommunicatorMessaging.AnalyzerModule
 {

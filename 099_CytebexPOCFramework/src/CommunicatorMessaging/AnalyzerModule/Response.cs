@@ -1,5 +1,3 @@
-using Cytebex.POC.Framework.AnalyzerModule;
-using Cytebex.POC.Framework.MessageHelper;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

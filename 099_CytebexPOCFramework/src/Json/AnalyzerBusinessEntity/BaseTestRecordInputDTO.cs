@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Cytebex.POC.Framework.Json.Enums;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Only members marked DataMember are carried over DataContract serialization. The

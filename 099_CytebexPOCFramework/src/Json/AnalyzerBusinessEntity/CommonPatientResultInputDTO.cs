@@ -1,8 +1,7 @@
 using System;
-using Cytebex.POC.Framework.Json.Enums;
 using System.Runtime.Serialization;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// 病人相关的Result

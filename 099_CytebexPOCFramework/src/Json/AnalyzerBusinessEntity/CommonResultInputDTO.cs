@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Cytebex.POC.Framework.Json.Enums;
 using System.Runtime.Serialization;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     [DataContract]
     public class CommonResultInputDTO : BaseTestRecordInputDTO

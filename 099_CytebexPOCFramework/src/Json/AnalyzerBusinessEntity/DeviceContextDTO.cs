@@ -1,6 +1,5 @@
-using Cytebex.POC.Framework.Json.Enums;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// 由 EVVETIA Service直接管理的设备实体

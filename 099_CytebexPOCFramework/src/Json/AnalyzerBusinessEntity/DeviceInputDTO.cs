@@ -1,8 +1,7 @@
 using System;
 using System.Runtime.Serialization;
-using Cytebex.POC.Framework.Json.Enums;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Both constructors leave ID and DeviceModelPKID at 0 and the nullable keys at null until they

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     public class EVVETIAServiceHeartBeatEvent
     {

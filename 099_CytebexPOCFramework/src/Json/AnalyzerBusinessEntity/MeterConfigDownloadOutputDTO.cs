@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Same shape as the canned comment download: a CRC, a mode, and insert and delete lists of

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace Cytebex.POC.Framework.Json.AnalyzerBusinessEntity
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// EAP settings. Every field is a data member, so Password, Private_key and Private_key_passwd

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
 {

@@ -4,7 +4,7 @@ using System.Data.Objects;
 using System.Linq;
 using Cytebex.QUABEVIA.DM.Framework;
 using Cytebex.QUABEVIA.DM.ExceptionManagement;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.DM.CommonLogicMgmt;
 using Cytebex.QUABEVIA.DM.TemplateService;
 using System.Web.Script.Serialization;

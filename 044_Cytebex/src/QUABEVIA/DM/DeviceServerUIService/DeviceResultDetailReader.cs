@@ -1,4 +1,4 @@
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.DM.Framework;
 using Cytebex.QUABEVIA.DM.ExceptionManagement;
 using Cytebex.QUABEVIA.Common.DataProvider;

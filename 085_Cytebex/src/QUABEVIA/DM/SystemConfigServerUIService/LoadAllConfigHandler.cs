@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.DM.Framework;
 using Cytebex.QUABEVIA.DM.SystemConfigManagement;
 using Cytebex.QUABEVIA.DM.TemplateService;

@@ -3,7 +3,7 @@ using Cytebex.QUABEVIA.DM.Framework;
 using Cytebex.QUABEVIA.DM.SystemConfigManagement;
 using Cytebex.QUABEVIA.DM.TemplateService;
 using Cytebex.QUABEVIA.DM.ExceptionManagement;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
 {

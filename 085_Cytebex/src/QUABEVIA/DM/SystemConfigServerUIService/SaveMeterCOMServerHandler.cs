@@ -3,7 +3,7 @@ using Cytebex.QUABEVIA.DM.Framework;
 using Cytebex.QUABEVIA.DM.SystemConfigManagement;
 using Cytebex.QUABEVIA.DM.TemplateService;
 using Cytebex.QUABEVIA.DM.UserServerUIService;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 using System;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.DM.Framework;
 using System.Linq;
 using Cytebex.QUABEVIA.DM.SystemConfigManagement;

@@ -5,7 +5,7 @@ using Cytebex.QUABEVIA.DM.SystemConfigManagement;
 using Cytebex.QUABEVIA.DM.TemplateService;
 using Cytebex.QUABEVIA.DM.UserServerUIService;
 using Cytebex.QUABEVIA.DM.VersionFeature;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Script.Serialization;
@@ -59,7 +59,7 @@ namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
             }
             List<ADTLocationDTO> dtoList = new List<ADTLocationDTO>();
             //LoadAllHospitalLocations
-            List<Cytebex.QUABEVIA.Framework.LocationDO> locList = null;
+            List<Cytebex.POC.Framework.LocationDO> locList = null;
             if (request.LoginName.ToUpper() == "ADMIN")
             {
                 locList = ciConfig.LoadAllHospitalLocations();

@@ -1,11 +1,10 @@
 using System;
 using System.Data.Entity;
 using System.Data.Objects; // For ObjectContext
-using System.Data.Entity.Infrastructure;
 using System.Xml.Serialization;
 
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Connectivity failure. Every constructor here defaults to ERROR severity and shows the error

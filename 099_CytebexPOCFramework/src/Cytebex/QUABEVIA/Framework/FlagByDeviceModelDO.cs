@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Join row linking a flag to a device model. Each key and its navigation property are kept

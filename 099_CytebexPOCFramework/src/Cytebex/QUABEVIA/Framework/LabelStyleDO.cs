@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// CreateTime is a non-nullable DateTime here, unlike the DateTimeOffset used elsewhere, so an

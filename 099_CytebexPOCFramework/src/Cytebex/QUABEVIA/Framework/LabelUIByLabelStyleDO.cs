@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Join row between a label style and a label UI entry. Both keys are protected, so they can

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Label text with four related collections. All four start null because nothing here creates

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Audit entry for changes to a location. LocationPKID is nullable, so an entry can exist

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Ties a location and a device model to the competency profiles used for first certification

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Join row mapping a meter COM server to a facility. The facility end is the Location

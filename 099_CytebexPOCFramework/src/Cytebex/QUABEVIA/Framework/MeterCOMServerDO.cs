@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Meter communication server status. The three activity flags are nullable, so null differs

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// A certification attached to a competency profile, with its validity window and criteria

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// The value given for one attribute of one competency criterion. Value is stored as a string.

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace Cytebex.QUABEVIA.Framework
+namespace Cytebex.POC.Framework
 {
     /// <summary>
     /// Join row linking a criterion to a competency profile. Both keys are public and clear their

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System.Globalization;
 using System.Threading.Tasks;
 

@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 using Cytebex.QUABEVIA.Common.DataProvider;
 using Cytebex.QUABEVIA.Common.SQLDataEntity;
 using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
 {

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using Cytebex.QUABEVIA.Common.DataProvider;
 using Cytebex.QUABEVIA.Common.SQLDataEntity.QCTestResult;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
 {

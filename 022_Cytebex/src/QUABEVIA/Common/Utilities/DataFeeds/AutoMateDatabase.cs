@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.Common.DataProvider;
 using Cytebex.QUABEVIA.DM.SystemConfigManagement;
 

@@ -1,5 +1,5 @@
 using System;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.Common.DataProvider;
 
 namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds

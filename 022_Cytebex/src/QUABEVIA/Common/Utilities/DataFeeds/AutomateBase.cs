@@ -1,6 +1,6 @@
 using System;
 using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.Common.Utilities.OS;
 using Cytebex.QUABEVIA.DM.Framework;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using Cytebex.QUABEVIA.Common.DataProvider;
 using Cytebex.QUABEVIA.Common.Utilities.OS;
 using Cytebex.QUABEVIA.Common.Utilities.DataFeeds.DEServiceReference;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;

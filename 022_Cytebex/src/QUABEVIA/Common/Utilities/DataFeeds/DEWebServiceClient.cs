@@ -1,6 +1,6 @@
 using Cytebex.QUABEVIA.Common.DataProvider;
 using Cytebex.QUABEVIA.Common.Utilities.DataFeeds.DEServiceReference;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System;
 namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
 {

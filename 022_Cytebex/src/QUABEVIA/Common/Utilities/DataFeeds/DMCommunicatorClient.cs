@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using Cytebex.QUABEVIA.Common.ClientComm;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.QUABEVIA.DM.Framework;
 
 namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds

@@ -1,6 +1,6 @@
 using Cytebex.QUABEVIA.Common.DataProvider;
 using Cytebex.QUABEVIA.Common.Utilities.OS;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

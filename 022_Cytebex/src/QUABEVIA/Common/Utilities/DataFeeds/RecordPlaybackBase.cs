@@ -1,4 +1,4 @@
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System;
 
 namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
