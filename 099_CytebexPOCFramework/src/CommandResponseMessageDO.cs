@@ -42,7 +42,7 @@ namespace Cytebex.POC.Framework
             MessageOriginatorID = originalCommand.UniqueID;
             // The response data travels as a serialized string in UserData, so the receiver must
             // deserialize it to the same type the sender used.
-            UserData = CommunicatorMessaging.CommonXmlSerializer.SerializeToString(cmdResponseData);
+            UserData = CommonXmlSerializer.SerializeToString(cmdResponseData);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Cytebex.POC.Framework
         public DeviceStateDef()
         { }
 
-        public DeviceStateDef(string name, Type dataType, string owner, 
+        public DeviceStateDef(string name, Type dataType, string owner = null, 
             PersistenceLevel volatility = PersistenceLevel.Database,
             object defaultValue = null,
             Boolean notifyChange = true,
