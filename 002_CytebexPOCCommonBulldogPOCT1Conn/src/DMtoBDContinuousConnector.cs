@@ -12,6 +12,7 @@ using Cytebex.POC.Common.POCT1Connectors;
 using Cytebex.POC.Common.POCT1Messages;
 using Cytebex.POC.Common.POCT1Messages.POCT1CustomMessages;
 using Cytebex.POC.Common.Diagnostics;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.BulldogPOCT1Connectors
 {

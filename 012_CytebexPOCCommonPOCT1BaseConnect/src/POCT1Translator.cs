@@ -12,6 +12,7 @@ using System.Xml.Serialization;
 using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
 using Cytebex.POC.Common.Utilities.Logger;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.POCT1BaseConnector
 {

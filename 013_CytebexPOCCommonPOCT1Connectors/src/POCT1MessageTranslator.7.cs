@@ -13,6 +13,7 @@ using Cytebex.POC.Framework.ConnectivityServices;
 using Cytebex.POC.Common.Utilities.Serialization;
 using Cytebex.POC.Common.ConnectivityServicesEx;
 using DMLMessage = Cytebex.POC.Framework.DMLMessage;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.POCT1Connectors
 {

@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.Common.DataProvider;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.ConnectivityManagement
 {

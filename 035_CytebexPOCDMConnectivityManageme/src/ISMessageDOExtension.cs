@@ -1,6 +1,7 @@
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 using System.Collections.Generic;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.ConnectivityManagement
 {

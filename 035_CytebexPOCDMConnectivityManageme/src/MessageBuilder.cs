@@ -6,6 +6,7 @@ using Cytebex.POC.DM.OperatorManagement;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.ConnectivityManagement
 {

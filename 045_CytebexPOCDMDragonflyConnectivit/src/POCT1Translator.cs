@@ -13,6 +13,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
     using Cytebex.POC.Common.Utilities.Logger;
     using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
     using Cytebex.POC.Framework;
+    using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
     public class POCT1Translator 
     {

@@ -1,6 +1,7 @@
 using Cytebex.POC.Framework;
 using System;
 using System.Collections.Generic;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.DragonflyConnectivity
 {

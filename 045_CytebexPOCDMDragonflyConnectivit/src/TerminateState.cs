@@ -1,5 +1,6 @@
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.DragonflyConnectivity
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using System.Linq;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.iStatDEConnectivity
 {

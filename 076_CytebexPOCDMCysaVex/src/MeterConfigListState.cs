@@ -5,6 +5,7 @@ using System.Text;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.POCT1BaseConnector;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.CysaVex
 {
