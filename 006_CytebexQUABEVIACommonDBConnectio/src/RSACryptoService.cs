@@ -5,7 +5,7 @@ using System.IO;
 
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.DBConnectionProfileMgr
+namespace Cytebex.POC.Common.DBConnectionProfileMgr
 {
     public class RSACryptoService
     {
