@@ -9,7 +9,10 @@ namespace Cytebex.POC.Framework
     {
         LOINC,
         SNOMED,
-        NONE
+        NONE,
+
+        // the names the callers use for the same encodings
+        EnabledWithLoinc = LOINC, EnabledWithSnomed = SNOMED, NotEnabled = NONE
     }
 
     /// <summary>
@@ -114,7 +117,11 @@ namespace Cytebex.POC.Framework
     public enum DownloadMode
     {
         Full = 1,
-        Incr = 2
+        Incr = 2,
+
+        // the names the callers use for the same modes
+        FULL = Full, FullDownload = Full, FullList = Full, FullMode = Full,
+        INCREMENTAL = Incr, Incremental = Incr, IncrDownload = Incr, IncrementalDownload = Incr, IncrementalList = Incr, IncrementalMode = Incr
     }
 
     public enum FunctionType
@@ -166,7 +173,10 @@ namespace Cytebex.POC.Framework
     {
         Record,
         Playback,
-        Disabled
+        Disabled,
+
+        // the names the callers use for the same mode
+        Disable = Disabled, Off = Disabled, Normal = Disabled
     }
 
     /// <summary>

@@ -10,6 +10,9 @@ namespace Cytebex.POC.Framework
         /// </summary>
         HeartBeat = 0,
         PublishedMessage,
-        ReceivedMessage
+        ReceivedMessage,
+
+        // the names the callers use for the same kinds
+        Outgoing = PublishedMessage, Incoming = ReceivedMessage
     }
 }

@@ -18,7 +18,13 @@ namespace Cytebex.POC.Framework
 
         Disconnected, //2
 
-        Paused //3
+        Paused, //3
+
+        // the names the callers use for the same states
+        CONNECTED = Connected, CONN_STATUS_CONNECTED = Connected, ConnectionStatusEstablished = Connected,
+        DISCONNECTED = Disconnected, CONN_STATUS_DISCONNECTED = Disconnected, ConnectionStatusDisconnected = Disconnected,
+        Disconnect = Disconnected, Disconected = Disconnected, NotConnected = Disconnected,
+        ConnectionStatusPaused = Paused
     }
 
     /// <summary>

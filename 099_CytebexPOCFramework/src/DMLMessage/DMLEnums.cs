@@ -22,7 +22,8 @@ namespace Cytebex.POC.Framework.DMLMessage
     /// the name seen by any code that relies on it.
     /// </summary>
     public enum Topic                      { [EnumMember(Value = "0")] None, [EnumMember(Value = "1")] Events, [EnumMember(Value = "2")] Directives, [EnumMember(Value = "3")] Operartors, [EnumMember(Value = "4")] OperatorUpdates,
-        [EnumMember(Value = "5")] Patients, [EnumMember(Value = "6")] PatientUpdates, [EnumMember(Value = "7")] TorrelixReagentLotList, [EnumMember(Value = "8")] TorrelixDataFormEntry, [EnumMember(Value = "9")] Observations }
+        [EnumMember(Value = "5")] Patients, [EnumMember(Value = "6")] PatientUpdates, [EnumMember(Value = "7")] TorrelixReagentLotList, [EnumMember(Value = "8")] TorrelixDataFormEntry, [EnumMember(Value = "9")] Observations,
+        Operators = Operartors }
 
     public enum AckTypeCode                { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Error }
 
