@@ -245,7 +245,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
                 {
                     XElement NTE = new XElement("NTE");
                     List<MappingFields> mapped = null;
-                    _mapper.Map(NTE, comment, messageType, out mapped, "FALSE", Id: stc_id);
+                    _mapper.Map(NTE, comment, messageType, out mapped, "FALSE", sequenceno: stc_id);
                     XElement sortedNTE = _mapper.SortAndPrune(NTE, mapped, messageType, "false", "false");
                     comments.Add(sortedNTE);
                     stc_id++;

@@ -431,15 +431,21 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
                 ositem.Add(ack);
             }
 
-            // This starts a new list holding only the acknowledgement, discarding what any earlier
-            // branch added.
-            ositem = new List<object>();
+            // Keeps what the branch above added; a message of no known type gets a list holding
+            // only the acknowledgement.
+            if (ositem == null)
+            {
+                ositem = new List<object>();
+            }
 
             _ProcessMessageAck(segments, ack);
             // MSA_1 copies the type code before the AL override below, so MSA_1 keeps the value
             // from mapping.
             ack.MSA_1 = ack.TypeCode;
-            ositem.Add(ack);
+            if (!ositem.Contains(ack))
+            {
+                ositem.Add(ack);
+            }
 
             // When MSH.15 is AL, the type code is forced to AA after the MSA and ERR values have
             // been applied.

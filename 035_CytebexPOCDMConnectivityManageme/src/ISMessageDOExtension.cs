@@ -1,5 +1,6 @@
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 using System.Collections.Generic;
 
 namespace Cytebex.POC.DM.ConnectivityManagement

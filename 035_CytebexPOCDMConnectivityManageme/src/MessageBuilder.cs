@@ -6,6 +6,8 @@ using Cytebex.POC.DM.OperatorManagement;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
+using CommunicatorMessaging = Cytebex.POC.Framework.CommunicatorMessaging;
 
 namespace Cytebex.POC.DM.ConnectivityManagement
 {
