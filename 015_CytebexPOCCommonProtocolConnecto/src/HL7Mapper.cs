@@ -4,6 +4,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
     using Cytebex.POC.Common.Diagnostics;
     using Cytebex.POC.DM.TemplateService;
     using Cytebex.POC.Framework;
+    using TraceLog = Cytebex.POC.Framework.TraceLog;
     using System;
     using System.Collections.Generic;
     using System.IO;

@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.Framework;
+using TraceLog = Cytebex.POC.Framework.TraceLog;
 
 namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
 {

@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.Common.ExceptionHandling;
 using Cytebex.POC.Framework;
+using TraceLog = Cytebex.POC.Framework.TraceLog;
 
 namespace Cytebex.POC.Common.TransportChannels.HL7TransportChannel
 {

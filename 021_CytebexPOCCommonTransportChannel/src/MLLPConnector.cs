@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using Cytebex.POC.Framework;
+using TraceLog = Cytebex.POC.Framework.TraceLog;
 using Cytebex.POC.Common.Diagnostics;
 
 namespace Cytebex.POC.Common.TransportChannels.HL7TransportChannel

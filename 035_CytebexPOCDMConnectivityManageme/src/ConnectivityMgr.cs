@@ -17,7 +17,6 @@ using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.Common.Utilities.OS;
-using Cytebex.POC.Common.Utilities.Serialization;
 using System.Diagnostics;
 using Cytebex.POC.DM.CommonLogicMgmt;
 using DeviceCommands = Cytebex.POC.Framework.DMLMessage.DeviceCommands;
@@ -373,9 +372,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                             _OnAddDeviceEvent(eventDO.UserData);
                         }
                         break;
-                    // This case label is "DeviceDeviceEvent", not "DeleteDeviceEvent"; the label
-                    // must match the published event name exactly or the handler never runs.
-                    case "DeviceDeviceEvent":
+                    case "DeleteDeviceEvent":
                         {
                             _OnDeleteDeviceEvent(eventDO.UserData);
                         }

@@ -1096,6 +1096,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 				if (deviceConn is IContinuousDeviceConnectivity)
 					((IContinuousDeviceConnectivity)deviceConn).UpdateRCMCartridgeLotdEvent += new Action<List<RCMCartridgeLot>>(DeviceConnectivityMgr_UpdateRCMCartridgeLotdEvent);
 
+				deviceConn.DeviceDO = deviceDO;
 				deviceConn.Initialize(deviceCfg);
 			}
 
