@@ -480,12 +480,12 @@ namespace Cytebex.POC.DM.HISConnectivity
             if (string.IsNullOrEmpty(nakMsg))
             {
                 //send Ack
-                ackMsgToSend.TypeCode = ORIAckTypeCode.Ack.ToString();
+                ackMsgToSend.TypeCode = ORIAckTypeCode.AA.ToString();
             }
             else
             {
                 //send NAK
-                ackMsgToSend.TypeCode = ORIAckTypeCode.Error.ToString();
+                ackMsgToSend.TypeCode = ORIAckTypeCode.AE.ToString();
                 ackMsgToSend.LISMessage = nakMsg; //error message
 
             }
