@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Cytebex.POC.Common.ClientComm;
 using Cytebex.POC.Framework;
+using Cytebex.QUABEVIA.Framework;
 using System.ServiceModel;
 using Cytebex.POC.Common.InformationSysMgr;
 using Cytebex.POC.DM.Framework;
@@ -115,7 +116,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
             // before the failure.
             if (!status.Success)
             {
-                CustomException ex = new CustomException("Initialize exception: " + status.Message, "ErrUnableToInitializeConnectivity");
+                CustomException ex = new CustomException("Initialize exception: " + status.Message, "ErrUnableToInitializeConnectivity", null);
                 DMExceptionMgr.DispatchError(ex, null, false);
 
                 _DisplayExceptionMessage(status.Message);

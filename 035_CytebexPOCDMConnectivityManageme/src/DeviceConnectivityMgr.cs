@@ -1,6 +1,7 @@
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
+using Cytebex.QUABEVIA.Framework;
 using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.DataDownload;

@@ -8,6 +8,7 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.LogManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
+using Cytebex.QUABEVIA.Framework;
 
 namespace Cytebex.POC.DM.ExceptionManagement
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cytebex.POC.Framework;
+using Cytebex.QUABEVIA.Framework;
 using Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.TestResultsManagement;

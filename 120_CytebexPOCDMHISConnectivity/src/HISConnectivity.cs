@@ -3,6 +3,7 @@ using Cytebex.POC.DM.PatientManagement;
 using System;
 
 using Cytebex.POC.Framework;
+using Cytebex.QUABEVIA.Framework;
 using Cytebex.POC.DM.CommonLogicMgmt;
 using System.Reflection;
 

@@ -3,6 +3,7 @@ using System.Data.Entity;
 using System.Data.Objects; // For ObjectContext
 using System.Data.Entity.Infrastructure;
 using System.Xml.Serialization;
+using Cytebex.POC.Framework;
 
 
 namespace Cytebex.QUABEVIA.Framework
