@@ -80,13 +80,13 @@ namespace Cytebex.POC.DM.ConnectivityManagement
         /// These are static fields rather than consts because they come from enum names at run
         /// time. Builders compare conn.CodingType against them case-insensitively.
         /// </summary>
-        public static string NotEnabled = Cytebex.POC.Framework.AnalyteEncodingType.NotEnabled.ToString();
+        public static string NotEnabled = Framework.AnalyteEncodingType.NotEnabled.ToString();
         public const string NotEnabled_Label = "Not Enabled";
 
-        public static string EnabledWithLoinc = Cytebex.POC.Framework.AnalyteEncodingType.EnabledWithLoinc.ToString();
+        public static string EnabledWithLoinc = Framework.AnalyteEncodingType.EnabledWithLoinc.ToString();
         public const string EnabledWithLoinc_Label = "Enabled With Loinc";
 
-        public static string EnabledWithSnomed = Cytebex.POC.Framework.AnalyteEncodingType.EnabledWithSnomed.ToString();
+        public static string EnabledWithSnomed = Framework.AnalyteEncodingType.EnabledWithSnomed.ToString();
         public const string EnabledWithSnomed_Label = "Enabled With Snomed";
         
         public const string HL7OriginalAckMode = "OriginalMode";
