@@ -165,7 +165,7 @@ namespace Cytebex.POC.Common.TransportChannels.HL7TransportChannel
                 TraceLog.LogError(ObjectName.HL7_TRACE, "Connect exception. " + exc.Message);
                 // Resets the cached status to the enum's default value before raising EX_17060.
                 _connectionStatus = default(ConnectionStatus);
-                throw new BulldogException("EX_17060", BulldogException.SeverityLevel.Error, true);
+                throw new BulldogException("EX_17060", BulldogException.SeverityLevel.ERROR, true);
             }
         }
 
@@ -202,7 +202,7 @@ namespace Cytebex.POC.Common.TransportChannels.HL7TransportChannel
             catch (Exception exc)
             {
                 TraceLog.LogException(ObjectName.HL7_TRACE, exc);
-                throw new BulldogException("EX_17061", BulldogException.SeverityLevel.Error, true);
+                throw new BulldogException("EX_17061", BulldogException.SeverityLevel.ERROR, true);
             }
         }
 
