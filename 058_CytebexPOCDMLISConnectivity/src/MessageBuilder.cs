@@ -158,19 +158,19 @@ namespace Cytebex.POC.DM.LISConnectivity
 
                     // For non-patient test types, the specimen type is overwritten with a fixed
                     // value. TestType is always set by the copy, so Name can be read here.
-                    if (testrecord.TestType.Name == SecurityConstant.TestCategory_Control)
+                    if (testrecord.TestType.Name == TestRecordConstants.TestType_Control)
                     {
-                        testrecord.SpecimenType = TestRecordConstants.OrderSpecimen_Control;
+                        testrecord.SpecimenType = TestRecordConstants.QCSpecimenType_Control;
                     }
 
-                    if (testrecord.TestType.Name == SecurityConstant.TestCategory_CalVer)
+                    if (testrecord.TestType.Name == TestRecordConstants.TestType_CalVer)
                     {
-                        testrecord.SpecimenType = TestRecordConstants.OrderSpecimen_CalVer;
+                        testrecord.SpecimenType = TestRecordConstants.QCSpecimenType_Calver;
                     }
 
-                    if (testrecord.TestType.Name == SecurityConstant.TestCategory_Proficiency)
+                    if (testrecord.TestType.Name == TestRecordConstants.TestType_Proficiency)
                     {
-                        testrecord.SpecimenType = TestRecordConstants.OrderSpecimen_Proficiency;
+                        testrecord.SpecimenType = TestRecordConstants.QCSpecimenType_Proficiency;
                     }
                 }
                 return msg;
