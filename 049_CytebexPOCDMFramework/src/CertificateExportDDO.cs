@@ -1,5 +1,4 @@
 using Cytebex.POC.Framework;
-using Cytebex.POC.Shared;
 
 namespace Cytebex.POC.DM.Framework
 {

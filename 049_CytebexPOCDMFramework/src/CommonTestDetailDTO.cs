@@ -52,8 +52,8 @@ namespace Cytebex.POC.DM.Framework
             DetailTabsList = new DetailTabsByDeviceModelDTO();
             // Reviewed, Excluded and SentToLIS hold enum names as strings, so they must be
             // compared with those ToString() values.
-            Reviewed = BoolYesOrNo.No.ToString();
-            Excluded = BoolYesOrNo.No.ToString();
+            Reviewed = YesOrNo.No.ToString();
+            Excluded = YesOrNo.No.ToString();
             SentToLIS = TransferStatusFlag.NotInterfaced.ToString();
             LISMessage = "-";
             ReviewComments = new List<string>();

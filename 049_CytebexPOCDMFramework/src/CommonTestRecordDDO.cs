@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Shared;
 
 namespace Cytebex.POC.DM.Framework
 {

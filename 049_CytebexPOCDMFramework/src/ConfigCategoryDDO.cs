@@ -1,6 +1,5 @@
 using System;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Shared;
 
 namespace Cytebex.POC.DM.Framework
 {

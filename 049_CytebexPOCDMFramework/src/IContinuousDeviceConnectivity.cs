@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.Framework
 {

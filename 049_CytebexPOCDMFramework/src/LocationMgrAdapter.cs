@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Cytebex.POC.Framework;
 using System.Collections.Generic;
-using Cytebex.POC.CommonUtilities.Logging;
-using Cytebex.POC.CommonUtilities.TraceLog;
 
 namespace Cytebex.POC.DM.Framework
 {

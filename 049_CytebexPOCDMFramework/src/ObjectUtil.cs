@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using Cytebex.POC.Common.Utilities;
 using Cytebex.POC.Framework;
-using Cytebex.POC.CommonUtilities.TraceLog;
 
 namespace Cytebex.POC.DM.Framework
 {

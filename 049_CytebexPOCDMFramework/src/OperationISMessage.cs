@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Cytebex.POC.CommonUtilities.TraceLog;
 using System.ServiceModel;
 using Cytebex.POC.Common.Utilities;
 using Cytebex.POC.Framework;

@@ -66,7 +66,12 @@ namespace Cytebex.POC.DM.Framework
         Tuesday,
         Wednesday,
         Thursday,
-        Friday
+        Friday,
+        Mon,
+        Sun,
+        Thu,
+        Tue,
+        Wed
     }
 
     /// <summary>
