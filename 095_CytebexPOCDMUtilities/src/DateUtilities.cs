@@ -10,7 +10,7 @@ namespace Cytebex.POC.DM.Utilities
     /// current thread's culture (see DateTimePatternTemplate). Date-time values are shown in the
     /// server's local time; date-only values keep their calendar date.
     /// </summary>
-    public class DateUtilities
+    public static class DateUtilities
     {
         /// <summary>
         /// Characters that can separate the parts of a date.
@@ -77,14 +77,24 @@ namespace Cytebex.POC.DM.Utilities
         /// <summary>
         /// Null when there is no value.
         /// </summary>
-        public static string ConvertToDateTimeString(DateTimeOffset? dtt)
+        public static string ConvertToDateTimeString(this DateTimeOffset? dtt)
         {
-            return dtt.HasValue ? ConvertToDateTimeString(dtt.Value.LocalDateTime) : null;
+            return dtt.HasValue ? ConvertToDateTimeString(dtt.Value) : null;
         }
 
-        public static string ConvertToDateTimeString(DateTime? dt)
+        public static string ConvertToDateTimeString(this DateTimeOffset dtt)
         {
-            return dt.HasValue ? dt.Value.ToString(CurrentDateTimePattern.CSDateTimePattern, CultureInfo.InvariantCulture) : null;
+            return ConvertToDateTimeString(dtt.LocalDateTime);
+        }
+
+        public static string ConvertToDateTimeString(this DateTime? dt)
+        {
+            return dt.HasValue ? ConvertToDateTimeString(dt.Value) : null;
+        }
+
+        public static string ConvertToDateTimeString(this DateTime dt)
+        {
+            return dt.ToString(CurrentDateTimePattern.CSDateTimePattern, CultureInfo.InvariantCulture);
         }
 
         public static string FormatTestTime(DateTime? dt)
@@ -95,14 +105,24 @@ namespace Cytebex.POC.DM.Utilities
         /// <summary>
         /// Null when there is no value.
         /// </summary>
-        public static string ConvertToDateString(DateTimeOffset? dtt)
+        public static string ConvertToDateString(this DateTimeOffset? dtt)
         {
-            return dtt.HasValue ? ConvertToDateString(dtt.Value.DateTime) : null;
+            return dtt.HasValue ? ConvertToDateString(dtt.Value) : null;
         }
 
-        public static string ConvertToDateString(DateTime? dt)
+        public static string ConvertToDateString(this DateTimeOffset dtt)
         {
-            return dt.HasValue ? dt.Value.ToString(CurrentDateTimePattern.CSDatePattern, CultureInfo.InvariantCulture) : null;
+            return ConvertToDateString(dtt.DateTime);
+        }
+
+        public static string ConvertToDateString(this DateTime? dt)
+        {
+            return dt.HasValue ? ConvertToDateString(dt.Value) : null;
+        }
+
+        public static string ConvertToDateString(this DateTime dt)
+        {
+            return dt.ToString(CurrentDateTimePattern.CSDatePattern, CultureInfo.InvariantCulture);
         }
 
         public static bool IsDateTimeNull(DateTimeOffset? dtt)

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace Cytebex.POC.DM.Utilities
 {
-    public class StringUtilities
+    public static class StringUtilities
     {
         public static string FormatNameUIDisplay(string firstName, string middleName, string lastName)
         {
@@ -33,7 +33,7 @@ namespace Cytebex.POC.DM.Utilities
             return displayedStr;
         }
 
-        public static string FormatEmptyStringWithDash(string input)
+        public static string FormatEmptyStringWithDash(this string input)
         {
             // Whitespace-only input counts as empty here, unlike in FormatNameUIDisplay, which
             // tests only for null or empty.
