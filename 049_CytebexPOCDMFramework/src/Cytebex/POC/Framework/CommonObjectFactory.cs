@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace Cytebex.POC.Framework
 {
@@ -61,10 +62,22 @@ namespace Cytebex.POC.Framework
 
         private static void _Load()
         {
-            Dictionary<string, List<Type>> classes = new Dictionary<string, List<Type>>();
-            foreach (Type type in typeof(CommonObjectFactory).Assembly.GetTypes())
+            Type[] allTypes;
+            try
             {
-                if (!type.IsClass || type.IsAbstract || type.IsNested || type.IsGenericTypeDefinition)
+                allTypes = typeof(CommonObjectFactory).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // Types that need an assembly this runtime lacks (System.Activities on Mono) are
+                // left out; the others load.
+                allTypes = e.Types;
+            }
+
+            Dictionary<string, List<Type>> classes = new Dictionary<string, List<Type>>();
+            foreach (Type type in allTypes)
+            {
+                if (type == null || !type.IsClass || type.IsAbstract || type.IsNested || type.IsGenericTypeDefinition)
                 {
                     continue;
                 }
