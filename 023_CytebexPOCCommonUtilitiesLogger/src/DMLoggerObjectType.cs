@@ -6,6 +6,14 @@ namespace Cytebex.POC.Common.Utilities.Logger
     public enum DMLoggerObjectType
     {
         ConfigManager,
-        DMLogger
+        DMLogger,
+        // names the callers use for the same two objects
+        Config = ConfigManager,
+        ConfigMgr = ConfigManager,
+        DMLoggerConfigMgr = ConfigManager,
+        DMLoggerconfigMgr = ConfigManager,
+        DMLOGGER_CONFIG_MGR = ConfigManager,
+        Logger = DMLogger,
+        DMLOGGER = DMLogger
     }
 }

@@ -151,6 +151,9 @@ namespace Cytebex.POC.Common.Utilities.Logger
                         case Utils.LogLevel.FATAL:
                             text = text.Append("FATAL, " + logMessage);
                             break;
+                        case Utils.LogLevel.ERROR:
+                            text = text.Append("ERROR, " + logMessage);
+                            break;
                         case Utils.LogLevel.WARNING:
                             text = text.Append("WARNING, " + logMessage);
                             break;

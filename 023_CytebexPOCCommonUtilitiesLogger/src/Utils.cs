@@ -46,7 +46,10 @@ namespace Cytebex.POC.Common.Utilities.Logger
             WARNING = 1,
             INFO = 2,
             DEBUG = 3,
-            NONE = 4
+            NONE = 4,
+            ERROR = 5,
+            Error = ERROR,
+            Critical = FATAL
         };
 
         // Store the max number of files before checking file expiration

@@ -33,7 +33,7 @@ namespace Cytebex.POC.DM.LogManagement
         /********************END: Singleton ******************/
 
         private bool _isInitLogging = false;
-        private TraceLog _traceLog = null;
+        private FileTraceLog _traceLog = null;
 
 
 
@@ -113,7 +113,7 @@ namespace Cytebex.POC.DM.LogManagement
 
             try
             {
-                _traceLog = new TraceLog();
+                _traceLog = new FileTraceLog();
 
                 _traceLog.Init(logConfFilePath, Framework.VerbosityLevel.ERROR, false);
 

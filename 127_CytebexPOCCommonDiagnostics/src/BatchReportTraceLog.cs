@@ -2,7 +2,7 @@ using System;
 
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Logger;
-using Cytebex.POC.Common.Utilities.Logger.Utils;
+using static Cytebex.POC.Common.Utilities.Logger.Utils;
 using Cytebex.POC.Common.DataProvider;
 
 namespace Cytebex.POC.Common.Diagnostics
@@ -11,7 +11,7 @@ namespace Cytebex.POC.Common.Diagnostics
     /// Trace log that handles only the batch-report config specially. Every other config file uses
     /// the default log location.
     /// </summary>
-    public class BatchReportTraceLog : TraceLog
+    public class BatchReportTraceLog : FileTraceLog
     {
         public override void Initialize(string configFile, VerbosityLevel verbosity = VerbosityLevel.INFO, bool saveToDB = false)
         {

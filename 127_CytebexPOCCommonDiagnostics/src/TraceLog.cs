@@ -5,7 +5,7 @@ using System.Data;
 
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Logger;
-using Cytebex.POC.Common.Utilities.Logger.Utils;
+using static Cytebex.POC.Common.Utilities.Logger.Utils;
 using Cytebex.POC.Common.DataProvider;
 
 namespace Cytebex.POC.Common.Diagnostics
@@ -14,7 +14,7 @@ namespace Cytebex.POC.Common.Diagnostics
     /// File-backed trace log. One of the Initialize or Init overloads must run first, because every
     /// Log method dereferences _Logger without a null check.
     /// </summary>
-    public class TraceLog : ITraceLog
+    public class FileTraceLog : ITraceLog
     {
         protected bool _saveToDB;
         protected ILogger _Logger;

@@ -1,7 +1,7 @@
 using System;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Logger;
-using Cytebex.POC.Common.Utilities.Logger.Utils;
+using static Cytebex.POC.Common.Utilities.Logger.Utils;
 using Cytebex.POC.Common.DataProvider;
 
 namespace Cytebex.POC.Common.Diagnostics
@@ -10,7 +10,7 @@ namespace Cytebex.POC.Common.Diagnostics
     /// Trace log that handles only the web-app config specially. Its log folder sits beside, not
     /// inside, the last path segment of ConfigurationPath.Path.
     /// </summary>
-    public class WebAppTracelog : TraceLog
+    public class WebAppTracelog : FileTraceLog
     {
         public override void Initialize(string configFile, VerbosityLevel verbosity = VerbosityLevel.INFO, bool saveToDB = false)
         {

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using Cytebex.QUABEVIA.Framework;
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.DM.SystemConfigManagement;
+using Cytebex.POC.Framework;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.SystemConfigManagement;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Writes system configuration values used by the automation.

@@ -1,8 +1,8 @@
 using System;
-using Cytebex.QUABEVIA.Framework;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.Framework;
+using Cytebex.POC.Common.DataProvider;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Small state machine for the VHx test. Only Idle and Error carry actions; other states are

@@ -1,15 +1,15 @@
 using System;
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Framework;
-using Cytebex.QUABEVIA.Common.Utilities.OS;
-using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Framework;
+using Cytebex.POC.Common.Utilities.OS;
+using Cytebex.POC.DM.Framework;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.ServiceProcess;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Shared plumbing for automation runs: message bus client, configuration database access and a

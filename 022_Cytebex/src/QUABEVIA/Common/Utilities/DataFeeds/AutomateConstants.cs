@@ -1,4 +1,4 @@
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Values matching the defaults used in AutoMateBase.

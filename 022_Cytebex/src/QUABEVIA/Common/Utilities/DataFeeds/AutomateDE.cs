@@ -1,14 +1,14 @@
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.Utilities.OS;
-using Cytebex.QUABEVIA.Common.Utilities.DataFeeds.DEServiceReference;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.Utilities.OS;
+using Cytebex.POC.Common.Utilities.DataFeeds.DEServiceReference;
+using Cytebex.POC.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Data.OleDb;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Drives export playback: for each file it selects the simulation file, enables the interface

@@ -1,4 +1,4 @@
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Outcome of one automation step, passed to listeners through the notification event.

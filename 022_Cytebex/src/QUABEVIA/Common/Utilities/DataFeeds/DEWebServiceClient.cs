@@ -1,8 +1,8 @@
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.Utilities.DataFeeds.DEServiceReference;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.Utilities.DataFeeds.DEServiceReference;
+using Cytebex.POC.Framework;
 using System;
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Thin wrappers over the export SOAP service. Each call builds a new client from the service

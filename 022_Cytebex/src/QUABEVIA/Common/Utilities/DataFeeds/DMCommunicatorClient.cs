@@ -1,10 +1,10 @@
 using System;
 using System.Threading;
-using Cytebex.QUABEVIA.Common.ClientComm;
-using Cytebex.QUABEVIA.Framework;
-using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.POC.Common.ClientComm;
+using Cytebex.POC.Framework;
+using Cytebex.POC.DM.Framework;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Bus client that subscribes under a given name and passes selected events and errors to

@@ -1,9 +1,9 @@
-using Cytebex.QUABEVIA.Common.Utilities.OS;
+using Cytebex.POC.Common.Utilities.OS;
 using System;
 using System.Data;
 using System.IO;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Writes datasets as numbered XML files under the current working directory, which is read

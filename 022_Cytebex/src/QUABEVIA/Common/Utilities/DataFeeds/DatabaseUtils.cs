@@ -1,12 +1,12 @@
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.Utilities.OS;
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.Utilities.OS;
+using Cytebex.POC.Framework;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Data;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     public class TestRecordCountArgs : EventArgs
     {

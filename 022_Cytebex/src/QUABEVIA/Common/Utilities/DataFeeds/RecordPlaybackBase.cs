@@ -1,7 +1,7 @@
-using Cytebex.QUABEVIA.Framework;
+using Cytebex.POC.Framework;
 using System;
 
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds
+namespace Cytebex.POC.Common.Utilities.DataFeeds
 {
     /// <summary>
     /// Base with empty members for recording and playing back test results as text; subclasses

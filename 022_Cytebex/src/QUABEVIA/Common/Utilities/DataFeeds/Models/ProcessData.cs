@@ -1,4 +1,4 @@
-namespace Cytebex.QUABEVIA.Common.Utilities.DataFeeds.Models
+namespace Cytebex.POC.Common.Utilities.DataFeeds.Models
 {
     /// <summary>
     /// Plain pair of a text and its result.
