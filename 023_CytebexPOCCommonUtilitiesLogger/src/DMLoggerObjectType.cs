@@ -7,13 +7,9 @@ namespace Cytebex.POC.Common.Utilities.Logger
     {
         ConfigManager,
         DMLogger,
-        // names the callers use for the same two objects
-        Config = ConfigManager,
-        ConfigMgr = ConfigManager,
-        DMLoggerConfigMgr = ConfigManager,
-        DMLoggerconfigMgr = ConfigManager,
-        DMLOGGER_CONFIG_MGR = ConfigManager,
-        Logger = DMLogger,
-        DMLOGGER = DMLogger
+
+        // the names the callers use for the same objects
+        Config = ConfigManager, ConfigMgr = ConfigManager, DMLoggerConfigMgr = ConfigManager, DMLoggerconfigMgr = ConfigManager, DMLOGGER_CONFIG_MGR = ConfigManager,
+        DMLOGGER = DMLogger, Logger = DMLogger
     }
 }

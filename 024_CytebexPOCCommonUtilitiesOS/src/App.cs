@@ -1,7 +1,7 @@
+namespace Cytebex.POC.Common.Utilities.OS	{
 using Diagnostics=System.Diagnostics;
 using Reflection=System.Reflection;
 
-namespace Cytebex.POC.Common.Utilities.OS	{
 /// <summary>
 /// Static helpers for starting programs, finding running processes and writing event log entries.
 /// </summary>
