@@ -30,7 +30,7 @@ namespace Cytebex.POC.Common.ExceptionHandling
         /// <param name="severity">Severity level of this issue</param>
         /// <param name="displayToUser">Is display this message to user</param>
         public BulldogException(string message, SeverityLevel severity = SeverityLevel.ERROR, bool displayToUser = true)
-            : base(message, LocalizationService.GetString(message), severity, displayToUser) 
+            : base(message, LocalizationService.GetString(message), (ExceptionSeverityLevel)severity, displayToUser) 
         {}
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Cytebex.POC.Common.ExceptionHandling
         /// <param name="severity">Severity level of this issue</param>
         /// <param name="displayToUser">Is display this message to user</param>
         public BulldogException(string errorCodeString, string message, SeverityLevel severity = SeverityLevel.ERROR, bool displayToUser = true)
-            : base(errorCodeString, message, severity, displayToUser) 
+            : base(errorCodeString, message, (ExceptionSeverityLevel)severity, displayToUser) 
         {}
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Cytebex.POC.Common.ExceptionHandling
         /// <param name="severity">Severity level of this issue</param>
         /// <param name="displayToUser">Is display this message to user</param>
         public BulldogException(string message, Exception inner, SeverityLevel severity = SeverityLevel.ERROR, bool displayToUser = true)
-            : base(message, LocalizationService.GetString(message), inner, severity, displayToUser) 
+            : base(message, LocalizationService.GetString(message), inner, (ExceptionSeverityLevel)severity, displayToUser) 
         {}
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace Cytebex.POC.Common.ExceptionHandling
         /// <param name="severity">Severity level of this issue</param>
         /// <param name="displayToUser">Is display this message to user</param>
         public BulldogException(string errorCodeString, string message, Exception inner, SeverityLevel severity = SeverityLevel.ERROR, bool displayToUser = true)
-            : base(errorCodeString, message, inner, severity, displayToUser) 
+            : base(errorCodeString, message, inner, (ExceptionSeverityLevel)severity, displayToUser) 
         {}
         #endregion
 

@@ -21,7 +21,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
         /// why the whole body runs under the lock. Returns null when no output directory is
         /// configured.
         /// </summary>
-        public static ILogger GetLogger<TLogger>(string configFile, string header, bool writeThreadId, bool writeTimeStamp) where TLogger : ILogger, new()
+        public static ILogger GetLogger<TLogger>(string configFile, string header, bool writeThreadId = false, bool writeTimeStamp = true) where TLogger : ILogger, new()
         {
             lock (_lock)
             {
@@ -133,7 +133,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
         /// count and expiry limits from the library's own default config file.
         /// </summary>
         public static ILogger GetLogger<TLogger>(string outputDir, string prefixFileName, string fileExt,
-                                               string header, bool writeThreadId, bool writeTimeStamp, int verbosity) where TLogger : ILogger, new()
+                                               string header, bool writeThreadId = false, bool writeTimeStamp = true, int verbosity = (int)Utils.LogLevel.INFO) where TLogger : ILogger, new()
         {
             lock (_lock)
             {

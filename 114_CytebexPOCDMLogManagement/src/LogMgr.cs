@@ -115,7 +115,7 @@ namespace Cytebex.POC.DM.LogManagement
             {
                 _traceLog = new FileTraceLog();
 
-                _traceLog.Init(logConfFilePath, Framework.VerbosityLevel.ERROR, false);
+                _traceLog.Init(logConfFilePath, POC.Framework.VerbosityLevel.ERROR, false);
 
                 _isInitLogging = true;
             }

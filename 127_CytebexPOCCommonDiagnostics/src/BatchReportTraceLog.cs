@@ -46,7 +46,7 @@ namespace Cytebex.POC.Common.Diagnostics
             }
             #endregion
             // Forces INFO when the logger is at DEBUG, matching the base class.
-            if (_Logger != null && _Logger.Verbosity == LogLevel.DEBUG)
+            if (_Logger != null && _Logger.Verbosity == (int)LogLevel.DEBUG)
             {
                 Verbosity = VerbosityLevel.INFO;
             }

@@ -70,7 +70,7 @@ namespace Cytebex.POC.Common.Diagnostics
             
             // When the configured logger runs at DEBUG, the requested verbosity is ignored and
             // INFO is forced. This keeps the DataSet overload of LogInfo active.
-            if (_Logger != null && _Logger.Verbosity == LogLevel.DEBUG)
+            if (_Logger != null && _Logger.Verbosity == (int)LogLevel.DEBUG)
             {
                 Verbosity = VerbosityLevel.INFO;
             }
@@ -151,7 +151,7 @@ namespace Cytebex.POC.Common.Diagnostics
             #endregion
             // Applies the same DEBUG-to-INFO override as Init, after whichever logger was chosen
             // above.
-            if (_Logger != null && _Logger.Verbosity == LogLevel.DEBUG)
+            if (_Logger != null && _Logger.Verbosity == (int)LogLevel.DEBUG)
             {
                 Verbosity = VerbosityLevel.INFO;
             }

@@ -35,7 +35,7 @@ namespace Cytebex.POC.Common.Diagnostics
             }
             #endregion
             // If the config sets DEBUG, the verbosity argument is replaced by INFO.
-            if (_Logger != null && _Logger.Verbosity == LogLevel.DEBUG)
+            if (_Logger != null && _Logger.Verbosity == (int)LogLevel.DEBUG)
             {
                 Verbosity = VerbosityLevel.INFO;
             }
