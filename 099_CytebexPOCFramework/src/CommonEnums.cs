@@ -161,7 +161,8 @@ namespace Cytebex.POC.Framework
     {
         Record,
         Playback,
-        Disabled
+        Disabled,
+        Off = Disabled, Disable = Disabled, Normal = Disabled, RECORD = Record
     }
 
     /// <summary>

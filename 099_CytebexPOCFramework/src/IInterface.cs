@@ -16,7 +16,8 @@ namespace Cytebex.POC.Framework
     {
         CommunicationException,
         MessageResponseTimeout,
-        SubscriptionMissingForCommandTimeout
+        SubscriptionMissingForCommandTimeout,
+        AuditingFailed, MessageBodySizeExceed, UnknownReason, Exception = CommunicationException, CommunicationError = CommunicationException, ResponseTimeout = MessageResponseTimeout
     };
 
     /// <summary>

@@ -10,6 +10,7 @@ namespace Cytebex.POC.Framework
         /// </summary>
         HeartBeat = 0,
         PublishedMessage,
-        ReceivedMessage
+        ReceivedMessage,
+        Incoming = ReceivedMessage, Outgoing = PublishedMessage
     }
 }
