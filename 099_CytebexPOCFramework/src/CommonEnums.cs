@@ -161,8 +161,7 @@ namespace Cytebex.POC.Framework
     {
         Record,
         Playback,
-        Disabled,
-        Off = Disabled, Disable = Disabled, Normal = Disabled, RECORD = Record
+        Disabled
     }
 
     /// <summary>

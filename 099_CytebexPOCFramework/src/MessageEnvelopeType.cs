@@ -10,7 +10,6 @@ namespace Cytebex.POC.Framework
         /// </summary>
         HeartBeat = 0,
         PublishedMessage,
-        ReceivedMessage,
-        Incoming = ReceivedMessage, Outgoing = PublishedMessage
+        ReceivedMessage
     }
 }
