@@ -54,7 +54,7 @@ namespace Cytebex.POC.DM.Framework
             // compared with those ToString() values.
             Reviewed = YesOrNo.No.ToString();
             Excluded = YesOrNo.No.ToString();
-            SentToLIS = TransferStatusFlag.NotInterfaced.ToString();
+            SentToLIS = TransferStatusFlag.NotSent.ToString();
             LISMessage = "-";
             ReviewComments = new List<string>();
             AuditTrail = new List<AuditTrailDTO>();

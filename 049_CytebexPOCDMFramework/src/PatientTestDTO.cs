@@ -33,7 +33,7 @@ namespace Cytebex.POC.DM.Framework
             this.Label = "-";
             this.LabelText = "-";
             // A new row starts with the status "not sent to LIS".
-            this.LISStatus = TransferStatusFlag.LIS_NOT_SENT.ToString();
+            this.LISStatus = TransferStatusFlag.NotSent.ToString();
         }
     }
 }

@@ -271,7 +271,7 @@ namespace Cytebex.POC.DM.Framework
             this.Reviewed = "No";
             this.Excluded = "No";
             // Stored as the name of the flag, so comparisons must use the same ToString form.
-            this.SentToLIS = TransferStatusFlag.LIS_NOT_SENT.ToString();
+            this.SentToLIS = TransferStatusFlag.NotSent.ToString();
             this.LISMessage = "-";
             this.ReviewComments = new List<string>();
             this.AuditTrail = new List<AuditTrailDTO>();
