@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Cytebex.POC.DM.ContactsMgrUIService;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.GlobalServerManagement;
@@ -8,14 +9,22 @@ using Xunit;
 namespace Cytebex.Tests
 {
     // The short names the program hands CommonObjectFactory: the web dispatcher's RequestType +
-    // "CmdHandler", and the manager names of ObjectNames, which carry a "DM." prefix.
+    // "CmdHandler", the manager names of ObjectNames, which carry a "DM." prefix, and TraceLog.Name,
+    // which the registry in Configuration/ObjectNames.txt resolves to the file log (TraceLog itself is
+    // the static front).
     public class CommonObjectFactoryTests
     {
+        public CommonObjectFactoryTests()
+        {
+            ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
+        }
+
         [Fact]
-        public void HandlerAndManagerNamesMakeTheProjectsClasses()
+        public void HandlerManagerAndLoggerNamesMakeTheProjectsClasses()
         {
             Assert.IsType<ContactsMgrUICmdHandler>(CommonObjectFactory.CreateObject("ContactsMgrUI" + "CmdHandler"));
             Assert.IsType<GlobalMgr>(CommonObjectFactory.CreateObject(ObjectNames.GlobalMgr));
+            Assert.IsType<Cytebex.POC.Common.Diagnostics.FileTraceLog>(CommonObjectFactory.CreateObject(TraceLog.Name));
         }
 
         // InvalidCmdHandler is the name of a class in several UI service parts.
