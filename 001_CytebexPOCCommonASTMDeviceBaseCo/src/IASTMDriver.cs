@@ -1,6 +1,5 @@
 using Cytebex.POC.Common.Utilities.Logger;
 using Cytebex.POC.DM.AppCacheMgmt;
-using Cytebex.POC.Common.Utilities.Common;
 
 namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 {

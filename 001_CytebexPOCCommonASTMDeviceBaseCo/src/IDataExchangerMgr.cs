@@ -1,4 +1,3 @@
-using Cytebex.POC.Common.Utilities.Common;
 
 namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 {

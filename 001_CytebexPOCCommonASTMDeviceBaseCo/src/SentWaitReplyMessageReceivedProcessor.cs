@@ -1,11 +1,8 @@
 using System;
 using Cytebex.POC.Common.Utilities.Logger;
-using Cytebex.POC.Common.Diagnostisc;
-using Cytebex.POC.Common.Utilities.Common;
+using Cytebex.POC.Common.Diagnostics;
 using System.Timers;
 using System.Threading;
-using Cytebex.POC.Common.Utilities.Exception;
-using Cytebex.POC.Common.ASTMDriverManager;
 
 namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 {

@@ -427,7 +427,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
 
             // Sending needs an open physical link and an Idle channel. While a transfer in either
             // direction is running, the status is Busy and new batches are refused.
-            if ((ConnectionStatus == ConnectionStatus.Open) &&
+            if ((ConnectionStatus == ConnectionStatus.Connected) &&
                 (this.ConnectivityStatus == ConnectivityStatus.Idle) 
                 && (messages.Count > 0))
             {
@@ -469,7 +469,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             // calls that use the timer or port will fail.
             if (ConfigurationDO != null)
             {
-                if (ConfigurationDO.LinkType == PhysicalLinkType.TcpIp)
+                if (ConfigurationDO.LinkType == PhysicalLinkType.TcpIpLink)
                 {
                     ConnectionPort = new TcpIpConnection();
                 }
@@ -694,6 +694,19 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             {
                 _channelInfo.Port = port;
             }
+        }
+
+        /// <summary>
+        /// Pausing the link closes it; resuming opens it again.
+        /// </summary>
+        public void Pause()
+        {
+            this.Disconnect();
+        }
+
+        public void Resume()
+        {
+            this.Connect();
         }
         #endregion
 
