@@ -601,7 +601,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             {
                 TraceLog.LogException(ObjectName.ASTM_TRACE, ex);
                 throw new BulldogException("EX_17063",
-                                           BulldogException.SeverityLevel.Fatal,
+                                           BulldogException.SeverityLevel.FATAL,
                                            true);
             }
         }
@@ -679,7 +679,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             {
                 TraceLog.LogException(ObjectName.ASTM_TRACE, ex);
                 throw new BulldogException("EX_17064",
-                                           BulldogException.SeverityLevel.Fatal,
+                                           BulldogException.SeverityLevel.FATAL,
                                            true);
             }
         }

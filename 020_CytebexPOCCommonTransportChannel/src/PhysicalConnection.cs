@@ -24,7 +24,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
         protected static readonly Encoding LineEncoding = Encoding.GetEncoding("ISO-8859-1");
 
         private readonly StringBuilder _unframedData = new StringBuilder();
-        private ConnectionStatus _connectionStatus = ConnectionStatus.Closed;
+        private ConnectionStatus _connectionStatus = ConnectionStatus.Disconnected;
 
         public event Action<ConnectionStatus> ConnectionChanged;
 

@@ -39,7 +39,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             {
                 TraceLog.LogException(ObjectName.ASTM_TRACE, ex);
                 _Close();
-                SetConnectionStatus(ConnectionStatus.Error);
+                SetConnectionStatus(ConnectionStatus.Disconnected);
                 RaiseError(ConnectFailedErrorCode, "ASTM serial port failed to open COM" + configuration.ComPort + ".", ex);
                 return false;
             }
@@ -48,7 +48,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
         public override bool Disconnect()
         {
             _Close();
-            SetConnectionStatus(ConnectionStatus.Closed);
+            SetConnectionStatus(ConnectionStatus.Disconnected);
             return true;
         }
 

@@ -44,7 +44,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             {
                 TraceLog.LogException(ObjectName.ASTM_TRACE, ex);
                 _Close();
-                SetConnectionStatus(ConnectionStatus.Error);
+                SetConnectionStatus(ConnectionStatus.Disconnected);
                 RaiseError(ConnectFailedErrorCode, string.Format("ASTM TcpIp failed to connect to {0}:{1}.", configuration.HostName, configuration.Port), ex);
                 return false;
             }
@@ -54,7 +54,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
         {
             _disconnecting = true;
             _Close();
-            SetConnectionStatus(ConnectionStatus.Closed);
+            SetConnectionStatus(ConnectionStatus.Disconnected);
             return true;
         }
 
@@ -95,7 +95,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             if (!_disconnecting && ReferenceEquals(stream, _stream))
             {
                 _Close();
-                SetConnectionStatus(ConnectionStatus.Error);
+                SetConnectionStatus(ConnectionStatus.Disconnected);
                 RaiseError(ConnectionLostErrorCode, "ASTM TcpIp lost connection with the host.", null);
             }
         }
