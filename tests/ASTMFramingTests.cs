@@ -1,0 +1,73 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Cytebex.POC.Common.ASTMDeviceBaseConnector;
+using Cytebex.POC.Common.Utilities.Logger;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // An instrument's ASTM (E1381) transfer to the DM's listener: the line is bid for with ENQ,
+    // each frame is acknowledged when its checksum and number are right and refused with NAK
+    // otherwise, and EOT hands the records on.
+    public class ASTMFramingTests
+    {
+        private const string STX = "\x02", ETX = "\x03", EOT = "\x04", ENQ = "\x05", CRLF = "\r\n";
+        private const byte ACK = 0x06, NAK = 0x15;
+
+        [Fact]
+        public void TransferIsAcknowledgedFrameByFrameAndABadChecksumIsRefused()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var instrument = new TcpClient();
+            instrument.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            Socket accepted = listener.AcceptSocket();
+            listener.Stop();
+
+            var logger = new DMLogger();
+            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
+            var channel = new ASTMServerChannel(logger);
+            ASTMMessageReceivedEventArgs transfer = null;
+            var transferEnded = new ManualResetEvent(false);
+            channel.ASTMMessageReceived += (sender, args) => { transfer = args; transferEnded.Set(); };
+            Assert.True(channel.Initialize(accepted));
+
+            NetworkStream line = instrument.GetStream();
+            line.ReadTimeout = 5000;
+
+            Assert.Equal(ACK, Exchange(line, ENQ));
+            Assert.Equal(ACK, Exchange(line, STX + "1H|\\^&|||x^piccolo xpress^1.0^SN1\r" + ETX + "FA" + CRLF));
+            // A wrong checksum is refused, and the same frame sent again is taken.
+            Assert.Equal(NAK, Exchange(line, STX + "2P|1||PID1\r" + ETX + "46" + CRLF));
+            Assert.Equal(ACK, Exchange(line, STX + "2P|1||PID1\r" + ETX + "45" + CRLF));
+            // A frame that comes in two pieces is put together before it is checked.
+            Write(line, STX + "3L|1");
+            Thread.Sleep(100);
+            Assert.Equal(ACK, Exchange(line, "\r" + ETX + "3C" + CRLF));
+            Write(line, EOT);
+
+            Assert.True(transferEnded.WaitOne(5000));
+            Assert.True(transfer.Status);
+            Assert.Equal(new[] { "H|\\^&|||x^piccolo xpress^1.0^SN1\r", "P|1||PID1\r", "L|1\r" }, transfer.ReceivedMessage);
+
+            channel.Uninitialize();
+            accepted.Close();
+            instrument.Close();
+        }
+
+        private static byte Exchange(NetworkStream line, string text)
+        {
+            Write(line, text);
+            return (byte)line.ReadByte();
+        }
+
+        private static void Write(NetworkStream line, string text)
+        {
+            byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(text);
+            line.Write(bytes, 0, bytes.Length);
+        }
+    }
+}
