@@ -156,6 +156,12 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                 // The socket was closed by this side (TerminateState) or reset by the instrument.
             }
 
+            if (_socket == null)
+            {
+                // Uninitialized: the session is over and its logger may be closed already.
+                return;
+            }
+
             if (bytesRead <= 0)
             {
                 _ConnectionClosed();
