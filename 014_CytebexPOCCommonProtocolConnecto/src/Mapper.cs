@@ -61,7 +61,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
                     continue;
                 }
 
-                PropertyInfo property = dataObject.GetType().GetProperty(item.Attribute("DOProperty").Value);
+                PropertyInfo property = _GetProperty(dataObject, item.Attribute("DOProperty").Value);
                 if (property == null || !property.CanWrite)
                 {
                     continue;
@@ -99,7 +99,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
                     continue;
                 }
 
-                PropertyInfo property = dataObject.GetType().GetProperty(item.Attribute("DOProperty").Value);
+                PropertyInfo property = _GetProperty(dataObject, item.Attribute("DOProperty").Value);
                 if (property == null)
                 {
                     continue;
@@ -134,6 +134,29 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
                 && item.Attribute("DOProperty") != null && item.Attribute("XMLElement") != null
                 && item.Attribute("XMLElement").Value.StartsWith(prefix, StringComparison.Ordinal)
                 && (building || item.Attribute("Coding") == null));
+        }
+
+        /// <summary>
+        /// The public property of that name; where a class hides a base property of the same
+        /// name, its own one.
+        /// </summary>
+        private static PropertyInfo _GetProperty(object dataObject, string name)
+        {
+            return dataObject.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                             .Where(property => property.Name == name)
+                             .OrderByDescending(property => _Depth(property.DeclaringType))
+                             .FirstOrDefault();
+        }
+
+        private static int _Depth(Type type)
+        {
+            int depth = 0;
+            for (; type != null; type = type.BaseType)
+            {
+                depth++;
+            }
+
+            return depth;
         }
 
         private static bool _IsDate(XElement item)
