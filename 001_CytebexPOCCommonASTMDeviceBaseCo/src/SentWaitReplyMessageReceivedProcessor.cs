@@ -3,7 +3,6 @@ using Cytebex.POC.Common.Utilities.Logger;
 using Cytebex.POC.Common.Diagnostics;
 using System.Timers;
 using System.Threading;
-using Cytebex.POC.Common.ASTMDriverManager;
 
 namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 {
