@@ -27,7 +27,8 @@ namespace Cytebex.Tests
             using (MllpAcceptor acceptor = new MllpAcceptor())
             using (TcpClient his = new TcpClient())
             {
-                acceptor.MessageReceived += messages => { received.AddRange(messages); arrived.Set(); };
+                // a part of a frame raises MessageReceived with no message
+                acceptor.MessageReceived += messages => { lock (received) { received.AddRange(messages); if (received.Count > 0) arrived.Set(); } };
                 acceptor.Start("127.0.0.1", port);
                 his.Connect("127.0.0.1", port);
                 NetworkStream stream = his.GetStream();
@@ -39,7 +40,7 @@ namespace Cytebex.Tests
                 stream.Write(frame, 20, frame.Length - 20);
 
                 Assert.True(arrived.WaitOne(5000));
-                Assert.Equal(new[] { Adt }, received);
+                lock (received) Assert.Equal(new[] { Adt }, received);
 
                 acceptor.Send("MSH|^~\\&|DM|D|HIS|H|20240101120001||ACK^A01|1|P|2.6\rMSA|AA|MSG1\r");
                 byte[] buffer = new byte[1024];
