@@ -6,7 +6,6 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.Common.ClientComm;
 using System.Linq;
 using Cytebex.POC.Framework.DMLMessage;
-using Cytebex.POC.Framework.DomainObjects;
 
 namespace Cytebex.POC.Common.POCT1BaseConnector
 {

@@ -5,7 +5,6 @@ using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
 using Cytebex.POC.Common.ClientComm;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Framework.DMLMessage;
-using Cytebex.POC.Framework.DomainObjects;
 
 
 namespace Cytebex.POC.Common.POCT1BaseConnector

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Framework.DMLMessage;
-using Cytebex.POC.Framework.Logger;
 
 namespace Cytebex.POC.Common.POCT1BaseConnector
 {

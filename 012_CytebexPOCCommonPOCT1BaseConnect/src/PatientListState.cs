@@ -5,7 +5,6 @@ using System.Text;
 using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Logger;
-using Cytebex.POC.Framework.DTOEntity;
 using Cytebex.POC.Common.POCT1BaseConnector;
 using Cytebex.POC.Framework.DMLMessage;
 

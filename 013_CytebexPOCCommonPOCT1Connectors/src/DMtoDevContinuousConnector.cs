@@ -4,7 +4,6 @@ using System.Threading;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Framework.DMLMessage;
 using Cytebex.POC.Common.Diagnostics;
-using Cytebex.POC.Common.POCT1Connectors.Common.MessageTranslators;
 using Cytebex.POC.Common.POCT1Connectors.Common.States;
 using Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States;
 using Cytebex.POC.Common.POCT1Messages;

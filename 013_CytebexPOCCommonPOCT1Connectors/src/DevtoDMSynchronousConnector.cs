@@ -9,7 +9,6 @@ using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.Common.ExceptionHandling;
 using Cytebex.POC.Common.TransportChannels;
 using Cytebex.POC.Framework.DMLMessage;
-using Cytebex.POC.Framework.DMLMessage.DataSyncMessage;
 
 namespace Cytebex.POC.Common.POCT1Connectors
 {

@@ -1,5 +1,4 @@
 using Cytebex.POC.Common.Diagnostics;
-using Cytebex.POC.Common.Utilities.Serialization.Attributes;
 using Cytebex.POC.Framework;
 
 

@@ -3,21 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Tracing;
 using Cytebex.POC.Common.Diagnostics;
-using Cytebex.POC.Framework.Exceptions;
 using Cytebex.POC.Common.ExceptionHandling;
-using Cytebex.POC.Framework.ManagedEntity;
 
 using Cytebex.POC.Framework.DMLMessage;
 
-using Result = Cytebex.POC.Framework.Result;
-using Severity = Cytebex.POC.Framework.Severity;
-using PresentationType = Cytebex.POC.Framework.PresentationType;
-
 using Cytebex.POC.Common.POCT1Messages;
 using Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes;
-using Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes.CodingSchemes;
 
 namespace Cytebex.POC.Common.POCT1Connectors
 {

@@ -5,7 +5,6 @@ using System.Xml;
 using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.Common.POCT1Messages;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.ConnectivityServices;
 
 namespace Cytebex.POC.Common.POCT1Connectors
 {

@@ -5,7 +5,6 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
     using System.Net.Sockets;
     using System.Text;
     using System.Threading;
-    using Cytebex.POC.Common.ClientComm.MsgConnectorAPI;
     using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
     using Cytebex.POC.Framework;
     using Cytebex.POC.Framework.DMLMessage;

@@ -1,6 +1,5 @@
 namespace Cytebex.POC.DM.DragonflyConnectivity
 {
-    using Cytebex.POC.Common.ClientComm.MsgConnectorAPI;
     using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
     using Cytebex.POC.Framework;
     using Cytebex.POC.Framework.DMLMessage;

@@ -3,7 +3,6 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Cytebex.POC.Common.ClientComm.MsgConnectorAPI;
     using Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
     using Cytebex.POC.Framework;
     using Cytebex.POC.Framework.DMLMessage;

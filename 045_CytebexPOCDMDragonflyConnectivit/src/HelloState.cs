@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using Cytebex.POC.Common.Utilities.Logger.Configuration;
 using Cytebex.POC.Framework;
 using ErrorDetailCode = Cytebex.POC.Framework.DMLMessage.ErrorDetailCode;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Cytebex.POC.Framework;
-using HL7V3DataTypes;
+using Cytebex.POC.Common.HL7V3DataTypes;
 using ErrorDetailCode = Cytebex.POC.Framework.DMLMessage.ErrorDetailCode;
 
 namespace Cytebex.POC.DM.DragonflyConnectivity

@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using Cytebex.Poc.WorkflowAOP;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.ExceptionService.Consumer;
-using Cytebex.POC.ExceptionService.Contract.DataObject;
-using Cytebex.POC.ExceptionService.Contract.Enumeration;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.OperatorManagement;
-using Cytebex.POC.DM.SystemSettingsManager;
 using Cytebex.POC.DM.TemplateService;
 using System.Data.Entity;
 

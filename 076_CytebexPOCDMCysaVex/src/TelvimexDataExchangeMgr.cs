@@ -46,7 +46,7 @@ namespace Cytebex.POC.DM.CysaVex
         /// the download time. Any exception, including a null list or device, becomes a false
         /// return with message and stack trace.
         /// </summary>
-        public bool SavePatientTestResults(CommonDeviceContext context, System.Collections.Generic.List<Framework.CommonPatientResultInputDTO> testResults, out string errorNote)
+        public bool SavePatientTestResults(CommonDeviceContext context, System.Collections.Generic.List<CommonPatientResultInputDTO> testResults, out string errorNote)
         {
             errorNote = string.Empty;
             bool isSuccess = true;
@@ -95,7 +95,7 @@ namespace Cytebex.POC.DM.CysaVex
         /// <summary>
         /// Same flow as SavePatientTestResults, applied to QC results.
         /// </summary>
-        public bool SaveQCTestResults(CommonDeviceContext context, System.Collections.Generic.List<Framework.CommonQCResultInputDTO> qcResults, out string errorNote)
+        public bool SaveQCTestResults(CommonDeviceContext context, System.Collections.Generic.List<CommonQCResultInputDTO> qcResults, out string errorNote)
         {
             errorNote = string.Empty;
             bool isSuccess = true;
