@@ -76,7 +76,8 @@ namespace Cytebex.POC.Framework
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update
+        Update,
+        ModelFilter
     }
 
     public enum DetailFunctionType
