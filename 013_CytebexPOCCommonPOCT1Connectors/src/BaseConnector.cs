@@ -38,7 +38,12 @@ namespace Cytebex.POC.Common.POCT1Connectors
             ExitStateEvent,
             SendMessageEvent,
             TimedoutEvent,
-            CommunicationErrorEvent
+            CommunicationErrorEvent,
+
+            // the names the Bulldog connectors (002) use for the same events
+            MessageReceived = ReceivedMessageEvent, ReceiveData = ReceivedMessageEvent, ExitState = ExitStateEvent,
+            MessageToBeSent = SendMessageEvent, SendData = SendMessageEvent, Timedout = TimedoutEvent, Timeout = TimedoutEvent,
+            CommunicationError = CommunicationErrorEvent
         }
 
         #endregion

@@ -166,7 +166,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
         /// </summary>
         private void _InitializeConnector()
         {
-            _startState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.StartState()
+            _startState = new DMtoDev.Synchronous.States.StartState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -174,7 +174,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Start State"
             };
 
-            _helloState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.HelloState()
+            _helloState = new DMtoDev.Synchronous.States.HelloState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -182,7 +182,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Hello State"
             };
 
-            _deviceStatusState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.DeviceStatusState()
+            _deviceStatusState = new DMtoDev.Synchronous.States.DeviceStatusState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -190,7 +190,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Device Status State"
             };
 
-            _waitingState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.WaitingState()
+            _waitingState = new DMtoDev.Synchronous.States.WaitingState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -198,7 +198,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Waiting State"
             };
 
-            _observationState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.ObservationState()
+            _observationState = new DMtoDev.Synchronous.States.ObservationState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -206,7 +206,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Observation State"
             };
 
-            _eventState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.EventState()
+            _eventState = new DMtoDev.Synchronous.States.EventState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -214,7 +214,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Event State"
             };
 
-            _updateListState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.UpdateListState()
+            _updateListState = new DMtoDev.Synchronous.States.UpdateListState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -222,7 +222,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Update List State"
             };
 
-            _directiveState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.DirectiveState()
+            _directiveState = new DMtoDev.Synchronous.States.DirectiveState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
@@ -230,7 +230,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 Name = "Directive State"
             };
 
-            _terminateState = new Common.POCT1Connectors.DMtoDev.Synchronous.States.TerminateState()
+            _terminateState = new DMtoDev.Synchronous.States.TerminateState()
             {
                 TransportChannel = _transportChannel,
                 MessageTranslator = _messageTranslator,
