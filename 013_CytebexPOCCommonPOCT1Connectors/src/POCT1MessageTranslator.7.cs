@@ -11,6 +11,7 @@ using System.Xml.Serialization;
 using Cytebex.POC.Common.Utilities.Serialization;
 using Cytebex.POC.Common.ConnectivityServicesEx;
 using DMLMessage = Cytebex.POC.Framework.DMLMessage;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.POCT1Connectors
 {
