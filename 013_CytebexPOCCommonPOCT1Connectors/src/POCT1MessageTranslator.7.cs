@@ -11,7 +11,6 @@ using System.Xml.Serialization;
 using Cytebex.POC.Common.Utilities.Serialization;
 using Cytebex.POC.Common.ConnectivityServicesEx;
 using DMLMessage = Cytebex.POC.Framework.DMLMessage;
-using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.POCT1Connectors
 {
