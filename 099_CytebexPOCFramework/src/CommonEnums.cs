@@ -109,7 +109,12 @@ namespace Cytebex.POC.Framework
         Locked,
         PartialLock,
         Ready,
-        Standby
+        Standby,
+        Processing,
+        Service,
+
+        // the names the POCT1 translators use for a locked (L) and a ready (R) device
+        LockLocal = Locked, Sleeping = Locked, Waking = Ready
     }
 
     /// <summary>

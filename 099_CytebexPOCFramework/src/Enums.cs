@@ -16,7 +16,10 @@ namespace Cytebex.POC.Framework
     [DataContract]
     public enum StatusTypeCode
     {
-        Operation, Debug, Disconnected, Connected, Inactive, Active
+        Operation, Debug, Disconnected, Connected, Inactive, Active,
+
+        // the names the POCT1 device classes give their operation status messages
+        OutboundData = Operation, Recoverable = Operation, Com = Operation
     }
 
     public enum OBSRoleCode

@@ -16,6 +16,9 @@ namespace Cytebex.POC.Framework
         ConnectorError,
         MessageSent,
         HostAck,
-        HostNak
+        HostNak,
+
+        // the names the POCT1 device classes use for a host's answer
+        ACK = HostAck, Success = HostAck, NACK = HostNak, Failure = HostNak
     }
 }

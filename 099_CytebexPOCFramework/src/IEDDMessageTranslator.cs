@@ -44,6 +44,10 @@ namespace Cytebex.POC.Framework
         HostNotResponding,
         HostRejectedSendRequest,
         HostRejectedMessage,
-        CommunicationTimeout
+        CommunicationTimeout,
+
+        // the names the POCT1 connectors give the same results in their acknowledgement notes
+        Completed = HostAcknowledged, NoACK = HostNotResponding, SEND_FAILED = HostRejectedSendRequest,
+        NotCompletedError = HostRejectedMessage, TimedoutEvent = CommunicationTimeout, TIME_OUT = CommunicationTimeout
     }
 }

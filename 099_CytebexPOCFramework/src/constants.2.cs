@@ -24,7 +24,9 @@ namespace Cytebex.POC.Framework
         CONNECTED = Connected, CONN_STATUS_CONNECTED = Connected, ConnectionStatusEstablished = Connected,
         DISCONNECTED = Disconnected, CONN_STATUS_DISCONNECTED = Disconnected, ConnectionStatusDisconnected = Disconnected,
         Disconnect = Disconnected, Disconected = Disconnected, NotConnected = Disconnected,
-        ConnectionStatusPaused = Paused
+        ConnectionStatusPaused = Paused,
+        // a POCT1 connector with no transport channel
+        ConnectionError = Disconnected
     }
 
     /// <summary>
