@@ -436,7 +436,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                         UpdateActionItem actionItem;
                         foreach (OperatorUpdateDMLDO opUpdates in opDML.UpdateList)
                         {
-                            actionItem = new UpdateActionItem(hasOperator: true);
+                            actionItem = new UpdateActionItem(operatorUpdate: true);
 
                             if (opUpdates.UpdateAction == ListUpdateAction.Delete)
                             {

@@ -3,6 +3,7 @@ using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.Common.POCT1Connectors.Common.States;
 using Cytebex.POC.Common.POCT1Messages;
 using Cytebex.POC.Framework;
+using Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Synchronous.States
 {
