@@ -778,7 +778,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
                             _StopWaitingStatePinging();
                             _SetCurrentState(_updateListState);
                         }
-                        else if (_currentPendingMessage is POCT1Messages.DTVR01Message || _currentPendingMessage is POCT1Messages.DTVR02Message)
+                        else if (_currentPendingMessage is DTVR01Message || _currentPendingMessage is DTVR02Message)
                         {
                             // stop pinging and send service code
                             _StopWaitingStatePinging();

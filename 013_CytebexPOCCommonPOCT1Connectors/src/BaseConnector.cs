@@ -25,7 +25,10 @@ namespace Cytebex.POC.Common.POCT1Connectors
         {
             StateMachineError = 0,
             ConnectionLostError,
-            DMInternalError
+            DMInternalError,
+
+            // the names the Bulldog connectors (002) use for the same errors
+            UNEXPECTED_EXCEPTION = StateMachineError, COMMUNICATION_ERROR_EXCEPTION = ConnectionLostError, CannotContinueOperation = DMInternalError
         }
 
         /// <summary>
