@@ -3148,7 +3148,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             accessControlItem.MethodCode.Add(new HL7V3_CV() { V = "i-STAT" });
             if (!string.IsNullOrEmpty(operatorDTO.Password))
             {
-                accessControlItem.Password = new HL7V3_ED() { Data = operatorDTO.Password };
+                accessControlItem.Password = new HL7V3_INTEXT() { V = operatorDTO.Password };
             }
 
             if (operatorDTO.ActiveDate != null)
@@ -3187,7 +3187,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 
             // The validation state and entry method keep the DTO constructor's defaults when their
             // elements are absent.
-            OperatorInputDTO operatorDTO = new OperatorInputDTO(operatorID, firstName, middleInitial, lastName, activeDate, expiryDate, operatorItem.AccessControl.PermissionLevel != null ? operatorItem.AccessControl.PermissionLevel.V : string.Empty, operatorItem.AccessControl.Password != null ? operatorItem.AccessControl.Password.Data : string.Empty);
+            OperatorInputDTO operatorDTO = new OperatorInputDTO(operatorID, firstName, middleInitial, lastName, activeDate, expiryDate, operatorItem.AccessControl.PermissionLevel != null ? operatorItem.AccessControl.PermissionLevel.V : string.Empty, operatorItem.AccessControl.Password != null ? operatorItem.AccessControl.Password.V : string.Empty);
 
             if (operatorItem.TorrelixValidationCode != null)
             {

@@ -27,6 +27,9 @@ namespace Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages
         [XmlElement("OPR")]
         public OperatorItem Operator { get; set; }
 
+        [XmlElement("EVT.torrelix_event_type")]
+        public HL7V3_ST TorrelixEventType { get; set; }
+
         /// <summary>
         /// Operator is left null, so OPR appears only when an operator is known.
         /// </summary>

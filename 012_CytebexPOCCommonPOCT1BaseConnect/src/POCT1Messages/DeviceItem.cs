@@ -21,6 +21,9 @@ namespace Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages
         [XmlElement("DEV.vendor_id")]
         public HL7V3_ST VendorId { get; set; }
 
+        [XmlElement("DEV.model_id")]
+        public HL7V3_ST ModelId { get; set; }
+
         [XmlElement("DEV.serial_id")]
         public HL7V3_ST SerialId { get; set; }
 
