@@ -107,7 +107,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             // Parse message to POCT1 type
             string errDesc = string.Empty;
             DMLMessage.ErrorDetailCode errCode = DMLMessage.ErrorDetailCode.NoError;
-            var receivedMsgObject = POCT1Translator.ParseMessage(ack, ConnectorContext.ConnectorLogger, out errDesc, out errCode);
+            var receivedMsgObject = POCT1Translator.ParseMessage(ack, ConnectorContext.ConnectorLogger, ref errDesc, ref errCode);
 
             // Normal flow
             var receivedAckObject = receivedMsgObject as AcknowledgeDTO;

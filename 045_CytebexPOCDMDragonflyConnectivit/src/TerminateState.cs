@@ -71,7 +71,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             var errDesc = string.Empty;
             var errCode = DMLMessage.ErrorDetailCode.NoError;
             
-            var receivedMsgObject = POCT1Translator.ParseMessage(inMsg, ConnectorContext.ConnectorLogger, out errDesc, out errCode);            
+            var receivedMsgObject = POCT1Translator.ParseMessage(inMsg, ConnectorContext.ConnectorLogger, ref errDesc, ref errCode);            
 
             // A reply other than an acknowledgement is ignored. The socket is closed anyway.
             if (receivedMsgObject is AcknowledgeDTO)
