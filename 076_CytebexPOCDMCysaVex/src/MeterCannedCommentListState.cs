@@ -238,8 +238,8 @@ namespace Cytebex.POC.DM.CysaVex
             // a terminate counts as success.
             string receivedMessage = _ReceiveMsg();
             string failureDescription = string.Empty;
-            Framework.DMLMessage.ErrorDetailCode condeCode = Framework.DMLMessage.ErrorDetailCode.Undefined;
-            object parseOutput = POCT1Translator.ParseMessage(receivedMessage, ConnectorContext.ConnectorLogger, out failureDescription, out condeCode);
+            Cytebex.POC.Framework.DMLMessage.ErrorDetailCode condeCode = Cytebex.POC.Framework.DMLMessage.ErrorDetailCode.Undefined;
+            object parseOutput = POCT1Translator.ParseMessage(receivedMessage, ConnectorContext.ConnectorLogger, ref failureDescription, ref condeCode);
 
             AcknowledgeDTO ack = parseOutput as AcknowledgeDTO;
             if (ack != null)
