@@ -263,7 +263,7 @@ namespace Cytebex.POC.DM.CysaVex
             // Type, the limits and expiration_date are not carried back into the DTO.
             ReagentInputDTO reagentDTO = new ReagentInputDTO(reagentItem.Name.V, reagentItem.LotNumber.V);
 
-            DateTime? defaultExpirationDate = POCT1Translator._ConvertDateTimeStringToObject(reagentItem.DefaultExpirationDate);
+            DateTimeOffset? defaultExpirationDate = POCT1Translator._ConvertDateTimeStringToObject(reagentItem.DefaultExpirationDate);
 
             // ExpiryDate comes from default_expiration_date, the element that the outbound path
             // fills from ManufactureDate.
