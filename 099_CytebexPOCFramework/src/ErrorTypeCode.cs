@@ -19,6 +19,6 @@ namespace Cytebex.POC.Framework
         HostNak,
 
         // the names the POCT1 device classes use for a host's answer
-        ACK = HostAck, Success = HostAck, NACK = HostNak, Failure = HostNak
+        ACK = HostAck, Success = HostAck, NACK = HostNak, Failure = HostNak, InvalidCommand = HostNak, DeviceCommunicationError = ConnectorError
     }
 }
