@@ -1,0 +1,77 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using Cytebex.POC.Common.POCT1Connectors;
+using Cytebex.POC.Common.POCT1Messages;
+using Cytebex.POC.Framework;
+using Cytebex.POC.Framework.DMLMessage;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // The opening of a POCT1-A session as the hub connectors hold it: the device's HEL.R01 read
+    // through the connector's translator, and the acknowledgement the device connectivity hands
+    // back written out as ACK.R01.
+    public class POCT1ConversationTests
+    {
+        private const string Hello = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<HEL.R01>" +
+            "<HDR><HDR.control_id V=\"4711\"/><HDR.version_id V=\"POCT1\"/><HDR.creation_dttm V=\"2026-12-15T08:07:09-05:00\"/></HDR>" +
+            "<DEV><DEV.device_id V=\"00-00-00-00-00-00-00-01\"/><DEV.model_id V=\"TX2\"/><DEV.serial_id V=\"SN123\"/><DEV.device_name V=\"Meter 1\"/>" +
+            "<DSC><DSC.connection_profile_cd V=\"SA\"/><DSC.topics_supported_cd V=\"OP_LST\"/><DSC.topics_supported_cd V=\"OP_LST_I\"/>" +
+            "<DSC.topics_supported_cd V=\"D_EV\"/><DSC.directives_supported_cd V=\"LOCK\"/><DSC.max_message_sz V=\"40000\"/></DSC></DEV></HEL.R01>";
+
+        [Fact]
+        public void HelloIsAcceptedOrRefusedWithTheCodeTheDeviceReads()
+        {
+            var translator = new POCT1MessageTranslator(new POCT1ConnectorConfigDO());
+
+            var hello = (HelloDMLDO)translator.ConvertPOCT1MessageToISMessage(translator.ParseMessage(Hello));
+            Assert.Equal("4711", hello.UniqueID);
+            Assert.Equal("SN123", hello.Device.SerialID);
+            Assert.Equal("TX2", hello.Device.DeviceModel.Type);
+            Assert.Equal(new[] { Topic.Operators, Topic.OperatorsImmutable, Topic.DeviceEvents }, hello.DeviceSupportedTopics);
+            Assert.Equal(new[] { DeviceCommands.LockDeviceLocally }, hello.DeviceSupportedCommands);
+
+            // The device connectivity's answers (POCT1DeviceConnectivity._SendAckNak): an accepted
+            // hello carries no error detail, a refused one the code of its error.
+            var accepted = Write(translator.ConvertISMessageToPOCT1Message(new AckDMLDO
+            { AckControlID = hello.UniqueID, TypeCode = AckTypeCode.Ack, ErrorDetailCode = ErrorDetailCode.NoError }));
+            Assert.Equal("AA", Value(accepted, "ACK.type_cd"));
+            Assert.Equal("4711", Value(accepted, "ACK.ack_control_id"));
+            Assert.Null(Value(accepted, "ACK.error_detail_cd"));
+
+            var refused = Write(translator.ConvertISMessageToPOCT1Message(new AckDMLDO
+            { AckControlID = hello.UniqueID, TypeCode = AckTypeCode.Nak, ErrorDetailCode = ErrorDetailCode.ISUnadvertisedError }));
+            Assert.Equal("AE", Value(refused, "ACK.type_cd"));
+            Assert.Equal("202", Value(refused, "ACK.error_detail_cd"));
+
+            // And a device's own refusal is read back to the code it names.
+            string deviceAck = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<ACK.R01><HDR><HDR.control_id V=\"12\"/><HDR.version_id V=\"POCT1\"/>" +
+                "<HDR.creation_dttm V=\"2026-12-15T08:07:10-05:00\"/></HDR><ACK><ACK.type_cd V=\"AE\"/><ACK.ack_control_id V=\"5\"/>" +
+                "<ACK.error_detail_cd V=\"100\"/></ACK></ACK.R01>";
+            var ack = (AckDMLDO)translator.ConvertPOCT1MessageToISMessage(translator.ParseMessage(deviceAck));
+            Assert.Equal(AckTypeCode.ERR, ack.TypeCode);
+            Assert.Equal("5", ack.AckControlID);
+            Assert.Equal(ErrorDetailCode.RejectRetryMessageSyntaxError, ack.ErrorDetailCode);
+        }
+
+        // As the connector states send: the message's own WriteXml into UTF-8.
+        private static XDocument Write(POCT1Message message)
+        {
+            var stream = new MemoryStream();
+            using (var writer = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
+            {
+                message.WriteXml(writer);
+            }
+            return XDocument.Parse(Encoding.UTF8.GetString(stream.ToArray()));
+        }
+
+        private static string Value(XDocument message, string element)
+        {
+            var found = message.Descendants(element).FirstOrDefault();
+            return found == null ? null : (string)found.Attribute("V");
+        }
+    }
+}
