@@ -31,8 +31,8 @@ namespace Cytebex.Tests
             Assert.Equal("4711", hello.UniqueID);
             Assert.Equal("SN123", hello.Device.SerialID);
             Assert.Equal("TX2", hello.Device.DeviceModel.Type);
-            Assert.Equal(new[] { Topic.Operators, Topic.OperatorsImmutable, Topic.DeviceEvents }, hello.DeviceSupportedTopics);
-            Assert.Equal(new[] { DeviceCommands.LockDeviceLocally }, hello.DeviceSupportedCommands);
+            Assert.Equal(new[] { Topic.Operators, Topic.OperatorsImmutable, Topic.DeviceEvents }, hello.DeviceSupportedTopics.ToArray());
+            Assert.Equal(new[] { DeviceCommands.LockDeviceLocally }, hello.DeviceSupportedCommands.ToArray());
 
             // The device connectivity's answers (POCT1DeviceConnectivity._SendAckNak): an accepted
             // hello carries no error detail, a refused one the code of its error.

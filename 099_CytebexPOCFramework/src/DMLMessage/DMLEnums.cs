@@ -94,7 +94,7 @@ namespace Cytebex.POC.Framework.DMLMessage
         [EnumMember(Value = "5")] Abnormal, [EnumMember(Value = "6")] VeryAbnormal, [EnumMember(Value = "7")] SignificantChangeUp, [EnumMember(Value = "8")] SignificantChangeDown, [EnumMember(Value = "9")] Better, [EnumMember(Value = "10")] Worse,
         // the names the POCT1 translator maps to L, H, LL, HH and N, and the flags it maps to U, D, B and W
         OutOfRangeLowLimits = Low, OutOfRangeHighLimits = High, OutOfRangeCriticalLowLimits = VeryLow, OutOfRangeCriticalHighLimits = VeryHigh, NormalServiceMode = Normal,
-        [EnumMember(Value = "11")] SystemError, [EnumMember(Value = "12")] ControlShiftDetected, [EnumMember(Value = "13")] ReagentLotFailedDetected, [EnumMember(Value = "14")] SampleWrongType }
+        [EnumMember(Value = "11")] SystemError = 11, [EnumMember(Value = "12")] ControlShiftDetected, [EnumMember(Value = "13")] ReagentLotFailedDetected, [EnumMember(Value = "14")] SampleWrongType }
 
     public enum ObservationMethodCode      { [EnumMember(Value = "0")] Calculated, [EnumMember(Value = "1")] Default, [EnumMember(Value = "2")] Estimated, [EnumMember(Value = "3")] Input, [EnumMember(Value = "4")] Measured, [EnumMember(Value = "5")] Unknown,
         // the names the POCT1 translator uses for the same C, D, E, I, M and U codes
