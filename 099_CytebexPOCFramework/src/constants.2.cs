@@ -25,8 +25,8 @@ namespace Cytebex.POC.Framework
         DISCONNECTED = Disconnected, CONN_STATUS_DISCONNECTED = Disconnected, ConnectionStatusDisconnected = Disconnected,
         Disconnect = Disconnected, Disconected = Disconnected, NotConnected = Disconnected,
         ConnectionStatusPaused = Paused,
-        // a POCT1 connector with no transport channel
-        ConnectionError = Disconnected
+        // a POCT1 connector with no transport channel, and a device with no status yet (Bulldog)
+        ConnectionError = Disconnected, None = Inactive
     }
 
     /// <summary>
