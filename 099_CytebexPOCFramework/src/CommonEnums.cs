@@ -84,7 +84,8 @@ namespace Cytebex.POC.Framework
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update
+        Update,
+        ModelFilter
     }
 
     public enum DetailFunctionType
@@ -108,7 +109,12 @@ namespace Cytebex.POC.Framework
         Locked,
         PartialLock,
         Ready,
-        Standby
+        Standby,
+        Processing,
+        Service,
+
+        // the names the POCT1 translators use for a locked (L) and a ready (R) device
+        LockLocal = Locked, Sleeping = Locked, Waking = Ready
     }
 
     /// <summary>
