@@ -4,7 +4,7 @@ using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Serialization;
-using Cytebex.POC.DM.Framework.GridControlDO;
+using static Cytebex.POC.DM.Framework.GridControlDO;
 using Cytebex.POC.DM.TemplateService;
 
 namespace Cytebex.POC.DM.CommonLogicMgmt
