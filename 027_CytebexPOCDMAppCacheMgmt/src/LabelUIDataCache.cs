@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Objects;
 using System.Collections.Concurrent;
 using Cytebex.POC.Framework;
-using Cytebex.POC.DM.Common;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.Common.DataProvider;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Concurrent;
 
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.DM.Common;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using System.Data.Objects;

@@ -5,7 +5,6 @@ using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.LogManagement;
-using Cytebex.POC.DM.Framework.Utilities;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
 

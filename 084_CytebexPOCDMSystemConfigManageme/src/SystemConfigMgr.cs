@@ -9,7 +9,7 @@ using Cytebex.POC.DM.UserManagement;
 using System.Data.Objects;
 using Cytebex.POC.DM.LogManagement;
 using Cytebex.POC.DM.TemplateService;
-using Cytebex.POC.DM.Framework.ItemChangeHandler;
+using static Cytebex.POC.DM.Framework.ItemChangeHandler;
 
 namespace Cytebex.POC.DM.SystemConfigManagement
 {

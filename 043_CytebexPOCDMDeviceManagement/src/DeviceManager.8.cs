@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
+
+namespace Cytebex.POC.DM.DeviceManagement
+{
+    /// <summary>
+    /// The device model and device list members of IDeviceMgr that the other parts of
+    /// DeviceManager do not hold.
+    /// </summary>
+    public partial class DeviceManager : IDeviceMgr
+    {
+        #region Device Model
+        /// <summary>
+        /// The active device models.
+        /// </summary>
+        public List<DeviceModelDO> GetDeviceModelList()
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                return da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.Active == true).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Saves a new device model, active and created now, and returns it with its ID.
+        /// </summary>
+        public DeviceModelDO CreateDeviceModel(DeviceModelDO deviceModelDO)
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                deviceModelDO.Active = true;
+                deviceModelDO.CreateTime = DateTime.Now;
+                deviceModelDO.SetState(DOState.Created, true);
+                da.SaveChanges(deviceModelDO);
+                return deviceModelDO;
+            }
+        }
+
+        /// <summary>
+        /// Retires a device model the way DeleteDevicebyID retires a device: Active is cleared and
+        /// the row marked Deleted. Returns the ID.
+        /// </summary>
+        public long DeleteDeviceModel(long deivceModelID)
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                DeviceModelDO modelDO = da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.ID == deivceModelID).First();
+                modelDO.Active = false;
+                modelDO.SetState(DOState.Deleted, true);
+                da.SaveChanges(modelDO);
+            }
+            _FireOnDeviceChangeEvent();
+            return deivceModelID;
+        }
+        #endregion
+
+        #region Device lists
+        /// <summary>
+        /// The active devices whose model is managed, with their model and location.
+        /// </summary>
+        public List<DeviceDO> GetManagedDeviceList()
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                return da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                    .Include("DeviceModel").Include("Location")
+                    .Where(c => c.Active == true && c.DeviceModel.Managed == true).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The active devices of a department.
+        /// </summary>
+        public List<DeviceDO> GetDeviceListbyDeptID(long deptID)
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                return da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                    .Include("DeviceModel").Include("Location")
+                    .Where(c => c.Active == true && c.DeptPKID == deptID).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The active devices at a location.
+        /// </summary>
+        public List<DeviceDO> GetDeviceListbyLocationID(long locationID)
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                return da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                    .Include("DeviceModel").Include("Location")
+                    .Where(c => c.Active == true && c.LocationPKID == locationID).ToList();
+            }
+        }
+        #endregion
+    }
+}
