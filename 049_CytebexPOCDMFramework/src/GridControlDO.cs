@@ -29,6 +29,11 @@ namespace Cytebex.POC.DM.Framework
         public ColumnDO[] ColumnList { get; set; }
 
         /// <summary>
+        /// The grid's sort and format types of a column, by name.
+        /// </summary>
+        public enum ColumnType { text, date, datetime }
+
+        /// <summary>
         /// Settings for one grid column; the nullable bools are left out of the output when null.
         /// </summary>
         [Serializable()]

@@ -577,5 +577,27 @@ namespace Cytebex.POC.DM.TemplateService
 
         public const string FilterName_AdmissionDate = "AdmissionDate";
         public const string FilterName_FullName = "FullName";
+
+        // The upper-case names the patient, patient ADT and test record filter definitions use:
+        // each is the column its filter compares.
+        public const string PATIENT_ID = PatientID;
+        public const string PATIENT_FULLNAME = FilterName_FullName;
+        public const string FIRST_NAME = "FirstName";
+        public const string LAST_NAME = "LastName";
+        public const string PATIENT_DOB = "PatientDOB";
+        public const string MEDICAL_RECORD_ID = "MedicalRecordID";
+        public const string ADMISSION_DATE = FilterName_AdmissionDate;
+        public const string FACILITY = "FacilityPKID";
+        public const string FACILITY_NAME = "FacilityLocationName";
+        public const string LOCATION = LocationPKID;
+        public const string SAMPLE_IDENTIFIER = SampleID;
+        public const string ORDER_NUM = "OrderNumber";
+        public const string EXCLUDED = "Excluded";
+        public const string ALERT = "Alert";
+        public const string HAS_ALERT = HasAlert;
+        public const string LIS_STATUS = "TransferStatus";
+        public const string TEST_RECORD_PKID = ID;
+        public const string LABEL_UI = "LabelUIID";
+        public const string PATIENT_ID_UPDATED = "PatientIDUpdated";
     }
 }

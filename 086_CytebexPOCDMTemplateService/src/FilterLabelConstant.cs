@@ -299,5 +299,27 @@ namespace Cytebex.POC.DM.TemplateService
         public static string StatisticallyCalculatedRange = GlobalMgr.Localize("StatisticallyCalculatedRange");
 
         #endregion
+
+        #region Filter tooltips
+        // The tooltips of the patient, patient ADT and test record filters: each names the field
+        // its box filters on.
+        public static string PatientName_Tooltips = PatientName_Label;
+        public static string PatientID_Tooltips = PatientID_Label;
+        public static string TestRecord_PatientID_Tooltips = PatientID_Label;
+        public static string TestRecord_OrderNo_Tooltips = OrderNumber_Label;
+        public static string PatientDOB_Tooltips = PatientDOB_Label;
+        public static string DOB_Tootips = PatientDOB_Label;
+        public static string FirstName_Tooltips = FirstName_Label;
+        public static string LastName_Tooltips = LastName_Label;
+        public static string MRNumber_Tooltip = MedicalRecordID_Label;
+        public static string FacilityLocName_Tooltips = FacilityLocName_Label;
+        public static string AssignedFacility_Tooltips = FacilityName_Label;
+        public static string Location_Tooltips = Location_Label;
+        public static string AdmissionDate_Tooltips = AdmissionDate_Label;
+        public static string TestTime_ToolTip = TestTime_Label;
+        public static string Excluded_Tooltip = Excluded_Label;
+        public static string Alert_Tooltips = Alert_Label;
+        public static string LISStatus_Tooltips = LISStatus_Label;
+        #endregion
     }
 }

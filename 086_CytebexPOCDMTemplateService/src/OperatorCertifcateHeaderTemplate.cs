@@ -37,7 +37,7 @@ namespace Cytebex.POC.DM.TemplateService
                     DisplayOrder = 1,
                     ColumnLength = 40,
                     IsRequired = true,
-                    ColumnDataType = FileHeaderEntity.DataType.String
+                    ColumnDataType = FileHeaderEntity.DataType.ST
                 };
                 
                 return aFile;

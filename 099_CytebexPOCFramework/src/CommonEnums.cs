@@ -37,7 +37,9 @@ namespace Cytebex.POC.Framework
     public enum CertificationMethod
     {
         Manual = 1,
-        AutoEnabled = 2
+        AutoEnabled = 2,
+        // the name the filters and the competency tracker use; stored by name
+        Automatic = 3
     }
 
     /// <summary>
@@ -46,7 +48,10 @@ namespace Cytebex.POC.Framework
     public enum CertificationPhase
     {
         InitialCertification = 1,
-        Recertification = 2
+        Recertification = 2,
+        // the names the filters and the competency tracker store (by name)
+        Initial = 3,
+        ReCertification = 4
     }
 
     /// <summary>
@@ -98,7 +103,10 @@ namespace Cytebex.POC.Framework
         RecordTransfer,
         RepeatSet,
         AudiTrail,
-        History
+        History,
+        // the detail kinds the function type definitions name
+        AuditEvent,
+        RepetSet
     }
 
     [Serializable]
@@ -157,7 +165,12 @@ namespace Cytebex.POC.Framework
         USE,
         REJ,
         QCO,
-        QCV
+        QCV,
+        // the cartridge lot status options of the filters, whose IDs are these names
+        Use,
+        VerifyQC,
+        QCOnly,
+        Reject
     }
 
     public enum ReasonCode

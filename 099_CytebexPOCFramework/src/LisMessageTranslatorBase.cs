@@ -15,7 +15,12 @@ namespace Cytebex.POC.Framework
         LabToRepeat,
         NoResponseFromHost,
         Queued,
-        AwaitingResponse
+        AwaitingResponse,
+        // the LIS status options of the test record filters and templates, matched by name
+        NoResponse,
+        WaitForResponse,
+        TestLabToRepeat,
+        NotSelectedToSendToLIS
     }
 
     public enum TransferStatusType
