@@ -6,7 +6,7 @@ namespace Cytebex.POC.DM.TemplateService
 {
 
     /// <summary>
-    /// Inventory version of the filter config. Its defaults come from InventoryFilterDef, with the
+    /// Inventory version of the filter config. Its defaults come from CartridgeFilterDef, with the
     /// same lazy caching as the device event config.
     /// </summary>
     public class InventoryFilterConfigDO : ComboFilterConfigDO
@@ -21,7 +21,7 @@ namespace Cytebex.POC.DM.TemplateService
             {
                 if (this._FilterList == null)
                 {
-                    InventoryFilterDef filterRef = new InventoryFilterDef();
+                    CartridgeFilterDef filterRef = new CartridgeFilterDef();
                     this._FilterList = filterRef.ComboFilters.ToList();
                 }
                 // Returns a copy, so callers cannot change the cached list through the returned
@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.TemplateService
                 // event date.
                 if (this._DateRangeFilter == null)
                 {
-                    InventoryFilterDef comFilterDef = new InventoryFilterDef();
+                    CartridgeFilterDef comFilterDef = new CartridgeFilterDef();
                     this._DateRangeFilter = comFilterDef.ExpirationDate;
                 }
                 return this._DateRangeFilter;
@@ -76,7 +76,7 @@ namespace Cytebex.POC.DM.TemplateService
                 // Setting null makes the next read rebuild the default location filter.
                 if (this._GlobalLocation == null)
                 {
-                    InventoryFilterDef comFilterDef = new InventoryFilterDef();
+                    CartridgeFilterDef comFilterDef = new CartridgeFilterDef();
                     this._GlobalLocation = comFilterDef.LocationPKID;
                 }
                 return this._GlobalLocation;
