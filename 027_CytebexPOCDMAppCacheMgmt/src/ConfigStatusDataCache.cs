@@ -17,7 +17,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
 
         protected ConfigStatusDataCache(int size) : base(size) { }
 
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             // The null check and the assignment are not locked, so two threads arriving at once
             // can each build an instance and each run a full _Load.

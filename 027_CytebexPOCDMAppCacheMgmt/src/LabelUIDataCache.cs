@@ -19,7 +19,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         protected static LabelUIDataCache _DataCacheInstance;
         protected LabelUIDataCache(int size): base(size) {}
 
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             if (_DataCacheInstance == null)
                 _DataCacheInstance = new LabelUIDataCache(initialSize);

@@ -22,7 +22,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         {
         }
 
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             if (_DataCacheInstance == null)
             {

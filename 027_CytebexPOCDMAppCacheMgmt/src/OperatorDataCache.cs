@@ -18,7 +18,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// <summary>
         /// Creates the single instance on first call; later calls return it and ignore initialSize.
         /// </summary>
-        public static DataCache GetInstance(int initialSize) 
+        public static DataCache GetInstance(int initialSize = 1000) 
         {
             if (_DataCacheInstance == null)
             {

@@ -23,7 +23,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
 		{
 		}
 
-		public static PartitionDataCache GetInstance(int initialSize)
+		public static PartitionDataCache GetInstance(int initialSize = 1000)
 		{
 			if (_DataCacheInstance == null)
 			{

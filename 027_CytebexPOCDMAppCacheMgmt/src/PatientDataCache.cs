@@ -19,7 +19,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// <summary>
         /// First call fixes the capacity; initialSize is ignored afterwards.
         /// </summary>
-        public static DataCache GetInstance(int initialSize) 
+        public static DataCache GetInstance(int initialSize = 1000) 
         {
             if (_DataCacheInstance == null)
             {

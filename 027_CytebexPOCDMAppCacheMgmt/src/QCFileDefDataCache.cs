@@ -18,7 +18,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// <summary>
         /// initialSize only matters on the first call.
         /// </summary>
-        public static DataCache GetInstance(int initialSize) 
+        public static DataCache GetInstance(int initialSize = 1000) 
         {
             if (_DataCacheInstance == null)
             {

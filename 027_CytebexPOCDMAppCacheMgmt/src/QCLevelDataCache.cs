@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// The instance is created lazily without locking, so two first calls at once can each
         /// build one; later initialSize values are ignored.
         /// </summary>
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             if (_DataCacheInstance == null)
             {

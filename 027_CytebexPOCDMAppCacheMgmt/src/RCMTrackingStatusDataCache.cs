@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// <summary>
         /// Returns the base type, so callers must cast to reach anything specific to this class.
         /// </summary>
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             if (_DataCacheInstance == null)
             {

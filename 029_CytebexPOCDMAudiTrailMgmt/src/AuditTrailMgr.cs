@@ -293,6 +293,14 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
                 Console.WriteLine(string.Format("{0}-{1}", e.TargetSite, e.Message));
             }
         }
+        /// <summary>
+        /// Saves an audit trail entry that is not an exception.
+        /// </summary>
+        public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, String userID, String objectID, String objectName, List<DetailInfoDTO> detail, string appID = null)
+        {
+            SaveAuditTrail(functionType, eventName, false, userID, objectID, objectName, detail, appID);
+        }
+
         public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, Boolean isException, String userID, String objectID, String objectName, List<DetailInfoDTO> detail, string appID = null)
         {
             string detailstring = string.Empty;

@@ -7,6 +7,8 @@ namespace Cytebex.POC.DM.TemplateService
     {
         public const string Msg_PhraseConnection_2 = "Msg_PhraseConnection_2";
         public const string Msg_ColonConnect_2 = "Msg_ColonConnect_2";
+        // the label type of patient labels
+        public const string Patient = "Patient";
 
         /// <summary>
         /// Maps a gender code to its localized short label, ignoring case and surrounding spaces;

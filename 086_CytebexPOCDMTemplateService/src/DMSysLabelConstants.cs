@@ -12,6 +12,8 @@ namespace Cytebex.POC.DM.TemplateService
     /// </summary>
     public class DMSysLabelConstants
     {
+        // the location type name of the organization, as the database holds it
+        public const string OrganizationLocationType = "Organization";
         public static String RepeatInterval = GlobalMgr.Localize("RepeatInterval");
         public static String Option = GlobalMgr.Localize("Option");
         public static String SMTPServer = GlobalMgr.Localize("SMTPServer");
