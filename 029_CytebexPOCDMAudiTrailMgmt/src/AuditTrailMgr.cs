@@ -301,6 +301,11 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
             SaveAuditTrail(functionType, eventName, false, userID, objectID, objectName, detail, appID);
         }
 
+        public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, String userID, String objectID, String objectName, String detail, string appID = null)
+        {
+            SaveAuditTrail(functionType, eventName, false, userID, objectID, objectName, detail, appID);
+        }
+
         public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, Boolean isException, String userID, String objectID, String objectName, List<DetailInfoDTO> detail, string appID = null)
         {
             string detailstring = string.Empty;

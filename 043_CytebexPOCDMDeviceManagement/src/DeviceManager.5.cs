@@ -114,7 +114,7 @@ namespace Cytebex.POC.DM.DeviceManagement
 
             // The audit text is built from the old and new location names, which are captured
             // before the change. A null ComputerName is shown as the none label.
-            string action = LabelMgr.GetParameterizedLabel(LabelConstants.Msg_SpecificDeviceLocationChange_5,
+            string action = LabelMgr.GetParameterizedLabel(MsgConstants.Msg_SpecificDeviceLocationChange_5,
                                               new string[] { oldLocDO.Name, newLocDO.Name, deviceDO.DeviceModel.Description,
                                                 deviceDO.SerialID, deviceDO.ComputerName ?? DeviceLabelConst.ToNone });
 

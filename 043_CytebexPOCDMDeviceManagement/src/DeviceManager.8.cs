@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Objects;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 
@@ -14,6 +15,13 @@ namespace Cytebex.POC.DM.DeviceManagement
     /// </summary>
     public partial class DeviceManager : IDeviceMgr
     {
+        /// <summary>
+        /// Raised after a device is saved, so that listeners can reload what they keep of devices.
+        /// </summary>
+        public static event Action OnDeviceChangeEvent;
+
+        private AuditTrailMgr _auditTrailMgr = new AuditTrailMgr();
+
         #region Device Model
         /// <summary>
         /// The active device models.
@@ -56,6 +64,36 @@ namespace Cytebex.POC.DM.DeviceManagement
             }
             _FireOnDeviceChangeEvent();
             return deivceModelID;
+        }
+        #endregion
+
+        #region Activation
+        /// <summary>
+        /// Puts a retired device (known by its serial number) back in use at a location: Active
+        /// again, in production, with the location hierarchy taken from the new location. Returns
+        /// the stored device with its model and location.
+        /// </summary>
+        public DeviceDO ActivateDevice(DeviceDO device, long locationID)
+        {
+            DeviceDO stored;
+            using (DataAccessor da = new DataAccessor())
+            {
+                stored = da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                    .Where(c => c.SerialID == device.SerialID && c.DeviceModelPKID == device.DeviceModelPKID).First();
+                stored.Active = true;
+                stored.InProduction = "Y";
+                stored.LocationPKID = locationID;
+                stored.SetState(DOState.Dirty, true);
+                _ProcessDeviceLocationHierarchy(stored);
+                da.SaveChanges(stored);
+            }
+            _FireOnDeviceChangeEvent();
+            using (DataAccessor da = new DataAccessor())
+            {
+                return da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                    .Include("DeviceModel").Include("Location")
+                    .Where(c => c.ID == stored.ID).First();
+            }
         }
         #endregion
 

@@ -56,6 +56,9 @@ namespace Cytebex.POC.DM.TemplateService
         /// <summary>The device new sw update</summary>
         DEVICE_NEW_SW_UPDATE,
         /// <summary>The device sp disconnected</summary>
-        DEVICE_SP_DISCONNECTED
+        DEVICE_SP_DISCONNECTED,
+        /// <summary>The dynamic device alerts, found by these names among the DM alerts</summary>
+        Not_communicating,
+        Unassigned
     }
 }
