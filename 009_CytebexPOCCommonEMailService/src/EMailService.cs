@@ -149,9 +149,9 @@ namespace Cytebex.POC.Common.EMailService
                 MailMessage mailMsg = new MailMessage(sender, emailHistoryDO.ReceiverEmail, emailHistoryDO.Subject, emailHistoryDO.Content);
                 mailMsg.IsBodyHtml = true;
 
-                if (emailHistoryDO.VELNENIAEmailAttachments != null && emailHistoryDO.VELNENIAEmailAttachments.Count > 0)
+                if (emailHistoryDO.APOCDMEmailAttachments != null && emailHistoryDO.APOCDMEmailAttachments.Count > 0)
                 {
-                    foreach (EmailAttachmentDO attachmentDO in emailHistoryDO.VELNENIAEmailAttachments)
+                    foreach (EmailAttachmentDO attachmentDO in emailHistoryDO.APOCDMEmailAttachments)
                     {
                         string pathName = attachmentDO.PathName + attachmentDO.Name;
                         Attachment mailAttachment = new Attachment(pathName, "application/octet-stream");
@@ -902,7 +902,7 @@ namespace Cytebex.POC.Common.EMailService
                     {
                         if (reportEmailDTO.Attachments.Count > 0)
                         {
-                            emailHistoryDO.VELNENIAEmailAttachments = new List<EmailAttachmentDO>();
+                            emailHistoryDO.APOCDMEmailAttachments = new List<EmailAttachmentDO>();
                             foreach (string idReportView in reportEmailDTO.Attachments)
                             {
                                 long reportViewID = Convert.ToInt64(idReportView);
@@ -914,7 +914,7 @@ namespace Cytebex.POC.Common.EMailService
                                 emailAttachmentDO.PathName = string.Concat(reportLocation,@"\\");
                                 emailAttachmentDO.CreateTime = DateTime.Now;
                                 emailAttachmentDO.SequenceNum = Guid.NewGuid();
-                                emailHistoryDO.VELNENIAEmailAttachments.Add(emailAttachmentDO);
+                                emailHistoryDO.APOCDMEmailAttachments.Add(emailAttachmentDO);
                             }
                         }
                      
