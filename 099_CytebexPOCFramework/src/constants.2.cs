@@ -20,6 +20,8 @@ namespace Cytebex.POC.Framework
 
         Paused, //3
 
+        Connecting, //4
+
         // the names the callers use for the same states
         CONNECTED = Connected, CONN_STATUS_CONNECTED = Connected, ConnectionStatusEstablished = Connected,
         DISCONNECTED = Disconnected, CONN_STATUS_DISCONNECTED = Disconnected, ConnectionStatusDisconnected = Disconnected,
