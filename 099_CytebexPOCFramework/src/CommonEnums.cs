@@ -170,7 +170,13 @@ namespace Cytebex.POC.Framework
         Use,
         VerifyQC,
         QCOnly,
-        Reject
+        Reject,
+        // the lot codes and tracking states the inventory manager stores by name
+        ACC,
+        RCV,
+        Untested,
+        Due,
+        Failed
     }
 
     public enum ReasonCode
