@@ -728,7 +728,7 @@ namespace Cytebex.POC.DM.SystemConfigManagement
                     newLabelUI.SetState(DOState.Created);
                     dataAccessor.SaveChanges(newLabelUI);
                     IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
-                    auditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.DMOpsManagement, AuditTrailEventName.ConfigLabelCreated, userId, newLabelUI.ID.ToString(), string.Empty, DMSysLabelConstants.OutputLabelText(newLabelUI.Text), null);
+                    auditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.DMOpsManagement, AuditTrailEventName.ConfigLabelCreated, false, userId, newLabelUI.ID.ToString(), string.Empty, DMSysLabelConstants.OutputLabelText(newLabelUI.Text), null);
                 }
             }
             return newLabelUI;
@@ -842,7 +842,7 @@ namespace Cytebex.POC.DM.SystemConfigManagement
                     labelUI.SetState(DOState.Deleted);
                     dataAccessor.SaveChanges(labelUI);
                     IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
-                    auditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.DMOpsManagement, AuditTrailEventName.ConfigLabelDeleted, userId, string.Empty, string.Empty, labelText, null);
+                    auditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.DMOpsManagement, AuditTrailEventName.ConfigLabelDeleted, false, userId, string.Empty, string.Empty, labelText, null);
                 }
             }
         }
