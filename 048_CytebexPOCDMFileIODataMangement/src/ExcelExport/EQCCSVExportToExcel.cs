@@ -8,7 +8,6 @@ using System.Linq;
 
 
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.DM.FileIODataMangement.Constants;
 
 namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
 {
