@@ -500,7 +500,7 @@ namespace Cytebex.POC.Common.InformationSysMgr
                 var commMessage = string.Format("{0} {1}", ISName.ISTATDE, isConnected.ToString());
 
                 IAuditTrailMgr atm = new AuditTrailMgr();
-                string msg = InformationSystemType.ISTATDE + ":" + isConnected.ToString();
+                string msg = ISName.ISTATDE + ":" + isConnected.ToString();
                 AuditTrailEventName eventName = isConnected ? AuditTrailEventName.EventCommunicatorIS_ConnectionStatus : AuditTrailEventName.EventCommunicatorIS_DisconnectionStatus; //Log IS Connecteion Status on ISTAT DE IS Communication Monitor page.
                 atm.SaveAuditTrail(AuditTrailFunctionType.IS_CONNETION, eventName, false, AuditTrailMgr.SystemUserLoginName, string.Empty, string.Empty, msg);
             }
