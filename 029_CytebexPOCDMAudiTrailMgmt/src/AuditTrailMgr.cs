@@ -23,6 +23,9 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
         private object _lock = new Object();
         private object _logLock = new Object();
         public static string FILTER_FUNCTIONTYPE = "FunctionType";
+        // the user the audit entries of automatic jobs are written under, as the e-mail and LIS
+        // transfer jobs write "System"
+        public const string SystemUserLoginName = "System";
         public static string FILTER_USERID = "UserID";
         public static List<string> LoadVisibleEventList()
         {
