@@ -5,7 +5,7 @@ using System.Data;
 
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Logger;
-using Cytebex.POC.Common.Utilities.Logger.Utils;
+using static Cytebex.POC.Common.Utilities.Logger.Utils;
 using Cytebex.POC.Common.DataProvider;
 
 namespace Cytebex.POC.Common.Diagnostics
@@ -14,7 +14,7 @@ namespace Cytebex.POC.Common.Diagnostics
     /// File-backed trace log. One of the Initialize or Init overloads must run first, because every
     /// Log method dereferences _Logger without a null check.
     /// </summary>
-    public class TraceLog : ITraceLog
+    public class FileTraceLog : ITraceLog
     {
         protected bool _saveToDB;
         protected ILogger _Logger;
@@ -70,7 +70,7 @@ namespace Cytebex.POC.Common.Diagnostics
             
             // When the configured logger runs at DEBUG, the requested verbosity is ignored and
             // INFO is forced. This keeps the DataSet overload of LogInfo active.
-            if (_Logger != null && _Logger.Verbosity == LogLevel.DEBUG)
+            if (_Logger != null && _Logger.Verbosity == (int)LogLevel.DEBUG)
             {
                 Verbosity = VerbosityLevel.INFO;
             }
@@ -151,7 +151,7 @@ namespace Cytebex.POC.Common.Diagnostics
             #endregion
             // Applies the same DEBUG-to-INFO override as Init, after whichever logger was chosen
             // above.
-            if (_Logger != null && _Logger.Verbosity == LogLevel.DEBUG)
+            if (_Logger != null && _Logger.Verbosity == (int)LogLevel.DEBUG)
             {
                 Verbosity = VerbosityLevel.INFO;
             }
