@@ -8,6 +8,7 @@ using System.Linq;
 
 
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.FileIODataMangement.Constants;
 
 namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
 {
