@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Objects;
 using System.Collections.Concurrent;
 using Cytebex.POC.Framework;
-using Cytebex.POC.DM.Common;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.Common.DataProvider;
@@ -20,7 +19,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         protected static LabelUIDataCache _DataCacheInstance;
         protected LabelUIDataCache(int size): base(size) {}
 
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             if (_DataCacheInstance == null)
                 _DataCacheInstance = new LabelUIDataCache(initialSize);

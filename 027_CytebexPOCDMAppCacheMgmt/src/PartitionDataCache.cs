@@ -5,7 +5,6 @@ using System.Data;
 using System.Collections.Concurrent;
 
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.DM.Common;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using System.Data.Objects;
@@ -24,7 +23,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
 		{
 		}
 
-		public static PartitionDataCache GetInstance(int initialSize)
+		public static PartitionDataCache GetInstance(int initialSize = 1000)
 		{
 			if (_DataCacheInstance == null)
 			{

@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Concurrent;
 
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.DM.Common;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using System.Data.Objects;
@@ -27,7 +26,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// <summary>
         /// Returns the base type, so callers must cast to reach anything specific to this class.
         /// </summary>
-        public static DataCache GetInstance(int initialSize)
+        public static DataCache GetInstance(int initialSize = 1000)
         {
             if (_DataCacheInstance == null)
             {
