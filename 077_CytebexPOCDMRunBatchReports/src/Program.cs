@@ -73,7 +73,7 @@ namespace Cytebex.POC.DM.RunBatchReports
                         }
                     }
                     LogMgr.Instance.LogInfo("Attempting to generate report in PDF format");
-                    ReportPlugInMgr reportPlugInMgr = ReportPlugInMgr.GetInstance();
+                    ReportPlugInMgr.ReportPlugInMgr reportPlugInMgr = ReportPlugInMgr.ReportPlugInMgr.GetInstance();
                     reportInstance=   reportPlugInMgr.GetReportViewByID(reportID);
                     report = (XtraReport)reportInstance;
               

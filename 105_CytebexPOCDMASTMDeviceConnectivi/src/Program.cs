@@ -33,7 +33,7 @@ namespace Cytebex.POC.DM.ASTMDeviceConnectivitySrvcApp
             var logConfigObj = logConfigMgr.LoadDMLoggerConfiguration(ASTMDeviceConnectivityLogConfigFile);
             DMLoggerSingleton.Instance.Initialize(logConfigObj,
                                                   string.Format(astmLogFileNameFormat, timeNow),
-                                                  Framework.DMLoggerType.SrvcApplication);
+                                                  POC.Framework.DMLoggerType.SrvcApplication);
             // The logger must be opened before the first LogContent call below.
             DMLoggerSingleton.Instance.Open();
             DMLoggerSingleton.Instance.LogContent("ASTM Device Connectivity App started.", currentTime);

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.IO;
 using Cytebex.POC.Common.ClientComm;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.Util;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.FileIODataMangement;
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ServiceModel;
 using System.ServiceProcess;
+using Cytebex.POC.DM.ZendaTia;
 using Cytebex.POC.Framework;
 
 namespace Cytebex.QUABEVIA.DM.ZendaTia

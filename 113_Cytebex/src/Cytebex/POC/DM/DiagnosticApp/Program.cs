@@ -18,7 +18,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
             Application.SetCompatibleTextRenderingDefault(false);
             ErrorMsgForm form = new ErrorMsgForm();
             NotificationProcessor procesor = new NotificationProcessor();
-            Framework.AuditTrailDO auditTrailDo = new AuditTrailDO();
+            POC.Framework.AuditTrailDO auditTrailDo = new AuditTrailDO();
             
             // The form passed to Run is the main window; closing it ends the message loop.
             Application.Run(new ErrorMsgForm());
