@@ -55,7 +55,9 @@ namespace Cytebex.POC.Common.WCFMessaging
             {
                 subscribers.AddRange(SubscriptionManager<IClientReceive>.GetEventSubscriberList(evt));
             }
-            return new HashSet<IClientReceive>(subscribers).ToArray();
+            // Each subscriber once; callback channels are compared as objects, not through the
+            // channel's own Equals.
+            return subscribers.Where((s, i) => subscribers.FindIndex(o => ReferenceEquals(o, s)) == i).ToArray();
         }
 
         private static void _Deliver(IClientReceive[] subscribers, string messageName, Action<IClientReceive> send)
