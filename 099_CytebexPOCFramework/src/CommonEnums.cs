@@ -9,10 +9,7 @@ namespace Cytebex.POC.Framework
     {
         LOINC,
         SNOMED,
-        NONE,
-
-        // the names the callers use for the same encodings
-        EnabledWithLoinc = LOINC, EnabledWithSnomed = SNOMED, NotEnabled = NONE
+        NONE
     }
 
     /// <summary>
@@ -37,7 +34,14 @@ namespace Cytebex.POC.Framework
     public enum CertificationMethod
     {
         Manual = 1,
-        AutoEnabled = 2
+        AutoEnabled = 2,
+
+        // the methods stored by name (CertMethod) and handed out as reference ids
+        Automatic,
+        AutoCreate,
+        Auto,
+        ManualCertified,
+        Initial
     }
 
     /// <summary>
@@ -46,7 +50,16 @@ namespace Cytebex.POC.Framework
     public enum CertificationPhase
     {
         InitialCertification = 1,
-        Recertification = 2
+        Recertification = 2,
+
+        // the phases stored and compared by name (CertPhase)
+        Initial,
+        Initialization,
+        ReCert,
+        Recert,
+        ReCertification,
+        QualificationAssessment,
+        APC
     }
 
     /// <summary>
@@ -84,7 +97,16 @@ namespace Cytebex.POC.Framework
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update
+        Update,
+
+        // the requests the data layer and the reports name
+        QueryTestRecord,
+        Search,
+        GetRecords,
+        PATIENT_RECORD_DETAIL_WITH_HISTORY,
+        TestRecordDetail,
+        ModelFilter,
+        ByRetrievedFunctions
     }
 
     public enum DetailFunctionType
@@ -98,7 +120,14 @@ namespace Cytebex.POC.Framework
         RecordTransfer,
         RepeatSet,
         AudiTrail,
-        History
+        History,
+
+        // the functions the reports and templates name
+        TestAnnotation,
+        TestRecordDetail,
+        AuditEvent,
+        RepetSet,
+        READ
     }
 
     [Serializable]
@@ -108,7 +137,14 @@ namespace Cytebex.POC.Framework
         Locked,
         PartialLock,
         Ready,
-        Standby
+        Standby,
+
+        // the conditions the POCT1 connectors report; keys of the condition code table
+        LockLocal,
+        Processing,
+        Service,
+        Sleeping,
+        Waking
     }
 
     /// <summary>
@@ -157,13 +193,46 @@ namespace Cytebex.POC.Framework
         USE,
         REJ,
         QCO,
-        QCV
+        QCV,
+
+        // the statuses other callers store, send and compare by name
+        Undefined,
+        Use,
+        ACC,
+        RCV,
+        Reject,
+        Untested,
+        Due,
+        InProgress,
+        Active,
+        Enabled,
+        Failed,
+        QCOnly,
+        VerifyQC,
+        Ready,
+        Questionable,
+        ActionRequired,
+        OutOfControl,
+        BEPOverdue,
+        PENDINGQC,
+        NOTSTARTED,
+        PASSED,
+        FAILED,
+        EXEMPT
     }
 
     public enum ReasonCode
     {
         NEW,
-        RES
+        RES,
+
+        // the reasons the result persisters store by name
+        Repeat,
+        REPEAT,
+        REP,
+        R,
+        RETEST,
+        USERREPEAT
     }
 
     /// <summary>
@@ -176,7 +245,10 @@ namespace Cytebex.POC.Framework
         Disabled,
 
         // the names the callers use for the same mode
-        Disable = Disabled, Off = Disabled, Normal = Disabled
+        Disable = Disabled, Off = Disabled, Normal = Disabled,
+
+        // the connectivity configuration sets RECORD and the i-STAT DE connector records on Record
+        RECORD = Record
     }
 
     /// <summary>

@@ -16,6 +16,21 @@ namespace Cytebex.POC.Framework
         ConnectorError,
         MessageSent,
         HostAck,
-        HostNak
+        HostNak,
+
+        // the codes the device and information-system connectors report
+        OK,
+        NotOk,
+        Success,
+        Failure,
+        Error,
+        Information,
+        Info,
+        MachineOffline,
+        ACK,
+        NACK,
+        NegativeAck,
+        DeviceCommunicationError,
+        InvalidCommand
     }
 }

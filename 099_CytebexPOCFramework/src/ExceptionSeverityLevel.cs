@@ -7,6 +7,9 @@ namespace Cytebex.POC.Framework
     {
         WARNING,
         ERROR,
-        FATAL
+        FATAL,
+
+        // the connectivity manager raises Fatal, which CommonException handles as FATAL
+        Fatal = FATAL
     }
 }

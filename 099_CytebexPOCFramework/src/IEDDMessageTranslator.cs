@@ -44,6 +44,27 @@ namespace Cytebex.POC.Framework
         HostNotResponding,
         HostRejectedSendRequest,
         HostRejectedMessage,
-        CommunicationTimeout
+        CommunicationTimeout,
+
+        // the codes the transport channels and connectors report; the name travels as text
+        // ("id^result^code") and is read back with Enum.Parse
+        Success,
+        SentFailed,
+        CommFailed,
+        AckTimedout,
+        CommTimedout,
+        DataNotSentReceiverTimeout,
+        DataNotSentReceiverNotReady,
+        DataNotSentMaxRetryLimitReached,
+        SEND_FAILED,
+        TimedoutEvent,
+        NoACK,
+        TIME_OUT,
+        Completed,
+        NotCompletedError,
+
+        // the ASTM channel reports a send that the host never answered, after all its retries,
+        // as DataNotSentReceiverNotReady; the ASTM connector recycles the link on this name
+        MaximumRetriesMetWithNoResponse = DataNotSentReceiverNotReady
     }
 }

@@ -15,7 +15,20 @@ namespace Cytebex.POC.Framework
         LabToRepeat,
         NoResponseFromHost,
         Queued,
-        AwaitingResponse
+        AwaitingResponse,
+
+        // the names other callers store or compare as text: each its own member, so that
+        // ToString gives the name written
+        LIS_NOT_SENT,
+        NoResponse,
+        NotInterfaced,
+        NotSelectedToSendToLIS,
+        TestLabToRepeat,
+        WaitForResponse,
+        SYNCED,
+        FAILED,
+        TRANSFER_READY,
+        TRANSFER_SENT
     }
 
     public enum TransferStatusType

@@ -24,7 +24,20 @@ namespace Cytebex.POC.Framework
         CONNECTED = Connected, CONN_STATUS_CONNECTED = Connected, ConnectionStatusEstablished = Connected,
         DISCONNECTED = Disconnected, CONN_STATUS_DISCONNECTED = Disconnected, ConnectionStatusDisconnected = Disconnected,
         Disconnect = Disconnected, Disconected = Disconnected, NotConnected = Disconnected,
-        ConnectionStatusPaused = Paused
+        ConnectionStatusPaused = Paused,
+
+        // further states the connectors report, each its own member
+        Disabled,
+        Closed,
+        Error,
+        Checking,
+        Connecting,
+        ConnectionError,
+        Connection_Error,
+        None,
+        NullValue,
+        STOPPED,
+        Unknown
     }
 
     /// <summary>
