@@ -16,7 +16,10 @@ namespace Cytebex.POC.Framework
     [DataContract]
     public enum StatusTypeCode
     {
-        Operation, Debug, Disconnected, Connected, Inactive, Active
+        Operation, Debug, Disconnected, Connected, Inactive, Active,
+
+        // the status kinds the connectors and information-system links report
+        MessageStatus, Com, Recoverable, Received, OutboundData, Ok, Diagnostics, Connecting, Disconnect, Connect_Error
     }
 
     public enum OBSRoleCode
@@ -69,7 +72,14 @@ namespace Cytebex.POC.Framework
         FRM,
         FRA,
         ARS,
-        RRS
+        RRS,
+
+        // the statuses the drivers and persisters set, compare and store by name: each its own
+        // member, so that ToString gives the name written
+        ACCEPTED, Accepted, ACC_OVERRIDE, ERROR, Error, EXCEPTION, F, FAILED, Failed, Fail, FAILED_OVERRIDE,
+        FAILEDCALIBRATION, FAILEDCONTROL, HARDWAREERROR, Incomplete, NORESPONSE, NoResponse, NOTAPPLICABLE,
+        NotApplicable, Normal, OPERATOR_REJECTED, OperatorRejected, PASSED, PASSED_OVERRIDE, PROCESSING,
+        REJECTED, Rejected, RESULT_INVALID, UserRejected, UserRejectAfterScanningBegin, UserRejectBeforeScanningBegin
     }
 
     /// <summary>
@@ -79,7 +89,10 @@ namespace Cytebex.POC.Framework
     {
         M,
         A,
-        X
+        X,
+
+        // the decisions the reports and persisters name
+        Auto, Automatic, Manual, Normal, Override
     }
 
     public enum TestResultType
@@ -90,7 +103,18 @@ namespace Cytebex.POC.Framework
         CALVER_CONTROL,
         EQC,
         TRAINING,
-        UNKNOWN
+        UNKNOWN,
+
+        // the result types the drivers, translators and persisters use, switched on and keyed
+        // by: each its own value
+        Patient, P, TR, QC, Q, IQC, Control,
+        AQC, CQC, ManualQC, CALVER, CalVer, CAL_VERF, CVResult, PROF, ProficiencyTest, PFResult,
+        LiquidQC, LQCResult, ElectronicQC, EQCResult, EXTERNAL_QC, External, QUALITY_CONTROL,
+        QC_BUTTON, QC_EQ, QC_TEMPERATURE, QC_TOTAL_HGB, CheckBattery, Simulation, Verify,
+        PTResult, TTResult, NormalTest, OverRangeTest, Unknown, UnknownResult,
+
+        // read back for any role code other than the known ones
+        MaxValue
     }
 
     /// <summary>

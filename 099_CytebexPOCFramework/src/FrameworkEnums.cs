@@ -30,16 +30,35 @@ namespace Cytebex.POC.Framework
         OperatorIncTimerIntervalUpdate,
         PatientAllTimerIntervalUpdate,
         PatientIncTimerIntervalUpdate,
-        CartridgeLotAllTimerIntervalUpdate
+        CartridgeLotAllTimerIntervalUpdate,
+
+        // the updates the connectivity manager and the configuration screens send
+        OperatorFull,
+        OperatorIncremental,
+        PatientFull,
+        PatientIncremental,
+        DeviceReport,
+        OperatorCompleteDLDChanged,
+        OperatorIncDLDChanged,
+        PatientCompleteDLDChanged,
+        PatientIncDLDChanged
     }
 
     [DataContract]
-    public enum UploadCommandType      { PatientUpload = 0, OperatorUpload, CartridgeLotUpload }
+    public enum UploadCommandType      { PatientUpload = 0, OperatorUpload, CartridgeLotUpload,
+        // the uploads the connectivity manager and the device and inventory screens send
+        Patient, Operator, Controls, CartridgeLot, DevicePatientUpload, DeviceOperatorUpload, DeviceCartridgeLotUpload }
 
     [DataContract]
-    public enum UploadMode             { Full = 0, Partial }
+    public enum UploadMode             { Full = 0, Partial,
+        // the inventory screen's upload that waits for the devices to process it
+        WaitForProcessing }
 
-    public enum ValidationCode         { Passed = 0, Failed, NotApplic }
+    public enum ValidationCode         { Passed = 0, Failed, NotApplic,
+        // the codes the translators and persisters set, compare and store by name (for example
+        // the internal QC results kept as text): each its own member
+        Pass, Fail, NotChecked, NotPerformed, Valid, Invalid, VALID, INVALID, OK, NA, NOTRANSMIT, WARNING,
+        ID_ACCEPTED, ID_REJECTED, IQCCODENOTAVAILABLE }
 
     [Serializable]
     public enum WestgardRuleStates     { Unknown = 0, In, Out }

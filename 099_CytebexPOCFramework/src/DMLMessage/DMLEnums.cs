@@ -13,9 +13,12 @@ namespace Cytebex.POC.Framework.DMLMessage
 
     public enum ServiceStatusCodeValue     { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Override, [EnumMember(Value = "2")] Unknown }
 
-    public enum TerminateReason            { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Abnormal, [EnumMember(Value = "2")] User, [EnumMember(Value = "3")] Unknown }
+    public enum TerminateReason            { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Abnormal, [EnumMember(Value = "2")] User, [EnumMember(Value = "3")] Unknown,
+        [EnumMember(Value = "4")] UserAbort, [EnumMember(Value = "5")] NormalShutdown, [EnumMember(Value = "6")] BadTiming, [EnumMember(Value = "7")] host_is_shutting_down, [EnumMember(Value = "8")] host_is_turning_off }
 
-    public enum RequestCode                { [EnumMember(Value = "0")] Observations, [EnumMember(Value = "1")] Events }
+    public enum RequestCode                { [EnumMember(Value = "0")] Observations, [EnumMember(Value = "1")] Events,
+        [EnumMember(Value = "2")] OBS, [EnumMember(Value = "3")] EVS, [EnumMember(Value = "4")] Observation, [EnumMember(Value = "5")] OBSERVATION, [EnumMember(Value = "6")] Event,
+        [EnumMember(Value = "7")] EVENT, [EnumMember(Value = "8")] TestRecord, [EnumMember(Value = "9")] SendObservation, [EnumMember(Value = "10")] SendError }
 
     /// <summary>
     /// The spelling of Operartors is part of the member name as it stands, so correcting it changes
@@ -23,9 +26,18 @@ namespace Cytebex.POC.Framework.DMLMessage
     /// </summary>
     public enum Topic                      { [EnumMember(Value = "0")] None, [EnumMember(Value = "1")] Events, [EnumMember(Value = "2")] Directives, [EnumMember(Value = "3")] Operartors, [EnumMember(Value = "4")] OperatorUpdates,
         [EnumMember(Value = "5")] Patients, [EnumMember(Value = "6")] PatientUpdates, [EnumMember(Value = "7")] TorrelixReagentLotList, [EnumMember(Value = "8")] TorrelixDataFormEntry, [EnumMember(Value = "9")] Observations,
-        Operators = Operartors }
+        Operators = Operartors,
+        // the topics the POCT1 and Bulldog connectors key their topic tables by: each its own value
+        [EnumMember(Value = "10")] DeviceEvents = 10, [EnumMember(Value = "11")] DeviceCommands, [EnumMember(Value = "12")] Results, [EnumMember(Value = "13")] OperatorsImmutable, [EnumMember(Value = "14")] PatientsImmutable,
+        [EnumMember(Value = "15")] TORRELIXLot, [EnumMember(Value = "16")] TORRELIXDeployment, [EnumMember(Value = "17")] CertificationUpdate, [EnumMember(Value = "18")] PatientUpdate, [EnumMember(Value = "19")] VendorSpecificOSM2RCM,
+        [EnumMember(Value = "20")] Unknown }
 
-    public enum AckTypeCode                { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Error }
+    public enum AckTypeCode                { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Error,
+        // the connectors set an acknowledgement under one of these names and read it under
+        // another (the translator sets ACK, the connectors look for Accept, Positive or SUCCESS),
+        // so each stands for the accepted or the error code
+        ACK = Accepted, Ack = Accepted, Accept = Accepted, Positive = Accepted, SUCCESS = Accepted, Commit = Accepted,
+        ERR = Error, NAK = Error, Nak = Error, Negative = Error, Reject = Error, ERROR_CODE = Error }
 
     /// <summary>
     /// Codes are grouped by hundreds: 0 is accepted, the 100s are message and field errors, the
@@ -37,9 +49,22 @@ namespace Cytebex.POC.Framework.DMLMessage
         /// The 200 resets the numbering so that UnsupportedVersionId is 201 and
         /// ApplicationInternalError is 202.
         /// </summary>
-        [EnumMember(Value = "200")] UnsupportedFieldValue = 200, [EnumMember(Value = "201")] UnsupportedVersionId, [EnumMember(Value = "202")] ApplicationInternalError }
+        [EnumMember(Value = "200")] UnsupportedFieldValue = 200, [EnumMember(Value = "201")] UnsupportedVersionId, [EnumMember(Value = "202")] ApplicationInternalError,
+        // the codes the connectors report and the POCT1 translator keys its reject table by:
+        // each its own value (the table gives the code sent)
+        [EnumMember(Value = "203")] RejectNone, [EnumMember(Value = "204")] RejectRetryMessageSyntaxError, [EnumMember(Value = "205")] RejectRetryUnrecognizedMessageType, [EnumMember(Value = "206")] RejectRetrySegmentSequenceError,
+        [EnumMember(Value = "207")] RejectRetrySegmentOutOfPrologEpilog, [EnumMember(Value = "208")] RejectTerminationTopicError, [EnumMember(Value = "209")] RejectTerminationSourceOutOfTopic, [EnumMember(Value = "210")] RejectTerminationNotAuthenticated,
+        [EnumMember(Value = "211")] NoError, [EnumMember(Value = "212")] Success, [EnumMember(Value = "213")] Unknown, [EnumMember(Value = "214")] InternalError,
+        [EnumMember(Value = "215")] ServerInternalError, [EnumMember(Value = "216")] APP_ERROR, [EnumMember(Value = "217")] DEVICE_INTERNAL_ERROR, [EnumMember(Value = "218")] DatabaseLayerError,
+        [EnumMember(Value = "219")] PersistenceFailure, [EnumMember(Value = "220")] SchemaFailure, [EnumMember(Value = "221")] SendFailure, [EnumMember(Value = "222")] TIMEOUT,
+        [EnumMember(Value = "223")] ErrorMessageSchema, [EnumMember(Value = "224")] ErrorMessageParseErrors, [EnumMember(Value = "225")] ILLEGALVALUE, [EnumMember(Value = "226")] InvalidDataMissed,
+        [EnumMember(Value = "227")] GENERIC_TRANSLATION_PROBLEM, [EnumMember(Value = "228")] OtherErrorUnableToInteprettheMessage, [EnumMember(Value = "229")] DigitalSignatureValidationFailure, [EnumMember(Value = "230")] UnrecognizedProtocol,
+        [EnumMember(Value = "231")] UserDefinedDeviceError, [EnumMember(Value = "232")] ISUnadvertisedError, [EnumMember(Value = "233")] DMLInternalError, [EnumMember(Value = "234")] DataCorrupted_Minor,
+        [EnumMember(Value = "235")] InvalidDataFormat, [EnumMember(Value = "236")] InvalidEntryInUploadData_Major, [EnumMember(Value = "237")] InvalidInternalProcedureError, [EnumMember(Value = "238")] ValueOutOfRange }
 
-    public enum TopicEscapeDetailCode      { [EnumMember(Value = "0")] OtherReason, [EnumMember(Value = "1")] UnsupportedTopic, [EnumMember(Value = "2")] CannotCompleteTopicatThisTime }
+    public enum TopicEscapeDetailCode      { [EnumMember(Value = "0")] OtherReason, [EnumMember(Value = "1")] UnsupportedTopic, [EnumMember(Value = "2")] CannotCompleteTopicatThisTime,
+        [EnumMember(Value = "3")] Other, [EnumMember(Value = "4")] SourceNotTopicController, [EnumMember(Value = "5")] SourceNotInControl, [EnumMember(Value = "6")] InvalidMessageFormat, [EnumMember(Value = "7")] InvalidResponseMessage,
+        [EnumMember(Value = "8")] CNF }
 
     /// <summary>
     /// The implicit values run 0 to 13 in order and must match the EnumMember strings; insert
@@ -49,21 +74,40 @@ namespace Cytebex.POC.Framework.DMLMessage
         [EnumMember(Value = "4")] BelowAbsoluteLowOffInstrumentScale, [EnumMember(Value = "5")] AboveAbsoluteHighOffInstrumentScale, [EnumMember(Value = "6")] Normal, [EnumMember(Value = "7")] Abnormal, [EnumMember(Value = "8")] VeryAbnormal,
         [EnumMember(Value = "9")] NoRange, [EnumMember(Value = "10")] SignificantChangeUp, [EnumMember(Value = "11")] SignificantChangeDown, [EnumMember(Value = "12")] Better, [EnumMember(Value = "13")] Worse }
 
-    public enum ObservationStatusCode      { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Discarded, [EnumMember(Value = "2")] Unknown, [EnumMember(Value = "3")] Rejected }
+    public enum ObservationStatusCode      { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Discarded, [EnumMember(Value = "2")] Unknown, [EnumMember(Value = "3")] Rejected,
+        [EnumMember(Value = "4")] Discard, [EnumMember(Value = "5")] Uninterpretable, [EnumMember(Value = "6")] DefinitiveCodeNotAvailable, [EnumMember(Value = "7")] InRange, [EnumMember(Value = "8")] OutOfRange,
+        [EnumMember(Value = "9")] CouldNotPerform }
 
-    public enum ListUpdateAction           { [EnumMember(Value = "0")] UpdateAll, [EnumMember(Value = "1")] Insert, [EnumMember(Value = "2")] Delete }
+    public enum ListUpdateAction           { [EnumMember(Value = "0")] UpdateAll, [EnumMember(Value = "1")] Insert, [EnumMember(Value = "2")] Delete,
+        // the list actions the device connectors send and test: each its own value
+        [EnumMember(Value = "3")] clear, [EnumMember(Value = "4")] Add, [EnumMember(Value = "5")] Update, [EnumMember(Value = "6")] Replace, [EnumMember(Value = "7")] ReplaceAll,
+        [EnumMember(Value = "8")] UpdateList, [EnumMember(Value = "9")] Initial, [EnumMember(Value = "10")] Incremental, [EnumMember(Value = "11")] Delta }
 
     /// <summary>
     /// The order differs from InterpretationCode, so the two enums cannot be converted by casting
     /// their numbers.
     /// </summary>
     public enum ObservationQualitativeValue  { [EnumMember(Value = "0")] Low, [EnumMember(Value = "1")] High, [EnumMember(Value = "2")] VeryLow, [EnumMember(Value = "3")] VeryHigh, [EnumMember(Value = "4")] Normal,
-        [EnumMember(Value = "5")] Abnormal, [EnumMember(Value = "6")] VeryAbnormal, [EnumMember(Value = "7")] SignificantChangeUp, [EnumMember(Value = "8")] SignificantChangeDown, [EnumMember(Value = "9")] Better, [EnumMember(Value = "10")] Worse }
+        [EnumMember(Value = "5")] Abnormal, [EnumMember(Value = "6")] VeryAbnormal, [EnumMember(Value = "7")] SignificantChangeUp, [EnumMember(Value = "8")] SignificantChangeDown, [EnumMember(Value = "9")] Better, [EnumMember(Value = "10")] Worse,
+        // the values the POCT1 translator keys its qualitative-value table by
+        [EnumMember(Value = "11")] OutOfRangeLowLimits, [EnumMember(Value = "12")] OutOfRangeHighLimits, [EnumMember(Value = "13")] OutOfRangeCriticalLowLimits,
+        [EnumMember(Value = "14")] OutOfRangeCriticalHighLimits, [EnumMember(Value = "15")] NormalServiceMode, [EnumMember(Value = "16")] SystemError,
+        [EnumMember(Value = "17")] ControlShiftDetected, [EnumMember(Value = "18")] ReagentLotFailedDetected, [EnumMember(Value = "19")] SampleWrongType }
 
-    public enum ObservationMethodCode      { [EnumMember(Value = "0")] Calculated, [EnumMember(Value = "1")] Default, [EnumMember(Value = "2")] Estimated, [EnumMember(Value = "3")] Input, [EnumMember(Value = "4")] Measured, [EnumMember(Value = "5")] Unknown }
+    public enum ObservationMethodCode      { [EnumMember(Value = "0")] Calculated, [EnumMember(Value = "1")] Default, [EnumMember(Value = "2")] Estimated, [EnumMember(Value = "3")] Input, [EnumMember(Value = "4")] Measured, [EnumMember(Value = "5")] Unknown,
+        // the one-letter codes (Measured, Calculated, Input) the device translators compare, and
+        // the methods the POCT1 translator keys its method table by: each its own value
+        [EnumMember(Value = "6")] M, [EnumMember(Value = "7")] C, [EnumMember(Value = "8")] I,
+        [EnumMember(Value = "9")] ControlMaterialCalibration, [EnumMember(Value = "10")] BarcodeDataCarrier, [EnumMember(Value = "11")] SpecimenFieldRead,
+        [EnumMember(Value = "12")] BarcodeDataCarrierInput, [EnumMember(Value = "13")] OperatorDeviceManualInput, [EnumMember(Value = "14")] OperatorDeviceUnspecifiedInput }
 
     /// <summary>
     /// The EnumMember strings mirror the implicit positions 0 to 5; append new commands at the end.
     /// </summary>
-    public enum DeviceCommands             { [EnumMember(Value = "0")] SetDeviceTime, [EnumMember(Value = "1")] Lockout, [EnumMember(Value = "2")] ReleaseLockout, [EnumMember(Value = "3")] SetStandby, [EnumMember(Value = "4")] SetReady, [EnumMember(Value = "5")] StartContinuous }
+    public enum DeviceCommands             { [EnumMember(Value = "0")] SetDeviceTime, [EnumMember(Value = "1")] Lockout, [EnumMember(Value = "2")] ReleaseLockout, [EnumMember(Value = "3")] SetStandby, [EnumMember(Value = "4")] SetReady, [EnumMember(Value = "5")] StartContinuous,
+        // the names the connectivity manager sends a command under and the POCT1 and Bulldog
+        // connectors read it under: each stands for the command above it does
+        SetTime = SetDeviceTime, UpdateDateTime = SetDeviceTime, TimeSyncronize = SetDeviceTime,
+        LockDeviceLocally = Lockout, LockDevice = Lockout, UnlockDevice = ReleaseLockout, UnLockDevice = ReleaseLockout,
+        GotoStandbyMode = SetStandby, GotoReadyMode = SetReady, Continuous = StartContinuous }
 }
