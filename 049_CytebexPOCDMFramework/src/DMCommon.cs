@@ -59,6 +59,17 @@ namespace Cytebex.POC.DM.Framework
         Update
     }
 
+    /// <summary>
+    /// Whether a connection sends analyte codes, and which coding system; the connector builders
+    /// compare the connection's CodingType setting with these names.
+    /// </summary>
+    public enum AnalyteEncodingType
+    {
+        NotEnabled,
+        EnabledWithLoinc,
+        EnabledWithSnomed
+    }
+
     public enum DataType
     {
         String,

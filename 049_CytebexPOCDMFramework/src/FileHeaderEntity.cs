@@ -12,7 +12,9 @@ namespace Cytebex.POC.DM.Framework
         {
             ST = 0,
             DTT = 1,
-            INT = 2
+            INT = 2,
+            // the operator certificate template's text columns
+            String = 3
         }
         public string Label { get; set; }
         public string ObjectPropertyName { get; set; }

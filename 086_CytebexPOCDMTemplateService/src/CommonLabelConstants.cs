@@ -7,6 +7,8 @@ namespace Cytebex.POC.DM.TemplateService
     {
         public const string Msg_PhraseConnection_2 = "Msg_PhraseConnection_2";
         public const string Msg_ColonConnect_2 = "Msg_ColonConnect_2";
+        // a location level that a location of a higher level does not have is shown blank
+        public const string HIDE = "";
 
         /// <summary>
         /// Maps a gender code to its localized short label, ignoring case and surrounding spaces;
