@@ -218,7 +218,8 @@ namespace Cytebex.POC.Framework
         NOTSTARTED,
         PASSED,
         FAILED,
-        EXEMPT
+        EXEMPT,
+        Exclude
     }
 
     public enum ReasonCode

@@ -18,7 +18,8 @@ namespace Cytebex.POC.Framework.DMLMessage
 
     public enum RequestCode                { [EnumMember(Value = "0")] Observations, [EnumMember(Value = "1")] Events,
         [EnumMember(Value = "2")] OBS, [EnumMember(Value = "3")] EVS, [EnumMember(Value = "4")] Observation, [EnumMember(Value = "5")] OBSERVATION, [EnumMember(Value = "6")] Event,
-        [EnumMember(Value = "7")] EVENT, [EnumMember(Value = "8")] TestRecord, [EnumMember(Value = "9")] SendObservation, [EnumMember(Value = "10")] SendError }
+        [EnumMember(Value = "7")] EVENT, [EnumMember(Value = "8")] TestRecord, [EnumMember(Value = "9")] SendObservation, [EnumMember(Value = "10")] SendError, [EnumMember(Value = "11")] RequestObservation,
+        [EnumMember(Value = "12")] RequestDeviceStatus }
 
     /// <summary>
     /// The spelling of Operartors is part of the member name as it stands, so correcting it changes
@@ -60,11 +61,12 @@ namespace Cytebex.POC.Framework.DMLMessage
         [EnumMember(Value = "223")] ErrorMessageSchema, [EnumMember(Value = "224")] ErrorMessageParseErrors, [EnumMember(Value = "225")] ILLEGALVALUE, [EnumMember(Value = "226")] InvalidDataMissed,
         [EnumMember(Value = "227")] GENERIC_TRANSLATION_PROBLEM, [EnumMember(Value = "228")] OtherErrorUnableToInteprettheMessage, [EnumMember(Value = "229")] DigitalSignatureValidationFailure, [EnumMember(Value = "230")] UnrecognizedProtocol,
         [EnumMember(Value = "231")] UserDefinedDeviceError, [EnumMember(Value = "232")] ISUnadvertisedError, [EnumMember(Value = "233")] DMLInternalError, [EnumMember(Value = "234")] DataCorrupted_Minor,
-        [EnumMember(Value = "235")] InvalidDataFormat, [EnumMember(Value = "236")] InvalidEntryInUploadData_Major, [EnumMember(Value = "237")] InvalidInternalProcedureError, [EnumMember(Value = "238")] ValueOutOfRange }
+        [EnumMember(Value = "235")] InvalidDataFormat, [EnumMember(Value = "236")] InvalidEntryInUploadData_Major, [EnumMember(Value = "237")] InvalidInternalProcedureError, [EnumMember(Value = "238")] ValueOutOfRange,
+        [EnumMember(Value = "239")] APPLICATION_INTERNAL_ERROR, [EnumMember(Value = "240")] DBOperationFailed, [EnumMember(Value = "241")] SchemaValidation, [EnumMember(Value = "242")] Undefined }
 
     public enum TopicEscapeDetailCode      { [EnumMember(Value = "0")] OtherReason, [EnumMember(Value = "1")] UnsupportedTopic, [EnumMember(Value = "2")] CannotCompleteTopicatThisTime,
         [EnumMember(Value = "3")] Other, [EnumMember(Value = "4")] SourceNotTopicController, [EnumMember(Value = "5")] SourceNotInControl, [EnumMember(Value = "6")] InvalidMessageFormat, [EnumMember(Value = "7")] InvalidResponseMessage,
-        [EnumMember(Value = "8")] CNF }
+        [EnumMember(Value = "8")] CNF, [EnumMember(Value = "9")] ContentError, [EnumMember(Value = "10")] InvalidRequestType }
 
     /// <summary>
     /// The implicit values run 0 to 13 in order and must match the EnumMember strings; insert
