@@ -269,8 +269,8 @@ namespace Cytebex.POC.DM.Framework
     [DataContract]
     public enum DeviceDestinations
     {
-        Single,
-        All
+        [EnumMember] Single,
+        [EnumMember] All
     }
 
     /// <summary>

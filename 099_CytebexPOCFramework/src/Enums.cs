@@ -16,10 +16,10 @@ namespace Cytebex.POC.Framework
     [DataContract]
     public enum StatusTypeCode
     {
-        Operation, Debug, Disconnected, Connected, Inactive, Active,
+        [EnumMember] Operation, [EnumMember] Debug, [EnumMember] Disconnected, [EnumMember] Connected, [EnumMember] Inactive, [EnumMember] Active,
 
         // the status kinds the connectors and information-system links report
-        MessageStatus, Com, Recoverable, Received, OutboundData, Ok, Diagnostics, Connecting, Disconnect, Connect_Error
+        [EnumMember] MessageStatus, [EnumMember] Com, [EnumMember] Recoverable, [EnumMember] Received, [EnumMember] OutboundData, [EnumMember] Ok, [EnumMember] Diagnostics, [EnumMember] Connecting, [EnumMember] Disconnect, [EnumMember] Connect_Error
     }
 
     public enum OBSRoleCode

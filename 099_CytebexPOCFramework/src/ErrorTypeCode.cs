@@ -11,26 +11,26 @@ namespace Cytebex.POC.Framework
         /// <summary>
         /// NoConnection is 0, so a default value reads as no connection rather than NoError.
         /// </summary>
-        NoConnection,
-        NoError,
-        ConnectorError,
-        MessageSent,
-        HostAck,
-        HostNak,
+        [EnumMember] NoConnection,
+        [EnumMember] NoError,
+        [EnumMember] ConnectorError,
+        [EnumMember] MessageSent,
+        [EnumMember] HostAck,
+        [EnumMember] HostNak,
 
         // the codes the device and information-system connectors report
-        OK,
-        NotOk,
-        Success,
-        Failure,
-        Error,
-        Information,
-        Info,
-        MachineOffline,
-        ACK,
-        NACK,
-        NegativeAck,
-        DeviceCommunicationError,
-        InvalidCommand
+        [EnumMember] OK,
+        [EnumMember] NotOk,
+        [EnumMember] Success,
+        [EnumMember] Failure,
+        [EnumMember] Error,
+        [EnumMember] Information,
+        [EnumMember] Info,
+        [EnumMember] MachineOffline,
+        [EnumMember] ACK,
+        [EnumMember] NACK,
+        [EnumMember] NegativeAck,
+        [EnumMember] DeviceCommunicationError,
+        [EnumMember] InvalidCommand
     }
 }

@@ -26,33 +26,33 @@ namespace Cytebex.POC.Framework
     [DataContract]
     public enum UpdateCommandType
     {
-        OperatorAllTimerIntervalUpdate = 0,
-        OperatorIncTimerIntervalUpdate,
-        PatientAllTimerIntervalUpdate,
-        PatientIncTimerIntervalUpdate,
-        CartridgeLotAllTimerIntervalUpdate,
+        [EnumMember] OperatorAllTimerIntervalUpdate = 0,
+        [EnumMember] OperatorIncTimerIntervalUpdate,
+        [EnumMember] PatientAllTimerIntervalUpdate,
+        [EnumMember] PatientIncTimerIntervalUpdate,
+        [EnumMember] CartridgeLotAllTimerIntervalUpdate,
 
         // the updates the connectivity manager and the configuration screens send
-        OperatorFull,
-        OperatorIncremental,
-        PatientFull,
-        PatientIncremental,
-        DeviceReport,
-        OperatorCompleteDLDChanged,
-        OperatorIncDLDChanged,
-        PatientCompleteDLDChanged,
-        PatientIncDLDChanged
+        [EnumMember] OperatorFull,
+        [EnumMember] OperatorIncremental,
+        [EnumMember] PatientFull,
+        [EnumMember] PatientIncremental,
+        [EnumMember] DeviceReport,
+        [EnumMember] OperatorCompleteDLDChanged,
+        [EnumMember] OperatorIncDLDChanged,
+        [EnumMember] PatientCompleteDLDChanged,
+        [EnumMember] PatientIncDLDChanged
     }
 
     [DataContract]
-    public enum UploadCommandType      { PatientUpload = 0, OperatorUpload, CartridgeLotUpload,
+    public enum UploadCommandType      { [EnumMember] PatientUpload = 0, [EnumMember] OperatorUpload, [EnumMember] CartridgeLotUpload,
         // the uploads the connectivity manager and the device and inventory screens send
-        Patient, Operator, Controls, CartridgeLot, DevicePatientUpload, DeviceOperatorUpload, DeviceCartridgeLotUpload }
+        [EnumMember] Patient, [EnumMember] Operator, [EnumMember] Controls, [EnumMember] CartridgeLot, [EnumMember] DevicePatientUpload, [EnumMember] DeviceOperatorUpload, [EnumMember] DeviceCartridgeLotUpload }
 
     [DataContract]
-    public enum UploadMode             { Full = 0, Partial,
+    public enum UploadMode             { [EnumMember] Full = 0, [EnumMember] Partial,
         // the inventory screen's upload that waits for the devices to process it
-        WaitForProcessing }
+        [EnumMember] WaitForProcessing }
 
     public enum ValidationCode         { Passed = 0, Failed, NotApplic,
         // the codes the translators and persisters set, compare and store by name (for example
