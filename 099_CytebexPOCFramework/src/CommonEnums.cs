@@ -9,10 +9,7 @@ namespace Cytebex.POC.Framework
     {
         LOINC,
         SNOMED,
-        NONE,
-
-        // the names the callers use for the same encodings
-        EnabledWithLoinc = LOINC, EnabledWithSnomed = SNOMED, NotEnabled = NONE
+        NONE
     }
 
     /// <summary>
@@ -38,8 +35,13 @@ namespace Cytebex.POC.Framework
     {
         Manual = 1,
         AutoEnabled = 2,
-        // the name the filters and the competency tracker use; stored by name
-        Automatic = 3
+
+        // the methods stored by name (CertMethod) and handed out as reference ids
+        Automatic,
+        AutoCreate,
+        Auto,
+        ManualCertified,
+        Initial
     }
 
     /// <summary>
@@ -49,9 +51,15 @@ namespace Cytebex.POC.Framework
     {
         InitialCertification = 1,
         Recertification = 2,
-        // the names the filters and the competency tracker store (by name)
-        Initial = 3,
-        ReCertification = 4
+
+        // the phases stored and compared by name (CertPhase)
+        Initial,
+        Initialization,
+        ReCert,
+        Recert,
+        ReCertification,
+        QualificationAssessment,
+        APC
     }
 
     /// <summary>
@@ -90,7 +98,15 @@ namespace Cytebex.POC.Framework
         DetailWithHistory,
         Delete,
         Update,
-        ModelFilter
+
+        // the requests the data layer and the reports name
+        QueryTestRecord,
+        Search,
+        GetRecords,
+        PATIENT_RECORD_DETAIL_WITH_HISTORY,
+        TestRecordDetail,
+        ModelFilter,
+        ByRetrievedFunctions
     }
 
     public enum DetailFunctionType
@@ -105,9 +121,13 @@ namespace Cytebex.POC.Framework
         RepeatSet,
         AudiTrail,
         History,
-        // the detail kinds the function type definitions name
+
+        // the functions the reports and templates name
+        TestAnnotation,
+        TestRecordDetail,
         AuditEvent,
-        RepetSet
+        RepetSet,
+        READ
     }
 
     [Serializable]
@@ -118,11 +138,13 @@ namespace Cytebex.POC.Framework
         PartialLock,
         Ready,
         Standby,
+
+        // the conditions the POCT1 connectors report; keys of the condition code table
+        LockLocal,
         Processing,
         Service,
-
-        // the names the POCT1 translators use for a locked (L) and a ready (R) device
-        LockLocal = Locked, Sleeping = Locked, Waking = Ready
+        Sleeping,
+        Waking
     }
 
     /// <summary>
@@ -172,23 +194,46 @@ namespace Cytebex.POC.Framework
         REJ,
         QCO,
         QCV,
-        // the cartridge lot status options of the filters, whose IDs are these names
+
+        // the statuses other callers store, send and compare by name
+        Undefined,
         Use,
-        VerifyQC,
-        QCOnly,
-        Reject,
-        // the lot codes and tracking states the inventory manager stores by name
         ACC,
         RCV,
+        Reject,
         Untested,
         Due,
-        Failed
+        InProgress,
+        Active,
+        Enabled,
+        Failed,
+        QCOnly,
+        VerifyQC,
+        Ready,
+        Questionable,
+        ActionRequired,
+        OutOfControl,
+        BEPOverdue,
+        PENDINGQC,
+        NOTSTARTED,
+        PASSED,
+        FAILED,
+        EXEMPT,
+        Exclude
     }
 
     public enum ReasonCode
     {
         NEW,
-        RES
+        RES,
+
+        // the reasons the result persisters store by name
+        Repeat,
+        REPEAT,
+        REP,
+        R,
+        RETEST,
+        USERREPEAT
     }
 
     /// <summary>
@@ -201,7 +246,10 @@ namespace Cytebex.POC.Framework
         Disabled,
 
         // the names the callers use for the same mode
-        Disable = Disabled, Off = Disabled, Normal = Disabled
+        Disable = Disabled, Off = Disabled, Normal = Disabled,
+
+        // the connectivity configuration sets RECORD and the i-STAT DE connector records on Record
+        RECORD = Record
     }
 
     /// <summary>

@@ -16,11 +16,19 @@ namespace Cytebex.POC.Framework
         NoResponseFromHost,
         Queued,
         AwaitingResponse,
-        // the LIS status options of the test record filters and templates, matched by name
+
+        // the names other callers store or compare as text: each its own member, so that
+        // ToString gives the name written
+        LIS_NOT_SENT,
         NoResponse,
-        WaitForResponse,
+        NotInterfaced,
+        NotSelectedToSendToLIS,
         TestLabToRepeat,
-        NotSelectedToSendToLIS
+        WaitForResponse,
+        SYNCED,
+        FAILED,
+        TRANSFER_READY,
+        TRANSFER_SENT
     }
 
     public enum TransferStatusType
