@@ -51,18 +51,19 @@ namespace Cytebex.POC.Framework.DMLMessage
         /// ApplicationInternalError is 202.
         /// </summary>
         [EnumMember(Value = "200")] UnsupportedFieldValue = 200, [EnumMember(Value = "201")] UnsupportedVersionId, [EnumMember(Value = "202")] ApplicationInternalError,
-        // the codes the connectors report and the POCT1 translator keys its reject table by:
-        // each its own value (the table gives the code sent)
-        [EnumMember(Value = "203")] RejectNone, [EnumMember(Value = "204")] RejectRetryMessageSyntaxError, [EnumMember(Value = "205")] RejectRetryUnrecognizedMessageType, [EnumMember(Value = "206")] RejectRetrySegmentSequenceError,
-        [EnumMember(Value = "207")] RejectRetrySegmentOutOfPrologEpilog, [EnumMember(Value = "208")] RejectTerminationTopicError, [EnumMember(Value = "209")] RejectTerminationSourceOutOfTopic, [EnumMember(Value = "210")] RejectTerminationNotAuthenticated,
-        [EnumMember(Value = "211")] NoError, [EnumMember(Value = "212")] Success, [EnumMember(Value = "213")] Unknown, [EnumMember(Value = "214")] InternalError,
-        [EnumMember(Value = "215")] ServerInternalError, [EnumMember(Value = "216")] APP_ERROR, [EnumMember(Value = "217")] DEVICE_INTERNAL_ERROR, [EnumMember(Value = "218")] DatabaseLayerError,
-        [EnumMember(Value = "219")] PersistenceFailure, [EnumMember(Value = "220")] SchemaFailure, [EnumMember(Value = "221")] SendFailure, [EnumMember(Value = "222")] TIMEOUT,
-        [EnumMember(Value = "223")] ErrorMessageSchema, [EnumMember(Value = "224")] ErrorMessageParseErrors, [EnumMember(Value = "225")] ILLEGALVALUE, [EnumMember(Value = "226")] InvalidDataMissed,
-        [EnumMember(Value = "227")] GENERIC_TRANSLATION_PROBLEM, [EnumMember(Value = "228")] OtherErrorUnableToInteprettheMessage, [EnumMember(Value = "229")] DigitalSignatureValidationFailure, [EnumMember(Value = "230")] UnrecognizedProtocol,
-        [EnumMember(Value = "231")] UserDefinedDeviceError, [EnumMember(Value = "232")] ISUnadvertisedError, [EnumMember(Value = "233")] DMLInternalError, [EnumMember(Value = "234")] DataCorrupted_Minor,
-        [EnumMember(Value = "235")] InvalidDataFormat, [EnumMember(Value = "236")] InvalidEntryInUploadData_Major, [EnumMember(Value = "237")] InvalidInternalProcedureError, [EnumMember(Value = "238")] ValueOutOfRange,
-        [EnumMember(Value = "239")] APPLICATION_INTERNAL_ERROR, [EnumMember(Value = "240")] DBOperationFailed, [EnumMember(Value = "241")] SchemaValidation, [EnumMember(Value = "242")] Undefined }
+        // the names the POCT1 connectors use, each with the code it goes out as
+        RejectNone = MessageAccepted, NoError = MessageAccepted, Success = MessageAccepted,
+        RejectRetryMessageSyntaxError = ObjectSequenceError, SchemaFailure = ObjectSequenceError, ErrorMessageSchema = ObjectSequenceError, SchemaValidation = ObjectSequenceError,
+        ErrorMessageParseErrors = ObjectSequenceError, GENERIC_TRANSLATION_PROBLEM = ObjectSequenceError, OtherErrorUnableToInteprettheMessage = ObjectSequenceError,
+        RejectRetryUnrecognizedMessageType = RequiredFieldMissing, UnrecognizedProtocol = RequiredFieldMissing, InvalidDataMissed = RequiredFieldMissing,
+        RejectRetrySegmentSequenceError = DataTypeError, InvalidDataFormat = DataTypeError, DataCorrupted_Minor = DataTypeError,
+        RejectRetrySegmentOutOfPrologEpilog = CodeValueNotFound, ValueOutOfRange = CodeValueNotFound, ILLEGALVALUE = CodeValueNotFound, InvalidEntryInUploadData_Major = CodeValueNotFound,
+        RejectTerminationTopicError = UnsupportedFieldValue, RejectTerminationSourceOutOfTopic = UnsupportedVersionId,
+        RejectTerminationNotAuthenticated = ApplicationInternalError, DigitalSignatureValidationFailure = ApplicationInternalError, APPLICATION_INTERNAL_ERROR = ApplicationInternalError,
+        APP_ERROR = ApplicationInternalError, ServerInternalError = ApplicationInternalError, DEVICE_INTERNAL_ERROR = ApplicationInternalError, UserDefinedDeviceError = ApplicationInternalError,
+        SendFailure = ApplicationInternalError, TIMEOUT = ApplicationInternalError, PersistenceFailure = ApplicationInternalError, DBOperationFailed = ApplicationInternalError,
+        DatabaseLayerError = ApplicationInternalError, DMLInternalError = ApplicationInternalError, InternalError = ApplicationInternalError,
+        InvalidInternalProcedureError = ApplicationInternalError, ISUnadvertisedError = ApplicationInternalError, Unknown = ApplicationInternalError, Undefined = ApplicationInternalError }
 
     public enum TopicEscapeDetailCode      { [EnumMember(Value = "0")] OtherReason, [EnumMember(Value = "1")] UnsupportedTopic, [EnumMember(Value = "2")] CannotCompleteTopicatThisTime,
         [EnumMember(Value = "3")] Other, [EnumMember(Value = "4")] SourceNotTopicController, [EnumMember(Value = "5")] SourceNotInControl, [EnumMember(Value = "6")] InvalidMessageFormat, [EnumMember(Value = "7")] InvalidResponseMessage,
