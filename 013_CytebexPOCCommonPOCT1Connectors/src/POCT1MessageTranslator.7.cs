@@ -5,14 +5,11 @@ using Cytebex.POC.Framework.DMLMessage;
 using Cytebex.POC.Framework;
 using System.Linq;
 using Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes;
-using Cytebex.POC.Common.POCT1Messages.Derived;
 using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.Common.POCT1CustomMessageItems;
 using System.Xml.Serialization;
-using Cytebex.POC.Framework.ConnectivityServices;
 using Cytebex.POC.Common.Utilities.Serialization;
 using Cytebex.POC.Common.ConnectivityServicesEx;
-using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.Common.POCT1Connectors

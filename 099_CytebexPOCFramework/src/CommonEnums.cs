@@ -37,7 +37,9 @@ namespace Cytebex.POC.Framework
     public enum CertificationMethod
     {
         Manual = 1,
-        AutoEnabled = 2
+        AutoEnabled = 2,
+        // the name the filters and the competency tracker use; stored by name
+        Automatic = 3
     }
 
     /// <summary>
@@ -46,7 +48,10 @@ namespace Cytebex.POC.Framework
     public enum CertificationPhase
     {
         InitialCertification = 1,
-        Recertification = 2
+        Recertification = 2,
+        // the names the filters and the competency tracker store (by name)
+        Initial = 3,
+        ReCertification = 4
     }
 
     /// <summary>
@@ -84,7 +89,8 @@ namespace Cytebex.POC.Framework
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update
+        Update,
+        ModelFilter
     }
 
     public enum DetailFunctionType
@@ -98,7 +104,10 @@ namespace Cytebex.POC.Framework
         RecordTransfer,
         RepeatSet,
         AudiTrail,
-        History
+        History,
+        // the detail kinds the function type definitions name
+        AuditEvent,
+        RepetSet
     }
 
     [Serializable]
@@ -108,7 +117,12 @@ namespace Cytebex.POC.Framework
         Locked,
         PartialLock,
         Ready,
-        Standby
+        Standby,
+        Processing,
+        Service,
+
+        // the names the POCT1 translators use for a locked (L) and a ready (R) device
+        LockLocal = Locked, Sleeping = Locked, Waking = Ready
     }
 
     /// <summary>
@@ -157,7 +171,18 @@ namespace Cytebex.POC.Framework
         USE,
         REJ,
         QCO,
-        QCV
+        QCV,
+        // the cartridge lot status options of the filters, whose IDs are these names
+        Use,
+        VerifyQC,
+        QCOnly,
+        Reject,
+        // the lot codes and tracking states the inventory manager stores by name
+        ACC,
+        RCV,
+        Untested,
+        Due,
+        Failed
     }
 
     public enum ReasonCode
