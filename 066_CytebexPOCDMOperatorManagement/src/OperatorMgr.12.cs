@@ -8,15 +8,12 @@ using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.OCMManagement;
-using Cytebex.POC.DM.SecurityManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.DM.Utilities;
-using BadDataHandlerDelegate = Cytebex.POC.DM.Framework.BadDataHandlerDelegate;
-using Cytebex.POC.Common.DataProvider.COMSQLServerDA;
 using System.Data.Common;
 using System.Data.Objects;
 

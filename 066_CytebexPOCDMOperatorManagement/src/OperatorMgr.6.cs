@@ -4,7 +4,6 @@ using System.Data.Objects;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.Framework.Configuration;
 using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.Framework;

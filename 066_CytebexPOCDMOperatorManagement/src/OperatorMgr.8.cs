@@ -4,17 +4,12 @@ using System.Linq;
 using System.Xml.Serialization;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.NotificationMgr;
-using Cytebex.POC.DM.OperatorManagement.Resources;
 using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.DataProvider;
 using System.Collections.Generic;
-using Cytebex.POC.DM.UserServerUIService.Resources;
-using Cytebex.POC.Configuration;
 using Cytebex.POC.DM.AppCacheMgmt;
-using Cytebex.POC.DM.Service;
-using Cytebex.POC.DM.OCMService.Implement;
 
 namespace Cytebex.POC.DM.OperatorManagement
 {

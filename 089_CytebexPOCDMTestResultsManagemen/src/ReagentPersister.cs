@@ -3,7 +3,6 @@ using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Utilities;
 using Cytebex.POC.DM.AppCacheMgmt;
 using System.Data;
 using System.Data.Objects;

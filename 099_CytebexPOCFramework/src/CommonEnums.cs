@@ -84,7 +84,10 @@ namespace Cytebex.POC.Framework
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update
+        Update,
+        // the detail loads of the test record managers (081's detail search reads them)
+        QueryTestRecord,
+        PATIENT_RECORD_DETAIL_WITH_HISTORY
     }
 
     public enum DetailFunctionType
