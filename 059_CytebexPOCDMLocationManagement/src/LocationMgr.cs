@@ -738,7 +738,7 @@ namespace Cytebex.POC.DM.LocationManagement
         {
             Guid sequencenum = new Guid(locationsequencenum);
             DataAccessor da = new DataAccessor();
-            var currentloc = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.SequenceNum == sequencenum).FirstOrDefault();
+            var currentloc = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(l => l.SequenceNum == sequencenum).FirstOrDefault();
             currentloc.Active = false;
             currentloc.SetState(DOState.Updated);
             // Each operator and device is saved separately, so a failure partway leaves earlier

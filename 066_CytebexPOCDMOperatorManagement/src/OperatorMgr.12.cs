@@ -293,7 +293,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             string operatorShortDescription = string.Format("{0}: {1}", operatorDO.FirstName + " " + operatorDO.MiddleName + " " + operatorDO.LastName, operatorDO.Code);
 
             // When no userId is passed, the entry is attributed to the current login user.
-            AuditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.OperatorManagement, AuditTrailEventName.OperatorManagement.Operator.UPDATE, false, userId == null ? UserRoleMgr.GetCurrentLoginUserID() : userId, operatorFromDB.ID.ToString(), operatorShortDescription, AuditTrailDetails);
+            AuditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.OperatorManagement, AuditTrailEventName.Operator_ModifyOperator, false, userId == null ? UserRoleMgr.GetCurrentLoginUserID() : userId, operatorFromDB.ID.ToString(), operatorShortDescription, AuditTrailDetails);
 
             // The cache is refreshed last, after the save and the audit, so it reloads the stored
             // state.

@@ -74,7 +74,7 @@ namespace Cytebex.POC.DM.OperatorManagement
 
         protected virtual void RaiseOperatorEvent(OperatorEventArgs e)
         {
-            OperatorEventHandler handler = ci;
+            OperatorEventHandler handler = OperatorEvent;
             if (handler != null)
             {
                 handler(this, e);
@@ -184,7 +184,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                 }
 
                 trackMgr.UpdateCUDCode(locMappings);
-                DA.SaveChanges(locMappings);
+                DA.SaveChanges(locMappings.Cast<BaseDO>().ToList());
                 trackMgr.ReinitDB();
             }, statusDO);
             if (!statusDO.Success)

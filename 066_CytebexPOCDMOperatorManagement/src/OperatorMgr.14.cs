@@ -126,8 +126,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
             catch(Exception ex)
             {                
-                ExceptionMgr exceptionMgr = new ExceptionMgr();
-                exceptionMgr.HandleException(ex);
+                DMExceptionMgr.DispatchError(ex);
             }
         }
 

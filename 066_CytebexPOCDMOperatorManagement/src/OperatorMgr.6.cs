@@ -7,6 +7,7 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.Framework;
+using Cytebex.POC.DM.TemplateService;
 using System.Linq.Expressions;
 
 namespace Cytebex.POC.DM.OperatorManagement
@@ -129,7 +130,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             Guid locGuid = Guid.Empty;
             // Requires request.Parameters to be non-null; the GUID string must be parseable or the
             // Guid constructor throws.
-            CommandParameterDO fw = request.Parameters.Where(c => c.Name == ParameterNameEnum.LocationGUID.ToString()).FirstOrDefault();
+            CommandParameterDO fw = request.Parameters.Where(c => c.Name == "LocationGUID").FirstOrDefault();
             if (fw != null && fw.Value != null && !fw.Value.Equals(""))
                 locGuid = new Guid(fw.Value);
 
@@ -148,7 +149,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             var inputLoc = DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.SequenceNum.Equals(locGuid)).First();
 
             // All Operators
-            if (inputLoc.LocationType.ID == (long)LocationTypeEnum.Organization)
+            if (inputLoc.LocationType.ID == (long)LocationConstants.LocationType.Organization)
             {
                 var gfd =
                     DataAccessor.GetInstance().LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).ToList();

@@ -169,7 +169,8 @@ namespace Cytebex.POC.DM.OperatorManagement
             {
                 foreach (var item in operatorInput.WorkLocationIDs)
                 {
-                    var locationPKId = da.LoadQuery<LocationDO>().Where(c => c.ID ==item).
+                    long locationID = long.Parse(item);
+                    var locationPKId = da.LoadQuery<LocationDO>().Where(c => c.ID == locationID).
                                                                 FirstOrDefault();
                     var operByLocTable = new OperatorByLocationDO()
                     {

@@ -62,7 +62,9 @@ namespace Cytebex.POC.DM.TemplateService
             Organization = 1,
             Facility,
             Dept,
-            Ward
+            Ward,
+            // the type name the location manager gives the organization it creates
+            Location
         }
     }
 }

@@ -8,6 +8,7 @@ using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.Utilities.Logger;
+using Cytebex.POC.DM.DeviceManagement;
 
 namespace Cytebex.POC.DM.TestResultsManagement
 {

@@ -265,7 +265,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
             testRecordDO.RecordKey = RecordkeyPersister.ComposeKey<DFPatientTestInputDTO>(_patientTestRecordInputDTO);
             // OverwriteChanges makes the device values come from the database rather than from any
             // cached copy.
-            ObjectQuery<DeviceDO> deviceDOQuery = accessor.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges);
+            IQueryable<DeviceDO> deviceDOQuery = accessor.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges);
 
             DeviceDO deviceDO = deviceDOQuery.Where(c => c.ID == _patientTestRecordInputDTO.DragonflyDeviceDTO.ID).FirstOrDefault();
             if (!String.IsNullOrEmpty(_patientTestRecordInputDTO.RecordKey))

@@ -1,6 +1,7 @@
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.Framework;
+using Cytebex.POC.DM.DeviceManagement;
 
 namespace Cytebex.POC.DM.TestResultsManagement
 {

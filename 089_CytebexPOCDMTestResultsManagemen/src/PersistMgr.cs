@@ -13,6 +13,7 @@ using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using Cytebex.POC.Common.Utilities.Serialization;
 using System.Configuration;
+using Cytebex.POC.DM.DeviceManagement;
 
 namespace Cytebex.POC.DM.TestResultsManagement
 {

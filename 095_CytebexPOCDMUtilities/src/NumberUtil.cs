@@ -5,7 +5,7 @@ using System.Threading;
 
 namespace Cytebex.POC.DM.Utilities
 {
-    public class NumberUtil
+    public static class NumberUtil
     {
         #region Private/Protected Data Members
 
@@ -102,7 +102,7 @@ namespace Cytebex.POC.DM.Utilities
         /// </summary>
         /// <param name="strWithDecimalPoint"></param>
         /// <returns></returns>
-        public static string LocalizeDecimalPoint(string strWithDecimalPoint)
+        public static string LocalizeDecimalPoint(this string strWithDecimalPoint)
         {
             return _ReplaceDecimalPointByCulture(strWithDecimalPoint, CurrentCultureInfo);
         }

@@ -81,13 +81,13 @@ namespace Cytebex.POC.Framework
     {
         Header,
         Detail,
+        // the detail loads of the test record managers (081's detail search reads them)
+        QueryTestRecord,
+        PATIENT_RECORD_DETAIL_WITH_HISTORY,
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update,
-        // the detail loads of the test record managers (081's detail search reads them)
-        QueryTestRecord,
-        PATIENT_RECORD_DETAIL_WITH_HISTORY
+        Update
     }
 
     public enum DetailFunctionType
@@ -157,6 +157,8 @@ namespace Cytebex.POC.Framework
     /// </summary>
     public enum RCMStatus
     {
+        // the cartridge lot QC states the RCM manager and the QC persister use (by name)
+        Undefined, InProgress, Active, BEPOverdue, Enabled, Exclude, PENDINGQC,
         USE,
         REJ,
         QCO,
@@ -166,7 +168,9 @@ namespace Cytebex.POC.Framework
     public enum ReasonCode
     {
         NEW,
-        RES
+        RES,
+        // the names the test result persisters and QC managers compare and store (by name)
+        R, REP, REPEAT, RETEST, Repeat, USERREPEAT
     }
 
     /// <summary>

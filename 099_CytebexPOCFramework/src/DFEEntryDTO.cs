@@ -22,5 +22,7 @@ namespace Cytebex.POC.Framework
         public List<DFEContentDTO> DFEContentList { get; set; }
         public ValidationCode Status { get; set; }
         public OperatorInputDTO OperatorInput { get; set; } 
+        // the location whose operators' feedback the operator manager updates
+        public string LocationID { get; set; }
     }
 }

@@ -69,7 +69,9 @@ namespace Cytebex.POC.Framework
         FRM,
         FRA,
         ARS,
-        RRS
+        RRS,
+        // the names the test result persisters and QC managers compare and store (by name)
+        ACCEPTED, ACC_OVERRIDE, Accepted, ERROR, EXCEPTION, F, FAILED, FAILEDCALIBRATION, FAILEDCONTROL, FAILED_OVERRIDE, Fail, Failed, HARDWAREERROR, NORESPONSE, NOTAPPLICABLE, NoResponse, NotApplicable, OPERATOR_REJECTED, OperatorRejected, PASSED, PASSED_OVERRIDE, PROCESSING, REJECTED, RESULT_INVALID, Rejected, UserRejectAfterScanningBegin, UserRejectBeforeScanningBegin, UserRejected
     }
 
     /// <summary>
@@ -79,7 +81,9 @@ namespace Cytebex.POC.Framework
     {
         M,
         A,
-        X
+        X,
+        // the names the test result persisters and QC managers compare and store (by name)
+        Normal, Override
     }
 
     public enum TestResultType
@@ -90,7 +94,9 @@ namespace Cytebex.POC.Framework
         CALVER_CONTROL,
         EQC,
         TRAINING,
-        UNKNOWN
+        UNKNOWN,
+        // the names the test result persisters and QC managers compare and store (by name)
+        AQC, CALVER, CAL_VERF, CQC, CheckBattery, Control, EXTERNAL_QC, External, ManualQC, P, PROF, Patient, Q, QC, QC_BUTTON, QC_EQ, QC_TEMPERATURE, QC_TOTAL_HGB, QUALITY_CONTROL, Simulation, TR, Unknown, Verify
     }
 
     /// <summary>

@@ -39,7 +39,9 @@ namespace Cytebex.POC.Framework
     [DataContract]
     public enum UploadMode             { Full = 0, Partial }
 
-    public enum ValidationCode         { Passed = 0, Failed, NotApplic }
+    public enum ValidationCode         { Passed = 0, Failed, NotApplic,
+        // the names the test result validators and persisters store (by name)
+        Fail, ID_ACCEPTED, ID_REJECTED, INVALID, IQCCODENOTAVAILABLE, Invalid, NOTRANSMIT, OK, Pass, VALID, Valid, WARNING }
 
     [Serializable]
     public enum WestgardRuleStates     { Unknown = 0, In, Out }

@@ -5,6 +5,9 @@ namespace Cytebex.POC.Framework
     /// </summary>
     public enum TransferStatusFlag
     {
+        // the LIS status 049's result views start from before a test is sent
+        LIS_NOT_SENT,
+        NotInterfaced,
         NotSent,
         Rejected,
         NotSelected,
