@@ -921,6 +921,8 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
 
         public enum FilterFunctonType
         {
+            // the patient order search filters the patient manager loads (by name)
+            ORDER_SEARCH,
             PatientTestRecord,
             QCRecord,
             Device,

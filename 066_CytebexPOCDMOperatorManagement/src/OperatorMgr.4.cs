@@ -32,7 +32,7 @@ namespace Cytebex.POC.DM.OperatorManagement
 
 				// All operators go into a single update entry with the Update action, so an empty
 				// result still holds one entry with an empty list.
-				var operatorUpdates = new OperatorUpdateDMLDO { OperatorList = new List<OperatorDMLDO>(), UpdateAction = ListUpdateAction.Update };
+				var operatorUpdates = new OperatorUpdateDMLDO { OperatorList = new List<OperatorDMLDO>(), UpdateAction = ListUpdateAction.Insert };
 
 				message.UpdateList.Add(operatorUpdates);
 

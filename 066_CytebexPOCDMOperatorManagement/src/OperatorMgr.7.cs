@@ -183,7 +183,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
             SaveNewOperator(newOp, da, operatorInput.RoleID, operatorInput.WorkLocationIDs, userId);
             
-            NotificationService.Instance.Publish<ChangeOperatorEvent>(new ChangeOperatorEvent()
+            NotificationService.Instance.Publish(new ChangeOperatorEvent()
             {
                 OperatorPKID = newOp.ID
             });

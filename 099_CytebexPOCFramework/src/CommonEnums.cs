@@ -36,6 +36,8 @@ namespace Cytebex.POC.Framework
     /// </summary>
     public enum CertificationMethod
     {
+        // the method the operator manager hands the competency tracker for a first certification
+        Initial = 4,
         Manual = 1,
         AutoEnabled = 2
     }
