@@ -443,7 +443,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
 
             AppCacheMgr appcache = AppCacheMgr.GetInstance();
-            string strDays = appcache.GetSysConfigItemValue("CertificationExpireWarning");
+            string strDays = appcache.GetSysConfigItemStringValue("CertificationExpireWarning");
             int numDays;
             // If the warning period is missing or not an integer, the method returns empty even
             // for an already expired certification.
