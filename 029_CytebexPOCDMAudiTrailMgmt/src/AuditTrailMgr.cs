@@ -23,6 +23,9 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
         private object _lock = new Object();
         private object _logLock = new Object();
         public static string FILTER_FUNCTIONTYPE = "FunctionType";
+        // the user the audit entries of automatic jobs are written under, as the e-mail and LIS
+        // transfer jobs write "System"
+        public const string SystemUserLoginName = "System";
         public static string FILTER_USERID = "UserID";
         public static List<string> LoadVisibleEventList()
         {
@@ -293,6 +296,19 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
                 Console.WriteLine(string.Format("{0}-{1}", e.TargetSite, e.Message));
             }
         }
+        /// <summary>
+        /// Saves an audit trail entry that is not an exception.
+        /// </summary>
+        public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, String userID, String objectID, String objectName, List<DetailInfoDTO> detail, string appID = null)
+        {
+            SaveAuditTrail(functionType, eventName, false, userID, objectID, objectName, detail, appID);
+        }
+
+        public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, String userID, String objectID, String objectName, String detail, string appID = null)
+        {
+            SaveAuditTrail(functionType, eventName, false, userID, objectID, objectName, detail, appID);
+        }
+
         public void SaveAuditTrail(AuditTrailFunctionType functionType, AuditTrailEventName eventName, Boolean isException, String userID, String objectID, String objectName, List<DetailInfoDTO> detail, string appID = null)
         {
             string detailstring = string.Empty;

@@ -39,7 +39,9 @@ namespace Cytebex.POC.Framework
         // the method the operator manager hands the competency tracker for a first certification
         Initial = 4,
         Manual = 1,
-        AutoEnabled = 2
+        AutoEnabled = 2,
+        // the name the filters and the competency tracker use; stored by name
+        Automatic = 3
     }
 
     /// <summary>
@@ -48,7 +50,10 @@ namespace Cytebex.POC.Framework
     public enum CertificationPhase
     {
         InitialCertification = 1,
-        Recertification = 2
+        Recertification = 2,
+        // the names the filters and the competency tracker store (by name)
+        Initial = 3,
+        ReCertification = 4
     }
 
     /// <summary>
@@ -89,7 +94,8 @@ namespace Cytebex.POC.Framework
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
-        Update
+        Update,
+        ModelFilter
     }
 
     public enum DetailFunctionType
@@ -103,7 +109,10 @@ namespace Cytebex.POC.Framework
         RecordTransfer,
         RepeatSet,
         AudiTrail,
-        History
+        History,
+        // the detail kinds the function type definitions name
+        AuditEvent,
+        RepetSet
     }
 
     [Serializable]
@@ -113,7 +122,12 @@ namespace Cytebex.POC.Framework
         Locked,
         PartialLock,
         Ready,
-        Standby
+        Standby,
+        Processing,
+        Service,
+
+        // the names the POCT1 translators use for a locked (L) and a ready (R) device
+        LockLocal = Locked, Sleeping = Locked, Waking = Ready
     }
 
     /// <summary>
@@ -164,7 +178,18 @@ namespace Cytebex.POC.Framework
         USE,
         REJ,
         QCO,
-        QCV
+        QCV,
+        // the cartridge lot status options of the filters, whose IDs are these names
+        Use,
+        VerifyQC,
+        QCOnly,
+        Reject,
+        // the lot codes and tracking states the inventory manager stores by name
+        ACC,
+        RCV,
+        Untested,
+        Due,
+        Failed
     }
 
     public enum ReasonCode
