@@ -186,6 +186,8 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
         {
             DataRequest<TestRecordDDO> request = new DataRequest<TestRecordDDO>();
             request.RequestType = DataRequestType.PATIENT_RECORD_DETAIL_WITH_HISTORY;
+            // the search fills in details only when a detail kind is asked for
+            request.RequestedFuncList = new List<DetailFunctionType> { DetailFunctionType.History };
             return _LoadDetail(request, new PatientTestRecordFilterDef(), recordID, testTime);
         }
 
