@@ -30,7 +30,7 @@ namespace Cytebex.POC.DM.OperatorManagement
 
 				var message = new OperatorsDMLDO { UpdateList = new List<OperatorUpdateDMLDO>() };
 
-				// All operators go into a single update entry with the Update action, so an empty
+				// All operators go into a single update entry with the incremental (Insert) action, so an empty
 				// result still holds one entry with an empty list.
 				var operatorUpdates = new OperatorUpdateDMLDO { OperatorList = new List<OperatorDMLDO>(), UpdateAction = ListUpdateAction.Insert };
 
