@@ -9,10 +9,7 @@ namespace Cytebex.POC.Framework
     {
         LOINC,
         SNOMED,
-        NONE,
-
-        // the names the callers use for the same encodings
-        EnabledWithLoinc = LOINC, EnabledWithSnomed = SNOMED, NotEnabled = NONE
+        NONE
     }
 
     /// <summary>
@@ -36,12 +33,15 @@ namespace Cytebex.POC.Framework
     /// </summary>
     public enum CertificationMethod
     {
-        // the method the operator manager hands the competency tracker for a first certification
-        Initial = 4,
         Manual = 1,
         AutoEnabled = 2,
-        // the name the filters and the competency tracker use; stored by name
-        Automatic = 3
+
+        // the methods stored by name (CertMethod) and handed out as reference ids
+        Automatic,
+        AutoCreate,
+        Auto,
+        ManualCertified,
+        Initial
     }
 
     /// <summary>
@@ -51,9 +51,15 @@ namespace Cytebex.POC.Framework
     {
         InitialCertification = 1,
         Recertification = 2,
-        // the names the filters and the competency tracker store (by name)
-        Initial = 3,
-        ReCertification = 4
+
+        // the phases stored and compared by name (CertPhase)
+        Initial,
+        Initialization,
+        ReCert,
+        Recert,
+        ReCertification,
+        QualificationAssessment,
+        APC
     }
 
     /// <summary>
@@ -88,14 +94,19 @@ namespace Cytebex.POC.Framework
     {
         Header,
         Detail,
-        // the detail loads of the test record managers (081's detail search reads them)
-        QueryTestRecord,
-        PATIENT_RECORD_DETAIL_WITH_HISTORY,
         HeaderAndDetail,
         DetailWithHistory,
         Delete,
         Update,
-        ModelFilter
+
+        // the requests the data layer and the reports name
+        QueryTestRecord,
+        Search,
+        GetRecords,
+        PATIENT_RECORD_DETAIL_WITH_HISTORY,
+        TestRecordDetail,
+        ModelFilter,
+        ByRetrievedFunctions
     }
 
     public enum DetailFunctionType
@@ -110,9 +121,13 @@ namespace Cytebex.POC.Framework
         RepeatSet,
         AudiTrail,
         History,
-        // the detail kinds the function type definitions name
+
+        // the functions the reports and templates name
+        TestAnnotation,
+        TestRecordDetail,
         AuditEvent,
-        RepetSet
+        RepetSet,
+        READ
     }
 
     [Serializable]
@@ -123,11 +138,13 @@ namespace Cytebex.POC.Framework
         PartialLock,
         Ready,
         Standby,
+
+        // the conditions the POCT1 connectors report; keys of the condition code table
+        LockLocal,
         Processing,
         Service,
-
-        // the names the POCT1 translators use for a locked (L) and a ready (R) device
-        LockLocal = Locked, Sleeping = Locked, Waking = Ready
+        Sleeping,
+        Waking
     }
 
     /// <summary>
@@ -173,31 +190,50 @@ namespace Cytebex.POC.Framework
     /// </summary>
     public enum RCMStatus
     {
-        // the cartridge lot QC states the RCM manager and the QC persister use (by name)
-        Undefined, InProgress, Active, BEPOverdue, Enabled, Exclude, PENDINGQC,
         USE,
         REJ,
         QCO,
         QCV,
-        // the cartridge lot status options of the filters, whose IDs are these names
+
+        // the statuses other callers store, send and compare by name
+        Undefined,
         Use,
-        VerifyQC,
-        QCOnly,
-        Reject,
-        // the lot codes and tracking states the inventory manager stores by name
         ACC,
         RCV,
+        Reject,
         Untested,
         Due,
-        Failed
+        InProgress,
+        Active,
+        Enabled,
+        Failed,
+        QCOnly,
+        VerifyQC,
+        Ready,
+        Questionable,
+        ActionRequired,
+        OutOfControl,
+        BEPOverdue,
+        PENDINGQC,
+        NOTSTARTED,
+        PASSED,
+        FAILED,
+        EXEMPT,
+        Exclude
     }
 
     public enum ReasonCode
     {
         NEW,
         RES,
-        // the names the test result persisters and QC managers compare and store (by name)
-        R, REP, REPEAT, RETEST, Repeat, USERREPEAT
+
+        // the reasons the result persisters store by name
+        Repeat,
+        REPEAT,
+        REP,
+        R,
+        RETEST,
+        USERREPEAT
     }
 
     /// <summary>
@@ -210,7 +246,10 @@ namespace Cytebex.POC.Framework
         Disabled,
 
         // the names the callers use for the same mode
-        Disable = Disabled, Off = Disabled, Normal = Disabled
+        Disable = Disabled, Off = Disabled, Normal = Disabled,
+
+        // the connectivity configuration sets RECORD and the i-STAT DE connector records on Record
+        RECORD = Record
     }
 
     /// <summary>
