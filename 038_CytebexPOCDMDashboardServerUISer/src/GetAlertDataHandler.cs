@@ -4,7 +4,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.LogManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using CertificationStatus = Cytebex.POC.DM.TemplateService.ConstantMgr.CertificationStatus;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.DM.VersionFeature;
 

@@ -5,7 +5,6 @@ using Cytebex.POC.DM.LogManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
 using System;
-using CertificationStatus = Cytebex.POC.DM.TemplateService.ConstantMgr.CertificationStatus;
 using Cytebex.POC.DM.Utilities;
 
 namespace Cytebex.POC.DM.DashboardServerUIService

@@ -5,7 +5,6 @@ using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.VersionFeature;
-using CertificationStatus = Cytebex.POC.DM.TemplateService.ConstantMgr.CertificationStatus;
 using System.Threading.Tasks;
 
 namespace Cytebex.POC.DM.DashboardServerUIService

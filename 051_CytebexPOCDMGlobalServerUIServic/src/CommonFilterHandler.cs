@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.SystemConfigManagement;
 using System.Web.Script.Serialization;
 using Cytebex.POC.DM.Utilities;

@@ -1,5 +1,6 @@
 using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.AppCacheMgmt;

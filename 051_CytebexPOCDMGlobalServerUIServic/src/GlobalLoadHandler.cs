@@ -1,6 +1,7 @@
 using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.AudiTrailMgmt;

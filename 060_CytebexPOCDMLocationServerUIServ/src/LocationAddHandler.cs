@@ -10,7 +10,6 @@ using Cytebex.POC.DM.AudiTrailMgmt;
 
 
 using VOMISObjectFactory = Cytebex.POC.Framework.CommonObjectFactory;
-using VOMISConvertor = Cytebex.POC.Framework.ServiceUIDataTranslator;
 
 
 namespace Cytebex.POC.DM.LocationServerUIService

@@ -4,7 +4,6 @@ using Cytebex.POC.DM.TemplateService;
 
 
 using VOMISObjectFactory = Cytebex.POC.Framework.CommonObjectFactory;
-using VOMISConvertor = Cytebex.POC.Framework.ServiceUIDataTranslator;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.AppCacheMgmt;

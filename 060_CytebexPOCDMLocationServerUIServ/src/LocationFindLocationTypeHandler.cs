@@ -2,7 +2,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.LocationManagement;
 
 using VOMISObjectFactory = Cytebex.POC.Framework.CommonObjectFactory;
-using VOMISConvertor = Cytebex.POC.Framework.ServiceUIDataTranslator;
 
 
 namespace Cytebex.POC.DM.LocationServerUIService

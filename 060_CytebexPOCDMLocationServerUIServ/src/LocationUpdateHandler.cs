@@ -9,7 +9,6 @@ using System.Linq;
 
 
 using VOMISObjectFactory = Cytebex.POC.Framework.CommonObjectFactory;
-using VOMISConvertor = Cytebex.POC.Framework.ServiceUIDataTranslator;
 
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.UserServerUIService;

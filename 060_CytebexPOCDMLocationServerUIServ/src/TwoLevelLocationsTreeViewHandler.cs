@@ -8,7 +8,6 @@ using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 
 using VOMISObjectFactory = Cytebex.POC.Framework.CommonObjectFactory;
-using VOMISConvertor = Cytebex.POC.Framework.ServiceUIDataTranslator;
 
 namespace Cytebex.POC.DM.LocationServerUIService
 {

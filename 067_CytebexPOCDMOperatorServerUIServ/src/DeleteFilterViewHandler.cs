@@ -3,7 +3,6 @@ using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.ExceptionManagement;
-using System.Data.Entity.Validation;
 using System.Linq;
 using System.Xml.Serialization;
 

@@ -2,7 +2,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.TemplateService;
 using system = System;
 using Framework = Cytebex.POC.Framework;
-using Exceptions = Cytebex.POC.Framework.Exceptions;
 using DMException = Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.OperatorManagement;
@@ -12,8 +11,6 @@ using Cytebex.POC.DM.Utilities;
 using SystemDataObjects = System.Data.Objects;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.CommonLogicMgmt;
-using ComboDataProvider = Cytebex.POC.DM.TemplateService.ComboDataProvider;
-using ComboDataRecord = Cytebex.POC.DM.TemplateService.ComboDataRecord;
 
 namespace Cytebex.POC.DM.OperatorServerUIService
 {

@@ -5,7 +5,6 @@ using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.CannedComments;
 using Cytebex.POC.DM.AudiTrailMgmt;
-using System.Data.Entity.Validation;
 using System.Linq;
 using System.Xml.Serialization;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
 using System.Collections.Generic;
-using Cytebex.POC.Common.ClientComm.Client;
 using Cytebex.POC.DM.Framework;
 using System;
 using Cytebex.POC.Framework;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Cytebex.POC.DM.RegistrationInfo;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;

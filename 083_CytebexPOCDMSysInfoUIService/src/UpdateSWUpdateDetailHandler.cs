@@ -1,5 +1,4 @@
 using System.Linq;
-using Cytebex.POC.DM.InstrSoftware;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.ExceptionManagement;

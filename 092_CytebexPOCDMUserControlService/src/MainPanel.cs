@@ -5,10 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.TemplateService.ConfigurationObject;
 using Cytebex.POC.DM.Utilities;
-using DTO = Cytebex.POC.DM.Framework.DTO;
-using ReadOnlyDTO=Cytebex.POC.Framework.DTO;
 using Cytebex.POC.DM.SystemConfigManagement;
 
 //for common display

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cytebex.POC.Exception;
 using Cytebex.POC.DM.Framework;
 
 namespace Cytebex.POC.DM.UserServerUIService

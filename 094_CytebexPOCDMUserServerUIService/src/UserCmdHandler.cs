@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.Exception;
 
 
 

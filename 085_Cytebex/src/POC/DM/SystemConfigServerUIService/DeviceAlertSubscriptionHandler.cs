@@ -8,7 +8,6 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.Common.DataProvider;
 using System.Data.Objects;
 using System.Linq.Expressions;
-using System.Linq.Dynamic;
 
 
 namespace Cytebex.POC.DM.SystemConfigServerUIService

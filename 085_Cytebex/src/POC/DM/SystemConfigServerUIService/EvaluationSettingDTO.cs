@@ -1,6 +1,5 @@
 using System;
 using Cytebex.POC.DM.Framework;
-using System.Linq.Dynamic;
 
 namespace Cytebex.POC.DM.SystemConfigServerUIService
 {

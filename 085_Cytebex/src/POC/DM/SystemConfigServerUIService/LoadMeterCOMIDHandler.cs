@@ -2,7 +2,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.ExceptionManagement;
-using System.Linq.Dynamic;
 using Cytebex.POC.DM.TemplateService;
 using System.Linq.Expressions;
 

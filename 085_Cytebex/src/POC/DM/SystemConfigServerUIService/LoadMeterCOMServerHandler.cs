@@ -3,7 +3,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
-using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using Cytebex.POC.DM.TemplateService;
 

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Cytebex.POC.Framework;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.SystemConfigManagement;
-using Cytebex.QUABEVIA.DM.TemplateService;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.SystemConfigManagement;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.ExceptionManagement;
 using System.Linq;
 
-namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
+namespace Cytebex.POC.DM.SystemConfigServerUIService
 {
     public class LoadAllConfigHandler : BaseHandler
     {

@@ -1,11 +1,11 @@
 using System;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.SystemConfigManagement;
-using Cytebex.QUABEVIA.DM.TemplateService;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.SystemConfigManagement;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
+namespace Cytebex.POC.DM.SystemConfigServerUIService
 {
     /// <summary>
     /// LoadSpecificBaseListHandler

@@ -1,14 +1,14 @@
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.SystemConfigManagement;
-using Cytebex.QUABEVIA.DM.TemplateService;
-using Cytebex.QUABEVIA.DM.UserServerUIService;
+using Cytebex.POC.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.SystemConfigManagement;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
+namespace Cytebex.POC.DM.SystemConfigServerUIService
 {
     public class SaveMeterCOMServerHandler : BaseHandler
     {

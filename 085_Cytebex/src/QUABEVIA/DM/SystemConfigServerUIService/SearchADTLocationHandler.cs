@@ -1,12 +1,12 @@
 using System;
 using Cytebex.POC.Framework;
-using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.POC.DM.Framework;
 using System.Linq;
-using Cytebex.QUABEVIA.DM.SystemConfigManagement;
-using Cytebex.QUABEVIA.DM.TemplateService;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
+using Cytebex.POC.DM.SystemConfigManagement;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.ExceptionManagement;
 
-namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
+namespace Cytebex.POC.DM.SystemConfigServerUIService
 {
     public class SearchADTLocationHandler : BaseHandler
     {

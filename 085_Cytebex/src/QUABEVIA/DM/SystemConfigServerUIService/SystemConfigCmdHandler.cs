@@ -1,9 +1,9 @@
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.SystemConfigServerUIService;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.SystemConfigServerUIService;
 using System;
 using System.Collections.Generic;
 
-namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
+namespace Cytebex.POC.DM.SystemConfigServerUIService
 {
     /// <summary>
     /// SystemConfigCmdHandler

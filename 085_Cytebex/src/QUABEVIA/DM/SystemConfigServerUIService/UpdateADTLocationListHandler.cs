@@ -1,16 +1,16 @@
-using Cytebex.QUABEVIA.DM.AudiTrailMgmt;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.SystemConfigManagement;
-using Cytebex.QUABEVIA.DM.TemplateService;
-using Cytebex.QUABEVIA.DM.UserServerUIService;
-using Cytebex.QUABEVIA.DM.VersionFeature;
+using Cytebex.POC.DM.AudiTrailMgmt;
+using Cytebex.POC.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.SystemConfigManagement;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.UserServerUIService;
+using Cytebex.POC.DM.VersionFeature;
 using Cytebex.POC.Framework;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Script.Serialization;
 
-namespace Cytebex.QUABEVIA.DM.SystemConfigServerUIService
+namespace Cytebex.POC.DM.SystemConfigServerUIService
 {
     public class UpdateADTLocationListHandler : BaseHandler
     {
