@@ -16,7 +16,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
         public override ResponseDO Process(RequestDO request)
         {
             var response = CreateResponseDO(request);
-            var processStatus = new Framework.ExceptionStatusDO();
+            var processStatus = new Cytebex.POC.Framework.ExceptionStatusDO();
             var dataSource = new OperatorDataSource();
             var dataContainer = new OperatorContentData();
             // Reads the user id by position, so the client must send it as the fourth parameter or

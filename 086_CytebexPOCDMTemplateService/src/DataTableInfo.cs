@@ -56,6 +56,10 @@ namespace Cytebex.POC.DM.TemplateService
         /// <summary>The device new sw update</summary>
         DEVICE_NEW_SW_UPDATE,
         /// <summary>The device sp disconnected</summary>
-        DEVICE_SP_DISCONNECTED
+        DEVICE_SP_DISCONNECTED,
+
+        /// <summary>The alert names the all-alert count (051) sends to the page, and the alert types of the alert panels (092)</summary>
+        INVALID, OOR, REPEAT_TEST, FAILED_QC, CERTIFICATION_EXPIRED, CERTIFICATION_DUE, DEVICE_ALERT, LISREJECTED, USERDEFINED, DISCONNECTEDIS,
+        CheckSanpleQuality, InvalidQC, CheckTestCassette, CertificationDue
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.SystemConfigManagement;

@@ -1,5 +1,6 @@
 using System.Linq;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.TemplateService;
 
