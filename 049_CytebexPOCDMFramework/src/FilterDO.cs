@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Cytebex.POC.Common.Utilities.Logger;
 using Cytebex.POC.Framework;
 
@@ -28,6 +29,14 @@ namespace Cytebex.POC.DM.Framework
             filterDo.ParentID = this.ParentID;
             filterDo.FilterOpr = this.FilterOpr;
             return filterDo;
+        }
+
+        /// <summary>
+        /// This filter as the one-item group a DataRequest's FilterList takes.
+        /// </summary>
+        public List<BaseDO> SingleItemList()
+        {
+            return new List<BaseDO> { this };
         }
 
         private bool _IsSelected = false;

@@ -28,7 +28,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             //1) Run requested method
             ExceptionStatusDO exceptionStatus = new ExceptionStatusDO();
             DMExceptionMgr.Process(
-                fcMethod: () =>
+                () =>
                 {
                     // A missing filter parameter throws and becomes an error response, so the
                     // client must send all six even when empty.
@@ -40,8 +40,8 @@ namespace Cytebex.POC.DM.GlobalServerUIService
                                                          request.Parameters.Where(c => c.Name == "ObjectID").FirstOrDefault().Value
                                                           );
                 },
-                exceptionDTO: exceptionStatus,
-                fnCleanup: null);
+                exceptionStatus,
+                null);
 
             if (exceptionStatus.Success == false)
             {

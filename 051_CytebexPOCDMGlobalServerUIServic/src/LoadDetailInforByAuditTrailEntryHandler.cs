@@ -31,12 +31,12 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             // Any exception inside the lambda is caught here and reported through exceptionStatus
             // instead of escaping Process.
             DMExceptionMgr.Process(
-                fcMethod: () =>
+                () =>
                 {
                     _LoadDetailInforByAuditTrailEntry(request, response);
                 },
-                exceptionDTO: exceptionStatus,
-                fnCleanup: null);
+                exceptionStatus,
+                null);
 
             if (exceptionStatus.Success == true)
             {

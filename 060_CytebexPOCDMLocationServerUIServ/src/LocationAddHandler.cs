@@ -61,7 +61,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
             LocationDO location = LocationDTOConverter.LocationDTOtoDO(locationdto);
 
             bool existsInOtherLevel = false;
-            bool existsInSameLevel = locationMgr.CheckDuplicateLocation(parent, location, out existsInOtherLevel);
+            bool existsInSameLevel = locationMgr.CheckDuplicateLocation(parent, location, ref existsInOtherLevel);
             if ((!existsInSameLevel)&&(!existsInOtherLevel))
             {
                 response.Error = false;

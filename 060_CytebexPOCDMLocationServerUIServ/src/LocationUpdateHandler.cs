@@ -93,7 +93,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
             LocationDO location = LocationDTOConverter.LocationDTOtoDO(locationdto);
 
             bool existsInOtherLevel = false;
-            bool existsInSameLevel = locationMgr.CheckEditDuplicateLocation(parent, location, out existsInOtherLevel);
+            bool existsInSameLevel = locationMgr.CheckEditDuplicateLocation(parent, location, ref existsInOtherLevel);
             if ((!existsInSameLevel) && (!existsInOtherLevel))
             {
                 LocationDO loc = locationMgr.FindLocationbyid(Convert.ToInt64(locationdto.ID));

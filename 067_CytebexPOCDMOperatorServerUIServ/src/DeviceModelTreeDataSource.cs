@@ -36,7 +36,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
         public object GetDeviceModelTreeData(RequestDO request)
         {
             OperatorMgr opMgr = new OperatorMgr();
-            List<Cytebex.POC.Framework.DeviceModelDO> deviceModels = opMgr.LoadAllDeviceModel().Where(c => c.Name != "i-STATDL").ToList();
+            List<Cytebex.POC.Framework.DeviceModelDO> deviceModels = opMgr.LoadAllDeviceModel(null).Where(c => c.Name != "i-STATDL").ToList();
 
             TreeTable table = new TreeTable()
             {

@@ -40,7 +40,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                 locationDto.selected = true;
                 locationDtos.Add(locationDto);
             }
-            foreach (Framework.LocationDO location in locations)
+            foreach (Cytebex.POC.Framework.LocationDO location in locations)
             {
                 OperatorLocationDTO locationDto = new OperatorLocationDTO();
                 locationDto.ID = location.ID;

@@ -35,7 +35,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                         {
                             string outMsg = string.Empty;
                             DFEEntryDTO dfe = this._ConvertToDFE(item);
-                            mgr.SaveDFEList(new List<DFEEntryDTO> { dfe }, item.Operator.DeviceModels[0].Name, ref outMsg);
+                            mgr.SaveDFEList(new List<DFEEntryDTO> { dfe }, item.Operator.DeviceModels[0].Name, out outMsg);
                         }
                     }
                 }

@@ -265,7 +265,7 @@ namespace Cytebex.POC.DM.UserControlService
       DateTime now = DateTime.Now;
       OperatorMgr mgr = new OperatorMgr();
       // The due date is fetched once per certification row.
-      DateTime dueDate = mgr.GetDueDate();
+      DateTime dueDate = mgr.GetDueDate(null);
       // Status is based on GrantedExpirationDate, not on the displayed ExpirationDate. At or after
       // the due date it is Certified. Between now and the due date it is Due (orange). Before now
       // it is Expired (red).

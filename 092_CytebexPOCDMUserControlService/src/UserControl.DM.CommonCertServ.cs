@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.UserControlService
             ICollection<CertificationDO> coll = opr.Certifications;
             OperatorMgr mgr = new OperatorMgr();
             // The due date is read once here, so both filters use the same cutoff.
-            DateTime duedate = mgr.GetDueDate();
+            DateTime duedate = mgr.GetDueDate(null);
 
             if (alertType == "ExpiredCertificate")
             {
@@ -122,7 +122,7 @@ namespace Cytebex.POC.DM.UserControlService
                 cert.RecertificationDate = txt.Value;
 
                 OperatorMgr mgr = new OperatorMgr();
-                DateTime duedate = mgr.GetDueDate();
+                DateTime duedate = mgr.GetDueDate(null);
 
                 // The order of checks matters. A date on or after the due date is Certified. A
                 // date from now up to the due date is Due. A date before now is Expired.

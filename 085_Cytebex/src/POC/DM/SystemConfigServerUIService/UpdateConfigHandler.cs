@@ -98,7 +98,7 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
                 case "OperatorCompleteDLDInterval":
                     UpdateCommand command = new UpdateCommand()
                     {
-                        CommandType = UpdateCommandType.OperatorCompleteDLDChanged
+                        CommandType = UpdateCommandType.OperatorAllTimerIntervalUpdate
                     };
                     CommunicatorEventReceiver = new CommunicatorEventReceiver();
                     CommunicatorEventReceiver.PublishCommand(command, CommunicatorConfigFiles.Event, CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
@@ -106,7 +106,7 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
                 case "OperatorIncDLDInterval":
                     command = new UpdateCommand()
                     {
-                        CommandType = UpdateCommandType.OperatorIncDLDChanged
+                        CommandType = UpdateCommandType.OperatorIncTimerIntervalUpdate
                     };
                     CommunicatorEventReceiver = new CommunicatorEventReceiver();
                     CommunicatorEventReceiver.PublishCommand(command, CommunicatorConfigFiles.Event, CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
@@ -114,7 +114,7 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
                 case "PatientCompleteDLDInterval":
                     command = new UpdateCommand()
                     {
-                        CommandType = UpdateCommandType.PatientCompleteDLDChanged
+                        CommandType = UpdateCommandType.PatientAllTimerIntervalUpdate
                     };
                     CommunicatorEventReceiver = new CommunicatorEventReceiver();
                     CommunicatorEventReceiver.PublishCommand(command, CommunicatorConfigFiles.Event, CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
@@ -122,7 +122,7 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
                 case "PatientIncDLDInterval":
                     command = new UpdateCommand()
                     {
-                        CommandType = UpdateCommandType.PatientIncDLDChanged
+                        CommandType = UpdateCommandType.PatientIncTimerIntervalUpdate
                     };
                     CommunicatorEventReceiver = new CommunicatorEventReceiver();
                     CommunicatorEventReceiver.PublishCommand(command, CommunicatorConfigFiles.Event, CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
