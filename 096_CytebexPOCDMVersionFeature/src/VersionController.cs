@@ -17,6 +17,10 @@ namespace Cytebex.POC.DM.VersionFeature
         /// </summary>
         private static int _CurrVersionNum = -1;
         /// <summary>
+        /// The version number of release 1, whose role profiles RoleFunctionRelease1Def holds.
+        /// </summary>
+        public const int PCSR_V1_4 = 1;
+        /// <summary>
         /// Config Keys Visible
         /// </summary>
         static string[] _ConfigKeysVisible = { "Language", "RepeatedTestInterval", "REPEATED_TEST_HOLD", "RepeatReleaseGracePeriod", "RepeatTestKeyword" };
