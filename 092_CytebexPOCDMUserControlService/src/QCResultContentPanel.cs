@@ -1,4 +1,5 @@
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.Framework;
 using System;

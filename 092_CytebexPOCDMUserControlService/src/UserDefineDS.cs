@@ -1,6 +1,7 @@
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Utilities;
 using System;
