@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             }, status);
  
 
-            if (status.Success)
+            if (status.Success && !response.Error)
             {
                 response.Error = false;
             }
