@@ -17,7 +17,7 @@ namespace Cytebex.POC.DM.VersionFeature
         /// </summary>
         private static int _CurrVersionNum = -1;
         /// <summary>
-        /// The version number of release 1, whose role profiles RoleFunctionRelease1Def holds.
+        /// The version number of release 1 (the release 1 role profiles).
         /// </summary>
         public const int PCSR_V1_4 = 1;
         /// <summary>
