@@ -10,7 +10,6 @@ using Cytebex.POC.DM.AudiTrailMgmt;
 
 
 using VOMISObjectFactory = Cytebex.POC.Framework.CommonObjectFactory;
-using VOMISConvertor = Cytebex.POC.Framework.ServiceUIDataTranslator;
 
 
 namespace Cytebex.POC.DM.LocationServerUIService
@@ -62,7 +61,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
             LocationDO location = LocationDTOConverter.LocationDTOtoDO(locationdto);
 
             bool existsInOtherLevel = false;
-            bool existsInSameLevel = locationMgr.CheckDuplicateLocation(parent, location, out existsInOtherLevel);
+            bool existsInSameLevel = locationMgr.CheckDuplicateLocation(parent, location, ref existsInOtherLevel);
             if ((!existsInSameLevel)&&(!existsInOtherLevel))
             {
                 response.Error = false;

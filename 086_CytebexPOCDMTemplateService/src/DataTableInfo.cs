@@ -59,6 +59,10 @@ namespace Cytebex.POC.DM.TemplateService
         DEVICE_SP_DISCONNECTED,
         /// <summary>The dynamic device alerts, found by these names among the DM alerts</summary>
         Not_communicating,
-        Unassigned
+        Unassigned,
+
+        /// <summary>The alert names the all-alert count (051) sends to the page, and the alert types of the alert panels (092)</summary>
+        INVALID, OOR, REPEAT_TEST, FAILED_QC, CERTIFICATION_EXPIRED, CERTIFICATION_DUE, DEVICE_ALERT, LISREJECTED, USERDEFINED, DISCONNECTEDIS,
+        CheckSanpleQuality, InvalidQC, CheckTestCassette, CertificationDue
     }
 }

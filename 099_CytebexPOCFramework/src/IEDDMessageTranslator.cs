@@ -46,8 +46,25 @@ namespace Cytebex.POC.Framework
         HostRejectedMessage,
         CommunicationTimeout,
 
-        // the names the POCT1 connectors give the same results in their acknowledgement notes
-        Completed = HostAcknowledged, NoACK = HostNotResponding, SEND_FAILED = HostRejectedSendRequest,
-        NotCompletedError = HostRejectedMessage, TimedoutEvent = CommunicationTimeout, TIME_OUT = CommunicationTimeout
+        // the codes the transport channels and connectors report; the name travels as text
+        // ("id^result^code") and is read back with Enum.Parse
+        Success,
+        SentFailed,
+        CommFailed,
+        AckTimedout,
+        CommTimedout,
+        DataNotSentReceiverTimeout,
+        DataNotSentReceiverNotReady,
+        DataNotSentMaxRetryLimitReached,
+        SEND_FAILED,
+        TimedoutEvent,
+        NoACK,
+        TIME_OUT,
+        Completed,
+        NotCompletedError,
+
+        // the ASTM channel reports a send that the host never answered, after all its retries,
+        // as DataNotSentReceiverNotReady; the ASTM connector recycles the link on this name
+        MaximumRetriesMetWithNoResponse = DataNotSentReceiverNotReady
     }
 }

@@ -20,15 +20,24 @@ namespace Cytebex.POC.Framework
 
         Paused, //3
 
-        Connecting, //4
-
         // the names the callers use for the same states
         CONNECTED = Connected, CONN_STATUS_CONNECTED = Connected, ConnectionStatusEstablished = Connected,
         DISCONNECTED = Disconnected, CONN_STATUS_DISCONNECTED = Disconnected, ConnectionStatusDisconnected = Disconnected,
         Disconnect = Disconnected, Disconected = Disconnected, NotConnected = Disconnected,
         ConnectionStatusPaused = Paused,
-        // a POCT1 connector with no transport channel, and a device with no status yet (Bulldog)
-        ConnectionError = Disconnected, None = Inactive
+
+        // further states the connectors report, each its own member
+        Disabled,
+        Closed,
+        Error,
+        Checking,
+        Connecting,
+        ConnectionError,
+        Connection_Error,
+        None,
+        NullValue,
+        STOPPED,
+        Unknown
     }
 
     /// <summary>
