@@ -21,6 +21,9 @@ namespace Cytebex.POC.DM.DataTrimApp
             // runs the daily trim.
             if (3 == args.Count())
             {
+                // The trim job passes the start date, the end date and the user.
+                startdate = args[0];
+                enddate = args[1];
                 try
                 {
                     int numberOfMonthsForDataRetention = TrimUtility.GetTrimmingRetentionSize();
