@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using System.Runtime.Serialization.Json;
 using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.Framework;
-using System.Data.Entity.Infrastructure;
 
 
 namespace Cytebex.POC.Common.SQLDataEntity.Test

@@ -1,5 +1,4 @@
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DBInfo.Implementation;
 using Cytebex.POC.Common.SQLDataAccess;
 using Cytebex.POC.Common.SQLDataEntity;
 using Cytebex.POC.Framework;
@@ -11,7 +10,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Data.Entity.Infrastructure;
 using System.Data.Objects;
 
 namespace Cytebex.POC.Common.SQLDataEntity.Test
