@@ -5,7 +5,7 @@ using System.Linq;
 using System.Globalization;
 
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.Framework.ItemChangeHandler;
+using static Cytebex.POC.DM.Framework.ItemChangeHandler;
 
 namespace Cytebex.POC.Common.SQLDataSimulator
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <remarks>
     /// Simulation Test Task for Create New Operator.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <remarks>
     /// Simulation Test Task.

@@ -1,10 +1,10 @@
 using System.Collections.Concurrent;
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.SQLDataEntity;
-using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.SQLDataEntity;
+using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     internal class CreateRepeatPatientTest : ISimulationTask
     {

@@ -3,10 +3,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <summary>
     /// Simulation Test Task. Creates One Patient Test Result.

@@ -1,8 +1,8 @@
 using System;
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.SQLDataEntity.PatientTestResult;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.SQLDataEntity.PatientTestResult;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <remarks>
     /// Simulation Test Task for Generate AuditTrailRecord from Seed Records.

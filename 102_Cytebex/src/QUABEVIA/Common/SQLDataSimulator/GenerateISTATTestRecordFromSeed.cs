@@ -1,8 +1,8 @@
 using System;
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.SQLDataEntity.Test;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.SQLDataEntity.Test;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <remarks>
     /// Simulation Test Task for Generate ISTAT TestRecord from Seed Records.

@@ -1,11 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using Cytebex.QUABEVIA.Common.DataProvider;
-using Cytebex.QUABEVIA.Common.SQLDataEntity.QCTestResult;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.SQLDataEntity.QCTestResult;
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     public class QCQCCSim
     {

@@ -1,4 +1,4 @@
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <remarks>
     /// Simulation Test Task for Create QualityCheck (Not QC/QCC) Records.

@@ -1,6 +1,6 @@
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.Common.DataProvider;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     /// <summary>
     ///  Simulation Test Task. Creates Invalid PatientID Record.

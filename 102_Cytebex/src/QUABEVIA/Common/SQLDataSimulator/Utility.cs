@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.Common.SQLDataSimulator
+namespace Cytebex.POC.Common.SQLDataSimulator
 {
     class Utility
     {
