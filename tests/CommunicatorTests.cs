@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.ServiceModel;
+using System.Threading;
+using Cytebex.POC.Common.ClientComm;
+using Cytebex.POC.Common.WCFMessaging;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // The communicator (116) as its clients use it: the subscription and publish hosts on net.tcp,
+    // clients subscribing by name through EndPoint with the subscriptions of
+    // Configuration/DM.Communicator.*.xml.
+    public class CommunicatorTests
+    {
+        class Client : IClientReceive
+        {
+            public readonly List<string> Received = new List<string>();
+            public readonly EndPoint EndPoint = new EndPoint();
+            private readonly string _name;
+
+            public Client(string name)
+            {
+                _name = name;
+                EndPoint.MessageAuditingEnabled = false;
+                EndPoint.Initialize(new CommunicatorConfigDO
+                {
+                    EventFilePath = ConfigurationPath.Path + "\\" + CommunicatorConfigFiles.Event,
+                    CommandPath = ConfigurationPath.Path + "\\" + CommunicatorConfigFiles.Command,
+                    PublishServiceAddress = "net.tcp://localhost:18006",
+                    SubscriptionServiceAddress = "net.tcp://localhost:18005",
+                    ClientInstance = this,
+                    SourceModuleName = name
+                });
+                Assert.True(EndPoint.Subscribe(name));
+            }
+
+            public void OnConnectionChanged(ConnectionStatus newStatus) { }
+            public void OnCommand(CommandMessageDO commandDO) { lock (Received) Received.Add("command " + commandDO.Name); }
+            public void OnCommandResponse(CommandResponseMessageDO commandResponseDO) { lock (Received) Received.Add("response " + commandResponseDO.Name); }
+            public void OnEvent(EventMessageDO eventDO) { lock (Received) Received.Add("event " + eventDO.Name); }
+            public override string ToString() { return _name; }
+        }
+
+        [Fact]
+        public void PublishedMessagesReachTheirSubscribersOnce()
+        {
+            ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
+            var subscription = new ServiceHost(typeof(MessageSubscriptionService));
+            subscription.AddServiceEndpoint(typeof(IMessageSubscriptionService), new CustomNetTcpBinding(SecurityMode.None), "net.tcp://localhost:18005");
+            var publish = new ServiceHost(typeof(MessagePublishService));
+            publish.AddServiceEndpoint(typeof(IClientReceive), new CustomNetTcpBinding(SecurityMode.None), "net.tcp://localhost:18006");
+            subscription.Open();
+            publish.Open();
+            try
+            {
+                var astm = new Client("ASTMConnectivityService");
+                var manager = new Client("ConnectivityManager");
+                var sender = new Client("DMDataConfig");
+
+                sender.EndPoint.PublishEvent(new EventMessageDO { Name = "RefreshAppCacheMgrEvent" });
+                var command = new CommandMessageDO { Name = "TimeSyncCommand" };
+                sender.EndPoint.PublishCommand(command);
+                manager.EndPoint.PublishCommandResponse(new CommandResponseMessageDO(command));
+                Thread.Sleep(3000);
+
+                Assert.Equal(new[] { "event RefreshAppCacheMgrEvent", "response TimeSyncCommand" }, System.Linq.Enumerable.OrderBy(astm.Received, s => s));
+                Assert.Equal(new[] { "command TimeSyncCommand", "event RefreshAppCacheMgrEvent" }, System.Linq.Enumerable.OrderBy(manager.Received, s => s));
+                Assert.Equal(new[] { "response TimeSyncCommand" }, sender.Received);
+            }
+            finally
+            {
+                subscription.Abort();
+                publish.Abort();
+            }
+        }
+    }
+}
