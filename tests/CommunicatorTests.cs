@@ -57,25 +57,33 @@ namespace Cytebex.Tests
             publish.Open();
             try
             {
-                var astm = new Client("ASTMConnectivityService");
-                var manager = new Client("ConnectivityManager");
-                var sender = new Client("DMDataConfig");
-
-                sender.EndPoint.PublishEvent(new EventMessageDO { Name = "RefreshAppCacheMgrEvent" });
-                var command = new CommandMessageDO { Name = "TimeSyncCommand" };
-                sender.EndPoint.PublishCommand(command);
-                manager.EndPoint.PublishCommandResponse(new CommandResponseMessageDO(command));
-                Thread.Sleep(3000);
-
-                Assert.Equal(new[] { "event RefreshAppCacheMgrEvent", "response TimeSyncCommand" }, System.Linq.Enumerable.OrderBy(astm.Received, s => s));
-                Assert.Equal(new[] { "command TimeSyncCommand", "event RefreshAppCacheMgrEvent" }, System.Linq.Enumerable.OrderBy(manager.Received, s => s));
-                Assert.Equal(new[] { "response TimeSyncCommand" }, sender.Received);
+                // Bounded, so a channel that never answers fails the test rather than stalling the run.
+                var run = System.Threading.Tasks.Task.Run(() => _PublishAndCheck());
+                Assert.True(run.Wait(60000), "The communicator did not answer within a minute.");
+                run.GetAwaiter().GetResult();
             }
             finally
             {
                 subscription.Abort();
                 publish.Abort();
             }
+        }
+
+        private static void _PublishAndCheck()
+        {
+            var astm = new Client("ASTMConnectivityService");
+            var manager = new Client("ConnectivityManager");
+            var sender = new Client("DMDataConfig");
+
+            sender.EndPoint.PublishEvent(new EventMessageDO { Name = "RefreshAppCacheMgrEvent" });
+            var command = new CommandMessageDO { Name = "TimeSyncCommand" };
+            sender.EndPoint.PublishCommand(command);
+            manager.EndPoint.PublishCommandResponse(new CommandResponseMessageDO(command));
+            Thread.Sleep(3000);
+
+            Assert.Equal(new[] { "event RefreshAppCacheMgrEvent", "response TimeSyncCommand" }, System.Linq.Enumerable.OrderBy(astm.Received, s => s));
+            Assert.Equal(new[] { "command TimeSyncCommand", "event RefreshAppCacheMgrEvent" }, System.Linq.Enumerable.OrderBy(manager.Received, s => s));
+            Assert.Equal(new[] { "response TimeSyncCommand" }, sender.Received);
         }
     }
 }
