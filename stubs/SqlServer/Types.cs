@@ -158,7 +158,7 @@ static class TdsTypes
     }
 
     /// <summary>The SQL Server type a result column is sent as.</summary>
-    public enum Kind { Int1, Int2, Int4, Int8, Bit, Float4, Float8, Decimal, Date, Time, DateTime2, Guid, NVarChar, VarBinary }
+    public enum Kind { Int1, Int2, Int4, Int8, Bit, Float4, Float8, Decimal, Date, Time, DateTime2, DateTimeOffset, Guid, NVarChar, VarBinary }
 
     public class Column
     {
@@ -178,10 +178,10 @@ static class TdsTypes
             TypeCode.Single => Kind.Float4,
             TypeCode.Double => Kind.Float8,
             TypeCode.Decimal => Kind.Decimal,
-            TypeCode.DateTime => pgType == "date" ? Kind.Date : Kind.DateTime2,
+            TypeCode.DateTime => pgType == "date" ? Kind.Date : pgType == "timestamp with time zone" ? Kind.DateTimeOffset : Kind.DateTime2,
             _ => t == typeof(Guid) ? Kind.Guid : t == typeof(byte[]) ? Kind.VarBinary
                 : t == typeof(TimeSpan) ? Kind.Time : t == typeof(DateOnly) ? Kind.Date : t == typeof(TimeOnly) ? Kind.Time
-                : t == typeof(DateTimeOffset) ? Kind.DateTime2 : Kind.NVarChar
+                : t == typeof(DateTimeOffset) ? Kind.DateTimeOffset : Kind.NVarChar
         }
     };
 
@@ -194,6 +194,8 @@ static class TdsTypes
             case Kind.Date: return v is DateOnly d ? d.ToDateTime(TimeOnly.MinValue) : (DateTime)v;
             case Kind.Time: return v is TimeOnly t ? t.ToTimeSpan() : (TimeSpan)v;
             case Kind.DateTime2: return v is DateTimeOffset o ? o.LocalDateTime : v is DateTime dt && dt.Kind == DateTimeKind.Utc ? dt.ToLocalTime() : v;
+            // timestamptz: sent as datetimeoffset, in the server's offset (SQL Server keeps the one stored)
+            case Kind.DateTimeOffset: return v is DateTimeOffset ? v : new DateTimeOffset(DateTime.SpecifyKind((DateTime)v, DateTimeKind.Utc)).ToLocalTime();
             case Kind.NVarChar: return v is string ? v : v is bool b ? (b ? "1" : "0") : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
             case Kind.Int1: return Convert.ToByte(v);
             default: return v;
@@ -226,6 +228,7 @@ static class TdsTypes
                 case Kind.Date: w.Byte(0x28); break;
                 case Kind.Time: w.Byte(0x29); w.Byte(7); break;
                 case Kind.DateTime2: w.Byte(0x2A); w.Byte(7); break;
+                case Kind.DateTimeOffset: w.Byte(0x2B); w.Byte(7); break;
                 case Kind.Guid: w.Byte(0x24); w.Byte(16); break;
                 case Kind.NVarChar: w.Byte(0xE7); w.UShort(c.Max ? 0xFFFF : 8000); w.Bytes(TokenWriter.Collation); break;
                 case Kind.VarBinary: w.Byte(0xA5); w.UShort(c.Max ? 0xFFFF : 8000); break;
@@ -261,6 +264,12 @@ static class TdsTypes
             case Kind.Date: w.Byte(3); WriteDate(w, (DateTime)v); break;
             case Kind.Time: w.Byte(5); WriteTime(w, ((TimeSpan)v).Ticks); break;
             case Kind.DateTime2: { var dt = (DateTime)v; w.Byte(8); WriteTime(w, dt.TimeOfDay.Ticks); WriteDate(w, dt); break; }
+            case Kind.DateTimeOffset:
+            {
+                var o = (DateTimeOffset)v; var utc = o.UtcDateTime;
+                w.Byte(10); WriteTime(w, utc.TimeOfDay.Ticks); WriteDate(w, utc); w.Bytes(BitConverter.GetBytes((short)o.Offset.TotalMinutes));
+                break;
+            }
             case Kind.Guid: w.Byte(16); w.Bytes(((Guid)v).ToByteArray()); break;
             case Kind.NVarChar: WriteBytes(w, c, Encoding.Unicode.GetBytes((string)v)); break;
             case Kind.VarBinary: WriteBytes(w, c, (byte[])v); break;
