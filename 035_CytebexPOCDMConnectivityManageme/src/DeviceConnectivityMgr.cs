@@ -1,6 +1,7 @@
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
+using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.DataDownload;
 using System;
@@ -1096,6 +1097,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 				if (deviceConn is IContinuousDeviceConnectivity)
 					((IContinuousDeviceConnectivity)deviceConn).UpdateRCMCartridgeLotdEvent += new Action<List<RCMCartridgeLot>>(DeviceConnectivityMgr_UpdateRCMCartridgeLotdEvent);
 
+				deviceConn.DeviceDO = deviceDO;
 				deviceConn.Initialize(deviceCfg);
 			}
 
