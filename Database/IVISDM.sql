@@ -1,6 +1,6 @@
--- The IVISDM database: the tables behind the Entity Framework model EntityContext (one per entity
--- set; key <Entity>PKID, foreign keys <x>PKID, as the hand-written SQL names them) and the
--- TORRELIX spellings that the hand-written SQL also uses for some of them. Applied by
+-- The IVISDM database: the tables behind the Entity Framework models EntityContext and DMModel (one
+-- per entity set; key <Entity>PKID, foreign keys <x>PKID, as the hand-written SQL names them) and
+-- the TORRELIX spellings that the hand-written SQL also uses for some of them. Applied by
 -- Database/apply.sh; the database is made anew.
 DROP DATABASE IF EXISTS IVISDM;
 GO
@@ -19,8 +19,7 @@ CREATE TABLE [dbo].[APOCAddress] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCAnalyte] (
@@ -46,7 +45,6 @@ CREATE TABLE [dbo].[APOCAnalyte] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalyteGroupPKID] bigint NULL,
     [DevicePKID] bigint NULL
 );
@@ -59,7 +57,6 @@ CREATE TABLE [dbo].[APOCAnalyteByPanel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [AnalyteGroupPKID] bigint NULL,
     [PanelPKID] bigint NULL
@@ -71,8 +68,7 @@ CREATE TABLE [dbo].[APOCAnalyteGroup] (
     [OrderNum] int NOT NULL DEFAULT 0,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCAnalyteUnitConfig] (
@@ -81,7 +77,6 @@ CREATE TABLE [dbo].[APOCAnalyteUnitConfig] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [UnitPKID] bigint NULL
 );
@@ -95,8 +90,7 @@ CREATE TABLE [dbo].[APOCCertAdminConfig] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCertification] (
@@ -124,9 +118,7 @@ CREATE TABLE [dbo].[APOCCertification] (
     [CertifiedBy] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OperatorPKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCertTest] (
@@ -136,7 +128,6 @@ CREATE TABLE [dbo].[APOCCertTest] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertificationPKID] bigint NULL
 );
 GO
@@ -148,7 +139,6 @@ CREATE TABLE [dbo].[APOCCertTestOption] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertTestPKID] bigint NULL
 );
 GO
@@ -159,7 +149,6 @@ CREATE TABLE [dbo].[APOCClinicalComment] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [PatientADTPKID] bigint NULL
 );
 GO
@@ -169,8 +158,7 @@ CREATE TABLE [dbo].[APOCCollectionSite] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCContact] (
@@ -190,7 +178,6 @@ CREATE TABLE [dbo].[APOCContact] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AddressPKID] bigint NULL,
     [PatientPKID] bigint NULL
 );
@@ -245,7 +232,6 @@ CREATE TABLE [dbo].[APOCDevice] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LastDownloadLocationPKID] bigint NULL
 );
 GO
@@ -258,7 +244,6 @@ CREATE TABLE [dbo].[APOCDeviceComment] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL
 );
 GO
@@ -284,8 +269,7 @@ CREATE TABLE [dbo].[APOCDeviceModel] (
     [DeviceTypePKID] bigint NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[TORRELIXException] (
@@ -296,7 +280,6 @@ CREATE TABLE [dbo].[TORRELIXException] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL,
     [ExceptionDefPKID] bigint NULL,
     [OperatorPKID] bigint NULL,
@@ -311,7 +294,6 @@ CREATE TABLE [dbo].[APOCExceptionDef] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [SeverityDefPKID] bigint NULL
 );
 GO
@@ -324,7 +306,6 @@ CREATE TABLE [dbo].[TORRELIXExtraItem] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestRecordPKID] bigint NULL
 );
 GO
@@ -346,7 +327,6 @@ CREATE TABLE [dbo].[APOCFlag] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [FlagTypePKID] bigint NULL
 );
 GO
@@ -358,8 +338,7 @@ CREATE TABLE [dbo].[APOCFlagType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCImageComment] (
@@ -369,7 +348,6 @@ CREATE TABLE [dbo].[APOCImageComment] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestItemImagePKID] bigint NULL
 );
 GO
@@ -389,7 +367,6 @@ CREATE TABLE [dbo].[APOCLocation] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AddressPKID] bigint NULL,
     [InitOCMProfilePKID] bigint NULL,
     [LocationParentPKID] bigint NULL,
@@ -408,8 +385,7 @@ CREATE TABLE [dbo].[APOCLogMessage] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCMaintenance] (
@@ -423,7 +399,6 @@ CREATE TABLE [dbo].[APOCMaintenance] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL,
     [MaintenanceTypePKID] bigint NULL
 );
@@ -433,8 +408,7 @@ CREATE TABLE [dbo].[APOCMaintenanceType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOperationLog] (
@@ -448,7 +422,6 @@ CREATE TABLE [dbo].[APOCOperationLog] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL,
     [OperatorPKID] bigint NULL
 );
@@ -462,7 +435,6 @@ CREATE TABLE [dbo].[APOCPanel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL
 );
 GO
@@ -471,7 +443,6 @@ CREATE TABLE [dbo].[APOCPanelByRole] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [PanelPKID] bigint NULL,
     [RolePKID] bigint NULL
 );
@@ -480,8 +451,7 @@ CREATE TABLE [dbo].[APOCPasswordHis] (
     [PasswordHisPKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCPatient] (
@@ -503,7 +473,6 @@ CREATE TABLE [dbo].[APOCPatient] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AddressPKID] bigint NULL
 );
 GO
@@ -516,7 +485,6 @@ CREATE TABLE [dbo].[APOCPatientContact] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AddressPKID] bigint NULL,
     [PatientPKID] bigint NULL
 );
@@ -525,8 +493,7 @@ CREATE TABLE [dbo].[APOCProcessingStatus] (
     [ProcessingStatusPKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCQCAnalyteDef] (
@@ -544,7 +511,6 @@ CREATE TABLE [dbo].[APOCQCAnalyteDef] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [WestgardPKID] bigint NULL
 );
@@ -575,8 +541,6 @@ CREATE TABLE [dbo].[APOCQCFileDef] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [QCLevelRefPKID] bigint NULL,
     [ReagentTypePKID] bigint NULL
 );
 GO
@@ -591,7 +555,6 @@ CREATE TABLE [dbo].[APOCQCRecord] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [QCFileDefPKID] bigint NULL,
     [QCRecordGroupPKID] bigint NULL,
     [QCVialPKID] bigint NULL,
@@ -603,8 +566,7 @@ CREATE TABLE [dbo].[APOCQCRecordGroup] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[TORRELIXRecordTransfer] (
@@ -624,7 +586,6 @@ CREATE TABLE [dbo].[TORRELIXRecordTransfer] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OperatorPKID] bigint NULL
 );
 GO
@@ -635,8 +596,7 @@ CREATE TABLE [dbo].[APOCResultProcessing] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRole] (
@@ -652,7 +612,6 @@ CREATE TABLE [dbo].[APOCRole] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [PasswordPolicyPKID] bigint NULL
 );
 GO
@@ -672,7 +631,6 @@ CREATE TABLE [dbo].[APOCSample] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OperatorPKID] bigint NULL
 );
 GO
@@ -681,8 +639,7 @@ CREATE TABLE [dbo].[APOCSeverityDef] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCSimulator] (
@@ -691,8 +648,7 @@ CREATE TABLE [dbo].[APOCSimulator] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCSimulatorAnalyteDef] (
@@ -704,7 +660,6 @@ CREATE TABLE [dbo].[APOCSimulatorAnalyteDef] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [SimulatorPKID] bigint NULL
 );
@@ -724,7 +679,6 @@ CREATE TABLE [dbo].[APOCSimulatorRecord] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [SimulatorPKID] bigint NULL
 );
 GO
@@ -736,7 +690,6 @@ CREATE TABLE [dbo].[APOCSimulatorRecordItem] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [SimulatorRecordPKID] bigint NULL
 );
@@ -749,8 +702,7 @@ CREATE TABLE [dbo].[TORRELIXTestItemFlag] (
     [Acknowledged] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCTestItemImage] (
@@ -761,7 +713,6 @@ CREATE TABLE [dbo].[APOCTestItemImage] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestItemPKID] bigint NULL
 );
 GO
@@ -772,7 +723,6 @@ CREATE TABLE [dbo].[APOCTestItemReplica] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestItemPKID] bigint NULL
 );
 GO
@@ -855,7 +805,6 @@ CREATE TABLE [dbo].[APOCTestRecord] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgePKID] bigint NULL,
     [MethodPKID] bigint NULL
 );
@@ -873,7 +822,6 @@ CREATE TABLE [dbo].[APOCTestRecordFlag] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ReferenceTestRecordPKID] bigint NULL
 );
 GO
@@ -884,9 +832,7 @@ CREATE TABLE [dbo].[APOCTestRecordStatus] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [ProcessingStatuPKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCTestType] (
@@ -896,8 +842,7 @@ CREATE TABLE [dbo].[APOCTestType] (
     [Active] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCTrainingMaterial] (
@@ -907,7 +852,6 @@ CREATE TABLE [dbo].[APOCTrainingMaterial] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertificationPKID] bigint NULL
 );
 GO
@@ -919,7 +863,6 @@ CREATE TABLE [dbo].[APOCUnit] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [UnitTypePKID] bigint NULL
 );
@@ -930,8 +873,7 @@ CREATE TABLE [dbo].[APOCUnitType] (
     [ReadOnly] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCTestItem] (
@@ -969,8 +911,7 @@ CREATE TABLE [dbo].[APOCTestItem] (
     [Notes] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[TORRELIXTestAnnotation] (
@@ -989,7 +930,6 @@ CREATE TABLE [dbo].[TORRELIXTestAnnotation] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestRecordPKID] bigint NULL
 );
 GO
@@ -998,8 +938,7 @@ CREATE TABLE [dbo].[APOCUnitDef] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCMethod] (
@@ -1008,8 +947,7 @@ CREATE TABLE [dbo].[APOCMethod] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCartridge] (
@@ -1023,8 +961,7 @@ CREATE TABLE [dbo].[APOCCartridge] (
     [IsUsed] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCartridgeLot] (
@@ -1069,7 +1006,6 @@ CREATE TABLE [dbo].[APOCCartridgeLot] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LocationPKID] bigint NULL
 );
 GO
@@ -1099,7 +1035,6 @@ CREATE TABLE [dbo].[APOCCartridgeType] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [MethodPKID] bigint NULL,
     [ReagentTypePKID] bigint NULL
@@ -1111,7 +1046,6 @@ CREATE TABLE [dbo].[APOCAnalyteByOrder] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL
 );
 GO
@@ -1122,7 +1056,6 @@ CREATE TABLE [dbo].[APOCCertAutoCriteria] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [cartridgeTypePKID] bigint NULL
 );
 GO
@@ -1133,32 +1066,28 @@ CREATE TABLE [dbo].[APOCCertificationAuditLog] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOperatorGroup] (
     [OperatorGroupPKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOperatorUIPreference] (
     [OperatorUIPreferencePKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCPrivilege] (
     [PrivilegePKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCWestgard] (
@@ -1173,8 +1102,7 @@ CREATE TABLE [dbo].[APOCWestgard] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOrder] (
@@ -1191,7 +1119,6 @@ CREATE TABLE [dbo].[APOCOrder] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OrderPhysicianPKID] bigint NULL
 );
 GO
@@ -1235,7 +1162,6 @@ CREATE TABLE [dbo].[APOCPatientADT] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AddressPKID] bigint NULL,
     [PhysicianPKID] bigint NULL
 );
@@ -1248,7 +1174,6 @@ CREATE TABLE [dbo].[APOCConnectionStatus] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL
 );
 GO
@@ -1261,8 +1186,7 @@ CREATE TABLE [dbo].[APOCDataDownLoad] (
     [FullOperatorDownload] bit NOT NULL DEFAULT 0,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOperatorGroupByOperator] (
@@ -1270,7 +1194,6 @@ CREATE TABLE [dbo].[APOCOperatorGroupByOperator] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OperatorPKID] bigint NULL,
     [OperatorGroupPKID] bigint NULL
 );
@@ -1284,7 +1207,6 @@ CREATE TABLE [dbo].[APOCSimulatorExtraItem] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [SimulatorRecordPKID] bigint NULL
 );
 GO
@@ -1295,7 +1217,6 @@ CREATE TABLE [dbo].[APOCLocationType] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LocationTypeParentPKID] bigint NULL
 );
 GO
@@ -1320,7 +1241,6 @@ CREATE TABLE [dbo].[APOCAnalyteRange] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [TORRELIXDevicePKID] bigint NULL
 );
@@ -1335,7 +1255,6 @@ CREATE TABLE [dbo].[APOCAnalyteRangeLimit] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [AnalyteRangePKID] bigint NULL,
     [UnitPKID] bigint NULL
@@ -1349,7 +1268,6 @@ CREATE TABLE [dbo].[APOCConsumption] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeLotPKID] bigint NULL,
     [cartridgeTypePKID] bigint NULL,
     [ConsumptionTypePKID] bigint NULL,
@@ -1363,8 +1281,7 @@ CREATE TABLE [dbo].[APOCConsumptionType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCInventoryAdmin] (
@@ -1376,7 +1293,6 @@ CREATE TABLE [dbo].[APOCInventoryAdmin] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [cartridgeTypePKID] bigint NULL,
     [MaterialPKID] bigint NULL
 );
@@ -1387,8 +1303,7 @@ CREATE TABLE [dbo].[APOCInventoryEvent] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCLocationInventory] (
@@ -1403,7 +1318,6 @@ CREATE TABLE [dbo].[APOCLocationInventory] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [cartridgeTypePKID] bigint NULL,
     [LocationPKID] bigint NULL,
     [MaterialPKID] bigint NULL
@@ -1420,7 +1334,6 @@ CREATE TABLE [dbo].[APOCLocationInventoryByEvent] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [InventoryEventPKID] bigint NULL,
     [LocationInventoryPKID] bigint NULL
 );
@@ -1430,8 +1343,7 @@ CREATE TABLE [dbo].[APOCMaterial] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCReplenish] (
@@ -1445,7 +1357,6 @@ CREATE TABLE [dbo].[APOCReplenish] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [cartridgeTypePKID] bigint NULL,
     [FromLocationPKID] bigint NULL,
     [MaterialPKID] bigint NULL,
@@ -1459,7 +1370,6 @@ CREATE TABLE [dbo].[APOCTestItemNote] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestItemPKID] bigint NULL
 );
 GO
@@ -1472,7 +1382,6 @@ CREATE TABLE [dbo].[APOCAnalyteByCartridgeType] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [AnalyteGroupPKID] bigint NULL,
     [CartridgeTypePKID] bigint NULL,
@@ -1489,7 +1398,6 @@ CREATE TABLE [dbo].[APOCRolePrivilege] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [PrivilegePKID] bigint NULL,
     [RolePKID] bigint NULL
 );
@@ -1505,8 +1413,7 @@ CREATE TABLE [dbo].[APOCTempData] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCommentDef] (
@@ -1517,8 +1424,7 @@ CREATE TABLE [dbo].[APOCCommentDef] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCommentSet] (
@@ -1528,8 +1434,7 @@ CREATE TABLE [dbo].[APOCCommentSet] (
     [DeviceModelName] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDeviceModelByOperator] (
@@ -1538,7 +1443,6 @@ CREATE TABLE [dbo].[APOCDeviceModelByOperator] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [OperatorPKID] bigint NULL
 );
@@ -1547,8 +1451,7 @@ CREATE TABLE [dbo].[APOCPasswordPolicy] (
     [PasswordPolicyPKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCQCVial] (
@@ -1561,7 +1464,6 @@ CREATE TABLE [dbo].[APOCQCVial] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [QCFileDefPKID] bigint NULL
 );
 GO
@@ -1583,8 +1485,7 @@ CREATE TABLE [dbo].[APOCWorkItem] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCQCFileDefByCartridgeType] (
@@ -1594,7 +1495,6 @@ CREATE TABLE [dbo].[APOCQCFileDefByCartridgeType] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL,
     [QCFileDefPKID] bigint NULL
 );
@@ -1607,8 +1507,7 @@ CREATE TABLE [dbo].[APOCCommentSetting] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCommentSettingByDevice] (
@@ -1617,7 +1516,6 @@ CREATE TABLE [dbo].[APOCCommentSettingByDevice] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CommentSettingPKID] bigint NULL,
     [DevicePKID] bigint NULL
 );
@@ -1627,8 +1525,7 @@ CREATE TABLE [dbo].[APOCDisciplinary] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCMethodCommentDef] (
@@ -1641,7 +1538,6 @@ CREATE TABLE [dbo].[APOCMethodCommentDef] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CommentDefPKID] bigint NULL,
     [CommentSetPKID] bigint NULL
 );
@@ -1652,7 +1548,6 @@ CREATE TABLE [dbo].[APOCMethodByDeviceModel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [MethodPKID] bigint NULL
 );
@@ -1666,7 +1561,6 @@ CREATE TABLE [dbo].[APOCMethodAnalyte] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [MethodPKID] bigint NULL
 );
@@ -1680,8 +1574,7 @@ CREATE TABLE [dbo].[APOCMethodAnalyteByCartridgeType] (
     [DisciplinaryPKID] bigint NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDeviceCurrentInfo] (
@@ -1691,7 +1584,6 @@ CREATE TABLE [dbo].[APOCDeviceCurrentInfo] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL,
     [OperatorPKID] bigint NULL
 );
@@ -1724,7 +1616,6 @@ CREATE TABLE [dbo].[APOCQCLockoutStatus] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL
 );
 GO
@@ -1736,7 +1627,6 @@ CREATE TABLE [dbo].[APOCAnalyteByDeviceModel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [DeviceModelPKID] bigint NULL
 );
@@ -1747,7 +1637,6 @@ CREATE TABLE [dbo].[APOCFlagByDeviceModel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [TORRELIXFlagPKID] bigint NULL
 );
@@ -1761,7 +1650,6 @@ CREATE TABLE [dbo].[APOCTestRecordHistory] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestRecordPKID] bigint NULL
 );
 GO
@@ -1778,8 +1666,7 @@ CREATE TABLE [dbo].[APOCPhysician] (
     [MidleName] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOperator] (
@@ -1807,7 +1694,6 @@ CREATE TABLE [dbo].[APOCOperator] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [APOCDMLabelUIPKID] bigint NULL
 );
 GO
@@ -1818,8 +1704,7 @@ CREATE TABLE [dbo].[APOCRoleByOperator] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCertificationByCartridgeType] (
@@ -1829,8 +1714,7 @@ CREATE TABLE [dbo].[APOCCertificationByCartridgeType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCLocationAudit] (
@@ -1842,8 +1726,7 @@ CREATE TABLE [dbo].[APOCLocationAudit] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCUIConfig] (
@@ -1859,8 +1742,7 @@ CREATE TABLE [dbo].[APOCUIConfig] (
     [UIType] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCUnitTypeByDeviceModel] (
@@ -1869,7 +1751,6 @@ CREATE TABLE [dbo].[APOCUnitTypeByDeviceModel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [UnitTypePKID] bigint NULL
 );
@@ -1880,8 +1761,7 @@ CREATE TABLE [dbo].[APOCCertInterval] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCEMailService] (
@@ -1898,8 +1778,7 @@ CREATE TABLE [dbo].[APOCEMailService] (
     [Retry] int NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCQCAnalyteGroup] (
@@ -1907,8 +1786,7 @@ CREATE TABLE [dbo].[APOCQCAnalyteGroup] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRoleByDeviceModel] (
@@ -1917,7 +1795,6 @@ CREATE TABLE [dbo].[APOCRoleByDeviceModel] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL,
     [RolePKID] bigint NULL
 );
@@ -1930,8 +1807,7 @@ CREATE TABLE [dbo].[APOCSysConfig] (
     [Visible] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMSysConfigValue] (
@@ -1949,7 +1825,6 @@ CREATE TABLE [dbo].[APOCDMSysConfigValue] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [SysConfigPKID] bigint NULL
 );
 GO
@@ -1961,7 +1836,6 @@ CREATE TABLE [dbo].[APOCSysConfigValueOption] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [SysConfigValuePKID] bigint NULL
 );
 GO
@@ -1974,8 +1848,7 @@ CREATE TABLE [dbo].[APOCDatePeriodType] (
     [Selected] bit NOT NULL DEFAULT 0,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMAuditTrail] (
@@ -1994,7 +1867,6 @@ CREATE TABLE [dbo].[APOCDMAuditTrail] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ExceptionPKID] bigint NULL,
     [TORRELIXDevicePKID] bigint NULL
 );
@@ -2012,7 +1884,6 @@ CREATE TABLE [dbo].[APOCBDAlert] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [BDAlertReminderOptionPKID] bigint NULL,
     [BDAlertTypePKID] bigint NULL,
     [DevicePKID] bigint NULL,
@@ -2032,8 +1903,7 @@ CREATE TABLE [dbo].[APOCBDAlertType] (
     [CanDisable] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCAutoPanelConfig] (
@@ -2043,8 +1913,7 @@ CREATE TABLE [dbo].[APOCAutoPanelConfig] (
     [Status] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDeviceState] (
@@ -2057,7 +1926,6 @@ CREATE TABLE [dbo].[APOCDeviceState] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL
 );
 GO
@@ -2070,8 +1938,7 @@ CREATE TABLE [dbo].[APOCQCLevel] (
     [TestTypePKID] bigint NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMAlert] (
@@ -2080,8 +1947,7 @@ CREATE TABLE [dbo].[APOCDMAlert] (
     [Type] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRepeatEvaluatorByLocation] (
@@ -2091,7 +1957,6 @@ CREATE TABLE [dbo].[APOCRepeatEvaluatorByLocation] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL,
     [LocationPKID] bigint NULL
 );
@@ -2105,8 +1970,7 @@ CREATE TABLE [dbo].[APOCCompetencyDef] (
     [DeviceModelPKID] bigint NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[TORRELIXTestRecordInfo] (
@@ -2121,8 +1985,7 @@ CREATE TABLE [dbo].[TORRELIXTestRecordInfo] (
     [CompactStatus] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCertPolicy] (
@@ -2134,7 +1997,6 @@ CREATE TABLE [dbo].[APOCCertPolicy] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL
 );
 GO
@@ -2158,7 +2020,6 @@ CREATE TABLE [dbo].[APOCDMCertPolicyProfile] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertificationPKID] bigint NULL
 );
 GO
@@ -2168,7 +2029,6 @@ CREATE TABLE [dbo].[APOCCompetencyByPolicy] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertPolicyPKID] bigint NULL,
     [CompetencyDefPKID] bigint NULL
 );
@@ -2184,7 +2044,6 @@ CREATE TABLE [dbo].[APOCCompetencyByPolicyProfile] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertPolicyProfilePKID] bigint NULL,
     [CompetencyDefPKID] bigint NULL
 );
@@ -2196,8 +2055,7 @@ CREATE TABLE [dbo].[APOCLabelStyle] (
     [CreateTime] datetime2 NOT NULL DEFAULT GETDATE(),
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCLabelUI] (
@@ -2207,8 +2065,7 @@ CREATE TABLE [dbo].[APOCLabelUI] (
     [CreateTime] datetime2 NOT NULL DEFAULT GETDATE(),
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCLabelUIByLabelStyle] (
@@ -2218,7 +2075,6 @@ CREATE TABLE [dbo].[APOCLabelUIByLabelStyle] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LabelStylePKID] bigint NULL,
     [LabelUIPKID] bigint NULL
 );
@@ -2229,7 +2085,6 @@ CREATE TABLE [dbo].[TORRELIXTestRecordByLabelUI] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LabelUIPKID] bigint NULL,
     [TestRecordPKID] bigint NULL
 );
@@ -2239,8 +2094,7 @@ CREATE TABLE [dbo].[APOCBDAlertReminderOption] (
     [ResourceID] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCBDAlertTypeByReminderOption] (
@@ -2248,7 +2102,6 @@ CREATE TABLE [dbo].[APOCBDAlertTypeByReminderOption] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [BDAlertReminderOptionPKID] bigint NULL,
     [BDAlertTypePKID] bigint NULL
 );
@@ -2259,7 +2112,6 @@ CREATE TABLE [dbo].[APOCBDAlertTypeConfiguration] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [BDAlertTypePKID] bigint NULL
 );
 GO
@@ -2273,7 +2125,6 @@ CREATE TABLE [dbo].[TORRELIXDMDeviceAlert] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL,
     [DMAlertPKID] bigint NULL
 );
@@ -2289,7 +2140,6 @@ CREATE TABLE [dbo].[APOCDeviceAlertHistory] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DevicePKID] bigint NULL,
     [DMAlertPKID] bigint NULL
 );
@@ -2301,7 +2151,6 @@ CREATE TABLE [dbo].[APOCOperatorNote] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OperatorPKID] bigint NULL
 );
 GO
@@ -2312,8 +2161,7 @@ CREATE TABLE [dbo].[APOCSPSynchInfo] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCartridgeTypeByQCLevelDef] (
@@ -2322,7 +2170,6 @@ CREATE TABLE [dbo].[APOCCartridgeTypeByQCLevelDef] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL,
     [QCLevelPKID] bigint NULL
 );
@@ -2340,8 +2187,7 @@ CREATE TABLE [dbo].[APOCRCMCartridgeLot] (
     [UDExpirationDate] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCCartridgeTypeByOperator] (
@@ -2350,7 +2196,6 @@ CREATE TABLE [dbo].[APOCCartridgeTypeByOperator] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL,
     [OperatorPKID] bigint NULL
 );
@@ -2361,7 +2206,6 @@ CREATE TABLE [dbo].[TORRELIXRepeatRecordSet] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OriginalRecordPKID] bigint NULL,
     [RepeatRecordPKID] bigint NULL
 );
@@ -2373,7 +2217,6 @@ CREATE TABLE [dbo].[APOCCartridgeLotComment] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeLotPKID] bigint NULL
 );
 GO
@@ -2384,7 +2227,6 @@ CREATE TABLE [dbo].[APOCCertificateNote] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CertificationPKID] bigint NULL
 );
 GO
@@ -2404,8 +2246,7 @@ CREATE TABLE [dbo].[APOCDMEMailHistory] (
     [ObjectID] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCEmailTemplate] (
@@ -2416,8 +2257,7 @@ CREATE TABLE [dbo].[APOCEmailTemplate] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConnectivity] (
@@ -2434,8 +2274,7 @@ CREATE TABLE [dbo].[APOCConnectivity] (
     [LastDownloadTime] datetime2 NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConnectivitySetting] (
@@ -2460,7 +2299,6 @@ CREATE TABLE [dbo].[APOCConnectivitySetting] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConnectivityPKID] bigint NULL
 );
 GO
@@ -2470,8 +2308,7 @@ CREATE TABLE [dbo].[APOCConnSettingType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConSettingOption] (
@@ -2486,7 +2323,6 @@ CREATE TABLE [dbo].[APOCConSettingOption] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConnSettingTypePKID] bigint NULL
 );
 GO
@@ -2496,7 +2332,6 @@ CREATE TABLE [dbo].[APOCConSettingOptionMap] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConnSettingTypePKID] bigint NULL,
     [ConSettingOptionChildPKID] bigint NULL,
     [ConSettingOptionParentPKID] bigint NULL,
@@ -2513,7 +2348,6 @@ CREATE TABLE [dbo].[APOCQCCLookup] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceModelPKID] bigint NULL
 );
 GO
@@ -2530,8 +2364,7 @@ CREATE TABLE [dbo].[APOCDMCriticalNotification] (
     [TestRecordPKID] bigint NOT NULL DEFAULT 0,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCValidatorRule] (
@@ -2550,8 +2383,7 @@ CREATE TABLE [dbo].[APOCValidatorRule] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCValidatorRuleMap] (
@@ -2564,7 +2396,6 @@ CREATE TABLE [dbo].[APOCValidatorRuleMap] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ValidatorRulePKID] bigint NULL
 );
 GO
@@ -2577,7 +2408,6 @@ CREATE TABLE [dbo].[APOCDataFormContent] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DataFormEntryPKID] bigint NULL
 );
 GO
@@ -2589,7 +2419,6 @@ CREATE TABLE [dbo].[APOCDataFormContentData] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DataFormEntryDataPKID] bigint NULL
 );
 GO
@@ -2602,8 +2431,7 @@ CREATE TABLE [dbo].[APOCDataFormEntry] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDataFormEntryData] (
@@ -2627,8 +2455,7 @@ CREATE TABLE [dbo].[APOCDataFormEntryData] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConnSettingContent] (
@@ -2640,7 +2467,6 @@ CREATE TABLE [dbo].[APOCConnSettingContent] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConnectivitySettingPKID] bigint NULL
 );
 GO
@@ -2653,8 +2479,7 @@ CREATE TABLE [dbo].[APOCDBBackup] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMReportView] (
@@ -2674,8 +2499,7 @@ CREATE TABLE [dbo].[APOCDMReportView] (
     [ScheduleID] int NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCQualityCheckCode] (
@@ -2686,8 +2510,7 @@ CREATE TABLE [dbo].[APOCQualityCheckCode] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCBDMaintenance] (
@@ -2700,8 +2523,7 @@ CREATE TABLE [dbo].[APOCBDMaintenance] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCBDRegistration] (
@@ -2713,8 +2535,7 @@ CREATE TABLE [dbo].[APOCBDRegistration] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMEmailAttachment] (
@@ -2725,7 +2546,6 @@ CREATE TABLE [dbo].[APOCDMEmailAttachment] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [EMailHistoryPKID] bigint NULL
 );
 GO
@@ -2744,8 +2564,7 @@ CREATE TABLE [dbo].[APOCHandheldDevice] (
     [SerialNum] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDeviceType] (
@@ -2755,8 +2574,7 @@ CREATE TABLE [dbo].[APOCDeviceType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMTablePartition] (
@@ -2774,8 +2592,7 @@ CREATE TABLE [dbo].[APOCDMTablePartition] (
     [SchemaName] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMPartitionView] (
@@ -2787,7 +2604,6 @@ CREATE TABLE [dbo].[APOCDMPartitionView] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TablePartitionPKID] bigint NULL
 );
 GO
@@ -2797,8 +2613,7 @@ CREATE TABLE [dbo].[APOCUserByFacility] (
     [FacilityPKID] bigint NOT NULL DEFAULT 0,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCProductReg] (
@@ -2814,8 +2629,7 @@ CREATE TABLE [dbo].[APOCProductReg] (
     [IsInitial] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMAlertByDeviceType] (
@@ -2825,7 +2639,6 @@ CREATE TABLE [dbo].[APOCDMAlertByDeviceType] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceTypePKID] bigint NULL,
     [DMAlertPKID] bigint NULL
 );
@@ -2836,8 +2649,7 @@ CREATE TABLE [dbo].[APOCFunction] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRoleByFunction] (
@@ -2848,7 +2660,6 @@ CREATE TABLE [dbo].[APOCRoleByFunction] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [RolePKID] bigint NULL
 );
 GO
@@ -2864,8 +2675,7 @@ CREATE TABLE [dbo].[APOCDMAutoTestResult] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDMCountryStateLookup] (
@@ -2876,7 +2686,6 @@ CREATE TABLE [dbo].[APOCDMCountryStateLookup] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ParentPKID] bigint NULL
 );
 GO
@@ -2893,8 +2702,7 @@ CREATE TABLE [dbo].[APOCDMRegistration] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCSoftwareUpdate] (
@@ -2921,8 +2729,7 @@ CREATE TABLE [dbo].[APOCSoftwareUpdate] (
     [LastReminderTime] datetime2 NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCAnalyteUniversalCode] (
@@ -2937,7 +2744,6 @@ CREATE TABLE [dbo].[APOCAnalyteUniversalCode] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [AnalytePKID] bigint NULL,
     [SpecimenTypePKID] bigint NULL
 );
@@ -2948,16 +2754,14 @@ CREATE TABLE [dbo].[APOCSpecimenType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCUniqueNumber] (
     [UniqueNumberPKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCTestRecordLIS] (
@@ -2971,8 +2775,7 @@ CREATE TABLE [dbo].[APOCTestRecordLIS] (
     [CommTimeout] bit NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCMeterCOMServer] (
@@ -2986,8 +2789,7 @@ CREATE TABLE [dbo].[APOCMeterCOMServer] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCMeterCOMServerByFacility] (
@@ -2996,7 +2798,6 @@ CREATE TABLE [dbo].[APOCMeterCOMServerByFacility] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LocationPKID] bigint NULL,
     [MeterCOMServerPKID] bigint NULL
 );
@@ -3006,8 +2807,7 @@ CREATE TABLE [dbo].[APOCReagentType] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConfigItemGroup] (
@@ -3018,8 +2818,7 @@ CREATE TABLE [dbo].[APOCConfigItemGroup] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConfigCategoryHeader] (
@@ -3034,7 +2833,6 @@ CREATE TABLE [dbo].[APOCConfigCategoryHeader] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConfigCategoryItemPKID] bigint NULL,
     [ConfigStatusPKID] bigint NULL,
     [DeviceModelPKID] bigint NULL
@@ -3046,8 +2844,7 @@ CREATE TABLE [dbo].[APOCConfigCategoryItem] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConfigProfile] (
@@ -3064,7 +2861,6 @@ CREATE TABLE [dbo].[APOCConfigProfile] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConfigStatusPKID] bigint NULL,
     [DeviceModelPKID] bigint NULL
 );
@@ -3075,7 +2871,6 @@ CREATE TABLE [dbo].[APOCConfigProfileCategory] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConfigCategoryHeaderPKID] bigint NULL,
     [ConfigProfilePKID] bigint NULL
 );
@@ -3087,7 +2882,6 @@ CREATE TABLE [dbo].[APOCDeviceModelConfigItem] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConfigCategoryItemPKID] bigint NULL,
     [ConfigItemGroupPKID] bigint NULL,
     [DeviceModelPKID] bigint NULL,
@@ -3100,8 +2894,7 @@ CREATE TABLE [dbo].[APOCConfigStatus] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCConfigCategoryValue] (
@@ -3113,7 +2906,6 @@ CREATE TABLE [dbo].[APOCConfigCategoryValue] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [ConfigCategoryHeaderPKID] bigint NULL,
     [ConfigItemOptionPKID] bigint NULL,
     [DeviceModelConfigItemPKID] bigint NULL
@@ -3142,7 +2934,6 @@ CREATE TABLE [dbo].[APOCDeviceTypeConfigItem] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DisablingParentPKID] bigint NULL
 );
 GO
@@ -3155,7 +2946,6 @@ CREATE TABLE [dbo].[APOCConfigItemOption] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [DeviceTypeConfigItemPKID] bigint NULL
 );
 GO
@@ -3165,7 +2955,6 @@ CREATE TABLE [dbo].[APOCCartridgeLotByLocation] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeLotPKID] bigint NULL,
     [LocationPKID] bigint NULL
 );
@@ -3183,10 +2972,7 @@ CREATE TABLE [dbo].[TORRELIXOperatorByLocation] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [DeviceTypePKID] bigint NULL,
-    [FacilityLocationPKID] bigint NULL,
-    [OperatorPKID] bigint NULL
+    [DeviceTypePKID] bigint NULL
 );
 GO
 CREATE TABLE [dbo].[APOCDeviceCommLogger] (
@@ -3202,8 +2988,7 @@ CREATE TABLE [dbo].[APOCDeviceCommLogger] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[TORRELIXInternalSim4DF] (
@@ -3223,7 +3008,6 @@ CREATE TABLE [dbo].[TORRELIXInternalSim4DF] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [TestRecordPKID] bigint NULL
 );
 GO
@@ -3234,8 +3018,7 @@ CREATE TABLE [dbo].[APOCTestRecordStaging] (
     [SerialNum] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMCriteriaByProfile] (
@@ -3245,10 +3028,7 @@ CREATE TABLE [dbo].[APOCOCMCriteriaByProfile] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OCMCriteriaPKID] bigint NULL,
-    [OCMProfilePKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMProfile] (
@@ -3268,7 +3048,6 @@ CREATE TABLE [dbo].[APOCOCMProfile] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [LinkedProfilePKID] bigint NULL
 );
 GO
@@ -3284,8 +3063,7 @@ CREATE TABLE [dbo].[APOCDeviceEvent] (
     [AcknowledgedDateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMCriteriaAttributeValue] (
@@ -3296,10 +3074,7 @@ CREATE TABLE [dbo].[APOCOCMCriteriaAttributeValue] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OCMCriteriaPKID] bigint NULL,
-    [OCMCriteriaSubCatAttributePKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMCriteriaCategory] (
@@ -3310,8 +3085,7 @@ CREATE TABLE [dbo].[APOCOCMCriteriaCategory] (
     [Active] bit NOT NULL DEFAULT 0,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMCriteriaSubCatAttribute] (
@@ -3330,9 +3104,7 @@ CREATE TABLE [dbo].[APOCOCMCriteriaSubCatAttribute] (
     [DisplayOrder] int NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OCMCriteriaSubCategoryPKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMCriteriaSubCatByCat] (
@@ -3341,7 +3113,6 @@ CREATE TABLE [dbo].[APOCOCMCriteriaSubCatByCat] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OCMCriteriaCategoryPKID] bigint NULL,
     [OCMCriteriaSubCategoryPKID] bigint NULL
 );
@@ -3354,8 +3125,7 @@ CREATE TABLE [dbo].[APOCOCMCriteriaSubCategory] (
     [Group] int NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMCriteria] (
@@ -3370,9 +3140,6 @@ CREATE TABLE [dbo].[APOCOCMCriteria] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OCMCriteriaCategoryPKID] bigint NULL,
-    [OCMCriteriaSubCategoryPKID] bigint NULL,
     [QCLevelPKID] bigint NULL
 );
 GO
@@ -3386,8 +3153,7 @@ CREATE TABLE [dbo].[APOCControlType] (
     [DeviceModelPKID] bigint NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCControlTypeByCartridgeType] (
@@ -3396,7 +3162,6 @@ CREATE TABLE [dbo].[APOCControlTypeByCartridgeType] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL,
     [ControlTypePKID] bigint NULL
 );
@@ -3416,8 +3181,7 @@ CREATE TABLE [dbo].[APOCCertificationHstry] (
     [CertPhase] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRCMQCSetup] (
@@ -3428,7 +3192,6 @@ CREATE TABLE [dbo].[APOCRCMQCSetup] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeTypePKID] bigint NULL,
     [ControlTypePKID] bigint NULL,
     [QCLevelPKID] bigint NULL
@@ -3450,8 +3213,7 @@ CREATE TABLE [dbo].[APOCOCMOperatorEvent] (
     [OperatorID] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMOperatorEventContent] (
@@ -3463,9 +3225,7 @@ CREATE TABLE [dbo].[APOCOCMOperatorEventContent] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OCMOperatorEventPKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCTestRecordStagingError] (
@@ -3475,8 +3235,7 @@ CREATE TABLE [dbo].[APOCTestRecordStagingError] (
     [ErrorDescription] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRCMTrackingStatus] (
@@ -3488,8 +3247,7 @@ CREATE TABLE [dbo].[APOCRCMTrackingStatus] (
     [Code] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRCMHistory] (
@@ -3505,8 +3263,7 @@ CREATE TABLE [dbo].[APOCRCMHistory] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCRCMQCRecord] (
@@ -3521,7 +3278,6 @@ CREATE TABLE [dbo].[APOCRCMQCRecord] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [CartridgeLotPKID] bigint NULL,
     [RCMHistoryPKID] bigint NULL,
     [RCMQCSetupPKID] bigint NULL
@@ -3539,7 +3295,6 @@ CREATE TABLE [dbo].[APOCLocationOCMProfile] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
     [OCMProfilePKID] bigint NULL
 );
 GO
@@ -3559,8 +3314,7 @@ CREATE TABLE [dbo].[APOCCertificationProfileHstry] (
     [EventTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCOCMOperatorCompetency] (
@@ -3578,10 +3332,7 @@ CREATE TABLE [dbo].[APOCOCMOperatorCompetency] (
     [RecertProfileSource] nvarchar(max) NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL,
-    [OCMProfilePKID] bigint NULL,
-    [OCMRecertProfilePKID] bigint NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCMeterCannedComment] (
@@ -3597,8 +3348,7 @@ CREATE TABLE [dbo].[APOCMeterCannedComment] (
     [CUDCode] smallint NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCQCFileDefByLocation] (
@@ -3608,8 +3358,7 @@ CREATE TABLE [dbo].[APOCQCFileDefByLocation] (
     [CreateTime] datetimeoffset NULL,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCDeviceOprIncreCache] (
@@ -3621,8 +3370,7 @@ CREATE TABLE [dbo].[APOCDeviceOprIncreCache] (
     [CreateTime] datetimeoffset NOT NULL DEFAULT CURRENT_TIMESTAMP,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
-    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 CREATE TABLE [dbo].[APOCSpecimenTypeByDevicemodel] (
@@ -3633,8 +3381,26 @@ CREATE TABLE [dbo].[APOCSpecimenTypeByDevicemodel] (
     [CreateTime] datetimeoffset NOT NULL DEFAULT CURRENT_TIMESTAMP,
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
+);
+GO
+CREATE TABLE [dbo].[APOCReportFilter] (
+    [ReportFilterPKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [CreateTime] datetime2 NULL,
+    [Name] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [PropertyBag] nvarchar(max) NULL
+    [ReportTemplatePKID] bigint NULL
+);
+GO
+CREATE TABLE [dbo].[APOCReportTemplate] (
+    [ReportTemplatePKID] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [URL] nvarchar(max) NULL,
+    [Type] nvarchar(max) NULL,
+    [CreateTime] datetime2 NULL,
+    [Name] nvarchar(max) NULL,
+    [Description] nvarchar(max) NULL,
+    [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID()
 );
 GO
 -- the same tables under their TORRELIX names

@@ -1,0 +1,74 @@
+-- The IVISDM views behind the DDO sets of the Entity Framework model DMModel (082 DMEntities): each
+-- gives the columns of its DDO class, read off the tables of IVISDM.sql. Applied by Database/apply.sh.
+USE IVISDM;
+GO
+CREATE VIEW [dbo].[DM_V_PatientDDO] AS
+SELECT p.PatientPKID AS ID, p.FirstName, p.MiddleName, p.LastName, CONCAT(p.LastName, ', ', p.FirstName) AS FullName,
+       p.Gender, p.BirthDate, p.MedicalRecordID, p.Race, p.HomePhone, p.WorkPhone, p.MobilePhone, p.DataSource AS datasource,
+       p.Name, p.Description, p.SequenceNum
+FROM [dbo].[APOCPatient] p;
+GO
+CREATE VIEW [dbo].[DM_V_CartridgeType] AS
+SELECT t.CartridgeTypePKID AS ID, t.Name AS CartridgeName, t.Name, t.Description, t.SequenceNum
+FROM [dbo].[APOCCartridgeType] t;
+GO
+CREATE VIEW [dbo].[DM_V_CartridgeStatus] AS
+SELECT l.CartridgeLotPKID AS ID, t.Name AS CatridgeName, l.CartridgeLotPKID, t.CartridgeTypePKID, COALESCE(t.DeviceModelPKID, 0) AS DeviceModelPKID,
+       m.Name AS DeviceModelName, t.DisplayOrder, l.LotNum, l.InitialPassDate, l.RCMStatus AS Status, l.NextQCDueDate, l.ExpirationDate,
+       l.Name, l.Description, l.SequenceNum
+FROM [dbo].[APOCCartridgeLot] l
+JOIN [dbo].[APOCCartridgeType] t ON t.CartridgeTypePKID = l.cartridgeTypePKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = t.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_DeviceAlertDDO] AS
+SELECT a.DeviceAlertPKID AS ID, m.Name AS DeviceModelName, d.SerialID, l.Name AS LocationName, al.Name AS AlertName, a.Detail, a.Action,
+       COALESCE(a.StartDate, CAST(a.CreateTime AS datetime2)) AS StartDate, d.LocationPKID, a.DevicePKID, a.DMAlertPKID AS AlertPKID, d.Name AS DeviceName, al.Description AS AlertDescription,
+       a.Name, a.Description, a.SequenceNum
+FROM [dbo].[TORRELIXDMDeviceAlert] a
+JOIN [dbo].[APOCDevice] d ON d.DevicePKID = a.DevicePKID
+JOIN [dbo].[APOCDMAlert] al ON al.AlertPKID = a.DMAlertPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID;
+GO
+CREATE VIEW [dbo].[DM_V_LJQCRangeDDO] AS
+SELECT ad.QCAnalyteDefPKID AS ID, f.LotNum, f.QCLevel, ad.AnalytePKID, an.Name AS AnalyteName,
+       CAST(ad.ExpectedMean AS float) AS ExpectedMean, CAST(ad.ExpectedLimitLow AS float) AS ExpectedLimitLow,
+       CAST(ad.ExpectedLimitHigh AS float) AS ExpectedLimitHigh, ad.QCFileDefPKID, f.ControlSource, f.DeviceModelPKID,
+       CAST(ad.UserMean AS float) AS UserMean, CAST(ad.User2SD AS float) AS User2SD, ad.Unit, an.AnalyteOrder,
+       ad.Name, ad.Description, ad.SequenceNum
+FROM [dbo].[APOCQCAnalyteDef] ad
+JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = ad.QCFileDefPKID
+JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ad.AnalytePKID;
+GO
+CREATE VIEW [dbo].[DM_V_LJQCRecordDDO] AS
+SELECT ti.TestItemPKID AS ID, q.QCRecordPKID AS RecordPKID, f.LotNum, f.QCLevel, q.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
+       an.Name AS AnalyteName, CAST(ti.QuantityValue AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
+       ti.UnitLabel, CONCAT(o.FirstName, ' ', o.LastName) AS OperatorName, o.Code AS OperatorID, m.Name AS DeviceModelName,
+       d.Name AS DeviceName, cl.LotNum AS CartridgeLotNum, ct.Name AS CartridgeTypeName, tr.Excluded, tr.CartridgeLotPKID,
+       tr.CartridgeTypePKID, COALESCE(tr.DeviceModelPKID, 0) AS DeviceModelPKID, tr.DevicePKID, tr.LocationPKID, tr.TestRecordPKID,
+       ti.Name, ti.Description, ti.SequenceNum
+FROM [dbo].[APOCTestItem] ti
+JOIN [dbo].[APOCTestRecord] tr ON tr.TestRecordPKID = ti.TestRecordPKID
+JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = tr.TestRecordPKID
+JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID
+LEFT JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ti.AnalytePKID
+LEFT JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = tr.OperatorPKID
+LEFT JOIN [dbo].[APOCDevice] d ON d.DevicePKID = tr.DevicePKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = tr.DeviceModelPKID
+LEFT JOIN [dbo].[APOCCartridgeLot] cl ON cl.CartridgeLotPKID = tr.CartridgeLotPKID
+LEFT JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = tr.CartridgeTypePKID
+WHERE ti.QuantityValue IS NOT NULL;
+GO
+CREATE VIEW [dbo].[DM_V_OperatorCertification] AS
+SELECT c.CertificationPKID AS ID, o.OperatorPKID, o.FirstName, m.Name AS DeviceModelLabel, o.MiddleName,
+       COALESCE(o.IsManager, CAST(0 AS bit)) AS IsManager, o.WorkPhone,
+       mg.Code AS ManagerID, o.LastName, o.Code AS OperatorID, c.Lockout, c.Status, o.Active, l.Name AS Location, o.Email,
+       COALESCE(o.HomelocationPKID, 0) AS LocationPKID, c.ExpirationDate, COALESCE(c.CreateTime, CURRENT_TIMESTAMP) AS CreateTime,
+       COALESCE(o.APOCDMLabelUIPKID, 0) AS LabelUIID,
+       c.Name, c.Description, c.SequenceNum
+FROM [dbo].[APOCCertification] c
+JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
+LEFT JOIN [dbo].[APOCOperator] mg ON mg.OperatorPKID = o.ManagerPKID;
+GO
