@@ -438,7 +438,8 @@ class Session
             case ExecuteStatement ex: Execute(ex, src, sc); break;
             case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value))); w.Done(DoneToken(sc), 0, 0, 0); break;
             case DropDatabaseStatement dd:
-                foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE");
+                // the database's stored procedures go with it
+                foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE; DELETE FROM tsql.procs WHERE db = '" + SchemaOf(n.Value).Replace("'", "''") + "'");
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
             case AlterTableConstraintModificationStatement or AlterDatabaseSetStatement: w.Done(DoneToken(sc), 0, 0, 0); break;

@@ -33,13 +33,13 @@ static class TdsTypes
             case 0x3A: return new SqlValue(Epoch1900.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16()), NpgsqlDbType.Timestamp);
             case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
             {
-                r.ReadByte();
+                int max = r.ReadByte(); // the type's size: a null value (length 0) still has it
                 int len = r.ReadByte();
                 var nt = t switch
                 {
-                    0x26 => len == 8 ? NpgsqlDbType.Bigint : len == 4 ? NpgsqlDbType.Integer : NpgsqlDbType.Smallint,
+                    0x26 => max == 8 ? NpgsqlDbType.Bigint : max == 4 ? NpgsqlDbType.Integer : NpgsqlDbType.Smallint,
                     0x68 => NpgsqlDbType.Boolean,
-                    0x6D => len == 4 ? NpgsqlDbType.Real : NpgsqlDbType.Double,
+                    0x6D => max == 4 ? NpgsqlDbType.Real : NpgsqlDbType.Double,
                     0x6E => NpgsqlDbType.Numeric,
                     0x6F => NpgsqlDbType.Timestamp,
                     _ => NpgsqlDbType.Uuid
