@@ -59,7 +59,8 @@ namespace Cytebex.POC.Common.DBConnectionProfileMgr
         public static string DBConnectionStringLookUp(string Name)
         {
 
-            _InitializeDBConnectionStrings();
+            // concurrent first lookups (web requests, services' threads) must not fill the table twice
+            lock (DBConnProfilesDic) _InitializeDBConnectionStrings();
 
             if (!DBConnProfilesDic.ContainsKey(Name))
             {
