@@ -1,5 +1,6 @@
--- The IVISDM views behind the DDO sets of the Entity Framework model DMModel (082 DMEntities): each
--- gives the columns of its DDO class, read off the tables of IVISDM.sql. Applied by Database/apply.sh.
+-- The IVISDM views behind the DDO sets of the Entity Framework model DMModel (082 DMEntities) and
+-- behind 081's hand-written searches: each gives the columns its DDO class or search reads, off the
+-- tables of IVISDM.sql. Applied by Database/apply.sh.
 USE IVISDM;
 GO
 CREATE VIEW [dbo].[DM_V_PatientDDO] AS
@@ -71,4 +72,16 @@ JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
 LEFT JOIN [dbo].[APOCOperator] mg ON mg.OperatorPKID = o.ManagerPKID;
+GO
+-- DeviceDDOSearch (081): the devices with their model, location and alert state
+CREATE VIEW [dbo].[DM_V_Device] AS
+SELECT d.DevicePKID AS ID, d.DevicePKID, d.Name, m.Description AS ModelName, m.DeviceModelPKID, m.Managed, d.SerialID, d.ComputerName,
+       l.Name AS DeviceLocation, d.OperationStatus, d.SWVersion, d.OperationStartDate, d.LastQCTime, dl.Name AS LastDownloadLocation,
+       d.LocationPKID, d.InProduction, d.WorkStatus, d.Connected,
+       CASE WHEN EXISTS (SELECT * FROM [dbo].[TORRELIXDMDeviceAlert] a WHERE a.DevicePKID = d.DevicePKID) THEN 'true' ELSE 'false' END AS alert,
+       d.Port, d.DeviceTestCount AS TestCount, d.LastDownloadTime, d.CreateTime, d.Confirmed
+FROM [dbo].[APOCDevice] d
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID
+LEFT JOIN [dbo].[APOCLocation] dl ON dl.LocationPKID = d.LastDownloadLocationPKID;
 GO

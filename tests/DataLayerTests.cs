@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -17,7 +18,7 @@ namespace Cytebex.Tests
         [Fact]
         public void DeviceIsSavedWithItsModelAndLocationAndLoadsBackWithThem()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model") }, Location = new LocationDO { Name = Unique("loc") } };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc") } };
             DataAccessor.GetInstance().SaveChanges(device);
             Assert.NotEqual(0, device.ID);
 
@@ -26,6 +27,10 @@ namespace Cytebex.Tests
             Assert.Equal(device.DeviceModel.Name, back.DeviceModel.Name);
             Assert.Equal(device.Location.Name, back.Location.Name);
             Assert.Contains(back.DeviceModel.Devices, d => d.ID == device.ID);
+
+            // the device list's hand-written search (081 DeviceDDOSearch, on DM_V_Device) finds it too
+            var listed = DataAccessor.GetInstance().Search(new DataRequest<DeviceDDO> { LoginName = "admin" });
+            Assert.Contains(listed, d => d.ID == device.ID && d.ModelName == "i-STAT 1" && d.DeviceLocation == device.Location.Name && d.SerialID == device.SerialID);
         }
 
         [Fact]
