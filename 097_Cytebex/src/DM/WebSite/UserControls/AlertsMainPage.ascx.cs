@@ -2,15 +2,12 @@ using System;
 using System.Web.UI.WebControls;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.ExceptionManagement;
-using Cytebex.POC.DM.BusinessRuleService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.UserControlService;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.UserManagement;
 using Cytebex.POC.DM.SystemConfigManagement;
-using Cytebex.POC.Framework.CommonBusinessRuleMgmt;
-using Cytebex.POC.DM.OperatorManagement.Service;
 
 
 using Cytebex.POC.DM.DeviceManagement;

@@ -11,7 +11,6 @@ using Cytebex.POC.DM.UserControlService;
 
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.ExceptionManagement;
-using Cytebex.POC.Framework.FileManager;
 
 namespace DM.WebSite.UserControls
 {

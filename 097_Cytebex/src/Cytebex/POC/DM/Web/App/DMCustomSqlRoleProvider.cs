@@ -14,7 +14,7 @@ namespace Cytebex.POC.DM.Web.App
     {
         public override void Initialize(string name, NameValueCollection config)
         {
-            DMExceptionMgr.Process(() => _IntialiseApplicationServices(name, config),null);
+            DMExceptionMgr.Process(() => _IntialiseApplicationServices(name, config), (ExceptionStatusDO)null);
         }
 
         private void _IntialiseApplicationServices(string name, NameValueCollection config)

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using Cytebex.POC.DM.UserControlService;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.FileIODataMangement;
-using Cytebex.POC.Framework.FileManager;
 
 
 namespace Cytebex.POC.DM.Web.App

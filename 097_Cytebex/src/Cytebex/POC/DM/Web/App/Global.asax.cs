@@ -6,11 +6,8 @@ using System.Web.SessionState;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Service;
 
-using Cytebex.POC.Common.ConcreteFactory;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DataAccess.DataAccessProviders;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.AudiTrailMgmt;

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Cytebex.POC.Framework;
-using Cytebex.POC.Common.ConcreteFactory;
 using Cytebex.POC.DM.UserManagement;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.CommonLogicMgmt;
@@ -115,7 +114,7 @@ namespace Cytebex.POC.DM.Web.App
             string audit_time_stamp = DateTime.Now.ToString();
             IAuditTrailMgr dmAuditTrailMgr = new AuditTrailMgr();
             dmAuditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.OperatorManagement,
-                                           AuditTrailEventName.OperatorManagement.login,
+                                           AuditTrailEventName.Login,
                                            false,
                                            userName,
                                            userName,
