@@ -52,7 +52,7 @@ namespace Cytebex.POC.DM.Web.App
 
         private void CheckIfDataTrimIsCurrentlyRunning()
         {
-            if (Utility.IsSQLExpressRunning())
+            if (Scheduling.Utility.IsSQLExpressRunning())
             {
                 return;
             }
