@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Cytebex.POC.DM.DeviceConfigUIService;
 using Cytebex.POC.Framework;
+using Constants = Cytebex.POC.DM.DeviceConfigUIService.Constants;
 namespace Cytebex.POC.DM.Web.App
 {
     public partial class ConfigProfileDetail : System.Web.UI.Page
