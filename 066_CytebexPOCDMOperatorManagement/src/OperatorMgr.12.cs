@@ -8,15 +8,12 @@ using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.OCMManagement;
-using Cytebex.POC.DM.SecurityManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.DM.Utilities;
-using BadDataHandlerDelegate = Cytebex.POC.DM.Framework.BadDataHandlerDelegate;
-using Cytebex.POC.Common.DataProvider.COMSQLServerDA;
 using System.Data.Common;
 using System.Data.Objects;
 
@@ -296,7 +293,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             string operatorShortDescription = string.Format("{0}: {1}", operatorDO.FirstName + " " + operatorDO.MiddleName + " " + operatorDO.LastName, operatorDO.Code);
 
             // When no userId is passed, the entry is attributed to the current login user.
-            AuditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.OperatorManagement, AuditTrailEventName.OperatorManagement.Operator.UPDATE, false, userId == null ? UserRoleMgr.GetCurrentLoginUserID() : userId, operatorFromDB.ID.ToString(), operatorShortDescription, AuditTrailDetails);
+            AuditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.OperatorManagement, AuditTrailEventName.Operator_ModifyOperator, false, userId == null ? UserRoleMgr.GetCurrentLoginUserID() : userId, operatorFromDB.ID.ToString(), operatorShortDescription, AuditTrailDetails);
 
             // The cache is refreshed last, after the save and the audit, so it reloads the stored
             // state.

@@ -169,7 +169,8 @@ namespace Cytebex.POC.DM.OperatorManagement
             {
                 foreach (var item in operatorInput.WorkLocationIDs)
                 {
-                    var locationPKId = da.LoadQuery<LocationDO>().Where(c => c.ID ==item).
+                    long locationID = long.Parse(item);
+                    var locationPKId = da.LoadQuery<LocationDO>().Where(c => c.ID == locationID).
                                                                 FirstOrDefault();
                     var operByLocTable = new OperatorByLocationDO()
                     {
@@ -182,7 +183,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
             SaveNewOperator(newOp, da, operatorInput.RoleID, operatorInput.WorkLocationIDs, userId);
             
-            NotificationService.Instance.Publish<ChangeOperatorEvent>(new ChangeOperatorEvent()
+            NotificationService.Instance.Publish(new ChangeOperatorEvent()
             {
                 OperatorPKID = newOp.ID
             });
