@@ -1,17 +1,23 @@
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.CommonLogicMgmt;
+using Cytebex.POC.Framework;
 using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The licence check as the login page runs it: with no licence file and no trial started in
-    // the settings (here no database answers), the program is not licensed.
+    // The licence check as the login page runs it: with no licence file, the first visit starts
+    // the 15-day trial in the settings, and the check passes while it runs.
     public class LicenseMgrTests
     {
         [Fact]
-        public void WithoutLicenceFileOrStartedTrialTheCheckRefuses()
+        public void WithoutLicenceFileTheFirstVisitStartsTheTrial()
         {
             LicenseMgr mgr = LicenseMgr.GetInstance("UICaller");
-            Assert.False(mgr.Licensed());
+            Assert.True(mgr.Licensed());
+
+            var started = DataAccessor.GetInstance().LoadQuery<SysConfigValueDO>().Single(c => c.Name == "TrialLicenseStarted");
+            Assert.Equal("1", started.Value);
         }
     }
 }
