@@ -1,6 +1,7 @@
 -- The rows the code reads by name: the trial-licence state that LicenseMgr (034) reads and that the
 -- first visit to the login page starts (not started here; no licence and no key are seeded), the
--- language the web app runs in, and the test types looked up by name. Applied by Database/apply.sh.
+-- language the web app runs in, the password lifetime the login reads, the test types looked up by
+-- name, and the administrator the web app is first signed in with. Applied by Database/apply.sh.
 USE IVISDM;
 GO
 INSERT INTO [dbo].[APOCSysConfig] ([Name], [Type], [ModuleName], [Visible], [CreateTime], [SequenceNum]) VALUES ('System', 'System', 'DM', 0, CURRENT_TIMESTAMP, NEWID());
@@ -9,7 +10,7 @@ INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecia
 SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
 FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TrialLicenseStarted' AS Name, '0' AS Value UNION ALL SELECT 'TrialStartDate', '' UNION ALL SELECT 'TrialDateCode', ''
-            UNION ALL SELECT 'Language', 'en-US') v
+            UNION ALL SELECT 'Language', 'en-US' UNION ALL SELECT 'PasswordExpiresInDays', '90') v
 WHERE c.Name = 'System';
 GO
 -- the test types the code looks up by name (081's filter preprocessor needs the first three)
@@ -17,6 +18,29 @@ INSERT INTO [dbo].[APOCTestType] ([Name], [Description], [Active], [CreateTime],
 SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'PROFICIENCY' AS Name UNION ALL SELECT 'CALVER_CONTROL' UNION ALL SELECT 'CONTROL' UNION ALL SELECT 'PATIENT'
       UNION ALL SELECT 'EQC' UNION ALL SELECT 'TRAINING' UNION ALL SELECT 'WHOLE_BLOOD_CONTROL') v;
+GO
+-- the administrator "admin" (SecurityConstant.User_Admin_Key) with the password Admin123, in the role
+-- Administrator, for the membership application "/" of Web.config; the password is stored as its
+-- format there says, hashed: SHA256 of the salt's bytes and the password in UTF-16. Its password
+-- counts as never changed, so the first login asks for a new one (ChangePassword.aspx).
+INSERT INTO [dbo].[aspnet_Applications] ([ApplicationName], [LoweredApplicationName]) VALUES ('/', '/');
+GO
+INSERT INTO [dbo].[aspnet_Users] ([ApplicationId], [UserName], [LoweredUserName], [IsAnonymous], [LastActivityDate])
+SELECT [ApplicationId], 'admin', 'admin', 0, GETUTCDATE() FROM [dbo].[aspnet_Applications] WHERE [LoweredApplicationName] = '/';
+GO
+INSERT INTO [dbo].[aspnet_Membership] ([UserId], [ApplicationId], [Password], [PasswordFormat], [PasswordSalt], [IsApproved], [IsLockedOut],
+    [CreateDate], [LastLoginDate], [LastPasswordChangedDate], [LastLockoutDate], [FailedPasswordAttemptCount],
+    [FailedPasswordAttemptWindowStart], [FailedPasswordAnswerAttemptCount], [FailedPasswordAnswerAttemptWindowStart])
+SELECT [UserId], [ApplicationId], 'f981x4g0l0uurRxcII3uzKJjMaI1D4TrCZHUYntthAc=', 1, 'gTw/XRSd7P7qYy9+DTz0WQ==', 1, 0,
+    [LastActivityDate], [LastActivityDate], [LastActivityDate], '1754-01-01', 0, '1754-01-01', 0, '1754-01-01'
+FROM [dbo].[aspnet_Users] WHERE [LoweredUserName] = 'admin';
+GO
+INSERT INTO [dbo].[aspnet_Roles] ([ApplicationId], [RoleName], [LoweredRoleName])
+SELECT [ApplicationId], 'Administrator', 'administrator' FROM [dbo].[aspnet_Applications] WHERE [LoweredApplicationName] = '/';
+GO
+INSERT INTO [dbo].[aspnet_UsersInRoles] ([UserId], [RoleId])
+SELECT u.[UserId], r.[RoleId] FROM [dbo].[aspnet_Users] u CROSS JOIN [dbo].[aspnet_Roles] r
+WHERE u.[LoweredUserName] = 'admin' AND r.[LoweredRoleName] = 'administrator';
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO

@@ -30,7 +30,7 @@
                 <asp:Button ID="LoginButton" runat="server" CommandName="Login" ValidationGroup="LoginUser" />
                 <p>
                     <a id="lnkForgotpswd" runat="server" href="~/ForgotPassword.aspx"></a>
-                    <a id="lnkChngPswd" runat="server" href="~/ChangePassword.aspx"></a>
+                    <a id="lnkChngPswd" runat="server" href="~/UserManagement/ChangePassword.aspx"></a>
                 </p>
             </LayoutTemplate>
         </asp:Login>
