@@ -943,7 +943,34 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
             Inventory,
             DeviceEvents,
             Control,
-            Linearity
+            Linearity,
+            // the function types the UI services and reports name
+            CartridgeLot,
+            DataLogRecord,
+            DeviceEventsRecordLog,
+            DeviceList,
+            LocationOperators,
+            OCMCurrentStatus,
+            OCM_Profile,
+            OCM_Tracker,
+            OperatorCertification,
+            OperatorInquiry,
+            PatientADT,
+            PatientADTView,
+            PatientAssignmentConfiguration,
+            PredefinedCriteriaDetails,
+            QC,
+            QCLotInventory,
+            QCRecordFilter,
+            QCReport,
+            QCTestRecord,
+            QC_Control_Data,
+            QualityCheckRecord,
+            SearchFilter,
+            TestRecord,
+            TestRecordSearch,
+            TrackerView,
+            UserConfig
         }
 
         /// <summary>

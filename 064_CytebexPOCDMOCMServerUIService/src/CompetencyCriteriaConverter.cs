@@ -4,6 +4,8 @@ using Cytebex.POC.DM.OCMManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
+using Cytebex.POC.Framework.Utils;
+using RefDataUtil = Cytebex.POC.DM.TemplateService.RefDataUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -304,7 +304,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
                 {
                     ID = n.CartridgeType.Code,
                     Name = n.ControlType.Name,
-                    DisplayName = n.ControlType.RSKey.Localize()
+                    DisplayName = GlobalMgr.Localize(n.ControlType.RSKey)
                 }).OrderBy(c => c.DisplayName).ToList();
             }
         }

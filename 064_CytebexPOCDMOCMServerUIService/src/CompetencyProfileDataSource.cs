@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
+using Cytebex.POC.Framework.Utils;
 
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.CommonLogicMgmt;

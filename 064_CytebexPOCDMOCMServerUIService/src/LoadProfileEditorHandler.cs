@@ -2,7 +2,6 @@ using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.OCMManagement;
 using Cytebex.POC.DM.TemplateService;
-using Cytebex.POC.DM.UserDataService;
 using Cytebex.POC.Framework;
 using System.Linq;
 
