@@ -1,6 +1,5 @@
 using System;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Exceptions;
 
 using Cytebex.POC.DM.InventoryManagement;
 using Cytebex.POC.DM.Framework;

@@ -3,7 +3,6 @@ using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.InventoryManagement;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Exceptions;
 using Cytebex.POC.Common.DataProvider;
 
 namespace Cytebex.POC.DM.InventoryUIService

@@ -4,7 +4,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.InventoryManagement;
 using Cytebex.POC.DM.CannedComments;
-using Cytebex.POC.DM.UserInformationUIService;
 
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;

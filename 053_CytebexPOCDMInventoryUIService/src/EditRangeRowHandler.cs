@@ -1,7 +1,6 @@
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.InventoryManagement;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Exceptions;
 using Cytebex.POC.Common.DataProvider;
 
 namespace Cytebex.POC.DM.InventoryUIService

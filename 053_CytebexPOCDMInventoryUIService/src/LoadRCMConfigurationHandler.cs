@@ -1,5 +1,4 @@
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DataProvider.Expressions;
 using Cytebex.POC.Common.Utilities.Serialization;
 using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.CannedComments;
