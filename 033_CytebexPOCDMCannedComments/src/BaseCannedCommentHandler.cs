@@ -177,7 +177,7 @@ namespace Cytebex.POC.DM.CannedComments
                     var sysNewConfigValueDO = new SysConfigValueDO()
                     {
                         Name = "recentcomments" + commentTypeToBeAdded,
-                        BelongingConfig = s2
+                        SysConfig = s2
                     };
 
                     s2.SetState(DOState.Modified, true);

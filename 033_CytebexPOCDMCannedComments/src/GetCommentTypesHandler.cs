@@ -21,7 +21,7 @@ namespace Cytebex.POC.DM.CannedComments
             var exception = new ExceptionStatusDO();
             // Failures are caught into the exception status instead of thrown, so the caller
             // always gets a response.
-            DMExceptionMgr.Process(() => response.Data = new UI<List<string>>(CannedCommentConfigMgr.Instance.GetAllCommentTypes()), exception);
+            DMExceptionMgr.Process(() => response.Data = new ResponseData<List<string>>(CannedCommentConfigMgr.Instance.GetAllCommentTypes()), exception);
             if (!exception.Success)
             {
                 response.Error = true;

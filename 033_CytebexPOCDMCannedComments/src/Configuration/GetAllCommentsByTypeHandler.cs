@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.CannedComments.Configuration
                 // wrapper and is reported as an error response.
                 string type = request.Parameters.Where(n => (string.Compare(n.Name, "CommentType", true) == 0))
                 .FirstOrDefault().Value;
-                response.Data = new o<List<string>>(CannedCommentConfigMgr.Instance.GetAllCommentsByType(type));
+                response.Data = new ResponseData<List<string>>(CannedCommentConfigMgr.Instance.GetAllCommentsByType(type));
             }, status);
 
             // On failure Data carries the error message in place of the list.
