@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Cytebex.POC.Common.DataProvider.Entity;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Framework;
 using System.Data.OleDb;

@@ -710,11 +710,11 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                         master.CategoryType = new DataElement() { ID = Constants.CategorySelectID_Prefix + type.ID.ToString(), Label = LabelMgr.GetRuntimeLabel(type.Description) };
                         //Load Option List Under this category
                         List<DataElement> list = new List<DataElement>();
-                        foreach (ConfigCategoryHeaderDO o in da.LoadQuery<ConfigCategoryHeaderDO>(MergeOption.OverwriteChanges).Where(c => c.ConfigCategoryItem.ID == type.ID && c.DeviceModel.ID == profile.DeviceModel.ID))
+                        foreach (ConfigCategoryHeaderDO o in da.LoadQuery<ConfigCategoryHeaderDO>(MergeOption.OverwriteChanges).Where(h => h.ConfigCategoryItem.ID == type.ID && h.DeviceModel.ID == profile.DeviceModel.ID))
                         {
                             list.Add(new DataElement() { ID = o.ID.ToString(), Label = CommonDS.ConvertString(o.Name,o.Localize) });
                         }
-                        master.OptionList = list.OrderBy(c => c.Label).ToList();
+                        master.OptionList = list.OrderBy(e => e.Label).ToList();
                         categoryList.Add(master);
                     }
                 }

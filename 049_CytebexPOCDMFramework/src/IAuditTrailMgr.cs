@@ -25,5 +25,6 @@ namespace Cytebex.POC.DM.Framework
         /// Start and end are nullable, so either bound may be left unset.
         /// </summary>
         List<AuditTrailDO> LoadAllAuditTrail( string funcType, DateTime? start, DateTime? end );
+        DetailInfoDTO ConstructDetailDTO(string propertyName, string oldValue, string newValue);
     }
 }
