@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
             // below then throws on its first member access.
             if (_DDO is QCTestRecordDDO)
             {
-                _QCRecordDDO = (QCTestRecordDDO)_DDO;
+                _QCRecordDDO = (QCTestRecordDDO)(object)_DDO;
             }
         }
 

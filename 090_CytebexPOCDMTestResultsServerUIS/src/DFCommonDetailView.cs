@@ -128,7 +128,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 QCTestRecordDDO qcRecordDDO = null;
                 if (this._DDO is QCTestRecordDDO)
                 {
-                    qcRecordDDO = ((QCTestRecordDDO)this._DDO);
+                    qcRecordDDO = ((QCTestRecordDDO)(object)this._DDO);
                 }
                 DataElement excludeFromReports = new DataElement
                 {

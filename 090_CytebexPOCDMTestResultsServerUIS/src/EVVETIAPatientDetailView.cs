@@ -154,7 +154,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 {
                     Key = "patientFullName",
                     Label = FilterLabelConstant.PatientName_Label,
-                    Value = _PatientRecordDDO.PatientName.DashNullOrEmpty(),
+                    Value = TestCommonUtils.DashNullOrEmpty(_PatientRecordDDO.PatientName),
                     DisplayOrder = 3,
                     GroupNum = PatientTestGroup.DisplayOrder
                 };
@@ -199,7 +199,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 var dataElement = new DataElement
                 {
                     Label = FilterLabelConstant.PatientGender_Label,
-                    Value = _PatientRecordDDO.PatientGender.DashNullOrEmpty(),
+                    Value = TestCommonUtils.DashNullOrEmpty(_PatientRecordDDO.PatientGender),
                     DisplayOrder = 5,
                     GroupNum = PatientTestGroup.DisplayOrder
                 };
@@ -219,7 +219,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 return new DataElement
                 {
                     Label = FilterLabelConstant.SpecimentType_label,
-                    Value = _PatientRecordDDO.SampleType.DashNullOrEmpty(),
+                    Value = TestCommonUtils.DashNullOrEmpty(_PatientRecordDDO.SampleType),
                     DisplayOrder = 6,
                     GroupNum = PatientTestGroup.DisplayOrder
                 };
@@ -234,7 +234,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 return new DataElement
                 {
                     Label = FilterLabelConstant.SampleID_Label,
-                    Value = _PatientRecordDDO.SampleID.DashNullOrEmpty(),
+                    Value = TestCommonUtils.DashNullOrEmpty(_PatientRecordDDO.SampleID),
                     DisplayOrder = 7,
                     GroupNum = PatientTestGroup.DisplayOrder
                 };

@@ -5,9 +5,8 @@ using System.Linq;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.Utilities;
-using Cytebex.POC.DM.GlobalServerManagement.Services;
 using Cytebex.POC.DM.TestResultsManagement;
-using Cytebex.POC.DM.AppCacheManagement;
+using Cytebex.POC.DM.AppCacheMgmt;
 using System.ComponentModel;
 
 namespace Cytebex.POC.DM.TestResultsServerUIService
