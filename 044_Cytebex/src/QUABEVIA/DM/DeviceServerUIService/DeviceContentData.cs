@@ -1,10 +1,10 @@
 using System;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.TemplateService;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.TemplateService;
 
-namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
+namespace Cytebex.POC.DM.DeviceServerUIService
 {
     /// <summary>
     /// Device Tab Content Data contains filter configuration and grid data (list of DeviceTabDTO objects)

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 
-namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
+namespace Cytebex.POC.DM.DeviceServerUIService
 {
     /// <summary>
     /// DeviceDTO defines a element to contain device information for displaying on the device tab grid 

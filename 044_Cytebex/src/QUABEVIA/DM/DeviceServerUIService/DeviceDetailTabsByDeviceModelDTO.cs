@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Cytebex.QUABEVIA.DM.Framework;
+using Cytebex.POC.DM.Framework;
 
-namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
+namespace Cytebex.POC.DM.DeviceServerUIService
 {
     public class DeviceDetailTabsByDeviceModelDTO
     {

@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data.Objects;
 using System.Linq;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
-using Cytebex.QUABEVIA.DM.CommonLogicMgmt;
-using Cytebex.QUABEVIA.DM.TemplateService;
+using Cytebex.POC.DM.CommonLogicMgmt;
+using Cytebex.POC.DM.TemplateService;
 using System.Web.Script.Serialization;
-using Cytebex.QUABEVIA.DM.Utilities;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.DM.Utilities;
+using Cytebex.POC.Common.DataProvider;
 
-namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
+namespace Cytebex.POC.DM.DeviceServerUIService
 {
     /// <summary>
     /// DeviceEventInitialLoadHandler handles web request for DeviceEvents initial page load

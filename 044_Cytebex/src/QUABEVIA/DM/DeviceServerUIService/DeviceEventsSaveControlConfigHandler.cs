@@ -1,12 +1,12 @@
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
-using Cytebex.QUABEVIA.DM.CommonLogicMgmt;
-using Cytebex.QUABEVIA.DM.TemplateService;
+using Cytebex.POC.DM.CommonLogicMgmt;
+using Cytebex.POC.DM.TemplateService;
 using System.Web.Script.Serialization;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.Common.DataProvider;
 
-namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
+namespace Cytebex.POC.DM.DeviceServerUIService
 {
     /// <summary>
     /// DeviceEventsSaveControlConfigHandler handles web request for changing the device events tab GUI configuration save it

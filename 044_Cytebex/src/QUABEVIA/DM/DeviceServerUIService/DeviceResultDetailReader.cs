@@ -1,9 +1,9 @@
 using Cytebex.POC.Framework;
-using Cytebex.QUABEVIA.DM.Framework;
-using Cytebex.QUABEVIA.DM.ExceptionManagement;
-using Cytebex.QUABEVIA.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.ExceptionManagement;
+using Cytebex.POC.Common.DataProvider;
 
-namespace Cytebex.QUABEVIA.DM.DeviceServerUIService
+namespace Cytebex.POC.DM.DeviceServerUIService
 {
     public class DeviceResultDetailReader
     {
