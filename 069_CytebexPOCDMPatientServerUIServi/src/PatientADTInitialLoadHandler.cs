@@ -200,7 +200,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
             AppCacheMgr appCacheMgr = AppCacheMgr.GetInstance();
             if (appCacheMgr.GetSysConfigItemValue("ADTViewCountLimit") != null)
             {
-                return int.Parse(appCacheMgr.GetSysConfigItemValue("ADTViewCountLimit"));
+                return int.Parse(appCacheMgr.GetSysConfigItemValue("ADTViewCountLimit").ToString());
             }
             return 0;
         }

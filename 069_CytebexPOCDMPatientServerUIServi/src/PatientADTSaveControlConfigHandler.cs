@@ -1,5 +1,4 @@
 using Cytebex.POC.DM.ExceptionManagement;
-using Cytebex.POC.Common.DataProvider.DAL;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.CommonLogicMgmt;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Cytebex.POC.DM.ExceptionManagement;
-using Cytebex.POC.Common.DataProvider.DAL;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.CommonLogicMgmt;

@@ -1,6 +1,5 @@
 using System;
 using Cytebex.POC.DM.ExceptionManagement;
-using Cytebex.POC.Common.DataProvider.DAL;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.CommonLogicMgmt;
