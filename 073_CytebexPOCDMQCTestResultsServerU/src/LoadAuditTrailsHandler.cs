@@ -43,7 +43,7 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
             // propagating to Execute.
             DMExceptionMgr.Process
                 (
-                    processingCode: () =>
+                    method: () =>
                     {
                         // A missing, empty or non-numeric ID leaves id at 0, which yields an empty
                         // list instead of an error.
@@ -58,7 +58,7 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                         }
                         response.Data = _LoadAuditTrails(id);
                     },
-                    status: statusDO
+                    expStatus: statusDO
                  );
 
             return statusDO;
