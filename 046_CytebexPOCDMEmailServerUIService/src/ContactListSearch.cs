@@ -15,7 +15,7 @@ namespace Cytebex.POC.DM.EmailServerUIService
             List<ContactDTO> lstContactDTO = new List<ContactDTO>();
 
             List<ContactDO> contacts = accessor.LoadQuery<ContactDO>(MergeOption.OverwriteChanges).Where(
-                c => string.Compare(c.FunctionType, functionTypeDef, ignoreCase: true) == 0).ToList();
+                c => string.Compare(c.FunctionType, functionTypeDef, true) == 0).ToList();
 
             foreach (var contactDO in contacts)
             {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.DAL;
-using Cytebex.POC.DM.ClientServerFramework;
-using Cytebex.POC.DM.DAL.OrmLite.Repository;
 
 namespace Cytebex.POC.DM.AlertUIService
 {

@@ -1,7 +1,4 @@
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.DAL.Impl;
-using Cytebex.POC.DM.DAL;
-using Cytebex.POC.DM.EscortBusLink;
 
 namespace Cytebex.POC.DM.AlertUIService
 {
