@@ -14,13 +14,12 @@ namespace Cytebex.POC.Framework.DMLMessage
     public enum ServiceStatusCodeValue     { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Override, [EnumMember(Value = "2")] Unknown }
 
     public enum TerminateReason            { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Abnormal, [EnumMember(Value = "2")] User, [EnumMember(Value = "3")] Unknown,
-        // the names the POCT1 connectors use; the two host reasons have no POCT1 code of their own
-        NormalShutdown = Normal, UserAbort = User, BadTiming = Abnormal, host_is_shutting_down = 4, host_is_turning_off = 5 }
+        [EnumMember(Value = "4")] UserAbort, [EnumMember(Value = "5")] NormalShutdown, [EnumMember(Value = "6")] BadTiming, [EnumMember(Value = "7")] host_is_shutting_down, [EnumMember(Value = "8")] host_is_turning_off }
 
     public enum RequestCode                { [EnumMember(Value = "0")] Observations, [EnumMember(Value = "1")] Events,
-        // the names the POCT1 connectors use: a request for observations (ROBS) or for device events (RDEV)
-        Observation = Observations, OBSERVATION = Observations, OBS = Observations, RequestObservation = Observations, SendObservation = Observations, TestRecord = Observations,
-        Event = Events, EVENT = Events, EVS = Events, RequestDeviceStatus = Events, SendError = Events }
+        [EnumMember(Value = "2")] OBS, [EnumMember(Value = "3")] EVS, [EnumMember(Value = "4")] Observation, [EnumMember(Value = "5")] OBSERVATION, [EnumMember(Value = "6")] Event,
+        [EnumMember(Value = "7")] EVENT, [EnumMember(Value = "8")] TestRecord, [EnumMember(Value = "9")] SendObservation, [EnumMember(Value = "10")] SendError, [EnumMember(Value = "11")] RequestObservation,
+        [EnumMember(Value = "12")] RequestDeviceStatus }
 
     /// <summary>
     /// The spelling of Operartors is part of the member name as it stands, so correcting it changes
@@ -29,15 +28,17 @@ namespace Cytebex.POC.Framework.DMLMessage
     public enum Topic                      { [EnumMember(Value = "0")] None, [EnumMember(Value = "1")] Events, [EnumMember(Value = "2")] Directives, [EnumMember(Value = "3")] Operartors, [EnumMember(Value = "4")] OperatorUpdates,
         [EnumMember(Value = "5")] Patients, [EnumMember(Value = "6")] PatientUpdates, [EnumMember(Value = "7")] TorrelixReagentLotList, [EnumMember(Value = "8")] TorrelixDataFormEntry, [EnumMember(Value = "9")] Observations,
         Operators = Operartors,
-        // the names the POCT1 connectors use for the same topics
-        DeviceEvents = Events, DeviceCommands = Directives, Results = Observations, OperatorsImmutable = OperatorUpdates, CertificationUpdate = OperatorUpdates,
-        PatientsImmutable = PatientUpdates, PatientUpdate = PatientUpdates, TORRELIXLot = TorrelixReagentLotList, VendorSpecificOSM2RCM = TorrelixReagentLotList,
-        TORRELIXDeployment = TorrelixDataFormEntry, Unknown = None }
+        // the topics the POCT1 and Bulldog connectors key their topic tables by: each its own value
+        [EnumMember(Value = "10")] DeviceEvents = 10, [EnumMember(Value = "11")] DeviceCommands, [EnumMember(Value = "12")] Results, [EnumMember(Value = "13")] OperatorsImmutable, [EnumMember(Value = "14")] PatientsImmutable,
+        [EnumMember(Value = "15")] TORRELIXLot, [EnumMember(Value = "16")] TORRELIXDeployment, [EnumMember(Value = "17")] CertificationUpdate, [EnumMember(Value = "18")] PatientUpdate, [EnumMember(Value = "19")] VendorSpecificOSM2RCM,
+        [EnumMember(Value = "20")] Unknown }
 
     public enum AckTypeCode                { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Error,
-        // the names the POCT1 connectors use for the same two answers (AA and AE)
+        // the connectors set an acknowledgement under one of these names and read it under
+        // another (the translator sets ACK, the connectors look for Accept, Positive or SUCCESS),
+        // so each stands for the accepted or the error code
         ACK = Accepted, Ack = Accepted, Accept = Accepted, Positive = Accepted, SUCCESS = Accepted, Commit = Accepted,
-        ERR = Error, ERROR_CODE = Error, NAK = Error, Nak = Error, Negative = Error, Reject = Error }
+        ERR = Error, NAK = Error, Nak = Error, Negative = Error, Reject = Error, ERROR_CODE = Error }
 
     /// <summary>
     /// Codes are grouped by hundreds: 0 is accepted, the 100s are message and field errors, the
@@ -65,9 +66,8 @@ namespace Cytebex.POC.Framework.DMLMessage
         InvalidInternalProcedureError = ApplicationInternalError, ISUnadvertisedError = ApplicationInternalError, Unknown = ApplicationInternalError, Undefined = ApplicationInternalError }
 
     public enum TopicEscapeDetailCode      { [EnumMember(Value = "0")] OtherReason, [EnumMember(Value = "1")] UnsupportedTopic, [EnumMember(Value = "2")] CannotCompleteTopicatThisTime,
-        // the names the POCT1 connectors use (OTH, TOP, CNC); content and format faults go out as other reasons
-        Other = OtherReason, SourceNotTopicController = UnsupportedTopic, SourceNotInControl = CannotCompleteTopicatThisTime,
-        CNF = OtherReason, InvalidMessageFormat = OtherReason, ContentError = OtherReason, InvalidRequestType = OtherReason, InvalidResponseMessage = OtherReason }
+        [EnumMember(Value = "3")] Other, [EnumMember(Value = "4")] SourceNotTopicController, [EnumMember(Value = "5")] SourceNotInControl, [EnumMember(Value = "6")] InvalidMessageFormat, [EnumMember(Value = "7")] InvalidResponseMessage,
+        [EnumMember(Value = "8")] CNF, [EnumMember(Value = "9")] ContentError, [EnumMember(Value = "10")] InvalidRequestType }
 
     /// <summary>
     /// The implicit values run 0 to 13 in order and must match the EnumMember strings; insert
@@ -78,13 +78,13 @@ namespace Cytebex.POC.Framework.DMLMessage
         [EnumMember(Value = "9")] NoRange, [EnumMember(Value = "10")] SignificantChangeUp, [EnumMember(Value = "11")] SignificantChangeDown, [EnumMember(Value = "12")] Better, [EnumMember(Value = "13")] Worse }
 
     public enum ObservationStatusCode      { [EnumMember(Value = "0")] Accepted, [EnumMember(Value = "1")] Discarded, [EnumMember(Value = "2")] Unknown, [EnumMember(Value = "3")] Rejected,
-        // the statuses the POCT1 translator names; it compares their names with a test item's status
-        [EnumMember(Value = "4")] Discard, [EnumMember(Value = "5")] Uninterpretable, [EnumMember(Value = "6")] DefinitiveCodeNotAvailable, [EnumMember(Value = "7")] CouldNotPerform,
-        [EnumMember(Value = "8")] InRange, [EnumMember(Value = "9")] OutOfRange }
+        [EnumMember(Value = "4")] Discard, [EnumMember(Value = "5")] Uninterpretable, [EnumMember(Value = "6")] DefinitiveCodeNotAvailable, [EnumMember(Value = "7")] InRange, [EnumMember(Value = "8")] OutOfRange,
+        [EnumMember(Value = "9")] CouldNotPerform }
 
     public enum ListUpdateAction           { [EnumMember(Value = "0")] UpdateAll, [EnumMember(Value = "1")] Insert, [EnumMember(Value = "2")] Delete,
-        // the names the POCT1 connectors and devices use: a whole list, an incremental insert, a delete
-        UpdateList = UpdateAll, ReplaceAll = UpdateAll, Replace = UpdateAll, Delta = Insert, Incremental = Insert, Initial = Insert, clear = Delete }
+        // the list actions the device connectors send and test: each its own value
+        [EnumMember(Value = "3")] clear, [EnumMember(Value = "4")] Add, [EnumMember(Value = "5")] Update, [EnumMember(Value = "6")] Replace, [EnumMember(Value = "7")] ReplaceAll,
+        [EnumMember(Value = "8")] UpdateList, [EnumMember(Value = "9")] Initial, [EnumMember(Value = "10")] Incremental, [EnumMember(Value = "11")] Delta }
 
     /// <summary>
     /// The order differs from InterpretationCode, so the two enums cannot be converted by casting
@@ -92,20 +92,25 @@ namespace Cytebex.POC.Framework.DMLMessage
     /// </summary>
     public enum ObservationQualitativeValue  { [EnumMember(Value = "0")] Low, [EnumMember(Value = "1")] High, [EnumMember(Value = "2")] VeryLow, [EnumMember(Value = "3")] VeryHigh, [EnumMember(Value = "4")] Normal,
         [EnumMember(Value = "5")] Abnormal, [EnumMember(Value = "6")] VeryAbnormal, [EnumMember(Value = "7")] SignificantChangeUp, [EnumMember(Value = "8")] SignificantChangeDown, [EnumMember(Value = "9")] Better, [EnumMember(Value = "10")] Worse,
-        // the names the POCT1 translator maps to L, H, LL, HH and N, and the flags it maps to U, D, B and W
-        OutOfRangeLowLimits = Low, OutOfRangeHighLimits = High, OutOfRangeCriticalLowLimits = VeryLow, OutOfRangeCriticalHighLimits = VeryHigh, NormalServiceMode = Normal,
-        [EnumMember(Value = "11")] SystemError = 11, [EnumMember(Value = "12")] ControlShiftDetected, [EnumMember(Value = "13")] ReagentLotFailedDetected, [EnumMember(Value = "14")] SampleWrongType }
+        // the values the POCT1 translator keys its qualitative-value table by
+        [EnumMember(Value = "11")] OutOfRangeLowLimits, [EnumMember(Value = "12")] OutOfRangeHighLimits, [EnumMember(Value = "13")] OutOfRangeCriticalLowLimits,
+        [EnumMember(Value = "14")] OutOfRangeCriticalHighLimits, [EnumMember(Value = "15")] NormalServiceMode, [EnumMember(Value = "16")] SystemError,
+        [EnumMember(Value = "17")] ControlShiftDetected, [EnumMember(Value = "18")] ReagentLotFailedDetected, [EnumMember(Value = "19")] SampleWrongType }
 
     public enum ObservationMethodCode      { [EnumMember(Value = "0")] Calculated, [EnumMember(Value = "1")] Default, [EnumMember(Value = "2")] Estimated, [EnumMember(Value = "3")] Input, [EnumMember(Value = "4")] Measured, [EnumMember(Value = "5")] Unknown,
-        // the names the POCT1 translator uses for the same C, D, E, I, M and U codes
-        ControlMaterialCalibration = Calculated, BarcodeDataCarrier = Default, SpecimenFieldRead = Estimated, BarcodeDataCarrierInput = Input,
-        OperatorDeviceManualInput = Measured, OperatorDeviceUnspecifiedInput = Unknown }
+        // the one-letter codes (Measured, Calculated, Input) the device translators compare, and
+        // the methods the POCT1 translator keys its method table by: each its own value
+        [EnumMember(Value = "6")] M, [EnumMember(Value = "7")] C, [EnumMember(Value = "8")] I,
+        [EnumMember(Value = "9")] ControlMaterialCalibration, [EnumMember(Value = "10")] BarcodeDataCarrier, [EnumMember(Value = "11")] SpecimenFieldRead,
+        [EnumMember(Value = "12")] BarcodeDataCarrierInput, [EnumMember(Value = "13")] OperatorDeviceManualInput, [EnumMember(Value = "14")] OperatorDeviceUnspecifiedInput }
 
     /// <summary>
     /// The EnumMember strings mirror the implicit positions 0 to 5; append new commands at the end.
     /// </summary>
     public enum DeviceCommands             { [EnumMember(Value = "0")] SetDeviceTime, [EnumMember(Value = "1")] Lockout, [EnumMember(Value = "2")] ReleaseLockout, [EnumMember(Value = "3")] SetStandby, [EnumMember(Value = "4")] SetReady, [EnumMember(Value = "5")] StartContinuous,
-        // the names the POCT1 connectors use for the same commands
-        LockDeviceLocally = Lockout, UnlockDevice = ReleaseLockout, SetTime = SetDeviceTime, TimeSyncronize = SetDeviceTime, GotoStandbyMode = SetStandby,
-        GotoReadyMode = SetReady, Continuous = StartContinuous }
+        // the names the connectivity manager sends a command under and the POCT1 and Bulldog
+        // connectors read it under: each stands for the command above it does
+        SetTime = SetDeviceTime, UpdateDateTime = SetDeviceTime, TimeSyncronize = SetDeviceTime,
+        LockDeviceLocally = Lockout, LockDevice = Lockout, UnlockDevice = ReleaseLockout, UnLockDevice = ReleaseLockout,
+        GotoStandbyMode = SetStandby, GotoReadyMode = SetReady, Continuous = StartContinuous }
 }
