@@ -5,7 +5,6 @@ using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Cytebex.POC.Framework.Utils;
-using RefDataUtil = Cytebex.POC.DM.TemplateService.RefDataUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;
