@@ -30,10 +30,21 @@ namespace Cytebex.POC.DM.CannedComments
         public static void Init()
         {
             Assembly asm = Assembly.GetExecutingAssembly();
+            Type[] asmTypes;
+            try
+            {
+                asmTypes = asm.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // Types that need an assembly this runtime lacks (System.Activities on Mono) are
+                // left out; the others load.
+                asmTypes = e.Types.Where(t => t != null).ToArray();
+            }
             // A type must implement both interfaces to be mapped; InvalidCmdHandler is excluded by
             // name.
             IEnumerable<Type> cmdTypes =
-                from t in asm.GetTypes()
+                from t in asmTypes
                 where typeof(ICannedCommentsConfigCommand).IsAssignableFrom(t) &&
                     typeof(DM.Framework.IClientCmdHandler).IsAssignableFrom(t) && t.Name != "InvalidCmdHandler"
                 select t;

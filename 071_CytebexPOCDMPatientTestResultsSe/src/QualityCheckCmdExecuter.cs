@@ -737,7 +737,7 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
 
         private ResponseDO _UpdateLabelHandler(RequestDO request, ResponseDO response)
         {
-            var labelData = new LabelActionResponseData();
+            var labelData = new Cytebex.POC.DM.CommonLogicMgmt.LabelActionResponseData();
 
             var exStatus = new ExceptionStatusDO();
             DMExceptionMgr.Process(() =>
