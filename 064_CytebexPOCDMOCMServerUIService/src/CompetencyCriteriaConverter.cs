@@ -4,6 +4,7 @@ using Cytebex.POC.DM.OCMManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
+using Cytebex.POC.Framework.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
