@@ -5,7 +5,7 @@ cd "$(dirname "$0")/.."
 dotnet build Cytebex.sln -nologo -v:q -clp:ErrorsOnly || { echo "build failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
-mono "$runner" tests/bin/Cytebex.Tests.dll -xml tests/bin/results.xml -noshadow
+timeout 900 mono "$runner" tests/bin/Cytebex.Tests.dll -xml tests/bin/results.xml -noshadow
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
