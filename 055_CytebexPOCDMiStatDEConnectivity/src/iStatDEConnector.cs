@@ -29,10 +29,10 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             // Work is dispatched only while all four operations are stopped, so at most one upload
             // or fetch runs at a time. If any operation is running, this call starts nothing.
-            if (_testResultOperation.CurrrentState == OperationState.Stop
-                && _operatorOperation.CurrrentState == OperationState.Stop
-                && _locationsInstrumentsOperation.CurrrentState == OperationState.Stop
-                && _patientOperation.CurrrentState == OperationState.Stop)
+            if (_testResultOperation.CurrrentState == Operation.Idle
+                && _operatorOperation.CurrrentState == Operation.Idle
+                && _locationsInstrumentsOperation.CurrrentState == Operation.Idle
+                && _patientOperation.CurrrentState == Operation.Idle)
             {
                 switch (operation)
                 {
@@ -216,6 +216,16 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
                 _deWebServiceConsumer.Disconnect();
             }
 
+        }
+
+        public void Pause()
+        {
+            this.Disconnect();
+        }
+
+        public void Resume()
+        {
+            this.Connect();
         }
 
         public ConnectionStatus ConnectionStatus

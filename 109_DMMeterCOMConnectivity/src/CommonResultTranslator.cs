@@ -9,7 +9,6 @@ using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.PatientTestResultsManagement;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DataProvider.Framework;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.AppCacheMgmt;

@@ -12,7 +12,6 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.DM.AppCacheMgmt;
 
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DataProvider.Framework;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.MeterCOM.Common;
 

@@ -7,7 +7,6 @@ using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.DeviceManagement;
-using Cytebex.POC.DM.DeviceManagement.DO;
 
 
 namespace DM.MeterCOMConnectivity

@@ -7,7 +7,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Logging;
 using Cytebex.POC.Common.DataProvider;
 
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Logging;
 using Cytebex.POC.DM.TemplateService;
 
 namespace DM.MeterCOMConnectivity

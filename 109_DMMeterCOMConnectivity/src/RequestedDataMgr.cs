@@ -4,8 +4,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Logging;
-using Cytebex.POC.Framework.MessageService;
 using System.Data.SqlClient;
 using System.Data.Objects;
 using Cytebex.POC.DM.OperatorManagement;

@@ -5,7 +5,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Logging;
 
 namespace DM.MeterCOMConnectivity
 {
