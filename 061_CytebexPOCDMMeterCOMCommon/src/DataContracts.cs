@@ -498,6 +498,18 @@ namespace Cytebex.POC.DM.MeterCOM.Common
         Profile,
         SystemAlerts,
         RegisterMeterComm,
+        // The names the service's handlers key on; the two Fetch requests are the operator and
+        // patient list requests that MeterCOMService answers from the stored update time.
+        TestResultsUpload = NewResults,
+        GetInstrumentList = Instruments,
+        GetPatientList = PatientList,
+        GetOperatorList = OperatorList,
+        GetReagentList = ReagentList,
+        GetProfileList = Profile,
+        SystemAlertsUpload = SystemAlerts,
+        RegisterMeterCom = RegisterMeterComm,
+        FetchEVVETIAGroupDatabase = OperatorList,
+        FetchEVVETIAPatientDatabase = PatientList,
     }
 
     public enum QueryType

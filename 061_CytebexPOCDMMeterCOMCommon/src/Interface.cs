@@ -9,6 +9,9 @@ namespace Cytebex.POC.DM.MeterCOM.Common
         /// </summary>
         Insert = MeterCOMConstants.MeterCOMRequest_RecordTypeID,
         Delete = 68,            //Ascii D
+        UpdateAll = Insert,
+        SameLocation = Insert,
+        NoLongerRequired = Delete,
     }
 
     [ServiceContract]

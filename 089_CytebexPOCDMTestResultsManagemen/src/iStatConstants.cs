@@ -14,6 +14,7 @@ namespace Cytebex.POC.DM.TemplateService
         /// </summary>
         public const int AMRFlag_Value_High = 1;
         public const int AMRFlag_Value_Low = 2;
+        public const int MaxOperatorsAllowedPerFacility = 500;
 
         /// <summary>
         /// The analyte groups of an i-STAT result: those measured at 37 degrees and those

@@ -9,7 +9,7 @@ using System;
     {
         public string Info
         {
-            get { return Constants.DataOperations.SystemAlertsUpload; }
+            get { return ZendaTia.Constants.DataOperations.SystemAlertsUpload; }
         }
 
         public WSResponseDTO GetData(Int64 meterCOMID, DateTime lastUpdateDTT)
