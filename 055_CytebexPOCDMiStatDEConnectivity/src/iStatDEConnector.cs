@@ -644,7 +644,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             diagnosticISMessageDO.ParmameterList.Add("ErrorText");
             diagnosticISMessageDO.ValueList.Add(obj.ErrorText);
             diagnosticISMessageDO.ParmameterList.Add("ErrorCode");
-            diagnosticISMessageDO.ValueList.Add(Convert.ToString(obj.ErrorCode));
+            diagnosticISMessageDO.ValueList.Add(System.Convert.ToString(obj.ErrorCode));
             diagnosticISMessageDO.ParmameterList.Add("ExceptionDetails");
             diagnosticISMessageDO.ValueList.Add(obj.ExceptionDetails);
 

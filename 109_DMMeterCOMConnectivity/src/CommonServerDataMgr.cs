@@ -13,6 +13,7 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.MeterCOM.Common;
 
 namespace DM.MeterCOMConnectivity
 {
