@@ -6,6 +6,7 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.Common.DataProvider;
 
 namespace DM.MeterCOMConnectivity
 {
