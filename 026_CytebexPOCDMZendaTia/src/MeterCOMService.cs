@@ -80,10 +80,11 @@ namespace Cytebex.POC.DM.ZendaTia
             catch (Exception ex)
             {
                 TraceLog.LogException("MeterCOMService", ex);
+                response = new WSResponseDTO() { ResponseStatus = SERVICE_GENERAL_FAIL_STATUS };
             }
 
             // Returns the handler's response only when every step succeeded; otherwise the
-            // pre-built fail response.
+            // general fail response.
             return response;
         }
         #endregion
