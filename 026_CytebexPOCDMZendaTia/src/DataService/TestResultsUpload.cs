@@ -29,11 +29,12 @@ namespace Cytebex.POC.DM.ZendaTia.DataService
             ResultPersister persister = new ResultPersister();
 
             // Ok is returned only if persisting does not throw.
-            persister.PersistResult(requestDTO.TestResults.Results);
+            var acks = persister.PersistResult(requestDTO.TestResults.Results);
 
             return new WSResponseDTO()
             {
-                ResponseStatus = (int)ResponseStatus.Ok
+                ResponseStatus = (int)ResponseStatus.Ok,
+                ResultAcks = new ResultAckWSDTO { ResultAcks = acks }
             };
         }
     }
