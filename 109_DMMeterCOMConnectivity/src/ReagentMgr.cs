@@ -5,8 +5,8 @@ using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Logging;
 using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.Common.DataProvider;
 
 namespace DM.MeterCOMConnectivity
 {
