@@ -22,6 +22,11 @@ namespace Cytebex.POC.DM.Framework
 
         public string Detail { get; set; }
         public string Action { get; set; }
+
+        /// <summary>
+        /// Whether the alert is shown to the user as a problem; a report of success is not.
+        /// </summary>
+        public bool IsVisible { get; set; } = true;
     }
 
     public class AlertEventArgs : EventArgs
@@ -46,6 +51,14 @@ namespace Cytebex.POC.DM.Framework
         public static AlertEngineMgr<T> Instance
         {
             get { return _instance; }
+        }
+
+        /// <summary>
+        /// A copy of the alerts in force, keyed by alert type.
+        /// </summary>
+        public Dictionary<string, SystemAlert> Alerts
+        {
+            get { lock (_alerts) { return new Dictionary<string, SystemAlert>(_alerts); } }
         }
 
         public void SendAlert(SystemAlert alert)
@@ -76,7 +89,10 @@ namespace Cytebex.POC.DM.Framework
 
     public class SPAgentProxyNotEnabled : SystemAlert { }
     public class SPAgentProxyLostConnectivityAlert : SystemAlert { }
-    public class SPAgentProxyConnectivitySuccessAlert : SystemAlert { }
+    public class SPAgentProxyConnectivitySuccessAlert : SystemAlert
+    {
+        public SPAgentProxyConnectivitySuccessAlert() { IsVisible = false; }
+    }
     public class DragonflyConnectivityDownAlert : SystemAlert { }
     public class ServiceMgrDownAlert : SystemAlert { }
     public class CommunicatorDownAlert : SystemAlert { }
