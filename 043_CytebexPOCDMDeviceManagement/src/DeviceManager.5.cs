@@ -259,15 +259,8 @@ namespace Cytebex.POC.DM.DeviceManagement
             // returned through errorNote. dto is still returned when a failure occurs.
             DMExceptionMgr.Process(() =>
             {
-                SimpleDataQueryDef simpleQuery = new SimpleDataQueryDef();
-
-                // The filter takes one comma-joined value of model then serial, for example
-                // "i-STAT500,12345".
-                string itemValues = string.Concat(devModel, ",", sn);
-                FilterDO filter = simpleQuery.DeviceModelSerialID;
-                filter.ItemValues = itemValues;
-
-                _GetDFDevice(dto, filter);
+                // A device not yet known is registered under the model given.
+                dto = GetDeviceInfo(sn, devModel);
             }, status);
 
             if (!status.Success)
@@ -349,21 +342,10 @@ namespace Cytebex.POC.DM.DeviceManagement
             ExceptionStatusDO status = new ExceptionStatusDO();
             DMExceptionMgr.Process(() =>
             {
-                DeviceDO dev = da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges).Where(c => c.ID == deviceContext.DeviceID).FirstOrDefault();
-                if (dev != null)
-                {
-                    dev.LastUploadTopic = uploadTopicName;
-                    // Upload time is server local time, unlike the download time in
-                    // UpdateDeviceLastDownloadTime, which comes from the caller.
-                    dev.LastUploadTime = DateTime.Now;
-                    dev.WWANIMEI = deviceContext.GSMIMEI;
-                    dev.CellularType = deviceContext.CellularType;
-                    // Without a process event, the stored Bluetooth MAC is cleared to null rather
-                    // than kept.
-                    dev.BluetoothMAC = deviceContext.ProcessEventDTO == null ? null : deviceContext.ProcessEventDTO.BluetoothMACAddress;
-                    dev.SetState(DOState.DIRTY);
-                    da.SaveChanges(dev);
-                }
+                // The connectors name the topic by the device column it stamps, such as
+                // "PatientUpdateTime"; it is matched to the upload element of the same list.
+                string topic = Enum.GetNames(typeof(UploadElementName)).FirstOrDefault(n => uploadTopicName.StartsWith(n.TrimEnd('s')));
+                UpdateDeviceUploadTimeStampInfo(deviceContext, topic ?? uploadTopicName);
             }, status);
 
             if (!status.Success)
@@ -389,7 +371,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             DMExceptionMgr.Process(() =>
             {
                 DeviceDO dev = da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
-                            .Where(c => c.ID == deviceContext.DeviceID).FirstOrDefault();
+                            .Where(c => c.ID == deviceContext.Device.ID).FirstOrDefault();
 
                 if (dev != null)
                 {

@@ -13,6 +13,14 @@ namespace Cytebex.POC.DM.DeviceManagement
     }
 
     /// <summary>
+    /// Device model names that the device paths treat apart; IDL gets no not-downloaded alert.
+    /// </summary>
+    public enum DeviceProductTypes
+    {
+        IDL
+    }
+
+    /// <summary>
     /// What the device paths do on a device's behalf.
     /// </summary>
     public static class DeviceContext
