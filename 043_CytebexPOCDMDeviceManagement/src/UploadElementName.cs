@@ -15,9 +15,9 @@ namespace Cytebex.POC.DM.DeviceManagement
     /// <summary>
     /// Device model names that the device paths treat apart; IDL gets no not-downloaded alert.
     /// </summary>
-    public enum DeviceProductTypes
+    public static class DeviceProductTypes
     {
-        IDL
+        public const string IDL = "i-STATDL";
     }
 
     /// <summary>
