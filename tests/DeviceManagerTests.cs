@@ -33,6 +33,10 @@ namespace Cytebex.Tests
             Assert.Equal(model.Name, listed.DeviceModel.Name);
             Assert.Equal("Unassigned", listed.Location.Name);
 
+            // the device screen may not add the serial again, but may save the device that has it
+            Assert.Equal("Active", manager.CheckDeviceExist(sn, model.Name, 0));
+            Assert.Equal(string.Empty, manager.CheckDeviceExist(sn, model.Name, first.ID));
+
             // the connectors name the list they sent by the device column it stamps
             var sent = new DateTimeOffset(2026, 3, 4, 5, 6, 7, TimeSpan.Zero);
             var context = new DeviceContextDTO { Device = first, Status = new DeviceStatusDTO { PatientUpdateDTT = sent } };

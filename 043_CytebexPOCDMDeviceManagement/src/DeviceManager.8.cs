@@ -69,6 +69,24 @@ namespace Cytebex.POC.DM.DeviceManagement
 
         #region Activation
         /// <summary>
+        /// Whether another device of the model already has the serial number, before the device
+        /// screen adds or saves one: "" when none, "Active" when one in use has it, "Inactive"
+        /// when only a retired one has it (the screen may then activate it). The device being
+        /// edited (deviceID) does not count.
+        /// </summary>
+        public string CheckDeviceExist(string serialNumber, string modelName, long deviceID)
+        {
+            using (DataAccessor da = new DataAccessor())
+            {
+                List<DeviceDO> same = da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                    .Where(c => c.SerialID == serialNumber && c.DeviceModel.Name == modelName && c.ID != deviceID).ToList();
+                if (same.Count == 0)
+                    return string.Empty;
+                return same.Any(c => c.Active) ? "Active" : "Inactive";
+            }
+        }
+
+        /// <summary>
         /// Puts a retired device (known by its serial number) back in use at a location: Active
         /// again, in production, with the location hierarchy taken from the new location. Returns
         /// the stored device with its model and location.
