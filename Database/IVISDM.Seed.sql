@@ -44,6 +44,14 @@ INSERT INTO [dbo].[aspnet_UsersInRoles] ([UserId], [RoleId])
 SELECT u.[UserId], r.[RoleId] FROM [dbo].[aspnet_Users] u CROSS JOIN [dbo].[aspnet_Roles] r
 WHERE u.[LoweredUserName] = 'admin' AND r.[LoweredRoleName] = 'administrator';
 GO
+-- the location a device that registers itself is placed at (043 SetNewDeviceAttrib), a facility
+IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility')
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Facility', 'Facility', NEWID());
+GO
+IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
+INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
+SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');
