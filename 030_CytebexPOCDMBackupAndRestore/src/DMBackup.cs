@@ -6,7 +6,6 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Cytebex.POC.Common.DBConnectionProfileMgr;
-using Microsoft.SqlServer.Management.Sdk.Sfc;
 
 namespace Cytebex.POC.DM.BackupAndRestore
 {

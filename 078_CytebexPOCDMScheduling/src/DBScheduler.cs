@@ -12,7 +12,6 @@ using Microsoft.SqlServer.Management.Smo.Agent;
 using System.Globalization;
 using Cytebex.POC.DM.Utilities;
 using System.Data.Entity.Core.Common;
-using Microsoft.SqlServer.Management.Dmf;
 using System.Reflection;
 using System.Security.Principal;
 namespace Cytebex.POC.DM.Scheduling
