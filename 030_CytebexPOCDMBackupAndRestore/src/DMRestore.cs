@@ -9,7 +9,6 @@ using Microsoft.SqlServer.Management.Smo.Agent;
 using System.Data.SqlClient;
 using Cytebex.POC.Common.DBConnectionProfileMgr;
 using Cytebex.POC.DM.AudiTrailMgmt;
-using Cytebex.POC.DM.Scheduling.Parsing;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 

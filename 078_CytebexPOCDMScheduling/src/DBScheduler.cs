@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Transactions;
-using Cytebex.POC.DM.Interfaces;
 using Cytebex.POC.DM.Scheduling;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using System.Globalization;
 using Cytebex.POC.DM.Utilities;
-using System.Data.Entity.Core.Common;
 using System.Reflection;
 using System.Security.Principal;
 namespace Cytebex.POC.DM.Scheduling
@@ -1418,14 +1416,4 @@ namespace Cytebex.POC.DM.Scheduling
         }
 
     }
-    public static class Utility
-    {
-        public static string Description(this JobSchedule jobSchedule)
-        {
-            return string.Empty;
-        }
-    }
-
-
-
 }
