@@ -347,7 +347,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
 
             /// Add into Scheduler
             Scheduling.DBScheduler.Instance.AddJob(DatabaseJobName, cmdStr,
-                                                   AgentSubSystem.TransactSql, Scheduling.EnumJobCategory.@internal);
+                                                   AgentSubSystem.TransactSql, Scheduling.EnumJobCategory.Backup);
 
             /// Create a one-time schedule
             DateTime now = DateTime.Now;

@@ -430,7 +430,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 jobName = string.Format("RESTORE_{0}_{1}_{2}", _targetDb, _backupType.ToString().ToUpper(), Cytebex.POC.DM.Scheduling.Utility.GenerateUniqueNameTimeStamp());
             }
             while (DBScheduler.Instance.HasExistingJob(jobName) && DBScheduler.Instance.HasExistingJobSchedule(jobScheduleName));
-            DBScheduler.Instance.AddJob(jobName, cmd, AgentSubSystem.TransactSql, EnumJobCategory.RecentOption);
+            DBScheduler.Instance.AddJob(jobName, cmd, AgentSubSystem.TransactSql, EnumJobCategory.Restore);
             var nextDateTime = DateTime.Now;
             // Minute + 1 reaches 60 at the top of the hour. TimeSpan carries it into the hour
             // (10:59:30 becomes 11:00:30), but at 23:59 the result is 24:00:30 on the same date.

@@ -43,7 +43,7 @@ namespace Cytebex.POC.DM.BackupRestoreUIService
                 string userId = request.Parameters.Where(n => string.Compare(n.Name, "UserId", true) == 0)
                     .FirstOrDefault().Value;
 
-                string backupFolder = Utility.TryGetBackupDirFolder();
+                string backupFolder = BackupAndRestore.Utility.TryGetBackupDirFolder();
                 if (!IsInsideFolder(backupFolder, dbBackupFile))
                 {
                     throw new ArgumentException("The backup file must be located in the backup folder.", "DbBackupFile");

@@ -2,10 +2,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Cytebex.POC.Common.DBConnectionProfileMgr;
 using Cytebex.POC.DM.LogManagement;
-using Cytebex.POC.DM.Framework.Common.Constant;
-using Cytebex.POC.DM.Scheduling.Exceptions;
-using Cytebex.POC.DM.Scheduling.LogManagement;
-using Cytebex.POC.DM.Scheduling.Interface;
 
 namespace Cytebex.POC.DM.DataTrimming
 {

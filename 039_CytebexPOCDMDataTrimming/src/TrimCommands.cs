@@ -2622,7 +2622,7 @@ namespace Cytebex.POC.DM.DataTrimming {
             foreach (var table in tbls) {
                 // Each table runs through TrimUtility.Execute separately, so one table's index
                 // copy is a separate call.
-                Utility.TrimUtility.Execute(() => TrimCommands.CopyIndexes("dbo", schemaName, table));
+                TrimUtility.Execute(() => TrimCommands.CopyIndexes("dbo", schemaName, table));
             }
         }
 

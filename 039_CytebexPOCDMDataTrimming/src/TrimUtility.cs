@@ -139,7 +139,7 @@ namespace Cytebex.POC.DM.DataTrimming {
                 Microsoft.SqlServer.Management.Smo.Agent.Job job = new Microsoft.SqlServer.Management.Smo.Agent.Job();
 
 
-                if (DBScheduler.Instance.HasExistingScheduledJobsInQueue(EnumJobCategory.IVISDM_Trimming, ref job)) {
+                if (DBScheduler.Instance.HasExistingScheduledJobsInQueue(EnumJobCategory.Trimming, out job)) {
                     var jobStep = job.JobSteps[0];
                     if (jobStep.LastRunOutcome == Microsoft.SqlServer.Management.Smo.Agent.CompletionResult.InProgress) {
                         return false;
@@ -308,9 +308,9 @@ namespace Cytebex.POC.DM.DataTrimming {
             do {
                 // Job and schedule names both carry a timestamp, and the loop regenerates them
                 // until they no longer collide with existing agent objects.
-                jobName = string.Format("TRIM_{0}_{1}", "IVISDM", Utility.GenerateUniqueNameTimeStamp());
+                jobName = string.Format("TRIM_{0}_{1}", "IVISDM", Scheduling.Utility.GenerateUniqueNameTimeStamp());
 
-                jobScheduleTrimName = string.Format("AUTO_SCHD_TRIM_{0}_{1}", "IVISDM", Utility.GenerateUniqueNameTimeStamp());
+                jobScheduleTrimName = string.Format("AUTO_SCHD_TRIM_{0}_{1}", "IVISDM", Scheduling.Utility.GenerateUniqueNameTimeStamp());
 
             } while (DBScheduler.Instance.HasExistingJob(jobName) && DBScheduler.Instance.HasExistingJobSchedule(jobScheduleTrimName));
 
@@ -321,7 +321,7 @@ namespace Cytebex.POC.DM.DataTrimming {
             // step only runs after it succeeds.
             DMBackup.Instance.CreateFullDBBackupCmd("IVISDM",dbBackupPath,"admin", out sqlCmdBackup);
  
-            Microsoft.SqlServer.Management.Smo.Agent.Job job = DBScheduler.Instance.AddJob(jobName, EnumJobCategory.IVISDM_Trimming);
+            Microsoft.SqlServer.Management.Smo.Agent.Job job = DBScheduler.Instance.AddJob(jobName, EnumJobCategory.Trimming);
 
 
             // A failed backup quits the job, so the trim tool never runs without a fresh full

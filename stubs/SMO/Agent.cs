@@ -114,11 +114,16 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
         public void Create() { _server.Execute("INSERT INTO dbo.syscategories (name) VALUES (@p0)", Name); }
     }
 
-    public class JobCategoryCollection
+    public class JobCategoryCollection : IEnumerable<JobCategory>
     {
         private readonly JobServer _server;
         internal JobCategoryCollection(JobServer server) { _server = server; }
         public bool Contains(string name) { return _server.Query("SELECT category_id FROM dbo.syscategories WHERE name = @p0", name).Rows.Count > 0; }
+        public IEnumerator<JobCategory> GetEnumerator()
+        {
+            return _server.Query("SELECT name FROM dbo.syscategories ORDER BY category_id").Rows.Cast<DataRow>().Select(r => new JobCategory(_server, (string)r["name"])).GetEnumerator();
+        }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public class Job

@@ -122,6 +122,8 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
             _schedules = table.Rows.Cast<DataRow>().Select(r => new JobSchedule(_server, r)).ToList();
         }
 
+        public void Refresh(bool refreshChildObjects) { Refresh(); }
+
         public int Count { get { return _schedules.Count; } }
         public bool Contains(string name) { return this[name] != null; }
         public JobSchedule this[string name] { get { return _schedules.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); } }
