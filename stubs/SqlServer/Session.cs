@@ -20,7 +20,7 @@ class Scope
     public SqlValue Get(string name) => Vars.TryGetValue(name, out var v) ? v : null;
 }
 
-class Session
+partial class Session
 {
     const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
     static long transactions;
@@ -436,6 +436,8 @@ class Session
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
             case ExecuteStatement ex: Execute(ex, src, sc); break;
+            case BackupDatabaseStatement bd: BackupDatabase(bd, src, sc); break;
+            case RestoreStatement rs: RestoreDatabase(rs, src, sc); break;
             case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value))); w.Done(DoneToken(sc), 0, 0, 0); break;
             case DropDatabaseStatement dd:
                 foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE");

@@ -1,0 +1,83 @@
+// SQL Server stand-in, BACKUP DATABASE and RESTORE DATABASE (stands in for SQL Server's backup
+// files): a database, a PostgreSQL schema here, is written to the named file with pg_dump and
+// brought back from it with pg_restore, under the name the RESTORE gives. Progress and completion
+// come as the informational messages SQL Server sends ("n percent processed.").
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Npgsql;
+
+namespace SqlServerStandIn;
+
+partial class Session
+{
+    string Disk(IList<DeviceInfo> devices, string src, Scope sc)
+    {
+        if (devices.Count == 0 || devices[0].PhysicalDevice == null) throw new SqlError(3201, "Only backup to and restore from DISK is supported.");
+        return Convert.ToString(Eval(devices[0].PhysicalDevice, src, sc).Value);
+    }
+
+    string DbName(IdentifierOrValueExpression name, string src, Scope sc) =>
+        name.Identifier?.Value ?? Convert.ToString(Eval(name.ValueExpression, src, sc).Value);
+
+    void BackupDatabase(BackupDatabaseStatement b, string src, Scope sc)
+    {
+        string db = DbName(b.DatabaseName, src, sc), file = Disk(b.Devices, src, sc);
+        if (!Exists(SchemaOf(db))) throw new SqlError(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
+        string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+        if (!Directory.Exists(dir)) throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 3(The system cannot find the path specified.).");
+        PgTool("pg_dump", $"-Fc -n {Arg(SchemaOf(db))} -f {Arg(file)}");
+        w.Message(false, 3211, 0, "100 percent processed.");
+        w.Message(false, 3014, 0, $"BACKUP DATABASE successfully processed {new FileInfo(file).Length / 8192 + 1} pages.");
+        w.Done(DoneToken(sc), 0, 0, 0);
+    }
+
+    void RestoreDatabase(RestoreStatement r, string src, Scope sc)
+    {
+        if (r.Kind != RestoreStatementKind.Database) throw new SqlError(3013, "Only RESTORE DATABASE is supported.");
+        string target = SchemaOf(DbName(r.DatabaseName, src, sc)), file = Disk(r.Devices, src, sc);
+        if (!File.Exists(file)) throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 2(The system cannot find the file specified.).");
+        string source = Regex.Match(PgTool("pg_restore", $"-l {Arg(file)}"), @"SCHEMA - (\S+) ").Groups[1].Value;
+        if (source == "") throw new SqlError(3241, $"The media family on device '{file}' is incorrectly formed.");
+        // The dump makes its own schema: another name is restored beside the one that stands, and renamed.
+        string aside = source != target && Exists(source) ? source + "_restore_aside" : null;
+        if (aside != null) Pg($"DROP SCHEMA IF EXISTS {Translator.Quote(aside)} CASCADE; ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(aside)}");
+        try
+        {
+            Pg($"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE");
+            PgTool("pg_restore", $"--no-owner -d {Arg(new NpgsqlConnectionStringBuilder(Program.PgConnectionString).Database)} {Arg(file)}");
+            if (source != target) Pg($"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)}");
+        }
+        finally
+        {
+            if (aside != null) Pg($"ALTER SCHEMA {Translator.Quote(aside)} RENAME TO {Translator.Quote(source)}");
+        }
+        w.Message(false, 3211, 0, "100 percent processed.");
+        w.Message(false, 3014, 0, $"RESTORE DATABASE successfully processed {new FileInfo(file).Length / 8192 + 1} pages.");
+        w.Done(DoneToken(sc), 0, 0, 0);
+    }
+
+    bool Exists(string schema)
+    {
+        using var cmd = new NpgsqlCommand("SELECT count(*) FROM pg_namespace WHERE nspname = $1", pg);
+        cmd.Parameters.Add(new NpgsqlParameter { Value = schema });
+        return Convert.ToInt32(cmd.ExecuteScalar()) > 0;
+    }
+
+    static string Arg(string s) => "'" + s.Replace("'", "'\\''") + "'";
+
+    /// <summary>Runs a PostgreSQL tool on the stand-in's server and login; its output, or the error it gives.</summary>
+    static string PgTool(string tool, string args)
+    {
+        var csb = new NpgsqlConnectionStringBuilder(Program.PgConnectionString);
+        string conn = $"-h {Arg(csb.Host)} -p {csb.Port} -U {Arg(csb.Username)}" + (tool == "pg_dump" ? $" -d {Arg(csb.Database)}" : "");
+        var psi = new ProcessStartInfo("/bin/sh", new[] { "-c", $"{tool} {conn} {args}" }) { RedirectStandardOutput = true, RedirectStandardError = true };
+        psi.Environment["PGPASSWORD"] = csb.Password ?? "";
+        using var p = Process.Start(psi);
+        var err = p.StandardError.ReadToEndAsync();
+        string output = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        if (p.ExitCode != 0) throw new SqlError(3013, $"{tool} failed: {err.Result.Trim()}");
+        return output;
+    }
+}
