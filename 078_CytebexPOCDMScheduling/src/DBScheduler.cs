@@ -410,6 +410,7 @@ namespace Cytebex.POC.DM.Scheduling
             Job job = JobServer.Jobs[nameOfJob];
             
             job.IsEnabled = false;
+            job.Alter();
             return true;
         }
         public bool EnableJob(string nameOfJob)
@@ -419,6 +420,7 @@ namespace Cytebex.POC.DM.Scheduling
             Job job = JobServer.Jobs[nameOfJob];
 
             job.IsEnabled = true;
+            job.Alter();
             return true;
         }
         /// <summary>

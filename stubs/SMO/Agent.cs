@@ -46,7 +46,7 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
             {
                 if (!_made)
                 {
-                    Execute("CREATE DATABASE msdb");
+                    Parent.ConnectionContext.Execute("master", "CREATE DATABASE msdb");
                     foreach (string table in Tables)
                     {
                         try { Execute(table); }
@@ -147,12 +147,8 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
         public string Name { get; set; }
         public Guid JobID { get; private set; }
         public string Category { get; set; }
-        /// <summary>Kept at once where the job exists.</summary>
-        public bool IsEnabled
-        {
-            get { return _enabled; }
-            set { _enabled = value; if (_server != null) Alter(); }
-        }
+        /// <summary>Kept by Create or Alter.</summary>
+        public bool IsEnabled { get { return _enabled; } set { _enabled = value; } }
 
         public JobExecutionStatus CurrentRunStatus
         {
