@@ -8,5 +8,5 @@ profile() { sed -n "s/^$1=//p" Configuration/DBConnectionProfile.txt | tr -d '\r
 mkdir -p out/dbapply
 [ out/dbapply/Apply.exe -nt Database/Apply.cs ] || mcs -nologo -out:out/dbapply/Apply.exe -r:System.Data.dll Database/Apply.cs
 conn="Data Source=$(profile Source);Initial Catalog=master;User ID=$(profile UserID);Password=$(profile Password)"
-mono out/dbapply/Apply.exe "$conn" Database/IVISDM.sql Database/IVISDM.Views.sql Database/IVISDM.Membership.sql Database/IVISDM_BCKUP_RESTORE_MGR.sql Database/IVISDM.Seed.sql
+mono out/dbapply/Apply.exe "$conn" Database/IVISDM.sql Database/IVISDM.Views.sql Database/IVISDM.Membership.sql Database/msdb.sql Database/IVISDM_BCKUP_RESTORE_MGR.sql Database/IVISDM.Seed.sql
 echo "database scripts applied"

@@ -27,35 +27,15 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 
     public class JobServer
     {
-        private static readonly string[] Tables =
-        {
-            "CREATE TABLE dbo.syscategories (category_id int IDENTITY(1,1) PRIMARY KEY, name nvarchar(128) NOT NULL)",
-            "CREATE TABLE dbo.sysjobs (job_id uniqueidentifier PRIMARY KEY, name nvarchar(128) NOT NULL, enabled tinyint NOT NULL, category_id int NOT NULL, date_created datetime NOT NULL, date_modified datetime NOT NULL)",
-            "CREATE TABLE dbo.sysjobsteps (job_id uniqueidentifier NOT NULL, step_id int NOT NULL, step_name nvarchar(128) NOT NULL, subsystem nvarchar(40) NOT NULL, command nvarchar(max) NULL, on_success_action tinyint NOT NULL, on_fail_action tinyint NOT NULL, last_run_outcome int NOT NULL)",
-            "CREATE TABLE dbo.sysschedules (schedule_id int IDENTITY(1,1) PRIMARY KEY, name nvarchar(128) NOT NULL, enabled int NOT NULL, freq_type int NOT NULL, freq_interval int NOT NULL, freq_subday_type int NOT NULL, freq_subday_interval int NOT NULL, freq_relative_interval int NOT NULL, freq_recurrence_factor int NOT NULL, active_start_date int NOT NULL, active_end_date int NOT NULL, active_start_time int NOT NULL, active_end_time int NOT NULL, date_created datetime NOT NULL)",
-            "CREATE TABLE dbo.sysjobschedules (schedule_id int NOT NULL, job_id uniqueidentifier NOT NULL, next_run_date int NOT NULL, next_run_time int NOT NULL)",
-            "CREATE TABLE dbo.sysjobhistory (instance_id int IDENTITY(1,1) PRIMARY KEY, job_id uniqueidentifier NOT NULL, step_id int NOT NULL, step_name nvarchar(128) NOT NULL, message nvarchar(4000) NULL, run_status int NOT NULL, run_date int NOT NULL, run_time int NOT NULL, run_duration int NOT NULL)"
-        };
-        private static bool _made;
+        private static readonly object _lock = new object();
         private static Timer _agent;
 
         internal JobServer(Server parent)
         {
             Parent = parent;
-            lock (Tables)
-            {
-                if (!_made)
-                {
-                    Parent.ConnectionContext.Execute("master", "CREATE DATABASE msdb");
-                    foreach (string table in Tables)
-                    {
-                        try { Execute(table); }
-                        catch (SqlException) { } // made before
-                    }
-                    _made = true;
-                }
+            // The msdb tables are made by Database/msdb.sql.
+            lock (_lock)
                 if (_agent == null) _agent = new Timer(s => RunDueJobs(), null, 15000, 20000);
-            }
         }
 
         public Server Parent { get; private set; }
