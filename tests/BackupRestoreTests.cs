@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.BackupAndRestore;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // 030's backup of IVISDM to the backup folder, then the archive restore that brings such a file
+    // back as a database of its own, on the SQL Server stand-in (BACKUP/RESTORE through pg_dump and
+    // pg_restore) through stubs/SMO. IVISDM itself is left as it is, as other tests share it.
+    public class BackupRestoreTests
+    {
+        [Fact]
+        public void BackupHoldsTheRowsOfItsTimeAndRestoresAsAnArchiveDatabase()
+        {
+            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12) };
+            DataAccessor.GetInstance().SaveChanges(location);
+
+            BackupRestoreMgr.BackupDB("admin");
+
+            // the completion event records who backed up
+            var last = BackupRestoreMgr.GetLastBackupInfo();
+            Assert.NotNull(last);
+            Assert.False(string.IsNullOrEmpty(last.BackupBy));
+
+            string archiveFolder = Path.Combine(Path.GetDirectoryName(BackupRestoreMgr.TryGetBackupDirFolder()), "db_archive");
+            Directory.CreateDirectory(archiveFolder);
+            string archiveFile = "IHQArcDB" + Guid.NewGuid().ToString("N").Substring(0, 8) + "-1.rko";
+            File.Copy(BackupRestoreMgr.TryGetBackupDirFolder() + "\\IVISDM.bak", Path.Combine(archiveFolder, archiveFile), true);
+
+            string archiveDB = BackupRestoreMgr.RestoreArchiveDB("admin", "", "", archiveFile);
+            var server = DBServerConnection.Instance().GetServerConnection();
+            try
+            {
+                var names = server.Databases[archiveDB].ExecuteWithResults("SELECT Name FROM dbo.APOCLocation").Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0] as string);
+                Assert.Contains(location.Name, names);
+            }
+            finally
+            {
+                server.KillDatabase(archiveDB);
+                File.Delete(Path.Combine(archiveFolder, archiveFile));
+                File.Delete(Path.Combine(archiveFolder, archiveFile.Replace('-', '_').Replace("rko", "bak")));
+            }
+            Assert.False(server.Databases.Contains(archiveDB));
+        }
+    }
+}
