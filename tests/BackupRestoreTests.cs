@@ -19,7 +19,7 @@ namespace Cytebex.Tests
             var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12) };
             DataAccessor.GetInstance().SaveChanges(location);
 
-            BackupRestoreMgr.BackupDB("admin");
+            BackupRestoreMgr.BackupNow("admin");
 
             // the completion event records who backed up
             var last = BackupRestoreMgr.GetLastBackupInfo();

@@ -14,7 +14,8 @@ partial class Session
     string Disk(IList<DeviceInfo> devices, string src, Scope sc)
     {
         if (devices.Count == 0 || devices[0].PhysicalDevice == null) throw new SqlError(3201, "Only backup to and restore from DISK is supported.");
-        return Convert.ToString(Eval(devices[0].PhysicalDevice, src, sc).Value);
+        // SQL Server takes \ as the folder separator, as Mono does with MONO_IOMAP.
+        return Convert.ToString(Eval(devices[0].PhysicalDevice, src, sc).Value).Replace('\\', '/');
     }
 
     string DbName(IdentifierOrValueExpression name, string src, Scope sc) =>
