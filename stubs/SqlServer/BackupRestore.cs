@@ -1,7 +1,8 @@
 // SQL Server stand-in, BACKUP DATABASE and RESTORE DATABASE (stands in for SQL Server's backup
 // files): a database, a PostgreSQL schema here, is written to the named file with pg_dump and
 // brought back from it with pg_restore, under the name the RESTORE gives. Progress and completion
-// come as the informational messages SQL Server sends ("n percent processed.").
+// come as the informational messages SQL Server sends ("n percent processed."). DBCC SHRINKFILE and
+// SHRINKDATABASE compact the current database's tables with VACUUM (outside a transaction).
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
@@ -80,5 +81,23 @@ partial class Session
         p.WaitForExit();
         if (p.ExitCode != 0) throw new SqlError(3013, $"{tool} failed: {err.Result.Trim()}");
         return output;
+    }
+
+    void Dbcc(DbccStatement d, Scope sc)
+    {
+        if (d.Command != DbccCommand.ShrinkFile && d.Command != DbccCommand.ShrinkDatabase) throw new SqlError(2526, $"Incorrect DBCC statement. DBCC {d.Command} is not supported here.");
+        if (TranCount == 0)
+        {
+            var tables = new List<string>();
+            using (var cmd = new NpgsqlCommand("SELECT quote_ident(schemaname) || '.' || quote_ident(tablename) FROM pg_tables WHERE schemaname = $1", pg))
+            {
+                cmd.Parameters.Add(new NpgsqlParameter { Value = SchemaOf(Database) });
+                using var rd = cmd.ExecuteReader();
+                while (rd.Read()) tables.Add(rd.GetString(0));
+            }
+            foreach (string t in tables) Pg("VACUUM " + t);
+        }
+        w.Message(false, 2528, 0, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.");
+        w.Done(DoneToken(sc), 0, 0, 0);
     }
 }

@@ -438,6 +438,7 @@ partial class Session
             case ExecuteStatement ex: Execute(ex, src, sc); break;
             case BackupDatabaseStatement bd: BackupDatabase(bd, src, sc); break;
             case RestoreStatement rs: RestoreDatabase(rs, src, sc); break;
+            case DbccStatement db: Dbcc(db, sc); break;
             case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value))); w.Done(DoneToken(sc), 0, 0, 0); break;
             case DropDatabaseStatement dd:
                 // the database's stored procedures go with it
