@@ -108,6 +108,7 @@ CREATE OR REPLACE FUNCTION tsql.day(timestamp) RETURNS integer LANGUAGE sql IMMU
 CREATE OR REPLACE FUNCTION tsql.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';
 CREATE OR REPLACE FUNCTION tsql.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';
 CREATE OR REPLACE FUNCTION tsql.eomonth(timestamp) RETURNS date LANGUAGE sql IMMUTABLE AS $f$SELECT (date_trunc('month', $1) + interval '1 month - 1 day')::date$f$;
+CREATE OR REPLACE FUNCTION tsql.databasepropertyex(text, text) RETURNS text LANGUAGE sql STABLE AS $f$SELECT CASE WHEN lower($2) = 'status' AND EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = lower($1)) THEN 'ONLINE' END$f$;
 CREATE OR REPLACE FUNCTION tsql.scope_identity() RETURNS numeric LANGUAGE plpgsql AS
  $f$BEGIN RETURN lastval(); EXCEPTION WHEN others THEN RETURN NULL; END$f$;
 CREATE OR REPLACE FUNCTION tsql.pgname(text) RETURNS text LANGUAGE sql IMMUTABLE AS
