@@ -28,7 +28,7 @@ partial class Session
         if (!Exists(SchemaOf(db))) throw new SqlError(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
         string dir = Path.GetDirectoryName(Path.GetFullPath(file));
         if (!Directory.Exists(dir)) throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 3(The system cannot find the path specified.).");
-        PgTool("pg_dump", $"-Fc -n {Arg(SchemaOf(db))} -f {Arg(file)}");
+        PgTool($"pg_dump -Fc -n {Arg(SchemaOf(db))} -f {Arg(file)}");
         w.Message(false, 3211, 0, "100 percent processed.");
         w.Message(false, 3014, 0, $"BACKUP DATABASE successfully processed {new FileInfo(file).Length / 8192 + 1} pages.");
         w.Done(DoneToken(sc), 0, 0, 0);
@@ -39,21 +39,15 @@ partial class Session
         if (r.Kind != RestoreStatementKind.Database) throw new SqlError(3013, "Only RESTORE DATABASE is supported.");
         string target = SchemaOf(DbName(r.DatabaseName, src, sc)), file = Disk(r.Devices, src, sc);
         if (!File.Exists(file)) throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 2(The system cannot find the file specified.).");
-        string source = Regex.Match(PgTool("pg_restore", $"-l {Arg(file)}"), @"SCHEMA - (\S+) ").Groups[1].Value;
+        string source = Regex.Match(PgTool($"pg_restore -l {Arg(file)}"), @"SCHEMA - (\S+) ").Groups[1].Value;
         if (source == "") throw new SqlError(3241, $"The media family on device '{file}' is incorrectly formed.");
-        // The dump makes its own schema: another name is restored beside the one that stands, and renamed.
+        // The dump makes its own schema: under another name it is restored beside the one that
+        // stands and renamed, all in one transaction, so other sessions never miss either database.
         string aside = source != target && Exists(source) ? source + "_restore_aside" : null;
-        if (aside != null) Pg($"DROP SCHEMA IF EXISTS {Translator.Quote(aside)} CASCADE; ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(aside)}");
-        try
-        {
-            Pg($"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE");
-            PgTool("pg_restore", $"--no-owner -d {Arg(new NpgsqlConnectionStringBuilder(Program.PgConnectionString).Database)} {Arg(file)}");
-            if (source != target) Pg($"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)}");
-        }
-        finally
-        {
-            if (aside != null) Pg($"ALTER SCHEMA {Translator.Quote(aside)} RENAME TO {Translator.Quote(source)}");
-        }
+        string pre = $"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE;" + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(aside)};");
+        string post = (source == target ? "" : $"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)};")
+            + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(aside)} RENAME TO {Translator.Quote(source)};");
+        PgTool($"{{ echo {Arg(pre)}; pg_restore --no-owner -f - {Arg(file)}; echo {Arg(post)}; }} | psql -q -X --single-transaction -v ON_ERROR_STOP=1");
         w.Message(false, 3211, 0, "100 percent processed.");
         w.Message(false, 3014, 0, $"RESTORE DATABASE successfully processed {new FileInfo(file).Length / 8192 + 1} pages.");
         w.Done(DoneToken(sc), 0, 0, 0);
@@ -68,18 +62,22 @@ partial class Session
 
     static string Arg(string s) => "'" + s.Replace("'", "'\\''") + "'";
 
-    /// <summary>Runs a PostgreSQL tool on the stand-in's server and login; its output, or the error it gives.</summary>
-    static string PgTool(string tool, string args)
+    /// <summary>Runs a shell command of PostgreSQL's tools on the stand-in's server, database and
+    /// login; its output, or the error it gives.</summary>
+    static string PgTool(string command)
     {
         var csb = new NpgsqlConnectionStringBuilder(Program.PgConnectionString);
-        string conn = $"-h {Arg(csb.Host)} -p {csb.Port} -U {Arg(csb.Username)}" + (tool == "pg_dump" ? $" -d {Arg(csb.Database)}" : "");
-        var psi = new ProcessStartInfo("/bin/sh", new[] { "-c", $"{tool} {conn} {args}" }) { RedirectStandardOutput = true, RedirectStandardError = true };
+        var psi = new ProcessStartInfo("/bin/sh", new[] { "-c", command }) { RedirectStandardOutput = true, RedirectStandardError = true };
+        psi.Environment["PGHOST"] = csb.Host;
+        psi.Environment["PGPORT"] = csb.Port.ToString();
+        psi.Environment["PGUSER"] = csb.Username;
+        psi.Environment["PGDATABASE"] = csb.Database;
         psi.Environment["PGPASSWORD"] = csb.Password ?? "";
         using var p = Process.Start(psi);
         var err = p.StandardError.ReadToEndAsync();
         string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
-        if (p.ExitCode != 0) throw new SqlError(3013, $"{tool} failed: {err.Result.Trim()}");
+        if (p.ExitCode != 0) throw new SqlError(3013, $"{command.Split(' ')[0]} failed: {err.Result.Trim()}");
         return output;
     }
 
