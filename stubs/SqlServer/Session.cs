@@ -657,7 +657,7 @@ partial class Session
             NpgsqlDbType.Integer => Convert.ToInt32(v, inv), NpgsqlDbType.Bigint => Convert.ToInt64(v, inv), NpgsqlDbType.Smallint => Convert.ToInt16(v, inv),
             NpgsqlDbType.Boolean => v is string s ? s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) : Convert.ToBoolean(v, inv),
             NpgsqlDbType.Numeric => Convert.ToDecimal(v, inv), NpgsqlDbType.Double => Convert.ToDouble(v, inv), NpgsqlDbType.Real => Convert.ToSingle(v, inv),
-            NpgsqlDbType.Timestamp or NpgsqlDbType.Date => Convert.ToDateTime(v, inv),
+            NpgsqlDbType.Timestamp or NpgsqlDbType.Date => v is DateTime { Kind: DateTimeKind.Utc } u ? DateTime.SpecifyKind(u.ToLocalTime(), DateTimeKind.Unspecified) : Convert.ToDateTime(v, inv),
             NpgsqlDbType.Uuid => v is Guid ? v : Guid.Parse(Convert.ToString(v, inv)),
             NpgsqlDbType.Unknown => v is byte[] ? v : Convert.ToString(v, inv),
             _ => v
