@@ -14,7 +14,8 @@ pg_lsclusters -h | awk 'NR==1 {print $4}' | grep -q online || \
 as_postgres psql -qtAc "SELECT 1 FROM pg_roles WHERE rolname = 'sqlserver'" | grep -q 1 || \
   as_postgres psql -qc "CREATE ROLE sqlserver LOGIN SUPERUSER PASSWORD 'sqlserver'"
 (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && exit 0
-[ -f out/sqlserver/SqlServerStandIn.dll ] || dotnet build stubs/SqlServer -nologo -v:q
+# built anew when a source is newer than the build
+[ -f out/sqlserver/SqlServerStandIn.dll ] && [ -z "$(find stubs/SqlServer -name '*.cs' -newer out/sqlserver/SqlServerStandIn.dll)" ] || dotnet build stubs/SqlServer -nologo -v:q
 mkdir -p out/sqlserver
 SQLSERVER_PORT="$port" nohup dotnet out/sqlserver/SqlServerStandIn.dll >> out/sqlserver/standin.log 2>&1 &
 for _ in $(seq 1 60); do
