@@ -9,11 +9,11 @@ using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.PatientTestResultsManagement;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DataProvider.Framework;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.DM.MeterCOM.Common;
 
 namespace DM.MeterCOMConnectivity
 {
