@@ -6,7 +6,6 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Cytebex.POC.Common.DBConnectionProfileMgr;
-using Microsoft.SqlServer.Management.Sdk.Sfc;
 
 namespace Cytebex.POC.DM.BackupAndRestore
 {
@@ -348,7 +347,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
 
             /// Add into Scheduler
             Scheduling.DBScheduler.Instance.AddJob(DatabaseJobName, cmdStr,
-                                                   AgentSubSystem.TransactSql, Scheduling.EnumJobCategory.@internal);
+                                                   AgentSubSystem.TransactSql, Scheduling.EnumJobCategory.Backup);
 
             /// Create a one-time schedule
             DateTime now = DateTime.Now;

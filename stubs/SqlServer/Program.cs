@@ -68,6 +68,7 @@ DO $$ BEGIN CREATE DOMAIN tsql.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 25
 DO $$ BEGIN CREATE OPERATOR tsql.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
 CREATE OR REPLACE FUNCTION tsql.getdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT localtimestamp(3)';
 CREATE OR REPLACE FUNCTION tsql.sysdatetime() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT localtimestamp';
+CREATE OR REPLACE FUNCTION tsql.sysdatetimeoffset() RETURNS timestamptz LANGUAGE sql STABLE AS 'SELECT now()';
 CREATE OR REPLACE FUNCTION tsql.getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT (now() AT TIME ZONE ''utc'')::timestamp(3)';
 CREATE OR REPLACE FUNCTION tsql.sysutcdatetime() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT now() AT TIME ZONE ''utc''';
 CREATE OR REPLACE FUNCTION tsql.len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT length(rtrim($1))';
@@ -108,6 +109,7 @@ CREATE OR REPLACE FUNCTION tsql.day(timestamp) RETURNS integer LANGUAGE sql IMMU
 CREATE OR REPLACE FUNCTION tsql.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';
 CREATE OR REPLACE FUNCTION tsql.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';
 CREATE OR REPLACE FUNCTION tsql.eomonth(timestamp) RETURNS date LANGUAGE sql IMMUTABLE AS $f$SELECT (date_trunc('month', $1) + interval '1 month - 1 day')::date$f$;
+CREATE OR REPLACE FUNCTION tsql.databasepropertyex(text, text) RETURNS text LANGUAGE sql STABLE AS $f$SELECT CASE WHEN lower($2) = 'status' AND EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = lower($1)) THEN 'ONLINE' END$f$;
 CREATE OR REPLACE FUNCTION tsql.scope_identity() RETURNS numeric LANGUAGE plpgsql AS
  $f$BEGIN RETURN lastval(); EXCEPTION WHEN others THEN RETURN NULL; END$f$;
 CREATE OR REPLACE FUNCTION tsql.pgname(text) RETURNS text LANGUAGE sql IMMUTABLE AS

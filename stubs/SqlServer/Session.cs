@@ -20,7 +20,7 @@ class Scope
     public SqlValue Get(string name) => Vars.TryGetValue(name, out var v) ? v : null;
 }
 
-class Session
+partial class Session
 {
     const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
     static long transactions;
@@ -436,6 +436,9 @@ class Session
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
             case ExecuteStatement ex: Execute(ex, src, sc); break;
+            case BackupDatabaseStatement bd: BackupDatabase(bd, src, sc); break;
+            case RestoreStatement rs: RestoreDatabase(rs, src, sc); break;
+            case DbccStatement db: Dbcc(db, sc); break;
             case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value))); w.Done(DoneToken(sc), 0, 0, 0); break;
             case DropDatabaseStatement dd:
                 // the database's stored procedures go with it
@@ -654,7 +657,7 @@ class Session
             NpgsqlDbType.Integer => Convert.ToInt32(v, inv), NpgsqlDbType.Bigint => Convert.ToInt64(v, inv), NpgsqlDbType.Smallint => Convert.ToInt16(v, inv),
             NpgsqlDbType.Boolean => v is string s ? s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) : Convert.ToBoolean(v, inv),
             NpgsqlDbType.Numeric => Convert.ToDecimal(v, inv), NpgsqlDbType.Double => Convert.ToDouble(v, inv), NpgsqlDbType.Real => Convert.ToSingle(v, inv),
-            NpgsqlDbType.Timestamp or NpgsqlDbType.Date => Convert.ToDateTime(v, inv),
+            NpgsqlDbType.Timestamp or NpgsqlDbType.Date => v is DateTime { Kind: DateTimeKind.Utc } u ? DateTime.SpecifyKind(u.ToLocalTime(), DateTimeKind.Unspecified) : Convert.ToDateTime(v, inv),
             NpgsqlDbType.Uuid => v is Guid ? v : Guid.Parse(Convert.ToString(v, inv)),
             NpgsqlDbType.Unknown => v is byte[] ? v : Convert.ToString(v, inv),
             _ => v
