@@ -21,16 +21,16 @@ namespace Cytebex.Tests
         [Fact]
         public void RaisedAlertIsRetrievedUntilClearedAndASuccessReportIsNotShown()
         {
-            AlertEngineMgr<AlertEventArgs>.Instance.SendAlert(new CommunicatorDownAlert { Detail = "stopped" });
+            AlertEngineMgr<AlertEventArgs>.Instance.SendAlert(new SPAgentProxyLostConnectivityAlert { Detail = "no answer" });
             AlertEngineMgr<AlertEventArgs>.Instance.SendAlert(new SPAgentProxyConnectivitySuccessAlert());
 
             Dictionary<string, SystemAlert> alerts = Retrieve();
-            Assert.True(alerts["CommunicatorDownAlert"].IsVisible);
-            Assert.Equal("stopped", alerts["CommunicatorDownAlert"].Detail);
+            Assert.True(alerts["SPAgentProxyLostConnectivityAlert"].IsVisible);
+            Assert.Equal("no answer", alerts["SPAgentProxyLostConnectivityAlert"].Detail);
             Assert.False(alerts["SPAgentProxyConnectivitySuccessAlert"].IsVisible);
 
-            AlertEngineMgr<AlertEventArgs>.Instance.RemoveAlert(new CommunicatorDownAlert());
-            Assert.False(Retrieve().ContainsKey("CommunicatorDownAlert"));
+            AlertEngineMgr<AlertEventArgs>.Instance.RemoveAlert(new SPAgentProxyLostConnectivityAlert());
+            Assert.False(Retrieve().ContainsKey("SPAgentProxyLostConnectivityAlert"));
         }
     }
 }
