@@ -48,6 +48,15 @@ namespace Cytebex.Tests
         [Fact]
         public void PublishedMessagesReachTheirSubscribersOnce()
         {
+            // Mono's WCF leaves a completed ambient transaction on the threads it ran on, which the
+            // database tests after it would meet: the hosts run in an application domain of their own.
+            AppDomain domain = AppDomain.CreateDomain("communicator", null, AppDomain.CurrentDomain.SetupInformation);
+            try { domain.DoCallBack(_HostAndPublish); }
+            finally { AppDomain.Unload(domain); }
+        }
+
+        private static void _HostAndPublish()
+        {
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
             var subscription = new ServiceHost(typeof(MessageSubscriptionService));
             subscription.AddServiceEndpoint(typeof(IMessageSubscriptionService), new CustomNetTcpBinding(SecurityMode.None), "net.tcp://localhost:18005");
