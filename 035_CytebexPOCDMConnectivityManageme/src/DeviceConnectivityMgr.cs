@@ -1,7 +1,6 @@
 using Cytebex.POC.DM.DeviceManagement;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
-using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.DataDownload;
 using System;

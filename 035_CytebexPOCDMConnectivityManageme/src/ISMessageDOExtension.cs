@@ -2,7 +2,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 using System.Collections.Generic;
-using DMLMessage = Cytebex.POC.Framework.DMLMessage;
 
 namespace Cytebex.POC.DM.ConnectivityManagement
 {
