@@ -6,7 +6,6 @@ using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Utilities;
-using Cytebex.POC.DM.ConstantDefineSpace;
 
 
 namespace Cytebex.POC.DM.ReportsServerUIService
