@@ -64,7 +64,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                 CartridgeFilterConfigDO config = jss.Deserialize<CartridgeFilterConfigDO>(filter);
                 foreach (FilterDO item in config.CombFilters)
                 {
-                    if (item.ItemValues != DMConstants.All)
+                    if (item.ItemValues != FilterConstants.All)
                     {
                        
                             if (item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID)
@@ -157,7 +157,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                              strDeviceModelPKID = deviceModelPKID.ToString();
                          }
                      }
-                     else if (item.ItemValues == DMConstants.All)
+                     else if (item.ItemValues == FilterConstants.All)
                      {
                          continue;
                      }

@@ -42,9 +42,9 @@ namespace Cytebex.POC.DM.InventoryUIService
                     AuditTrailEventName.ModifyConfigTable,
                     false,
                     userID: UserRoleMgr.GetCurrentLoginUserID(),
-                    tablePKID: InventoryLabelConstants.InventoryCartridgejqGrid,
-                    newValueDesc: "",
-                    eventLogID: null);
+                    objectID: InventoryLabelConstants.InventoryCartridgejqGrid,
+                    objectName: InventoryLabelConstants.InventoryCartridgejqGrid,
+                    detail: "");
             }
             else
             {
