@@ -251,7 +251,7 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                    if (deviceDO != null)
                    {
                        DeviceAlertDO deviceAlert = deviceDO.DeviceAlerts.Where<DeviceAlertDO>
-                                                (c => c.DMAlert.Name == AlertTypes.QC_Device_Lockout_Fail.ToString())
+                                                (c => c.DMAlert.Name == AlertTypes.DEVICE_LOCKOUT.ToString())
                                                 .OrderByDescending<DeviceAlertDO, DateTime>(c => c.StartDate).FirstOrDefault();
                        DateTime startDate = DateTime.Today;
                        if (deviceAlert != null)
