@@ -9,8 +9,6 @@ namespace Cytebex.POC.DM.OCMManagement
     using Cytebex.POC.Framework;
     using Cytebex.POC.DM.TemplateService;
     using Cytebex.POC.DM.GlobalServerManagement;
-    using Cytebex.POC.Utilities.Log;
-    using Cytebex.POC.Utilities;
     using System.Linq.Expressions;
     using Cytebex.POC.DM.AudiTrailMgmt;
 

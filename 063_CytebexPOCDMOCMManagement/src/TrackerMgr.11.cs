@@ -6,17 +6,13 @@ using System.Data.Objects;
 
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.Utilities;
-using Cytebex.POC.DM.Utilities.Content;
-using Cytebex.POC.DM.TrackingWebService;
-using Cytebex.POC.DM.UserServerManagement;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.AudiTrailMgmt;
-using Cytebex.POC.DM.CertService;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.TemplateService;
-using Cytebex.POC.DM.TrackingService;
+using RefDataUtil = Cytebex.POC.DM.TemplateService.RefDataUtil;
 
 namespace Cytebex.POC.DM.OCMManagement
 {

@@ -4,17 +4,14 @@ using System.ComponentModel;
 using System.Linq;
 using System.ServiceModel;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.Framework.CoreData;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Utilities;
 using System.Data.Entity;
 using System.Data.Objects;
-using Cytebex.POC.Common.BusinessRules;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.Utilities;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.AudiTrailMgmt;
-using Cytebex.POC.DM.OCMManagement.Utilities;
 
 namespace Cytebex.POC.DM.OCMManagement
 {
