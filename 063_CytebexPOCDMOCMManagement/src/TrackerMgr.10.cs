@@ -150,6 +150,36 @@ namespace Cytebex.POC.DM.OCMManagement
             }
         }
 
+        /// <summary>
+        /// Marks the operator-location links as changed (CUD code 2) so that the devices download
+        /// them again. Links that are still to be inserted (1) or are deleted (3) keep their code.
+        /// The caller saves the links.
+        /// </summary>
+        public void UpdateCUDCode(List<OperatorByLocationDO> locMappings)
+        {
+            foreach (OperatorByLocationDO locMapping in locMappings)
+            {
+                if (locMapping.CUDCode == null || locMapping.CUDCode == 0)
+                {
+                    locMapping.CUDCode = 2;
+                    locMapping.UpdateTime = DateTimeOffset.Now;
+                    locMapping.SetState(DOState.Modified);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drops the data accessor and opens a new one, so that rows saved through another
+        /// accessor are read afresh; the profiles are reloaded as the constructor loads them.
+        /// </summary>
+        public void ReinitDB()
+        {
+            CloseDb();
+            da = new DataAccessor();
+            _allProfiles = da.LoadQuery<OCMProfileDO>().ToList();
+            _allOperatorCmps = null;
+        }
+
         public IList<OCMOprCmpTrackerDDO> SelectedGroupedTrackers
         {
             get { return _allGroupedTrackers; }
