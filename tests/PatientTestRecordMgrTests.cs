@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.PatientTestResultsManagement;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Patient tests as the device programs store them: the manager made by its ObjectNames name
+    // through CommonObjectFactory, Add with the test's items, then the result screens' load
+    // (LoadByPKID), on the SQL Server stand-in.
+    public class PatientTestRecordMgrTests
+    {
+        static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+
+        public PatientTestRecordMgrTests()
+        {
+            ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
+        }
+
+        static TestRecordDO NewTest(DeviceDO device, long testTypeId, string patientId, DateTimeOffset time, decimal glucose)
+        {
+            var record = new TestRecordDO { Device = device, TestTypePKID = testTypeId, RecordKey = Unique("key"), PatientID = patientId, MeasureEndTime = time, TestAnnotations = new List<TestAnnotationDO>() };
+            record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QuantityValue = glucose, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
+            return record;
+        }
+
+        [Fact]
+        public void PatientTestsAreAddedWithTheirItemsAndATestSentAgainIsNotStoredTwice()
+        {
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc") } };
+            DataAccessor.GetInstance().SaveChanges(device);
+            long patientType = DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID;
+            string patientId = Unique("pid");
+
+            var mgr = (IPatientTestRecordMgr)CommonObjectFactory.CreateObject(ObjectNames.PatientTestRecordMgr);
+            var first = mgr.Add(NewTest(device, patientType, patientId, DateTimeOffset.Now.AddHours(-2), 5.4m));
+            var second = mgr.Add(NewTest(device, patientType, patientId, DateTimeOffset.Now, 6.1m));
+            Assert.NotEqual(0, first.ID);
+
+            var loaded = new PatientTestRecordMgr().LoadByPKID((int)second.ID);
+            Assert.Equal(patientId, loaded.PatientID);
+            Assert.Equal(6.1m, Assert.Single(loaded.TestItems).QuantityValue);
+
+            // the device sends the first test again: the stored copy is kept, no second row is made
+            var again = NewTest(device, patientType, patientId, first.MeasureEndTime.Value, 5.4m);
+            again.RecordKey = first.RecordKey;
+            Assert.Equal(first.ID, mgr.Add(again).ID);
+            Assert.Single(DataAccessor.GetInstance().LoadQuery<TestRecordDO>().Where(r => r.RecordKey == first.RecordKey));
+        }
+    }
+}
