@@ -1,13 +1,9 @@
 -- The rows the code reads by name: the trial-licence state that LicenseMgr (034) reads and that the
 -- first visit to the login page starts (not started here; no licence and no key are seeded), the
-<<<<<<< HEAD
--- language the web app runs in, the row limit of the result searches (081), and the test types
--- looked up by name. Applied by Database/apply.sh.
-=======
 -- language the web app runs in, the password lifetime the login reads, the version whose features
--- the cache loads, the iSTAT DE connection state the dashboard shows (off), the test types looked up
--- by name, and the administrator the web app is first signed in with. Applied by Database/apply.sh.
->>>>>>> main
+-- the cache loads, the iSTAT DE connection state the dashboard shows (off), the row limit of the
+-- result searches (081), the test types looked up by name, and the administrator the web app is
+-- first signed in with. Applied by Database/apply.sh.
 USE IVISDM;
 GO
 INSERT INTO [dbo].[APOCSysConfig] ([Name], [Type], [ModuleName], [Visible], [CreateTime], [SequenceNum]) VALUES ('System', 'System', 'DM', 0, CURRENT_TIMESTAMP, NEWID());
@@ -16,13 +12,9 @@ INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecia
 SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
 FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TrialLicenseStarted' AS Name, '0' AS Value UNION ALL SELECT 'TrialStartDate', '' UNION ALL SELECT 'TrialDateCode', ''
-<<<<<<< HEAD
-            UNION ALL SELECT 'Language', 'en-US'
-            UNION ALL SELECT 'RecordDisplayCountLimit', '1000') v
-=======
             UNION ALL SELECT 'Language', 'en-US' UNION ALL SELECT 'PasswordExpiresInDays', '90'
-            UNION ALL SELECT 'VersionNumber', '3' UNION ALL SELECT 'iSTATDEEnabled', '0' UNION ALL SELECT 'iStatDEConnected', '0') v
->>>>>>> main
+            UNION ALL SELECT 'VersionNumber', '3' UNION ALL SELECT 'iSTATDEEnabled', '0' UNION ALL SELECT 'iStatDEConnected', '0'
+            UNION ALL SELECT 'RecordDisplayCountLimit', '1000') v
 WHERE c.Name = 'System';
 GO
 -- the test types the code looks up by name (081's filter preprocessor needs the first three)

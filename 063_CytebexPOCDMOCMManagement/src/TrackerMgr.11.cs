@@ -12,10 +12,6 @@ using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.TemplateService;
-<<<<<<< HEAD
-using RefDataUtil = Cytebex.POC.DM.TemplateService.RefDataUtil;
-=======
->>>>>>> main
 
 namespace Cytebex.POC.DM.OCMManagement
 {

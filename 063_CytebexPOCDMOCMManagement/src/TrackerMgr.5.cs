@@ -8,7 +8,6 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.DM.TemplateService;
-using RefDataUtil = Cytebex.POC.DM.TemplateService.RefDataUtil;
 using Cytebex.POC.DM.Utilities;
 
 namespace Cytebex.POC.DM.OCMManagement
