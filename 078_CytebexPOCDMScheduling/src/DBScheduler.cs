@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Transactions;
-using Cytebex.POC.DM.Interfaces;
 using Cytebex.POC.DM.Scheduling;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using System.Globalization;
 using Cytebex.POC.DM.Utilities;
-using System.Data.Entity.Core.Common;
-using Microsoft.SqlServer.Management.Dmf;
 using System.Reflection;
 using System.Security.Principal;
 namespace Cytebex.POC.DM.Scheduling
@@ -413,6 +410,7 @@ namespace Cytebex.POC.DM.Scheduling
             Job job = JobServer.Jobs[nameOfJob];
             
             job.IsEnabled = false;
+            job.Alter();
             return true;
         }
         public bool EnableJob(string nameOfJob)
@@ -422,6 +420,7 @@ namespace Cytebex.POC.DM.Scheduling
             Job job = JobServer.Jobs[nameOfJob];
 
             job.IsEnabled = true;
+            job.Alter();
             return true;
         }
         /// <summary>
@@ -1419,14 +1418,4 @@ namespace Cytebex.POC.DM.Scheduling
         }
 
     }
-    public static class Utility
-    {
-        public static string Description(this JobSchedule jobSchedule)
-        {
-            return string.Empty;
-        }
-    }
-
-
-
 }
