@@ -1,15 +1,10 @@
 -- The rows the code reads by name: the trial-licence state that LicenseMgr (034) reads and that the
 -- first visit to the login page starts (not started here; no licence and no key are seeded), the
 -- language the web app runs in, the password lifetime the login reads, the version whose features
-<<<<<<< HEAD
--- the cache loads, the iSTAT DE connection state the dashboard shows (off), the row limit of the
--- result searches (081), the test types looked up by name, and the administrator the web app is
--- first signed in with. Applied by Database/apply.sh.
-=======
 -- the cache loads, the iSTAT DE connection state the dashboard shows (off), the backup folder (030;
--- its archive folder is the sibling db_archive) and who backed up last, the test types looked up
--- by name, and the administrator the web app is first signed in with. Applied by Database/apply.sh.
->>>>>>> main
+-- its archive folder is the sibling db_archive) and who backed up last, the row limit of the result
+-- searches (081), the test types looked up by name, and the administrator the web app is first
+-- signed in with. Applied by Database/apply.sh.
 USE IVISDM;
 GO
 INSERT INTO [dbo].[APOCSysConfig] ([Name], [Type], [ModuleName], [Visible], [CreateTime], [SequenceNum]) VALUES ('System', 'System', 'DM', 0, CURRENT_TIMESTAMP, NEWID());
@@ -20,11 +15,8 @@ FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TrialLicenseStarted' AS Name, '0' AS Value UNION ALL SELECT 'TrialStartDate', '' UNION ALL SELECT 'TrialDateCode', ''
             UNION ALL SELECT 'Language', 'en-US' UNION ALL SELECT 'PasswordExpiresInDays', '90'
             UNION ALL SELECT 'VersionNumber', '3' UNION ALL SELECT 'iSTATDEEnabled', '0' UNION ALL SELECT 'iStatDEConnected', '0'
-<<<<<<< HEAD
+            UNION ALL SELECT 'DBBackupPath', '/var/tmp/ivisdm/backup' UNION ALL SELECT 'DBBackupBy', ''
             UNION ALL SELECT 'RecordDisplayCountLimit', '1000') v
-=======
-            UNION ALL SELECT 'DBBackupPath', '/var/tmp/ivisdm/backup' UNION ALL SELECT 'DBBackupBy', '') v
->>>>>>> main
 WHERE c.Name = 'System';
 GO
 -- the test types the code looks up by name (081's filter preprocessor needs the first three)
