@@ -65,7 +65,7 @@ namespace Cytebex.POC.DM.WebReports
 
             List<LocationsDTO> recordlist = new List<LocationsDTO>();
 
-            using (LocationMgr context = new LocationMgr())
+            LocationMgr context = new LocationMgr();
             {
                 var locFlatView = context.LoadLocationFlatView(userId, lGlobalParentPKID, false);
                 // Only leaf locations (no children) that are active are listed; the count of this

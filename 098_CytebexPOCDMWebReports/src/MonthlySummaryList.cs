@@ -77,7 +77,7 @@ namespace Cytebex.POC.DM.WebReports
             {
                 lGlobalParentPKID = (long)LocationID;
             }
-            using (LocationMgr context = new LocationMgr())
+            LocationMgr context = new LocationMgr();
             { 
                 // Sorting by DeptPKID makes all locations of one department adjacent, which the
                 // grouping loop below depends on.

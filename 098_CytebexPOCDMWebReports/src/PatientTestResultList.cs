@@ -543,7 +543,7 @@ namespace Cytebex.POC.DM.WebReports
             }
 
             // LocationMgr
-            using (LocationMgr locationMgr = new LocationMgr())
+            LocationMgr locationMgr = new LocationMgr();
             {
                 locations = locationMgr.LoadLocationFlatView(userId, location_id, false).Where(c => c.Active == true && c.TypeName != "Organization").OrderBy(c => c.LocationPKID).ToList();
             }
