@@ -8,6 +8,7 @@ using Cytebex.POC.DM.OCMManagement;
 using Cytebex.POC.DM.OperatorManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
+using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.AudiTrailMgmt;
 
 namespace Cytebex.POC.DM.FileIODataMangement

@@ -84,7 +84,7 @@ namespace Cytebex.POC.DM.WebReports
                 var locFlatView = context.LoadLocationFlatView(userId, lGlobalParentPKID, false).Where(c => c.Active && !c.HasChild).OrderBy(c => c.DeptPKID).ToList();
 
 
-                using (FilterMgr manager = new FilterMgr())
+                FilterMgr manager = new FilterMgr();
                 {
                     var QCfilterConfig = manager.LoadFilterConfig<QCRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.QCRecordFilter.ToString());
                     var QCFilterDef = new QCRecordFilterDef();

@@ -69,7 +69,7 @@ namespace Cytebex.POC.DM.WebReports
             // LocationMgr BuildLocationHirarchy
             locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
@@ -423,7 +423,7 @@ namespace Cytebex.POC.DM.WebReports
             // LocationMgr BuildLocationHirarchy
             locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
@@ -552,7 +552,7 @@ namespace Cytebex.POC.DM.WebReports
 
             string locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
@@ -775,7 +775,7 @@ namespace Cytebex.POC.DM.WebReports
             // LocationMgr BuildLocationHirarchy
             locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
