@@ -40,7 +40,7 @@ namespace Cytebex.POC.DM.Utilities
             return (!string.IsNullOrWhiteSpace(input)) ? input : "-";
         }
 
-        public static string FormatNullStringWithEmpty(string input)
+        public static string FormatNullStringWithEmpty(this string input)
         {
             return (!string.IsNullOrWhiteSpace(input)) ? input : "";
         }

@@ -86,9 +86,9 @@ namespace Cytebex.POC.DM.WebReports
 
                 FilterMgr manager = new FilterMgr();
                 {
-                    var QCfilterConfig = manager.LoadFilterConfig<QCRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.QCRecordFilter.ToString());
+                    var QCfilterConfig = manager.LoadFilterConfig<QCRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.QCRecordFilter.ToString(), false);
                     var QCFilterDef = new QCRecordFilterDef();
-                    var TestfilterConfig = manager.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.TestRecordSearch.ToString());
+                    var TestfilterConfig = manager.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.TestRecordSearch.ToString(), false);
                     var TestFilterDef = new PatientTestRecordFilterDef();
                     long? CurrentDept = null;
                     InfoList = CommonLogicMgr.GetOrganizationContactInfoList();

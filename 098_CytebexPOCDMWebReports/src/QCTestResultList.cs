@@ -133,7 +133,7 @@ namespace Cytebex.POC.DM.WebReports
                 empty.EndDate = DateUtilities.ConvertToDateString(endDate).FormatEmptyStringWithDash();
                 empty.ReportCreatedTime = DateUtilities.ConvertToDateTimeString(DateTime.Now);
                 empty.Location = locationName.FormatEmptyStringWithDash();
-                empty.ComboFilter = StringUtilities.FormatNullStringWithEmpty(filterLegend);
+                empty.ComboFilter = filterLegend.FormatNullStringWithEmpty();
                 empty.CreatedBY = loginName.FormatEmptyStringWithDash();
                 ddtoList.Add(empty);
             }
@@ -276,7 +276,7 @@ namespace Cytebex.POC.DM.WebReports
                 qctDTO.EndDate = DateUtilities.ConvertToDateString(EndDate).FormatEmptyStringWithDash();
                 qctDTO.ReportCreatedTime = DateUtilities.ConvertToDateTimeString(DateTime.Now);
                 qctDTO.Location = LocationName.FormatEmptyStringWithDash();
-                qctDTO.ComboFilter = StringUtilities.FormatNullStringWithEmpty(ComboFilterLegend);
+                qctDTO.ComboFilter = ComboFilterLegend.FormatNullStringWithEmpty();
                 qctDTO.DeviceModel = record.DeviceModelDescription.FormatEmptyStringWithDash();
                 qctDTO.DeviceSerialNo = record.SerialID.FormatEmptyStringWithDash();
                 // The cartridge name is a label key only when flagged localizeable. Otherwise it
