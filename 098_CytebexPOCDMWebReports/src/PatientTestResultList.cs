@@ -192,7 +192,7 @@ namespace Cytebex.POC.DM.WebReports
                 {
                     userId = filter.ItemValues;
                 }
-                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestrecordPKID).ToUpper())
+                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestRecordPKID).ToUpper())
                 {
                     recordStr = filter.ItemValues;
                 }
@@ -305,7 +305,7 @@ namespace Cytebex.POC.DM.WebReports
                 {
                     userId = filter.ItemValues;
                 }
-                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestrecordPKID).ToUpper())
+                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestRecordPKID).ToUpper())
                 {
                     recordStr = filter.ItemValues;
                 }
