@@ -163,7 +163,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 }
             }
             // All valid new rows are added in one call, which also happens when the list is empty.
-            opMrg.AddOperators(operators, da, UserRoleMgr.GetCurrentLoginUserID());
+            opMrg.AddOperators(operators.Select(o => (BaseDO)opMrg.Add(o, da)).ToList(), da, UserRoleMgr.GetCurrentLoginUserID());
             return successfulCount;
         }
 
