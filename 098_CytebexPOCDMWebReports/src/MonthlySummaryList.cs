@@ -77,18 +77,18 @@ namespace Cytebex.POC.DM.WebReports
             {
                 lGlobalParentPKID = (long)LocationID;
             }
-            using (LocationMgr context = new LocationMgr())
+            LocationMgr context = new LocationMgr();
             { 
                 // Sorting by DeptPKID makes all locations of one department adjacent, which the
                 // grouping loop below depends on.
                 var locFlatView = context.LoadLocationFlatView(userId, lGlobalParentPKID, false).Where(c => c.Active && !c.HasChild).OrderBy(c => c.DeptPKID).ToList();
 
 
-                using (FilterMgr manager = new FilterMgr())
+                FilterMgr manager = new FilterMgr();
                 {
-                    var QCfilterConfig = manager.LoadFilterConfig<QCRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.QCRecordFilter.ToString());
+                    var QCfilterConfig = manager.LoadFilterConfig<QCRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.QCRecordFilter.ToString(), false);
                     var QCFilterDef = new QCRecordFilterDef();
-                    var TestfilterConfig = manager.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.TestRecordSearch.ToString());
+                    var TestfilterConfig = manager.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.TestRecordSearch.ToString(), false);
                     var TestFilterDef = new PatientTestRecordFilterDef();
                     long? CurrentDept = null;
                     InfoList = CommonLogicMgr.GetOrganizationContactInfoList();

@@ -69,7 +69,7 @@ namespace Cytebex.POC.DM.WebReports
             // LocationMgr BuildLocationHirarchy
             locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
@@ -192,7 +192,7 @@ namespace Cytebex.POC.DM.WebReports
                 {
                     userId = filter.ItemValues;
                 }
-                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestrecordPKID).ToUpper())
+                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestRecordPKID).ToUpper())
                 {
                     recordStr = filter.ItemValues;
                 }
@@ -305,7 +305,7 @@ namespace Cytebex.POC.DM.WebReports
                 {
                     userId = filter.ItemValues;
                 }
-                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestrecordPKID).ToUpper())
+                else if (filter.Name.ToUpper() == nameof(PatientTestRecordFilterDef.TestRecordPKID).ToUpper())
                 {
                     recordStr = filter.ItemValues;
                 }
@@ -423,7 +423,7 @@ namespace Cytebex.POC.DM.WebReports
             // LocationMgr BuildLocationHirarchy
             locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
@@ -543,7 +543,7 @@ namespace Cytebex.POC.DM.WebReports
             }
 
             // LocationMgr
-            using (LocationMgr locationMgr = new LocationMgr())
+            LocationMgr locationMgr = new LocationMgr();
             {
                 locations = locationMgr.LoadLocationFlatView(userId, location_id, false).Where(c => c.Active == true && c.TypeName != "Organization").OrderBy(c => c.LocationPKID).ToList();
             }
@@ -552,7 +552,7 @@ namespace Cytebex.POC.DM.WebReports
 
             string locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
@@ -775,7 +775,7 @@ namespace Cytebex.POC.DM.WebReports
             // LocationMgr BuildLocationHirarchy
             locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
 
-            using (IFilterMgr filterMgr = new FilterMgr())
+            IFilterMgr filterMgr = new FilterMgr();
             {
                 // PatientRecordFilterConfigDo LoadFilterConfig
                 PatientRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<PatientRecordFilterConfigDO>(userId, nameof(FilterMgr.FilterFunctonType.SearchFilter), false);
