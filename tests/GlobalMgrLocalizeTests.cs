@@ -18,6 +18,8 @@ namespace Cytebex.Tests
 
                 GlobalMgr.InitializeCulture("en-US");
                 Assert.Equal("login_UserName", GlobalMgr.Localize("login_UserName"));
+                // a key the language in force lacks (the login page's failure message) reads as the key
+                Assert.Equal("Account_LoginFailure", GlobalMgr.Localize("Account_LoginFailure"));
             }
             finally
             {

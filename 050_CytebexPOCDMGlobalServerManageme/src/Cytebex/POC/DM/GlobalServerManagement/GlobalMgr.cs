@@ -43,8 +43,8 @@ namespace Cytebex.POC.DM.GlobalServerManagement
         }
 
         /// <summary>
-        /// The text of the key in the language in force, or null when that language has no such
-        /// key (callers then show the key).
+        /// The text of the key in the language in force, or the key itself when that language has
+        /// no such key.
         /// </summary>
         public static string Localize(string key)
         {
@@ -52,7 +52,7 @@ namespace Cytebex.POC.DM.GlobalServerManagement
             {
                 return key;
             }
-            return _resourceManager.GetString(key, _culture);
+            return _resourceManager.GetString(key, _culture) ?? key;
         }
 
         /// <summary>
