@@ -1,6 +1,7 @@
 -- The rows the code reads by name: the trial-licence state that LicenseMgr (034) reads and that the
 -- first visit to the login page starts (not started here; no licence and no key are seeded), the
--- language the web app runs in, the password lifetime the login reads, the version whose features
+-- language the web app runs in, its session timeout (minutes), certification e-mails and SP agent
+-- connection (off) that Global.asax reads, the password lifetime the login reads, the version whose features
 -- the cache loads, the iSTAT DE connection state the dashboard shows (off), the backup folder (030;
 -- its archive folder is the sibling db_archive) and who backed up last, the test types looked up
 -- by name, and the administrator the web app is first signed in with. Applied by Database/apply.sh.
@@ -13,6 +14,7 @@ SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
 FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TrialLicenseStarted' AS Name, '0' AS Value UNION ALL SELECT 'TrialStartDate', '' UNION ALL SELECT 'TrialDateCode', ''
             UNION ALL SELECT 'Language', 'en-US' UNION ALL SELECT 'PasswordExpiresInDays', '90'
+            UNION ALL SELECT 'SessionTimeOut', '20' UNION ALL SELECT 'CertificationEmail', '0' UNION ALL SELECT 'SPConnectionEnabled', '0'
             UNION ALL SELECT 'VersionNumber', '3' UNION ALL SELECT 'iSTATDEEnabled', '0' UNION ALL SELECT 'iStatDEConnected', '0'
             UNION ALL SELECT 'DBBackupPath', '/var/tmp/ivisdm/backup' UNION ALL SELECT 'DBBackupBy', '') v
 WHERE c.Name = 'System';
