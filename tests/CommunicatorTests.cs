@@ -49,10 +49,10 @@ namespace Cytebex.Tests
         public void PublishedMessagesReachTheirSubscribersOnce()
         {
             // Mono's WCF leaves a completed ambient transaction on the threads it ran on, which the
-            // database tests after it would meet: the hosts run in an application domain of their own.
+            // database tests after it would meet: the hosts run in an application domain of their own
+            // (not unloaded: Mono can wait for ever on the listener threads it still holds).
             AppDomain domain = AppDomain.CreateDomain("communicator", null, AppDomain.CurrentDomain.SetupInformation);
-            try { domain.DoCallBack(_HostAndPublish); }
-            finally { AppDomain.Unload(domain); }
+            domain.DoCallBack(_HostAndPublish);
         }
 
         private static void _HostAndPublish()
