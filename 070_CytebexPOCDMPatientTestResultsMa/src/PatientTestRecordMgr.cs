@@ -41,6 +41,12 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                 return stored;
             }
 
+            // what the device sent names its test type, operator and cartridge type: the stored
+            // rows are looked up and a record of its own is built around them
+            TestRecordDO newRec = new TestRecordDO { TestTypePKID = record.TestTypePKID, CreateTime = record.CreateTime, TestItems = new List<TestItemDO>(), ExtraItems = new List<ExtraItemDO>(), TestAnnotations = new List<TestAnnotationDO>() };
+            SetTestRecordCommonFields(newRec, record);
+            record = newRec;
+
             if (!IsPatientIDValidFormat(record.PatientID))
             {
                 _AddTestRecordFlag(record, TestRecordConstants.FlagName_InvalidPID);

@@ -36,6 +36,13 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
                 return stored;
             }
 
+            string testTypeName = rec.TestType == null ? null : rec.TestType.Name;
+            // as in the patient intake: stored test type, operator and cartridge type rows
+            TestRecordDO newRec = new TestRecordDO { TestTypePKID = rec.TestTypePKID, CreateTime = rec.CreateTime, TestItems = new List<TestItemDO>(), ExtraItems = new List<ExtraItemDO>(), TestAnnotations = new List<TestAnnotationDO>() };
+            SetTestRecordCommonFields(newRec, rec);
+            rec = newRec;
+            record.TestRecord = rec;
+
             if (rec.QCRecords == null)
             {
                 rec.QCRecords = new List<QCRecordDO>();
@@ -45,7 +52,6 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
                 rec.QCRecords.Add(record);
             }
 
-            string testTypeName = rec.TestType == null ? null : rec.TestType.Name;
             long flagPKID = AppCacheMgr.GetInstance().GetFlagIntIDByName(TestRecordConstants.FlagName_QCFailed);
             if (_GetFlagEvaluator(rec).Evaluate(rec, testTypeName, flagPKID))
             {
