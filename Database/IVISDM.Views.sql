@@ -85,3 +85,14 @@ LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID
 LEFT JOIN [dbo].[APOCLocation] dl ON dl.LocationPKID = d.LastDownloadLocationPKID;
 GO
+CREATE VIEW [dbo].[DM_V_PatientTestRecord] AS
+SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
+       r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
+       r.OperatorCertified, r.OperatorDataInputType, r.ReagentValidated, r.ReagentScanned, r.PatientIDVerified, r.TestSubjectIDScanned,
+       r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName, r.StatusDecision, r.InvalidOperator, r.CreateTime,
+       r.LabelUIPKID, r.PatientID, r.OriginalPatientID, r.PatientFullName AS PatientName, r.PanelName, r.TransferStatus, r.TransferMsg, r.LISID,
+       r.TransferTime, r.LISAckTime, r.PatientDataInputType, r.OrderNumber, r.PatientDOB, r.HasAlert, r.Status, r.PatientGender, r.PatientSex,
+       r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit, r.PatientLocation, r.Comment, r.RecordKey
+FROM [dbo].[APOCTestRecord] r
+WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
+GO

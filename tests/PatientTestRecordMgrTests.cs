@@ -24,7 +24,7 @@ namespace Cytebex.Tests
 
         static TestRecordDO NewTest(DeviceDO device, long testTypeId, string patientId, DateTimeOffset time, decimal glucose)
         {
-            var record = new TestRecordDO { Device = device, TestTypePKID = testTypeId, RecordKey = Unique("key"), PatientID = patientId, MeasureEndTime = time, TestAnnotations = new List<TestAnnotationDO>() };
+            var record = new TestRecordDO { Device = device, TestTypePKID = testTypeId, RecordKey = Unique("key"), PatientID = patientId, MeasureEndTime = time, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
             record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QuantityValue = glucose, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
             return record;
         }
@@ -32,7 +32,7 @@ namespace Cytebex.Tests
         [Fact]
         public void PatientTestsAreAddedWithTheirItemsAndATestSentAgainIsNotStoredTwice()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc") } };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             DataAccessor.GetInstance().SaveChanges(device);
             long patientType = DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID;
             string patientId = Unique("pid");
@@ -51,6 +51,33 @@ namespace Cytebex.Tests
             again.RecordKey = first.RecordKey;
             Assert.Equal(first.ID, mgr.Add(again).ID);
             Assert.Single(DataAccessor.GetInstance().LoadQuery<TestRecordDO>().Where(r => r.RecordKey == first.RecordKey));
+        }
+
+        [Fact]
+        public void ATestAsADeviceSendsItIsStoredWithTheStoredTestTypeAndOperator()
+        {
+            var da = DataAccessor.GetInstance();
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            var op = new OperatorDO { Code = Unique("op"), FirstName = "Ann", LastName = "Lee", Active = "Y" };
+            da.SaveChanges(device);
+            da.SaveChanges(op);
+            int testTypes = da.LoadQuery<TestTypeDO>().Count(), operators = da.LoadQuery<OperatorDO>().Count();
+
+            // as a translator builds it: the test type by name, the operator by code, all unsaved
+            var sent = NewTest(device, 0, Unique("pid"), DateTimeOffset.Now, 7.2m);
+            sent.TestType = new TestTypeDO { Name = "PATIENT" };
+            sent.Operator = new OperatorDO { Code = op.Code };
+            var added = new PatientTestRecordMgr().Add(sent);
+
+            var loaded = new PatientTestRecordMgr().LoadByPKID((int)added.ID);
+            Assert.Equal(da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, loaded.TestTypePKID);
+            Assert.Equal(op.ID, loaded.OperatorPKID);
+            Assert.Equal(7.2m, Assert.Single(loaded.TestItems).QuantityValue);
+            Assert.Equal(testTypes, da.LoadQuery<TestTypeDO>().Count());
+            Assert.Equal(operators, da.LoadQuery<OperatorDO>().Count());
+
+            // the result screen's detail load reads it through DM_V_PatientTestRecord
+            Assert.Equal(sent.PatientID, new PatientTestRecordMgr().LoadTestRecordDetail((int)added.ID).First().PatientID);
         }
     }
 }
