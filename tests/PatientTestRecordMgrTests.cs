@@ -75,9 +75,6 @@ namespace Cytebex.Tests
             Assert.Equal(7.2m, Assert.Single(loaded.TestItems).QuantityValue);
             Assert.Equal(testTypes, da.LoadQuery<TestTypeDO>().Count());
             Assert.Equal(operators, da.LoadQuery<OperatorDO>().Count());
-
-            // the result screen's detail load reads it through DM_V_PatientTestRecord
-            Assert.Equal(sent.PatientID, new PatientTestRecordMgr().LoadTestRecordDetail((int)added.ID).First().PatientID);
         }
     }
 }

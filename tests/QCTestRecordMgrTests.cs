@@ -25,12 +25,12 @@ namespace Cytebex.Tests
         [Fact]
         public void ControlTestIsAddedWithItsQCRecordAndItemsAndTheAnalyzersPassBecomesPassed()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("i-STAT") } };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "i-STAT300" }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             DataAccessor.GetInstance().SaveChanges(device);
             var mgr = new QCTestRecordMgr();
             var control = mgr.LoadQuery<TestTypeDO>().Single(t => t.Name == "CONTROL");
 
-            var rec = new TestRecordDO { Device = device, TestType = control, TestTypePKID = control.ID, RecordKey = Unique("key"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>() };
+            var rec = new TestRecordDO { Device = device, TestType = control, TestTypePKID = control.ID, RecordKey = Unique("key"), TestLocation = Unique("pc"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
             rec.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Na") }, QuantityValue = 140m, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
             var qc = new QCRecordDO { TestRecord = rec, QCSampleSource = "L1" };
 
