@@ -78,6 +78,11 @@ CREATE OR REPLACE FUNCTION tsql.charindex(text, text, integer DEFAULT 1) RETURNS
  'SELECT CASE WHEN strpos(lower(substr($2, greatest($3, 1))), lower($1)) = 0 THEN 0 ELSE strpos(lower(substr($2, greatest($3, 1))), lower($1)) + greatest($3, 1) - 1 END';
 CREATE OR REPLACE FUNCTION tsql.isnumeric(text) RETURNS integer LANGUAGE sql IMMUTABLE AS
  $f$SELECT CASE WHEN $1 ~ '^\s*[-+]?([0-9]+\.?[0-9]*|\.[0-9]+)([eE][-+]?[0-9]+)?\s*$' THEN 1 ELSE 0 END$f$;
+CREATE OR REPLACE FUNCTION tsql.patindex(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS
+ $f$SELECT CASE WHEN left($1, 1) <> '%' THEN CASE WHEN $2 ILIKE $1 THEN 1 ELSE 0 END
+ ELSE coalesce((SELECT min(i) FROM generate_series(1, length($2)) i WHERE substr($2, i) ILIKE substr($1, 2)), 0) END$f$;
+CREATE OR REPLACE FUNCTION tsql.replace(text, text, text) RETURNS text LANGUAGE sql IMMUTABLE AS
+ $f$SELECT CASE WHEN $2 = '' THEN $1 ELSE regexp_replace($1, regexp_replace($2, '([^a-zA-Z0-9_ ])', '\\\1', 'g'), replace($3, '\', '\\'), 'gi') END$f$;
 CREATE OR REPLACE FUNCTION tsql.isdate(text) RETURNS integer LANGUAGE plpgsql IMMUTABLE AS
  $f$BEGIN PERFORM $1::timestamp; RETURN 1; EXCEPTION WHEN others THEN RETURN 0; END$f$;
 CREATE OR REPLACE FUNCTION tsql.unit(text) RETURNS text LANGUAGE sql IMMUTABLE AS $f$SELECT CASE lower($1)
@@ -132,6 +137,12 @@ CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name, schema_id FROM sys.
 CREATE OR REPLACE VIEW sys.views AS SELECT object_id, name, schema_id FROM sys.objects WHERE type = 'V';
 CREATE OR REPLACE VIEW sys.procedures AS SELECT object_id, name, schema_id FROM sys.objects WHERE type = 'P';
 CREATE OR REPLACE VIEW sys.schemas AS SELECT oid::integer AS schema_id, (CASE WHEN oid = tsql.schema_id() THEN 'dbo' ELSE nspname END)::citext AS name FROM pg_namespace;
+-- INFORMATION_SCHEMA.COLUMNS of one database: its own schema is dbo, as in sys.schemas.
+CREATE OR REPLACE FUNCTION tsql.columns(text) RETURNS TABLE (table_catalog citext, table_schema citext, table_name citext, column_name citext,
+ ordinal_position integer, is_nullable citext, data_type citext) LANGUAGE sql STABLE AS
+ $f$SELECT $1::citext, (CASE WHEN c.table_schema = $1 THEN 'dbo' ELSE c.table_schema END)::citext, c.table_name::citext, c.column_name::citext,
+ c.ordinal_position::integer, c.is_nullable::citext, c.data_type::citext FROM information_schema.columns c
+ WHERE c.table_schema NOT IN ('pg_catalog', 'information_schema') ORDER BY c.table_schema, c.table_name, c.ordinal_position$f$;
 -- SUM keeps the type of what it adds, as in T-SQL.
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';

@@ -87,6 +87,12 @@ class Translator : TSqlFragmentVisitor
     public override void Visit(SchemaObjectName node)
     {
         if (node.BaseIdentifier == null) return;
+        if (node.SchemaIdentifier?.Value.Equals("information_schema", StringComparison.OrdinalIgnoreCase) == true
+            && node.BaseIdentifier.Value.Equals("columns", StringComparison.OrdinalIgnoreCase))
+        {
+            Replace(node, () => "tsql.columns('" + (node.DatabaseIdentifier == null ? session.Database.ToLowerInvariant() : Session.SchemaOf(node.DatabaseIdentifier.Value)).Replace("'", "''") + "')");
+            return;
+        }
         Replace(node, () =>
         {
             string schema = null;
@@ -179,7 +185,8 @@ class Translator : TSqlFragmentVisitor
     public static readonly HashSet<string> Helpers = new(StringComparer.OrdinalIgnoreCase)
     {
         "GETDATE", "GETUTCDATE", "SYSDATETIME", "SYSUTCDATETIME", "LEN", "CHARINDEX", "DATEADD", "DATEDIFF", "DATEPART", "DATENAME",
-        "DAY", "MONTH", "YEAR", "SCOPE_IDENTITY", "IDENT_CURRENT", "OBJECT_ID", "SCHEMA_ID", "ISNUMERIC", "SPACE", "SQUARE", "ISDATE", "EOMONTH"
+        "DAY", "MONTH", "YEAR", "SCOPE_IDENTITY", "IDENT_CURRENT", "OBJECT_ID", "SCHEMA_ID", "ISNUMERIC", "SPACE", "SQUARE", "ISDATE", "EOMONTH",
+        "PATINDEX", "REPLACE"
     };
 
     public override void Visit(ConvertCall node)
@@ -303,6 +310,24 @@ class Translator : TSqlFragmentVisitor
     {
         if (node.Target == null) return;
         if (node.TopRowFilter != null) { LimitRows(node, node.Target, node.WhereClause, node.TopRowFilter, t => "DELETE FROM " + t); return; }
+        if (node.FromClause?.TableReferences.Count == 1 && node.FromClause.TableReferences[0] is QualifiedJoin qj && qj.QualifiedJoinType == QualifiedJoinType.Inner)
+        {
+            // DELETE a FROM x a INNER JOIN y b ON c: PostgreSQL's DELETE FROM x a USING y b WHERE c.
+            Replace(node, () =>
+            {
+                var tables = new List<TableReference>(); var conds = new List<string>();
+                TableReference t = qj;
+                for (; t is QualifiedJoin j && j.QualifiedJoinType == QualifiedJoinType.Inner; t = j.FirstTableReference)
+                { tables.Insert(0, j.SecondTableReference); conds.Insert(0, "(" + Emit(j.SearchCondition) + ")"); }
+                tables.Insert(0, t);
+                string target = (node.Target as NamedTableReference)?.SchemaObject.BaseIdentifier.Value;
+                var del = tables.FirstOrDefault(r => r is NamedTableReference n && target != null
+                    && target.Equals(n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value, StringComparison.OrdinalIgnoreCase)) ?? t;
+                if (node.WhereClause != null) conds.Add("(" + Emit(node.WhereClause.SearchCondition) + ")");
+                return $"DELETE FROM {Emit(del)} USING {string.Join(", ", tables.Where(r => r != del).Select(r => Emit(r)))} WHERE {string.Join(" AND ", conds)}";
+            });
+            return;
+        }
         var tokens = node.ScriptTokenStream;
         int i = node.Target.FirstTokenIndex - 1;
         while (i >= 0 && (tokens[i].TokenType == TSqlTokenType.WhiteSpace || tokens[i].TokenType == TSqlTokenType.MultilineComment || tokens[i].TokenType == TSqlTokenType.SingleLineComment)) i--;
@@ -351,6 +376,12 @@ class Translator : TSqlFragmentVisitor
     public override void Visit(SelectStatement node)
     {
         if (node.Into != null && node.Into.BaseIdentifier.Value.StartsWith("#")) Insert(node.Into.StartOffset, "TEMP ");
+    }
+
+    // CREATE SCHEMA s AUTHORIZATION dbo: the schema is the login's; there is no role dbo.
+    public override void Visit(CreateSchemaStatement node)
+    {
+        if (node.Owner != null) edits.Add(new Edit(End(node.Name), End(node.Owner), () => ""));
     }
 
     public override void Visit(AlterViewStatement node) => edits.Add(new Edit(node.StartOffset, node.StartOffset + 5, () => "CREATE OR REPLACE"));
