@@ -51,7 +51,7 @@ static class Program
         }
         using var pg = new NpgsqlConnection(PgConnectionString);
         pg.Open();
-        var sql = string.Join("\n", Databases.Select(d => $"CREATE SCHEMA IF NOT EXISTS \"{Session.SchemaOf(d)}\";")) + Functions;
+        var sql = string.Join("\n", Databases.Select(d => $"CREATE SCHEMA IF NOT EXISTS \"{Session.SchemaOf(d)}\"; COMMENT ON SCHEMA \"{Session.SchemaOf(d)}\" IS 'database';")) + Functions;
         new NpgsqlCommand(sql, pg).ExecuteNonQuery();
         pg.ReloadTypes(); // citext and the domain may be new since this connection read the types
     }
@@ -143,6 +143,12 @@ CREATE OR REPLACE FUNCTION tsql.columns(text) RETURNS TABLE (table_catalog citex
  $f$SELECT $1::citext, (CASE WHEN c.table_schema = $1 THEN 'dbo' ELSE c.table_schema END)::citext, c.table_name::citext, c.column_name::citext,
  c.ordinal_position::integer, c.is_nullable::citext, c.data_type::citext FROM information_schema.columns c
  WHERE c.table_schema NOT IN ('pg_catalog', 'information_schema') ORDER BY c.table_schema, c.table_name, c.ordinal_position$f$;
+-- INFORMATION_SCHEMA.SCHEMATA of one database: its own schema (dbo) and the schemas made in it, which
+-- are no database (a database's schema is marked so by its comment).
+CREATE OR REPLACE FUNCTION tsql.schemata(text) RETURNS TABLE (catalog_name citext, schema_name citext, schema_owner citext) LANGUAGE sql STABLE AS
+ $f$SELECT $1::citext, (CASE WHEN nspname = $1 THEN 'dbo' ELSE nspname END)::citext, 'dbo'::citext FROM pg_namespace
+ WHERE nspname = $1 OR (coalesce(obj_description(oid, 'pg_namespace'), '') <> 'database'
+ AND nspname NOT IN ('public', 'tsql', 'sys', 'information_schema') AND nspname NOT LIKE 'pg\_%')$f$;
 -- SUM keeps the type of what it adds, as in T-SQL.
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';

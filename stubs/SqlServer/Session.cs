@@ -439,7 +439,7 @@ partial class Session
             case BackupDatabaseStatement bd: BackupDatabase(bd, src, sc); break;
             case RestoreStatement rs: RestoreDatabase(rs, src, sc); break;
             case DbccStatement db: Dbcc(db, sc); break;
-            case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value))); w.Done(DoneToken(sc), 0, 0, 0); break;
+            case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value)) + "; COMMENT ON SCHEMA " + Translator.Quote(SchemaOf(cd.DatabaseName.Value)) + " IS 'database'"); w.Done(DoneToken(sc), 0, 0, 0); break;
             case DropDatabaseStatement dd:
                 // the database's stored procedures go with it
                 foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE; DELETE FROM tsql.procs WHERE db = '" + SchemaOf(n.Value).Replace("'", "''") + "'");

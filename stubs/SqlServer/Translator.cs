@@ -88,9 +88,9 @@ class Translator : TSqlFragmentVisitor
     {
         if (node.BaseIdentifier == null) return;
         if (node.SchemaIdentifier?.Value.Equals("information_schema", StringComparison.OrdinalIgnoreCase) == true
-            && node.BaseIdentifier.Value.Equals("columns", StringComparison.OrdinalIgnoreCase))
+            && node.BaseIdentifier.Value.ToLowerInvariant() is "columns" or "schemata")
         {
-            Replace(node, () => "tsql.columns('" + (node.DatabaseIdentifier == null ? session.Database.ToLowerInvariant() : Session.SchemaOf(node.DatabaseIdentifier.Value)).Replace("'", "''") + "')");
+            Replace(node, () => "tsql." + node.BaseIdentifier.Value.ToLowerInvariant() + "('" + (node.DatabaseIdentifier == null ? session.Database.ToLowerInvariant() : Session.SchemaOf(node.DatabaseIdentifier.Value)).Replace("'", "''") + "')");
             return;
         }
         Replace(node, () =>
