@@ -24,7 +24,7 @@ namespace Cytebex.Tests
 
         static TestRecordDO NewTest(DeviceDO device, long testTypeId, DateTimeOffset time)
         {
-            var record = new TestRecordDO { Device = device, TestTypePKID = testTypeId, RecordKey = Unique("key"), PatientID = Unique("pid"), MeasureEndTime = time, TestAnnotations = new List<TestAnnotationDO>() };
+            var record = new TestRecordDO { Device = device, TestTypePKID = testTypeId, RecordKey = Unique("key"), PatientID = Unique("pid"), MeasureEndTime = time, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
             record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
             return record;
         }
@@ -32,7 +32,7 @@ namespace Cytebex.Tests
         [Fact]
         public void TrimByDateRangeRemovesOnlyTheTestsOfTheRangeWithTheirItems()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc") } };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             DataAccessor.GetInstance().SaveChanges(device);
             long patientType = DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID;
             var mgr = new PatientTestRecordMgr();
