@@ -376,7 +376,7 @@ namespace Cytebex.POC.DM.LocationManagement
         public LocationDO LoadOrganization()
         {
             LocationDO organization = DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.LocationType.Name == "Organization").FirstOrDefault();
-            return null;
+            return organization;
 
         }
         /// <summary>
