@@ -388,22 +388,6 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
 
         #region private
 
-        private List<T> _LoadDetail<T>(DataRequest<T> request, TestRecordCommonFilterDef filterDef, int recordID, DateTime? testTime) where T : BaseDO, new()
-        {
-            FilterDO idFilter = filterDef.IDFilter;
-            idFilter.ItemValues = recordID.ToString();
-            request.FilterList.Add(new List<BaseDO> { idFilter });
-            if (testTime != null)
-            {
-                request.TestTime = testTime.Value;
-            }
-            request.IsReport = true;
-            using (DataAccessor da = new DataAccessor())
-            {
-                return da.Search<T>(request);
-            }
-        }
-
         private void _UpdateRecords(List<long> recordIDs, Action<TestRecordDO> change)
         {
             if (recordIDs == null || recordIDs.Count == 0)

@@ -80,18 +80,7 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
         {
             DataRequest<QCTestRecordDDO> request = new DataRequest<QCTestRecordDDO>();
             request.RequestType = DataRequestType.QueryTestRecord;
-            FilterDO idFilter = new QCRecordFilterDef().IDFilter;
-            idFilter.ItemValues = recordID.ToString();
-            request.FilterList.Add(new List<BaseDO> { idFilter });
-            if (testTime != null)
-            {
-                request.TestTime = testTime.Value;
-            }
-            request.IsReport = true;
-            using (DataAccessor da = new DataAccessor())
-            {
-                return da.Search<QCTestRecordDDO>(request).FirstOrDefault();
-            }
+            return _LoadDetail(request, new QCRecordFilterDef(), recordID, testTime).FirstOrDefault();
         }
 
         /// <summary>

@@ -1570,5 +1570,24 @@ namespace Cytebex.POC.DM.TestResultsManagement
         }
 
         #endregion
+
+        /// <summary>
+        /// A record of a result screen by its ID (and test time), with the details the request asks for.
+        /// </summary>
+        protected List<T> _LoadDetail<T>(DataRequest<T> request, TestRecordCommonFilterDef filterDef, int recordID, DateTime? testTime) where T : BaseDO, new()
+        {
+            FilterDO idFilter = filterDef.IDFilter;
+            idFilter.ItemValues = recordID.ToString();
+            request.FilterList.Add(new List<BaseDO> { idFilter });
+            if (testTime != null)
+            {
+                request.TestTime = testTime.Value;
+            }
+            request.IsReport = true;
+            using (DataAccessor da = new DataAccessor())
+            {
+                return da.Search<T>(request);
+            }
+        }
     }
 }
