@@ -58,6 +58,14 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
 GO
+-- the operator role USER (OperatorRoleType.USER) that an operator first named by a device's
+-- result is given (089's operator persisters), and the device models a device that registers itself
+-- by its first session is filed under (043 GetDFDeviceBySerialNo: the ASTM piccolo driver's, the
+-- Dragonfly connectivity's)
+INSERT INTO [dbo].[APOCRole] ([Active], [CreateTime], [Name], [Description]) VALUES ('Y', CURRENT_TIMESTAMP, 'USER', 'USER');
+INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Name], [Description])
+VALUES (CURRENT_TIMESTAMP, 1, 1, 'piccolo xpress', 'piccolo xpress'), (CURRENT_TIMESTAMP, 1, 1, 'i-STAT500', 'i-STAT500');
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');

@@ -84,7 +84,7 @@ namespace Cytebex.POC.DM.ASTMPiccoloDriver
                         {
                             OperatorInputDTO opDTO = new OperatorInputDTO() { OperatorID = resultDTO.OperatorID };
                             ReagentInputDTO rgtDTO = new ReagentInputDTO(reagentInfo, resultDTO.LotNum);
-                            CommonQCResultInputDTO qcResult = new CommonQCResultInputDTO(opDTO, rgtDTO, resultDTO.ResultItems.Select(n => GetTestItemInput(n)).ToArray(), string.Empty, resultDTO.OrderDate, TestResultType.IQC, 
+                            CommonQCResultInputDTO qcResult = new CommonQCResultInputDTO(opDTO, rgtDTO, resultDTO.ResultItems.Select(n => GetTestItemInput(n)).ToArray(), string.Empty, resultDTO.OrderDate, TestResultType.QC, 
                                                                                          ResultStatus.Normal, isDemoMessage, null);
                             qcResult.Notes = resultDTO.ExtraComments != null && resultDTO.ExtraComments.Count > 0 ? resultDTO.ExtraComments.Select(k => k.CommentText).ToList() : null;
 
@@ -105,7 +105,7 @@ namespace Cytebex.POC.DM.ASTMPiccoloDriver
                             OperatorInputDTO opDTO = new OperatorInputDTO() { OperatorID = resultDTO.OperatorID };
                             ReagentInputDTO rgtDTO = new ReagentInputDTO(resultDTO.PanelName, resultDTO.LotNum);
                             CommonPatientResultInputDTO patientResultDTO = new CommonPatientResultInputDTO(opDTO, rgtDTO, resultDTO.ResultItems.Select(n => GetTestItemInput(n)).ToArray(), string.Empty,
-                                                                                                           resultDTO.OrderDate, TestResultType.Patient, hasEmptyResult ? ResultStatus.Error : ResultStatus.Normal, isDemoMessage, string.Empty,
+                                                                                                           resultDTO.OrderDate, TestResultType.PATIENT, hasEmptyResult ? ResultStatus.ERROR : ResultStatus.Normal, isDemoMessage, string.Empty,
                                                                                                            new PatientInputDTO(string.Empty, string.Empty, string.Empty,
                                                                                                                                            resultDTO.PatientID, resultDTO.Sex,
                                                                                                                                            resultDTO.DOB.ToString("yyyyMMdd")));

@@ -72,7 +72,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 			CachedItemDTO SampleItemDTO = null;
 			// Only Q tests get a test type; for any other type SampleItemDTO stays null and the ID
 			// conversion below throws.
-			if( _qcTestRecordInputDTO.TestTypeName==TestResultType.Q)
+			if( _qcTestRecordInputDTO.TestTypeName==TestResultType.QC)
 			{
 				//Quality tests use the EQC test type.
 				SampleItemDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName("EQC");

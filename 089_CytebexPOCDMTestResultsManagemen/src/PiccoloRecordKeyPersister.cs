@@ -15,13 +15,13 @@ namespace Cytebex.POC.DM.TestResultsManagement
 		{
 			string key = string.Empty;
 
-			if (dto.TestTypeName == TestResultType.P)
+			if (dto.TestTypeName == TestResultType.PATIENT)
 			{
 				key = string.Format("P_{0}_{1}{2}{3}{4}{5}{6}", dto.DeviceDTO.SerialID,
 					dto.TestTime.Year, dto.TestTime.Month, dto.TestTime.Day,
 					dto.TestTime.Hour, dto.TestTime.Minute, dto.TestTime.Second);
 			}
-			else if (dto.TestTypeName == TestResultType.Q)
+			else if (dto.TestTypeName == TestResultType.QC)
 			{
 				key = string.Format("Q_{0}_{1}{2}{3}{4}{5}{6}", dto.DeviceDTO.SerialID,
 					dto.TestTime.Year, dto.TestTime.Month, dto.TestTime.Day,

@@ -37,7 +37,9 @@ namespace Cytebex.POC.DM.Utilities
         /// </summary>
         public static DateTime ConvertToDateTime(string dateString, string timeString)
         {
-            DateTime date = DateTime.ParseExact(dateString.Trim(), CurrentDateTimePattern.CSDatePattern, CultureInfo.InvariantCulture);
+            // the device persisters hand in a whole DateTime.ToString() ("1/5/2026 12:00:00 AM"): its date is taken
+            string pattern = CurrentDateTimePattern.CSDatePattern;
+            DateTime date = DateTime.ParseExact(dateString.Trim().Split(' ')[0], new[] { pattern, pattern.Replace("MM", "M").Replace("dd", "d") }, CultureInfo.InvariantCulture, DateTimeStyles.None);
             DateTime time = DateTime.ParseExact(timeString.Trim(), _TimeFormats, CultureInfo.InvariantCulture, DateTimeStyles.None);
             return date.Date + time.TimeOfDay;
         }

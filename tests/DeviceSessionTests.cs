@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Cytebex.POC.Common.ASTMDeviceBaseConnector;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.Utilities.Logger;
+using Cytebex.POC.DM.AppCacheMgmt;
+using Cytebex.POC.DM.GlobalServerManagement;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // A device's whole session with the listener its connectivity program (105, 112) opens, started
+    // as the program's Main starts it (log, application cache, culture, the manager) in an
+    // application domain of its own, as the communicator client it makes runs Mono's WCF (see
+    // CommunicatorTests); the result is then looked for in the database.
+    public class DeviceSessionTests
+    {
+        private const string STX = "\x02", ETX = "\x03", EOT = "\x04", ENQ = "\x05";
+
+        static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public DeviceSessionTests()
+        {
+            ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
+        }
+
+        [Fact]
+        public void AnASTMResultSessionIsAcknowledgedFrameByFrameAndStored()
+        {
+            string serial = Unique("PX"), patientId = Unique("P");
+            NetworkStream line = Connect(Host(_StartASTM));
+            Assert.Equal(0x06, Exchange(line, ENQ));
+            string[] records =
+            {
+                "H|\\^&|||x^piccolo xpress^1.0^" + serial + "|||||||P|LIS2-A2|20261215080000",
+                "P|1|" + patientId + "|||||19700101|M",
+                "O|1|||^^^MetLyte 8:2041234||20261215075500||||OP1",
+                "R|1|^^^GLU|98|mg/dL|73 to 118|N||F",
+                "L|1|N"
+            };
+            for (int i = 0; i < records.Length; i++)
+            {
+                string body = ((i + 1) % 8) + records[i] + "\r" + ETX;
+                int sum = body.Sum(c => (int)c) % 256;
+                Assert.Equal(0x06, Exchange(line, STX + body + sum.ToString("X2") + "\r\n"));
+            }
+            Write(line, EOT);
+
+            using (var da = new DataAccessor())
+            {
+                TestRecordDO stored = WaitFor(() => da.LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).FirstOrDefault(r => r.PatientID == patientId));
+                Assert.Equal(serial, da.LoadQuery<DeviceDO>().Single(d => d.ID == stored.DevicePKID).SerialID);
+                Assert.Equal("98", Assert.Single(da.LoadQuery<TestItemDO>().Where(t => t.TestRecordPKID == stored.ID).ToList()).QualityValue);
+            }
+        }
+
+        private static void _StartASTM()
+        {
+            _StartProgram("ASTMDeviceConnectivity.logConfig.xml");
+            ASTMConnectivityMgr.Instance.Initialize((int)AppDomain.CurrentDomain.GetData("port"));
+        }
+
+        // Main's first steps: the program log, then the application cache and the culture.
+        private static void _StartProgram(string logConfig)
+        {
+            ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
+            var logConfigMgr = (DMLoggerConfigMgr)DMLoggerFactory.Create(DMLoggerObjectType.Config);
+            DMLoggerSingleton.Instance.Initialize(logConfigMgr.LoadDMLoggerConfiguration(logConfig), "DeviceSessionTests", DMLoggerType.SrvcApplication);
+            DMLoggerSingleton.Instance.Open();
+            AppCacheMgr.GetInstance();
+            GlobalMgr.InitializeCulture("en-US");
+        }
+
+        // Runs the program's start on a thread of its own (the managers block in it) and gives the port.
+        private static int Host(CrossAppDomainDelegate start)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            AppDomain domain = AppDomain.CreateDomain("device program", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.SetData("port", port);
+            new Thread(() => { try { domain.DoCallBack(start); } catch (AppDomainUnloadedException) { } }) { IsBackground = true }.Start();
+            return port;
+        }
+
+        private static NetworkStream Connect(int port)
+        {
+            var device = new TcpClient();
+            WaitFor(() => { try { device.Connect(IPAddress.Loopback, port); return device; } catch (SocketException) { return null; } });
+            NetworkStream line = device.GetStream();
+            line.ReadTimeout = 30000;
+            return line;
+        }
+
+        private static T WaitFor<T>(Func<T> found) where T : class
+        {
+            for (int i = 0; i < 60; i++)
+            {
+                T value = found();
+                if (value != null)
+                {
+                    return value;
+                }
+                Thread.Sleep(1000);
+            }
+            throw new TimeoutException();
+        }
+
+        private static int Exchange(NetworkStream line, string text)
+        {
+            Write(line, text);
+            return line.ReadByte();
+        }
+
+        private static void Write(NetworkStream line, string text)
+        {
+            byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(text);
+            line.Write(bytes, 0, bytes.Length);
+        }
+    }
+}
