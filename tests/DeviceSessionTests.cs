@@ -9,6 +9,7 @@ using Cytebex.POC.Common.ASTMDeviceBaseConnector;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.Utilities.Logger;
 using Cytebex.POC.DM.AppCacheMgmt;
+using Cytebex.POC.DM.DragonflyConnectivity;
 using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.Framework;
 using Xunit;
@@ -34,7 +35,7 @@ namespace Cytebex.Tests
         public void AnASTMResultSessionIsAcknowledgedFrameByFrameAndStored()
         {
             string serial = Unique("PX"), patientId = Unique("P");
-            NetworkStream line = Connect(Host(_StartASTM));
+            NetworkStream line = Connect(Host(_StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi"));
             Assert.Equal(0x06, Exchange(line, ENQ));
             string[] records =
             {
@@ -60,6 +61,69 @@ namespace Cytebex.Tests
             }
         }
 
+        [Fact]
+        public void APOCT1ObservationConversationIsAcknowledgedAndStored()
+        {
+            // the trial begins behind the licence check, as on the first visit to the login page
+            Assert.True(Cytebex.POC.DM.CommonLogicMgmt.LicenseMgr.GetInstance("UICaller").Licensed());
+            string serial = Unique("DF"), patientId = Unique("P");
+            NetworkStream line = Connect(Host(_StartDF, "112_CytebexPOCDMDFConnectivityManage"));
+            Assert.Contains("<ACK.type_cd V=\"AA\"", Exchange(line, Message("HEL.R01", 1, "<DEV><DEV.device_id V=\"00-01\"/><DEV.serial_id V=\"" + serial + "\"/>" +
+                "<DCP><DCP.application_timeout V=\"30\"/></DCP><DSC><DSC.connection_profile_cd V=\"SA\"/><DSC.topics_supported_cd V=\"OBS\"/>" +
+                "<DSC.directives_supported_cd V=\"START\"/><DSC.max_message_sz V=\"40000\"/></DSC></DEV>"), "ACK.R01"));
+            Assert.Contains("<ACK.type_cd V=\"AA\"", Exchange(line, Message("DST.R01", 2, "<DST><DST.status_dttm V=\"2026-12-15T08:00:00-05:00\"/>" +
+                "<DST.new_observations_qty V=\"1\"/><DST.condition_cd V=\"R\"/></DST>"), "ACK.R01"));
+            Assert.Contains("ROBS", Read(line, "REQ.R01"));
+            Assert.Contains("<ACK.type_cd V=\"AA\"", Exchange(line, Message("OBS.R01", 3, "<SVC><SVC.role_cd V=\"OBS\"/>" +
+                "<SVC.observation_dttm V=\"2026-12-15T07:55:00-05:00\"/><SVC.sequence_nbr V=\"7\"/><SVC.torrelix_starcode V=\"NO\"/>" +
+                "<PT><PT.patient_id V=\"" + patientId + "\"/><OBS><OBS.observation_id V=\"Glu\"/><OBS.value V=\"98\" U=\"mg/dL\"/><OBS.method_cd V=\"M\"/></OBS></PT>" +
+                "<OPR><OPR.operator_id V=\"OP1\"/></OPR><RGT><RGT.name V=\"CHEM8+\"/><RGT.lot_number V=\"L123\"/></RGT></SVC>"), "ACK.R01"));
+            Assert.Contains("END.R01", Exchange(line, Message("EOT.R01", 4, "<EOT><EOT.topic_cd V=\"OBS\"/></EOT>"), "END.R01"));
+            Write(line, Message("ACK.R01", 5, "<ACK><ACK.type_cd V=\"AA\"/><ACK.ack_control_id V=\"1\"/></ACK>"));
+
+            using (var da = new DataAccessor())
+            {
+                TestRecordDO stored = WaitFor(() => da.LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).FirstOrDefault(r => r.PatientID == patientId));
+                Assert.Equal(serial, da.LoadQuery<DeviceDO>().Single(d => d.ID == stored.DevicePKID).SerialID);
+                Assert.Equal("98", Assert.Single(da.LoadQuery<TestItemDO>().Where(t => t.TestRecordPKID == stored.ID).ToList()).QualityValue);
+            }
+        }
+
+        private static string Message(string type, int id, string body)
+        {
+            return "<" + type + "><HDR><HDR.message_type V=\"" + type + "\"/><HDR.control_id V=\"" + id + "\"/><HDR.version_id V=\"POCT1\"/>" +
+                "<HDR.creation_dttm V=\"2026-12-15T08:00:00-05:00\"/></HDR>" + body + "</" + type + ">";
+        }
+
+        private static string Exchange(NetworkStream line, string message, string answer)
+        {
+            Write(line, message);
+            return Read(line, answer);
+        }
+
+        // A DM message, up to its root's end tag.
+        private static string Read(NetworkStream line, string root)
+        {
+            var text = new StringBuilder();
+            var buffer = new byte[65536];
+            while (!text.ToString().Contains("</" + root + ">"))
+            {
+                int count = line.Read(buffer, 0, buffer.Length);
+                Assert.NotEqual(0, count);
+                text.Append(Encoding.UTF8.GetString(buffer, 0, count));
+            }
+            return text.ToString();
+        }
+
+        private static void _StartDF()
+        {
+            string stagingThreads = System.Configuration.ConfigurationManager.AppSettings["numberOfStagingThreads"];
+            _StartProgram("DFConnectivity.logConfig.xml");
+            System.Configuration.ConfigurationManager.AppSettings.Set("numberOfStagingThreads", stagingThreads);
+            DFPersistenceService.Instance.Initialize();
+            DFConnectivityMgr.Instance.Initialize((int)AppDomain.CurrentDomain.GetData("port"));
+        }
+
         private static void _StartASTM()
         {
             _StartProgram("ASTMDeviceConnectivity.logConfig.xml");
@@ -77,14 +141,17 @@ namespace Cytebex.Tests
             GlobalMgr.InitializeCulture("en-US");
         }
 
-        // Runs the program's start on a thread of its own (the managers block in it) and gives the port.
-        private static int Host(CrossAppDomainDelegate start)
+        // Runs the program's start, with its App.config, on a thread of its own (the managers block
+        // in it) and gives the port.
+        private static int Host(CrossAppDomainDelegate start, string program)
         {
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", program, "App.config") };
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            AppDomain domain = AppDomain.CreateDomain("device program", null, AppDomain.CurrentDomain.SetupInformation);
+            AppDomain domain = AppDomain.CreateDomain(program, null, setup);
             domain.SetData("port", port);
             new Thread(() => { try { domain.DoCallBack(start); } catch (AppDomainUnloadedException) { } }) { IsBackground = true }.Start();
             return port;
@@ -110,7 +177,7 @@ namespace Cytebex.Tests
                 }
                 Thread.Sleep(1000);
             }
-            throw new TimeoutException();
+            throw new System.TimeoutException();
         }
 
         private static int Exchange(NetworkStream line, string text)

@@ -107,14 +107,18 @@ namespace Cytebex.POC.Framework
 
         // the result types the drivers, translators and persisters use, switched on and keyed
         // by: each its own value
-        Patient, P, TR, QC, Q, IQC, Control,
+        P, TR, QC, Q, IQC, Control,
         AQC, CQC, ManualQC, CALVER, CalVer, CAL_VERF, CVResult, PROF, ProficiencyTest, PFResult,
         LiquidQC, LQCResult, ElectronicQC, EQCResult, EXTERNAL_QC, External, QUALITY_CONTROL,
         QC_BUTTON, QC_EQ, QC_TEMPERATURE, QC_TOTAL_HGB, CheckBattery, Simulation, Verify,
-        PTResult, TTResult, NormalTest, OverRangeTest, Unknown, UnknownResult,
+        TTResult, NormalTest, OverRangeTest, Unknown, UnknownResult,
 
         // read back for any role code other than the known ones
-        MaxValue
+        MaxValue,
+
+        // a patient test as the Dragonfly translator (PTResult) and PersistMgr (Patient) name it:
+        // the value DFTestRecordPersister stores as PATIENT
+        Patient = PATIENT, PTResult = PATIENT
     }
 
     /// <summary>

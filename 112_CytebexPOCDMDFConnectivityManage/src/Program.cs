@@ -20,6 +20,9 @@ namespace Cytebex.POC.DMDF.ConnectivityManagement
         static void Main(string[] args)
         {
             string listeningPort = ConfigurationManager.AppSettings["listeningPort"];
+            // Mono: the first EF query starts System.Web's configuration, which drops this App.config's
+            // settings; the staging setting PersistMgr reads is put back after the cache load.
+            string stagingThreads = ConfigurationManager.AppSettings["numberOfStagingThreads"];
 
             var startTime = DateTime.Now;
             var date = startTime;
@@ -45,6 +48,7 @@ namespace Cytebex.POC.DMDF.ConnectivityManagement
                 DMLoggerSingleton.Instance.LogContent("AppCacheMgr.GetInstance: " + ex.StackTrace.ToString(), startTime);
             }
 
+            ConfigurationManager.AppSettings.Set("numberOfStagingThreads", stagingThreads);
             DFPersistenceService.Instance.Initialize();
             // int.Parse throws if "listeningPort" is missing from the config or is not a number,
             // and this is not caught.
