@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Common.ClientComm
@@ -57,6 +58,17 @@ namespace Cytebex.POC.Common.ClientComm
 			// rejected by the reader before the message limit is reached.
 			MaxReceivedMessageSize = 640000; // Default is 65536
 			ReaderQuotas.MaxStringContentLength = 640000; // Default is 8192
+		}
+
+		public override BindingElementCollection CreateBindingElements()
+		{
+			// No transaction flows over this binding (TransactionFlow stays false). Mono's
+			// transaction-flow element would leave a transaction of its own current on every thread
+			// that opens a channel, completed once the channel closes, and SqlClient work on that
+			// thread would then enlist in it or fail.
+			BindingElementCollection elements = base.CreateBindingElements();
+			elements.Remove<TransactionFlowBindingElement>();
+			return elements;
 		}
 		#endregion
 	}

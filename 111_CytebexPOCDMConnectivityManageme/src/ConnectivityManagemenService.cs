@@ -123,6 +123,9 @@ namespace Cytebex.POC.DM.ConnectivityManagementWS
                 // The host opens before Initialize, so endpoints can accept calls while the
                 // manager is still initializing.
                 _ConnectivityMgrHost.Open();
+                // Mono's net.tcp transaction-flow listener leaves its own transaction current on the
+                // thread that opens the host; the manager's reads on this thread must not enlist in it.
+                System.Transactions.Transaction.Current = null;
 
                 TraceLog.LogInfo("ConnectivityService", "Attempting to Initialize DM Connectivity Manager...");
                 _ConnectivityMgr.Initialize();
