@@ -12,6 +12,8 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
     public class TestConstants
     {
         public const string DeviceModel_iSTAT300 = "i-STAT300";
+        public const string iSTAT300_FRIENDLY_DEVICE_NAME = "i-STAT300";
+        public const string FLAGDO_FLAGTYPE_SYSTEM = "System";
 
         public const double PatientIDAlertRate = 0.05;
 
