@@ -10,6 +10,7 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.iStatDEConnectivity;
+using Convert = System.Convert;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.DM.PatientTestResultsManagement;
 using Cytebex.POC.DM.QCTestResultsManagement;

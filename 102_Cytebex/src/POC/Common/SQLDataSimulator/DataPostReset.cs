@@ -47,7 +47,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             var trfQueryresult = _da.LoadQuery<TestRecordFlagDO>(MergeOption.OverwriteChanges);
 
             // Only the flag name is matched, so a record with any other flag is still marked sent.
-            var trfList = (from c in trfQueryresult where c.Flag.Name == TestRecordFlag.INVALID_PATIENTID.ToString() select c).ToList();
+            var trfList = (from c in trfQueryresult where c.Flag.Name == FlagDef.INVALID_PATIENTID.ToString() select c).ToList();
             List<long> trfListIdKeyList = new List<long>();
 
             foreach (var trf in trfList)
@@ -62,7 +62,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             var @query =
                 (from TestRecordDO c in record 
                     where !(bool) c.Failed &&
-                    c.TestType.Name == TransactionType.PATIENT.ToString()
+                    c.TestType.Name == TestResultType.PATIENT.ToString()
                     select c).ToList();
 
 
@@ -75,7 +75,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
                 // Lookup in a List is linear per record; with many flagged ids a HashSet would
                 // keep the same result.
-                if (!trfListIdKeyList.Contains(patientResult.Id))
+                if (!trfListIdKeyList.Contains(patientResult.ID))
                 {
                     patientResult.TransferStatus = TransferStatusFlag.TRANSFER_SENT.ToString();
                     patientResult.SetState(DOState.CHANGED);
@@ -83,7 +83,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 }
                 else
                 {
-                    Console.WriteLine("Skpping due to PAT or invalid patient id: " + patientResult.Id);
+                    Console.WriteLine("Skpping due to PAT or invalid patient id: " + patientResult.ID);
                 }
             }
  

@@ -149,7 +149,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             device.Location = _Locations[ random.Next(0,_Locations.Count)];
 
             device.Confirmed = false;
-            device.LocationType = Constants.LOCATION_LOCATION;
+            device.LocationType = Cytebex.POC.Framework.Constants.LOCATION_LOCATION;
             da.SaveChanges(device);
 
         }

@@ -5,7 +5,6 @@ using System.Data.Objects;
 using System.Xml.Serialization;
 
 using Cytebex.POC.Framework;
-using Cytebex.POC.Framework.Services;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.SQLDataEntity.Test;
 

@@ -7,6 +7,7 @@ using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.SQLDataEntity.Test;
 using Cytebex.POC.Framework;
+using Cytebex.POC.DM.OperatorManagement;
 
 #endregion using
 

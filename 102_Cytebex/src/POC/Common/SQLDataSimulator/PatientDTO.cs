@@ -22,5 +22,6 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         public string LastName { get; private set; }
         public DateTime? DOB { get; private set; }
         public string Gender { get; private set; }
+        public string FullName { get { return FirstName + " " + LastName; } }
     }
 }

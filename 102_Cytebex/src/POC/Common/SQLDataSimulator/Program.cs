@@ -7,7 +7,6 @@ using Cytebex.POC.Common.SQLDataSimulator;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.SQLDataEntity.Test;
 using Cytebex.POC.DM.PatientTestResultsManagement;
-using Cytebex.POC.DM.Utilities.Batch;
 using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Common.SQLDataSimulator

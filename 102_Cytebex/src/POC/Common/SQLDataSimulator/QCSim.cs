@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Diagnostics;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.DBConnector;
 using Cytebex.POC.Common.SQLDataEntity;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.QCTestResultsManagement;

@@ -4,9 +4,7 @@ using Cytebex.POC.Common.SQLDataSimulator;
 using Cytebex.POC.Common.DataProvider;
 
 using Cytebex.POC.DM.DeviceManagement;
-using Cytebex.POC.DM.DeviceManagement.LL;
 using Cytebex.POC.DM.LocationManagement;
-using Cytebex.POC.DM.LocationManagement.LL;
 using Cytebex.POC.DM.Utilities;
 
 namespace Cytebex.POC.Common.SQLDataSimulator

@@ -1,6 +1,6 @@
 using System;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.SQLDataEntity.PatientTestResult;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Common.SQLDataSimulator
 {

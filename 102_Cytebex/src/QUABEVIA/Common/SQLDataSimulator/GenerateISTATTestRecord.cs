@@ -1,5 +1,6 @@
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.SQLDataEntity.Test;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Common.SQLDataSimulator
 {

@@ -1,6 +1,7 @@
 using System;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.SQLDataEntity.Test;
+using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Common.SQLDataSimulator
 {

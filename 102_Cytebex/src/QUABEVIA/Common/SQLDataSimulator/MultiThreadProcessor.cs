@@ -15,7 +15,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         /// </summary>
         private static int _totalUniqueTasks = 0;
         private static int _taskCompleted = 0;
-        public static void Execute(ISimulationTask[] simTasks)
+        public static void Execute(params ISimulationTask[] simTasks)
         {
             // Recorded here but not read by any shown code; the tasks below still run one after
             // another, each being parallel only within itself.

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.SQLDataEntity.QCTestResult;
 using Cytebex.POC.Framework;
 
 namespace Cytebex.POC.Common.SQLDataSimulator
