@@ -48,9 +48,8 @@ namespace Cytebex.Tests
         [Fact]
         public void PublishedMessagesReachTheirSubscribersOnce()
         {
-            // Mono's WCF leaves a completed ambient transaction on the threads it ran on, which the
-            // database tests after it would meet: the hosts run in an application domain of their own
-            // (not unloaded: Mono can wait for ever on the listener threads it still holds).
+            // The hosts run in an application domain of their own (not unloaded: Mono can wait for
+            // ever on the listener threads it still holds).
             AppDomain domain = AppDomain.CreateDomain("communicator", null, AppDomain.CurrentDomain.SetupInformation);
             domain.DoCallBack(_HostAndPublish);
         }
@@ -93,6 +92,9 @@ namespace Cytebex.Tests
             Assert.Equal(new[] { "event RefreshAppCacheMgrEvent", "response TimeSyncCommand" }, System.Linq.Enumerable.OrderBy(astm.Received, s => s));
             Assert.Equal(new[] { "command TimeSyncCommand", "event RefreshAppCacheMgrEvent" }, System.Linq.Enumerable.OrderBy(manager.Received, s => s));
             Assert.Equal(new[] { "response TimeSyncCommand" }, sender.Received);
+            // Mono's transaction-flow element would leave its own transaction current here (and
+            // completed once the publish channels closed), for SqlClient to enlist in or fail on.
+            Assert.Null(System.Transactions.Transaction.Current);
         }
     }
 }
