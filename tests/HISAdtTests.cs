@@ -78,6 +78,10 @@ namespace Cytebex.Tests
             finally
             {
                 his.Uninitialize();
+                setting.SetState(DOState.Deleted, true);
+                da.SaveChanges(setting);
+                link.SetState(DOState.Deleted, true);
+                da.SaveChanges(link);
             }
         }
     }
