@@ -39,6 +39,7 @@ namespace Cytebex.Tests
             var logConfig = ((DMLoggerConfigMgr)DMLoggerFactory.Create(DMLoggerObjectType.DMLoggerconfigMgr)).LoadDMLoggerConfiguration("PatientADT.LogConfig.xml");
             var adtLog = (DMLogger)DMLoggerFactory.Create(DMLoggerObjectType.DMLogger);
             adtLog.Initialize(logConfig, "PatientADT_test", DMLoggerType.CSVFile);
+            adtLog.LogFileFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PatientADT"); // not tests/Bin, which MONO_IOMAP takes for tests/bin
             PatientADTLog.InitializeLogger(adtLog);
 
             DataAccessor da = DataAccessor.GetInstance();

@@ -372,10 +372,26 @@ namespace Cytebex.POC.Common.InformationSysMgr
 
             // The match is a case-insensitive substring check on the process name, so any process
             // whose name contains this text counts.
-            bool isConnectivityManagementRunning = processes.Exists(p => p.ProcessName.ToUpper().Contains("DMCONNECTIVITYMANAGEMENTAPP"));
+            bool isConnectivityManagementRunning = processes.Exists(p => _NameOf(p).ToUpper().Contains("DMCONNECTIVITYMANAGEMENTAPP"));
 
             return isConnectivityManagementRunning;
 
+        }
+
+        /// <summary>
+        /// Mono reads a process's name only when asked, and throws if the process has exited since
+        /// the list was taken; such a process counts as none of ours.
+        /// </summary>
+        private static string _NameOf(Process process)
+        {
+            try
+            {
+                return process.ProcessName;
+            }
+            catch (InvalidOperationException)
+            {
+                return string.Empty;
+            }
         }
 
         /// <summary>
@@ -385,8 +401,8 @@ namespace Cytebex.POC.Common.InformationSysMgr
         public bool IsCommunicatorAppRunning()
         {
             List<Process> processes = Process.GetProcesses().ToList();
-            bool isCommunicatorAppRunning = processes.Exists(p => p.ProcessName.ToUpper().Contains("DMCOMMUNICATORAPP"));
-            bool isCommunicatorWSRunning = processes.Exists(p => p.ProcessName.ToUpper().Contains("DMCOMMUNICATORWS"));
+            bool isCommunicatorAppRunning = processes.Exists(p => _NameOf(p).ToUpper().Contains("DMCOMMUNICATORAPP"));
+            bool isCommunicatorWSRunning = processes.Exists(p => _NameOf(p).ToUpper().Contains("DMCOMMUNICATORWS"));
             // Either the app or the WS process is enough for the communicator to count as running.
             if (!isCommunicatorAppRunning)
             {
