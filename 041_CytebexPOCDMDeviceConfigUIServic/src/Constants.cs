@@ -50,6 +50,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
         public const string Command_DeleteSavedComboFilter = "DeleteSavedComboFilter";
         #endregion
 
+        public static string configstatus_Published = "Published";
         public static string datatype_Bool = "bool";
         public static string uitype_Input = "Text";
         public static string uitype_Select = "Select";

@@ -111,6 +111,23 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
             return LoadCategoryDetail(categoryPKID);
         }
 
+        /// <summary>
+        /// Sets the status of the category whose ID the request names, and returns its detail.
+        /// </summary>
+        public CategoryPageDetailDTO UpdateCategoryStatus(RequestDO request, string status)
+        {
+            long id;
+            string userId;
+            _PersistUIRequest(request, out userId, out id);
+            DataAccessor da = new DataAccessor();
+            ConfigCategoryHeaderDO category = da.LoadQuery<ConfigCategoryHeaderDO>().Where(c => c.ID == id).First();
+            category.ConfigStatus = da.LoadQuery<ConfigStatusDO>().Where(c => c.Name == status).First();
+            category.SetState(DOState.Updated);
+            da.SaveChanges(category);
+            da.Dispose();
+            return LoadCategoryDetail(id);
+        }
+
         public List<ConfigItemDetailDTO> LoadAttributeListPerCategoryType(RequestDO request)
         {
             #region Parameters

@@ -63,6 +63,23 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
             return page;
         }
 
+        /// <summary>
+        /// Sets the status of the profile whose ID the request names, and returns its detail.
+        /// </summary>
+        public ProfilePageDetailDTO UpdateProfileStatus(RequestDO request, string status)
+        {
+            long id;
+            string userId;
+            _PersistUIRequest(request, out userId, out id);
+            DataAccessor da = new DataAccessor();
+            ConfigProfileDO profile = da.LoadQuery<ConfigProfileDO>(MergeOption.OverwriteChanges).Where(c => c.ID == id).First();
+            profile.ConfigStatus = da.LoadQuery<ConfigStatusDO>(MergeOption.OverwriteChanges).Where(c => c.Name == status).First();
+            profile.SetState(DOState.Updated);
+            da.SaveChanges(profile);
+            da.Dispose();
+            return LoadProfileDetail(id);
+        }
+
         public ProfilePageDetailDTO LoadAssignedDevices(long PKID)
         {
             DataAccessor da = new DataAccessor();

@@ -148,7 +148,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
         private void _AddFromExistingProfile(RequestDO request, ResponseDO response)
         {
             ProfileMgmtDS profileMasterDS = new ProfileMgmtDS();
-            response.Data = profileMasterDS.AddFromExistingProfile(request);
+            response.Data = profileMasterDS.AddFromExistingProfile(request, response);
         }
     }
     #endregion handlers

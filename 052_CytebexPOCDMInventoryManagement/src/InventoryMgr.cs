@@ -1587,5 +1587,74 @@ namespace Cytebex.POC.DM.InventoryManagement
             }
             return devicemodelpkids;
         }
+
+        /// <summary>
+        /// Adds an active cartridge type; returns null when a type of that name already stands.
+        /// </summary>
+        public CartridgeTypeDO AddCartridgeType(string name, string description, DataAccessor da)
+        {
+            if (da.LoadQuery<CartridgeTypeDO>(MergeOption.OverwriteChanges).Any(c => c.Name == name))
+                return null;
+            var cartridgeType = new CartridgeTypeDO { Name = name, Description = description, Active = true, CreateTime = DateTimeOffset.Now };
+            da.SaveChanges(cartridgeType);
+            return cartridgeType;
+        }
+
+        /// <summary>
+        /// Saves a control lot with its analyte range rows.
+        /// </summary>
+        public QCFileDefDO AddControlLot(QCFileDefDO controlLot, List<QCAnalyteDefDO> ranges, DataAccessor da)
+        {
+            controlLot.CreateTime = DateTimeOffset.Now;
+            controlLot.QCAnalyteDefs = ranges;
+            da.SaveChanges(controlLot);
+            return controlLot;
+        }
+
+        /// <summary>
+        /// Adds a range row to the lot of the given number: limits are the mean less and plus the range.
+        /// </summary>
+        public QCAnalyteDefDO AddRangeInformation(string lotNum, string analyteName, string expectedMean, string meanRange, DataAccessor da)
+        {
+            var range = new QCAnalyteDefDO { QCFileDef = da.LoadQuery<QCFileDefDO>(MergeOption.OverwriteChanges).First(c => c.LotNum == lotNum) };
+            return _SaveRange(range, analyteName, expectedMean, meanRange, da);
+        }
+
+        public QCAnalyteDefDO UpdateRangeInformation(string id, string analyteName, string expectedMean, string meanRange, DataAccessor da)
+        {
+            long pkid = long.Parse(id);
+            var range = da.LoadQuery<QCAnalyteDefDO>(MergeOption.OverwriteChanges).First(c => c.ID == pkid);
+            range.SetState(DOState.Updated);
+            return _SaveRange(range, analyteName, expectedMean, meanRange, da);
+        }
+
+        private QCAnalyteDefDO _SaveRange(QCAnalyteDefDO range, string analyteName, string expectedMean, string meanRange, DataAccessor da)
+        {
+            range.Analyte = da.LoadQuery<AnalyteDO>(MergeOption.OverwriteChanges).First(c => c.Name == analyteName);
+            range.ExpectedMean = Convert.ToDecimal(expectedMean);
+            range.ExpectedLimitLow = range.ExpectedMean - Convert.ToDecimal(meanRange);
+            range.ExpectedLimitHigh = range.ExpectedMean + Convert.ToDecimal(meanRange);
+            da.SaveChanges(range);
+            return range;
+        }
+
+        /// <summary>
+        /// Deletes the range row of the given ID and returns its lot.
+        /// </summary>
+        public QCFileDefDO DeleteRangeInformationbyAnalyte(string id, DataAccessor da)
+        {
+            long pkid = long.Parse(id);
+            var range = da.LoadQuery<QCAnalyteDefDO>(MergeOption.OverwriteChanges).First(c => c.ID == pkid);
+            QCFileDefDO controlLot = range.QCFileDef;
+            range.SetState(DOState.Deleted, true);
+            da.SaveChanges(range);
+            return controlLot;
+        }
+
+        public List<QCAnalyteDefDO> LoadRangeInformationbyControlLotID(string controlLotID, string deviceModelName, DataAccessor da)
+        {
+            long pkid = long.Parse(controlLotID);
+            return da.LoadQuery<QCAnalyteDefDO>(MergeOption.OverwriteChanges).Where(c => c.QCFileDef.ID == pkid && c.QCFileDef.DeviceModel.Name == deviceModelName).ToList();
+        }
     }
 }

@@ -50,15 +50,15 @@ namespace Cytebex.POC.DM.InventoryUIService
             DataAccessor da = new DataAccessor();
             System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
 
-            ControlLotDTO cDTO = serializer.Deserialize<ControlLotDTO>(request.Parameters[0].Value);
+            ControlLotDetailDTO cDTO = serializer.Deserialize<ControlLotDetailDTO>(request.Parameters[0].Value);
             List<RangeInformationDTO> rDTO = serializer.Deserialize<List<RangeInformationDTO>>(request.Parameters[1].Value);
             ControlLotDTO c = new ControlLotDTO();
 
             // Conversion of the lot looks up its references before anything is stored, so an
             // unknown name fails the whole request.
             c = ControlLotConverters.DOtoDTO(iMgr.AddControlLot(ControlLotConverters.DTOtoDO(cDTO, da), ControlLotConverters.RangeDTOsToDOs(rDTO, da), da));
-            _ObjectID = c.ID;
-            _ObjectName = c.LotNum;
+            _ObjectID = c.ID.ToString();
+            _ObjectName = c.LotNumber;
             response.Data = c;
         }
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using Cytebex.POC.DM.InventoryManagement;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
 
 namespace Cytebex.POC.DM.InventoryUIService
 {
@@ -20,18 +21,15 @@ namespace Cytebex.POC.DM.InventoryUIService
 
             // Missing references become "" for names and "-" for descriptions, so the screen never
             // receives null for these fields.
-            ControlLotDTO controlLotDTO = new ControlLotDTO()
+            ControlLotDetailDTO controlLotDTO = new ControlLotDetailDTO()
             {
-                ID = controlLotDO.ID.ToString(),
-                LotNum = controlLotDO.LotNum,
-                LotType = controlLotDO.TestType == null ? "" : controlLotDO.TestType.Name,
-                LotTypeDescription = controlLotDO.TestType == null ? "-" : controlLotDO.TestType.Description,
-                ControlLevel = controlLotDO.QCLevelRef == null ? "" : controlLotDO.QCLevelRef.Name,
-                ControlLevelDescription = controlLotDO.QCLevelRef == null ? "-" : controlLotDO.QCLevelRef.Description,
+                ID = controlLotDO.ID,
+                LotNumber = controlLotDO.LotNum,
+                LotType = new DataElement { ID = controlLotDO.TestType == null ? "" : controlLotDO.TestType.Name, Label = controlLotDO.TestType == null ? "-" : controlLotDO.TestType.Description },
+                Level = controlLotDO.QCLevelRef == null ? "" : controlLotDO.QCLevelRef.Name,
                 ExpirationDate = controlLotDO.ExpirationDate == null ? "-" : controlLotDO.ExpirationDate.Value.DateTime.ToString(),
                 Manufacturer = controlLotDO.Manufacturer,
-                DeviceModel = controlLotDO.DeviceModel == null ? "" : controlLotDO.DeviceModel.Name,
-                DeviceModelDescription = controlLotDO.DeviceModel == null ? "-" : controlLotDO.DeviceModel.Description
+                DeviceModel = new DataElement { ID = controlLotDO.DeviceModel == null ? "" : controlLotDO.DeviceModel.Name, Label = controlLotDO.DeviceModel == null ? "-" : controlLotDO.DeviceModel.Description }
             };
 
 
@@ -42,28 +40,28 @@ namespace Cytebex.POC.DM.InventoryUIService
         /// Referenced test type, control level and device model are looked up by name; First()
         /// throws when no record matches.
         /// </summary>
-        public static Cytebex.POC.Framework.QCFileDefDO DTOtoDO(ControlLotDTO controlLotDTO, DataAccessor da)
+        public static Cytebex.POC.Framework.QCFileDefDO DTOtoDO(ControlLotDetailDTO controlLotDTO, DataAccessor da)
         {
             if (controlLotDTO == null)
                 return null;
 
             Cytebex.POC.Framework.QCFileDefDO controlLotDO = new Cytebex.POC.Framework.QCFileDefDO()
             {
-                LotNum = controlLotDTO.LotNum,
-                Name = controlLotDTO.LotNum + controlLotDTO.ControlLevel,    
-                TestType = da.LoadQuery<Cytebex.POC.Framework.TestTypeDO>().Where(c => c.Name == controlLotDTO.LotType).First(),
+                LotNum = controlLotDTO.LotNumber,
+                Name = controlLotDTO.LotNumber + controlLotDTO.Level,    
+                TestType = da.LoadQuery<Cytebex.POC.Framework.TestTypeDO>().Where(c => c.Name == controlLotDTO.LotType.ID).First(),
             };
 
             // FirstOrDefault gives null for an unknown level, so the next line then throws instead
             // of saving a lot without a level.
-            var controlLevelDO = da.LoadQuery<Cytebex.POC.Framework.QCLevelDO>().Where(c => c.Name == controlLotDTO.ControlLevel).FirstOrDefault();
+            var controlLevelDO = da.LoadQuery<Cytebex.POC.Framework.QCLevelDO>().Where(c => c.Name == controlLotDTO.Level).FirstOrDefault();
             controlLotDO.QCLevelRef = controlLevelDO;
             controlLotDO.QCLevel = controlLevelDO.Code;
             controlLotDO.QCLevelPKID = controlLevelDO.ID;
             // Expiration is taken as midnight of the given date.
             controlLotDO.ExpirationDate = (DateTimeOffset)DateUtilities.ConvertToDateTime(controlLotDTO.ExpirationDate, "00:00");
             controlLotDO.Manufacturer = controlLotDTO.Manufacturer;
-            controlLotDO.DeviceModel = da.LoadQuery<Cytebex.POC.Framework.DeviceModelDO>().Where(c => c.Name == controlLotDTO.DeviceModel).First();
+            controlLotDO.DeviceModel = da.LoadQuery<Cytebex.POC.Framework.DeviceModelDO>().Where(c => c.Name == controlLotDTO.DeviceModel.ID).First();
             // Newly converted lots are always marked active.
             controlLotDO.Active = true;
             return controlLotDO;
@@ -90,19 +88,19 @@ namespace Cytebex.POC.DM.InventoryUIService
             return controlLotDTOList;
         }
 
-        public static RevisedControlLotDO RevisedDTOtoDO(ControlLotDTO controlLotDTO, DataAccessor da)
+        public static RevisedControlLotDO RevisedDTOtoDO(ControlLotDetailDTO controlLotDTO, DataAccessor da)
         {
             if (controlLotDTO == null)
                 return null;
 
             RevisedControlLotDO reDO = new RevisedControlLotDO()
             {
-                LotNum = controlLotDTO.LotNum,
-                LotType = controlLotDTO.LotType,
-                ControlLevel = controlLotDTO.ControlLevel,
+                LotNum = controlLotDTO.LotNumber,
+                LotType = controlLotDTO.LotType.ID,
+                ControlLevel = controlLotDTO.Level,
                 ExpirationDate = controlLotDTO.ExpirationDate,
                 Manufacturer = controlLotDTO.Manufacturer,
-                DeviceModel = controlLotDTO.DeviceModel,
+                DeviceModel = controlLotDTO.DeviceModel.ID,
                 Active = true
             };
 
