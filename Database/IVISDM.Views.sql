@@ -96,3 +96,21 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
 FROM [dbo].[APOCTestRecord] r
 WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
 GO
+-- Operator competency and device configuration (081's OCMProfileDDOSearch, ConfigProfileUIDDOSearch):
+-- the competency profiles with their device model, and the configuration profiles as the profile
+-- page lists them (Assigner: the user who last saved it; Assigned: whether a device uses it).
+CREATE VIEW [dbo].[DM_V_OCMProfile] AS
+SELECT p.OCMProfilePKID AS ID, p.DeviceModelPKID, p.Name, p.Version, p.Description, p.Comment, p.CertPhase, p.CertInterval,
+       p.IsOrganizationDefault, p.CreditWindow, m.Name AS DeviceModelName, m.Description AS DMDescription, p.AutoCertEnabled,
+       p.LinkedProfileID, p.Updater, p.UpdateTime, p.CreateTime
+FROM [dbo].[APOCOCMProfile] p
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = p.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_ConfigProfileUIDDO] AS
+SELECT p.ConfigProfilePKID AS ID, p.Name, p.[User] AS Assigner,
+       CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCDevice] d WHERE d.ConfigProfilePKID = p.ConfigProfilePKID) THEN 'Yes' ELSE 'No' END AS Assigned,
+       p.UpdateTime, p.Version, m.Name AS DeviceModelName, COALESCE(p.DeviceModelPKID, 0) AS DeviceModelPKID, p.Description, p.Comment,
+       p.IsOrganizationDefault, p.IsFactoryDefault, p.localize
+FROM [dbo].[APOCConfigProfile] p
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = p.DeviceModelPKID;
+GO
