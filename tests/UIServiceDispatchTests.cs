@@ -106,9 +106,10 @@ namespace Cytebex.Tests
             Assert.Equal("d15c", response.RequestGuid);
         }
 
-        // The management page lists the profiles of the model its filter names.
+        // The management page lists the stored profiles with their model and opens the first one's
+        // detail (the model filter, a Combo, is not narrowed: 081's FilterParser has no Combo case).
         [Fact]
-        public void DeviceConfigManagementPageListsTheFilteredModelsProfiles()
+        public void DeviceConfigManagementPageListsTheProfilesWithTheirModel()
         {
             var model = new DeviceModelDO { Name = NewName("model-"), Description = "meter", Type = "Meter", Managed = true, Active = true, SupportConfig = true, CreateTime = DateTimeOffset.Now };
             var profile = new ConfigProfileDO { Name = NewName("cfg-"), DeviceModel = model, User = "System", Version = 1, UpdateTime = DateTimeOffset.Now };
