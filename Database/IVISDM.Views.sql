@@ -96,9 +96,11 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
 FROM [dbo].[APOCTestRecord] r
 WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
 GO
--- Operator competency and device configuration (081's OCMProfileDDOSearch, ConfigProfileUIDDOSearch):
--- the competency profiles with their device model, and the configuration profiles as the profile
--- page lists them (Assigner: the user who last saved it; Assigned: whether a device uses it).
+-- Operator competency and device configuration (081's OCMProfileDDOSearch, OCMCriteriaDDOSearch,
+-- ConfigProfileUIDDOSearch, ConfigCategoryDDOSearch, DeviceConfigProfileDDOSearch): the competency
+-- profiles and criteria with their device model, the configuration profiles and categories as their
+-- pages list them (Assigner/Updater: the user who last saved it; Assigned: whether a device or a
+-- profile uses it), and the devices with the profile assigned to them.
 CREATE VIEW [dbo].[DM_V_OCMProfile] AS
 SELECT p.OCMProfilePKID AS ID, p.DeviceModelPKID, p.Name, p.Version, p.Description, p.Comment, p.CertPhase, p.CertInterval,
        p.IsOrganizationDefault, p.CreditWindow, m.Name AS DeviceModelName, m.Description AS DMDescription, p.AutoCertEnabled,
@@ -113,4 +115,29 @@ SELECT p.ConfigProfilePKID AS ID, p.Name, p.[User] AS Assigner,
        p.IsOrganizationDefault, p.IsFactoryDefault, p.localize
 FROM [dbo].[APOCConfigProfile] p
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = p.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_OCMCriteria] AS
+SELECT c.OCMCriteriaPKID AS ID, c.CriteriaCategoryPKID, c.CriteriaSubCategoryPKID, c.Name, c.Version, c.DeviceModelPKID, c.Updater,
+       c.UpdateTime, m.Name AS DeviceModelName, m.Description AS DMDescription, cc.Name AS CategoryName, sc.Name AS SubcategoryName
+FROM [dbo].[APOCOCMCriteria] c
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCOCMCriteriaCategory] cc ON cc.OCMCriteriaCategoryPKID = c.CriteriaCategoryPKID
+LEFT JOIN [dbo].[APOCOCMCriteriaSubCategory] sc ON sc.OCMCriteriaSubCategoryPKID = c.CriteriaSubCategoryPKID;
+GO
+CREATE VIEW [dbo].[DM_V_ConfigCategoryDDO] AS
+SELECT h.ConfigCategoryHeaderPKID AS ID, h.ConfigCategoryItemPKID, h.Name AS CategoryHeaderName, i.Name AS CategoryTypeName,
+       COALESCE(h.DeviceModelPKID, 0) AS DeviceModelPKID, m.Name AS DeviceModelName,
+       CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCConfigProfileCategory] pc WHERE pc.ConfigCategoryHeaderPKID = h.ConfigCategoryHeaderPKID) THEN 'Yes' ELSE 'No' END AS Assigned,
+       h.Version, h.IsFactoryDefault, h.UpdateTime, h.Localize, h.[User] AS Updater
+FROM [dbo].[APOCConfigCategoryHeader] h
+LEFT JOIN [dbo].[APOCConfigCategoryItem] i ON i.ConfigCategoryItemPKID = h.ConfigCategoryItemPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = h.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_DeviceConfigProfileDDO] AS
+SELECT d.DevicePKID AS ID, d.ConfigProfilePKID, d.Name, d.SerialID, COALESCE(d.LocationPKID, 0) AS LocationPKID, l.Name AS DeviceLocation,
+       p.Name AS CurrentProfile, COALESCE(p.localize, CAST(0 AS bit)) AS localize, p.Version AS CurrentVersion, d.InstallConfigProfileInfo AS InstalledProfile,
+       p.[User] AS Assigner, COALESCE(d.MeterConfigUpdateTime, p.UpdateTime) AS UpdateTime, COALESCE(d.DeviceModelPKID, 0) AS DeviceModelPKID
+FROM [dbo].[APOCDevice] d
+LEFT JOIN [dbo].[APOCConfigProfile] p ON p.ConfigProfilePKID = d.ConfigProfilePKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID;
 GO

@@ -78,20 +78,27 @@ namespace Cytebex.Tests
             Assert.Equal(LabelMgr.GetParameterizedLabel("Msg_ExistingOperatorID_1", new[] { code }), response.Data);
         }
 
-        // With no filter sent, the profile grid shows the profiles of the default model (i-STAT500).
+        // With no model sent, the profile and criteria grids show those of the default model (i-STAT500).
         [Fact]
-        public void CompetencyProfileGridListsTheDefaultModelsProfiles()
+        public void CompetencyPagesListTheDefaultModelsProfilesAndCriteria()
         {
             DataAccessor da = DataAccessor.GetInstance();
             DeviceModelDO model = da.LoadQuery<DeviceModelDO>().FirstOrDefault(c => c.Name == "i-STAT500")
                 ?? new DeviceModelDO { Name = "i-STAT500", Description = "i-STAT", Type = "Meter", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
             var profile = new OCMProfileDO { Name = NewName("cp-"), DeviceModel = model, CertPhase = CertificationPhase.InitialCertification.ToString(), CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now };
             da.SaveChanges(profile);
+            var criterion = new OCMCriteriaDO { Name = NewName("cr-"), Version = "1", DeviceModel = model, UpdateTime = DateTimeOffset.Now,
+                OCMCriteriaCategory = new OCMCriteriaCategoryDO { Name = NewName("cat-"), DeviceModel = model, Active = true },
+                OCMCriteriaSubCategory = new OCMCriteriaSubCategoryDO { Name = NewName("sub-"), DeviceModel = model } };
+            da.SaveChanges(criterion);
 
             ResponseDO response = DispatcherTests.Dispatch("OCMCompetency", "LoadCompetencyProfile", "UserId", "admin");
-
             Assert.False(response.Error, response.Data as string);
             Assert.Contains(Assert.IsType<ProfileContentData>(response.Data).GridData, p => p.Name == profile.Name);
+
+            response = DispatcherTests.Dispatch("OCMCompetency", "LoadCompetencyCriteria", "UserId", "admin");
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(Assert.IsType<CriteriaContentData>(response.Data).GridData, c => c.Name == criterion.Name);
         }
 
         // The alert page's request reaches AlertCmdHandler, which answers with the request's own

@@ -300,7 +300,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
                 var ControlTypes = dataAccessor.LoadQuery<ControlTypeByCartridgeTypeDO>(MergeOption.OverwriteChanges);
                 // Fluid levels are keyed by cartridge type code and sorted by the localized
                 // control type name so the list follows the user's language.
-                contentData.FluidLevels = ControlTypes.Select(n => new FluidLevelRef()
+                contentData.FluidLevels = ControlTypes.AsEnumerable().Select(n => new FluidLevelRef()
                 {
                     ID = n.CartridgeType.Code,
                     Name = n.ControlType.Name,
