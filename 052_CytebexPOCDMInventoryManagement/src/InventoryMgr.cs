@@ -1595,7 +1595,7 @@ namespace Cytebex.POC.DM.InventoryManagement
         {
             if (da.LoadQuery<CartridgeTypeDO>(MergeOption.OverwriteChanges).Any(c => c.Name == name))
                 return null;
-            var cartridgeType = new CartridgeTypeDO { Name = name, Description = description, Active = true, CreateTime = DateTimeOffset.Now };
+            var cartridgeType = new CartridgeTypeDO { Name = name, Description = description, Active = true, CreateTime = DateTimeOffset.Now, CartridgeLots = new List<CartridgeLotDO>() };
             da.SaveChanges(cartridgeType);
             return cartridgeType;
         }
