@@ -58,6 +58,13 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
 GO
+-- the cartridge lot tracking states the dashboard (038), the inventory screens and the filters count and look up by
+-- name; each is labelled by its name
+INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [RSKey], [Description], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
+FROM (SELECT 'InitProgress' AS Name UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending' UNION ALL SELECT 'Accepted'
+      UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly' UNION ALL SELECT 'ManufExpired') v;
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');

@@ -96,3 +96,11 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
 FROM [dbo].[APOCTestRecord] r
 WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
 GO
+-- PatientADTDDOSearch (081): the admitted patients the patient screen lists and searches, with their facility
+CREATE VIEW [dbo].[DM_V_PatientADTDDO] AS
+SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName,
+       a.PatientID, a.Gender, a.BirthDate, a.MedicalRecordID, a.AdmissionDate, a.DischargeDate, a.AddressPKID, a.IsActive,
+       a.Weight, a.Height, a.Race, a.HomePhone, a.WorkPhone, a.MobilePhone, a.FacilityLocationName, a.DeptLocationName,
+       a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, a.FacilityPKID AS LocationPKID, a.FacilityPKID, a.Deleted, a.CreateTime
+FROM [dbo].[APOCPatientADT] a;
+GO

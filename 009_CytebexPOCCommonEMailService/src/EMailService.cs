@@ -351,7 +351,7 @@ namespace Cytebex.POC.Common.EMailService
             if (_emailServiceDO != null)
             {
                 _smtpClient = new SmtpClient(_emailServiceDO.SMTPServer, _emailServiceDO.Port == null ? 25 : (int)_emailServiceDO.Port);
-                _smtpClient.UseDefaultCredentials = true;
+                // no login: no credentials (Mono's SmtpClient has no default, Windows, credentials and refuses UseDefaultCredentials = true)
                 _smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 
                 if (_emailServiceDO.Login.Length > 0)

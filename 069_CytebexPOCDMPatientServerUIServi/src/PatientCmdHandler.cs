@@ -52,6 +52,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
             _PatientADTHandlerMap.Add(PatientUICommand.SaveComboFilter.ToString(), new SaveAsComboFilterConfigHandler());
 
             //Add common functions which are shared by fake side and ADT side
+            _PatientHandlerMap.Add(PatientUICommand.InitialLoad.ToString(), new PatientADTInitialLoadHandler());
             _PatientHandlerMap.Add(PatientUICommand.GetContacts.ToString(), new GetContactsHandler());
             _PatientHandlerMap.Add(PatientUICommand.GetSearchCategory.ToString(), new GetSearchCategory());
             _PatientHandlerMap.Add(PatientUICommand.IsADTSupported.ToString(), new IsADTSupportedHandler());
