@@ -141,3 +141,12 @@ FROM [dbo].[APOCDevice] d
 LEFT JOIN [dbo].[APOCConfigProfile] p ON p.ConfigProfilePKID = d.ConfigProfilePKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID;
 GO
+
+-- PatientADTDDOSearch (081): the admitted patients the patient screen lists and searches, with their facility
+CREATE VIEW [dbo].[DM_V_PatientADTDDO] AS
+SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName,
+       a.PatientID, a.Gender, a.BirthDate, a.MedicalRecordID, a.AdmissionDate, a.DischargeDate, a.AddressPKID, a.IsActive,
+       a.Weight, a.Height, a.Race, a.HomePhone, a.WorkPhone, a.MobilePhone, a.FacilityLocationName, a.DeptLocationName,
+       a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, a.FacilityPKID AS LocationPKID, a.FacilityPKID, a.Deleted, a.CreateTime
+FROM [dbo].[APOCPatientADT] a;
+GO

@@ -1,134 +1,168 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Objects;
 using System.Linq;
-using System.Threading;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.DM.DeviceConfigUIService;
+using Cytebex.POC.DM.DashboardServerUIService;
+using Cytebex.POC.DM.EmailServerUIService;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.OCMServerUIService;
+using Cytebex.POC.DM.PatientServerUIService;
 using Cytebex.POC.DM.TemplateService;
-using Cytebex.POC.DM.TestSetupServerUIService;
+using Cytebex.POC.DM.UserServerUIService;
 using Cytebex.POC.Framework;
 using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The RequestTypes of the test setup, operator, competency, alert and device configuration
-    // pages, each through ClientCommandDispatcher's way in (DispatcherTests.Dispatch).
+    // The user, system configuration, patient, dashboard, e-mail and contacts screens' requests as
+    // DMService hands them to the dispatcher: "<RequestType>CmdHandler" made through
+    // CommonObjectFactory, then processed against the seeded database.
     public class UIServiceDispatchTests
     {
-        static string NewName(string prefix)
+        static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
         {
-            return prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
+            var parameters = new List<CommandParameterDO>();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                parameters.Add(new CommandParameterDO { Name = namesAndValues[i], Value = namesAndValues[i + 1] });
+            var request = new RequestDO { RequestType = requestType, RequestGuid = "u1a", LoginName = "admin", Command = command, Parameters = parameters };
+            return ((IClientCmdHandler)CommonObjectFactory.CreateObject(requestType + "CmdHandler")).Process(request);
         }
 
-        // The first parameter picks the executer; a name already stored comes back as its error.
-        [Fact]
-        public void TestSetupAddsAnAnalyteThatLoadListsAndADuplicateIsAnError()
+        static string Json(object data) { return new JavaScriptSerializer().Serialize(data); }
+
+        static string NewName(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static long UnassignedID()
         {
-            string name = NewName("an-");
-            string json = new JavaScriptSerializer().Serialize(new AnalyteDTO { AnalyteName = name, Description = "test analyte", ValueType = "Numeric", ApplicableUnits = new List<string> { "mg/dL" } });
+            return DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).First(c => c.Name == "Unassigned").ID;
+        }
 
-            ResponseDO response = DispatcherTests.Dispatch("TestSetup", "Add", "Type", "Analyte", "Data", json);
+        // A new user is made with the membership store and found in the user list beside the
+        // seeded administrator; a password that is empty fails the handler's complexity rule.
+        [Fact]
+        public void UserCreateUserIsThenListedByLoadUserAndAnEmptyPasswordIsRefused()
+        {
+            string login = NewName("u");
+            ResponseDO response = Dispatch("User", "CreateUser", "LoginID", login, "Password", "Passw0rd", "FullName", "Una Tester",
+                "Email", login + "@mail.example", "Role", "Administrator", "Location", UnassignedID().ToString());
             Assert.False(response.Error, response.Data as string);
+            Assert.Equal("Success", response.Data);
 
-            response = DispatcherTests.Dispatch("TestSetup", "Load", "Type", "Analyte");
+            response = Dispatch("User", "LoadUser");
             Assert.False(response.Error, response.Data as string);
-            Assert.Contains(Assert.IsType<List<AnalyteDTO>>(response.Data), a => a.AnalyteName == name);
+            var users = Assert.IsType<UserDTO[]>(response.Data);
+            Assert.Contains(users, u => u.LoginID == "admin");
+            Assert.Contains(users, u => u.LoginID == login && u.FullName == "Una Tester");
 
-            response = DispatcherTests.Dispatch("TestSetup", "Add", "Type", "Analyte", "Data", json);
+            response = Dispatch("User", "CreateUser", "LoginID", NewName("u"), "Password", "", "Role", "Administrator");
             Assert.True(response.Error);
-            Assert.Contains(name, (string)response.Data);
+            Assert.Equal(UserLabelConst.Password_Complexity, response.Data);
         }
 
-        // Mono's WCF leaves a completed ambient transaction on the thread that OperatorMgr published
-        // its change on (through the communicator client), which any later database call on that
-        // thread meets: each create runs on a thread of its own.
-        static ResponseDO OnOwnThread(string requestType, string command, params string[] namesAndValues)
-        {
-            ResponseDO response = null;
-            var thread = new Thread(() => response = DispatcherTests.Dispatch(requestType, command, namesAndValues));
-            thread.Start();
-            thread.Join();
-            return response;
-        }
-
-        // A new operator is stored under its ID; the same ID again is refused by the validator.
+        // The configuration screen lists the visible settings of a module.
         [Fact]
-        public void OperatorCreateStoresTheOperatorAndRefusesItsIDTwice()
+        public void SystemConfigLoadAllConfigListsTheModulesVisibleSettings()
         {
-            string code = NewName("op");
-            LocationDO home = DataAccessor.GetInstance().LoadQuery<LocationDO>().First(c => c.Name == "Unassigned");
-            var items = new[] { "FirstName", "MiddleName", "LastName", "HomePhone", "CellPhone", "WorkPhone", "Email", "Password", "InterfaceID", "WorkLocation" }
-                .Select(c => new { controlName = c, name = c == "LastName" ? code : "", id = 0L })
-                .Concat(new[] { new { controlName = "NewOperatorID", name = code, id = 0L }, new { controlName = "IsManager", name = "False", id = 0L },
-                                new { controlName = "HomeLocation", name = "", id = home.ID }, new { controlName = "OperatorManager", name = "", id = 0L },
-                                new { controlName = "Role", name = "", id = 0L }, new { controlName = "CertificateInfo", name = "", id = 0L } });
-            string json = new JavaScriptSerializer().Serialize(items);
+            var da = DataAccessor.GetInstance();
+            string module = NewName("M");
+            var config = new SysConfigDO { Name = module, Type = "System", ModuleName = module, Visible = true, CreateTime = DateTimeOffset.Now };
+            da.SaveChanges(config);
+            da.SaveChanges(new SysConfigValueDO { Name = "RetryCount", Value = "3", Description = "RetryCount", UIType = "Text", Visible = true, Updatable = true, SysConfig = config });
 
-            ResponseDO response = OnOwnThread("Operator", "CreateOperator", "Data", json);
-            Assert.False(response.Error, response.Data as string);
-            OperatorDO stored = DataAccessor.GetInstance().LoadQuery<OperatorDO>().Single(c => c.Code == code);
-            Assert.Equal(code, stored.LastName);
-            Assert.Equal(home.ID, stored.HomeLocation.ID);
-
-            response = OnOwnThread("Operator", "CreateOperator", "Data", json);
-            Assert.True(response.Error);
-            Assert.Equal(LabelMgr.GetParameterizedLabel("Msg_ExistingOperatorID_1", new[] { code }), response.Data);
-        }
-
-        // With no model sent, the profile and criteria grids show those of the default model (i-STAT500).
-        [Fact]
-        public void CompetencyPagesListTheDefaultModelsProfilesAndCriteria()
-        {
-            DataAccessor da = DataAccessor.GetInstance();
-            DeviceModelDO model = da.LoadQuery<DeviceModelDO>().FirstOrDefault(c => c.Name == "i-STAT500")
-                ?? new DeviceModelDO { Name = "i-STAT500", Description = "i-STAT", Type = "Meter", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
-            var profile = new OCMProfileDO { Name = NewName("cp-"), DeviceModel = model, CertPhase = CertificationPhase.InitialCertification.ToString(), CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now };
-            da.SaveChanges(profile);
-            var criterion = new OCMCriteriaDO { Name = NewName("cr-"), Version = "1", DeviceModel = model, UpdateTime = DateTimeOffset.Now,
-                OCMCriteriaCategory = new OCMCriteriaCategoryDO { Name = NewName("cat-"), DeviceModel = model, Active = true },
-                OCMCriteriaSubCategory = new OCMCriteriaSubCategoryDO { Name = NewName("sub-"), DeviceModel = model } };
-            da.SaveChanges(criterion);
-
-            ResponseDO response = DispatcherTests.Dispatch("OCMCompetency", "LoadCompetencyProfile", "UserId", "admin");
-            Assert.False(response.Error, response.Data as string);
-            Assert.Contains(Assert.IsType<ProfileContentData>(response.Data).GridData, p => p.Name == profile.Name);
-
-            response = DispatcherTests.Dispatch("OCMCompetency", "LoadCompetencyCriteria", "UserId", "admin");
-            Assert.False(response.Error, response.Data as string);
-            Assert.Contains(Assert.IsType<CriteriaContentData>(response.Data).GridData, c => c.Name == criterion.Name);
-        }
-
-        // The alert page's request reaches AlertCmdHandler, which answers with the request's own
-        // guid and command (its handlers add no data, as written).
-        [Fact]
-        public void AlertRequestIsAnsweredByItsHandler()
-        {
-            ResponseDO response = DispatcherTests.Dispatch("Alert", "LoadAllAlertStatData");
-
-            Assert.False(response.Error);
-            Assert.Equal("LoadAllAlertStatData", response.Command);
-            Assert.Equal("d15c", response.RequestGuid);
-        }
-
-        // The management page lists the stored profiles with their model and opens the first one's
-        // detail (the model filter, a Combo, is not narrowed: 081's FilterParser has no Combo case).
-        [Fact]
-        public void DeviceConfigManagementPageListsTheProfilesWithTheirModel()
-        {
-            var model = new DeviceModelDO { Name = NewName("model-"), Description = "meter", Type = "Meter", Managed = true, Active = true, SupportConfig = true, CreateTime = DateTimeOffset.Now };
-            var profile = new ConfigProfileDO { Name = NewName("cfg-"), DeviceModel = model, User = "System", Version = 1, UpdateTime = DateTimeOffset.Now };
-            DataAccessor.GetInstance().SaveChanges(profile);
-            var filter = new { CombFilters = new[] { new FilterDO { Name = "DeviceModelPKID", DataType = FilterDataType.Combo, ItemValues = model.ID.ToString(), Display = true } } };
-
-            ResponseDO response = DispatcherTests.Dispatch("DeviceConfig", "LoadMgmtPage", "UserID", "admin", "FilterDO", new JavaScriptSerializer().Serialize(filter));
+            ResponseDO response = Dispatch("SystemConfig", "LoadAllConfig", "moduleName", module, "userID", "admin");
 
             Assert.False(response.Error, response.Data as string);
-            var rows = Assert.IsType<ProfileMgmtPageDTO>(response.Data).testRecordDTOList;
-            Assert.Contains(rows, r => r.Name == profile.Name && r.DeviceModel.Label == model.Name);
-            Assert.Equal(rows[0].ID, Assert.IsType<ProfilePageDetailDTO>(response.DetailItem).FullDetail.ID);
+            string json = Json(response.Data);
+            Assert.Contains("\"ID\":\"" + module + "\"", json);
+            Assert.Contains("\"RowID\":\"RetryCount\"", json);
+        }
+
+        // A patient entered by hand is found by name and listed by the first load; with admission
+        // feeds off the first load still answers, saying so.
+        [Fact]
+        public void PatientAddIsFoundBySearchAndInitialLoad()
+        {
+            var da = DataAccessor.GetInstance();
+            SysConfigDO system = da.LoadQuery<SysConfigDO>(MergeOption.OverwriteChanges).First(c => c.Name == "System");
+            var adt = new SysConfigValueDO { Name = "ADTSupported", Value = "1", Updatable = true, SysConfig = system };
+            da.SaveChanges(adt);
+            string last = NewName("Pat");
+            try
+            {
+                ResponseDO response = Dispatch("Patient", "Add", "FirstName", "Ada", "MiddleName", "", "LastName", last, "MRN", NewName("MRN"),
+                    "Gender", "F", "BirthDate", "1970-01-02", "HomePhone", "", "CellPhone", "", "WorkPhone", "", "Street", "1 Main St",
+                    "City", "Springfield", "StateProvince", "", "Country", "", "Zip", "", "Email", "");
+                // the communicator publish that ends the save, with no communicator to answer, leaves
+                // on Mono a completed ambient transaction on this thread (see CommunicatorTests)
+                System.Transactions.Transaction.Current = null;
+                Assert.False(response.Error, response.Data as string);
+
+                response = Dispatch("Patient", "SearchPatient", "Input", last, "Category", "Name");
+                Assert.False(response.Error, response.Data as string);
+                Assert.Contains(Assert.IsType<List<CachedPatientADTDTO>>(response.Data), p => p.LastName == last && p.FirstName == "Ada");
+
+                response = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", UnassignedID().ToString());
+                Assert.False(response.Error, response.Data as string);
+                Assert.Contains(Assert.IsType<PatientADTResponse>(response.Data).gridData, p => p.LastName == last);
+            }
+            finally
+            {
+                adt.SetState(DOState.Deleted);
+                da.SaveChanges(adt);
+            }
+
+            ResponseDO off = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", UnassignedID().ToString());
+            Assert.False(off.Error, off.Data as string);
+            Assert.False(Assert.IsType<PatientADTResponse>(off.Data).isADTSupported);
+        }
+
+        // The dashboard's one load, for the seeded facility and the default date range.
+        [Fact]
+        public void DashboardGetDashboardDataLoadsTheSelectedFacility()
+        {
+            ResponseDO response = Dispatch("Dashboard", "GetDashboardData", "FuncType", "Dashboard", "userID", "admin",
+                "LocationID", UnassignedID().ToString(), "StartDate", "", "EndDate", "");
+
+            Assert.False(response.Error, response.Data as string);
+            var main = Assert.IsType<DashboardMainDTO>(response.Data);
+            Assert.Equal("Unassigned", main.GlobalLocation.text);
+            Assert.True(main.StartDate <= main.EndDate);
+        }
+
+        // The mail server settings are saved and read back; an unknown command is the service's
+        // own answer.
+        [Fact]
+        public void EmailConfigIsReadBackByRetrieve()
+        {
+            string server = NewName("smtp") + ".example";
+            var settings = new EmailSettingDTO { From = "dm@mail.example", MailDomain = "mail.example", SmtpServer = server, EnableSSL = "false", NumberOfRetries = "2", SmtpPort = "25", Login = "dm", Password = "pw" };
+            ResponseDO response = Dispatch("Email", "Config", "Data", Json(settings));
+            Assert.False(response.Error, response.Data as string);
+
+            response = Dispatch("Email", "Retrieve");
+            Assert.False(response.Error, response.Data as string);
+            Assert.Equal(server, Assert.IsType<EmailSettingDTO>(response.Data).SmtpServer);
+
+            Assert.Equal("Invalid Command", Dispatch("Email", "NoSuchCommand").Data);
+        }
+
+        // A contact added for a function is listed for it, by the contacts screen and by the
+        // e-mail screen's contact list.
+        [Fact]
+        public void ContactAddIsLoadedByFunctionType()
+        {
+            string last = NewName("Lee");
+            ResponseDO response = Dispatch("ContactsMgrUI", "ContactAdd", "DataInput", "{\"FirstName\":\"Ann\",\"LastName\":\"" + last + "\",\"Email\":\"ann@mail.example\"}", "FuncType", "QC");
+            Assert.False(response.Error, response.Data as string);
+
+            response = Dispatch("ContactsMgrUI", "LoadContactsByFuncType", "FuncType", "QC");
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains("\"LastName\":\"" + last + "\"", Json(response.Data));
+
+            response = Dispatch("Email", "GetContacts", "FuncType", "QC");
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains("\"LastName\":\"" + last + "\"", Json(response.Data));
         }
     }
 }
