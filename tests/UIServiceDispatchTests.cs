@@ -117,6 +117,40 @@ namespace Cytebex.Tests
             Assert.False(Assert.IsType<PatientADTResponse>(off.Data).isADTSupported);
         }
 
+        // The search by name narrows to the patient named: another patient is not listed.
+        [Fact]
+        public void PatientSearchByNameLeavesOutOtherPatients()
+        {
+            var da = DataAccessor.GetInstance();
+            var adt = new SysConfigValueDO { Name = "ADTSupported", Value = "1", Updatable = true,
+                SysConfig = da.LoadQuery<SysConfigDO>(MergeOption.OverwriteChanges).First(c => c.Name == "System") };
+            da.SaveChanges(adt);
+            string[] last = { NewName("Pat"), NewName("Pat") };
+            try
+            {
+                foreach (string name in last)
+                {
+                    ResponseDO added = Dispatch("Patient", "Add", "FirstName", "Bo", "MiddleName", "", "LastName", name, "MRN", NewName("MRN"),
+                        "Gender", "M", "BirthDate", "1980-03-04", "HomePhone", "", "CellPhone", "", "WorkPhone", "", "Street", "",
+                        "City", "", "StateProvince", "", "Country", "", "Zip", "", "Email", "");
+                    System.Transactions.Transaction.Current = null;
+                    Assert.False(added.Error, added.Data as string);
+                }
+
+                ResponseDO response = Dispatch("Patient", "SearchPatient", "Input", last[0], "Category", "Name");
+
+                Assert.False(response.Error, response.Data as string);
+                var found = Assert.IsType<List<CachedPatientADTDTO>>(response.Data);
+                Assert.Contains(found, p => p.LastName == last[0]);
+                Assert.DoesNotContain(found, p => p.LastName == last[1]);
+            }
+            finally
+            {
+                adt.SetState(DOState.Deleted);
+                da.SaveChanges(adt);
+            }
+        }
+
         // The dashboard's one load, for the seeded facility and the default date range.
         [Fact]
         public void DashboardGetDashboardDataLoadsTheSelectedFacility()

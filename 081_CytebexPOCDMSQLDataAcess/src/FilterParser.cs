@@ -55,6 +55,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             switch (ft)
             {
                 case FilterDataType.STRING_INPUT://for exchange lot no 
+                case FilterDataType.String: case FilterDataType.STRING: case FilterDataType.TextBox: case FilterDataType.Text: case FilterDataType.Note: case FilterDataType.Char:
                     FilterUntil.ReplaceSingleQuote(filter);
                     str = _ComposeStringInputCmd(filter);
                     break;
@@ -63,22 +64,24 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     str = _ComposeStringMatchCmd(filter);
                     break;
                 case FilterDataType.NUMBER:
+                case FilterDataType.Int: case FilterDataType.Integer: case FilterDataType.Int64: case FilterDataType.Numbers: case FilterDataType.Numeric: case FilterDataType.List:
+                case FilterDataType.GUID: case FilterDataType.PKID: case FilterDataType.Lookup: case FilterDataType.LOOKUP_TABLE: case FilterDataType.SelectOne: case FilterDataType.DataKeyList: case FilterDataType.DataObject:
                     str = _ComposeNumberInputCmd(filter);
                     break;
-                case FilterDataType.BOOL:
+                case FilterDataType.BOOL: case FilterDataType.Boolean: case FilterDataType.Bool: case FilterDataType.YesNo:
                     //case  pass/fail single 0,1 
                     str = _ComposeBoolInputCmd(filter);
                     break;
                 case FilterDataType.DATE_TIME_RANGE:
                     str = _ComposeDateRangeInputCmd(filter);
                     break;
-                case FilterDataType.DATE_RANGE:
+                case FilterDataType.DATE_RANGE: case FilterDataType.DateRange: case FilterDataType.DateTimeRange: case FilterDataType.DateTimeType: case FilterDataType.DateType:
                     str = _ComposeDateRangeInputCmd(filter);
                     break;
                 case FilterDataType.DATE_GREATER_THAN:
                     str = _ComposeDateInputCmd(filter, FilterOperator.GreaterThan);
                     break;
-                case FilterDataType.DATE:
+                case FilterDataType.DATE: case FilterDataType.Date: case FilterDataType.DateWithCalendar:
                     str = _ComposeDateInputCmd(filter, FilterOperator.Equal);
                     break;
                 case FilterDataType.DATE_LESS_THAN:
@@ -87,7 +90,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 case FilterDataType.DATE_LessThanOrEqual:
                     str = _ComposeDateInputCmd(filter, FilterOperator.LessThanOrEqual);
                     break;                                   
-                case FilterDataType.DATE_ONLY:
+                case FilterDataType.DATE_ONLY: case FilterDataType.DateOnly:
                     //replace leaving the compare text empty with the start of allowable
                     str = _ComposeDateOnlyInputCmd(filter);
                     break;
@@ -105,6 +108,10 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     FilterUntil.ReplaceSingleQuote(filter);
                     str = _ComposeStringStartWithCmd(filter);
                     break;
+                case FilterDataType.Combo: case FilterDataType.DropDownList: //ids, or text such as a facility name or LIS status
+                    long id;
+                    if (filter.ItemValues != null && filter.ItemValues.Split('~').All(v => long.TryParse(v, out id))) goto case FilterDataType.NUMBER;
+                    goto case FilterDataType.STRING_MATCH;
                 default:
                     break;
             }

@@ -179,6 +179,7 @@ class Translator : TSqlFragmentVisitor
         }
         if (pg != null) Replace(node.FunctionName, pg);
         if (name == "COUNT" && node.OverClause == null) { Insert(node.StartOffset, "CAST("); Close(End(node), () => " AS integer)"); }
+        if (name == "CONCAT") { Insert(node.StartOffset, "CAST("); Close(End(node), () => " AS citext)"); } // its text keeps the default collation: compares without case
     }
 
     /// <summary>Functions the stand-in adds in schema tsql of PostgreSQL (see Program.Bootstrap).</summary>
