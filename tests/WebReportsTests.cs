@@ -28,7 +28,7 @@ namespace Cytebex.Tests
             DataAccessor.GetInstance().SaveChanges(op);
 
             var mgr = Cytebex.POC.DM.ReportPlugInMgr.ReportPlugInMgr.GetInstance();
-            var filters = new List<FilterDO> { new FilterDO { Name = "UserID", ItemValues = "admin" } };
+            var filters = new List<FilterDO> { new FilterDO { Name = "UserID", ItemValues = "admin" }, new FilterDO { Name = "LocationID", ItemValues = "1" } };
             var rows = Assert.IsType<List<OperatorReportDTO>>(mgr.GetDSObjectByID("301", filters));
             OperatorReportDTO row = Assert.Single(rows, r => r.OperatorID == code);
             Assert.Equal("Yes", row.Active);
