@@ -114,7 +114,7 @@ namespace Cytebex.Tests
         }
 
         // The management page lists the stored profiles with their model and opens the first one's
-        // detail (the model filter, a Combo, is not narrowed: 081's FilterParser has no Combo case).
+        // detail (the model filter, a Combo, narrows the list to that model).
         [Fact]
         public void DeviceConfigManagementPageListsTheProfilesWithTheirModel()
         {
