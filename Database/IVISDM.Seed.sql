@@ -4,7 +4,8 @@
 -- connection (off) that Global.asax reads, the password lifetime the login reads, the version whose features
 -- the cache loads, the iSTAT DE connection state the dashboard shows (off), the backup folder (030;
 -- its archive folder is the sibling db_archive) and who backed up last, whether cartridge lots track
--- QC (053's inventory detail), the row limit of the result searches (081), the test types looked up
+-- QC (053's inventory detail), the row limit of the result searches (081), the months of test records kept
+-- and trimmed at a time (040's trim range), the test types looked up
 -- by name, and the administrator the web app is first signed in with. Applied by Database/apply.sh.
 USE IVISDM;
 GO
@@ -18,7 +19,8 @@ CROSS JOIN (SELECT 'TrialLicenseStarted' AS Name, '0' AS Value UNION ALL SELECT 
             UNION ALL SELECT 'SessionTimeOut', '20' UNION ALL SELECT 'CertificationEmail', '0' UNION ALL SELECT 'SPConnectionEnabled', '0'
             UNION ALL SELECT 'VersionNumber', '3' UNION ALL SELECT 'iSTATDEEnabled', '0' UNION ALL SELECT 'iStatDEConnected', '0'
             UNION ALL SELECT 'DBBackupPath', '/var/tmp/ivisdm/backup' UNION ALL SELECT 'DBBackupBy', '' UNION ALL SELECT 'CartridgeLotQCEnabled', '1'
-            UNION ALL SELECT 'RecordDisplayCountLimit', '1000') v
+            UNION ALL SELECT 'RecordDisplayCountLimit', '1000'
+            UNION ALL SELECT 'RetentionSize', '12' UNION ALL SELECT 'TrimmingSize', '1') v
 WHERE c.Name = 'System';
 GO
 -- the test types the code looks up by name (081's filter preprocessor needs the first three)

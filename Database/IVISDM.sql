@@ -1868,7 +1868,8 @@ CREATE TABLE [dbo].[APOCDMAuditTrail] (
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
     [ExceptionPKID] bigint NULL,
-    [TORRELIXDevicePKID] bigint NULL
+    [TORRELIXDevicePKID] bigint NULL,
+    [DevicePKID] bigint NULL -- the name 030's backup scripts write their audit rows with
 );
 GO
 CREATE TABLE [dbo].[APOCBDAlert] (

@@ -18,7 +18,7 @@ namespace Cytebex.Tests
     // CommonObjectFactory, the request recorded, then processed, against the seeded database.
     public class DispatcherTests
     {
-        static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
+        internal static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
         {
             var parameters = new List<CommandParameterDO>();
             for (int i = 0; i < namesAndValues.Length; i += 2)

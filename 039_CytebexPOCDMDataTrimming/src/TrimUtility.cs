@@ -296,7 +296,8 @@ namespace Cytebex.POC.DM.DataTrimming {
         public static void ExecuteTrim(DateTime startDT, DateTime endDT, string userId = "admin") {
             var dtStart = DateTime.Now;
 
-            string trimAppExePath = Environment.GetEnvironmentVariable("TrimAppEXE_Path", EnvironmentVariableTarget.Machine);
+            // Mono reads no machine-wide variables; there the setting comes from the process environment.
+            string trimAppExePath = Environment.GetEnvironmentVariable("TrimAppEXE_Path", EnvironmentVariableTarget.Machine) ?? Environment.GetEnvironmentVariable("TrimAppEXE_Path");
             string fileName = trimAppExePath + "\\DM.DataTrimApp.exe";
 
             string jobName = string.Empty;

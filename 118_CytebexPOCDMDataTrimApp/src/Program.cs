@@ -33,7 +33,8 @@ namespace Cytebex.POC.DM.DataTrimApp
                     DateTime lastBarcodeTimeStamp = TrimUtility.GetMaxMeasureEndTime().AtEndOfDay();
                     double numberOfMonths = TrimUtility.GetMonthsBetween2Dates(firstBarcodeTimeStamp, lastBarcodeTimeStamp);
 
-                    if (numberOfMonths < (firstBarcodeTimeStamp.AddMonths(numberOfMonthsForDataRetention) - firstBarcodeTimeStamp).TotalDays)
+                    // Nothing is trimmed while the records span less than the retention months.
+                    if (numberOfMonths < numberOfMonthsForDataRetention)
                         return;
                     // The cutoff is counted back from the last measurement, not from today: with a
                     // retention of 6 months, records before that last day minus 6 months are

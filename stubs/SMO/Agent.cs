@@ -315,11 +315,13 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
                     }
                     return null;
                 }
-                // CmdExec: the program, quoted or up to the first space, then its arguments.
+                // CmdExec: the program, quoted or up to the first space (its Windows path in this system's
+                // form), then its arguments; it runs in its own folder, where the programs find their logs.
                 string command = Command.Trim(), file, args;
                 if (command.StartsWith("\"")) { int end = command.IndexOf('"', 1); file = command.Substring(1, end - 1); args = command.Substring(end + 1); }
                 else { int end = command.IndexOf(' '); file = end < 0 ? command : command.Substring(0, end); args = end < 0 ? "" : command.Substring(end + 1); }
-                using (var process = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+                file = file.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+                using (var process = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(file)) }))
                 {
                     string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
                     process.WaitForExit();
