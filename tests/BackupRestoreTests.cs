@@ -1,18 +1,41 @@
 using System;
+using System.Data.Objects;
 using System.IO;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.BackupAndRestore;
+using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 using Xunit;
 
 namespace Cytebex.Tests
 {
-    // 030's backup of IVISDM to the backup folder, then the archive restore that brings such a file
-    // back as a database of its own, on the SQL Server stand-in (BACKUP/RESTORE through pg_dump and
-    // pg_restore) through stubs/SMO. IVISDM itself is left as it is, as other tests share it.
+    // 030's backup of IVISDM to the backup folder, its restore, and the archive restore that brings
+    // such a file back as a database of its own, on the SQL Server stand-in (BACKUP/RESTORE through
+    // pg_dump and pg_restore) through stubs/SMO.
     public class BackupRestoreTests
     {
+        // The page's Backup Now, a row changed after it, and Restore, which brings IVISDM back
+        // from that backup with the row as it was.
+        [Fact]
+        public void RestoreBringsBackTheRowAsTheBackupHeldIt()
+        {
+            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12) };
+            DataAccessor.GetInstance().SaveChanges(location);
+            string name = location.Name;
+
+            ResponseDO backup = DispatcherTests.Dispatch("BackupRestoreUI", "BackupNow", "UserId", "admin");
+            Assert.False(backup.Error, backup.Data as string);
+            location.Name = name + "-changed";
+            location.SetState(DOState.Modified, true);
+            DataAccessor.GetInstance().SaveChanges(location);
+            Assert.Equal(name + "-changed", DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.ID == location.ID).Name);
+
+            ResponseDO restore = DispatcherTests.Dispatch("BackupRestoreUI", "RestoreDB", "UserId", "admin");
+            Assert.False(restore.Error, restore.Data as string);
+            Assert.Equal(name, DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.ID == location.ID).Name);
+        }
+
         [Fact]
         public void BackupHoldsTheRowsOfItsTimeAndRestoresAsAnArchiveDatabase()
         {

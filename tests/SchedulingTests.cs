@@ -9,46 +9,38 @@ using Xunit;
 namespace Cytebex.Tests
 {
     // A weekly schedule, a full backup job on it, the job list and the job's deletion, through the
-    // scheduling and backup handlers as the web dispatcher makes them; SQL Server Agent is the
+    // scheduling and backup handlers through the web dispatcher; SQL Server Agent is the
     // stand-in of stubs/SMO, which keeps jobs in the SQL Server stand-in's msdb.
     // ScheduleNewBackupJob files its job under the default category, UnknownJobCat.
     public class SchedulingTests
     {
-        static ResponseDO Send(string requestType, string command, params string[] nameValues)
-        {
-            var handler = (IClientCmdHandler)CommonObjectFactory.CreateObject(requestType + "CmdHandler");
-            var parameters = new List<CommandParameterDO>();
-            for (int i = 0; i < nameValues.Length; i += 2) parameters.Add(new CommandParameterDO { Name = nameValues[i], Value = nameValues[i + 1] });
-            return handler.Process(new RequestDO { RequestType = requestType, RequestGuid = "1", Command = command, Parameters = parameters });
-        }
-
         [Fact]
         public void WeeklyBackupJobIsListedOnItsScheduleUntilDeleted()
         {
             string schedule = "wk" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            var created = Send("DBSchedulerUI", "AddRecurringWeeklyTimeSchedule", "ScheduleName", schedule, "StartDateTime", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd 02:30"),
+            var created = DispatcherTests.Dispatch("DBSchedulerUI", "AddRecurringWeeklyTimeSchedule", "ScheduleName", schedule, "StartDateTime", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd 02:30"),
                 "EndDateTime", "", "NoEndDate", "true", "RecurrenceDays", "Monday;Friday", "FrequencyRecurrenceFactorWeek", "1");
             Assert.False(created.Error, created.Data as string);
             int scheduleId = (int)created.Data;
 
-            var job = Send("BackupRestoreUI", "ScheduleNewBackupJob", "DbBackupType", "FULL", "DbSelect", "IVISDM", "ScheduleID", scheduleId.ToString(), "UserId", "admin");
+            var job = DispatcherTests.Dispatch("BackupRestoreUI", "ScheduleNewBackupJob", "DbBackupType", "FULL", "DbSelect", "IVISDM", "ScheduleID", scheduleId.ToString(), "UserId", "admin");
             Assert.False(job.Error, job.Data as string);
 
-            var listed = Send("DBSchedulerUI", "LoadAllScheduledJobs", "Category", "UnknownJobCat");
+            var listed = DispatcherTests.Dispatch("DBSchedulerUI", "LoadAllScheduledJobs", "Category", "UnknownJobCat");
             Assert.False(listed.Error, listed.Data as string);
             var entry = ((List<ScheduledJobDTO>)listed.Data).Single(j => j.ID == scheduleId);
             Assert.StartsWith("BACKUP_IVISDM_FULL_", entry.JobName);
             Assert.Equal(new[] { "Monday", "Friday" }, entry.FrequencyIntervals.Select(d => d.Trim()).ToArray(), StringComparer.OrdinalIgnoreCase);
             Assert.True(entry.JobEnabled);
 
-            var deleted = Send("DBSchedulerUI", "DeleteJob", "JobName", entry.JobName);
+            var deleted = DispatcherTests.Dispatch("DBSchedulerUI", "DeleteJob", "JobName", entry.JobName);
             Assert.False(deleted.Error, deleted.Data as string);
-            listed = Send("DBSchedulerUI", "LoadAllScheduledJobs", "Category", "UnknownJobCat");
+            listed = DispatcherTests.Dispatch("DBSchedulerUI", "LoadAllScheduledJobs", "Category", "UnknownJobCat");
             Assert.DoesNotContain((List<ScheduledJobDTO>)listed.Data, j => j.JobName == entry.JobName);
             Assert.False(DBScheduler.Instance.HasExistingJob(entry.JobName));
 
             // the schedule, now without a job, can go too
-            Assert.False(Send("DBSchedulerUI", "DeleteSchedule", "ScheduleIds", scheduleId.ToString()).Error);
+            Assert.False(DispatcherTests.Dispatch("DBSchedulerUI", "DeleteSchedule", "ScheduleIds", scheduleId.ToString()).Error);
             Assert.False(DBScheduler.Instance.HasExistingJobSchedule(schedule));
         }
     }
