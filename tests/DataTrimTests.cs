@@ -63,6 +63,9 @@ namespace Cytebex.Tests
                 string.Join(" | ", DBScheduler.Instance.GetAllJobHistories().Take(3).Select(h => h.JobName + ": " + h.RunOutCome + " " + h.Step1Message)));
             Assert.Empty(DataAccessor.GetInstance().LoadQuery<TestItemDO>().Where(i => i.TestRecordPKID == inRange.ID));
             Assert.Single(new PatientTestRecordMgr().LoadByPKID((int)outside.ID).TestItems);
+            // the page's partition statistics then list dbo and the archive schemas, each once
+            ResponseDO stats = DispatcherTests.Dispatch("DataTrimUI", "GetPartitionStats", "TableName", "TestRecords");
+            Assert.False(stats.Error, stats.Data as string);
         }
     }
 }

@@ -340,8 +340,11 @@ namespace Cytebex.POC.DM.DataTrimming {
                 if (string.Compare(target, "db_owner", true) == 0) {
                     target = "dbo";
                 }
-                // Keyed by the original schema name, so the db_owner entry keeps its own key.
-                partitionStats.Add(s, GetRecourdCountByTable(target, tableName));
+                // Keyed by the original schema name, so the db_owner entry keeps its own key; dbo,
+                // listed first, is also among the schemas dbo owns and is counted once.
+                if (!partitionStats.ContainsKey(s)) {
+                    partitionStats.Add(s, GetRecourdCountByTable(target, tableName));
+                }
 
             }
 

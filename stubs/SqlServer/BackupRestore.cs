@@ -48,6 +48,7 @@ partial class Session
         string post = (source == target ? "" : $"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)};")
             + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(aside)} RENAME TO {Translator.Quote(source)};");
         PgTool($"{{ echo {Arg(pre)}; pg_restore --no-owner -f - {Arg(file)}; echo {Arg(post)}; }} | psql -q -X --single-transaction -v ON_ERROR_STOP=1");
+        tinyints = null; // the restored tables are new ones
         w.Message(false, 3211, 0, "100 percent processed.");
         w.Message(false, 3014, 0, $"RESTORE DATABASE successfully processed {new FileInfo(file).Length / 8192 + 1} pages.");
         w.Done(DoneToken(sc), 0, 0, 0);

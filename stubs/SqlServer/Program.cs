@@ -149,6 +149,17 @@ CREATE OR REPLACE FUNCTION tsql.schemata(text) RETURNS TABLE (catalog_name citex
  $f$SELECT $1::citext, (CASE WHEN nspname = $1 THEN 'dbo' ELSE nspname END)::citext, 'dbo'::citext FROM pg_namespace
  WHERE nspname = $1 OR (coalesce(obj_description(oid, 'pg_namespace'), '') <> 'database'
  AND nspname NOT IN ('public', 'tsql', 'sys', 'information_schema') AND nspname NOT LIKE 'pg\_%')$f$;
+-- Index upkeep (030's RebuildIndexes): the indexes and their tables by number; PostgreSQL keeps no
+-- fragmentation figure of SQL Server's kind (VACUUM tends its indexes), so none reads as fragmented.
+CREATE OR REPLACE FUNCTION tsql.db_id(text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS
+ $f$SELECT oid::integer FROM pg_namespace WHERE nspname = coalesce(lower($1), current_schema())$f$;
+CREATE OR REPLACE FUNCTION tsql.object_name(integer) RETURNS citext LANGUAGE sql STABLE AS
+ $f$SELECT coalesce(nm.name, c.relname)::citext FROM pg_class c LEFT JOIN tsql.names nm ON nm.lower = c.relname WHERE c.oid = $1::oid$f$;
+CREATE OR REPLACE VIEW tsql.sysindexes AS SELECT i.indrelid::integer AS id, (row_number() OVER (PARTITION BY i.indrelid ORDER BY i.indexrelid))::integer AS indid,
+ c.relname::citext AS name FROM pg_index i JOIN pg_class c ON c.oid = i.indexrelid WHERE c.relnamespace = tsql.schema_id();
+CREATE OR REPLACE FUNCTION sys.dm_db_index_physical_stats(integer, integer, integer, integer, text)
+ RETURNS TABLE (object_id integer, index_id integer, avg_fragmentation_in_percent double precision) LANGUAGE sql STABLE AS
+ $f$SELECT i.id, i.indid, 0::double precision FROM tsql.sysindexes i WHERE $1 IS NULL OR $1 = tsql.schema_id()$f$;
 -- SUM keeps the type of what it adds, as in T-SQL.
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
