@@ -2,10 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Cytebex.POC.Common.DBConnectionProfileMgr;
 using Cytebex.POC.DM.LogManagement;
-using Cytebex.POC.DM.Scheduling.Interface.DataStructures;
-using Cytebex.POC.DM.Scheduling.Exceptions;
-using Cytebex.POC.DM.Scheduling.Interface;
-using Cytebex.POC.DM.Framework.Common.Utility;
 using Cytebex.POC.DM.DataTrimming;
 namespace Cytebex.POC.DM.DataTrimming
 {

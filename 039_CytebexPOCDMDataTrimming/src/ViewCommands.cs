@@ -1,4 +1,3 @@
-using Cytebex.POC.DM.DataTrimming.TrimPatitionFunctions;
 using System;
 using System.Collections.Generic;
 using System.Data;
