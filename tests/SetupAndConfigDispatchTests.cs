@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.DeviceConfigUIService;
@@ -42,18 +41,6 @@ namespace Cytebex.Tests
             Assert.Contains(name, (string)response.Data);
         }
 
-        // Mono's WCF leaves a completed ambient transaction on the thread that OperatorMgr published
-        // its change on (through the communicator client), which any later database call on that
-        // thread meets: each create runs on a thread of its own.
-        static ResponseDO OnOwnThread(string requestType, string command, params string[] namesAndValues)
-        {
-            ResponseDO response = null;
-            var thread = new Thread(() => response = DispatcherTests.Dispatch(requestType, command, namesAndValues));
-            thread.Start();
-            thread.Join();
-            return response;
-        }
-
         // A new operator is stored under its ID; the same ID again is refused by the validator.
         [Fact]
         public void OperatorCreateStoresTheOperatorAndRefusesItsIDTwice()
@@ -67,13 +54,13 @@ namespace Cytebex.Tests
                                 new { controlName = "Role", name = "", id = 0L }, new { controlName = "CertificateInfo", name = "", id = 0L } });
             string json = new JavaScriptSerializer().Serialize(items);
 
-            ResponseDO response = OnOwnThread("Operator", "CreateOperator", "Data", json);
+            ResponseDO response = DispatcherTests.Dispatch("Operator", "CreateOperator", "Data", json);
             Assert.False(response.Error, response.Data as string);
             OperatorDO stored = DataAccessor.GetInstance().LoadQuery<OperatorDO>().Single(c => c.Code == code);
             Assert.Equal(code, stored.LastName);
             Assert.Equal(home.ID, stored.HomeLocation.ID);
 
-            response = OnOwnThread("Operator", "CreateOperator", "Data", json);
+            response = DispatcherTests.Dispatch("Operator", "CreateOperator", "Data", json);
             Assert.True(response.Error);
             Assert.Equal(LabelMgr.GetParameterizedLabel("Msg_ExistingOperatorID_1", new[] { code }), response.Data);
         }

@@ -93,9 +93,6 @@ namespace Cytebex.Tests
                 ResponseDO response = Dispatch("Patient", "Add", "FirstName", "Ada", "MiddleName", "", "LastName", last, "MRN", NewName("MRN"),
                     "Gender", "F", "BirthDate", "1970-01-02", "HomePhone", "", "CellPhone", "", "WorkPhone", "", "Street", "1 Main St",
                     "City", "Springfield", "StateProvince", "", "Country", "", "Zip", "", "Email", "");
-                // the communicator publish that ends the save, with no communicator to answer, leaves
-                // on Mono a completed ambient transaction on this thread (see CommunicatorTests)
-                System.Transactions.Transaction.Current = null;
                 Assert.False(response.Error, response.Data as string);
 
                 response = Dispatch("Patient", "SearchPatient", "Input", last, "Category", "Name");
