@@ -130,7 +130,6 @@ namespace Cytebex.Tests
                     ResponseDO added = Dispatch("Patient", "Add", "FirstName", "Bo", "MiddleName", "", "LastName", name, "MRN", NewName("MRN"),
                         "Gender", "M", "BirthDate", "1980-03-04", "HomePhone", "", "CellPhone", "", "WorkPhone", "", "Street", "",
                         "City", "", "StateProvince", "", "Country", "", "Zip", "", "Email", "");
-                    System.Transactions.Transaction.Current = null;
                     Assert.False(added.Error, added.Data as string);
                 }
 
