@@ -115,6 +115,7 @@ namespace Cytebex.Tests
             return text.ToString();
         }
 
+        // as 112's Main, which puts its staging setting back after Mono's first EF load drops it
         private static void _StartDF()
         {
             string stagingThreads = System.Configuration.ConfigurationManager.AppSettings["numberOfStagingThreads"];
