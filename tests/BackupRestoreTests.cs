@@ -20,7 +20,7 @@ namespace Cytebex.Tests
         [Fact]
         public void RestoreBringsBackTheRowAsTheBackupHeldIt()
         {
-            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12) };
+            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12), LocationType = new LocationTypeDO { Name = "Facility" } };
             DataAccessor.GetInstance().SaveChanges(location);
             string name = location.Name;
 
@@ -39,7 +39,7 @@ namespace Cytebex.Tests
         [Fact]
         public void BackupHoldsTheRowsOfItsTimeAndRestoresAsAnArchiveDatabase()
         {
-            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12) };
+            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12), LocationType = new LocationTypeDO { Name = "Facility" } };
             DataAccessor.GetInstance().SaveChanges(location);
 
             BackupRestoreMgr.BackupNow("admin");

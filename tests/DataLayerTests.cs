@@ -18,7 +18,7 @@ namespace Cytebex.Tests
         [Fact]
         public void DeviceIsSavedWithItsModelAndLocationAndLoadsBackWithThem()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc") } };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc"), LocationType = new LocationTypeDO { Name = "Facility" } } };
             DataAccessor.GetInstance().SaveChanges(device);
             Assert.NotEqual(0, device.ID);
 
@@ -36,7 +36,7 @@ namespace Cytebex.Tests
         [Fact]
         public void OperatorIsSavedWithTheLocationsItWorksAtAndLoadsBackWithThem()
         {
-            var location = new LocationDO { Name = Unique("ward") };
+            var location = new LocationDO { Name = Unique("ward"), LocationType = new LocationTypeDO { Name = "Facility" } };
             var op = new OperatorDO { Name = Unique("opr"), FirstName = "Ann", LastName = "Lee", HomeLocation = location };
             op.OperatorByLocations = new[] { new OperatorByLocationDO { Location = location } }.ToList<OperatorByLocationDO>();
             DataAccessor.GetInstance().SaveChanges(op);
