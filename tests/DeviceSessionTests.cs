@@ -121,6 +121,8 @@ namespace Cytebex.Tests
             string stagingThreads = System.Configuration.ConfigurationManager.AppSettings["numberOfStagingThreads"];
             _StartProgram("DFConnectivity.logConfig.xml");
             System.Configuration.ConfigurationManager.AppSettings.Set("numberOfStagingThreads", stagingThreads);
+            // its worker thread keeps the program running; here it must let the test runner end
+            ((Thread)typeof(DFPersistenceService).GetField("_procStagingRecordsThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).IsBackground = true;
             DFPersistenceService.Instance.Initialize();
             DFConnectivityMgr.Instance.Initialize((int)AppDomain.CurrentDomain.GetData("port"));
         }
