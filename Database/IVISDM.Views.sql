@@ -96,3 +96,78 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
 FROM [dbo].[APOCTestRecord] r
 WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
 GO
+-- The record detail views that 081's DetailViewRouter names and DetailDataReader reads (one row per
+-- item, note, flag, ... of a test record, by TestRecordPKID), and the searches over them.
+CREATE VIEW [dbo].[DM_V_TestItem] AS
+SELECT ti.TestItemPKID AS ID, COALESCE(ti.DisplayName, an.Name) AS DisplayName, an.Name, ti.AnalytePKID, ti.TestRecordPKID,
+       ti.QuantityValue, ti.QualityValue, ti.ReportedQualityValue, ti.UnitLabel, ti.MethodCode,
+       (SELECT MIN(f.Name) FROM [dbo].[TORRELIXTestItemFlag] tf JOIN [dbo].[APOCFlag] f ON f.FlagPKID = tf.FlagPKID WHERE tf.TestItemPKID = ti.TestItemPKID) AS FlagName,
+       ti.Interpretation, ti.RefLow, ti.RefHigh, ti.RefCLow, ti.RefCHigh, ti.RefMLow, ti.RefMHigh, ti.CriticalTest, ti.Notes,
+       ti.IntQCL1Status, ti.IntQCL2Status, ti.IntQCL3Status
+FROM [dbo].[APOCTestItem] ti
+LEFT JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ti.AnalytePKID;
+GO
+CREATE VIEW [dbo].[DM_V_TestAnnotation] AS
+SELECT a.TestAnnotationPKID AS ID, a.Name, a.TestRecordPKID, a.Description, a.Code, a.Value, a.Chartable, a.Source, a.Type, a.FromDevice,
+       a.InputPhase, a.CommentatorName, a.CreateTime
+FROM [dbo].[TORRELIXTestAnnotation] a;
+GO
+CREATE VIEW [dbo].[DM_V_TestRecordFlag] AS
+SELECT rf.TestRecordFlagPKID AS ID, rf.TestRecordPKID, f.Name AS FlagName, f.Description AS FlagDescription, rf.Acknowledged, rf.Corrected
+FROM [dbo].[APOCTestRecordFlag] rf
+JOIN [dbo].[APOCFlag] f ON f.FlagPKID = rf.FlagPKID;
+GO
+CREATE VIEW [dbo].[DM_V_CriticalNotification] AS
+SELECT c.CriticalNotificationPKID AS ID, c.AnalyteName, c.TestRecordPKID, c.PatientFullName, c.ReadBack, c.NotifiedCareGiver, c.Comment,
+       c.NotifiedDTTM, c.NotifedDTTUserAction
+FROM [dbo].[APOCDMCriticalNotification] c;
+GO
+CREATE VIEW [dbo].[DM_V_InternalSim4DF] AS
+SELECT s.InternalSim4DFPKID AS ID, s.TestRecordPKID, s.channel, s.Config, s.chanOutcome, s.ChanUnit, s.L1, s.L1Outcome, s.L2, s.L2Outcome,
+       s.L3, s.L3Outcome, s.Analyte
+FROM [dbo].[TORRELIXInternalSim4DF] s;
+GO
+CREATE VIEW [dbo].[DM_V_ExtraItem] AS
+SELECT e.ExtraItemPKID AS ID, e.Name, e.DisplayName, e.Value, e.TypeCode, e.TestRecordPKID
+FROM [dbo].[TORRELIXExtraItem] e;
+GO
+CREATE VIEW [dbo].[DM_V_RepeatRecordSet] AS
+SELECT s.RepeatRecordSetPKID AS ID, s.OriginalRecordPKID, s.RepeatRecordPKID
+FROM [dbo].[TORRELIXRepeatRecordSet] s;
+GO
+CREATE VIEW [dbo].[DM_V_RecordTransfer] AS
+SELECT t.RecordTransferPKID AS ID, t.TestRecordPKID, t.ReceiverName, t.TransferMethod, t.TransferDate, t.Acknowledge, t.Success, t.WaitingState,
+       t.ReceivedMessage, t.Status, t.Type, t.RecordID, t.OperatorPKID, t.CreateTime
+FROM [dbo].[TORRELIXRecordTransfer] t;
+GO
+CREATE VIEW [dbo].[DM_V_AuditTrail] AS
+SELECT a.AuditTrailPKID AS ID, a.FunctionType, a.UserID AS UserLogin, a.ObjectName, a.ObjectID, a.AppID, a.EventName, a.Detail,
+       COALESCE(a.IsException, CAST(0 AS bit)) AS IsException, COALESCE(a.CreateTime, SYSDATETIMEOFFSET()) AS CreateTime,
+       x.Annotation AS ExceptionDetail
+FROM [dbo].[APOCDMAuditTrail] a
+LEFT JOIN [dbo].[TORRELIXException] x ON x.ExceptionPKID = a.ExceptionPKID;
+GO
+-- CartridgeAnalyteGroupMgr (081): the analytes of each cartridge type with their group
+CREATE VIEW [dbo].[DM_V_CartridgeAnalyteGroup] AS
+SELECT ac.AnalyteByCartridgeTypePKID AS ID, ac.CartridgeTypePKID, ct.Name AS CartridgeTypeName, ac.AnalyteOrder, ac.IsMeasured,
+       g.OrderNum AS GroupOrder, g.Name AS GroupName, g.Description AS GroupLabel, ac.AnalytePKID, an.Name AS AnalyteName
+FROM [dbo].[APOCAnalyteByCartridgeType] ac
+JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = ac.CartridgeTypePKID
+JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ac.AnalytePKID
+LEFT JOIN [dbo].[APOCAnalyteGroup] g ON g.AnalyteGroupPKID = ac.AnalyteGroupPKID;
+GO
+-- ADOQCRecordDDO2Search (081, route "QC"): the QC (control) records, a test record with its QC record
+CREATE VIEW [dbo].[DM_V_QCRecord] AS
+SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
+       r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
+       r.OperatorCertified, r.OperatorDataInputType, CAST(r.ReagentValidated AS int) AS ReagentValidated, r.ReagentScanned,
+       CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned, r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName,
+       r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime, r.Status, r.HasAlert, COALESCE(f.QCLevel, r.QCLevel) AS QCLevel,
+       r.Excluded, r.Comment, r.RecordKey, COALESCE(q.QCFileDefPKID, r.QCFileDefPKID) AS QCFileDefPKID, r.PatientID, r.PatientFullName AS PatientName,
+       r.PatientDataInputType, r.PatientDOB, r.PatientGender, r.PatientSex, r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit,
+       r.PatientLocation, r.OrderNumber, r.TransferStatus, r.TransferMsg, r.LISID, r.TransferTime, r.LISAckTime, r.LabelUIPKID AS LabelUIID,
+       q.QCRecordPKID, q.QCSampleSource, q.ResultStatus, r.DeviceModelPKID
+FROM [dbo].[APOCTestRecord] r
+JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
+LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID;
+GO
