@@ -88,8 +88,8 @@ GO
 CREATE VIEW [dbo].[DM_V_PatientTestRecord] AS
 SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
        r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
-       r.OperatorCertified, r.OperatorDataInputType, r.ReagentValidated, r.ReagentScanned, r.PatientIDVerified, r.TestSubjectIDScanned,
-       r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName, r.StatusDecision, r.InvalidOperator, r.CreateTime,
+       r.OperatorCertified, r.OperatorDataInputType, CAST(r.ReagentValidated AS int) AS ReagentValidated, r.ReagentScanned, CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned,
+       r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName, r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime,
        r.LabelUIPKID, r.PatientID, r.OriginalPatientID, r.PatientFullName AS PatientName, r.PanelName, r.TransferStatus, r.TransferMsg, r.LISID,
        r.TransferTime, r.LISAckTime, r.PatientDataInputType, r.OrderNumber, r.PatientDOB, r.HasAlert, r.Status, r.PatientGender, r.PatientSex,
        r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit, r.PatientLocation, r.Comment, r.RecordKey
@@ -170,4 +170,181 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
 FROM [dbo].[APOCTestRecord] r
 JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
 LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID;
+GO
+-- ADODataLogRecordDDO2Seach (081, route "DataLog"): every test record as the device sent it
+CREATE VIEW [dbo].[DM_V_DataLogRecord] AS
+SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
+       r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
+       r.OperatorCertified, r.OperatorDataInputType, CAST(r.ReagentValidated AS int) AS ReagentValidated, r.ReagentScanned,
+       CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned, r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName,
+       r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime, r.Status, r.PatientID, r.Failed, r.DeviceModelPKID
+FROM [dbo].[APOCTestRecord] r;
+GO
+-- ADOFailedRecordDDO2Search (081, route "QualityCheck"): the failed tests; their quality check code is
+-- the status the device gave them
+CREATE VIEW [dbo].[DM_V_QCCRecord] AS
+SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
+       r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
+       r.OperatorCertified, r.OperatorDataInputType, CAST(r.ReagentValidated AS int) AS ReagentValidated, r.ReagentScanned,
+       CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned, r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName,
+       r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime, r.Status AS QCCCode, r.PatientID, r.LabelUIPKID AS LabelUIID,
+       r.DeviceModelPKID
+FROM [dbo].[APOCTestRecord] r
+WHERE r.Failed = 1;
+GO
+-- the routes' union-all views (TestRecordViewRouter, when the test records are partitioned): the
+-- primary schema's records, as this database holds no partition tables
+CREATE VIEW [dbo].[DM_V_UnionAll_PatientTestRecord] AS SELECT * FROM [dbo].[DM_V_PatientTestRecord];
+GO
+CREATE VIEW [dbo].[DM_V_UnionAll_QCRecord] AS SELECT * FROM [dbo].[DM_V_QCRecord];
+GO
+CREATE VIEW [dbo].[DM_V_UnionAll_DatalogRecord] AS SELECT * FROM [dbo].[DM_V_DataLogRecord];
+GO
+CREATE VIEW [dbo].[DM_V_UnionAll_QCC] AS SELECT * FROM [dbo].[DM_V_QCCRecord];
+GO
+CREATE VIEW [dbo].[DM_V_UnionAll_AuditTrail] AS SELECT * FROM [dbo].[DM_V_AuditTrail];
+GO
+-- ControlLotDDOSearch (081): the control (QC file) lots with their model, test type and control type
+CREATE VIEW [dbo].[DM_V_ControlLot] AS
+SELECT f.QCFileDefPKID AS ID, f.LotNum, f.QCLevel, f.ExpirationDate, f.Manufacturer, f.InServiceDate, f.DeviceModelPKID,
+       m.Description AS DeviceModelDescription, f.TestTypePKID, tt.Description AS TestTypeDescription, f.ControlTypePKID, ct.Name AS ControlTypeName
+FROM [dbo].[APOCQCFileDef] f
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = f.DeviceModelPKID
+LEFT JOIN [dbo].[APOCTestType] tt ON tt.TestTypePKID = f.TestTypePKID
+LEFT JOIN [dbo].[APOCControlType] ct ON ct.ControlTypePKID = f.ControlTypePKID;
+GO
+-- CartridgeLotDDOSearch (081): the cartridge lots with their type
+CREATE VIEW [dbo].[DM_V_CartridgeLot] AS
+SELECT l.CartridgeLotPKID, l.LotNum, l.PurchaseVolume, l.ScannedTestCount, l.UnscannedTestCount, l.Enabled, l.ManufactureLocation, l.RCMStatus,
+       l.RCMTrackingStatusPKID, l.ExpirationDate, l.UDExpirationDate, l.InitialPassDate, l.InServiceDate, l.LastQCPassDate, l.NextQCDueDate,
+       l.ReceivingDate, l.RecerverName, l.ReceivingLocation, l.ReceivingTemperatureStrip, t.CartridgeTypePKID, t.Name AS CartridgeTypeName,
+       t.LocalizeName, t.DeviceModelPKID, t.QCDueWarning AS WarningLevel, t.CreateTime AS TypeCreateTime, l.CreateTime AS LotCreateTime,
+       l.LocationPKID AS FacilityPKID
+FROM [dbo].[APOCCartridgeLot] l
+JOIN [dbo].[APOCCartridgeType] t ON t.CartridgeTypePKID = l.cartridgeTypePKID;
+GO
+-- DeviceEventsDDOSearch (081): the events the devices reported
+CREATE VIEW [dbo].[DM_V_DeviceEvents] AS
+SELECT e.DeviceEventPKID AS ID, e.Name AS EventName, e.EventType, e.Severity, e.EventDateTime, m.Name AS DeviceModelName,
+       m.Description AS DeviceModelDescription, d.DeviceModelPKID, d.SerialID, e.DevicePKID, d.LocationPKID, d.FacilityPKID, d.DeptPKID,
+       e.OperatorPKID, e.Acknowledged, e.AcknowledgedBy, e.AcknowledgedDateTime
+FROM [dbo].[APOCDeviceEvent] e
+JOIN [dbo].[APOCDevice] d ON d.DevicePKID = e.DevicePKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID;
+GO
+-- DeviceWithAlertDDOSearch (081): the devices of DM_V_Device that have an alert
+CREATE VIEW [dbo].[DM_V_DeviceWithAlert] AS
+SELECT * FROM [dbo].[DM_V_Device] WHERE alert = 'true';
+GO
+-- DeviceOperatorDDOSearch (081): each operator's certification for a device model at each facility it
+-- works at, with the change times and codes the operator lists sent to the devices are built from
+CREATE VIEW [dbo].[DM_V_DeviceOperator] AS
+SELECT o.Code AS OperatorID, o.FirstName, o.MiddleName, o.LastName, c.StartDate AS ActiveDate, c.ExpirationDate, r.Name AS Permission,
+       o.Password, ol.UpdateTime AS OprLocationUpdateTime, ol.CUDCode AS OprLocationCUDCode, o.UpdateTime AS OprUpdtateTime,
+       o.CUDCode AS OprCUDCode, c.UpdateTime AS CertUpdateTime, c.CUDCode AS CertCUDCode, o.IncrIndicatorTime, c.DeviceModelPKID,
+       o.OperatorPKID, ol.FacilityLocPKID, o.Active
+FROM [dbo].[APOCOperator] o
+JOIN [dbo].[APOCCertification] c ON c.UserPKID = o.OperatorPKID
+JOIN [dbo].[TORRELIXOperatorByLocation] ol ON ol.UserPKID = o.OperatorPKID
+LEFT JOIN [dbo].[APOCRole] r ON r.RolePKID = c.RolePKID;
+GO
+-- DeviceAndDownloaderDDOSearch (081): the devices, the downloaders among them
+CREATE VIEW [dbo].[DM_V_DeviceAndDLDR] AS
+SELECT * FROM [dbo].[DM_V_Device];
+GO
+-- LOINCodeSearch (081): the universal (LOINC) codes of the analytes each device model measures
+CREATE VIEW [dbo].[DM_V_LOINCCodeByDeviceModelName] AS
+SELECT m.DeviceModelPKID AS ModelPKID, an.Name AS AnalyteName, st.Name AS SpecimenTypeCode, u.Code, m.Name AS ModelName
+FROM [dbo].[APOCAnalyteUniversalCode] u
+JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = u.AnalytePKID
+JOIN [dbo].[APOCAnalyteByDeviceModel] am ON am.AnalytePKID = u.AnalytePKID
+JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = am.DeviceModelPKID
+LEFT JOIN [dbo].[APOCSpecimenType] st ON st.SpecimenTypePKID = u.SpecimenTypePKID;
+GO
+-- LinearityQCRangeDDOSearch and LinearityQCRecordSearch (081): the control ranges and results, as the
+-- Levey-Jennings views above
+CREATE VIEW [dbo].[DM_V_LinearityQCRangeDDO] AS
+SELECT ID, Name, AnalyteName, QCLevel, ExpectedMean, ExpectedLimitLow, ExpectedLimitHigh, Unit, ControlSource, DeviceModelPKID, LotNum, QCFileDefPKID
+FROM [dbo].[DM_V_LJQCRangeDDO];
+GO
+CREATE VIEW [dbo].[DM_V_LinearityQCRecordDDO] AS
+SELECT RecordPKID, LotNum, QCLevel, QCFileDefPKID, TestTime, AnalyteName, Value, UnitLabel, OperatorName, OperatorID, DeviceModelName, DeviceName,
+       CartridgeLotNum, CartridgeTypeName, Excluded, CartridgeLotPKID, CartridgeTypePKID, DeviceModelPKID, DevicePKID, TestRecordPKID, LocationPKID
+FROM [dbo].[DM_V_LJQCRecordDDO];
+GO
+-- MeterCannedComment4ConnDDOSearch (081): the canned comments sent to the meters
+CREATE VIEW [dbo].[DM_V_MeterCannedComment4Conn] AS
+SELECT c.MeterCannedCommentPKID AS ID, c.Text, c.SortOrder, c.LanguagePKID, c.DeviceModelPKID, m.Name AS DeviceModelName, c.TestTypePKID,
+       tt.Name AS TestTypeName, c.CartridgeTypePKID, ct.Name AS CartridgeTypeName, c.UpdateTime, c.CUDCode
+FROM [dbo].[APOCMeterCannedComment] c
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCTestType] tt ON tt.TestTypePKID = c.TestTypePKID
+LEFT JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = c.CartridgeTypePKID;
+GO
+-- PatientADTDDOSearch and PatientADT4ConnDDOSearch (081): the admitted patients (ADT), for the screens and
+-- for the meters
+CREATE VIEW [dbo].[DM_V_PatientADTDDO] AS
+SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, a.PatientID, a.Gender, a.BirthDate, a.MedicalRecordID, a.AdmissionDate,
+       a.DischargeDate, a.AddressPKID, a.IsActive, a.Weight, a.Height, a.Race, a.HomePhone, a.WorkPhone, a.MobilePhone, a.FacilityLocationName,
+       a.DeptLocationName, a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, a.FacilityPKID AS LocationPKID
+FROM [dbo].[APOCPatientADT] a;
+GO
+CREATE VIEW [dbo].[DM_V_PatientADT4ConnDDO] AS
+SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName, a.PatientID, a.Gender,
+       a.BirthDate, a.Weight, a.Height, a.WeightUnit, a.HeightUnit, a.FacilityLocationName,
+       a.DeptLocationName AS PatientLocation, a.UpdateTime AS Updatetime,
+       a.CUDCode, a.DischargeDate, a.FacilityPKID
+FROM [dbo].[APOCPatientADT] a;
+GO
+-- Reagent4ConnDDOSearch (081): the cartridge (reagent) lots sent to the meters
+CREATE VIEW [dbo].[DM_V_Reagent4Conn] AS
+SELECT l.CartridgeLotPKID, l.LotNum, t.CartridgeTypePKID, t.Name AS CartridgeTypeName, t.DeviceModelPKID, l.ExpirationDate, l.UDExpirationDate,
+       l.ManufactureDate, l.NextQCDueDate, l.RCMStatus, l.LowStartLimit, l.LowEndLimit, l.HighStartLimit, l.HighEndLimit, l.UpdateTime,
+       l.CUDCODE AS CUDCode, l.LocationPKID AS FacilityPKID
+FROM [dbo].[APOCCartridgeLot] l
+JOIN [dbo].[APOCCartridgeType] t ON t.CartridgeTypePKID = l.cartridgeTypePKID;
+GO
+-- RCMQCRecordDDOSearch (081): the QC runs each cartridge lot's RCM (received cartridge monitoring) phase asks for
+CREATE VIEW [dbo].[DM_V_RCMQCRecord] AS
+SELECT q.RCMQCRecordPKID, l.CartridgeLotPKID, l.LotNum, t.Name AS CartridgeTypeName, l.LastQCPassDate, h.CreditWindowStartDTT, h.QCDueDTT,
+       q.Credited, q.CompleteDate, q.QCTestTime, q.OperatorName, q.DeviceSerialNum, q.QCResultStatus, c.Name AS ControlTypeName,
+       m.Name AS DeviceModel, COALESCE(s.RCMPhase, h.Phase) AS RCMPhase, t.InitialQCTimeWindow, t.QCDueWarning, t.GracePeriodHours, t.RCMSchedule,
+       h.RCMHistoryPKID, h.Frequency AS HistoryFrequency, h.GracePeriod AS HistoryGracePeriod, h.CreditWindow AS HistoryCreditWindow
+FROM [dbo].[APOCRCMQCRecord] q
+JOIN [dbo].[APOCCartridgeLot] l ON l.CartridgeLotPKID = q.CartridgeLotPKID
+JOIN [dbo].[APOCCartridgeType] t ON t.CartridgeTypePKID = l.cartridgeTypePKID
+LEFT JOIN [dbo].[APOCRCMHistory] h ON h.RCMHistoryPKID = q.RCMHistoryPKID
+LEFT JOIN [dbo].[APOCRCMQCSetup] s ON s.RCMQCSetupPKID = q.RCMQCSetupPKID
+LEFT JOIN [dbo].[APOCControlType] c ON c.ControlTypePKID = s.ControlTypePKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = COALESCE(h.DeviceModelPKID, t.DeviceModelPKID);
+GO
+-- EQCReportSearch (081): the electronic QC (EQC) tests
+CREATE VIEW [dbo].[DM_V_EQCReport] AS
+SELECT r.TestRecordPKID AS ID, r.OperatorPKID, r.LocationPKID, r.DevicePKID, r.MeasureEndTime AS TestTime, r.Comment, r.TestTypePKID,
+       r.DeviceModelPKID, r.FacilityPKID, r.DeptPKID, r.CreateTime
+FROM [dbo].[APOCTestRecord] r
+JOIN [dbo].[APOCTestType] tt ON tt.TestTypePKID = r.TestTypePKID
+WHERE tt.Name = 'EQC';
+GO
+-- AnalyteResultSearch (081): one row per result (test item) with its test record
+CREATE VIEW [dbo].[DM_V_AnalyteResult] AS
+SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
+       r.FacilityPKID, r.DeptPKID, r.MeasureEndTime AS TestTime, r.CreateTime, r.TransferTime, r.QCLevel, r.Status, r.SpecimenType AS SampleType,
+       r.TransferStatus, r.PatientID, r.PatientFullName AS PatientName, r.PatientSex, r.PatientDOB, an.Name AS AnalyteName,
+       COALESCE(ti.ReportedQualityValue, ti.QualityValue, CAST(ti.QuantityValue AS nvarchar(50))) AS AnalyteValue, ti.RefLow, ti.RefHigh,
+       ti.UnitLabel, ti.Notes AS AnalyteNotes, ti.Interpretation AS FlagAbbr, r.QCFileDefPKID, r.Comment, r.DeviceModelPKID
+FROM [dbo].[APOCTestItem] ti
+JOIN [dbo].[APOCTestRecord] r ON r.TestRecordPKID = ti.TestRecordPKID
+LEFT JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ti.AnalytePKID;
+GO
+-- WorkFacilityReportSearch (081): each operator's certified device models at each facility it works at
+CREATE VIEW [dbo].[DM_V_WorkFacilityDDO] AS
+SELECT o.Code AS OperatorID, CONCAT(o.LastName, ', ', o.FirstName) AS FullName, m.Name AS DeviceModelName, m.Description AS DeviceModelDescription,
+       l.Name AS WorkFacility, ol.UpdateTime, CASE WHEN ol.FacilityLocPKID = o.HomelocationPKID THEN 'Y' ELSE 'N' END AS IsHomefacility,
+       o.OperatorPKID, ol.FacilityLocPKID
+FROM [dbo].[APOCOperator] o
+JOIN [dbo].[TORRELIXOperatorByLocation] ol ON ol.UserPKID = o.OperatorPKID
+JOIN [dbo].[APOCCertification] c ON c.UserPKID = o.OperatorPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = ol.FacilityLocPKID;
 GO

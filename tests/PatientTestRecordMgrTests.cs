@@ -75,6 +75,11 @@ namespace Cytebex.Tests
             Assert.Equal(7.2m, Assert.Single(loaded.TestItems).QuantityValue);
             Assert.Equal(testTypes, da.LoadQuery<TestTypeDO>().Count());
             Assert.Equal(operators, da.LoadQuery<OperatorDO>().Count());
+
+            // the result screen's detail load reads it through DM_V_PatientTestRecord, its items through DM_V_TestItem
+            var detail = new PatientTestRecordMgr().LoadTestRecordDetail((int)added.ID).First();
+            Assert.Equal(sent.PatientID, detail.PatientID);
+            Assert.Equal(7.2, Assert.Single(detail.TestItems).QuantityValue);
         }
     }
 }

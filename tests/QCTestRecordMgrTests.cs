@@ -42,6 +42,11 @@ namespace Cytebex.Tests
             Assert.False(back.HasAlert == true);
             Assert.Equal("L1", Assert.Single(back.QCRecords).QCSampleSource);
             Assert.Equal(140m, Assert.Single(back.TestItems).QuantityValue);
+
+            // the QC screen's detail load (DM_V_QCRecord and the detail views) finds it with its item
+            var detail = mgr.LoadQCRecordDetail((int)stored.ID);
+            Assert.Equal(rec.RecordKey, detail.RecordKey);
+            Assert.Equal(140.0, Assert.Single(detail.TestItems).QuantityValue);
         }
     }
 }

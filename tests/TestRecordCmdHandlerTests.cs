@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.PatientTestResultsManagement;
+using Cytebex.POC.DM.PatientTestResultsServerUIService;
+using Cytebex.POC.DM.QCTestResultsManagement;
+using Cytebex.POC.DM.QCTestResultsServerUIService;
+using Cytebex.POC.DM.Utilities;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // The result screens as their pages ask for them: RequestType "TestRecord" (088), the record kind
+    // first, then page, page size, user, location and the date range; the first row's detail comes
+    // along. Records are stored through the managers as the device programs store them.
+    public class TestRecordCmdHandlerTests
+    {
+        static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+
+        static ResponseDO InitialLoad(string kind, long locationId)
+        {
+            var names = new[] { "Type", "PageIndex", "PageSize", "UserID", "LocationID", "StartDate", "EndDate" };
+            var values = new[] { kind, "1", "500", "admin", locationId.ToString(), DateTime.Today.AddDays(-1).ConvertToDateString(), DateTime.Today.AddDays(1).ConvertToDateString() };
+            var request = new RequestDO { RequestType = "TestRecord", RequestGuid = "7e57", Command = "InitialLoad", LoginName = "admin", Parameters = names.Select((n, i) => new CommandParameterDO { Name = n, Value = values[i] }).ToList() };
+            return ((IClientCmdHandler)CommonObjectFactory.CreateObject(request.RequestType + "CmdHandler")).Process(request);
+        }
+
+        static TestRecordDO NewTest(string model, string type, decimal value)
+        {
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = model, Description = model }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            DataAccessor.GetInstance().SaveChanges(device);
+            var record = new TestRecordDO { Device = device, TestType = new TestTypeDO { Name = type }, RecordKey = Unique("key"), TestLocation = Unique("pc"), PatientID = Unique("pid"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
+            record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("an") }, QuantityValue = value, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
+            return record;
+        }
+
+        [Fact]
+        public void PatientResultsListTheStoredTestAndItsDetailWithItsItem()
+        {
+            var added = new PatientTestRecordMgr().Add(NewTest("i-STAT300", "PATIENT", 5.4m));
+
+            ResponseDO response = InitialLoad("Patient", added.Device.LocationPKID.Value);
+
+            Assert.False(response.Error, response.Data as string);
+            var grid = ((TestResultContentData)response.Data).gridData;
+            Assert.Contains(grid, r => r.TestRecordID == added.ID && r.PatientID == added.PatientID);
+            var detail = ((DetailDataDTO)response.DetailItem).HistoryList.First();
+            Assert.Equal(added.PatientID, detail.PatientID);
+            Assert.Single(detail.TestItems);
+        }
+
+        [Fact]
+        public void QCResultsListTheStoredControlTestAndItsDetailWithItsItem()
+        {
+            var rec = NewTest("i-STAT300", "CONTROL", 140m);
+            var added = new QCTestRecordMgr().Add(new QCRecordDO { TestRecord = rec, QCSampleSource = "L1" });
+
+            ResponseDO response = InitialLoad("QC", rec.Device.LocationPKID.Value);
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(((QCContentData)response.Data).gridData, r => r.TestRecordID == added.ID);
+            var detail = (QCTestDetailDTO)response.DetailItem;
+            Assert.Single(detail.TestItems);
+        }
+    }
+}
