@@ -97,30 +97,32 @@ FROM [dbo].[APOCTestRecord] r
 WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
 GO
 -- The record detail views that 081's DetailViewRouter names and DetailDataReader reads (one row per
--- item, note, flag, ... of a test record, by TestRecordPKID), and the searches over them.
+-- item, note, flag, ... of a test record, by TestRecordPKID), and the searches over them. The record
+-- views name their main table bare, spelt as 039's ViewCommands finds it when it copies a view's
+-- definition into an archive schema.
 CREATE VIEW [dbo].[DM_V_TestItem] AS
 SELECT ti.TestItemPKID AS ID, COALESCE(ti.DisplayName, an.Name) AS DisplayName, an.Name, ti.AnalytePKID, ti.TestRecordPKID,
        ti.QuantityValue, ti.QualityValue, ti.ReportedQualityValue, ti.UnitLabel, ti.MethodCode,
        (SELECT MIN(f.Name) FROM [dbo].[TORRELIXTestItemFlag] tf JOIN [dbo].[APOCFlag] f ON f.FlagPKID = tf.FlagPKID WHERE tf.TestItemPKID = ti.TestItemPKID) AS FlagName,
        ti.Interpretation, ti.RefLow, ti.RefHigh, ti.RefCLow, ti.RefCHigh, ti.RefMLow, ti.RefMHigh, ti.CriticalTest, ti.Notes,
        ti.IntQCL1Status, ti.IntQCL2Status, ti.IntQCL3Status
-FROM [dbo].[APOCTestItem] ti
+FROM apoctestitem ti
 LEFT JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ti.AnalytePKID;
 GO
 CREATE VIEW [dbo].[DM_V_TestAnnotation] AS
 SELECT a.TestAnnotationPKID AS ID, a.Name, a.TestRecordPKID, a.Description, a.Code, a.Value, a.Chartable, a.Source, a.Type, a.FromDevice,
        a.InputPhase, a.CommentatorName, a.CreateTime
-FROM [dbo].[TORRELIXTestAnnotation] a;
+FROM TORRELIXTestAnnotation a;
 GO
 CREATE VIEW [dbo].[DM_V_TestRecordFlag] AS
 SELECT rf.TestRecordFlagPKID AS ID, rf.TestRecordPKID, f.Name AS FlagName, f.Description AS FlagDescription, rf.Acknowledged, rf.Corrected
-FROM [dbo].[APOCTestRecordFlag] rf
+FROM apoctestrecordflag rf
 JOIN [dbo].[APOCFlag] f ON f.FlagPKID = rf.FlagPKID;
 GO
 CREATE VIEW [dbo].[DM_V_CriticalNotification] AS
 SELECT c.CriticalNotificationPKID AS ID, c.AnalyteName, c.TestRecordPKID, c.PatientFullName, c.ReadBack, c.NotifiedCareGiver, c.Comment,
        c.NotifiedDTTM, c.NotifedDTTUserAction
-FROM [dbo].[APOCDMCriticalNotification] c;
+FROM APOCDMCriticalNotification c;
 GO
 CREATE VIEW [dbo].[DM_V_InternalSim4DF] AS
 SELECT s.InternalSim4DFPKID AS ID, s.TestRecordPKID, s.channel, s.Config, s.chanOutcome, s.ChanUnit, s.L1, s.L1Outcome, s.L2, s.L2Outcome,
@@ -129,22 +131,22 @@ FROM [dbo].[TORRELIXInternalSim4DF] s;
 GO
 CREATE VIEW [dbo].[DM_V_ExtraItem] AS
 SELECT e.ExtraItemPKID AS ID, e.Name, e.DisplayName, e.Value, e.TypeCode, e.TestRecordPKID
-FROM [dbo].[TORRELIXExtraItem] e;
+FROM TORRELIXExtraItem e;
 GO
 CREATE VIEW [dbo].[DM_V_RepeatRecordSet] AS
 SELECT s.RepeatRecordSetPKID AS ID, s.OriginalRecordPKID, s.RepeatRecordPKID
-FROM [dbo].[TORRELIXRepeatRecordSet] s;
+FROM TORRELIXRepeatRecordSet s;
 GO
 CREATE VIEW [dbo].[DM_V_RecordTransfer] AS
 SELECT t.RecordTransferPKID AS ID, t.TestRecordPKID, t.ReceiverName, t.TransferMethod, t.TransferDate, t.Acknowledge, t.Success, t.WaitingState,
        t.ReceivedMessage, t.Status, t.Type, t.RecordID, t.OperatorPKID, t.CreateTime
-FROM [dbo].[TORRELIXRecordTransfer] t;
+FROM TORRELIXRecordTransfer t;
 GO
 CREATE VIEW [dbo].[DM_V_AuditTrail] AS
 SELECT a.AuditTrailPKID AS ID, a.FunctionType, a.UserID AS UserLogin, a.ObjectName, a.ObjectID, a.AppID, a.EventName, a.Detail,
        COALESCE(a.IsException, CAST(0 AS bit)) AS IsException, COALESCE(a.CreateTime, SYSDATETIMEOFFSET()) AS CreateTime,
        x.Annotation AS ExceptionDetail
-FROM [dbo].[APOCDMAuditTrail] a
+FROM apocdmaudittrail a
 LEFT JOIN [dbo].[TORRELIXException] x ON x.ExceptionPKID = a.ExceptionPKID;
 GO
 -- CartridgeAnalyteGroupMgr (081): the analytes of each cartridge type with their group
@@ -167,7 +169,7 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        r.PatientDataInputType, r.PatientDOB, r.PatientGender, r.PatientSex, r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit,
        r.PatientLocation, r.OrderNumber, r.TransferStatus, r.TransferMsg, r.LISID, r.TransferTime, r.LISAckTime, r.LabelUIPKID AS LabelUIID,
        q.QCRecordPKID, q.QCSampleSource, q.ResultStatus, r.DeviceModelPKID
-FROM [dbo].[APOCTestRecord] r
+FROM apoctestrecord r
 JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
 LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID;
 GO
@@ -178,7 +180,7 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        r.OperatorCertified, r.OperatorDataInputType, CAST(r.ReagentValidated AS int) AS ReagentValidated, r.ReagentScanned,
        CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned, r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName,
        r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime, r.Status, r.PatientID, r.Failed, r.DeviceModelPKID
-FROM [dbo].[APOCTestRecord] r;
+FROM apoctestrecord r;
 GO
 -- ADOFailedRecordDDO2Search (081, route "QualityCheck"): the failed tests; their quality check code is
 -- the status the device gave them
@@ -189,7 +191,7 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned, r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName,
        r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime, r.Status AS QCCCode, r.PatientID, r.LabelUIPKID AS LabelUIID,
        r.DeviceModelPKID
-FROM [dbo].[APOCTestRecord] r
+FROM apoctestrecord r
 WHERE r.Failed = 1;
 GO
 -- the routes' union-all views (TestRecordViewRouter, when the test records are partitioned): the

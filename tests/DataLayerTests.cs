@@ -15,10 +15,13 @@ namespace Cytebex.Tests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
 
+        // every location has a type (the location cache the result searches read depends on it)
+        static LocationTypeDO NewType() => new LocationTypeDO { Name = Unique("type") };
+
         [Fact]
         public void DeviceIsSavedWithItsModelAndLocationAndLoadsBackWithThem()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc") } };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "i-STAT 1" }, Location = new LocationDO { Name = Unique("loc"), LocationType = NewType() } };
             DataAccessor.GetInstance().SaveChanges(device);
             Assert.NotEqual(0, device.ID);
 
@@ -36,7 +39,7 @@ namespace Cytebex.Tests
         [Fact]
         public void OperatorIsSavedWithTheLocationsItWorksAtAndLoadsBackWithThem()
         {
-            var location = new LocationDO { Name = Unique("ward") };
+            var location = new LocationDO { Name = Unique("ward"), LocationType = NewType() };
             var op = new OperatorDO { Name = Unique("opr"), FirstName = "Ann", LastName = "Lee", HomeLocation = location };
             op.OperatorByLocations = new[] { new OperatorByLocationDO { Location = location } }.ToList<OperatorByLocationDO>();
             DataAccessor.GetInstance().SaveChanges(op);
