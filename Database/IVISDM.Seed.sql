@@ -27,6 +27,33 @@ SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'PROFICIENCY' AS Name UNION ALL SELECT 'CALVER_CONTROL' UNION ALL SELECT 'CONTROL' UNION ALL SELECT 'PATIENT'
       UNION ALL SELECT 'EQC' UNION ALL SELECT 'TRAINING' UNION ALL SELECT 'WHOLE_BLOOD_CONTROL') v;
 GO
+-- lookup rows the managers read by name: the device alert types the meter sessions and the device
+-- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
+-- names of TestRecordConstants.RCMTrackStatus_*), and the out of (critical) range flags the result
+-- screens filter on (071), with their type
+INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
+FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
+      UNION ALL SELECT 'HEL_MSG_ERR' UNION ALL SELECT 'DST_MSG_ERR' UNION ALL SELECT 'EVS_MSG_ERR' UNION ALL SELECT 'OBS_MSG_ERR' UNION ALL SELECT 'DFE_MSG_ERR'
+      UNION ALL SELECT 'SYS_MSG_ERR' UNION ALL SELECT 'PERSISTENCE_TESTRESULTS_ERR' UNION ALL SELECT 'PERSISTENCE_QCTESTRESULTS_ERR') v
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCDMAlert] a WHERE a.[Name] = v.Name);
+GO
+INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [Description], [RSKey], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
+FROM (SELECT 'Received' AS Name UNION ALL SELECT 'InitProgress' UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending'
+      UNION ALL SELECT 'Accepted' UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly'
+      UNION ALL SELECT 'RMTempExpQCOnly' UNION ALL SELECT 'ManufExpired' UNION ALL SELECT 'Quarantine' UNION ALL SELECT 'Rejected') v
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCRCMTrackingStatus] t WHERE t.[Name] = v.Name);
+GO
+IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] WHERE [Name] = 'Range Flags')
+INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum]) VALUES ('Range Flags', 'Range Flags', CURRENT_TIMESTAMP, NEWID());
+GO
+INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [CreateTime], [SequenceNum], [FlagTypePKID])
+SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
+FROM (SELECT 'OutOfRange' AS Name UNION ALL SELECT 'OutOfCriticalRange') v
+CROSS JOIN [dbo].[APOCFlagType] t
+WHERE t.[Name] = 'Range Flags' AND NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
+GO
 -- the administrator "admin" (SecurityConstant.User_Admin_Key) with the password Admin123, in the role
 -- Administrator, for the membership application "/" of Web.config; the password is stored as its
 -- format there says, hashed: SHA256 of the salt's bytes and the password in UTF-16. Its password
@@ -57,36 +84,6 @@ GO
 IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
-GO
--- lookup rows the managers read by name: the device alert types the meter sessions and the device
--- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
--- names of TestRecordConstants.RCMTrackStatus_*), the out of (critical) range flags the result screens
--- filter on (071), with their type, and the role a certification falls back to (066, 063)
-INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
-SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
-FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
-      UNION ALL SELECT 'HEL_MSG_ERR' UNION ALL SELECT 'DST_MSG_ERR' UNION ALL SELECT 'EVS_MSG_ERR' UNION ALL SELECT 'OBS_MSG_ERR' UNION ALL SELECT 'DFE_MSG_ERR'
-      UNION ALL SELECT 'SYS_MSG_ERR' UNION ALL SELECT 'PERSISTENCE_TESTRESULTS_ERR' UNION ALL SELECT 'PERSISTENCE_QCTESTRESULTS_ERR') v
-WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCDMAlert] a WHERE a.[Name] = v.Name);
-GO
-INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [Description], [RSKey], [CreateTime], [SequenceNum])
-SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
-FROM (SELECT 'Received' AS Name UNION ALL SELECT 'InitProgress' UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending'
-      UNION ALL SELECT 'Accepted' UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly'
-      UNION ALL SELECT 'RMTempExpQCOnly' UNION ALL SELECT 'ManufExpired' UNION ALL SELECT 'Quarantine' UNION ALL SELECT 'Rejected') v
-WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCRCMTrackingStatus] t WHERE t.[Name] = v.Name);
-GO
-IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] WHERE [Name] = 'Range Flags')
-INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum]) VALUES ('Range Flags', 'Range Flags', CURRENT_TIMESTAMP, NEWID());
-GO
-INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [CreateTime], [SequenceNum], [FlagTypePKID])
-SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
-FROM (SELECT 'OutOfRange' AS Name UNION ALL SELECT 'OutOfCriticalRange') v
-CROSS JOIN [dbo].[APOCFlagType] t
-WHERE t.[Name] = 'Range Flags' AND NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
-GO
-IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCRole] WHERE [Name] = 'USER')
-INSERT INTO [dbo].[APOCRole] ([Name], [Description], [Active], [CreateTime], [SequenceNum]) VALUES ('USER', 'USER', 'Y', CURRENT_TIMESTAMP, NEWID());
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
