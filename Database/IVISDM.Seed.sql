@@ -29,8 +29,9 @@ FROM (SELECT 'PROFICIENCY' AS Name UNION ALL SELECT 'CALVER_CONTROL' UNION ALL S
 GO
 -- lookup rows the managers read by name: the device alert types the meter sessions and the device
 -- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
--- names of TestRecordConstants.RCMTrackStatus_*), and the out of (critical) range flags the result
--- screens filter on (071), with their type
+-- names of TestRecordConstants.RCMTrackStatus_*), and the flags the code names (TestRecordConstants:
+-- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
+-- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type
 INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
 SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
@@ -45,14 +46,17 @@ FROM (SELECT 'Received' AS Name UNION ALL SELECT 'InitProgress' UNION ALL SELECT
       UNION ALL SELECT 'RMTempExpQCOnly' UNION ALL SELECT 'ManufExpired' UNION ALL SELECT 'Quarantine' UNION ALL SELECT 'Rejected') v
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCRCMTrackingStatus] t WHERE t.[Name] = v.Name);
 GO
-IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] WHERE [Name] = 'Range Flags')
-INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum]) VALUES ('Range Flags', 'Range Flags', CURRENT_TIMESTAMP, NEWID());
+INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags') v
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] t WHERE t.[Name] = v.Name);
 GO
 INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [CreateTime], [SequenceNum], [FlagTypePKID])
 SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
-FROM (SELECT 'OutOfRange' AS Name UNION ALL SELECT 'OutOfCriticalRange') v
-CROSS JOIN [dbo].[APOCFlagType] t
-WHERE t.[Name] = 'Range Flags' AND NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
+FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags'
+      UNION ALL SELECT 'REPEATED_TEST', 'General_Flags' UNION ALL SELECT 'INVALID_PATIENTID', 'General_Flags' UNION ALL SELECT 'UserRejected', 'General_Flags'
+      UNION ALL SELECT 'Rejected', 'General_Flags' UNION ALL SELECT 'NoResponse', 'General_Flags') v
+JOIN [dbo].[APOCFlagType] t ON t.[Name] = v.Type
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
 GO
 -- the administrator "admin" (SecurityConstant.User_Admin_Key) with the password Admin123, in the role
 -- Administrator, for the membership application "/" of Web.config; the password is stored as its
