@@ -15,7 +15,9 @@ namespace Cytebex.Tests
 {
     // The result screens as their pages ask for them: RequestType "TestRecord" (088), the record kind
     // first, then page, page size, user, location and the date range; the first row's detail comes
-    // along. Records are stored through the managers as the device programs store them.
+    // along. Records are stored through the managers as the device programs store them, each at a
+    // facility of its own, which the search is asked for, and tested last (the first row is the
+    // newest, and other tests' records share the database).
     public class TestRecordCmdHandlerTests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -23,16 +25,19 @@ namespace Cytebex.Tests
         static ResponseDO InitialLoad(string kind, long locationId)
         {
             var names = new[] { "Type", "PageIndex", "PageSize", "UserID", "LocationID", "StartDate", "EndDate" };
-            var values = new[] { kind, "1", "500", "admin", locationId.ToString(), DateTime.Today.AddDays(-1).ConvertToDateString(), DateTime.Today.AddDays(1).ConvertToDateString() };
+            var values = new[] { kind, "1", "500", "admin", locationId.ToString(), DateTime.Today.AddDays(-1).ConvertToDateString(), DateTime.Today.AddDays(2).ConvertToDateString() };
             var request = new RequestDO { RequestType = "TestRecord", RequestGuid = "7e57", Command = "InitialLoad", LoginName = "admin", Parameters = names.Select((n, i) => new CommandParameterDO { Name = n, Value = values[i] }).ToList() };
             return ((IClientCmdHandler)CommonObjectFactory.CreateObject(request.RequestType + "CmdHandler")).Process(request);
         }
 
         static TestRecordDO NewTest(string model, string type, decimal value)
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = model, Description = model }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            var da = new DataAccessor();
+            var facility = new LocationDO { Name = Unique("fac"), LocationType = da.LoadQuery<LocationTypeDO>().First(t => t.Name == "Facility") };
+            da.SaveChanges(facility);
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = model, Description = model }, LocationPKID = facility.ID };
             DataAccessor.GetInstance().SaveChanges(device);
-            var record = new TestRecordDO { Device = device, TestType = new TestTypeDO { Name = type }, RecordKey = Unique("key"), TestLocation = Unique("pc"), PatientID = Unique("pid"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
+            var record = new TestRecordDO { Device = device, TestType = new TestTypeDO { Name = type }, RecordKey = Unique("key"), TestLocation = Unique("pc"), PatientID = Unique("pid"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now.AddMinutes(5), TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
             record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("an") }, QuantityValue = value, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
             return record;
         }
