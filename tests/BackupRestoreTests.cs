@@ -20,7 +20,7 @@ namespace Cytebex.Tests
         [Fact]
         public void RestoreBringsBackTheRowAsTheBackupHeldIt()
         {
-            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12) };
+            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12), LocationType = new LocationTypeDO { Name = "bk-type" } };
             DataAccessor.GetInstance().SaveChanges(location);
             string name = location.Name;
 
