@@ -16,8 +16,7 @@ namespace Cytebex.Tests
     // The result screens as their pages ask for them: RequestType "TestRecord" (088), the record kind
     // first, then page, page size, user, location and the date range; the first row's detail comes
     // along. Records are stored through the managers as the device programs store them, each at a
-    // facility of its own, which the search is asked for, and tested last (the first row is the
-    // newest, and other tests' records share the database).
+    // facility of its own, which the search is asked for.
     public class TestRecordCmdHandlerTests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -25,7 +24,7 @@ namespace Cytebex.Tests
         static ResponseDO InitialLoad(string kind, long locationId)
         {
             var names = new[] { "Type", "PageIndex", "PageSize", "UserID", "LocationID", "StartDate", "EndDate" };
-            var values = new[] { kind, "1", "500", "admin", locationId.ToString(), DateTime.Today.AddDays(-1).ConvertToDateString(), DateTime.Today.AddDays(2).ConvertToDateString() };
+            var values = new[] { kind, "1", "500", "admin", locationId.ToString(), DateTime.Today.AddDays(-1).ConvertToDateString(), DateTime.Today.AddDays(1).ConvertToDateString() };
             var request = new RequestDO { RequestType = "TestRecord", RequestGuid = "7e57", Command = "InitialLoad", LoginName = "admin", Parameters = names.Select((n, i) => new CommandParameterDO { Name = n, Value = values[i] }).ToList() };
             return ((IClientCmdHandler)CommonObjectFactory.CreateObject(request.RequestType + "CmdHandler")).Process(request);
         }
@@ -37,7 +36,7 @@ namespace Cytebex.Tests
             da.SaveChanges(facility);
             var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = model, Description = model }, LocationPKID = facility.ID };
             DataAccessor.GetInstance().SaveChanges(device);
-            var record = new TestRecordDO { Device = device, TestType = new TestTypeDO { Name = type }, RecordKey = Unique("key"), TestLocation = Unique("pc"), PatientID = Unique("pid"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now.AddMinutes(5), TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
+            var record = new TestRecordDO { Device = device, TestType = new TestTypeDO { Name = type }, RecordKey = Unique("key"), TestLocation = Unique("pc"), PatientID = Unique("pid"), Status = "PASS", MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
             record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("an") }, QuantityValue = value, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();
             return record;
         }
@@ -51,7 +50,9 @@ namespace Cytebex.Tests
 
             Assert.False(response.Error, response.Data as string);
             var grid = ((TestResultContentData)response.Data).gridData;
-            Assert.Contains(grid, r => r.TestRecordID == added.ID && r.PatientID == added.PatientID);
+            var row = Assert.Single(grid);   // the facility asked for holds this record only
+            Assert.Equal(added.ID, row.TestRecordID);
+            Assert.Equal(added.PatientID, row.PatientID);
             var detail = ((DetailDataDTO)response.DetailItem).HistoryList.First();
             Assert.Equal(added.PatientID, detail.PatientID);
             Assert.Single(detail.TestItems);
@@ -66,7 +67,7 @@ namespace Cytebex.Tests
             ResponseDO response = InitialLoad("QC", rec.Device.LocationPKID.Value);
 
             Assert.False(response.Error, response.Data as string);
-            Assert.Contains(((QCContentData)response.Data).gridData, r => r.TestRecordID == added.ID);
+            Assert.Equal(added.ID, Assert.Single(((QCContentData)response.Data).gridData).TestRecordID);
             var detail = (QCTestDetailDTO)response.DetailItem;
             Assert.Single(detail.TestItems);
         }

@@ -91,6 +91,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     str = _ComposeDateInputCmd(filter, FilterOperator.LessThanOrEqual);
                     break;                                   
                 case FilterDataType.DATE_ONLY: case FilterDataType.DateOnly:
+                    if (filter is DateRangeFilterDO) goto case FilterDataType.DATE_RANGE; // a range on the date only, such as the result screens' TestTime
                     //replace leaving the compare text empty with the start of allowable
                     str = _ComposeDateOnlyInputCmd(filter);
                     break;
