@@ -397,3 +397,166 @@ SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.L
        a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, a.FacilityPKID AS LocationPKID, a.FacilityPKID, a.Deleted, a.CreateTime
 FROM [dbo].[APOCPatientADT] a;
 GO
+
+-- Operator certification, competency tracking and device configuration searches of 081
+-- (CertificateDDOSearch, CertificateExportDDOSearch, CompetencyCertificationDDOSearch,
+-- OperatorCert4InstrDDOSearch, OCMOprCmpTrackerDDOSearch, OCMOprCmpCriteriaExportDDOSearch,
+-- OCMCertificationProfileHstryDDOSearch, OCMOprCertificationHstryDDOSearch, ConfigProfileDDOSearch,
+-- ConfigCategoryValueDDOSearch, ProfileConfigCategoryValueDDOSearch, DeviceModelConfigItemDefaultDDOSearch).
+-- The certificates: each operator's certification for a device model, with its role and home location
+CREATE VIEW [dbo].[DM_V_certificate] AS
+SELECT c.CertificationPKID AS ID, o.FirstName, o.LastName, o.MiddleName, o.Code AS OperatorID, mg.Code AS MgrOperatorID, o.Email,
+       CASE WHEN o.IsManager = 1 THEN 'true' ELSE 'false' END AS IsManager, o.WorkPhone, m.Name AS DeviceModelName, c.DeviceModelPKID,
+       c.Status, c.OriginalCertDate, c.StartDate, c.ExpirationDate, r.Name AS RoleName, r.Description AS RoleDescription, c.Lockout,
+       COALESCE(o.HomelocationPKID, 0) AS LocationPKID, l.Name AS HomeLocation, o.OperatorPKID, COALESCE(c.RolePKID, 0) AS RolePKID,
+       o.Lockout AS OperatorLockout, CONVERT(nvarchar(10), c.OriginalCertDate, 101) AS InitialCertDateFormated,
+       CONVERT(nvarchar(10), c.StartDate, 101) AS StartDateFormated, CONVERT(nvarchar(10), c.ExpirationDate, 101) AS ExpirationDateFormated,
+       o.Active
+FROM [dbo].[APOCCertification] c
+JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCRole] r ON r.RolePKID = c.RolePKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
+LEFT JOIN [dbo].[APOCOperator] mg ON mg.OperatorPKID = o.ManagerPKID
+WHERE c.Deleted = 0;
+GO
+CREATE VIEW [dbo].[DM_V_CertificateExport] AS
+SELECT * FROM [dbo].[DM_V_certificate];
+GO
+-- The certifications with the certification policy of their device model and phase (initial or not)
+CREATE VIEW [dbo].[DM_V_CompetencyCertification] AS
+SELECT c.CertificationPKID AS ID, c.CertificationPKID, c.IsInitialCert AS IsInitial, c.Lockout AS LockOut, c.GrantedExpirationDate, c.ExpirationDate,
+       COALESCE(c.RolePKID, 0) AS RolePKID, r.Description AS RoleDescription, o.OperatorPKID, o.FirstName, o.MiddleName, o.LastName,
+       o.Code AS OperatorID, c.DeviceModelPKID, m.Description AS DeviceModelDescription, c.Status AS CompetencyStatus,
+       (SELECT MIN(p.CertPolicyPKID) FROM [dbo].[APOCCertPolicy] p
+        WHERE p.DeviceModelPKID = c.DeviceModelPKID AND p.IsInitialCert = c.IsInitialCert AND p.Active = 1) AS PolicyPKID,
+       l.Name AS HomeLocation, COALESCE(o.HomelocationPKID, 0) AS LocationPKID
+FROM [dbo].[APOCCertification] c
+JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCRole] r ON r.RolePKID = c.RolePKID
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
+WHERE c.Deleted = 0;
+GO
+-- The certified operators of each facility (institution) and department, as sent to the instruments
+CREATE VIEW [dbo].[DM_V_OperatorCert4Instr] AS
+SELECT c.CertificationPKID AS ID, f.Name AS Institution, d.Name AS Dept, o.Code AS OperatorID, CONCAT(o.LastName, ', ', o.FirstName) AS FullName,
+       o.FirstName, LEFT(o.MiddleName, 1) AS MiddleInitial, o.LastName, CAST(c.StartDate AS datetime2) AS StartDate,
+       CAST(c.ExpirationDate AS datetime2) AS EndDate, r.Name AS Permission, c.DeviceModelPKID, m.Name AS DeviceModelName, ol.FacilityLocPKID
+FROM [dbo].[APOCCertification] c
+JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
+JOIN [dbo].[TORRELIXOperatorByLocation] ol ON ol.UserPKID = o.OperatorPKID
+LEFT JOIN [dbo].[APOCLocation] f ON f.LocationPKID = ol.FacilityLocPKID
+LEFT JOIN [dbo].[APOCLocation] d ON d.LocationPKID = ol.LocationPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
+LEFT JOIN [dbo].[APOCRole] r ON r.RolePKID = c.RolePKID
+WHERE c.Deleted = 0;
+GO
+-- The competency trackers: one tracker per operator and device model that has a competency profile,
+-- one row per criterion of the tracker's profile (Credit 1 once the operator has an event of the
+-- criterion's category and sub-category since tracking started), with the operator's latest
+-- certification for the model (InWindow 1 once its expiration is within the profile's credit window)
+CREATE VIEW [dbo].[DM_V_OCMOprCmpTracker] AS
+SELECT o.OperatorPKID * 100000 + m.DeviceModelPKID AS ID, CAST(o.OperatorPKID * 100000 + m.DeviceModelPKID AS nvarchar(20)) AS TrackerID,
+       o.OperatorPKID, oc.OCMOperatorCompetencyPKID AS OprCmpPKID, oc.ProfilePKID, COALESCE(o.HomelocationPKID, 0) AS LocationPKID,
+       m.DeviceModelPKID, o.Code AS OperatorID, o.FirstName, o.LastName, CONCAT(o.LastName, ', ', o.FirstName) AS OperatorName,
+       l.Name AS LocationName, p.Name AS ProfileName, m.Name AS DeviceModelName, m.Description AS DMDescription, cr.Name AS CriteriaName,
+       CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCOCMOperatorEvent] e WHERE e.OperatorPKID = o.OperatorPKID AND e.DeviceModelPKID = m.DeviceModelPKID
+                         AND e.CriteriaCategoryPKID = cr.CriteriaCategoryPKID AND e.CriteriaSubCategoryPKID = cr.CriteriaSubCategoryPKID
+                         AND (oc.TrackingStartDate IS NULL OR e.EventTime >= oc.TrackingStartDate)) THEN 1 ELSE 0 END AS Credit,
+       CASE WHEN cr.OCMCriteriaPKID IS NULL THEN 0 ELSE 1 END AS HasCriteria, cr.OCMCriteriaPKID AS CriteriaPKID, cr.CriteriaCategoryPKID,
+       cr.CriteriaSubCategoryPKID, oc.TrackingStartDate, oc.TrackingEndDate, oc.RecertProfilePKID, oc.ProfileSource, oc.RecertProfileSource,
+       c.CertificationPKID, c.GrantedExpirationDate AS CertExpirationDate, p.CertPhase, c.Status, COALESCE(p.AutoCertEnabled, CAST(0 AS bit)) AS AutoCertEnabled,
+       CASE WHEN c.GrantedExpirationDate IS NOT NULL AND DATEADD(DAY, -COALESCE(p.CreditWindow, 0), CAST(c.GrantedExpirationDate AS datetime2)) <= SYSDATETIME()
+            THEN 1 ELSE 0 END AS InWindow,
+       c.CertifiedBy, c.OriginalCertDate, c.StartDate AS LastCertifiedDate, oc.UpdateTime
+FROM [dbo].[APOCOperator] o
+JOIN [dbo].[APOCDeviceModel] m ON EXISTS (SELECT * FROM [dbo].[APOCOCMProfile] mp WHERE mp.DeviceModelPKID = m.DeviceModelPKID)
+LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
+LEFT JOIN [dbo].[APOCOCMOperatorCompetency] oc ON oc.OperatorPKID = o.OperatorPKID AND oc.DeviceModelPKID = m.DeviceModelPKID
+LEFT JOIN [dbo].[APOCOCMProfile] p ON p.OCMProfilePKID = oc.ProfilePKID
+LEFT JOIN [dbo].[APOCOCMCriteriaByProfile] cp ON cp.ProfilePKID = oc.ProfilePKID
+LEFT JOIN [dbo].[APOCOCMCriteria] cr ON cr.OCMCriteriaPKID = cp.CriteriaPKID
+LEFT JOIN [dbo].[APOCCertification] c ON c.CertificationPKID = (SELECT MAX(c2.CertificationPKID) FROM [dbo].[APOCCertification] c2
+                                                                WHERE c2.UserPKID = o.OperatorPKID AND c2.DeviceModelPKID = m.DeviceModelPKID AND c2.Deleted = 0);
+GO
+-- The operators' competency events, with their criterion sub-category and device model
+CREATE VIEW [dbo].[DM_V_OCMOprCmpCriteriaExport] AS
+SELECT e.OCMOperatorEventPKID AS ID, o.LastName, o.FirstName, o.Code AS OperatorID, e.CriteriaSubCategoryCode AS EventCode,
+       sc.Name AS SubCategoryName, sc.Description AS SubCategoryDescription, m.Name AS DeviceModelName, m.Description AS DeviceModelDescription,
+       e.DeviceModelPKID
+FROM [dbo].[APOCOCMOperatorEvent] e
+JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = e.OperatorPKID
+LEFT JOIN [dbo].[APOCOCMCriteriaSubCategory] sc ON sc.OCMCriteriaSubCategoryPKID = e.CriteriaSubCategoryPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = e.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_OCMCertificationProfileHstry] AS
+SELECT h.CertificationProfileHstryPKID AS ID, h.CertificationHstryPKID, h.DeviceModelPKID, h.Source, h.Name, h.Version, h.Status, h.CriteriaDetails,
+       h.SuperUser, h.Comment, h.EventTime, h.Description
+FROM [dbo].[APOCCertificationProfileHstry] h;
+GO
+-- Each certification's history (one row per certifying), with its operator
+CREATE VIEW [dbo].[DM_V_OCMOprCertificationHstry] AS
+SELECT h.CertificationHstryPKID AS ID, o.OperatorPKID, o.Code AS OperatorID, o.FirstName, o.LastName, CONCAT(o.LastName, ', ', o.FirstName) AS OperatorName,
+       h.ExpirationDate AS CertExpirationDate, COALESCE(o.HomelocationPKID, 0) AS LocationPKID, h.LocationName AS HomeLocationName, h.CertifiedDate,
+       h.OCMProfileVersion AS ProfileVersion, h.OCMProfileName AS ProfileName, h.Comment, h.DeviceModelPKID, m.Description AS DMDescription,
+       h.CertificationPKID, h.CertifyBy, h.CertPhase
+FROM [dbo].[APOCCertificationHstry] h
+JOIN [dbo].[APOCCertification] c ON c.CertificationPKID = h.CertificationPKID
+JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = h.DeviceModelPKID;
+GO
+-- The configuration values: of each category (ConfigCategoryValueDDO), of each profile through its
+-- categories (ProfileConfigCategoryValueDDO; ConfigProfileDDO: the code and value pairs sent to the
+-- meters), and each device model item with its default option (DeviceModelConfigItemDefaultDDO)
+CREATE VIEW [dbo].[DM_V_ConfigCategoryValueDDO] AS
+SELECT v.ConfigCategoryValuePKID AS ID, v.ConfigCategoryHeaderPKID, v.DeviceModelConfigItemPKID, mi.DeviceTypeConfigItemPKID, h.ConfigCategoryItemPKID,
+       mi.DeviceModelPKID, v.ConfigItemOptionPKID, v.InstCode, v.DisplayValue, ti.Name AS ItemName, ti.Description AS ItemDescription, ti.ConfigCode,
+       ti.KeyValueType, ti.UIType, ti.MarkupStyle AS ItemMarkupStyle, ti.Min, ti.Max, ti.ColSpan, ti.IsRequired, ti.SetName, ti.StakeholderText,
+       ti.LayoutPosition, ti.DisabledByAttrib, ti.DisabledByAttribValue, ti.SpecialInstruction, g.DisplayOrder AS GroupDisplayOrder,
+       mi.DisplayOrder AS ItemDisplayOrder, g.Name AS GroupName, g.MarkupStyle AS GroupMarkupStyle, v.AllowChangeState, g.LayoutGrid AS GroupLayoutGrid
+FROM [dbo].[APOCConfigCategoryValue] v
+JOIN [dbo].[APOCConfigCategoryHeader] h ON h.ConfigCategoryHeaderPKID = v.ConfigCategoryHeaderPKID
+JOIN [dbo].[APOCDeviceModelConfigItem] mi ON mi.DeviceModelConfigItemPKID = v.DeviceModelConfigItemPKID
+JOIN [dbo].[APOCDeviceTypeConfigItem] ti ON ti.DeviceTypeConfigItemPKID = mi.DeviceTypeConfigItemPKID
+LEFT JOIN [dbo].[APOCConfigItemGroup] g ON g.ConfigItemGroupPKID = mi.ConfigItemGroupPKID;
+GO
+CREATE VIEW [dbo].[DM_V_ProfileConfigCategoryValueDDO] AS
+SELECT v.ConfigCategoryValuePKID AS ID, v.ConfigCategoryHeaderPKID, mi.DeviceTypeConfigItemPKID, v.DeviceModelConfigItemPKID,
+       h.ConfigCategoryItemPKID AS ConfigCategoryTypePKID, ci.Description AS CategoryTypeDescription, pc.ConfigProfilePKID AS ProfilePKID,
+       mi.DeviceModelPKID, m.Description AS DeviceModelDescription, h.Name AS CustomCategoryName, v.ConfigItemOptionPKID, v.InstCode, v.DisplayValue,
+       ti.Name AS ParameterName, ti.Description AS ParameterDescription, ti.KeyValueType, ti.UIType, mi.DisplayOrder AS ItemDisplayOrder,
+       g.DisplayOrder AS GroupDisplayOrder, g.Description AS GroupDescription
+FROM [dbo].[APOCConfigProfileCategory] pc
+JOIN [dbo].[APOCConfigCategoryHeader] h ON h.ConfigCategoryHeaderPKID = pc.ConfigCategoryHeaderPKID
+JOIN [dbo].[APOCConfigCategoryValue] v ON v.ConfigCategoryHeaderPKID = h.ConfigCategoryHeaderPKID
+JOIN [dbo].[APOCDeviceModelConfigItem] mi ON mi.DeviceModelConfigItemPKID = v.DeviceModelConfigItemPKID
+JOIN [dbo].[APOCDeviceTypeConfigItem] ti ON ti.DeviceTypeConfigItemPKID = mi.DeviceTypeConfigItemPKID
+LEFT JOIN [dbo].[APOCConfigCategoryItem] ci ON ci.ConfigCategoryItemPKID = h.ConfigCategoryItemPKID
+LEFT JOIN [dbo].[APOCConfigItemGroup] g ON g.ConfigItemGroupPKID = mi.ConfigItemGroupPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = mi.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_ConfigProfileDDO] AS
+SELECT v.ConfigCategoryValuePKID AS ID, v.InstCode, p.ConfigProfilePKID, m.Name AS DeviceModelName,
+       COALESCE(p.IsOrganizationDefault, CAST(0 AS bit)) AS IsOrganizationDefault, COALESCE(p.IsFactoryDefault, CAST(0 AS bit)) AS IsFactoryDefault,
+       ti.ConfigCode AS Name
+FROM [dbo].[APOCConfigProfile] p
+JOIN [dbo].[APOCConfigProfileCategory] pc ON pc.ConfigProfilePKID = p.ConfigProfilePKID
+JOIN [dbo].[APOCConfigCategoryValue] v ON v.ConfigCategoryHeaderPKID = pc.ConfigCategoryHeaderPKID
+JOIN [dbo].[APOCDeviceModelConfigItem] mi ON mi.DeviceModelConfigItemPKID = v.DeviceModelConfigItemPKID
+JOIN [dbo].[APOCDeviceTypeConfigItem] ti ON ti.DeviceTypeConfigItemPKID = mi.DeviceTypeConfigItemPKID
+LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = p.DeviceModelPKID;
+GO
+CREATE VIEW [dbo].[DM_V_DeviceModelConfigItemDefaultDDO] AS
+SELECT mi.DeviceModelConfigItemPKID AS ID, CAST(0 AS bigint) AS ConfigCategoryHeaderPKID, mi.DeviceModelConfigItemPKID, mi.DeviceTypeConfigItemPKID,
+       mi.ConfigCategoryItemPKID, mi.DeviceModelPKID, op.ConfigItemOptionPKID, op.InstCode, op.DisplayName AS DisplayValue, ti.Name AS ItemName,
+       ti.Description AS ItemDescription, ti.ConfigCode, ti.KeyValueType, ti.UIType, ti.MarkupStyle AS ItemMarkupStyle, ti.Min, ti.Max, ti.ColSpan,
+       ti.IsRequired, ti.SetName, ti.StakeholderText, ti.LayoutPosition, ti.DisabledByAttrib, ti.DisabledByAttribValue, ti.SpecialInstruction,
+       g.DisplayOrder AS GroupDisplayOrder, mi.DisplayOrder AS ItemDisplayOrder, g.Name AS GroupName, g.MarkupStyle AS GroupMarkupStyle,
+       CAST(0 AS bit) AS AllowChangeState, g.LayoutGrid AS GroupLayoutGrid
+FROM [dbo].[APOCDeviceModelConfigItem] mi
+JOIN [dbo].[APOCDeviceTypeConfigItem] ti ON ti.DeviceTypeConfigItemPKID = mi.DeviceTypeConfigItemPKID
+LEFT JOIN [dbo].[APOCConfigItemOption] op ON op.ConfigItemOptionPKID = (SELECT MIN(o2.ConfigItemOptionPKID) FROM [dbo].[APOCConfigItemOption] o2
+                                                                         WHERE o2.DeviceTypeConfigItemPKID = ti.DeviceTypeConfigItemPKID AND o2.IsDefault = 1)
+LEFT JOIN [dbo].[APOCConfigItemGroup] g ON g.ConfigItemGroupPKID = mi.ConfigItemGroupPKID;
+GO
