@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.Globalization;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.ConnectivityServerUIService;
+using Cytebex.POC.DM.DeviceServerUIService;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.ReportPlugInMgr;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // The device, device events, connectivity, information systems and reports screens' requests,
+    // sent through DispatcherTests.Dispatch as DMService hands them on.
+    public class MoreDispatchTests
+    {
+        static string NewName(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static long UnassignedID()
+        {
+            return DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).First(c => c.Name == "Unassigned").ID;
+        }
+
+        // The add dialog's device (a JSON DeviceDTO and the user) on a new meter model.
+        static DeviceDTO AddDevice()
+        {
+            var model = new DeviceModelDO { Name = NewName("model-"), Description = "meter", Type = "Meter", Managed = true, Active = true };
+            DataAccessor.GetInstance().SaveChanges(model);
+            var device = new DeviceDTO { Name = NewName("dev"), SerialNumber = NewName("SN"), Model = model.Name, LocationID = UnassignedID(), HostName = "" };
+            ResponseDO response = DispatcherTests.Dispatch("Device", "Add", "DeviceDTO", new JavaScriptSerializer().Serialize(device), "userID", "admin");
+            Assert.False(response.Error, response.Data as string);
+            return Assert.IsType<DeviceDTO>(response.Data);
+        }
+
+        // A device added on the facility is listed by the page's first load, its details opened;
+        // the same serial number again is refused.
+        [Fact]
+        public void DeviceAddIsListedByInitialLoad()
+        {
+            DeviceDTO added = AddDevice();
+
+            ResponseDO response = DispatcherTests.Dispatch("Device", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
+                "userID", "admin", "LocationID", UnassignedID().ToString());
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(Assert.IsType<DeviceContentData>(response.Data).gridData, d => d.SerialNumber == added.SerialNumber && d.DeviceID == added.DeviceID);
+            Assert.NotNull(response.DetailItem);
+
+            var again = new DeviceDTO { Name = "again", SerialNumber = added.SerialNumber, Model = added.Model, LocationID = UnassignedID(), HostName = "" };
+            response = DispatcherTests.Dispatch("Device", "Add", "DeviceDTO", new JavaScriptSerializer().Serialize(again), "userID", "admin");
+            Assert.True(response.Error);
+        }
+
+        // An event a device reported is listed by the events page's first load for the day.
+        [Fact]
+        public void DeviceEventsInitialLoadListsTheDevicesEvent()
+        {
+            DeviceDTO device = AddDevice();
+            string name = NewName("Battery low ");
+            var deviceEvent = new DeviceEventDO { DevicePKID = device.DeviceID, Name = name, EventType = "Warning", Severity = "Low", EventDateTime = DateTimeOffset.Now, Acknowledged = false };
+            deviceEvent.SetState(DOState.Created, true);
+            DataAccessor.GetInstance().SaveChanges(deviceEvent);
+
+            string day = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            string next = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            ResponseDO response = DispatcherTests.Dispatch("DeviceEvents", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
+                "userID", "admin", "LocationID", UnassignedID().ToString(), "StartDate", day, "EndDate", next);
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(Assert.IsType<DeviceEventsContentData>(response.Data).gridData, e => e.Description == name && e.SerialNum == device.SerialNumber);
+        }
+
+        // The connectivity screen reads its settings; the DE link's state is the seeded one.
+        [Fact]
+        public void ConnectivityConfigReadsTheSettingsAndConnectionStatus()
+        {
+            var da = DataAccessor.GetInstance();
+            var setting = new SysConfigValueDO { Name = "iStatMaximumPatientList", Value = "250", Updatable = true,
+                SysConfig = da.LoadQuery<SysConfigDO>(MergeOption.OverwriteChanges).First(c => c.Name == "System") };
+            da.SaveChanges(setting);
+            try
+            {
+                ResponseDO response = DispatcherTests.Dispatch("Connectivity", "Config");
+                Assert.False(response.Error, response.Data as string);
+                Assert.Contains("\"MaxPatientListSize\":\"250\"", new JavaScriptSerializer().Serialize(response.Data));
+            }
+            finally
+            {
+                setting.SetState(DOState.Deleted);
+                da.SaveChanges(setting);
+            }
+
+            ResponseDO status = DispatcherTests.Dispatch("Connectivity", "ConnectionStatus", "a", "", "b", "", "ConnectorName", "iStatDEConnector");
+            Assert.False(status.Error, status.Data as string);
+            Assert.False(Assert.IsType<ConnectionStatusDTO>(status.Data).Connected);
+        }
+
+        // The information systems screen lists a link that is saved, with its first setting.
+        [Fact]
+        public void InfoSysRetrieveAllListsASavedLink()
+        {
+            DataAccessor da = DataAccessor.GetInstance();
+            var link = new ConnectivityDO { Name = NewName("LIS "), ISType = "LIS", Protocol = "HL7", LinkType = "Network", Active = false };
+            link.SetState(DOState.Created, true);
+            da.SaveChanges(link);
+            var setting = new ConnectivitySettingDO { Connectivity = link, Name = link.Name + " Setting", Channel = "OutBound", Port = 1, HostAddress = "127.0.0.1" };
+            setting.SetState(DOState.Created, true);
+            da.SaveChanges(setting);
+
+            ResponseDO response = DispatcherTests.Dispatch("InfoSys", "RetrieveAll");
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains("\"Name\":\"" + link.Name + "\"", new JavaScriptSerializer().Serialize(response.Data));
+        }
+
+        // The reports menu lists the templates of a type; a view saved for a report is then listed
+        // under it.
+        [Fact]
+        public void ReportsLoadListsTheTemplatesAndASavedView()
+        {
+            ResponseDO response = DispatcherTests.Dispatch("Reports", "Load", "Function", "PatientTests", "viewMode", "inline");
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(Assert.IsType<List<ReportTemplateDTO>>(response.Data), t => t.reportID == "101");
+
+            string view = NewName("view");
+            response = DispatcherTests.Dispatch("Reports", "SaveReport", "Name", view, "FuncType", "PatientTests", "ReportID", "101",
+                "userID", "admin", "Filters", "LocationID:" + UnassignedID(), "UseWholePeriod", "true", "Duration", "");
+            Assert.False(response.Error, response.Data as string);
+
+            response = DispatcherTests.Dispatch("Reports", "Load", "Function", "all", "viewMode", "batch", "reportID", "101");
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(Assert.IsType<List<ReportTemplateDTO>>(response.Data).Single(t => t.reportID == "101").SavedViews, v => v.ReportName == view);
+        }
+    }
+}
