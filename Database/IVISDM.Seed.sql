@@ -98,6 +98,14 @@ SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'InitProgress' AS Name UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending' UNION ALL SELECT 'Accepted'
       UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly' UNION ALL SELECT 'ManufExpired') v;
 GO
+-- the database edition the web app's start writes over (SQLEdition: not Express, so the reports and
+-- backups take the scheduler) and the OCM and PV data extract options (off) that the reports menu (075) reads
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
+FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'SQLEdition' AS Name, 'Standard' AS Value UNION ALL SELECT 'OCMEnabled', '0' UNION ALL SELECT 'PVDataExtractEnabled', '0') v
+WHERE c.Name = 'System';
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');

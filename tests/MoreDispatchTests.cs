@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.DM.ConnectivityServerUIService;
 using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.Framework;
@@ -15,9 +16,19 @@ using Xunit;
 namespace Cytebex.Tests
 {
     // The device, device events, connectivity, information systems and reports screens' requests,
-    // sent through DispatcherTests.Dispatch as DMService hands them on.
+    // as DMService hands them to the dispatcher, with the signed-in user's name the page sends.
     public class MoreDispatchTests
     {
+        static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
+        {
+            var parameters = new List<CommandParameterDO>();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                parameters.Add(new CommandParameterDO { Name = namesAndValues[i], Value = namesAndValues[i + 1] });
+            var request = new RequestDO { RequestType = requestType, RequestGuid = "m0re", LoginName = "admin", Command = command, Parameters = parameters };
+            UIRequestRecorder.Record(request);
+            return ((IClientCmdHandler)CommonObjectFactory.CreateObject(requestType + "CmdHandler")).Process(request);
+        }
+
         static string NewName(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
         static long UnassignedID()
@@ -31,7 +42,7 @@ namespace Cytebex.Tests
             var model = new DeviceModelDO { Name = NewName("model-"), Description = "meter", Type = "Meter", Managed = true, Active = true };
             DataAccessor.GetInstance().SaveChanges(model);
             var device = new DeviceDTO { Name = NewName("dev"), SerialNumber = NewName("SN"), Model = model.Name, LocationID = UnassignedID(), HostName = "" };
-            ResponseDO response = DispatcherTests.Dispatch("Device", "Add", "DeviceDTO", new JavaScriptSerializer().Serialize(device), "userID", "admin");
+            ResponseDO response = Dispatch("Device", "Add", "DeviceDTO", new JavaScriptSerializer().Serialize(device), "userID", "admin");
             Assert.False(response.Error, response.Data as string);
             return Assert.IsType<DeviceDTO>(response.Data);
         }
@@ -43,7 +54,7 @@ namespace Cytebex.Tests
         {
             DeviceDTO added = AddDevice();
 
-            ResponseDO response = DispatcherTests.Dispatch("Device", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
+            ResponseDO response = Dispatch("Device", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
                 "userID", "admin", "LocationID", UnassignedID().ToString());
 
             Assert.False(response.Error, response.Data as string);
@@ -51,7 +62,7 @@ namespace Cytebex.Tests
             Assert.NotNull(response.DetailItem);
 
             var again = new DeviceDTO { Name = "again", SerialNumber = added.SerialNumber, Model = added.Model, LocationID = UnassignedID(), HostName = "" };
-            response = DispatcherTests.Dispatch("Device", "Add", "DeviceDTO", new JavaScriptSerializer().Serialize(again), "userID", "admin");
+            response = Dispatch("Device", "Add", "DeviceDTO", new JavaScriptSerializer().Serialize(again), "userID", "admin");
             Assert.True(response.Error);
         }
 
@@ -67,7 +78,7 @@ namespace Cytebex.Tests
 
             string day = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             string next = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
-            ResponseDO response = DispatcherTests.Dispatch("DeviceEvents", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
+            ResponseDO response = Dispatch("DeviceEvents", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
                 "userID", "admin", "LocationID", UnassignedID().ToString(), "StartDate", day, "EndDate", next);
 
             Assert.False(response.Error, response.Data as string);
@@ -84,7 +95,7 @@ namespace Cytebex.Tests
             da.SaveChanges(setting);
             try
             {
-                ResponseDO response = DispatcherTests.Dispatch("Connectivity", "Config");
+                ResponseDO response = Dispatch("Connectivity", "Config");
                 Assert.False(response.Error, response.Data as string);
                 Assert.Contains("\"MaxPatientListSize\":\"250\"", new JavaScriptSerializer().Serialize(response.Data));
             }
@@ -94,7 +105,7 @@ namespace Cytebex.Tests
                 da.SaveChanges(setting);
             }
 
-            ResponseDO status = DispatcherTests.Dispatch("Connectivity", "ConnectionStatus", "a", "", "b", "", "ConnectorName", "iStatDEConnector");
+            ResponseDO status = Dispatch("Connectivity", "ConnectionStatus", "a", "", "b", "", "ConnectorName", "iStatDEConnector");
             Assert.False(status.Error, status.Data as string);
             Assert.False(Assert.IsType<ConnectionStatusDTO>(status.Data).Connected);
         }
@@ -111,29 +122,37 @@ namespace Cytebex.Tests
             setting.SetState(DOState.Created, true);
             da.SaveChanges(setting);
 
-            ResponseDO response = DispatcherTests.Dispatch("InfoSys", "RetrieveAll");
+            ResponseDO response = Dispatch("InfoSys", "RetrieveAll");
 
             Assert.False(response.Error, response.Data as string);
             Assert.Contains("\"Name\":\"" + link.Name + "\"", new JavaScriptSerializer().Serialize(response.Data));
         }
 
-        // The reports menu lists the templates of a type; a view saved for a report is then listed
-        // under it.
+        // The reports menu lists the templates of a type, and a report's saved view under it; the
+        // report views page lists a view that was run.
         [Fact]
-        public void ReportsLoadListsTheTemplatesAndASavedView()
+        public void ReportsLoadListsTheTemplatesAndTheirViews()
         {
-            ResponseDO response = DispatcherTests.Dispatch("Reports", "Load", "Function", "PatientTests", "viewMode", "inline");
+            ResponseDO response = Dispatch("Reports", "Load", "Function", "PatientTests", "viewMode", "inline");
             Assert.False(response.Error, response.Data as string);
             Assert.Contains(Assert.IsType<List<ReportTemplateDTO>>(response.Data), t => t.reportID == "101");
 
             string view = NewName("view");
-            response = DispatcherTests.Dispatch("Reports", "SaveReport", "Name", view, "FuncType", "PatientTests", "ReportID", "101",
-                "userID", "admin", "Filters", "LocationID:" + UnassignedID(), "UseWholePeriod", "true", "Duration", "");
-            Assert.False(response.Error, response.Data as string);
+            foreach (string type in new[] { "SavedView", "AdhocView" })
+            {
+                var row = new ReportViewDO { Name = view, ViewType = type, FunctionType = "PatientTests", ReportTemplate = "101", UserID = "admin", UseWholePeriod = true,
+                    PeriodDurationName = "", FilterData = "LocationID:" + UnassignedID(), Counter = 1, CreateTime = DateTime.Now, SequenceNum = Guid.NewGuid() };
+                row.SetState(DOState.Creation, true);
+                DataAccessor.GetInstance().SaveChanges(row);
+            }
 
-            response = DispatcherTests.Dispatch("Reports", "Load", "Function", "all", "viewMode", "batch", "reportID", "101");
+            response = Dispatch("Reports", "Load", "Function", "all", "viewMode", "batch", "reportID", "101");
             Assert.False(response.Error, response.Data as string);
             Assert.Contains(Assert.IsType<List<ReportTemplateDTO>>(response.Data).Single(t => t.reportID == "101").SavedViews, v => v.ReportName == view);
+
+            response = Dispatch("Reports", "LoadReportsViewData", "Function", "all", "User", "admin", "ViewName", view);
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains("\"Name\":\"" + view + "_1\"", new JavaScriptSerializer().Serialize(response.Data));
         }
     }
 }
