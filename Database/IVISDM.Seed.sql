@@ -103,8 +103,17 @@ GO
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
 SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
 FROM [dbo].[APOCSysConfig] c
-CROSS JOIN (SELECT 'SQLEdition' AS Name, 'Standard' AS Value UNION ALL SELECT 'OCMEnabled', '0' UNION ALL SELECT 'PVDataExtractEnabled', '0') v
+CROSS JOIN (SELECT 'SQLEdition' AS Name, 'Standard' AS Value UNION ALL SELECT 'OCMEnabled', '0' UNION ALL SELECT 'PVDataExtractEnabled', '0'
+            UNION ALL SELECT 'PeriodDurationType', '102') v
 WHERE c.Name = 'System';
+GO
+-- the report periods a saved report view may run over (the codes 034's ReportPeriodTypeMgr computes)
+INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
+SELECT CASE WHEN o.Value = '102' THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, o.Name, NEWID(), v.SysConfigValuePKID
+FROM [dbo].[APOCDMSysConfigValue] v
+CROSS JOIN (SELECT '100' AS Value, 'LastWholeWeek' AS Name UNION ALL SELECT '101', 'LastWholeMonth' UNION ALL SELECT '102', 'LastSevenDays'
+            UNION ALL SELECT '103', 'LastThirtyDays' UNION ALL SELECT '104', 'QuarterToDate') o
+WHERE v.Name = 'PeriodDurationType';
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO

@@ -10,6 +10,7 @@ using Cytebex.POC.DM.ConnectivityServerUIService;
 using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.ReportPlugInMgr;
+using Cytebex.POC.DM.ReportsServerUIService;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -146,13 +147,14 @@ namespace Cytebex.Tests
                 DataAccessor.GetInstance().SaveChanges(row);
             }
 
-            response = Dispatch("Reports", "Load", "Function", "all", "viewMode", "batch", "reportID", "101");
+            response = Dispatch("Reports", "Load", "Function", "all", "viewMode", "inline", "reportID", "101");
             Assert.False(response.Error, response.Data as string);
             Assert.Contains(Assert.IsType<List<ReportTemplateDTO>>(response.Data).Single(t => t.reportID == "101").SavedViews, v => v.ReportName == view);
 
             response = Dispatch("Reports", "LoadReportsViewData", "Function", "all", "User", "admin", "ViewName", view);
             Assert.False(response.Error, response.Data as string);
-            Assert.Contains("\"Name\":\"" + view + "_1\"", new JavaScriptSerializer().Serialize(response.Data));
+            var views = (List<ReportViewDTO>)response.Data.GetType().GetProperty("gridData").GetValue(response.Data); // an internal content class
+            Assert.Contains(views, v => v.Name == view + "_1" && v.Location == "Unassigned");
         }
     }
 }
