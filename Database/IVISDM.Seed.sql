@@ -31,7 +31,7 @@ FROM (SELECT 'PROFICIENCY' AS Name UNION ALL SELECT 'CALVER_CONTROL' UNION ALL S
 GO
 -- lookup rows the managers read by name: the device alert types the meter sessions and the device
 -- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
--- names of TestRecordConstants.RCMTrackStatus_*), and the flags the code names (TestRecordConstants:
+-- names of TestRecordConstants.RCMTrackStatus_*, which the dashboard counts), and the flags the code names (TestRecordConstants:
 -- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
 -- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type
 INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
@@ -90,13 +90,6 @@ GO
 IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
-GO
--- the cartridge lot tracking states the dashboard (038), the inventory screens and the filters count and look up by
--- name; each is labelled by its name
-INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [RSKey], [Description], [CreateTime], [SequenceNum])
-SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
-FROM (SELECT 'InitProgress' AS Name UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending' UNION ALL SELECT 'Accepted'
-      UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly' UNION ALL SELECT 'ManufExpired') v;
 GO
 -- the database edition the web app's start writes over (SQLEdition: not Express, so the reports and
 -- backups take the scheduler) and the OCM and PV data extract options (off) that the reports menu (075) reads
