@@ -924,7 +924,7 @@ namespace Cytebex.POC.DM.BulldogDevice
                 device.OperationStartDate = DateTime.Now;
                 device.DeviceRunHour = 0;
                 device.ConditionStatus = "NEW";
-                device.LocationType = Constants.LOCATION_LOCATION;
+                device.LocationType = Cytebex.POC.Framework.Constants.LOCATION_LOCATION;
                 device.DeviceTestCount = 0;
                 device.Connected = (byte)0;
                 device.ConnectorType = CONFIG_CONTINUOUSMODE_TYPENAME;
@@ -1487,7 +1487,7 @@ namespace Cytebex.POC.DM.BulldogDevice
                 QueryInfoISMessageDO queryInfoISMessage = (QueryInfoISMessageDO)data;
                 switch (queryInfoISMessage.QueryCode)
                 {
-                    case QueryCode.GetSinglePatient:
+                    case QueryCode.ByPatientID:
                         PatientADTDO patientADT = PatientMgr.FindPatientByPatientID(queryInfoISMessage.PatientID);
                         List<PatientADTDO> medlist = new List<PatientADTDO>();
                         if (patientADT != null)
@@ -1501,7 +1501,7 @@ namespace Cytebex.POC.DM.BulldogDevice
                             _connector.SendMessage(singlePatient);
                         }
                         break;
-                    case QueryCode.GetAllPatients:
+                    case QueryCode.ByPatientName:
                     default:
                         break;
                 }
