@@ -13,6 +13,8 @@ namespace Cytebex.POC.DM.AppCacheMgmt
     public class OperatorDataCache : DataCache
     {
         protected  static OperatorDataCache _DataCacheInstance ;
+        // set by the certification loaders (048) once they have changed operators' certifications
+        public static bool DirtyFlag { get; set; }
         protected OperatorDataCache(int size) : base(size) { }
         
         /// <summary>
