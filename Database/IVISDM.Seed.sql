@@ -29,6 +29,37 @@ SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'PROFICIENCY' AS Name UNION ALL SELECT 'CALVER_CONTROL' UNION ALL SELECT 'CONTROL' UNION ALL SELECT 'PATIENT'
       UNION ALL SELECT 'EQC' UNION ALL SELECT 'TRAINING' UNION ALL SELECT 'WHOLE_BLOOD_CONTROL') v;
 GO
+-- lookup rows the managers read by name: the device alert types the meter sessions and the device
+-- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
+-- names of TestRecordConstants.RCMTrackStatus_*, which the dashboard counts), and the flags the code names (TestRecordConstants:
+-- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
+-- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type
+INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
+FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
+      UNION ALL SELECT 'HEL_MSG_ERR' UNION ALL SELECT 'DST_MSG_ERR' UNION ALL SELECT 'EVS_MSG_ERR' UNION ALL SELECT 'OBS_MSG_ERR' UNION ALL SELECT 'DFE_MSG_ERR'
+      UNION ALL SELECT 'SYS_MSG_ERR' UNION ALL SELECT 'PERSISTENCE_TESTRESULTS_ERR' UNION ALL SELECT 'PERSISTENCE_QCTESTRESULTS_ERR') v
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCDMAlert] a WHERE a.[Name] = v.Name);
+GO
+INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [Description], [RSKey], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
+FROM (SELECT 'Received' AS Name UNION ALL SELECT 'InitProgress' UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending'
+      UNION ALL SELECT 'Accepted' UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly'
+      UNION ALL SELECT 'RMTempExpQCOnly' UNION ALL SELECT 'ManufExpired' UNION ALL SELECT 'Quarantine' UNION ALL SELECT 'Rejected') v
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCRCMTrackingStatus] t WHERE t.[Name] = v.Name);
+GO
+INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum])
+SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags') v
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] t WHERE t.[Name] = v.Name);
+GO
+INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [CreateTime], [SequenceNum], [FlagTypePKID])
+SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
+FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags'
+      UNION ALL SELECT 'REPEATED_TEST', 'General_Flags' UNION ALL SELECT 'INVALID_PATIENTID', 'General_Flags' UNION ALL SELECT 'UserRejected', 'General_Flags'
+      UNION ALL SELECT 'Rejected', 'General_Flags' UNION ALL SELECT 'NoResponse', 'General_Flags') v
+JOIN [dbo].[APOCFlagType] t ON t.[Name] = v.Type
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
+GO
 -- the administrator "admin" (SecurityConstant.User_Admin_Key) with the password Admin123, in the role
 -- Administrator, for the membership application "/" of Web.config; the password is stored as its
 -- format there says, hashed: SHA256 of the salt's bytes and the password in UTF-16. Its password
@@ -60,12 +91,22 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
 GO
--- the cartridge lot tracking states the dashboard (038), the inventory screens and the filters count and look up by
--- name; each is labelled by its name
-INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [RSKey], [Description], [CreateTime], [SequenceNum])
-SELECT v.Name, v.Name, v.Name, CURRENT_TIMESTAMP, NEWID()
-FROM (SELECT 'InitProgress' AS Name UNION ALL SELECT 'InitQCOnly' UNION ALL SELECT 'AcceptancePending' UNION ALL SELECT 'Accepted'
-      UNION ALL SELECT 'PeriodicVerifyQC' UNION ALL SELECT 'GracePeriodQCVerify' UNION ALL SELECT 'GracePeriodQCOnly' UNION ALL SELECT 'ManufExpired') v;
+-- the database edition the web app's start writes over (SQLEdition: not Express, so the reports and
+-- backups take the scheduler) and the OCM and PV data extract options (off) that the reports menu (075) reads
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
+FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'SQLEdition' AS Name, 'Standard' AS Value UNION ALL SELECT 'OCMEnabled', '0' UNION ALL SELECT 'PVDataExtractEnabled', '0'
+            UNION ALL SELECT 'PeriodDurationType', '102') v
+WHERE c.Name = 'System';
+GO
+-- the report periods a saved report view may run over (the codes 034's ReportPeriodTypeMgr computes)
+INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
+SELECT CASE WHEN o.Value = '102' THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, o.Name, NEWID(), v.SysConfigValuePKID
+FROM [dbo].[APOCDMSysConfigValue] v
+CROSS JOIN (SELECT '100' AS Value, 'LastWholeWeek' AS Name UNION ALL SELECT '101', 'LastWholeMonth' UNION ALL SELECT '102', 'LastSevenDays'
+            UNION ALL SELECT '103', 'LastThirtyDays' UNION ALL SELECT '104', 'QuarterToDate') o
+WHERE v.Name = 'PeriodDurationType';
 GO
 -- the operator role USER (OperatorRoleType.USER) that an operator first named by a device's
 -- result is given (089's operator persisters), and the device models a device that registers itself
