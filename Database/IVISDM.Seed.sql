@@ -116,6 +116,17 @@ INSERT INTO [dbo].[APOCRole] ([Active], [CreateTime], [Name], [Description]) VAL
 INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Name], [Description])
 VALUES (CURRENT_TIMESTAMP, 1, 1, 'piccolo xpress', 'piccolo xpress'), (CURRENT_TIMESTAMP, 1, 1, 'i-STAT500', 'i-STAT500');
 GO
+-- the organization at the top of the location tree (059 LoadOrganization: the location of type
+-- "Organization"), the parent type of the facilities, with the Unassigned facility under it
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Organization', 'Organization', NEWID());
+UPDATE [dbo].[APOCLocationType] SET [LocationTypeParentPKID] = (SELECT MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization') WHERE [Name] = 'Facility';
+INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
+SELECT CURRENT_TIMESTAMP, 1, 'Home', 'Home', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
+UPDATE [dbo].[APOCLocation] SET [LocationParentPKID] = (SELECT MIN([LocationPKID]) FROM [dbo].[APOCLocation] WHERE [Name] = 'Home') WHERE [Name] = 'Unassigned';
+-- the days before a certification's expiry from which it shows as due (066 GetDueDate)
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT 'CertificationExpireWarning', '30', 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), [SysConfigPKID] FROM [dbo].[APOCSysConfig] WHERE [Name] = 'System';
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');

@@ -106,10 +106,10 @@ static class TdsTypes
             {
                 r.ReadInt32();
                 if (t != 0x22) r.ReadBytes(5);
-                int ptr = r.ReadByte();
-                if (ptr == 0) return new SqlValue(DBNull.Value, t == 0x22 ? NpgsqlDbType.Bytea : NpgsqlDbType.Unknown);
-                r.ReadBytes(ptr + 8);
-                var data = r.ReadBytes(r.ReadInt32());
+                // an RPC parameter's text, ntext or image value is its length and bytes, with no text pointer
+                int len = r.ReadInt32();
+                if (len == -1) return new SqlValue(DBNull.Value, t == 0x22 ? NpgsqlDbType.Bytea : NpgsqlDbType.Unknown);
+                var data = r.ReadBytes(len);
                 if (t == 0x22) return new SqlValue(data, NpgsqlDbType.Bytea);
                 return new SqlValue(t == 0x63 ? Encoding.Unicode.GetString(data) : Encoding.Latin1.GetString(data), NpgsqlDbType.Unknown);
             }
