@@ -61,20 +61,14 @@ namespace Cytebex.Tests
             subscription.AddServiceEndpoint(typeof(IMessageSubscriptionService), new CustomNetTcpBinding(SecurityMode.None), "net.tcp://localhost:18005");
             var publish = new ServiceHost(typeof(MessagePublishService));
             publish.AddServiceEndpoint(typeof(IClientReceive), new CustomNetTcpBinding(SecurityMode.None), "net.tcp://localhost:18006");
+            // The hosts stay open until the run ends: Mono's net.tcp listener, once closed, may still
+            // begin another accept from a pool thread and throw there, which ends the test process.
             subscription.Open();
             publish.Open();
-            try
-            {
-                // Bounded, so a channel that never answers fails the test rather than stalling the run.
-                var run = System.Threading.Tasks.Task.Run(() => _PublishAndCheck());
-                Assert.True(run.Wait(60000), "The communicator did not answer within a minute.");
-                run.GetAwaiter().GetResult();
-            }
-            finally
-            {
-                subscription.Abort();
-                publish.Abort();
-            }
+            // Bounded, so a channel that never answers fails the test rather than stalling the run.
+            var run = System.Threading.Tasks.Task.Run(() => _PublishAndCheck());
+            Assert.True(run.Wait(60000), "The communicator did not answer within a minute.");
+            run.GetAwaiter().GetResult();
         }
 
         private static void _PublishAndCheck()
