@@ -123,9 +123,11 @@ UPDATE [dbo].[APOCLocationType] SET [LocationTypeParentPKID] = (SELECT MIN([Loca
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Home', 'Home', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
 UPDATE [dbo].[APOCLocation] SET [LocationParentPKID] = (SELECT MIN([LocationPKID]) FROM [dbo].[APOCLocation] WHERE [Name] = 'Home') WHERE [Name] = 'Unassigned';
--- the days before a certification's expiry from which it shows as due (066 GetDueDate)
+-- the days before a certification's expiry from which it shows as due (066 GetDueDate), and the days
+-- an extension adds to a certification's expiry (067 OCMDataSource.UpdateExtension)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
-SELECT 'CertificationExpireWarning', '30', 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), [SysConfigPKID] FROM [dbo].[APOCSysConfig] WHERE [Name] = 'System';
+SELECT v.Name, '30', 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'CertificationExpireWarning' AS Name UNION ALL SELECT 'ExpirationExtensionInterval') v WHERE c.[Name] = 'System';
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO

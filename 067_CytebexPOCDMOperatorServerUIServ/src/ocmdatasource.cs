@@ -39,6 +39,24 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             return _CertificateDOToDetailDTO(cert, da);
         }
 
+        /// <summary>
+        /// Extends a certification (UpdateExtensionHandler): its expiry and granted expiry move on by
+        /// the ExpirationExtensionInterval setting, in days, and the comment is kept as its note.
+        /// </summary>
+        public CompetencyCertificationDTO UpdateExtension(string userId, string certID, string comment)
+        {
+            DataAccessor da = new DataAccessor();
+            long id = Int64.Parse(certID);
+            CertificationDO cert = da.LoadQuery<CertificationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == id).First();
+            int days = Convert.ToInt32(da.LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).Where(c => c.Name == SysConfigKeys.ExpirationExtensionInterval).First().Value);
+            cert.SetState(DOState.Updated, true);
+            cert.ExpirationDate = (cert.ExpirationDate ?? DateTimeOffset.Now).AddDays(days);
+            cert.GrantedExpirationDate = cert.ExpirationDate;
+            da.SaveChanges(cert);
+            mgr.AddNote(id, comment, userId, da);
+            return _CertificateDOToDetailDTO(cert, da);
+        }
+
         public List<OCMHistoryDTO> LoadCertifiedHistory(CertificationDO cert)
         {
             List<OCMHistoryDTO> ret = new List<OCMHistoryDTO>();
