@@ -20,7 +20,12 @@ CROSS JOIN (SELECT 'TrialLicenseStarted' AS Name, '0' AS Value UNION ALL SELECT 
             UNION ALL SELECT 'VersionNumber', '3' UNION ALL SELECT 'iSTATDEEnabled', '0' UNION ALL SELECT 'iStatDEConnected', '0'
             UNION ALL SELECT 'DBBackupPath', '/var/tmp/ivisdm/backup' UNION ALL SELECT 'DBBackupBy', '' UNION ALL SELECT 'CartridgeLotQCEnabled', '1'
             UNION ALL SELECT 'RecordDisplayCountLimit', '1000'
-            UNION ALL SELECT 'RetentionSize', '12' UNION ALL SELECT 'TrimmingSize', '1') v
+            UNION ALL SELECT 'RetentionSize', '12' UNION ALL SELECT 'TrimmingSize', '1'
+            -- the database edition the web app's start writes over (SQLEdition: not Express, so the reports
+            -- and backups take the scheduler), the OCM and PV data extract options (off) and the report
+            -- period that the reports menu (075) reads
+            UNION ALL SELECT 'SQLEdition', 'Standard' UNION ALL SELECT 'OCMEnabled', '0' UNION ALL SELECT 'PVDataExtractEnabled', '0'
+            UNION ALL SELECT 'PeriodDurationType', '102') v
 WHERE c.Name = 'System';
 GO
 -- the test types the code looks up by name (081's filter preprocessor needs the first three)
@@ -90,15 +95,6 @@ GO
 IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
-GO
--- the database edition the web app's start writes over (SQLEdition: not Express, so the reports and
--- backups take the scheduler) and the OCM and PV data extract options (off) that the reports menu (075) reads
-INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
-SELECT v.Name, v.Value, 0, 0, 0, CURRENT_TIMESTAMP, NEWID(), c.SysConfigPKID
-FROM [dbo].[APOCSysConfig] c
-CROSS JOIN (SELECT 'SQLEdition' AS Name, 'Standard' AS Value UNION ALL SELECT 'OCMEnabled', '0' UNION ALL SELECT 'PVDataExtractEnabled', '0'
-            UNION ALL SELECT 'PeriodDurationType', '102') v
-WHERE c.Name = 'System';
 GO
 -- the report periods a saved report view may run over (the codes 034's ReportPeriodTypeMgr computes)
 INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
