@@ -20,10 +20,16 @@ namespace Cytebex.Tests
     {
         internal static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
         {
+            return DispatchAs(null, requestType, command, namesAndValues);
+        }
+
+        // As the signed-in user loginName's page sends it (handlers whose searches read the login).
+        internal static ResponseDO DispatchAs(string loginName, string requestType, string command, params string[] namesAndValues)
+        {
             var parameters = new List<CommandParameterDO>();
             for (int i = 0; i < namesAndValues.Length; i += 2)
                 parameters.Add(new CommandParameterDO { Name = namesAndValues[i], Value = namesAndValues[i + 1] });
-            var request = new RequestDO { RequestType = requestType, RequestGuid = "d15c", Command = command, Parameters = parameters };
+            var request = new RequestDO { RequestType = requestType, RequestGuid = "d15c", LoginName = loginName, Command = command, Parameters = parameters };
 
             var instance = (IClientCmdHandler)CommonObjectFactory.CreateObject(request.RequestType + "CmdHandler");
             UIRequestRecorder.Record(request);

@@ -22,12 +22,7 @@ namespace Cytebex.Tests
     {
         static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
         {
-            var parameters = new List<CommandParameterDO>();
-            for (int i = 0; i < namesAndValues.Length; i += 2)
-                parameters.Add(new CommandParameterDO { Name = namesAndValues[i], Value = namesAndValues[i + 1] });
-            var request = new RequestDO { RequestType = requestType, RequestGuid = "m0re", LoginName = "admin", Command = command, Parameters = parameters };
-            UIRequestRecorder.Record(request);
-            return ((IClientCmdHandler)CommonObjectFactory.CreateObject(requestType + "CmdHandler")).Process(request);
+            return DispatcherTests.DispatchAs("admin", requestType, command, namesAndValues);
         }
 
         static string NewName(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }

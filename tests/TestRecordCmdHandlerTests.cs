@@ -23,10 +23,8 @@ namespace Cytebex.Tests
 
         static ResponseDO InitialLoad(string kind, long locationId)
         {
-            var names = new[] { "Type", "PageIndex", "PageSize", "UserID", "LocationID", "StartDate", "EndDate" };
-            var values = new[] { kind, "1", "500", "admin", locationId.ToString(), DateTime.Today.AddDays(-1).ConvertToDateString(), DateTime.Today.AddDays(1).ConvertToDateString() };
-            var request = new RequestDO { RequestType = "TestRecord", RequestGuid = "7e57", Command = "InitialLoad", LoginName = "admin", Parameters = names.Select((n, i) => new CommandParameterDO { Name = n, Value = values[i] }).ToList() };
-            return ((IClientCmdHandler)CommonObjectFactory.CreateObject(request.RequestType + "CmdHandler")).Process(request);
+            return DispatcherTests.DispatchAs("admin", "TestRecord", "InitialLoad", "Type", kind, "PageIndex", "1", "PageSize", "500", "UserID", "admin",
+                "LocationID", locationId.ToString(), "StartDate", DateTime.Today.AddDays(-1).ConvertToDateString(), "EndDate", DateTime.Today.AddDays(1).ConvertToDateString());
         }
 
         static TestRecordDO NewTest(string model, string type, decimal value)

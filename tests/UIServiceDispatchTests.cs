@@ -22,11 +22,7 @@ namespace Cytebex.Tests
     {
         static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues)
         {
-            var parameters = new List<CommandParameterDO>();
-            for (int i = 0; i < namesAndValues.Length; i += 2)
-                parameters.Add(new CommandParameterDO { Name = namesAndValues[i], Value = namesAndValues[i + 1] });
-            var request = new RequestDO { RequestType = requestType, RequestGuid = "u1a", LoginName = "admin", Command = command, Parameters = parameters };
-            return ((IClientCmdHandler)CommonObjectFactory.CreateObject(requestType + "CmdHandler")).Process(request);
+            return DispatcherTests.DispatchAs("admin", requestType, command, namesAndValues);
         }
 
         static string Json(object data) { return new JavaScriptSerializer().Serialize(data); }
