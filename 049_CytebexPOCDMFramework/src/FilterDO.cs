@@ -209,13 +209,13 @@ namespace Cytebex.POC.DM.Framework
         }
 
         /// <summary>
-        /// Equal when both Name and ItemValues match. Casting a non-FilterDO throws, and a null
-        /// Name or ItemValues throws as well.
+        /// Equal when both Name and ItemValues match (two null ItemValues match). Casting a
+        /// non-FilterDO throws, and a null Name throws as well.
         /// </summary>
         public override bool Equals(object obj)
         {
             FilterDO filter2 = (FilterDO)obj;
-            return this.Name.Equals(filter2.Name) && this.ItemValues.Equals(filter2.ItemValues);
+            return this.Name.Equals(filter2.Name) && string.Equals(this.ItemValues, filter2.ItemValues);
         }
 
         /// <summary>
