@@ -4,6 +4,7 @@ using System;
 using System.IO;
 
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Text;
@@ -85,6 +86,16 @@ namespace Cytebex.POC.DM.Web.App.WebService
         [OperationContract()]
         public Stream GetRequestData(RequestDO request)
         {
+            // Mono's WCF runs the operation on a thread of its own, not on the ASP.NET request's as
+            // ASP.NET compatibility mode does; the request's HttpContext (its signed-in user) is taken
+            // from the request context Mono hands the operation, which holds it as Context.Source.
+            RequestContext requestContext = OperationContext.Current.RequestContext;
+            System.Reflection.PropertyInfo contextInfo = requestContext.GetType().GetProperty("Context");
+            if (contextInfo != null)
+            {
+                object info = contextInfo.GetValue(requestContext, null);
+                HttpContext.Current = (HttpContext)info.GetType().GetProperty("Source").GetValue(info, null);
+            }
             if (request.ServiceType == "UserCtrl")
             {
                 MemoryStream memStreamOuter;
