@@ -12,7 +12,12 @@ if [ "${1:-}" = stop ]; then
   apache2 -f "$conf" -k stop; exit
 fi
 [ -f out/bin/Cytebex.POC.DM.Web.App.dll ] || { echo "build first: dotnet build Cytebex.sln"; exit 1; }
-mkdir -p "$DM_WEB_RUN/home" out/Configuration/LogFiles
-chown -R "$DM_WEB_USER" "$DM_WEB_RUN" out/Configuration/LogFiles
+# What the site and the programs its Agent jobs run (118, 077) write, as that user: the report PDFs
+# (BatchReports, EmailReports, PVReports), the logs and uploads (LogFiles), and the seeded backup
+# folder (DBBackupPath) with its sibling db_archive, whose files the SQL Server stand-in writes as root.
+mkdir -p "$DM_WEB_RUN/home" out/Configuration/LogFiles out/LogFiles out/BatchReports out/EmailReports out/PVReports \
+  /var/tmp/ivisdm/backup /var/tmp/ivisdm/db_archive
+chown -R "$DM_WEB_USER" "$DM_WEB_RUN" out/Configuration/LogFiles out/LogFiles out/BatchReports out/EmailReports out/PVReports \
+  /var/tmp/ivisdm
 apache2 -f "$conf" -k start
 echo "web app: http://127.0.0.1:$DM_WEB_PORT/DM.WebSite/Login.aspx (log: $DM_WEB_RUN/error.log)"
