@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # Installs, once, what the build and the runs need from Debian's packages: Mono (to run the
 # programs and the tests), Apache with mod_mono (the web app), PostgreSQL (under the SQL Server
-# stand-in) and Xvfb (the WinForms programs). Installs nothing where they are already there;
-# starts PostgreSQL where it is down.
+# stand-in), Xvfb (the WinForms programs) and ping (Mono's Ping runs it). Installs nothing where
+# they are already there; starts PostgreSQL where it is down.
 set -euo pipefail
-packages=(mono-complete libapache2-mod-mono postgresql xvfb)
+packages=(mono-complete libapache2-mod-mono postgresql xvfb iputils-ping)
 missing=()
 for p in "${packages[@]}"; do
   dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q 'install ok installed' || missing+=("$p")
