@@ -359,6 +359,9 @@ namespace Cytebex.POC.DM.DeviceManagement
             var da = new DataAccessor();
             DeviceDO deviceDO =
                 da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges).Where(c => c.ID == deviceID).First();
+            // The audit's fields are read while the device is in the context, where its model and
+            // location load on first use; the delete below detaches it.
+            var auditFields = new DeviceUserInputFieldsDTO(deviceDO);
             // Set Active flag to false
             deviceDO.Active = false;
             // The row is marked with Active = false and the Deleted state. Whether the row is
@@ -389,7 +392,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             DeviceAuditTrailMgr audit = new DeviceAuditTrailMgr();
             // The audit of the delete comes last, after the save and the broadcasts, so if
             // auditing fails, the device is already retired and listeners have already been told.
-            audit.AuditDeleteDevice(new DeviceUserInputFieldsDTO(deviceDO), deviceDO.ID, userID);       
+            audit.AuditDeleteDevice(auditFields, deviceDO.ID, userID);       
 
             // Return deviceID
             return deviceID;
