@@ -248,6 +248,16 @@ namespace Cytebex.POC.DM.Web.App
         {
         }
 
+        protected void Application_PostMapRequestHandler(object sender, EventArgs e)
+        {
+            // Mono's handler of .svc requests asks for no session state (ASP.NET's WCF handler does):
+            // DMService hands the user controls it renders their parameters in the session
+            if (Request.CurrentExecutionFilePath.EndsWith(".svc") && !(Context.Handler is IRequiresSessionState))
+            {
+                Context.Handler = new SessionStateServiceHandler(Context.Handler);
+            }
+        }
+
         protected void Application_Error(object sender, EventArgs e)
         {
             Exception lastError = Server.GetLastError();
@@ -280,4 +290,27 @@ namespace Cytebex.POC.DM.Web.App
         #endregion
 
     }                       // end of public class Global : System.Web.HttpApplication
+
+    /// <summary>
+    /// A service's handler that runs with the session state of the request (Application_PostMapRequestHandler).
+    /// </summary>
+    class SessionStateServiceHandler : IHttpHandler, IRequiresSessionState
+    {
+        private readonly IHttpHandler _handler;
+
+        public SessionStateServiceHandler(IHttpHandler handler)
+        {
+            _handler = handler;
+        }
+
+        public bool IsReusable
+        {
+            get { return false; }
+        }
+
+        public void ProcessRequest(HttpContext context)
+        {
+            _handler.ProcessRequest(context);
+        }
+    }
 }                           // end of namespace Cytebex.POC.DM.Web.App

@@ -162,6 +162,11 @@ namespace Cytebex.POC.DM.Web.App.WebService
            ResponseFormat = WebMessageFormat.Json)]
         public string GetControlHtml(string controlLocation)
         {
+            // Mono's WCF runs the operation on a thread of its own, without the HttpContext of the request it answers:
+            // take it from the operation's request context (LoadControl finds the file and Server.Execute renders through it)
+            object requestContextInfo = OperationContext.Current.RequestContext.GetType().GetProperty("Context").GetValue(OperationContext.Current.RequestContext, null);
+            HttpContext.Current = (HttpContext)requestContextInfo.GetType().GetProperty("Source").GetValue(requestContextInfo, null);
+
             // Setup the ASP.NET control building environment
             System.Web.UI.Page objPageHolder = new System.Web.UI.Page();
 
