@@ -315,6 +315,36 @@ BEGIN
     RETURN 0
 END
 GO
+-- a new password for the user (MembershipUser.ResetPassword): 1 no such user, 99 locked out. The answer is not
+-- compared: the web app asks for none (requiresQuestionAndAnswer false), yet Mono's provider sends one
+CREATE PROCEDURE [dbo].[aspnet_Membership_ResetPassword]
+    @ApplicationName nvarchar(256),
+    @UserName nvarchar(256),
+    @NewPassword nvarchar(128),
+    @MaxInvalidPasswordAttempts int,
+    @PasswordAttemptWindow int,
+    @PasswordSalt nvarchar(128),
+    @CurrentTimeUtc datetime,
+    @PasswordFormat int = 0,
+    @PasswordAnswer nvarchar(128) = NULL
+AS
+BEGIN
+    DECLARE @UserId uniqueidentifier
+    DECLARE @IsLockedOut bit
+    SET @UserId = NULL
+    SELECT @UserId = u.[UserId], @IsLockedOut = m.[IsLockedOut]
+    FROM [dbo].[aspnet_Applications] a JOIN [dbo].[aspnet_Users] u ON u.[ApplicationId] = a.[ApplicationId]
+    JOIN [dbo].[aspnet_Membership] m ON m.[UserId] = u.[UserId]
+    WHERE a.[LoweredApplicationName] = LOWER(@ApplicationName) AND u.[LoweredUserName] = LOWER(@UserName)
+    IF @UserId IS NULL
+        RETURN 1
+    IF @IsLockedOut = 1
+        RETURN 99
+    UPDATE [dbo].[aspnet_Membership] SET [Password] = @NewPassword, [PasswordFormat] = @PasswordFormat, [PasswordSalt] = @PasswordSalt,
+        [LastPasswordChangedDate] = @CurrentTimeUtc WHERE [UserId] = @UserId
+    RETURN 0
+END
+GO
 CREATE PROCEDURE [dbo].[aspnet_Membership_UpdateUser]
     @ApplicationName nvarchar(256),
     @UserName nvarchar(256),

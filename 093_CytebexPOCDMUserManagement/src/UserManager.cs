@@ -107,7 +107,8 @@ namespace Cytebex.POC.DM.UserManagement
 
         public string ResetPassword(MembershipUser user)
         {
-            return user.ResetPassword();
+            // no answer is asked (requiresQuestionAndAnswer false), but Mono's provider hashes the one it is handed: an empty one, not null
+            return user.ResetPassword(string.Empty);
         }
 
         /// <summary>
@@ -133,10 +134,11 @@ namespace Cytebex.POC.DM.UserManagement
 
             if (user != null && !String.IsNullOrEmpty(user.Email))
             {
-                newPassword = user.ResetPassword();
+                // no answer is asked (requiresQuestionAndAnswer false), but Mono's provider hashes the one it is handed: an empty one, not null
+                newPassword = user.ResetPassword(string.Empty);
                 while (!UserManager.ValidateUserLogin(newPassword))
                 {
-                    newPassword = user.ResetPassword();
+                    newPassword = user.ResetPassword(string.Empty);
                 }
                 
                 ret = true;
