@@ -38,6 +38,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
     {
         public long ID { get; set; }
         public string Name { get; set; }
+        public string Description { get; set; }
         public string DeviceModel { get; set; }
         public string User { get; set; }
         public DateTimeOffset? UpdateTime { get; set; }

@@ -573,6 +573,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
             {
                 dto.ID = ddo.ID;
                 dto.Name = CommonDS.ConvertString(ddo.Name, ddo.localize);
+                dto.Description = ddo.Description;
                 dto.DeviceModel = ddo.DeviceModelName;
                 dto.User = ddo.Assigner;
                 dto.UpdateTime = ddo.UpdateTime;
