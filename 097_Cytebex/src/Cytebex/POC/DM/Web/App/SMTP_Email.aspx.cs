@@ -71,8 +71,7 @@ namespace Cytebex.POC.DM.Web.App
                 }
                 //strMailServer should be the IP address of the smtp server.
                 SmtpClient smtpClient = new SmtpClient(strMailServer,iemailport);  //sending the mail through the smtp client..
-                smtpClient.UseDefaultCredentials = true;
-                smtpClient.DeliveryMethod = SmtpDeliveryMethod.PickupDirectoryFromIis;
+                // sent over the network to that server: Mono has neither the default credentials nor IIS's pickup directory
                 smtpClient.Send(mailMsg);
                 mailMsg.Dispose();
                 MessageBox(string.Format("The mail message has been sent to {0}", mailMsg.To.ToString()));
