@@ -13,7 +13,7 @@ if [ "${1:-}" = stop ]; then
 fi
 [ -f out/bin/Cytebex.POC.DM.Web.App.dll ] || { echo "build first: dotnet build Cytebex.sln"; exit 1; }
 # What the site and the programs its Agent jobs run (118, 077) write, as that user: the report PDFs
-# (BatchReports, EmailReports, PVReports), the logs and uploads (LogFiles), and the seeded backup
+# (BatchReports, EmailReports, PVReports), the logs and the files the upload pages import (LogFiles), and the seeded backup
 # folder (DBBackupPath) with its sibling db_archive, whose files the SQL Server stand-in writes as root.
 mkdir -p "$DM_WEB_RUN/home" out/Configuration/LogFiles out/LogFiles out/BatchReports out/EmailReports out/PVReports \
   /var/tmp/ivisdm/backup /var/tmp/ivisdm/db_archive

@@ -86,16 +86,7 @@ namespace Cytebex.POC.DM.Web.App.WebService
         [OperationContract()]
         public Stream GetRequestData(RequestDO request)
         {
-            // Mono's WCF runs the operation on a thread of its own, not on the ASP.NET request's as
-            // ASP.NET compatibility mode does; the request's HttpContext (its signed-in user) is taken
-            // from the request context Mono hands the operation, which holds it as Context.Source.
-            RequestContext requestContext = OperationContext.Current.RequestContext;
-            System.Reflection.PropertyInfo contextInfo = requestContext.GetType().GetProperty("Context");
-            if (contextInfo != null)
-            {
-                object info = contextInfo.GetValue(requestContext, null);
-                HttpContext.Current = (HttpContext)info.GetType().GetProperty("Source").GetValue(info, null);
-            }
+            _TakeRequestHttpContext();
             if (request.ServiceType == "UserCtrl")
             {
                 MemoryStream memStreamOuter;
@@ -167,12 +158,30 @@ namespace Cytebex.POC.DM.Web.App.WebService
             return memStream;
         }
 
+        /// <summary>
+        /// Mono's WCF runs an operation on a thread of its own, not on the ASP.NET request's as ASP.NET
+        /// compatibility mode does; the request's HttpContext (its signed-in user, the page that loads the
+        /// user controls) is taken from the request context Mono hands the operation, which holds it as Context.Source.
+        /// </summary>
+        private static void _TakeRequestHttpContext()
+        {
+            RequestContext requestContext = OperationContext.Current.RequestContext;
+            System.Reflection.PropertyInfo contextInfo = requestContext.GetType().GetProperty("Context");
+            if (contextInfo != null)
+            {
+                object info = contextInfo.GetValue(requestContext, null);
+                HttpContext.Current = (HttpContext)info.GetType().GetProperty("Source").GetValue(info, null);
+            }
+        }
+
         [OperationContract()]
         [WebInvoke(Method = "POST",
            BodyStyle = WebMessageBodyStyle.WrappedRequest,
            ResponseFormat = WebMessageFormat.Json)]
         public string GetControlHtml(string controlLocation)
         {
+            _TakeRequestHttpContext();
+
             // Setup the ASP.NET control building environment
             System.Web.UI.Page objPageHolder = new System.Web.UI.Page();
 
