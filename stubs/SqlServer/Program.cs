@@ -66,6 +66,29 @@ CREATE TABLE IF NOT EXISTS tsql.names (lower text PRIMARY KEY, name text);
 UPDATE pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 DO $$ BEGIN CREATE DOMAIN tsql.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255); EXCEPTION WHEN duplicate_object THEN NULL; END $$;
 DO $$ BEGIN CREATE OPERATOR tsql.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+-- T-SQL compares text with a number as the number, and '' with a value of another type as that
+-- type's empty value (0, 1900-01-01): tsql.blank gives it for the type of the other side.
+DO $$ DECLARE t text; n text; op text; nm text; f text; BEGIN
+ FOREACH t IN ARRAY ARRAY['citext', 'text'] LOOP FOREACH n IN ARRAY ARRAY['smallint', 'integer', 'bigint', 'numeric'] LOOP
+ FOREACH op IN ARRAY ARRAY['=', '<>', '<', '>', '<=', '>='] LOOP
+  nm := CASE op WHEN '=' THEN 'eq' WHEN '<>' THEN 'ne' WHEN '<' THEN 'lt' WHEN '>' THEN 'gt' WHEN '<=' THEN 'le' ELSE 'ge' END;
+  f := format('tsql.cmp_%s_%s_%s', nm, t, n);
+  EXECUTE format('CREATE OR REPLACE FUNCTION %s(%s, %s) RETURNS boolean LANGUAGE sql IMMUTABLE AS ''SELECT $1::%s %s $2''', f, t, n, n, op);
+  BEGIN EXECUTE format('CREATE OPERATOR tsql.%s (LEFTARG = %s, RIGHTARG = %s, FUNCTION = %s)', op, t, n, f); EXCEPTION WHEN duplicate_function THEN NULL; END;
+  f := format('tsql.cmp_%s_%s_%s', nm, n, t);
+  EXECUTE format('CREATE OR REPLACE FUNCTION %s(%s, %s) RETURNS boolean LANGUAGE sql IMMUTABLE AS ''SELECT $1 %s $2::%s''', f, n, t, op, n);
+  BEGIN EXECUTE format('CREATE OPERATOR tsql.%s (LEFTARG = %s, RIGHTARG = %s, FUNCTION = %s)', op, n, t, f); EXCEPTION WHEN duplicate_function THEN NULL; END;
+ END LOOP; END LOOP; END LOOP; END $$;
+CREATE OR REPLACE FUNCTION tsql.blank(anyelement) RETURNS anyelement LANGUAGE plpgsql IMMUTABLE AS
+ $f$DECLARE r ALIAS FOR $0; BEGIN
+ r := CASE WHEN pg_typeof($1) IN ('timestamp'::regtype, 'timestamptz'::regtype, 'date'::regtype) THEN '1900-01-01'
+ WHEN pg_typeof($1) IN ('smallint'::regtype, 'integer'::regtype, 'bigint'::regtype, 'numeric'::regtype, 'real'::regtype,
+  'double precision'::regtype, 'boolean'::regtype, 'tsql.tinyint'::regtype) THEN '0' ELSE '' END;
+ RETURN r; END$f$;
+-- SERVERPROPERTY: the stand-in's name, and the edition and version it answers as (@@VERSION's).
+CREATE OR REPLACE FUNCTION tsql.serverproperty(text) RETURNS text LANGUAGE sql IMMUTABLE AS $f$SELECT CASE lower($1)
+ WHEN 'edition' THEN 'Standard Edition (64-bit)' WHEN 'engineedition' THEN '2' WHEN 'productversion' THEN '10.50.1600.1'
+ WHEN 'productlevel' THEN 'RTM' WHEN 'servername' THEN 'SQLSTANDIN' WHEN 'machinename' THEN 'SQLSTANDIN' END$f$;
 -- T-SQL's LIKE takes a number as its text.
 CREATE OR REPLACE FUNCTION tsql.numlike(bigint, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1::text LIKE $2';
 DO $$ BEGIN CREATE OPERATOR tsql.~~ (LEFTARG = bigint, RIGHTARG = text, FUNCTION = tsql.numlike); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
@@ -131,8 +154,17 @@ CREATE OR REPLACE FUNCTION tsql.ident_current(text) RETURNS numeric LANGUAGE plp
 CREATE SCHEMA IF NOT EXISTS sys;
 CREATE OR REPLACE FUNCTION tsql.schema_id(text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS
  $f$SELECT oid::integer FROM pg_namespace WHERE nspname = CASE WHEN $1 IS NULL OR lower($1) = 'dbo' THEN current_schema() ELSE lower($1) END$f$;
+-- A view that is one table under another name (all its columns, in order) stands for that table:
+-- it is listed as a table, and DELETE/UPDATE TOP on it works on the table's rows.
+CREATE OR REPLACE FUNCTION tsql.alias_of(oid) RETURNS oid LANGUAGE sql STABLE AS
+ $f$SELECT min(d.refobjid) FROM pg_rewrite r JOIN pg_depend d ON d.classid = 'pg_rewrite'::regclass AND d.objid = r.oid
+ AND d.refclassid = 'pg_class'::regclass AND d.refobjid <> r.ev_class
+ WHERE r.ev_class = $1 AND (SELECT relkind FROM pg_class WHERE oid = $1) = 'v'
+ HAVING count(DISTINCT d.refobjid) = 1 AND (SELECT relkind FROM pg_class WHERE oid = min(d.refobjid)) IN ('r', 'p')
+ AND (SELECT array_agg(attname ORDER BY attnum) FROM pg_attribute WHERE attrelid = $1 AND attnum > 0)
+ = (SELECT array_agg(attname ORDER BY attnum) FROM pg_attribute WHERE attrelid = min(d.refobjid) AND attnum > 0 AND NOT attisdropped)$f$;
 CREATE OR REPLACE VIEW sys.objects AS
- SELECT c.oid::integer AS object_id, coalesce(nm.name, c.relname)::citext AS name, (CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END)::citext AS type,
+ SELECT c.oid::integer AS object_id, coalesce(nm.name, c.relname)::citext AS name, (CASE WHEN c.relkind = 'v' AND tsql.alias_of(c.oid) IS NULL THEN 'V' ELSE 'U' END)::citext AS type,
   (CASE WHEN c.relnamespace = tsql.schema_id() THEN 'dbo' ELSE n.nspname END)::citext AS schema_name, c.relnamespace::integer AS schema_id
  FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace LEFT JOIN tsql.names nm ON nm.lower = c.relname WHERE c.relkind IN ('r', 'v', 'p')
  UNION ALL SELECT -abs(hashtext(db || '.' || name)), name::citext, 'P'::citext, 'dbo'::citext, (SELECT oid::integer FROM pg_namespace WHERE nspname = db) FROM tsql.procs;

@@ -26,7 +26,22 @@ partial class Session
     static long transactions;
     readonly TcpClient client;
     readonly TdsStream tds;
-    NpgsqlConnection pg;
+    // The PostgreSQL connection is taken from Npgsql's pool when a request needs it and given back
+    // after the request, unless a transaction or a temporary table needs it kept: clients pool their
+    // SqlClient connections and leave them idle, which would otherwise hold PostgreSQL's connections.
+    NpgsqlConnection pgConn;
+    public bool KeepPg;
+    NpgsqlConnection pg
+    {
+        get
+        {
+            if (pgConn != null) return pgConn;
+            pgConn = new NpgsqlConnection(Program.PgConnectionString);
+            pgConn.Open();
+            if (Database != null) SearchPath(Database);
+            return pgConn;
+        }
+    }
     TokenWriter w;
     string loginDb;
     long tranId;
@@ -55,7 +70,7 @@ partial class Session
         }
         catch (Exception e) when (e is EndOfStreamException || e is IOException || e is ObjectDisposedException) { }
         catch (Exception e) { Console.Error.WriteLine(e); }
-        finally { pg?.Dispose(); client.Close(); }
+        finally { pgConn?.Dispose(); client.Close(); }
     }
 
     static byte[] PreloginResponse(byte[] req)
@@ -81,8 +96,6 @@ partial class Session
         w = new TokenWriter();
         try
         {
-            pg = new NpgsqlConnection(Program.PgConnectionString);
-            pg.Open();
             Database = "master";
             UseDb(db.Length > 0 ? db : Program.DefaultDatabase);
         }
@@ -107,6 +120,7 @@ partial class Session
         w.Done(Done, 0, 0, 0);
         tds.Write(4, w.ToArray(), m.Session);
         tds.PacketSize = packetSize;
+        Release();
         return true;
     }
 
@@ -123,7 +137,15 @@ partial class Session
             case 6: w.Done(Done, TokenWriter.DoneAttn, 0, 0); break;
             default: w.Message(true, 4002, 16, $"The stand-in does not take TDS packets of type {m.Type}."); w.Done(Done, TokenWriter.DoneError, 0, 0); break;
         }
+        Release();
         tds.Write(4, w.ToArray(), m.Session);
+    }
+
+    void Release()
+    {
+        if (pgConn == null || TranCount > 0 || KeepPg) return;
+        pgConn.Dispose();
+        pgConn = null;
     }
 
     static void AllHeaders(BinaryReader r)
@@ -197,12 +219,22 @@ partial class Session
             cmd.Parameters.Add(new NpgsqlParameter { Value = SchemaOf(name) });
             if (Convert.ToInt32(cmd.ExecuteScalar()) == 0) throw new SqlError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
         }
-        Pg($"SET search_path TO {Translator.Quote(SchemaOf(name))}, tsql, public");
+        SearchPath(name);
         string old = Database;
         Database = Program.Databases.FirstOrDefault(x => x.Equals(name, StringComparison.OrdinalIgnoreCase)) ?? name;
         w.EnvChange(1, Database, old);
         w.Message(false, 5701, 0, $"Changed database context to '{Database}'.");
     }
+
+    /// <summary>The table a view stands for when it is that one table under another name, else the name given.</summary>
+    public string TableOf(string name)
+    {
+        using var cmd = new NpgsqlCommand("SELECT tsql.alias_of(to_regclass($1))::regclass::text", pg);
+        cmd.Parameters.Add(new NpgsqlParameter { Value = name });
+        return cmd.ExecuteScalar() as string ?? name;
+    }
+
+    void SearchPath(string db) => Pg($"SET search_path TO {Translator.Quote(SchemaOf(db))}, tsql, public");
 
     // ---- transactions ----
 

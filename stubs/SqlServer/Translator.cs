@@ -187,8 +187,20 @@ class Translator : TSqlFragmentVisitor
     {
         "GETDATE", "GETUTCDATE", "SYSDATETIME", "SYSUTCDATETIME", "LEN", "CHARINDEX", "DATEADD", "DATEDIFF", "DATEPART", "DATENAME",
         "DAY", "MONTH", "YEAR", "SCOPE_IDENTITY", "IDENT_CURRENT", "OBJECT_ID", "SCHEMA_ID", "ISNUMERIC", "SPACE", "SQUARE", "ISDATE", "EOMONTH",
-        "PATINDEX", "REPLACE"
+        "PATINDEX", "REPLACE", "SERVERPROPERTY"
     };
+
+    // x = '' (a literal or a variable holding it): SQL Server converts '' to x's type (tsql.blank).
+    public override void Visit(BooleanComparisonExpression node)
+    {
+        bool Blank(ScalarExpression e) => e is StringLiteral { Value: var v } ? v.Trim().Length == 0
+            : e is VariableReference r && variable(r.Name.ToLowerInvariant()) is SqlValue { Type: NpgsqlTypes.NpgsqlDbType.Unknown, Value: string s } && s.Trim().Length == 0;
+        // (not where the other side is text of no known type too)
+        bool Untyped(ScalarExpression e) => e is StringLiteral || e is VariableReference r && variable(r.Name.ToLowerInvariant())?.Type == NpgsqlTypes.NpgsqlDbType.Unknown;
+        var (a, b) = (node.FirstExpression, node.SecondExpression);
+        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + Emit(b) + ")");
+        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + Emit(a) + ")");
+    }
 
     public override void Visit(ConvertCall node)
     {
@@ -346,7 +358,8 @@ class Translator : TSqlFragmentVisitor
     void LimitRows(TSqlFragment node, TableReference target, WhereClause where, TopRowFilter top, Func<string, string> head) =>
         Replace(node, () =>
         {
-            string t = Emit(target);
+            // A view has no ctid: the rows are those of the table it stands for (tsql.alias_of).
+            string t = session.TableOf(Emit(target));
             return $"{head(t)} WHERE ctid IN (SELECT ctid FROM {t} {Emit(where)} LIMIT {Emit(top.Expression)})";
         });
 
@@ -371,12 +384,12 @@ class Translator : TSqlFragmentVisitor
 
     public override void Visit(CreateTableStatement node)
     {
-        if (node.SchemaObjectName.BaseIdentifier.Value.StartsWith("#")) Insert(node.StartOffset + "CREATE".Length, " TEMP");
+        if (node.SchemaObjectName.BaseIdentifier.Value.StartsWith("#")) { Insert(node.StartOffset + "CREATE".Length, " TEMP"); session.KeepPg = true; }
     }
 
     public override void Visit(SelectStatement node)
     {
-        if (node.Into != null && node.Into.BaseIdentifier.Value.StartsWith("#")) Insert(node.Into.StartOffset, "TEMP ");
+        if (node.Into != null && node.Into.BaseIdentifier.Value.StartsWith("#")) { Insert(node.Into.StartOffset, "TEMP "); session.KeepPg = true; }
     }
 
     // CREATE SCHEMA s AUTHORIZATION dbo: the schema is the login's; there is no role dbo.
