@@ -38,7 +38,9 @@ GO
 -- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
 -- names of TestRecordConstants.RCMTrackStatus_*, which the dashboard counts), and the flags the code names (TestRecordConstants:
 -- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
--- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type
+-- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type,
+-- and the failed-QC flag QCTestRecordMgr sets (072), the one QC flag (FunctionType QC) the failed-QC
+-- alert count filters on (034 GetFailedQCFilter)
 INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
 SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
@@ -54,12 +56,12 @@ FROM (SELECT 'Received' AS Name UNION ALL SELECT 'InitProgress' UNION ALL SELECT
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCRCMTrackingStatus] t WHERE t.[Name] = v.Name);
 GO
 INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum])
-SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags') v
+SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags' UNION ALL SELECT 'QC Flags') v
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] t WHERE t.[Name] = v.Name);
 GO
-INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [CreateTime], [SequenceNum], [FlagTypePKID])
-SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
-FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags'
+INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [FunctionType], [CreateTime], [SequenceNum], [FlagTypePKID])
+SELECT v.Name, v.Name, 1, CASE WHEN v.Type = 'QC Flags' THEN 'QC' END, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
+FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags' UNION ALL SELECT 'QCFAILED', 'QC Flags'
       UNION ALL SELECT 'REPEATED_TEST', 'General_Flags' UNION ALL SELECT 'INVALID_PATIENTID', 'General_Flags' UNION ALL SELECT 'UserRejected', 'General_Flags'
       UNION ALL SELECT 'Rejected', 'General_Flags' UNION ALL SELECT 'NoResponse', 'General_Flags') v
 JOIN [dbo].[APOCFlagType] t ON t.[Name] = v.Type

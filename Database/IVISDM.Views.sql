@@ -85,6 +85,8 @@ LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID
 LEFT JOIN [dbo].[APOCLocation] dl ON dl.LocationPKID = d.LastDownloadLocationPKID;
 GO
+-- ADOPatientRecordDDO2Search (081, route "PatientTests"): the patient test records; Acknowledged (no
+-- flag of the record left unacknowledged) is the result filters' column, DeviceModelPKID the dashboard's
 CREATE VIEW [dbo].[DM_V_PatientTestRecord] AS
 SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
        r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
@@ -92,7 +94,9 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName, r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime,
        r.LabelUIPKID, r.PatientID, r.OriginalPatientID, r.PatientFullName AS PatientName, r.PanelName, r.TransferStatus, r.TransferMsg, r.LISID,
        r.TransferTime, r.LISAckTime, r.PatientDataInputType, r.OrderNumber, r.PatientDOB, r.HasAlert, r.Status, r.PatientGender, r.PatientSex,
-       r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit, r.PatientLocation, r.Comment, r.RecordKey
+       r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit, r.PatientLocation, r.Comment, r.RecordKey,
+       CAST(CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCTestRecordFlag] rf WHERE rf.TestRecordPKID = r.TestRecordPKID AND rf.Acknowledged = 0) THEN 0 ELSE 1 END AS bit) AS Acknowledged,
+       r.DeviceModelPKID
 FROM [dbo].[APOCTestRecord] r
 WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
 GO
@@ -183,15 +187,16 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
 FROM apoctestrecord r;
 GO
 -- ADOFailedRecordDDO2Search (081, route "QualityCheck"): the failed tests; their quality check code is
--- the status the device gave them
+-- the status the device gave them, and their test type's name (the dashboard counts filter on it)
 CREATE VIEW [dbo].[DM_V_QCCRecord] AS
 SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
        r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
        r.OperatorCertified, r.OperatorDataInputType, CAST(r.ReagentValidated AS int) AS ReagentValidated, r.ReagentScanned,
        CAST(r.PatientIDVerified AS int) AS PatientIDVerified, r.TestSubjectIDScanned, r.MeterTempInRange, r.StripTempInRange, r.ConfigProfileName,
        r.StatusDecision, CAST(r.InvalidOperator AS int) AS InvalidOperator, r.CreateTime, r.Status AS QCCCode, r.PatientID, r.LabelUIPKID AS LabelUIID,
-       r.DeviceModelPKID
+       r.DeviceModelPKID, tt.Name AS TestType
 FROM apoctestrecord r
+LEFT JOIN [dbo].[APOCTestType] tt ON tt.TestTypePKID = r.TestTypePKID
 WHERE r.Failed = 1;
 GO
 -- the routes' union-all views (TestRecordViewRouter, when the test records are partitioned): the

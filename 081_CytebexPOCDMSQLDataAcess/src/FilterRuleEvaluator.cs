@@ -34,7 +34,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             // PATIENT and QC test types share one rule type. _INITED is never set, so the map is
             // rebuilt on every EvalFilter call.
             _FilterRuleMap = new Dictionary<string, FilterBaseRuleDef>(){{"TestType~PATIENT", new QCCTestTypeFilterRule()},
-                                                                                                                        {"PIDUpdated~Blank", new PIDUpdatedFilterRule()},
+                                                                                                                        {"PatientIDUpdated~Blank", new PIDUpdatedFilterRule()},
                                                                                                                         {"TestType~QC", new QCCTestTypeFilterRule()}
                 
             };
