@@ -83,8 +83,11 @@ SELECT [UserId], [ApplicationId], 'f981x4g0l0uurRxcII3uzKJjMaI1D4TrCZHUYntthAc='
     [LastActivityDate], [LastActivityDate], [LastActivityDate], '1754-01-01', 0, '1754-01-01', 0, '1754-01-01'
 FROM [dbo].[aspnet_Users] WHERE [LoweredUserName] = 'admin';
 GO
+-- The roles a user is given (094 SecurityConstants, 093 RoleFunctionDef): Administrator, POCC, Service, NurseMgr
 INSERT INTO [dbo].[aspnet_Roles] ([ApplicationId], [RoleName], [LoweredRoleName])
-SELECT [ApplicationId], 'Administrator', 'administrator' FROM [dbo].[aspnet_Applications] WHERE [LoweredApplicationName] = '/';
+SELECT a.[ApplicationId], r.Name, LOWER(r.Name) FROM [dbo].[aspnet_Applications] a
+CROSS JOIN (SELECT 'Administrator' AS Name UNION ALL SELECT 'POCC' UNION ALL SELECT 'Service' UNION ALL SELECT 'NurseMgr') r
+WHERE a.[LoweredApplicationName] = '/';
 GO
 INSERT INTO [dbo].[aspnet_UsersInRoles] ([UserId], [RoleId])
 SELECT u.[UserId], r.[RoleId] FROM [dbo].[aspnet_Users] u CROSS JOIN [dbo].[aspnet_Roles] r
@@ -121,6 +124,10 @@ UPDATE [dbo].[APOCLocationType] SET [LocationTypeParentPKID] = (SELECT MIN([Loca
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Home', 'Home', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
 UPDATE [dbo].[APOCLocation] SET [LocationParentPKID] = (SELECT MIN([LocationPKID]) FROM [dbo].[APOCLocation] WHERE [Name] = 'Home') WHERE [Name] = 'Unassigned';
+-- the department type, the child type of a facility (059 LocationMgr.AddData gives a location added
+-- under a facility the type whose parent is the facility's; 125's LocationTypes.txt names it)
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum], [LocationTypeParentPKID])
+SELECT 0, CURRENT_TIMESTAMP, 'Dept', 'Department', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
 -- the days before a certification's expiry from which it shows as due (066 GetDueDate), and the days
 -- an extension adds to a certification's expiry (067 OCMDataSource.UpdateExtension)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
