@@ -38,7 +38,9 @@ GO
 -- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
 -- names of TestRecordConstants.RCMTrackStatus_*, which the dashboard counts), and the flags the code names (TestRecordConstants:
 -- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
--- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type
+-- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type,
+-- and the failed-QC flag QCTestRecordMgr sets (072), the one QC flag (FunctionType QC) the failed-QC
+-- alert count filters on (034 GetFailedQCFilter)
 INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
 SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
@@ -54,12 +56,12 @@ FROM (SELECT 'Received' AS Name UNION ALL SELECT 'InitProgress' UNION ALL SELECT
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCRCMTrackingStatus] t WHERE t.[Name] = v.Name);
 GO
 INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [SequenceNum])
-SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags') v
+SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags' UNION ALL SELECT 'QC Flags') v
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] t WHERE t.[Name] = v.Name);
 GO
-INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [CreateTime], [SequenceNum], [FlagTypePKID])
-SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
-FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags'
+INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [FunctionType], [CreateTime], [SequenceNum], [FlagTypePKID])
+SELECT v.Name, v.Name, 1, CASE WHEN v.Type = 'QC Flags' THEN 'QC' END, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
+FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags' UNION ALL SELECT 'QCFAILED', 'QC Flags'
       UNION ALL SELECT 'REPEATED_TEST', 'General_Flags' UNION ALL SELECT 'INVALID_PATIENTID', 'General_Flags' UNION ALL SELECT 'UserRejected', 'General_Flags'
       UNION ALL SELECT 'Rejected', 'General_Flags' UNION ALL SELECT 'NoResponse', 'General_Flags') v
 JOIN [dbo].[APOCFlagType] t ON t.[Name] = v.Type
@@ -81,8 +83,11 @@ SELECT [UserId], [ApplicationId], 'f981x4g0l0uurRxcII3uzKJjMaI1D4TrCZHUYntthAc='
     [LastActivityDate], [LastActivityDate], [LastActivityDate], '1754-01-01', 0, '1754-01-01', 0, '1754-01-01'
 FROM [dbo].[aspnet_Users] WHERE [LoweredUserName] = 'admin';
 GO
+-- The roles a user is given (094 SecurityConstants, 093 RoleFunctionDef): Administrator, POCC, Service, NurseMgr
 INSERT INTO [dbo].[aspnet_Roles] ([ApplicationId], [RoleName], [LoweredRoleName])
-SELECT [ApplicationId], 'Administrator', 'administrator' FROM [dbo].[aspnet_Applications] WHERE [LoweredApplicationName] = '/';
+SELECT a.[ApplicationId], r.Name, LOWER(r.Name) FROM [dbo].[aspnet_Applications] a
+CROSS JOIN (SELECT 'Administrator' AS Name UNION ALL SELECT 'POCC' UNION ALL SELECT 'Service' UNION ALL SELECT 'NurseMgr') r
+WHERE a.[LoweredApplicationName] = '/';
 GO
 INSERT INTO [dbo].[aspnet_UsersInRoles] ([UserId], [RoleId])
 SELECT u.[UserId], r.[RoleId] FROM [dbo].[aspnet_Users] u CROSS JOIN [dbo].[aspnet_Roles] r
@@ -119,6 +124,10 @@ UPDATE [dbo].[APOCLocationType] SET [LocationTypeParentPKID] = (SELECT MIN([Loca
 INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
 SELECT CURRENT_TIMESTAMP, 1, 'Home', 'Home', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
 UPDATE [dbo].[APOCLocation] SET [LocationParentPKID] = (SELECT MIN([LocationPKID]) FROM [dbo].[APOCLocation] WHERE [Name] = 'Home') WHERE [Name] = 'Unassigned';
+-- the department type, the child type of a facility (059 LocationMgr.AddData gives a location added
+-- under a facility the type whose parent is the facility's; 125's LocationTypes.txt names it)
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum], [LocationTypeParentPKID])
+SELECT 0, CURRENT_TIMESTAMP, 'Dept', 'Department', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
 -- the days before a certification's expiry from which it shows as due (066 GetDueDate), and the days
 -- an extension adds to a certification's expiry (067 OCMDataSource.UpdateExtension)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
