@@ -425,13 +425,14 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
             //Replaces first letter in record key with Letter 'Q' to get the corresponding Record
             //Record key is stored in DB with the first letter as 'P'. So first letter need to be replaced with 'Q'
             recordKey[0]= 'Q'; 
+            string qcRecordKey = recordKey.ToString();
             // The context is disposed at the end of this block, so any navigation data needed from
             // the loaded record must be read inside it.
             using (var context = new DataAccessor())
             {
                 // The lookup uses the key after its first character is replaced. FirstOrDefault
                 // takes one record when several share that key and yields null when none do.
-                var testRecord = context.LoadQuery<TestRecordDO>().Where(c => c.RecordKey == recordKey.ToString()).FirstOrDefault();
+                var testRecord = context.LoadQuery<TestRecordDO>().Where(c => c.RecordKey == qcRecordKey).FirstOrDefault();
             
                 if (testRecord != null && testRecord.TestItems != null && testRecord.TestItems.Count > 0)
                 {
