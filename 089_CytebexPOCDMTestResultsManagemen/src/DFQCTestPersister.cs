@@ -153,23 +153,23 @@ namespace Cytebex.POC.DM.TestResultsManagement
             CachedItemDTO testTypeDTO = null;
             if (_qcTestRecordInputDTO.TestTypeName == TestResultType.CONTROL)
             {
-                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName(TestResultType.CONTROL.ToString());
-                testRecordDO.Description = TestResultType.CONTROL.ToString();
+                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName("CONTROL");
+                testRecordDO.Description = "CONTROL";
             }
             else if (_qcTestRecordInputDTO.TestTypeName == TestResultType.CALVER_CONTROL)
             {
-                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName(TestResultType.CALVER_CONTROL.ToString());
-                testRecordDO.Description = TestResultType.CALVER_CONTROL.ToString();
+                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName("CALVER_CONTROL");
+                testRecordDO.Description = "CALVER_CONTROL";
 
             } else if (_qcTestRecordInputDTO.TestTypeName == TestResultType.PROFICIENCY)
             {
-                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName(TestResultType.PROFICIENCY.ToString());
-                testRecordDO.Description = TestResultType.PROFICIENCY.ToString();
+                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName("PROFICIENCY");
+                testRecordDO.Description = "PROFICIENCY";
             }
             else if (_qcTestRecordInputDTO.TestTypeName == TestResultType.EQC)
             {
-                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName(TestResultType.EQC.ToString());
-                testRecordDO.Description = TestResultType.EQC.ToString();
+                testTypeDTO = AppCacheMgr.GetInstance().GetCachedTestTypeByName("EQC");
+                testRecordDO.Description = "EQC";
             }
             // testTypeDTO stays null unless TestTypeName is one of the four types above, so any
             // other type throws here. Description is set only in those same four branches.

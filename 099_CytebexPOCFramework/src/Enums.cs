@@ -107,10 +107,9 @@ namespace Cytebex.POC.Framework
 
         // the result types the drivers, translators and persisters use, switched on and keyed
         // by: each its own value
-        P, TR, QC, Q, IQC, Control,
-        AQC, CQC, ManualQC, CALVER, CalVer, CAL_VERF, CVResult, PROF, ProficiencyTest, PFResult,
-        LiquidQC, LQCResult, ElectronicQC, EQCResult, EXTERNAL_QC, External, QUALITY_CONTROL,
-        QC_BUTTON, QC_EQ, QC_TEMPERATURE, QC_TOTAL_HGB, CheckBattery, Simulation, Verify,
+        P, TR, QC, Q, IQC,
+        AQC, CQC, ManualQC, CALVER, CalVer, PROF, ProficiencyTest,
+        LiquidQC, ElectronicQC, External,
         TTResult, NormalTest, OverRangeTest, Unknown, UnknownResult,
 
         // read back for any role code other than the known ones
@@ -118,7 +117,16 @@ namespace Cytebex.POC.Framework
 
         // a patient test as the Dragonfly translator (PTResult) and PersistMgr (Patient) name it:
         // the value DFTestRecordPersister stores as PATIENT
-        Patient = PATIENT, PTResult = PATIENT
+        Patient = PATIENT, PTResult = PATIENT,
+
+        // a QC test as the Dragonfly translator (LQCResult, CVResult, PFResult, EQCResult),
+        // PersistMgr (Control and CheckBattery, which get a QC definition, Verify, Simulation),
+        // DFTestRecordPersister (QC_*) and DFFailedQCTestPersister name it: the value
+        // DFQCTestPersister stores under the test type of that name
+        Control = CONTROL, LQCResult = CONTROL, QUALITY_CONTROL = CONTROL, QC_BUTTON = CONTROL,
+        CheckBattery = CALVER_CONTROL, CVResult = CALVER_CONTROL, CAL_VERF = CALVER_CONTROL, QC_TEMPERATURE = CALVER_CONTROL,
+        Verify = PROFICIENCY, PFResult = PROFICIENCY, QC_TOTAL_HGB = PROFICIENCY,
+        Simulation = EQC, EQCResult = EQC, EXTERNAL_QC = EQC, QC_EQ = EQC
     }
 
     /// <summary>
