@@ -42,7 +42,7 @@ JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = ad.QCFileDefPKID
 JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ad.AnalytePKID;
 GO
 CREATE VIEW [dbo].[DM_V_LJQCRecordDDO] AS
-SELECT ti.TestItemPKID AS ID, q.QCRecordPKID AS RecordPKID, f.LotNum, f.QCLevel, q.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
+SELECT ti.TestItemPKID AS ID, tr.TestRecordPKID AS RecordPKID, f.LotNum, f.QCLevel, f.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
        an.Name AS AnalyteName, CAST(ti.QuantityValue AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
        ti.UnitLabel, CONCAT(o.FirstName, ' ', o.LastName) AS OperatorName, o.Code AS OperatorID, m.Name AS DeviceModelName,
        d.Name AS DeviceName, cl.LotNum AS CartridgeLotNum, ct.Name AS CartridgeTypeName, tr.Excluded, tr.CartridgeLotPKID,
@@ -50,8 +50,8 @@ SELECT ti.TestItemPKID AS ID, q.QCRecordPKID AS RecordPKID, f.LotNum, f.QCLevel,
        ti.Name, ti.Description, ti.SequenceNum
 FROM [dbo].[APOCTestItem] ti
 JOIN [dbo].[APOCTestRecord] tr ON tr.TestRecordPKID = ti.TestRecordPKID
-JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = tr.TestRecordPKID
-JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID
+LEFT JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = tr.TestRecordPKID
+JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = COALESCE(q.QCFileDefPKID, tr.QCFileDefPKID)
 LEFT JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ti.AnalytePKID
 LEFT JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = tr.OperatorPKID
 LEFT JOIN [dbo].[APOCDevice] d ON d.DevicePKID = tr.DevicePKID
@@ -94,7 +94,8 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        r.TransferTime, r.LISAckTime, r.PatientDataInputType, r.OrderNumber, r.PatientDOB, r.HasAlert, r.Status, r.PatientGender, r.PatientSex,
        r.Age, r.AgeUnit, r.Weight, r.WeightUnit, r.Height, r.HeightUnit, r.PatientLocation, r.Comment, r.RecordKey
 FROM [dbo].[APOCTestRecord] r
-WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
+WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID)
+  AND (r.TestTypePKID IS NULL OR r.TestTypePKID NOT IN (SELECT t.TestTypePKID FROM [dbo].[APOCTestType] t WHERE t.Name IN ('CONTROL', 'CALVER_CONTROL', 'PROFICIENCY', 'EQC', 'WHOLE_BLOOD_CONTROL', 'LINEARITY_CONTROL')));
 GO
 -- The record detail views that 081's DetailViewRouter names and DetailDataReader reads (one row per
 -- item, note, flag, ... of a test record, by TestRecordPKID), and the searches over them. The record
@@ -159,6 +160,7 @@ JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ac.AnalytePKID
 LEFT JOIN [dbo].[APOCAnalyteGroup] g ON g.AnalyteGroupPKID = ac.AnalyteGroupPKID;
 GO
 -- ADOQCRecordDDO2Search (081, route "QC"): the QC (control) records, a test record with its QC record
+-- (i-STAT DE, QCTestRecordMgr) or of a QC test type (the device persisters store those without one)
 CREATE VIEW [dbo].[DM_V_QCRecord] AS
 SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
        r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
@@ -170,8 +172,9 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        r.PatientLocation, r.OrderNumber, r.TransferStatus, r.TransferMsg, r.LISID, r.TransferTime, r.LISAckTime, r.LabelUIPKID AS LabelUIID,
        q.QCRecordPKID, q.QCSampleSource, q.ResultStatus, r.DeviceModelPKID
 FROM apoctestrecord r
-JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
-LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID;
+LEFT JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
+LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID
+WHERE q.QCRecordPKID IS NOT NULL OR r.TestTypePKID IN (SELECT t.TestTypePKID FROM [dbo].[APOCTestType] t WHERE t.Name IN ('CONTROL', 'CALVER_CONTROL', 'PROFICIENCY', 'EQC', 'WHOLE_BLOOD_CONTROL', 'LINEARITY_CONTROL'));
 GO
 -- ADODataLogRecordDDO2Seach (081, route "DataLog"): every test record as the device sent it
 CREATE VIEW [dbo].[DM_V_DataLogRecord] AS
