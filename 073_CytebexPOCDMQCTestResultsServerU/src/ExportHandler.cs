@@ -6,6 +6,7 @@ using Cytebex.POC.Framework;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.CommonLogicMgmt;
+using Cytebex.POC.DM.ExceptionManagement;
 
 namespace Cytebex.POC.DM.QCTestResultsServerUIService
 {
@@ -42,6 +43,14 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
         private ExceptionStatusDO _ExportHandler(RequestDO request, ResponseDO response)
         {
             ExceptionStatusDO exceptionStatusDO = new ExceptionStatusDO();
+            // the QC screen's parameters, as its InitialLoad reads them: page, page size, user, location
+            DMExceptionMgr.Process(delegate ()
+            {
+                int currentPage, numberPerPage;
+                int.TryParse(request.Parameters[1].Value, out currentPage);
+                int.TryParse(request.Parameters[2].Value, out numberPerPage);
+                response.Data = _getResultDTOs(request.Parameters[3].Value, request.Parameters[4].Value, currentPage, numberPerPage);
+            }, exceptionStatusDO);
             return exceptionStatusDO;
 
         }
