@@ -38,19 +38,24 @@ namespace Cytebex.POC.DM.PatientServerUIService
                 patient.Email = request.Parameters[14].Value;
                 patient.PatientID = request.Parameters[15].Value;
 
-                _UpdatePatient(patient);
+                string resultmsg = _UpdatePatient(patient);
 
-                response.Error = false;
+                response.Error = !string.IsNullOrEmpty(resultmsg);
+                response.Data = resultmsg;
 
             }
             return response;
         }
 
 
-        void _UpdatePatient(PatientDTO patient)
+        string _UpdatePatient(PatientDTO patient)
         {
             PatientMgr mgr = new PatientMgr();
             PatientADTDO ddo = new PatientADTDO();
+            // an update of the patient's demographics (A08) at the facility the patient is kept under
+            PatientADTDO stored = mgr.FindPatientADT(patient.PatientID);
+            ddo.FacilityLocationName = stored == null ? null : stored.FacilityLocationName;
+            ddo.MsgType = ADTType.A08.ToString();
             ddo.MedicalRecordID = patient.MRN;
             ddo.FirstName = patient.FirstName;
             ddo.LastName = patient.LastName;
@@ -74,7 +79,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
             ddo.SetState(DOState.UPDATED, true);
             string resultmsg=string.Empty ;
             mgr.UpdatePatientADTInfo(ddo,ref resultmsg);
-            
+            return resultmsg;
 
 
         }
