@@ -52,9 +52,17 @@ namespace Cytebex.POC.DM.PatientServerUIService
         {
             PatientMgr mgr = new PatientMgr();
             PatientADTDO ddo = new PatientADTDO();
-            // an update of the patient's demographics (A08) at the facility the patient is kept under
-            PatientADTDO stored = mgr.FindPatientADT(patient.PatientID);
-            ddo.FacilityLocationName = stored == null ? null : stored.FacilityLocationName;
+            // an update of the patient's demographics (A08); the facility the patient is kept under
+            // and the stay's place and race, which the form does not carry, stay as stored
+            PatientADTDO stored = mgr.FindPatientADT(patient.PatientID) ?? new PatientADTDO();
+            ddo.FacilityLocationName = stored.FacilityLocationName;
+            ddo.DeptLocationName = stored.DeptLocationName;
+            ddo.BuildingName = stored.BuildingName;
+            ddo.Floor = stored.Floor;
+            ddo.Room = stored.Room;
+            ddo.Bed = stored.Bed;
+            ddo.DischargeDate = stored.DischargeDate;
+            ddo.Race = stored.Race;
             ddo.MsgType = ADTType.A08.ToString();
             ddo.MedicalRecordID = patient.MRN;
             ddo.FirstName = patient.FirstName;
