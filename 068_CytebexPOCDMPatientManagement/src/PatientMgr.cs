@@ -363,14 +363,13 @@ namespace Cytebex.POC.DM.PatientManagement
             }
         }
 
-        public List<PatientContactDO> GetContacts(string sequenceNumber)
+        public List<PatientContactDO> GetContacts(string patientID)
         {
             var da = DataAccessor.GetInstance();
-            // sequenceNumber must be in Guid format, or the Guid constructor throws
-            // FormatException.
-            var currentPatient = new Guid(sequenceNumber);
-            var patient = da.LoadQuery<PatientDO>(MergeOption.OverwriteChanges).Where(c => c.SequenceNum.Equals(currentPatient)).FirstOrDefault();
-            var contacts = patient.PatientContacts;
+            // The screen's patient is an ADT patient, whose patient ID is the stored patient's key
+            // (as 018's PatientADTSource makes them); a patient with no stored row has no contacts.
+            var patient = da.LoadQuery<PatientDO>(MergeOption.OverwriteChanges).Where(c => c.PatientKey == patientID).FirstOrDefault();
+            var contacts = patient == null ? new List<PatientContactDO>() : patient.PatientContacts;
 
             var rptList = contacts.ToList<PatientContactDO>();
             da.Dispose();
