@@ -405,7 +405,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
         public virtual string FormatDateTimeOffset(DateTime dt)
         {
             string site_offset_dtt = DateRangeFilterProcessorExt.GetCurrentTimeZoneOffset();
-            string output = "('" + string.Format("{0:yyyy-MM-dd 00:00}", dt) + " " + site_offset_dtt + "')";
+            string output = "DATETIMEOFFSET'" + string.Format("{0:yyyy-MM-dd 00:00}", dt) + " " + site_offset_dtt + "'";
             return output.ToString();
         }
 
