@@ -41,9 +41,10 @@ FROM [dbo].[APOCQCAnalyteDef] ad
 JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = ad.QCFileDefPKID
 JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ad.AnalytePKID;
 GO
+-- (a device persister keeps a result's value as the text the device sent, QualityValue)
 CREATE VIEW [dbo].[DM_V_LJQCRecordDDO] AS
-SELECT ti.TestItemPKID AS ID, tr.TestRecordPKID AS RecordPKID, f.LotNum, f.QCLevel, f.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
-       an.Name AS AnalyteName, CAST(ti.QuantityValue AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
+SELECT ti.TestItemPKID AS ID, tr.TestRecordPKID AS RecordPKID, f.LotNum, COALESCE(f.QCLevel, tr.QCLevel) AS QCLevel, f.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
+       an.Name AS AnalyteName, CAST(COALESCE(ti.QuantityValue, CASE WHEN ISNUMERIC(ti.QualityValue) = 1 THEN CAST(ti.QualityValue AS decimal(18, 4)) END) AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
        ti.UnitLabel, CONCAT(o.FirstName, ' ', o.LastName) AS OperatorName, o.Code AS OperatorID, m.Name AS DeviceModelName,
        d.Name AS DeviceName, cl.LotNum AS CartridgeLotNum, ct.Name AS CartridgeTypeName, tr.Excluded, tr.CartridgeLotPKID,
        tr.CartridgeTypePKID, COALESCE(tr.DeviceModelPKID, 0) AS DeviceModelPKID, tr.DevicePKID, tr.LocationPKID, tr.TestRecordPKID,
@@ -58,7 +59,7 @@ LEFT JOIN [dbo].[APOCDevice] d ON d.DevicePKID = tr.DevicePKID
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = tr.DeviceModelPKID
 LEFT JOIN [dbo].[APOCCartridgeLot] cl ON cl.CartridgeLotPKID = tr.CartridgeLotPKID
 LEFT JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = tr.CartridgeTypePKID
-WHERE ti.QuantityValue IS NOT NULL;
+WHERE ti.QuantityValue IS NOT NULL OR ISNUMERIC(ti.QualityValue) = 1;
 GO
 CREATE VIEW [dbo].[DM_V_OperatorCertification] AS
 SELECT c.CertificationPKID AS ID, o.OperatorPKID, o.FirstName, m.Name AS DeviceModelLabel, o.MiddleName,
