@@ -41,24 +41,25 @@ FROM [dbo].[APOCQCAnalyteDef] ad
 JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = ad.QCFileDefPKID
 JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ad.AnalytePKID;
 GO
+-- (a device persister keeps a result's value as the text the device sent, QualityValue)
 CREATE VIEW [dbo].[DM_V_LJQCRecordDDO] AS
-SELECT ti.TestItemPKID AS ID, q.QCRecordPKID AS RecordPKID, f.LotNum, f.QCLevel, q.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
-       an.Name AS AnalyteName, CAST(ti.QuantityValue AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
+SELECT ti.TestItemPKID AS ID, tr.TestRecordPKID AS RecordPKID, f.LotNum, COALESCE(f.QCLevel, tr.QCLevel) AS QCLevel, f.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
+       an.Name AS AnalyteName, CAST(COALESCE(ti.QuantityValue, CASE WHEN ISNUMERIC(ti.QualityValue) = 1 THEN CAST(ti.QualityValue AS decimal(18, 4)) END) AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
        ti.UnitLabel, CONCAT(o.FirstName, ' ', o.LastName) AS OperatorName, o.Code AS OperatorID, m.Name AS DeviceModelName,
        d.Name AS DeviceName, cl.LotNum AS CartridgeLotNum, ct.Name AS CartridgeTypeName, tr.Excluded, tr.CartridgeLotPKID,
        tr.CartridgeTypePKID, COALESCE(tr.DeviceModelPKID, 0) AS DeviceModelPKID, tr.DevicePKID, tr.LocationPKID, tr.TestRecordPKID,
        ti.Name, ti.Description, ti.SequenceNum
 FROM [dbo].[APOCTestItem] ti
 JOIN [dbo].[APOCTestRecord] tr ON tr.TestRecordPKID = ti.TestRecordPKID
-JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = tr.TestRecordPKID
-JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID
+LEFT JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = tr.TestRecordPKID
+JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = COALESCE(q.QCFileDefPKID, tr.QCFileDefPKID)
 LEFT JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ti.AnalytePKID
 LEFT JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = tr.OperatorPKID
 LEFT JOIN [dbo].[APOCDevice] d ON d.DevicePKID = tr.DevicePKID
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = tr.DeviceModelPKID
 LEFT JOIN [dbo].[APOCCartridgeLot] cl ON cl.CartridgeLotPKID = tr.CartridgeLotPKID
 LEFT JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = tr.CartridgeTypePKID
-WHERE ti.QuantityValue IS NOT NULL;
+WHERE ti.QuantityValue IS NOT NULL OR ISNUMERIC(ti.QualityValue) = 1;
 GO
 CREATE VIEW [dbo].[DM_V_OperatorCertification] AS
 SELECT c.CertificationPKID AS ID, o.OperatorPKID, o.FirstName, m.Name AS DeviceModelLabel, o.MiddleName,
@@ -98,7 +99,8 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        CAST(CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCTestRecordFlag] rf WHERE rf.TestRecordPKID = r.TestRecordPKID AND rf.Acknowledged = 0) THEN 0 ELSE 1 END AS bit) AS Acknowledged,
        r.DeviceModelPKID
 FROM [dbo].[APOCTestRecord] r
-WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID);
+WHERE NOT EXISTS (SELECT * FROM [dbo].[APOCQCRecord] q WHERE q.TestRecordPKID = r.TestRecordPKID)
+  AND (r.TestTypePKID IS NULL OR r.TestTypePKID NOT IN (SELECT t.TestTypePKID FROM [dbo].[APOCTestType] t WHERE t.Name IN ('CONTROL', 'CALVER_CONTROL', 'PROFICIENCY', 'EQC', 'WHOLE_BLOOD_CONTROL', 'LINEARITY_CONTROL')));
 GO
 -- The record detail views that 081's DetailViewRouter names and DetailDataReader reads (one row per
 -- item, note, flag, ... of a test record, by TestRecordPKID), and the searches over them. The record
@@ -163,6 +165,7 @@ JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ac.AnalytePKID
 LEFT JOIN [dbo].[APOCAnalyteGroup] g ON g.AnalyteGroupPKID = ac.AnalyteGroupPKID;
 GO
 -- ADOQCRecordDDO2Search (081, route "QC"): the QC (control) records, a test record with its QC record
+-- (i-STAT DE, QCTestRecordMgr) or of a QC test type (the device persisters store those without one)
 CREATE VIEW [dbo].[DM_V_QCRecord] AS
 SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.LocationPKID, r.CartridgeLotPKID, r.CartridgeTypePKID,
        r.SpecimenType AS SampleType, r.SampleID, r.TestLocation AS PhysicalLocation, r.MeasureEndTime AS TestTime, r.FacilityPKID, r.DeptPKID,
@@ -174,8 +177,9 @@ SELECT r.TestRecordPKID AS ID, r.TestTypePKID, r.OperatorPKID, r.DevicePKID, r.L
        r.PatientLocation, r.OrderNumber, r.TransferStatus, r.TransferMsg, r.LISID, r.TransferTime, r.LISAckTime, r.LabelUIPKID AS LabelUIID,
        q.QCRecordPKID, q.QCSampleSource, q.ResultStatus, r.DeviceModelPKID
 FROM apoctestrecord r
-JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
-LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID;
+LEFT JOIN [dbo].[APOCQCRecord] q ON q.TestRecordPKID = r.TestRecordPKID
+LEFT JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = q.QCFileDefPKID
+WHERE q.QCRecordPKID IS NOT NULL OR r.TestTypePKID IN (SELECT t.TestTypePKID FROM [dbo].[APOCTestType] t WHERE t.Name IN ('CONTROL', 'CALVER_CONTROL', 'PROFICIENCY', 'EQC', 'WHOLE_BLOOD_CONTROL', 'LINEARITY_CONTROL'));
 GO
 -- ADODataLogRecordDDO2Seach (081, route "DataLog"): every test record as the device sent it
 CREATE VIEW [dbo].[DM_V_DataLogRecord] AS

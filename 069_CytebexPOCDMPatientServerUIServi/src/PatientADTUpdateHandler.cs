@@ -38,19 +38,32 @@ namespace Cytebex.POC.DM.PatientServerUIService
                 patient.Email = request.Parameters[14].Value;
                 patient.PatientID = request.Parameters[15].Value;
 
-                _UpdatePatient(patient);
+                string resultmsg = _UpdatePatient(patient);
 
-                response.Error = false;
+                response.Error = !string.IsNullOrEmpty(resultmsg);
+                response.Data = resultmsg;
 
             }
             return response;
         }
 
 
-        void _UpdatePatient(PatientDTO patient)
+        string _UpdatePatient(PatientDTO patient)
         {
             PatientMgr mgr = new PatientMgr();
             PatientADTDO ddo = new PatientADTDO();
+            // an update of the patient's demographics (A08); the facility the patient is kept under
+            // and the stay's place and race, which the form does not carry, stay as stored
+            PatientADTDO stored = mgr.FindPatientADT(patient.PatientID) ?? new PatientADTDO();
+            ddo.FacilityLocationName = stored.FacilityLocationName;
+            ddo.DeptLocationName = stored.DeptLocationName;
+            ddo.BuildingName = stored.BuildingName;
+            ddo.Floor = stored.Floor;
+            ddo.Room = stored.Room;
+            ddo.Bed = stored.Bed;
+            ddo.DischargeDate = stored.DischargeDate;
+            ddo.Race = stored.Race;
+            ddo.MsgType = ADTType.A08.ToString();
             ddo.MedicalRecordID = patient.MRN;
             ddo.FirstName = patient.FirstName;
             ddo.LastName = patient.LastName;
@@ -74,7 +87,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
             ddo.SetState(DOState.UPDATED, true);
             string resultmsg=string.Empty ;
             mgr.UpdatePatientADTInfo(ddo,ref resultmsg);
-            
+            return resultmsg;
 
 
         }
