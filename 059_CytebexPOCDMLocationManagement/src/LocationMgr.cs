@@ -565,12 +565,12 @@ namespace Cytebex.POC.DM.LocationManagement
                 }
 
                 // The child's type is always the first type whose parent is the parent's type.
-                // When loctype differs from the parent type's name, a type with that name is saved
-                // under the parent type first.
+                // When loctype differs from the parent type's name and no type of that name is
+                // under the parent type yet, a type with that name is saved under it first.
                 if (loctype != null)
                 {
                     LocationTypeDO locationtype = da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Where(c => c.ID == parent.LocationType.ID).FirstOrDefault();
-                    if (locationtype.Name != loctype)
+                    if (locationtype.Name != loctype && !da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Any(c => c.Name == loctype && c.LocationTypeParent.ID == locationtype.ID))
                     {
                         LocationTypeDO newlocationtype = new LocationTypeDO();
                         newlocationtype.Name = loctype;
@@ -579,7 +579,7 @@ namespace Cytebex.POC.DM.LocationManagement
                     }
                     locationtype = da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Where(c => c.LocationTypeParent.ID == parent.LocationType.ID).FirstOrDefault();
                     child.LocationType = locationtype;
-                    child.LocationParent = parent;
+                    child.LocationParent = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == parent.ID).FirstOrDefault();
                     da.SaveChanges(child);
                 }
                 else

@@ -14,7 +14,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
         public override ResponseDO Process(RequestDO request)
         {
             ResponseDO response = CreateResponseDO(request);
-            response.Data = locationMgr.FindLocationbyid(System.Int64.Parse(request.Parameters[0].Value));
+            response.Data = locationMgr.FindLocationbyid(System.Int64.Parse(request.Parameters[0].Value)).Name;
             return response;
         }
     }
