@@ -354,7 +354,7 @@ namespace Cytebex.POC.Common.EMailService
                 // no login: no credentials (Mono's SmtpClient has no default, Windows, credentials and refuses UseDefaultCredentials = true)
                 _smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 
-                if (_emailServiceDO.Login.Length > 0)
+                if (!string.IsNullOrEmpty(_emailServiceDO.Login))
                 {
                     _smtpClient.UseDefaultCredentials = false;
                     NetworkCredential networkCredential = new NetworkCredential()

@@ -69,14 +69,15 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
             SystemConfigMgr systemConfigMgr = new SystemConfigMgr();
             DataAccessor da = DataAccessor.GetInstance();
 
-            var operatorPKID = Convert.ToInt64(UserRoleMgr.GetCurrentLoginUserID());
+            var userID = UserRoleMgr.GetCurrentLoginUserID();
             // Parameters are read by position: index 1 is the setting name and index 2 the new
             // value. Index 0 is not used here.
             var configName = request.Parameters[1].Value;
             var configValue = request.Parameters[2].Value;
 
             SysConfigValueDO val = new SysConfigValueDO();
-            val = systemConfigMgr.UpdateConfig(operatorPKID, configName, configValue);
+            var configID = da.LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).Where(c => c.Name == configName).First().ID;
+            val = systemConfigMgr.UpdateConfig(configID, configValue, userID);
 
             // Republish event and commands
             MainDTO mainDTO = new MainDTO();
