@@ -28,10 +28,8 @@ namespace Cytebex.POC.DM.DeviceManagement
         /// </summary>
         public List<DeviceModelDO> GetDeviceModelList()
         {
-            using (DataAccessor da = new DataAccessor())
-            {
-                return da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.Active == true).ToList();
-            }
+            DataAccessor da = new DataAccessor();
+            return da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.Active == true).ToList();
         }
 
         /// <summary>

@@ -4,14 +4,16 @@ using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.TestSetupManagement;
 using Cytebex.POC.Framework;
+using System.Web.Script.Serialization;
 
 namespace Cytebex.POC.DM.TestSetupServerUIService
 {
     #region json
 
     /// <summary>
-    /// Serves only the method list. LoadDetail, Add, Update, Delete and Import are accepted and
-    /// answered without data or error.
+    /// Parameter 1 carries the method's name in LoadDetail and Delete and the method as JSON in
+    /// Add and Update; the manager answers Update and Delete with NotSupportedException. Import
+    /// is accepted and answered without data or error.
     /// </summary>
     public class MethodCmdExecuter : ICmdExecuter
     {
@@ -44,18 +46,22 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
                         }
                     case "LoadDetail":
                         {
+                            response.Data = MethodDTOConverter.MethodDOtoDTO(_methodMgr.FindMethodByName(request.Parameters[1].Value));
                             break;
                         }
                     case "Add":
                         {
+                            _methodMgr.Add(MethodDTOConverter.MethodDTOtoDO(new JavaScriptSerializer().Deserialize<MethodDTO>(request.Parameters[1].Value)));
                             break;
                         }
                     case "Update":
                         {
+                            _methodMgr.Update(MethodDTOConverter.MethodDTOtoDO(new JavaScriptSerializer().Deserialize<MethodDTO>(request.Parameters[1].Value)));
                             break;
                         }
                     case "Delete":
                         {
+                            _methodMgr.Delete(_methodMgr.FindMethodByName(request.Parameters[1].Value));
                             break;
                         }
                     case "Import":

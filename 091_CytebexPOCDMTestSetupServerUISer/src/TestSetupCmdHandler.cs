@@ -7,7 +7,7 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
 {
     public class TestSetupCmdHandler : IClientCmdHandler
     {
-        private static Dictionary<string, ICmdExecuter> _ExecuterMap = null;
+        private Dictionary<string, ICmdExecuter> _ExecuterMap = null;
 
         public ResponseDO Process(RequestDO request)
         {
@@ -20,10 +20,11 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
         }
 
         /// <summary>
-        /// Builds the key-to-executer map once and reuses it for every later request. Adding a new
-        /// command type means adding its key here.
+        /// Builds the key-to-executer map for this handler, which serves one request, so each
+        /// request's executers load and save through managers of their own. Adding a new command
+        /// type means adding its key here.
         /// </summary>
-        private static void _Init()
+        private void _Init()
         {
             if (_ExecuterMap == null)
             {

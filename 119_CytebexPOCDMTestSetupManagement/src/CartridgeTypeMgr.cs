@@ -33,6 +33,7 @@ namespace Cytebex.POC.DM.TestSetupManagement
             CartridgeTypeDO o = this.LoadByName(method, (int)cartridgeType.ID);
             if (o == null)
             {
+                this._LinkStored(cartridgeType);
                 this.Add(cartridgeType);
             }
             else
@@ -63,6 +64,7 @@ namespace Cytebex.POC.DM.TestSetupManagement
             CartridgeTypeDO o = this.LoadByName(method, (int)updateCartridgeType.ID);
             if (o != null)
             {
+                this._LinkStored(updateCartridgeType);
                 this._cartridgeTypeBO.Update(o, updateCartridgeType);
                 this.Update(o);
             }
@@ -70,6 +72,21 @@ namespace Cytebex.POC.DM.TestSetupManagement
             {
                 string errMsg = String.Format("Unable to find cartridge type {0}", updateCartridgeType.Name);
                 throw new Exception(errMsg);
+            }
+        }
+
+        /// <summary>
+        /// The method and analytes named on the screen are swapped for the stored rows of those
+        /// names, loaded through this manager's context; a name with no stored row stays new.
+        /// </summary>
+        private void _LinkStored(CartridgeTypeDO cartridgeType)
+        {
+            string methodName = cartridgeType.Method.Name;
+            cartridgeType.Method = this.LoadQuery<MethodDO>().Where(c => c.Name == methodName).FirstOrDefault() ?? cartridgeType.Method;
+            foreach (AnalyteByCartridgeTypeDO analyteBy in cartridgeType.AnalyteByCartridgeTypes)
+            {
+                string analyteName = analyteBy.Analyte.Name;
+                analyteBy.Analyte = this.LoadQuery<AnalyteDO>().Where(c => c.Name == analyteName).FirstOrDefault() ?? analyteBy.Analyte;
             }
         }
 

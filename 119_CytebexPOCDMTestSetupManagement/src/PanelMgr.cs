@@ -21,8 +21,6 @@ namespace Cytebex.POC.DM.TestSetupManagement
 
         #region Properties
         PanelBO _panelBO;
-        AnalyteMgr _anlayeMgr;
-        CartridgeTypeMgr _cartridgeTypeMgr;
         #endregion
 
         #region Constuctors
@@ -33,8 +31,6 @@ namespace Cytebex.POC.DM.TestSetupManagement
         public PanelMgr()
         {
             _panelBO = new PanelBO();
-            _anlayeMgr = new AnalyteMgr();
-            _cartridgeTypeMgr = new CartridgeTypeMgr();
         }
         #endregion
 
@@ -56,17 +52,18 @@ namespace Cytebex.POC.DM.TestSetupManagement
 
             if (existingPanel == null)
             {
-                // Incoming analytes and cartridge type are swapped for the copies loaded by name,
-                // so the new panel points at the stored rows rather than at detached objects. A
-                // name with no match leaves that reference as whatever the lookup returns.
+                // Incoming analytes and cartridge type are swapped for the copies loaded by name
+                // through this manager's own context, so the new panel points at the stored rows
+                // rather than at detached objects. A name with no match leaves that reference as
+                // whatever the lookup returns.
                 foreach (var abp in panel.AnalyteByPanels)
                 {
                     var analyteName = abp.Analyte.Name;
-                    abp.Analyte = _anlayeMgr.LoadByName(analyteName);
+                    abp.Analyte = LoadQuery<AnalyteDO>().Where(c => c.Name == analyteName).FirstOrDefault();
                 }
 
                 var cartridgeTypeName = panel.CartridgeType.Name;
-                panel.CartridgeType = _cartridgeTypeMgr.FindCartridgeTypeByName(cartridgeTypeName);
+                panel.CartridgeType = LoadQuery<CartridgeTypeDO>().Where(c => c.Name == cartridgeTypeName).FirstOrDefault();
 
                 // Resetting the ID makes any client-supplied ID irrelevant, so the panel is always
                 // inserted as a new row.
