@@ -60,6 +60,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     str = _ComposeStringInputCmd(filter);
                     break;
                 case FilterDataType.STRING_MATCH: //case: sample loc
+                case FilterDataType.CommaSeperatedText: //case: a competency tracker's id
                     FilterUntil.ReplaceSingleQuote(filter);//replace the ' with another ' when contained
                     str = _ComposeStringMatchCmd(filter);
                     break;
