@@ -315,12 +315,13 @@ namespace Cytebex.POC.Common.POCT1Connectors
                     IsBackground = true,
                     Name = "DMtoDev Sync. Connector"
                 };
-                // The thread starts before the start state is set; _SetCurrentState is not shown,
-                // and the loop only calls a processor once _newStateObject holds a state.
-                _connectorThread.Start();
-
-                //  make Start State to be the current stage.
+                //  make Start State to be the current stage, listening before this returns to the
+                //  channel, which reads the socket once its Connected event is handled; the thread's
+                //  Start state processor then finds it entered.
                 _SetCurrentState(_startState);
+                _ActivateCurrentStateObject();
+                CurrentStateObject.Enter();
+                _connectorThread.Start();
             }
         }
 
@@ -761,11 +762,8 @@ namespace Cytebex.POC.Common.POCT1Connectors
                     {
                         _exitStateEvent.Reset();
 
-                        // reset the current pending message.
+                        // reset the current pending message; the ACKs of this state left the queue as they were sent.
                         _currentPendingMessage = null;
-
-                        // remove the first message from the message queue.
-                        _messageQueue.RemoveAt(0);
 
                         // received the EOT message.
                         if (_exitStateMessage is EOTR01Message)
@@ -793,6 +791,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                             {
                                 TraceLog.LogInfo(ObjectName.POCT1_TRACE, "Event State send ACK message.");
                                 CurrentStateObject.Send(_currentPendingMessage);
+                                _messageQueue.RemoveAt(0);
                             }
                             // for ENDR01 message, because Terminate state will not wait for the ACK, the state with switch immediately.
                             else if (_currentPendingMessage is ENDR01Message)
@@ -927,11 +926,9 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 TraceLog.LogInfo(ObjectName.POCT1_TRACE, "Observation state send request for observations.");
                 RequestDMLDO requestMessageDO = new RequestDMLDO()
                 {
-                    RequestCode = RequestCode.SendObservation
+                    RequestCode = RequestCode.RequestObservation
                 };
-                // The request is built on the spot and never added to _messageQueue, yet the
-                // exit-state branch below still calls RemoveAt(0), which removes whatever message
-                // Connectivity queued first, or throws if the queue is empty.
+                // The request is built on the spot and never added to _messageQueue.
                 _currentPendingMessage = _messageTranslator.ConvertISMessageToPOCT1Message(requestMessageDO);
                 CurrentStateObject.Enter(_currentPendingMessage);
 
@@ -980,11 +977,8 @@ namespace Cytebex.POC.Common.POCT1Connectors
                     {
                         _exitStateEvent.Reset();
 
-                        // reset the current pending message.
+                        // reset the current pending message; the ACKs of this state left the queue as they were sent.
                         _currentPendingMessage = null;
-
-                        // remove the first message from the message queue.
-                        _messageQueue.RemoveAt(0);
 
                         // received the EOT message.
                         if (_exitStateMessage is EOTR01Message)
@@ -1012,6 +1006,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                             {
                                 TraceLog.LogInfo(ObjectName.POCT1_TRACE, "Observation State send ACK message.");
                                 CurrentStateObject.Send(_currentPendingMessage);
+                                _messageQueue.RemoveAt(0);
                             }
                             // for ENDR01 message, because Terminate state will not wait for the ACK, the state with switch immediately.
                             else if (_currentPendingMessage is ENDR01Message)

@@ -100,8 +100,9 @@ namespace Cytebex.POC.Common.TransportChannels
 
 			_socket = socket;
 
-			_StartDataReceiver();
+			// the connector listens once told of the connection, so the socket is read after
 			_FireOnConnectionChanged(ConnectionStatus.Connected);
+			_StartDataReceiver();
 		}
 
 		public void Send(string xmlMessage, bool sendResponse)

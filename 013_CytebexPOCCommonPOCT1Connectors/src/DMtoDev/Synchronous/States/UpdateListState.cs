@@ -21,7 +21,11 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
             if (message is OPLR01Message || message is OPLR02Message || message is PTLR01Message || message is PTLR02Message)
             {
                 if(isSucceeded)
+                {
+                    // once, for the patient list and the operator list that follows it
+                    TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
                     TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
+                }
             }
             else if(message is EOTR01Message)
             {
