@@ -183,6 +183,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     devLocEvl = new EVVETIADeviceAndLocationEvaluator();
                     break;
                 case "IVIS-Hem":
+                default:
                     devLocEvl = new BulldogDeviceAndLocationEvaluator();
                     break;
             }

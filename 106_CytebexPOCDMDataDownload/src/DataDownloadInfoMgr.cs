@@ -171,12 +171,13 @@ namespace Cytebex.POC.DM.DataDownload
         
         /// <summary>
         /// Reads the database only on the first call per device and type. After that the cached
-        /// value is returned, even when it is null because no record existed. Later database
-        /// changes are not seen until SetLastDownloadTime replaces the entry.
+        /// value is returned, even when it is DateTime.MinValue because no record existed (what
+        /// the callers take for "nothing sent yet"). Later database changes are not seen until
+        /// SetLastDownloadTime replaces the entry.
         /// </summary>
         public DateTime? GetLastDownloadTime(DeviceDO device, string poctDataType)
         {
-            DateTime? lastDownloadTime = null;
+            DateTime? lastDownloadTime = DateTime.MinValue;
 
             if (poctDataType == POCTDataTypes.Patient)
             {
