@@ -119,6 +119,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             newDeviceDO.Description = deviceDO.Description;
             newDeviceDO.SerialID = deviceDO.SerialID;
             newDeviceDO.ConnectorType = deviceDO.ConnectorType;
+            newDeviceDO.ConnectivityType = deviceDO.ConnectivityType;
             newDeviceDO.Port = deviceDO.Port;
             newDeviceDO.DeviceModel = deviceModel;
             newDeviceDO.DeviceModelPKID = deviceModel.ID;

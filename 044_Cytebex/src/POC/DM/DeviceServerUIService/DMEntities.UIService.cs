@@ -108,5 +108,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
         public string SWVersion { get; set; }
 
         public string Manufacturer { get; set; }
+
+        public bool Managed { get; set; }
     }
 }

@@ -50,7 +50,8 @@ namespace Cytebex.POC.DM.DeviceServerUIService
                 Type = deviceModelDO.Type,
                 Name = deviceModelDO.Name,
                 ID = (int)deviceModelDO.ID,
-                Manufacturer = deviceModelDO.ManufacturerName
+                Manufacturer = deviceModelDO.ManufacturerName,
+                Managed = deviceModelDO.Managed == true
             };
 
             return toReturn;
@@ -74,6 +75,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
                 Name = deviceModelDTO.Name,
                 ID = deviceModelDTO.ID,
                 ManufacturerName = deviceModelDTO.Manufacturer,
+                Managed = deviceModelDTO.Managed,
             };
             return deviceDO;
         }
