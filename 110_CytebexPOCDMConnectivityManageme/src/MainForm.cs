@@ -89,7 +89,7 @@ namespace Cytebex.POC.DM.ConnectivityManagementApp
                     // variant is running.
                     if (!App.IsRunning("DMCommunicatorWS") && !App.IsRunning("DMCommunicatorApp"))
                     {
-                        App.Launch("DMCommunicatorApp.EXE");
+                        App.Launch("DMCommunicatorApp.exe");
                     }
 
                     // Brings the button text in line with _debugOn, which starts on.
