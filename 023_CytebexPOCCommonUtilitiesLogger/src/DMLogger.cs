@@ -67,7 +67,8 @@ namespace Cytebex.POC.Common.Utilities.Logger
             // which is appended without a separator, so it should start with a backslash.
             string parentPath = Directory.GetParent(ConfigurationPath.Path).FullName;
             string dmpBasePath = AppDomain.CurrentDomain.BaseDirectory;
-            string tmpPath = Directory.GetParent(dmpBasePath).Name;
+            // the base folder's own name, with or without the trailing separator (mono-service gives none)
+            string tmpPath = new DirectoryInfo(dmpBasePath).Name;
 
             if (tmpPath.ToLower() == "bin")
             {
