@@ -41,9 +41,11 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
 
         public DetailViewDTO GetViewConfigDTO(T ddo)
         {
-            // An unknown model name throws KeyNotFoundException, and names are matched
-            // case-sensitively, e.g. "piccolo xpress".
-            IResultDetailReader reader= _deviceModel2ResultDetailReader[ddo.DeviceModelName];
+            // Names are matched case-sensitively, e.g. "piccolo xpress"; a model the map does not
+            // list (a managed POCT1 device's, 124 or Bulldog) is read as the i-STAT 1's.
+            IResultDetailReader reader;
+            if (!_deviceModel2ResultDetailReader.TryGetValue(ddo.DeviceModelName, out reader))
+                reader = _deviceModel2ResultDetailReader["i-STAT300"];
             var result = reader.GetViewConfigDTO<T>(ddo);
             return result;
         }
