@@ -190,20 +190,21 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                 {
                     if (_stateContext != null)
                     {
-                        // The thread is only signalled here and not joined; the wait and Abort
-                        // below run only when no context exists.
                         _stateContext.CurrentState = LowLevelStates.Terminate;
                         _stateContext.TriggeringEventDictionary[StateEvents.Terminate].Set();
+                    }
+
+                    // ensure thread termination and wait until it terminates, before the context
+                    // it reads is dropped and the session's logger is closed.
+                    if (!StateMachineThread.Join(ASTMConstants.MaxThreadTerminationBlockTime))
+                    {
+                        StateMachineThread.Abort();
+                    }
+
+                    if (_stateContext != null)
+                    {
                         _stateContext.ReceivedMessages.Clear();
                         _stateContext = null;
-                    }
-                    else
-                    {
-                        // ensure thread termination and wait until it terminates.
-                        if (!StateMachineThread.Join(ASTMConstants.MaxThreadTerminationBlockTime))
-                        {
-                            StateMachineThread.Abort();
-                        }
                     }
 
                     StateMachineThread = null;
