@@ -27,7 +27,6 @@ namespace Cytebex.POC.DM.BackupAndRestore
         #region variables
         #region constants
         private static string _userID = string.Empty;
-        private static int percentageCompleted = 0;       
         #endregion 
         #endregion
         #region methods
@@ -114,10 +113,10 @@ namespace Cytebex.POC.DM.BackupAndRestore
                  AuditTrailMgr audit = new AuditTrailMgr();
                  audit.SaveAuditTrail(AuditTrailFunctionType.DatabaseBackup, AuditTrailEventName.BackupStarted, false, userId, string.Empty, string.Empty, string.Empty, null);              
             }
-            // _userID and percentageCompleted are static and shared by all callers. A concurrent
+            // _userID and DMBackup.PercentageCompleted are static and shared by all callers. A concurrent
             // operation overwrites the user that BackupCompleted or RestoreCompleted records.
             _userID = userId;
-            percentageCompleted = 0;
+            DMBackup.PercentageCompleted = 0;
             Server theServer = DBServerConnection.Instance().GetServerConnection();
 
             Backup bkpDBFull = new Backup();
@@ -280,7 +279,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 LabelMgr.GetParameterizedLabel("Msg_ArchiveAndDeleteAuditTrail_3", new string[] { startDate, endDate, theArchiveFileFolderPath }), null);
 
             _userID = userId;
-            percentageCompleted = 0;
+            DMBackup.PercentageCompleted = 0;
 
             Server connection = DBServerConnection.Instance().GetServerConnection();
 
@@ -809,7 +808,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
 
         private static void CompletionStatus(object sender, PercentCompleteEventArgs args)
         {
-            percentageCompleted = args.Percent;
+            DMBackup.PercentageCompleted = args.Percent;
         }
 
         private static void BackupCompleted(object sender, ServerMessageEventArgs args)
@@ -855,6 +854,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
             // log message
             AuditTrailMgr theAuditTrailMgr = new AuditTrailMgr();
             theAuditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.DatabaseRestore, AuditTrailEventName.RestoredConfirmed, false, _userID, string.Empty, string.Empty, string.Empty, null);
+            DMRestore.AddEntryToHistory(_userID, "FULL", "IVISDM", "IVISDM.bak");
 
         }
         #endregion

@@ -104,9 +104,9 @@ namespace Cytebex.POC.DM.BackupAndRestore
                         continue;
                     if (file.ToLower().Contains(".bak"))
                     {
-                        // Removing the folder prefix and any backslashes leaves only the file
+                        // Removing the folder prefix and any separators leaves only the file
                         // name, which ParseDBFileName then splits.
-                        var fileTokens = file.Replace(dbBackupDirPath, string.Empty).Replace("\\", string.Empty);
+                        var fileTokens = file.Replace(dbBackupDirPath, string.Empty).Replace("\\", string.Empty).Replace("/", string.Empty);
                         dbBackupFiles.Add(fileTokens);
                     }
                 }
@@ -367,7 +367,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
         #endregion
 
         #region Private Methods
-        static private void AddEntryToHistory(string user, string backupType, string targetDb, string dbBackupFile)
+        static internal void AddEntryToHistory(string user, string backupType, string targetDb, string dbBackupFile)
         {
             using (var dbRestoreMgr = new IVISDM_BCKUP_RESTORE_MGREntities())
             {
