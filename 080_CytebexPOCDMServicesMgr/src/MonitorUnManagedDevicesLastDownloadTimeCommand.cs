@@ -224,12 +224,35 @@ namespace Cytebex.POC.DM.ServicesMgr
         }
 
 
+        /// <summary>
+        /// Raises the no-downloading alert of each unmanaged device past the threshold; the alert of
+        /// one that downloads again goes to its history.
+        /// </summary>
         private void UpdateNoDownloadingActivityForUnManagedDevices()
         {
+            DataAccessor dataAccessor = GetDataAccessor();
+
+            List<DeviceDO> unManagedDevices = (from d in dataAccessor.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                                               where d.DeviceModel.Managed == false
+                                               select d).ToList();
+
+            foreach (DeviceDO deviceDO in unManagedDevices)
+            {
+                DeviceAlertDO deviceAlertDO;
+                if (HasLastDownloadTimeOverThresholdLimit(deviceDO))
+                {
+                    CreateDeviceAlert(deviceDO, AlertTypes.DEVICE_NO_DOWNLOADING);
+                }
+                else if (HasExistingDeviceAlert(deviceDO, AlertTypes.DEVICE_NO_DOWNLOADING, out deviceAlertDO))
+                {
+                    AddDeviceAlertHistory(deviceAlertDO);
+                    DeleteOldDeviceAlertsByTypeAndId(AlertTypes.DEVICE_NO_DOWNLOADING, new List<long?> { deviceAlertDO.ID });
+                }
+            }
         }
 
         /// <summary>
-        /// With both intervals at zero, ServiceMgr.Start never schedules this command.
+        /// With both intervals at zero, ServiceMgr.Start runs this command once, at startup.
         /// </summary>
         public int IntervalMinutes
         {

@@ -79,10 +79,12 @@ namespace Cytebex.POC.DM.ServicesMgr
                     var command = Activator.CreateInstance(Type.GetType(commandMetadata.AssemblyQualifiedName)) as ICommand;
                     var mins = command.IntervalMinutes;
                     var secs = command.IntervalSeconds;
-                    // Commands whose intervals are both zero are created but never scheduled or
-                    // run.
+                    // Commands whose intervals are both zero are not scheduled; those that ask
+                    // to run at startup run once here.
                     if (mins != 0 || secs != 0)
                         _invokedTasks.Add(new ServiceMgrTimer(command.Execute, mins, secs, command.IsExecuteOnStartup));
+                    else if (command.IsExecuteOnStartup)
+                        command.Execute();
                 }
 
                 // Set only after every command is scheduled; if one throws, a later Start call
