@@ -19,7 +19,7 @@ class Translator : TSqlFragmentVisitor
     readonly Session session;
     readonly Func<string, SqlValue> variable;
     readonly List<Edit> edits = new();
-    readonly HashSet<Edit> applied = new(ReferenceEqualityComparer.Instance);
+    HashSet<Edit> applied = new(ReferenceEqualityComparer.Instance);
     readonly HashSet<TSqlFragment> skip = new();
     readonly HashSet<TSqlFragment> ddlTypes = new();
     readonly Dictionary<string, int> bound = new();
@@ -63,6 +63,15 @@ class Translator : TSqlFragmentVisitor
         }
         sb.Append(src, pos, e - pos);
         return sb.ToString();
+    }
+
+    // A fragment's text once more (the other side of a comparison with ''): its edits go into the copy and
+    // still count as not applied where the fragment itself stands.
+    string EmitCopy(TSqlFragment f)
+    {
+        var outer = applied;
+        applied = new(ReferenceEqualityComparer.Instance);
+        try { return Emit(f); } finally { applied = outer; }
     }
 
     void Replace(TSqlFragment f, Func<string> text) => edits.Add(new Edit(f.StartOffset, f.StartOffset + f.FragmentLength, text));
@@ -198,8 +207,8 @@ class Translator : TSqlFragmentVisitor
         // (not where the other side is text of no known type too)
         bool Untyped(ScalarExpression e) => e is StringLiteral || e is VariableReference r && variable(r.Name.ToLowerInvariant())?.Type == NpgsqlTypes.NpgsqlDbType.Unknown;
         var (a, b) = (node.FirstExpression, node.SecondExpression);
-        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + Emit(b) + ")");
-        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + Emit(a) + ")");
+        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + EmitCopy(b) + ")");
+        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + EmitCopy(a) + ")");
     }
 
     public override void Visit(ConvertCall node)
