@@ -101,14 +101,14 @@ namespace Cytebex.POC.Common.Utilities.Logger
             string tmpPath = Directory.GetParent(dmpBasePath).Name;
 
             // Log folders sit under LogFiles next to the bin folder; when the app is not running
-            // from bin, Bin is added to the path.
+            // from bin, bin is added to the path.
             if (tmpPath.ToLower() == "bin")
             {
                 rootPath = parentPath + "\\LogFiles";
             }
             else
             {
-                rootPath = parentPath + "\\Bin\\LogFiles";
+                rootPath = parentPath + "\\bin\\LogFiles";
             }
 
             lock (_locker)

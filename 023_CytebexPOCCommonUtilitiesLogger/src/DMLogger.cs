@@ -75,7 +75,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
             }
             else
             {
-                rootPath = parentPath + "\\Bin\\LogFiles";
+                rootPath = parentPath + "\\bin\\LogFiles";
             }
 
             switch (type)

@@ -51,6 +51,15 @@ class Translator : TSqlFragmentVisitor
 
     string Emit(TSqlFragment f) => f == null ? "" : Emit(f.StartOffset, f.StartOffset + f.FragmentLength);
 
+    /// <summary>A fragment's text for a second place, leaving its edits to be applied where it stands.</summary>
+    string EmitAgain(TSqlFragment f)
+    {
+        var had = new HashSet<Edit>(applied, ReferenceEqualityComparer.Instance);
+        string text = Emit(f);
+        applied.IntersectWith(had);
+        return text;
+    }
+
     string Emit(int s, int e)
     {
         var sb = new StringBuilder();
@@ -198,8 +207,8 @@ class Translator : TSqlFragmentVisitor
         // (not where the other side is text of no known type too)
         bool Untyped(ScalarExpression e) => e is StringLiteral || e is VariableReference r && variable(r.Name.ToLowerInvariant())?.Type == NpgsqlTypes.NpgsqlDbType.Unknown;
         var (a, b) = (node.FirstExpression, node.SecondExpression);
-        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + Emit(b) + ")");
-        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + Emit(a) + ")");
+        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + EmitAgain(b) + ")");
+        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + EmitAgain(a) + ")");
     }
 
     public override void Visit(ConvertCall node)

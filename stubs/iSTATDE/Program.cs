@@ -2,8 +2,9 @@
 // which can't be had here): a SOAP 1.1 listener on 127.0.0.1 for the operations the DE link (035/055)
 // calls. It answers from its folder (ISTATDE_DATA, out/istatde-data):
 //   unsent/*.xml   test records waiting to be sent: a DataSet written as XML (DataSet.WriteXml, with or
-//                  without its schema) of the tables TestRecords, Analytes and ExtraItems below; a
-//                  record whose ID is acknowledged is taken out of its file (kept in sent/ with it)
+//                  without its schema) of the tables TestRecords, Analytes and ExtraItems below. A record
+//                  handed out is pending until acknowledged (then it is taken out of its file; a file
+//                  left empty goes to sent/) or set unsent again.
 //   settings.txt   Name=Value lines: the configuration settings GetConfigurationSettings gives, and
 //                  DeVersion, the version GetDeVersion gives
 //   received/      the operator, location/instrument and patient lists the link sends, as sent
@@ -18,6 +19,7 @@ int port = int.Parse(Environment.GetEnvironmentVariable("ISTATDE_PORT") ?? "8095
 string data = Path.GetFullPath(Environment.GetEnvironmentVariable("ISTATDE_DATA") ?? Path.Combine(AppContext.BaseDirectory, "..", "istatde-data"));
 foreach (var d in new[] { "unsent", "sent", "received" }) Directory.CreateDirectory(Path.Combine(data, d));
 var gate = new object();
+var pending = new HashSet<string>();
 var listener = new HttpListener();
 listener.Prefixes.Add($"http://127.0.0.1:{port}/iSTATDMI/");
 listener.Prefixes.Add($"http://localhost:{port}/iSTATDMI/");
@@ -74,9 +76,11 @@ void Operation(string op, Func<string, XmlElement> arg, StringBuilder reply)
                 reply.Append($"<SettingDE><SettingName>{Esc(k)}</SettingName><Value>{Esc(v)}</Value></SettingDE>");
             reply.Append($"</SettingsDE></{op}Result>");
             break;
-        case "GetNumUnsentTestRecords": case "GetNumAllTestRecords": Result(Unsent().Sum(f => f.Set.Tables["TestRecords"].Rows.Count)); break;
-        case "GetNumPendingTestRecords": Result(0); break;
-        case "SetPendingTestRecordsUnsent": case "SetTestRecordsUnsent": case "SetTestRecordUnsent": break; // records stay unsent until acknowledged
+        case "GetNumAllTestRecords": Result(Records().Count()); break;
+        case "GetNumUnsentTestRecords": Result(Records().Count(id => !pending.Contains(id))); break;
+        case "GetNumPendingTestRecords": Result(Records().Count(pending.Contains)); break;
+        case "SetPendingTestRecordsUnsent": case "SetTestRecordsUnsent": pending.Clear(); break;
+        case "SetTestRecordUnsent": pending.Remove(arg("asTestRecordID")?.InnerText ?? ""); break;
         case "GetXUnsentTestRecords":
         {
             int n = int.Parse(arg("aiNumTestRecords").InnerText);
@@ -84,7 +88,7 @@ void Operation(string op, Func<string, XmlElement> arg, StringBuilder reply)
             foreach (var (_, file) in Unsent())
                 foreach (DataRow r in file.Tables["TestRecords"].Rows)
                 {
-                    if (set.Tables["TestRecords"].Rows.Count >= n) break;
+                    if (set.Tables["TestRecords"].Rows.Count >= n || !pending.Add(Convert.ToString(r["ID"]))) continue;
                     set.Tables["TestRecords"].ImportRow(r);
                     foreach (var t in new[] { "Analytes", "ExtraItems" })
                         foreach (DataRow a in file.Tables[t].Rows) if (Equals(a["KeyValue"], r["KeyValue"])) set.Tables[t].ImportRow(a);
@@ -106,7 +110,7 @@ void Operation(string op, Func<string, XmlElement> arg, StringBuilder reply)
                 var keys = done.Select(r => r["KeyValue"]).ToList();
                 foreach (var t in new[] { "Analytes", "ExtraItems" })
                     foreach (var a in file.Tables[t].Rows.Cast<DataRow>().Where(a => keys.Contains(a["KeyValue"])).ToList()) file.Tables[t].Rows.Remove(a);
-                foreach (var r in done) records.Rows.Remove(r);
+                foreach (var r in done) { pending.Remove(Convert.ToString(r["ID"])); records.Rows.Remove(r); }
                 if (records.Rows.Count == 0) File.Move(path, Path.Combine(data, "sent", Path.GetFileName(path)), true);
                 else file.WriteXml(path, XmlWriteMode.WriteSchema);
             }
@@ -118,7 +122,7 @@ void Operation(string op, Func<string, XmlElement> arg, StringBuilder reply)
             var given = arg("atOperatorData") ?? arg("atLocationInstrumentData") ?? arg("atPatientData");
             string name = op.StartsWith("SetOperators") ? "operators" : op.StartsWith("SetLocations") ? "locationsinstruments" : "patients";
             File.WriteAllText(Path.Combine(data, "received", name + ".xml"), given?.OuterXml ?? "");
-            if (!op.StartsWith("SetPatients")) Result(given == null ? 0 : Read(given).Tables.Cast<DataTable>().Sum(t => t.Rows.Count));
+            if (!op.StartsWith("SetPatients")) Result(0); // the DE answers 0 for a list it took
             break;
         }
         case "GetOperators": case "GetLocationsInstruments":
@@ -163,6 +167,8 @@ static DataSet Schema()
     foreach (var c in "Label InterfaceLabel Value".Split(' ')) x.Columns.Add(c, typeof(string));
     return ds;
 }
+
+IEnumerable<string> Records() => Unsent().SelectMany(f => f.Set.Tables["TestRecords"].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["ID"])));
 
 // The unsent record files, each read into the DE's typed tables (a number the file leaves out is 0).
 List<(string Path, DataSet Set)> Unsent()
