@@ -51,12 +51,14 @@ class Translator : TSqlFragmentVisitor
 
     string Emit(TSqlFragment f) => f == null ? "" : Emit(f.StartOffset, f.StartOffset + f.FragmentLength);
 
-    /// <summary>A fragment's text for a second place, leaving its edits to be applied where it stands.</summary>
+    /// <summary>A fragment's text for a second place, with its edits, which stay as they were for where it stands.</summary>
     string EmitAgain(TSqlFragment f)
     {
         var had = new HashSet<Edit>(applied, ReferenceEqualityComparer.Instance);
+        applied.RemoveWhere(ed => ed.Start >= f.StartOffset && ed.End <= End(f));
         string text = Emit(f);
-        applied.IntersectWith(had);
+        applied.Clear();
+        applied.UnionWith(had);
         return text;
     }
 
