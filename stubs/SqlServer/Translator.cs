@@ -19,7 +19,7 @@ class Translator : TSqlFragmentVisitor
     readonly Session session;
     readonly Func<string, SqlValue> variable;
     readonly List<Edit> edits = new();
-    HashSet<Edit> applied = new(ReferenceEqualityComparer.Instance);
+    readonly HashSet<Edit> applied = new(ReferenceEqualityComparer.Instance);
     readonly HashSet<TSqlFragment> skip = new();
     readonly HashSet<TSqlFragment> ddlTypes = new();
     readonly Dictionary<string, int> bound = new();
@@ -51,6 +51,17 @@ class Translator : TSqlFragmentVisitor
 
     string Emit(TSqlFragment f) => f == null ? "" : Emit(f.StartOffset, f.StartOffset + f.FragmentLength);
 
+    /// <summary>A fragment's text for a second place, with its edits, which stay as they were for where it stands.</summary>
+    string EmitAgain(TSqlFragment f)
+    {
+        var had = new HashSet<Edit>(applied, ReferenceEqualityComparer.Instance);
+        applied.RemoveWhere(ed => ed.Start >= f.StartOffset && ed.End <= End(f));
+        string text = Emit(f);
+        applied.Clear();
+        applied.UnionWith(had);
+        return text;
+    }
+
     string Emit(int s, int e)
     {
         var sb = new StringBuilder();
@@ -63,15 +74,6 @@ class Translator : TSqlFragmentVisitor
         }
         sb.Append(src, pos, e - pos);
         return sb.ToString();
-    }
-
-    // A fragment's text once more (the other side of a comparison with ''): its edits go into the copy and
-    // still count as not applied where the fragment itself stands.
-    string EmitCopy(TSqlFragment f)
-    {
-        var outer = applied;
-        applied = new(ReferenceEqualityComparer.Instance);
-        try { return Emit(f); } finally { applied = outer; }
     }
 
     void Replace(TSqlFragment f, Func<string> text) => edits.Add(new Edit(f.StartOffset, f.StartOffset + f.FragmentLength, text));
@@ -207,8 +209,8 @@ class Translator : TSqlFragmentVisitor
         // (not where the other side is text of no known type too)
         bool Untyped(ScalarExpression e) => e is StringLiteral || e is VariableReference r && variable(r.Name.ToLowerInvariant())?.Type == NpgsqlTypes.NpgsqlDbType.Unknown;
         var (a, b) = (node.FirstExpression, node.SecondExpression);
-        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + EmitCopy(b) + ")");
-        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + EmitCopy(a) + ")");
+        if (Blank(a) && !Untyped(b)) Replace(a, () => "tsql.blank(" + EmitAgain(b) + ")");
+        else if (Blank(b) && !Untyped(a)) Replace(b, () => "tsql.blank(" + EmitAgain(a) + ")");
     }
 
     public override void Visit(ConvertCall node)
