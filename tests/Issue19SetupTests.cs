@@ -120,17 +120,17 @@ namespace Cytebex.Tests
         [Fact]
         public void UpdateConfigStoresTheNamedSetting()
         {
-            string old = Fresh().LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).Single(c => c.Name == "RetryCount").Value;
-            string value = old == "4" ? "5" : "4";
+            string old = Fresh().LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).Single(c => c.Name == "SessionTimeOut").Value;
+            string value = old == "25" ? "26" : "25";
             try
             {
-                ResponseDO response = Dispatch("SystemConfig", "UpdateConfig", "Module", "", "Name", "RetryCount", "Value", value);
+                ResponseDO response = Dispatch("SystemConfig", "UpdateConfig", "Module", "", "Name", "SessionTimeOut", "Value", value);
                 Assert.False(response.Error, response.Data as string);
-                Assert.Equal(value, Fresh().LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).Single(c => c.Name == "RetryCount").Value);
+                Assert.Equal(value, Fresh().LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).Single(c => c.Name == "SessionTimeOut").Value);
             }
             finally
             {
-                Dispatch("SystemConfig", "UpdateConfig", "Module", "", "Name", "RetryCount", "Value", old);
+                Dispatch("SystemConfig", "UpdateConfig", "Module", "", "Name", "SessionTimeOut", "Value", old);
             }
         }
 
