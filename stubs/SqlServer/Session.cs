@@ -470,7 +470,7 @@ partial class Session
         Statement(sql, tr, rd =>
         {
             long rows = -1;
-            do { if (rd.FieldCount > 0) { rows = SendRows(rd, tr.Names); curCmd = 0xC1; } } while (rd.NextResult());
+            do { if (rd.FieldCount > 0) { rows = SendRows(rd, tr.Names, src); curCmd = 0xC1; } } while (rd.NextResult());
             if (rows < 0) rows = rd.RecordsAffected;
             LastRowCount = Math.Max(rows, 0);
             bool counted = curCmd != 0 && !noCount;
@@ -516,6 +516,8 @@ partial class Session
     // tinyint (PostgreSQL reports the domain as smallint); both change only with DDL.
     static readonly System.Collections.Concurrent.ConcurrentDictionary<string, string> names = new();
     static volatile HashSet<(uint, short)> tinyints;
+    // the names of the columns that are tinyint wherever they stand (no smallint column has the name)
+    static volatile HashSet<string> tinyintNames;
     const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
     static readonly System.Reflection.FieldInfo rowDescription = typeof(NpgsqlDataReader).GetField("RowDescription", Any);
     static readonly System.Reflection.PropertyInfo fieldItem = rowDescription?.FieldType.GetProperty("Item", Any);
@@ -532,6 +534,11 @@ partial class Session
         using (var cmd = new NpgsqlCommand("SELECT attrelid::oid::bigint, attnum FROM pg_attribute WHERE atttypid = 'tsql.tinyint'::regtype", pg))
         using (var rd = cmd.ExecuteReader())
             while (rd.Read()) set.Add(((uint)rd.GetInt64(0), rd.GetInt16(1)));
+        var byName = new HashSet<string>();
+        using (var cmd = new NpgsqlCommand("SELECT attname::text FROM pg_attribute WHERE atttypid = 'tsql.tinyint'::regtype EXCEPT SELECT attname::text FROM pg_attribute WHERE atttypid = 'int2'::regtype AND attrelid >= 16384", pg))
+        using (var rd = cmd.ExecuteReader())
+            while (rd.Read()) byName.Add(rd.GetString(0));
+        tinyintNames = byName;
         tinyints = set;
     }
 
@@ -546,7 +553,21 @@ partial class Session
         tinyints = null;
     }
 
-    long SendRows(NpgsqlDataReader rd, Dictionary<string, string> stmtNames)
+    // A column that a set operation (UNION ALL of Entity Framework's Include) or an expression gives
+    // has no table: it is tinyint when the column it is named after, following "x.[col] AS [alias]"
+    // in the statement, is one of the names that are only ever tinyint.
+    static bool TinyintByName(string src, string name)
+    {
+        for (int hop = 0; hop < 8; hop++)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(src, @"\.\[(\w+)\]\s+AS\s+\[" + System.Text.RegularExpressions.Regex.Escape(name) + @"\]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            if (!m.Success || string.Equals(m.Groups[1].Value, name, StringComparison.OrdinalIgnoreCase)) break;
+            name = m.Groups[1].Value;
+        }
+        return tinyintNames.Contains(name.ToLowerInvariant());
+    }
+
+    long SendRows(NpgsqlDataReader rd, Dictionary<string, string> stmtNames, string src)
     {
         int n = rd.FieldCount;
         var cols = new List<TdsTypes.Column>();
@@ -556,7 +577,7 @@ partial class Session
             string name = rd.GetName(i);
             string pgType = rd.GetDataTypeName(i);
             if (pgType == "smallint" && desc != null && fieldItem.GetValue(desc, new object[] { i }) is object field
-                && tinyints.Contains(((uint)tableOid.GetValue(field), (short)attNumber.GetValue(field))))
+                && ((uint)tableOid.GetValue(field) != 0 ? tinyints.Contains(((uint)tableOid.GetValue(field), (short)attNumber.GetValue(field))) : TinyintByName(src, name)))
                 pgType = "tinyint";
             cols.Add(new TdsTypes.Column
             {
