@@ -392,6 +392,9 @@ namespace Cytebex.POC.DM.LISConnectivity
                     ReportedUnitLabel = item.ReportedUnitLabel,
                     UnitLabel = item.UnitLabel,
                     ReportedQualityValue = item.ReportedQualityValue,
+                    // the values the ASTM (R.4) and HL7 (OBX.5) mapping tables read
+                    QualityValue = item.QualityValue,
+                    ReportedQuantityValue = item.ReportedQuantityValue,
                     Name = item.Name,
                     DisplayName = item.DisplayName,
                     RefHigh = item.RefHigh,
