@@ -59,8 +59,8 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             if (!da.LoadQuery<DeviceModelDO>().Any(m => m.Name == "IVIS-Hem"))
-                da.SaveChanges(new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem", Type = "Bulldog", Managed = true, Active = true });
-            var model = new DeviceModelDO { Name = Unique("meter"), Description = "POCT1 meter", Type = "POCT1", Managed = true, Active = true };
+                da.SaveChanges(new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem", Type = "Bulldog", Managed = true, Active = true, CreateTime = DateTimeOffset.Now });
+            var model = new DeviceModelDO { Name = Unique("meter"), Description = "POCT1 meter", Type = "POCT1", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
             var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = model, ComputerName = "127.0.0.1", Port = "9201",
                 ConnectivityType = "DM.POCT1DeviceConnectivity", LocationPKID = Unassigned, Active = true };
             da.SaveChanges(device);
