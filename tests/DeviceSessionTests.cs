@@ -89,20 +89,20 @@ namespace Cytebex.Tests
             }
         }
 
-        private static string Message(string type, int id, string body)
+        internal static string Message(string type, int id, string body)
         {
             return "<" + type + "><HDR><HDR.message_type V=\"" + type + "\"/><HDR.control_id V=\"" + id + "\"/><HDR.version_id V=\"POCT1\"/>" +
                 "<HDR.creation_dttm V=\"2026-12-15T08:00:00-05:00\"/></HDR>" + body + "</" + type + ">";
         }
 
-        private static string Exchange(NetworkStream line, string message, string answer)
+        internal static string Exchange(NetworkStream line, string message, string answer)
         {
             Write(line, message);
             return Read(line, answer);
         }
 
         // A DM message, up to its root's end tag.
-        private static string Read(NetworkStream line, string root)
+        internal static string Read(NetworkStream line, string root)
         {
             var text = new StringBuilder();
             var buffer = new byte[65536];
@@ -116,7 +116,7 @@ namespace Cytebex.Tests
         }
 
         // as 112's Main, which puts its staging setting back after Mono's first EF load drops it
-        private static void _StartDF()
+        internal static void _StartDF()
         {
             string stagingThreads = System.Configuration.ConfigurationManager.AppSettings["numberOfStagingThreads"];
             _StartProgram("DFConnectivity.logConfig.xml");
@@ -127,7 +127,7 @@ namespace Cytebex.Tests
             DFConnectivityMgr.Instance.Initialize((int)AppDomain.CurrentDomain.GetData("port"));
         }
 
-        private static void _StartASTM()
+        internal static void _StartASTM()
         {
             _StartProgram("ASTMDeviceConnectivity.logConfig.xml");
             ASTMConnectivityMgr.Instance.Initialize((int)AppDomain.CurrentDomain.GetData("port"));
@@ -146,7 +146,7 @@ namespace Cytebex.Tests
 
         // Runs the program's start, with its App.config, on a thread of its own (the managers block
         // in it) and gives the port.
-        private static int Host(CrossAppDomainDelegate start, string program)
+        internal static int Host(CrossAppDomainDelegate start, string program)
         {
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", program, "App.config") };
@@ -160,7 +160,7 @@ namespace Cytebex.Tests
             return port;
         }
 
-        private static NetworkStream Connect(int port)
+        internal static NetworkStream Connect(int port)
         {
             var device = new TcpClient();
             WaitFor(() => { try { device.Connect(IPAddress.Loopback, port); return device; } catch (SocketException) { return null; } });
@@ -169,7 +169,7 @@ namespace Cytebex.Tests
             return line;
         }
 
-        private static T WaitFor<T>(Func<T> found) where T : class
+        internal static T WaitFor<T>(Func<T> found) where T : class
         {
             for (int i = 0; i < 60; i++)
             {
@@ -183,13 +183,13 @@ namespace Cytebex.Tests
             throw new System.TimeoutException();
         }
 
-        private static int Exchange(NetworkStream line, string text)
+        internal static int Exchange(NetworkStream line, string text)
         {
             Write(line, text);
             return line.ReadByte();
         }
 
-        private static void Write(NetworkStream line, string text)
+        internal static void Write(NetworkStream line, string text)
         {
             byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(text);
             line.Write(bytes, 0, bytes.Length);
