@@ -133,12 +133,13 @@ namespace Cytebex.Tests
             ASTMConnectivityMgr.Instance.Initialize((int)AppDomain.CurrentDomain.GetData("port"));
         }
 
-        // Main's first steps: the program log, then the application cache and the culture.
+        // Main's first steps: the program log (one file for each program started, as several run
+        // in this process), then the application cache and the culture.
         private static void _StartProgram(string logConfig)
         {
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
             var logConfigMgr = (DMLoggerConfigMgr)DMLoggerFactory.Create(DMLoggerObjectType.Config);
-            DMLoggerSingleton.Instance.Initialize(logConfigMgr.LoadDMLoggerConfiguration(logConfig), "DeviceSessionTests", DMLoggerType.SrvcApplication);
+            DMLoggerSingleton.Instance.Initialize(logConfigMgr.LoadDMLoggerConfiguration(logConfig), "DeviceSessionTests" + AppDomain.CurrentDomain.Id, DMLoggerType.SrvcApplication);
             DMLoggerSingleton.Instance.Open();
             AppCacheMgr.GetInstance();
             GlobalMgr.InitializeCulture("en-US");
