@@ -403,11 +403,18 @@ GO
 -- OperatorCert4InstrDDOSearch, OCMOprCmpTrackerDDOSearch, OCMOprCmpCriteriaExportDDOSearch,
 -- OCMCertificationProfileHstryDDOSearch, OCMOprCertificationHstryDDOSearch, ConfigProfileDDOSearch,
 -- ConfigCategoryValueDDOSearch, ProfileConfigCategoryValueDDOSearch, DeviceModelConfigItemDefaultDDOSearch).
--- The certificates: each operator's certification for a device model, with its role and home location
+-- The certificates: each operator's certification for a device model, with its role and home location,
+-- and its status as 066's getCertificationStatus reckons it from the granted expiry (Expired, Due within
+-- the CertificationExpireWarning days, else Certified; N/A for an inactive operator or no expiry), which
+-- the certification alerts (092 CertificateDS, CertificateDueDS) and counts (034 CountMgr) filter on
 CREATE VIEW [dbo].[DM_V_certificate] AS
 SELECT c.CertificationPKID AS ID, o.FirstName, o.LastName, o.MiddleName, o.Code AS OperatorID, mg.Code AS MgrOperatorID, o.Email,
        CASE WHEN o.IsManager = 1 THEN 'true' ELSE 'false' END AS IsManager, o.WorkPhone, m.Name AS DeviceModelName, c.DeviceModelPKID,
-       c.Status, c.OriginalCertDate, c.StartDate, c.ExpirationDate, r.Name AS RoleName, r.Description AS RoleDescription, c.Lockout,
+       CASE WHEN o.Active <> 'Y' OR c.GrantedExpirationDate IS NULL THEN 'N/A'
+            WHEN CAST(c.GrantedExpirationDate AS datetime2) < SYSDATETIME() THEN 'Expired'
+            WHEN CAST(c.GrantedExpirationDate AS datetime2) < DATEADD(DAY, (SELECT CAST(MIN(w.Value) AS int) FROM [dbo].[APOCDMSysConfigValue] w
+                                                                            WHERE w.Name = 'CertificationExpireWarning'), SYSDATETIME()) THEN 'Due'
+            ELSE 'Certified' END AS Status, c.OriginalCertDate, c.StartDate, c.ExpirationDate, r.Name AS RoleName, r.Description AS RoleDescription, c.Lockout,
        COALESCE(o.HomelocationPKID, 0) AS LocationPKID, l.Name AS HomeLocation, o.OperatorPKID, COALESCE(c.RolePKID, 0) AS RolePKID,
        o.Lockout AS OperatorLockout, CONVERT(nvarchar(10), c.OriginalCertDate, 101) AS InitialCertDateFormated,
        CONVERT(nvarchar(10), c.StartDate, 101) AS StartDateFormated, CONVERT(nvarchar(10), c.ExpirationDate, 101) AS ExpirationDateFormated,
