@@ -292,9 +292,9 @@ namespace Cytebex.POC.DM.UserControlService
             var t = ((Dictionary<string, object>)obj).FirstOrDefault(o => o.Key == "INVALID_OPERATORID");
 
             // Subject and Content are read by reflection because the template objects come back
-            // typed as object.
-            string certAlertSubject = (string)t.Value.GetType().GetProperty("Subject").GetValue(t.Value, null);
-            string certAlertContent = (string)t.Value.GetType().GetProperty("Content").GetValue(t.Value, null);
+            // typed as object (046 TemplateResolver: Value1 the name, Value2 the subject, Value3 the content).
+            string certAlertSubject = (string)t.Value.GetType().GetProperty("Value2").GetValue(t.Value, null);
+            string certAlertContent = (string)t.Value.GetType().GetProperty("Value3").GetValue(t.Value, null);
         
             string operatorInfo = GetOperatorDetails(opr);
             string modelInfo = GetCertDetails(certlist);
