@@ -822,7 +822,7 @@ CREATE TABLE [dbo].[APOCTestRecordFlag] (
     [Name] nvarchar(max) NULL,
     [Description] nvarchar(max) NULL,
     [SequenceNum] uniqueidentifier NOT NULL DEFAULT NEWID(),
-    [ReferenceTestRecordPKID] bigint NULL
+    [ReferenceRecordPKID] bigint NULL
 );
 GO
 CREATE TABLE [dbo].[APOCTestRecordStatus] (
