@@ -347,17 +347,17 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 }
                 string existsClause = "";
                 // With a status filter, the acknowledged state comes from that filter. Otherwise
-                // only unacknowledged flags match. Flags that have a referencetestrecordpkid are
+                // only unacknowledged flags match. Flags that have a referencerecordpkid are
                 // always excluded.
                 if (hasCorrectionFilter)
                 {
                     existsClause
-                    = " exists (select * from apoctestrecordflag rdflag where rd." + this.SubQueryLeftJoinIDName() + "=rdflag.testrecordpkid and  (rdflag.referencetestrecordpkid IS NULL) " + conditionStr2 + ")";
+                    = " exists (select * from apoctestrecordflag rdflag where rd." + this.SubQueryLeftJoinIDName() + "=rdflag.testrecordpkid and  (rdflag.referencerecordpkid IS NULL) " + conditionStr2 + ")";
                 }
                 else
                 {
                     existsClause
-                        = " exists (select * from apoctestrecordflag rdflag where rd." + this.SubQueryLeftJoinIDName() + "=rdflag.testrecordpkid and rdflag.acknowledged= '0' and (rdflag.referencetestrecordpkid IS NULL) " + conditionStr2 + ")";
+                        = " exists (select * from apoctestrecordflag rdflag where rd." + this.SubQueryLeftJoinIDName() + "=rdflag.testrecordpkid and rdflag.acknowledged= '0' and (rdflag.referencerecordpkid IS NULL) " + conditionStr2 + ")";
                 }
 
                 return existsClause;
