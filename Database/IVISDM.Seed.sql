@@ -134,6 +134,75 @@ INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecia
 SELECT v.Name, '30', 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'CertificationExpireWarning' AS Name UNION ALL SELECT 'ExpirationExtensionInterval') v WHERE c.[Name] = 'System';
 GO
+-- the system settings the code reads by name beside those above: the dashboard's and result screens'
+-- default date period (034 GetDefaultGlobalDateRange: the default option of TestResultGlobalDatePeriodValue,
+-- the codes of 034 GlobalDateMgr, the labels its RSK_ keys), whether patients are kept here (069: Patient
+-- Add/Update exist when ADTSupported is 1), the defaults of a new LIS/HIS link (036 InfoSys GetDefaultValues;
+-- those of 021 HL7ConfigurationDO and 020's reply timeout, seconds), the product serial number a
+-- registration sends (083), the days after discharge an ADT patient is kept (080), and whether data
+-- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters)
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT v.Name, v.Value, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNION ALL SELECT 'ADTSupported', '1'
+            UNION ALL SELECT 'ConnectRetries', '3' UNION ALL SELECT 'ConnectTimeout', '30' UNION ALL SELECT 'SendRetries', '3'
+            UNION ALL SELECT 'SendTimeout', '5' UNION ALL SELECT 'SendResponseTimeout', '15' UNION ALL SELECT 'SerialNumber', ''
+            UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0') v
+WHERE c.[Name] = 'System';
+INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
+SELECT CASE WHEN o.Value = v.Value THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, 'RSK_' + o.Name, NEWID(), v.SysConfigValuePKID
+FROM [dbo].[APOCDMSysConfigValue] v
+CROSS JOIN (SELECT '101' AS Value, 'Today' AS Name UNION ALL SELECT '102', 'Last2Days' UNION ALL SELECT '103', 'LastWeek'
+            UNION ALL SELECT '104', 'ThisWeek' UNION ALL SELECT '105', 'LastMonth' UNION ALL SELECT '106', 'ThisMonth') o
+WHERE v.Name = 'TestResultGlobalDatePeriodValue';
+GO
+-- the settings screen (085 LoadAllConfig) lists the visible settings of a visible group by its module:
+-- those a user sets, each labelled by its resource key (RSK_, tooltip RSK_Tooltip_), as a choice of
+-- options (Select), a switch (bool, 1 on) or a value
+UPDATE [dbo].[APOCSysConfig] SET [Visible] = 1 WHERE [Name] = 'System';
+UPDATE [dbo].[APOCDMSysConfigValue] SET [Visible] = 1, [Updatable] = 1, [Description] = s.Label, [Tooltip] = s.Tooltip, [UIType] = s.UIType, [DataType] = s.DataType
+FROM (SELECT 'PasswordExpiresInDays' AS Name, 'RSK_PasswordExpiresInDays' AS Label, 'RSK_Tooltip_PasswordExpiresInDays' AS Tooltip, 'Text' AS UIType, 'int' AS DataType
+      UNION ALL SELECT 'SessionTimeOut', 'RSK_SessionTimeOut', 'RSK_Tooltip_SessionTimeOut', 'Text', 'int'
+      UNION ALL SELECT 'RecordDisplayCountLimit', 'RSK_RecordDisplayCountLimit', 'RSK_Tooltip_RecordDisplayCountLimit', 'Text', 'int'
+      UNION ALL SELECT 'CertificationEmail', 'RSK_CertificationEmail', 'RSK_Tooltip_CertificationEmail', 'CheckBox', 'bool'
+      UNION ALL SELECT 'CartridgeLotQCEnabled', 'RSK_CartridgeLotQCEnabled', 'RSK_Tooltip_CartridgeLotQCEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'OCMEnabled', 'RSK_OCMEnabled', 'RSK_Tooltip_OCMEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'PVDataExtractEnabled', 'RSK_PVDataExtractEnabled', 'RSK_Tooltip_PVDataExtractEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'iSTATDEEnabled', 'RSK_iSTATDEEnabled', 'RSK_Tooltip_iSTATDEEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'TestResultGlobalDatePeriodValue', 'RSK_TestResultGlobalDatePeriodValue', 'RSK_Tooltip_TestResultGlobalDatePeriodValue', 'Select', 'string'
+      UNION ALL SELECT 'ADTSupported', 'RSK_SupportADT', 'RSK_Tooltip_ADTSupported', 'CheckBox', 'bool'
+      UNION ALL SELECT 'ADTAge', 'RSK_ADTAge', 'RSK_Tooltip_ADTAge', 'Text', 'int'
+      UNION ALL SELECT 'TrimmingEnabled', 'RSK_TrimmingEnabled', 'RSK_Tooltip_TrimmingEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'ConnectRetries', 'RSK_ConnectRetriesDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'ConnectTimeout', 'RSK_ConnectTimeoutDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SendRetries', 'RSK_SendRetriesDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SendTimeout', 'RSK_SendTimeoutDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SendResponseTimeout', 'RSK_SendResponseTimeout', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SerialNumber', 'RSK_SerialNumber', NULL, 'Text', 'string') s
+WHERE s.Name = [APOCDMSysConfigValue].[Name];
+GO
+-- the canned comments (033): the recent comments of each type, kept by the comment commands
+-- (RecentComments), and the predefined comments of each type as the options of a setting
+-- PredefinedComments<type>, entered on the settings screen (UpdateDropdownOptions)
+INSERT INTO [dbo].[APOCSysConfig] ([Name], [Type], [ModuleName], [Visible], [CreateTime], [SequenceNum])
+VALUES ('RecentComments', 'RecentComments', NULL, 0, CURRENT_TIMESTAMP, NEWID()),
+       ('PredefinedComments', 'PredefinedComments', 'PredefinedComments', 1, CURRENT_TIMESTAMP, NEWID());
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [UIType], [DataType], [Description], [Tooltip], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT 'PredefinedComments' + t.Name, NULL, 1, 0, 1, 'Select', 'string', 'RSK_PredefinedComments' + t.Name, 'RSK_Tooltip_PredefinedComments' + t.Name, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID]
+FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'TestResult' AS Name UNION ALL SELECT 'QC' UNION ALL SELECT 'Device' UNION ALL SELECT 'Operator' UNION ALL SELECT 'CartridgeLot') t
+WHERE c.[Name] = 'PredefinedComments';
+GO
+-- the registration form's fields the system information screen reads by name (083 RegistrationDS:
+-- the country and state or province a user chooses; no value until then), and the specimen types the
+-- LOINC codes and the device models' specimen types are kept for (083 DataCodeDS; HL7 codes: blood,
+-- arterial, venous and capillary blood, the "Bld" names 102's simulator picks from)
+INSERT INTO [dbo].[APOCDMRegistration] ([Name], [Label], [UIType], [GroupNo], [OrderNo], [MinLength], [MaxLength], [IsNative], [CreateTime], [SequenceNum])
+VALUES ('Country', 'RSK_Country', 'Select', 1, 1, 0, 100, 1, CURRENT_TIMESTAMP, NEWID()),
+       ('State-Province', 'RSK_State-Province', 'Select', 1, 2, 0, 100, 1, CURRENT_TIMESTAMP, NEWID());
+INSERT INTO [dbo].[APOCSpecimenType] ([Enable], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES (1, CURRENT_TIMESTAMP, 'Bld', 'Blood', NEWID()), (1, CURRENT_TIMESTAMP, 'BldA', 'Arterial blood', NEWID()),
+       (1, CURRENT_TIMESTAMP, 'BldV', 'Venous blood', NEWID()), (1, CURRENT_TIMESTAMP, 'BldC', 'Capillary blood', NEWID());
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');
