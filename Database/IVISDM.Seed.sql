@@ -203,6 +203,55 @@ INSERT INTO [dbo].[APOCSpecimenType] ([Enable], [CreateTime], [Name], [Descripti
 VALUES (1, CURRENT_TIMESTAMP, 'Bld', 'Blood', NEWID()), (1, CURRENT_TIMESTAMP, 'BldA', 'Arterial blood', NEWID()),
        (1, CURRENT_TIMESTAMP, 'BldV', 'Venous blood', NEWID()), (1, CURRENT_TIMESTAMP, 'BldC', 'Capillary blood', NEWID());
 GO
+-- the LIS/HIS link setup wizard (036: InfoSysConfigUINavigation's tree from the options of type ISType
+-- down their maps, GetNextStep/GetPrevStep, GetDropdownOptions, UIFactory): each setting type is the
+-- name InformationSysMgr.Save reads the chosen or entered value by; the choices are Select options
+-- (ISType LIS or HIS; Protocol HL7 or ASTM, HIS HL7 only; LinkType Network or Serial, HL7 Network
+-- only; Channel Client, a link this side opens, or Server, one it listens for; HL7 result message
+-- ORUR30 or ORUR31), the values Text options (named as the settings whose values are their defaults)
+INSERT INTO [dbo].[APOCConnSettingType] ([Active], [CreateTime], [Name], [Description], [SequenceNum])
+SELECT 1, CURRENT_TIMESTAMP, t.Name, t.Name, NEWID()
+FROM (SELECT 'ISType' AS Name UNION ALL SELECT 'Protocol' UNION ALL SELECT 'LinkType' UNION ALL SELECT 'Channel' UNION ALL SELECT 'MessageType'
+      UNION ALL SELECT 'ConnectivityName' UNION ALL SELECT 'ConnectivityDescription' UNION ALL SELECT 'HostAddress' UNION ALL SELECT 'Port'
+      UNION ALL SELECT 'Login' UNION ALL SELECT 'Password' UNION ALL SELECT 'ComPort' UNION ALL SELECT 'BaudRate' UNION ALL SELECT 'Parity'
+      UNION ALL SELECT 'ConnectRetries' UNION ALL SELECT 'ConnectTimeout' UNION ALL SELECT 'SendRetries' UNION ALL SELECT 'SendTimeout'
+      UNION ALL SELECT 'SendResponseTimeout') t;
+INSERT INTO [dbo].[APOCConSettingOption] ([Name], [Value], [Description], [UIType], [DefaultValue], [MinValue4Validation], [MaxValue4Validation], [CreateTime], [SequenceNum], [ConnSettingTypePKID])
+SELECT o.Name, o.Name, o.Name, o.UIType, o.DefaultValue, o.MinValue, o.MaxValue, CURRENT_TIMESTAMP, NEWID(), t.ConnSettingTypePKID
+FROM (SELECT 'LIS' AS Name, 'ISType' AS Type, 'Select' AS UIType, CAST(NULL AS nvarchar(20)) AS DefaultValue, CAST(NULL AS int) AS MinValue, CAST(NULL AS int) AS MaxValue
+      UNION ALL SELECT 'HIS', 'ISType', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'HL7', 'Protocol', 'Select', NULL, NULL, NULL UNION ALL SELECT 'ASTM', 'Protocol', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'Network', 'LinkType', 'Select', NULL, NULL, NULL UNION ALL SELECT 'Serial', 'LinkType', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'Client', 'Channel', 'Select', NULL, NULL, NULL UNION ALL SELECT 'Server', 'Channel', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'ORUR30', 'MessageType', 'Select', NULL, NULL, NULL UNION ALL SELECT 'ORUR31', 'MessageType', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'ConnectivityName', 'ConnectivityName', 'Text', NULL, NULL, NULL
+      UNION ALL SELECT 'ConnectivityDescription', 'ConnectivityDescription', 'Text', NULL, NULL, NULL
+      UNION ALL SELECT 'HostAddress', 'HostAddress', 'Text', NULL, NULL, NULL UNION ALL SELECT 'Port', 'Port', 'Text', NULL, 1, 65535
+      UNION ALL SELECT 'Login', 'Login', 'Text', NULL, NULL, NULL UNION ALL SELECT 'Password', 'Password', 'Text', NULL, NULL, NULL
+      UNION ALL SELECT 'ComPort', 'ComPort', 'Text', '1', 1, 255 UNION ALL SELECT 'BaudRate', 'BaudRate', 'Text', '9600', 300, 115200
+      UNION ALL SELECT 'Parity', 'Parity', 'Text', 'None', NULL, NULL
+      UNION ALL SELECT 'ConnectRetries', 'ConnectRetries', 'Text', NULL, 0, 100 UNION ALL SELECT 'ConnectTimeout', 'ConnectTimeout', 'Text', NULL, 0, 3600
+      UNION ALL SELECT 'SendRetries', 'SendRetries', 'Text', NULL, 0, 100 UNION ALL SELECT 'SendTimeout', 'SendTimeout', 'Text', NULL, 0, 3600
+      UNION ALL SELECT 'SendResponseTimeout', 'SendResponseTimeout', 'Text', NULL, 0, 3600) o
+JOIN [dbo].[APOCConnSettingType] t ON t.[Name] = o.Type;
+INSERT INTO [dbo].[APOCConSettingOptionMap] ([CreateTime], [SequenceNum], [ConSettingOptionParentPKID], [ConSettingOptionChildPKID], [ConnSettingTypePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), p.ConSettingOptionPKID, c.ConSettingOptionPKID, c.ConnSettingTypePKID
+FROM (SELECT 'LIS' AS Parent, 'HL7' AS Child UNION ALL SELECT 'LIS', 'ASTM' UNION ALL SELECT 'HIS', 'HL7'
+      UNION ALL SELECT 'HL7', 'Network' UNION ALL SELECT 'ASTM', 'Network' UNION ALL SELECT 'ASTM', 'Serial'
+      UNION ALL SELECT 'Network', 'Client' UNION ALL SELECT 'Network', 'Server'
+      UNION ALL SELECT 'Client', 'ConnectivityName' UNION ALL SELECT 'Client', 'ConnectivityDescription' UNION ALL SELECT 'Client', 'HostAddress'
+      UNION ALL SELECT 'Client', 'Port' UNION ALL SELECT 'Client', 'Login' UNION ALL SELECT 'Client', 'Password'
+      UNION ALL SELECT 'Client', 'ConnectRetries' UNION ALL SELECT 'Client', 'ConnectTimeout' UNION ALL SELECT 'Client', 'SendRetries'
+      UNION ALL SELECT 'Client', 'SendTimeout' UNION ALL SELECT 'Client', 'SendResponseTimeout' UNION ALL SELECT 'Client', 'ORUR30' UNION ALL SELECT 'Client', 'ORUR31'
+      UNION ALL SELECT 'Server', 'ConnectivityName' UNION ALL SELECT 'Server', 'ConnectivityDescription' UNION ALL SELECT 'Server', 'Port'
+      UNION ALL SELECT 'Server', 'SendRetries' UNION ALL SELECT 'Server', 'SendTimeout' UNION ALL SELECT 'Server', 'SendResponseTimeout'
+      UNION ALL SELECT 'Server', 'ORUR30' UNION ALL SELECT 'Server', 'ORUR31'
+      UNION ALL SELECT 'Serial', 'ConnectivityName' UNION ALL SELECT 'Serial', 'ConnectivityDescription' UNION ALL SELECT 'Serial', 'ComPort'
+      UNION ALL SELECT 'Serial', 'BaudRate' UNION ALL SELECT 'Serial', 'Parity' UNION ALL SELECT 'Serial', 'SendRetries'
+      UNION ALL SELECT 'Serial', 'SendTimeout' UNION ALL SELECT 'Serial', 'SendResponseTimeout') m
+JOIN [dbo].[APOCConSettingOption] p ON p.[Name] = m.Parent
+JOIN [dbo].[APOCConSettingOption] c ON c.[Name] = m.Child;
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');
