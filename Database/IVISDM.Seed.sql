@@ -252,6 +252,14 @@ FROM (SELECT 'LIS' AS Parent, 'HL7' AS Child UNION ALL SELECT 'LIS', 'ASTM' UNIO
 JOIN [dbo].[APOCConSettingOption] p ON p.[Name] = m.Parent
 JOIN [dbo].[APOCConSettingOption] c ON c.[Name] = m.Child;
 GO
+-- the colours a result label can take (084 AddLabel/EditLabel: a style of type Color whose content is the
+-- colour's hex code, the first one when the chosen colour has none; AD1400 is the colour 034 SvgMgr
+-- draws a label without one in)
+INSERT INTO [dbo].[APOCLabelStyle] ([Type], [Content], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES ('Color', 'AD1400', CURRENT_TIMESTAMP, 'Red', 'Red', NEWID()), ('Color', 'FF5A00', CURRENT_TIMESTAMP, 'Orange', 'Orange', NEWID()),
+       ('Color', 'ECAA00', CURRENT_TIMESTAMP, 'Yellow', 'Yellow', NEWID()), ('Color', '3DAF2C', CURRENT_TIMESTAMP, 'Green', 'Green', NEWID()),
+       ('Color', '43A8C7', CURRENT_TIMESTAMP, 'Blue', 'Blue', NEWID());
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');
