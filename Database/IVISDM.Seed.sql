@@ -260,6 +260,72 @@ VALUES ('Color', 'AD1400', CURRENT_TIMESTAMP, 'Red', 'Red', NEWID()), ('Color', 
        ('Color', 'ECAA00', CURRENT_TIMESTAMP, 'Yellow', 'Yellow', NEWID()), ('Color', '3DAF2C', CURRENT_TIMESTAMP, 'Green', 'Green', NEWID()),
        ('Color', '43A8C7', CURRENT_TIMESTAMP, 'Blue', 'Blue', NEWID());
 GO
+-- the device types (the device alert subscriptions are kept by type; names the code reads: iSTAT for
+-- the i-STAT models (064), CytebexGlu for the glucose meters (043 gives their devices the model's
+-- factory profile, 109 sends them the strips' lots)), the MeterCOM meter models Pegasus and Gemini
+-- (109 CommonServerDataMgr, 061 DeviceModelName), and of each model whether its cartridge lots are
+-- tracked (SupportRCM, off until set in the settings) and whether it takes configuration profiles
+-- (SupportConfig: Pegasus, whose profiles 109 sends and whose ranges 109 DeviceRangeProcessor reads)
+INSERT INTO [dbo].[APOCDeviceType] ([Active], [Type], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES (1, 'Analyzer', CURRENT_TIMESTAMP, 'iSTAT', 'i-STAT', NEWID()), (1, 'Meter', CURRENT_TIMESTAMP, 'CytebexGlu', 'Glucose meter', NEWID()),
+       (1, 'Analyzer', CURRENT_TIMESTAMP, 'piccolo', 'piccolo', NEWID());
+INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Type], [Name], [Description])
+VALUES (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Pegasus', 'Pegasus'), (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Gemini', 'Gemini');
+UPDATE [dbo].[APOCDeviceModel] SET [SupportRCM] = 0, [SupportConfig] = CASE WHEN [Name] = 'Pegasus' THEN 1 ELSE 0 END, [SupportControlRange] = 0,
+    [DeviceTypePKID] = (SELECT MIN(t.[DeviceTypePKID]) FROM [dbo].[APOCDeviceType] t
+                        WHERE t.[Name] = CASE WHEN [APOCDeviceModel].[Name] IN ('Pegasus', 'Gemini') THEN 'CytebexGlu'
+                                              WHEN [APOCDeviceModel].[Name] = 'piccolo xpress' THEN 'piccolo' ELSE 'iSTAT' END);
+-- the Pegasus strips the meters report (061 MeterCOMConstants: CytebexGluStrip, CytebexKetoneStrip) and
+-- the control solutions of its control lots (053 ControlDS: Glucose, Ketone)
+INSERT INTO [dbo].[APOCCartridgeType] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [DeviceModelPKID])
+SELECT CURRENT_TIMESTAMP, 1, c.Name, c.Name, NEWID(), m.[DeviceModelPKID]
+FROM (SELECT 'CytebexGluStrip' AS Name UNION ALL SELECT 'CytebexKetoneStrip') c
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus';
+INSERT INTO [dbo].[APOCControlType] ([Active], [RSKey], [CreateTime], [Name], [Description], [SequenceNum], [DeviceModelPKID])
+SELECT 1, c.Name, CURRENT_TIMESTAMP, c.Name, c.Name, NEWID(), m.[DeviceModelPKID]
+FROM (SELECT 'Glucose' AS Name UNION ALL SELECT 'Ketone') c
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus';
+INSERT INTO [dbo].[APOCControlTypeByCartridgeType] ([CreateTime], [SequenceNum], [CartridgeTypePKID], [ControlTypePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), c.[CartridgeTypePKID], t.[ControlTypePKID]
+FROM (SELECT 'CytebexGluStrip' AS Strip, 'Glucose' AS Control UNION ALL SELECT 'CytebexKetoneStrip', 'Ketone') x
+JOIN [dbo].[APOCCartridgeType] c ON c.[Name] = x.Strip JOIN [dbo].[APOCControlType] t ON t.[Name] = x.Control;
+GO
+-- the configuration of a model that takes profiles (041's pages; 109): the status a category or profile
+-- is published with (041 Constants.configstatus_Published), the category type and items of the
+-- Pegasus glucose ranges (the codes 109 DeviceRangeProcessor reads), and its factory-default profile
+-- with their factory values (mg/dL), the one the organization uses until it makes its own default
+INSERT INTO [dbo].[APOCConfigStatus] ([Code], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Published', 'Published', NEWID());
+INSERT INTO [dbo].[APOCConfigCategoryItem] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Analyte', 'Analyte', NEWID());
+INSERT INTO [dbo].[APOCConfigItemGroup] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Glucose', 'Glucose', NEWID());
+INSERT INTO [dbo].[APOCDeviceTypeConfigItem] ([DeviceTypePKID], [ConfigCode], [KeyValueType], [UIType], [Min], [Max], [ColSpan], [IsRequired], [Active], [CreateTime], [Name], [Description], [SequenceNum])
+SELECT t.[DeviceTypePKID], NULL, 'int', 'Text', 10, 600, 1, 1, 1, CURRENT_TIMESTAMP, i.Name, i.Description, NEWID()
+FROM (SELECT 'CriticalRangeLow' AS Name, 'Critical range low' AS Description UNION ALL SELECT 'ActionRangeLow', 'Action range low'
+      UNION ALL SELECT 'ActionRangeHigh', 'Action range high' UNION ALL SELECT 'CriticalRangeHigh', 'Critical range high') i
+JOIN [dbo].[APOCDeviceType] t ON t.[Name] = 'CytebexGlu';
+INSERT INTO [dbo].[APOCDeviceModelConfigItem] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum], [ConfigCategoryItemPKID], [ConfigItemGroupPKID], [DeviceModelPKID], [DeviceTypeConfigItemPKID])
+SELECT ti.[DeviceTypeConfigItemPKID], CURRENT_TIMESTAMP, ti.[Name], ti.[Description], NEWID(), ci.[ConfigCategoryItemPKID], g.[ConfigItemGroupPKID], m.[DeviceModelPKID], ti.[DeviceTypeConfigItemPKID]
+FROM [dbo].[APOCDeviceTypeConfigItem] ti
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus'
+JOIN [dbo].[APOCConfigCategoryItem] ci ON ci.[Name] = 'Analyte'
+JOIN [dbo].[APOCConfigItemGroup] g ON g.[Name] = 'Glucose';
+INSERT INTO [dbo].[APOCConfigCategoryHeader] ([Version], [Localize], [IsFactoryDefault], [UpdateTime], [CreateTime], [User], [Name], [Description], [SequenceNum], [ConfigCategoryItemPKID], [ConfigStatusPKID], [DeviceModelPKID])
+SELECT 1, 0, 1, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP, 'admin', 'Factory Default', 'Factory Default', NEWID(), ci.[ConfigCategoryItemPKID], st.[ConfigStatusPKID], m.[DeviceModelPKID]
+FROM [dbo].[APOCConfigCategoryItem] ci JOIN [dbo].[APOCConfigStatus] st ON st.[Name] = 'Published' JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus'
+WHERE ci.[Name] = 'Analyte';
+INSERT INTO [dbo].[APOCConfigCategoryValue] ([InstCode], [DisplayValue], [AllowChangeState], [CreateTime], [SequenceNum], [ConfigCategoryHeaderPKID], [DeviceModelConfigItemPKID])
+SELECT v.Value, v.Value, 1, CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], mi.[DeviceModelConfigItemPKID]
+FROM (SELECT 'CriticalRangeLow' AS Name, '40' AS Value UNION ALL SELECT 'ActionRangeLow', '70' UNION ALL SELECT 'ActionRangeHigh', '180'
+      UNION ALL SELECT 'CriticalRangeHigh', '400') v
+JOIN [dbo].[APOCDeviceModelConfigItem] mi ON mi.[Name] = v.Name
+JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = mi.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1;
+INSERT INTO [dbo].[APOCConfigProfile] ([Version], [localize], [Type], [IsOrganizationDefault], [IsFactoryDefault], [UpdateTime], [CreateTime], [User], [Name], [Description], [SequenceNum], [ConfigStatusPKID], [DeviceModelPKID])
+SELECT 1, 0, 'Profile', 1, 1, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP, 'admin', 'Factory Default', 'Factory Default', NEWID(), st.[ConfigStatusPKID], m.[DeviceModelPKID]
+FROM [dbo].[APOCConfigStatus] st JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus' WHERE st.[Name] = 'Published';
+INSERT INTO [dbo].[APOCConfigProfileCategory] ([CreateTime], [SequenceNum], [ConfigCategoryHeaderPKID], [ConfigProfilePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], p.[ConfigProfilePKID]
+FROM [dbo].[APOCConfigProfile] p JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = p.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1
+WHERE p.[IsFactoryDefault] = 1;
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');

@@ -512,8 +512,8 @@ JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = c.UserPKID
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = h.DeviceModelPKID;
 GO
 -- The configuration values: of each category (ConfigCategoryValueDDO), of each profile through its
--- categories (ProfileConfigCategoryValueDDO; ConfigProfileDDO: the code and value pairs sent to the
--- meters), and each device model item with its default option (DeviceModelConfigItemDefaultDDO)
+-- categories (ProfileConfigCategoryValueDDO; ConfigProfileDDO: the item name and value pairs sent to the
+-- meters, ConfigCode being an item's validation rule in 041), and each device model item with its default option (DeviceModelConfigItemDefaultDDO)
 CREATE VIEW [dbo].[DM_V_ConfigCategoryValueDDO] AS
 SELECT v.ConfigCategoryValuePKID AS ID, v.ConfigCategoryHeaderPKID, v.DeviceModelConfigItemPKID, mi.DeviceTypeConfigItemPKID, h.ConfigCategoryItemPKID,
        mi.DeviceModelPKID, v.ConfigItemOptionPKID, v.InstCode, v.DisplayValue, ti.Name AS ItemName, ti.Description AS ItemDescription, ti.ConfigCode,
@@ -544,7 +544,7 @@ GO
 CREATE VIEW [dbo].[DM_V_ConfigProfileDDO] AS
 SELECT v.ConfigCategoryValuePKID AS ID, v.InstCode, p.ConfigProfilePKID, m.Name AS DeviceModelName,
        COALESCE(p.IsOrganizationDefault, CAST(0 AS bit)) AS IsOrganizationDefault, COALESCE(p.IsFactoryDefault, CAST(0 AS bit)) AS IsFactoryDefault,
-       ti.ConfigCode AS Name
+       ti.Name
 FROM [dbo].[APOCConfigProfile] p
 JOIN [dbo].[APOCConfigProfileCategory] pc ON pc.ConfigProfilePKID = p.ConfigProfilePKID
 JOIN [dbo].[APOCConfigCategoryValue] v ON v.ConfigCategoryHeaderPKID = pc.ConfigCategoryHeaderPKID
