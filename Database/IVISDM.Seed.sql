@@ -326,6 +326,17 @@ SELECT CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], p.[ConfigProfil
 FROM [dbo].[APOCConfigProfile] p JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = p.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1
 WHERE p.[IsFactoryDefault] = 1;
 GO
+-- the mail server the queued e-mails are sent through (009 EMailService: the one row; the sender is
+-- Login@MailDomain): an SMTP server on this machine, port 25, no SSL; a user points it elsewhere on
+-- the e-mail settings screen (046). And the e-mail templates the code takes by name: CERT (066, a
+-- certification's status: {0} operator, {1} device model, {2} status, {3} expiry, {4} phase) and
+-- DEVICENOTINPROD (009, a device out of production: {0} name, {1} serial number)
+INSERT INTO [dbo].[APOCEMailService] ([MailServicePKID], [Login], [Password], [Port], [CreateTime], [MailFrom], [SSL], [MailDomain], [SMTPServer], [Retry], [Name], [Description], [SequenceNum])
+VALUES (0, 'datamanager', '', 25, CURRENT_TIMESTAMP, 'datamanager@localhost', 0, 'localhost', 'localhost', 3, 'SMTP', 'SMTP', NEWID());
+INSERT INTO [dbo].[APOCEmailTemplate] ([Subject], [Type], [Content], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES ('Certification', 'Certificate', 'The {1} certification of {0} is {2}: it expires on {3} ({4}).', CURRENT_TIMESTAMP, 'CERT', 'CERT', NEWID()),
+       ('Device {0} not in production', 'Device', 'The device {0} (serial number {1}) is not in production.', CURRENT_TIMESTAMP, 'DEVICENOTINPROD', 'DEVICENOTINPROD', NEWID());
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');
