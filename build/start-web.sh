@@ -12,7 +12,8 @@ if [ "${1:-}" = stop ]; then
   apache2 -f "$conf" -k stop; exit
 fi
 [ -f out/bin/Cytebex.POC.DM.Web.App.dll ] || { echo "build first: dotnet build Cytebex.sln"; exit 1; }
-mkdir -p "$DM_WEB_RUN/home" out/Configuration/LogFiles
-chown -R "$DM_WEB_USER" "$DM_WEB_RUN" out/Configuration/LogFiles
+# BatchReports: where the spreadsheet exports (Global GenerateExcelSpreadsheet) are written, in the site
+mkdir -p "$DM_WEB_RUN/home" out/Configuration/LogFiles out/BatchReports
+chown -R "$DM_WEB_USER" "$DM_WEB_RUN" out/Configuration/LogFiles out/BatchReports
 apache2 -f "$conf" -k start
 echo "web app: http://127.0.0.1:$DM_WEB_PORT/DM.WebSite/Login.aspx (log: $DM_WEB_RUN/error.log)"
