@@ -80,8 +80,10 @@ namespace Cytebex.Tests
         public void PatientAddIsFoundBySearchAndInitialLoad()
         {
             var da = DataAccessor.GetInstance();
-            SysConfigDO system = da.LoadQuery<SysConfigDO>(MergeOption.OverwriteChanges).First(c => c.Name == "System");
-            var adt = new SysConfigValueDO { Name = "ADTSupported", Value = "1", Updatable = true, SysConfig = system };
+            SysConfigValueDO adt = da.LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).First(c => c.Name == "ADTSupported");
+            string seeded = adt.Value;
+            adt.Value = "1";
+            adt.SetState(DOState.Updated);
             da.SaveChanges(adt);
             string last = NewName("Pat");
             try
@@ -101,13 +103,23 @@ namespace Cytebex.Tests
             }
             finally
             {
-                adt.SetState(DOState.Deleted);
+                adt.Value = "0";
+                adt.SetState(DOState.Updated);
                 da.SaveChanges(adt);
             }
 
-            ResponseDO off = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", UnassignedID().ToString());
-            Assert.False(off.Error, off.Data as string);
-            Assert.False(Assert.IsType<PatientADTResponse>(off.Data).isADTSupported);
+            try
+            {
+                ResponseDO off = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", UnassignedID().ToString());
+                Assert.False(off.Error, off.Data as string);
+                Assert.False(Assert.IsType<PatientADTResponse>(off.Data).isADTSupported);
+            }
+            finally
+            {
+                adt.Value = seeded;
+                adt.SetState(DOState.Updated);
+                da.SaveChanges(adt);
+            }
         }
 
         // The search by name narrows to the patient named: another patient is not listed.
