@@ -134,6 +134,209 @@ INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecia
 SELECT v.Name, '30', 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'CertificationExpireWarning' AS Name UNION ALL SELECT 'ExpirationExtensionInterval') v WHERE c.[Name] = 'System';
 GO
+-- the system settings the code reads by name beside those above: the dashboard's and result screens'
+-- default date period (034 GetDefaultGlobalDateRange: the default option of TestResultGlobalDatePeriodValue,
+-- the codes of 034 GlobalDateMgr, the labels its RSK_ keys), whether patients are kept here (069: Patient
+-- Add/Update exist when ADTSupported is 1), the defaults of a new LIS/HIS link (036 InfoSys GetDefaultValues;
+-- those of 021 HL7ConfigurationDO and 020's reply timeout, seconds), the product serial number a
+-- registration sends (083), the days after discharge an ADT patient is kept (080), and whether data
+-- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters)
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT v.Name, v.Value, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNION ALL SELECT 'ADTSupported', '1'
+            UNION ALL SELECT 'ConnectRetries', '3' UNION ALL SELECT 'ConnectTimeout', '30' UNION ALL SELECT 'SendRetries', '3'
+            UNION ALL SELECT 'SendTimeout', '5' UNION ALL SELECT 'SendResponseTimeout', '15' UNION ALL SELECT 'SerialNumber', ''
+            UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0') v
+WHERE c.[Name] = 'System';
+INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
+SELECT CASE WHEN o.Value = v.Value THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, 'RSK_' + o.Name, NEWID(), v.SysConfigValuePKID
+FROM [dbo].[APOCDMSysConfigValue] v
+CROSS JOIN (SELECT '101' AS Value, 'Today' AS Name UNION ALL SELECT '102', 'Last2Days' UNION ALL SELECT '103', 'LastWeek'
+            UNION ALL SELECT '104', 'ThisWeek' UNION ALL SELECT '105', 'LastMonth' UNION ALL SELECT '106', 'ThisMonth') o
+WHERE v.Name = 'TestResultGlobalDatePeriodValue';
+GO
+-- the settings screen (085 LoadAllConfig) lists the visible settings of a visible group by its module:
+-- those a user sets, each labelled by its resource key (RSK_, tooltip RSK_Tooltip_), as a choice of
+-- options (Select), a switch (bool, 1 on) or a value
+UPDATE [dbo].[APOCSysConfig] SET [Visible] = 1 WHERE [Name] = 'System';
+UPDATE [dbo].[APOCDMSysConfigValue] SET [Visible] = 1, [Updatable] = 1, [Description] = s.Label, [Tooltip] = s.Tooltip, [UIType] = s.UIType, [DataType] = s.DataType
+FROM (SELECT 'PasswordExpiresInDays' AS Name, 'RSK_PasswordExpiresInDays' AS Label, 'RSK_Tooltip_PasswordExpiresInDays' AS Tooltip, 'Text' AS UIType, 'int' AS DataType
+      UNION ALL SELECT 'SessionTimeOut', 'RSK_SessionTimeOut', 'RSK_Tooltip_SessionTimeOut', 'Text', 'int'
+      UNION ALL SELECT 'RecordDisplayCountLimit', 'RSK_RecordDisplayCountLimit', 'RSK_Tooltip_RecordDisplayCountLimit', 'Text', 'int'
+      UNION ALL SELECT 'CertificationEmail', 'RSK_CertificationEmail', 'RSK_Tooltip_CertificationEmail', 'CheckBox', 'bool'
+      UNION ALL SELECT 'CartridgeLotQCEnabled', 'RSK_CartridgeLotQCEnabled', 'RSK_Tooltip_CartridgeLotQCEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'OCMEnabled', 'RSK_OCMEnabled', 'RSK_Tooltip_OCMEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'PVDataExtractEnabled', 'RSK_PVDataExtractEnabled', 'RSK_Tooltip_PVDataExtractEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'iSTATDEEnabled', 'RSK_iSTATDEEnabled', 'RSK_Tooltip_iSTATDEEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'TestResultGlobalDatePeriodValue', 'RSK_TestResultGlobalDatePeriodValue', 'RSK_Tooltip_TestResultGlobalDatePeriodValue', 'Select', 'string'
+      UNION ALL SELECT 'ADTSupported', 'RSK_SupportADT', 'RSK_Tooltip_ADTSupported', 'CheckBox', 'bool'
+      UNION ALL SELECT 'ADTAge', 'RSK_ADTAge', 'RSK_Tooltip_ADTAge', 'Text', 'int'
+      UNION ALL SELECT 'TrimmingEnabled', 'RSK_TrimmingEnabled', 'RSK_Tooltip_TrimmingEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'ConnectRetries', 'RSK_ConnectRetriesDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'ConnectTimeout', 'RSK_ConnectTimeoutDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SendRetries', 'RSK_SendRetriesDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SendTimeout', 'RSK_SendTimeoutDefault', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SendResponseTimeout', 'RSK_SendResponseTimeout', NULL, 'Text', 'int'
+      UNION ALL SELECT 'SerialNumber', 'RSK_SerialNumber', NULL, 'Text', 'string') s
+WHERE s.Name = [APOCDMSysConfigValue].[Name];
+GO
+-- the canned comments (033): the recent comments of each type, kept by the comment commands
+-- (RecentComments), and the predefined comments of each type as the options of a setting
+-- PredefinedComments<type>, entered on the settings screen (UpdateDropdownOptions)
+INSERT INTO [dbo].[APOCSysConfig] ([Name], [Type], [ModuleName], [Visible], [CreateTime], [SequenceNum])
+VALUES ('RecentComments', 'RecentComments', NULL, 0, CURRENT_TIMESTAMP, NEWID()),
+       ('PredefinedComments', 'PredefinedComments', 'PredefinedComments', 1, CURRENT_TIMESTAMP, NEWID());
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [UIType], [DataType], [Description], [Tooltip], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT 'PredefinedComments' + t.Name, NULL, 1, 0, 1, 'Select', 'string', 'RSK_PredefinedComments' + t.Name, 'RSK_Tooltip_PredefinedComments' + t.Name, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID]
+FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'TestResult' AS Name UNION ALL SELECT 'QC' UNION ALL SELECT 'Device' UNION ALL SELECT 'Operator' UNION ALL SELECT 'CartridgeLot') t
+WHERE c.[Name] = 'PredefinedComments';
+GO
+-- the registration form's fields the system information screen reads by name (083 RegistrationDS:
+-- the country and state or province a user chooses; no value until then), and the specimen types the
+-- LOINC codes and the device models' specimen types are kept for (083 DataCodeDS; HL7 codes: blood,
+-- arterial, venous and capillary blood, the "Bld" names 102's simulator picks from)
+INSERT INTO [dbo].[APOCDMRegistration] ([Name], [Label], [UIType], [GroupNo], [OrderNo], [MinLength], [MaxLength], [IsNative], [CreateTime], [SequenceNum])
+VALUES ('Country', 'RSK_Country', 'Select', 1, 1, 0, 100, 1, CURRENT_TIMESTAMP, NEWID()),
+       ('State-Province', 'RSK_State-Province', 'Select', 1, 2, 0, 100, 1, CURRENT_TIMESTAMP, NEWID());
+INSERT INTO [dbo].[APOCSpecimenType] ([Enable], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES (1, CURRENT_TIMESTAMP, 'Bld', 'Blood', NEWID()), (1, CURRENT_TIMESTAMP, 'BldA', 'Arterial blood', NEWID()),
+       (1, CURRENT_TIMESTAMP, 'BldV', 'Venous blood', NEWID()), (1, CURRENT_TIMESTAMP, 'BldC', 'Capillary blood', NEWID());
+GO
+-- the LIS/HIS link setup wizard (036: InfoSysConfigUINavigation's tree from the options of type ISType
+-- down their maps, GetNextStep/GetPrevStep, GetDropdownOptions, UIFactory): each setting type is the
+-- name InformationSysMgr.Save reads the chosen or entered value by; the choices are Select options
+-- (ISType LIS or HIS; Protocol HL7 or ASTM, HIS HL7 only; LinkType Network or Serial, HL7 Network
+-- only; Channel Client, a link this side opens, or Server, one it listens for; HL7 result message
+-- ORUR30 or ORUR31), the values Text options (named as the settings whose values are their defaults)
+INSERT INTO [dbo].[APOCConnSettingType] ([Active], [CreateTime], [Name], [Description], [SequenceNum])
+SELECT 1, CURRENT_TIMESTAMP, t.Name, t.Name, NEWID()
+FROM (SELECT 'ISType' AS Name UNION ALL SELECT 'Protocol' UNION ALL SELECT 'LinkType' UNION ALL SELECT 'Channel' UNION ALL SELECT 'MessageType'
+      UNION ALL SELECT 'ConnectivityName' UNION ALL SELECT 'ConnectivityDescription' UNION ALL SELECT 'HostAddress' UNION ALL SELECT 'Port'
+      UNION ALL SELECT 'Login' UNION ALL SELECT 'Password' UNION ALL SELECT 'ComPort' UNION ALL SELECT 'BaudRate' UNION ALL SELECT 'Parity'
+      UNION ALL SELECT 'ConnectRetries' UNION ALL SELECT 'ConnectTimeout' UNION ALL SELECT 'SendRetries' UNION ALL SELECT 'SendTimeout'
+      UNION ALL SELECT 'SendResponseTimeout') t;
+INSERT INTO [dbo].[APOCConSettingOption] ([Name], [Value], [Description], [UIType], [DefaultValue], [MinValue4Validation], [MaxValue4Validation], [CreateTime], [SequenceNum], [ConnSettingTypePKID])
+SELECT o.Name, o.Name, o.Name, o.UIType, o.DefaultValue, o.MinValue, o.MaxValue, CURRENT_TIMESTAMP, NEWID(), t.ConnSettingTypePKID
+FROM (SELECT 'LIS' AS Name, 'ISType' AS Type, 'Select' AS UIType, CAST(NULL AS nvarchar(20)) AS DefaultValue, CAST(NULL AS int) AS MinValue, CAST(NULL AS int) AS MaxValue
+      UNION ALL SELECT 'HIS', 'ISType', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'HL7', 'Protocol', 'Select', NULL, NULL, NULL UNION ALL SELECT 'ASTM', 'Protocol', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'Network', 'LinkType', 'Select', NULL, NULL, NULL UNION ALL SELECT 'Serial', 'LinkType', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'Client', 'Channel', 'Select', NULL, NULL, NULL UNION ALL SELECT 'Server', 'Channel', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'ORUR30', 'MessageType', 'Select', NULL, NULL, NULL UNION ALL SELECT 'ORUR31', 'MessageType', 'Select', NULL, NULL, NULL
+      UNION ALL SELECT 'ConnectivityName', 'ConnectivityName', 'Text', NULL, NULL, NULL
+      UNION ALL SELECT 'ConnectivityDescription', 'ConnectivityDescription', 'Text', NULL, NULL, NULL
+      UNION ALL SELECT 'HostAddress', 'HostAddress', 'Text', NULL, NULL, NULL UNION ALL SELECT 'Port', 'Port', 'Text', NULL, 1, 65535
+      UNION ALL SELECT 'Login', 'Login', 'Text', NULL, NULL, NULL UNION ALL SELECT 'Password', 'Password', 'Text', NULL, NULL, NULL
+      UNION ALL SELECT 'ComPort', 'ComPort', 'Text', '1', 1, 255 UNION ALL SELECT 'BaudRate', 'BaudRate', 'Text', '9600', 300, 115200
+      UNION ALL SELECT 'Parity', 'Parity', 'Text', 'None', NULL, NULL
+      UNION ALL SELECT 'ConnectRetries', 'ConnectRetries', 'Text', NULL, 0, 100 UNION ALL SELECT 'ConnectTimeout', 'ConnectTimeout', 'Text', NULL, 0, 3600
+      UNION ALL SELECT 'SendRetries', 'SendRetries', 'Text', NULL, 0, 100 UNION ALL SELECT 'SendTimeout', 'SendTimeout', 'Text', NULL, 0, 3600
+      UNION ALL SELECT 'SendResponseTimeout', 'SendResponseTimeout', 'Text', NULL, 0, 3600) o
+JOIN [dbo].[APOCConnSettingType] t ON t.[Name] = o.Type;
+INSERT INTO [dbo].[APOCConSettingOptionMap] ([CreateTime], [SequenceNum], [ConSettingOptionParentPKID], [ConSettingOptionChildPKID], [ConnSettingTypePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), p.ConSettingOptionPKID, c.ConSettingOptionPKID, c.ConnSettingTypePKID
+FROM (SELECT 'LIS' AS Parent, 'HL7' AS Child UNION ALL SELECT 'LIS', 'ASTM' UNION ALL SELECT 'HIS', 'HL7'
+      UNION ALL SELECT 'HL7', 'Network' UNION ALL SELECT 'ASTM', 'Network' UNION ALL SELECT 'ASTM', 'Serial'
+      UNION ALL SELECT 'Network', 'Client' UNION ALL SELECT 'Network', 'Server'
+      UNION ALL SELECT 'Client', 'ConnectivityName' UNION ALL SELECT 'Client', 'ConnectivityDescription' UNION ALL SELECT 'Client', 'HostAddress'
+      UNION ALL SELECT 'Client', 'Port' UNION ALL SELECT 'Client', 'Login' UNION ALL SELECT 'Client', 'Password'
+      UNION ALL SELECT 'Client', 'ConnectRetries' UNION ALL SELECT 'Client', 'ConnectTimeout' UNION ALL SELECT 'Client', 'SendRetries'
+      UNION ALL SELECT 'Client', 'SendTimeout' UNION ALL SELECT 'Client', 'SendResponseTimeout' UNION ALL SELECT 'Client', 'ORUR30' UNION ALL SELECT 'Client', 'ORUR31'
+      UNION ALL SELECT 'Server', 'ConnectivityName' UNION ALL SELECT 'Server', 'ConnectivityDescription' UNION ALL SELECT 'Server', 'Port'
+      UNION ALL SELECT 'Server', 'SendRetries' UNION ALL SELECT 'Server', 'SendTimeout' UNION ALL SELECT 'Server', 'SendResponseTimeout'
+      UNION ALL SELECT 'Server', 'ORUR30' UNION ALL SELECT 'Server', 'ORUR31'
+      UNION ALL SELECT 'Serial', 'ConnectivityName' UNION ALL SELECT 'Serial', 'ConnectivityDescription' UNION ALL SELECT 'Serial', 'ComPort'
+      UNION ALL SELECT 'Serial', 'BaudRate' UNION ALL SELECT 'Serial', 'Parity' UNION ALL SELECT 'Serial', 'SendRetries'
+      UNION ALL SELECT 'Serial', 'SendTimeout' UNION ALL SELECT 'Serial', 'SendResponseTimeout') m
+JOIN [dbo].[APOCConSettingOption] p ON p.[Name] = m.Parent
+JOIN [dbo].[APOCConSettingOption] c ON c.[Name] = m.Child;
+GO
+-- the colours a result label can take (084 AddLabel/EditLabel: a style of type Color whose content is the
+-- colour's hex code, the first one when the chosen colour has none; AD1400 is the colour 034 SvgMgr
+-- draws a label without one in)
+INSERT INTO [dbo].[APOCLabelStyle] ([Type], [Content], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES ('Color', 'AD1400', CURRENT_TIMESTAMP, 'Red', 'Red', NEWID()), ('Color', 'FF5A00', CURRENT_TIMESTAMP, 'Orange', 'Orange', NEWID()),
+       ('Color', 'ECAA00', CURRENT_TIMESTAMP, 'Yellow', 'Yellow', NEWID()), ('Color', '3DAF2C', CURRENT_TIMESTAMP, 'Green', 'Green', NEWID()),
+       ('Color', '43A8C7', CURRENT_TIMESTAMP, 'Blue', 'Blue', NEWID());
+GO
+-- the device types (the device alert subscriptions are kept by type; names the code reads: iSTAT for
+-- the i-STAT models (064), CytebexGlu for the glucose meters (043 gives their devices the model's
+-- factory profile, 109 sends them the strips' lots)), the MeterCOM meter models Pegasus and Gemini
+-- (109 CommonServerDataMgr, 061 DeviceModelName), and of each model whether its cartridge lots are
+-- tracked (SupportRCM, off until set in the settings) and whether it takes configuration profiles
+-- (SupportConfig: Pegasus, whose profiles 109 sends and whose ranges 109 DeviceRangeProcessor reads)
+INSERT INTO [dbo].[APOCDeviceType] ([Active], [Type], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES (1, 'Analyzer', CURRENT_TIMESTAMP, 'iSTAT', 'i-STAT', NEWID()), (1, 'Meter', CURRENT_TIMESTAMP, 'CytebexGlu', 'Glucose meter', NEWID()),
+       (1, 'Analyzer', CURRENT_TIMESTAMP, 'piccolo', 'piccolo', NEWID());
+INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Type], [Name], [Description])
+VALUES (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Pegasus', 'Pegasus'), (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Gemini', 'Gemini');
+UPDATE [dbo].[APOCDeviceModel] SET [SupportRCM] = 0, [SupportConfig] = CASE WHEN [Name] = 'Pegasus' THEN 1 ELSE 0 END, [SupportControlRange] = 0,
+    [DeviceTypePKID] = (SELECT MIN(t.[DeviceTypePKID]) FROM [dbo].[APOCDeviceType] t
+                        WHERE t.[Name] = CASE WHEN [APOCDeviceModel].[Name] IN ('Pegasus', 'Gemini') THEN 'CytebexGlu'
+                                              WHEN [APOCDeviceModel].[Name] = 'piccolo xpress' THEN 'piccolo' ELSE 'iSTAT' END);
+-- the Pegasus strips the meters report (061 MeterCOMConstants: CytebexGluStrip, CytebexKetoneStrip) and
+-- the control solutions of its control lots (053 ControlDS: Glucose, Ketone)
+INSERT INTO [dbo].[APOCCartridgeType] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [DeviceModelPKID])
+SELECT CURRENT_TIMESTAMP, 1, c.Name, c.Name, NEWID(), m.[DeviceModelPKID]
+FROM (SELECT 'CytebexGluStrip' AS Name UNION ALL SELECT 'CytebexKetoneStrip') c
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus';
+INSERT INTO [dbo].[APOCControlType] ([Active], [RSKey], [CreateTime], [Name], [Description], [SequenceNum], [DeviceModelPKID])
+SELECT 1, c.Name, CURRENT_TIMESTAMP, c.Name, c.Name, NEWID(), m.[DeviceModelPKID]
+FROM (SELECT 'Glucose' AS Name UNION ALL SELECT 'Ketone') c
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus';
+INSERT INTO [dbo].[APOCControlTypeByCartridgeType] ([CreateTime], [SequenceNum], [CartridgeTypePKID], [ControlTypePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), c.[CartridgeTypePKID], t.[ControlTypePKID]
+FROM (SELECT 'CytebexGluStrip' AS Strip, 'Glucose' AS Control UNION ALL SELECT 'CytebexKetoneStrip', 'Ketone') x
+JOIN [dbo].[APOCCartridgeType] c ON c.[Name] = x.Strip JOIN [dbo].[APOCControlType] t ON t.[Name] = x.Control;
+GO
+-- the configuration of a model that takes profiles (041's pages; 109): the status a category or profile
+-- is published with (041 Constants.configstatus_Published), the category type and items of the
+-- Pegasus glucose ranges (the codes 109 DeviceRangeProcessor reads), and its factory-default profile
+-- with their factory values (mg/dL), the one the organization uses until it makes its own default
+INSERT INTO [dbo].[APOCConfigStatus] ([Code], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Published', 'Published', NEWID());
+INSERT INTO [dbo].[APOCConfigCategoryItem] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Analyte', 'Analyte', NEWID());
+INSERT INTO [dbo].[APOCConfigItemGroup] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Glucose', 'Glucose', NEWID());
+INSERT INTO [dbo].[APOCDeviceTypeConfigItem] ([DeviceTypePKID], [ConfigCode], [KeyValueType], [UIType], [Min], [Max], [ColSpan], [IsRequired], [Active], [CreateTime], [Name], [Description], [SequenceNum])
+SELECT t.[DeviceTypePKID], NULL, 'int', 'Text', 10, 600, 1, 1, 1, CURRENT_TIMESTAMP, i.Name, i.Description, NEWID()
+FROM (SELECT 'CriticalRangeLow' AS Name, 'Critical range low' AS Description UNION ALL SELECT 'ActionRangeLow', 'Action range low'
+      UNION ALL SELECT 'ActionRangeHigh', 'Action range high' UNION ALL SELECT 'CriticalRangeHigh', 'Critical range high') i
+JOIN [dbo].[APOCDeviceType] t ON t.[Name] = 'CytebexGlu';
+INSERT INTO [dbo].[APOCDeviceModelConfigItem] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum], [ConfigCategoryItemPKID], [ConfigItemGroupPKID], [DeviceModelPKID], [DeviceTypeConfigItemPKID])
+SELECT ti.[DeviceTypeConfigItemPKID], CURRENT_TIMESTAMP, ti.[Name], ti.[Description], NEWID(), ci.[ConfigCategoryItemPKID], g.[ConfigItemGroupPKID], m.[DeviceModelPKID], ti.[DeviceTypeConfigItemPKID]
+FROM [dbo].[APOCDeviceTypeConfigItem] ti
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus'
+JOIN [dbo].[APOCConfigCategoryItem] ci ON ci.[Name] = 'Analyte'
+JOIN [dbo].[APOCConfigItemGroup] g ON g.[Name] = 'Glucose';
+INSERT INTO [dbo].[APOCConfigCategoryHeader] ([Version], [Localize], [IsFactoryDefault], [UpdateTime], [CreateTime], [User], [Name], [Description], [SequenceNum], [ConfigCategoryItemPKID], [ConfigStatusPKID], [DeviceModelPKID])
+SELECT 1, 0, 1, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP, 'admin', 'Factory Default', 'Factory Default', NEWID(), ci.[ConfigCategoryItemPKID], st.[ConfigStatusPKID], m.[DeviceModelPKID]
+FROM [dbo].[APOCConfigCategoryItem] ci JOIN [dbo].[APOCConfigStatus] st ON st.[Name] = 'Published' JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus'
+WHERE ci.[Name] = 'Analyte';
+INSERT INTO [dbo].[APOCConfigCategoryValue] ([InstCode], [DisplayValue], [AllowChangeState], [CreateTime], [SequenceNum], [ConfigCategoryHeaderPKID], [DeviceModelConfigItemPKID])
+SELECT v.Value, v.Value, 1, CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], mi.[DeviceModelConfigItemPKID]
+FROM (SELECT 'CriticalRangeLow' AS Name, '40' AS Value UNION ALL SELECT 'ActionRangeLow', '70' UNION ALL SELECT 'ActionRangeHigh', '180'
+      UNION ALL SELECT 'CriticalRangeHigh', '400') v
+JOIN [dbo].[APOCDeviceModelConfigItem] mi ON mi.[Name] = v.Name
+JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = mi.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1;
+INSERT INTO [dbo].[APOCConfigProfile] ([Version], [localize], [Type], [IsOrganizationDefault], [IsFactoryDefault], [UpdateTime], [CreateTime], [User], [Name], [Description], [SequenceNum], [ConfigStatusPKID], [DeviceModelPKID])
+SELECT 1, 0, 'Profile', 1, 1, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP, 'admin', 'Factory Default', 'Factory Default', NEWID(), st.[ConfigStatusPKID], m.[DeviceModelPKID]
+FROM [dbo].[APOCConfigStatus] st JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus' WHERE st.[Name] = 'Published';
+INSERT INTO [dbo].[APOCConfigProfileCategory] ([CreateTime], [SequenceNum], [ConfigCategoryHeaderPKID], [ConfigProfilePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], p.[ConfigProfilePKID]
+FROM [dbo].[APOCConfigProfile] p JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = p.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1
+WHERE p.[IsFactoryDefault] = 1;
+GO
+-- the mail server the queued e-mails are sent through (009 EMailService: the one row; the sender is
+-- Login@MailDomain): an SMTP server on this machine, port 25, no SSL; a user points it elsewhere on
+-- the e-mail settings screen (046). And the e-mail templates the code takes by name: CERT (066, a
+-- certification's status: {0} operator, {1} device model, {2} status, {3} expiry, {4} phase) and
+-- DEVICENOTINPROD (009, a device out of production: {0} name, {1} serial number)
+INSERT INTO [dbo].[APOCEMailService] ([MailServicePKID], [Login], [Password], [Port], [CreateTime], [MailFrom], [SSL], [MailDomain], [SMTPServer], [Retry], [Name], [Description], [SequenceNum])
+VALUES (0, 'datamanager', '', 25, CURRENT_TIMESTAMP, 'datamanager@localhost', 0, 'localhost', 'localhost', 3, 'SMTP', 'SMTP', NEWID());
+INSERT INTO [dbo].[APOCEmailTemplate] ([Subject], [Type], [Content], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES ('Certification', 'Certificate', 'The {1} certification of {0} is {2}: it expires on {3} ({4}).', CURRENT_TIMESTAMP, 'CERT', 'CERT', NEWID()),
+       ('Device {0} not in production', 'Device', 'The device {0} (serial number {1}) is not in production.', CURRENT_TIMESTAMP, 'DEVICENOTINPROD', 'DEVICENOTINPROD', NEWID());
+GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
 INSERT INTO [dbo].[SysConfiguration] ([Name], [Value]) VALUES ('LockOutUsers', 'FALSE');
