@@ -15,6 +15,17 @@ namespace Cytebex.Tests
         [Fact]
         public void TrackerPageListsAnOperatorForTheDefaultModel()
         {
+            OperatorDO op = AddTrackedOperator();
+
+            ResponseDO response = DispatcherTests.Dispatch("OCMCompetency", "LoadCompetencyTracker", "UserId", "admin");
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains(Assert.IsType<TrackerContentData>(response.Data).GridData, t => t.OperatorID == op.Code && t.OperatorName == "Lee, Ann");
+        }
+
+        // A competency profile for the default model and an operator, who then has a tracker for it.
+        internal static OperatorDO AddTrackedOperator()
+        {
             DataAccessor da = DataAccessor.GetInstance();
             DeviceModelDO model = da.LoadQuery<DeviceModelDO>().FirstOrDefault(c => c.Name == "i-STAT500")
                 ?? new DeviceModelDO { Name = "i-STAT500", Description = "i-STAT", Type = "Meter", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
@@ -22,11 +33,7 @@ namespace Cytebex.Tests
                 CertPhase = CertificationPhase.InitialCertification.ToString(), CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now });
             var op = new OperatorDO { Code = "tk" + Guid.NewGuid().ToString("N").Substring(0, 8), FirstName = "Ann", LastName = "Lee", Active = "Y" };
             da.SaveChanges(op);
-
-            ResponseDO response = DispatcherTests.Dispatch("OCMCompetency", "LoadCompetencyTracker", "UserId", "admin");
-
-            Assert.False(response.Error, response.Data as string);
-            Assert.Contains(Assert.IsType<TrackerContentData>(response.Data).GridData, t => t.OperatorID == op.Code && t.OperatorName == "Lee, Ann");
+            return op;
         }
     }
 }

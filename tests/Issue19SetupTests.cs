@@ -159,6 +159,7 @@ namespace Cytebex.Tests
         [Fact]
         public void CompetencyTrackerIsFoundByItsID()
         {
+            CompetencyTrackerDispatchTests.AddTrackedOperator();
             string last = Fresh().Search<OCMOprCmpTrackerDDO>(new DataRequest<OCMOprCmpTrackerDDO>()).Select(c => c.TrackerID).Last();
 
             Assert.Equal(last, new TrackerMgr().GetOprCmpTrackerDDOById(last).TrackerID);
