@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Objects;
 using System.IO;
 using System.Linq;
@@ -31,8 +32,10 @@ namespace Cytebex.Tests
             DataAccessor.GetInstance().SaveChanges(location);
             Assert.Equal(name + "-changed", DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.ID == location.ID).Name);
 
+            int restores = ((List<object>)DispatcherTests.Dispatch("BackupRestoreUI", "GetRestoreHistory").Data).Count;
             ResponseDO restore = DispatcherTests.Dispatch("BackupRestoreUI", "RestoreDB", "UserId", "admin");
             Assert.False(restore.Error, restore.Data as string);
+            Assert.Equal(restores + 1, ((List<object>)DispatcherTests.Dispatch("BackupRestoreUI", "GetRestoreHistory").Data).Count);
             Assert.Equal(name, DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.ID == location.ID).Name);
         }
 
