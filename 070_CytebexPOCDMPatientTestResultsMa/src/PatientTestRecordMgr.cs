@@ -360,10 +360,7 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
 
         public LabelUIDO ApplyLabelToPatientTest(List<int> recordIDs, int labelID, string userName)
         {
-            using (DataAccessor da = new DataAccessor())
-            {
-                return new QualityCheckMgr().UpdateLabelToRecords(recordIDs.Select(c => c.ToString()).ToArray(), labelID, userName, da);
-            }
+            return new QualityCheckMgr().UpdateLabelToRecords(recordIDs.Select(c => c.ToString()).ToArray(), labelID, userName, new DataAccessor());
         }
 
         public void RemoveLabel(string recordID)
