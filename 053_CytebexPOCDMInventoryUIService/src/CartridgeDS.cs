@@ -149,17 +149,17 @@ namespace Cytebex.POC.DM.InventoryUIService
                 }
                  else
                 {
-                     if (item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID)
+                     if (item.ItemValues == FilterConstants.All)
+                     {
+                         continue;
+                     }
+                     else if (item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID)
                      {
                          if (Int64.TryParse(item.ItemValues, out deviceModelPKID))
                          {
                              item.ItemValues = InventoryMgr.getDeviceModelPkids(deviceModelPKID);
                              strDeviceModelPKID = deviceModelPKID.ToString();
                          }
-                     }
-                     else if (item.ItemValues == FilterConstants.All)
-                     {
-                         continue;
                      }
 
                     sp.FilterList.Add(new List<BaseDO>() { item });
