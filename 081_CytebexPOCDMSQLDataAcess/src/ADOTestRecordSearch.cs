@@ -416,6 +416,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
         /// </summary>
         void _Init()
         {
+            lock (_AlertStatusValueMap)
             if (!_Inited)
             {
                 if (!_AlertStatusValueMap.ContainsKey("0"))
