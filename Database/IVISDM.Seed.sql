@@ -139,14 +139,23 @@ GO
 -- the codes of 034 GlobalDateMgr, the labels its RSK_ keys), whether patients are kept here (069: Patient
 -- Add/Update exist when ADTSupported is 1), the defaults of a new LIS/HIS link (036 InfoSys GetDefaultValues;
 -- those of 021 HL7ConfigurationDO and 020's reply timeout, seconds), the product serial number a
--- registration sends (083), the days after discharge an ADT patient is kept (080), and whether data
--- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters)
+-- registration sends (083), the days after discharge an ADT patient is kept (080), whether data
+-- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters), the
+-- hours without a download before a device shows as not downloaded (043, 034, 044, 097; their fallback
+-- 24), and the i-STAT/DE link's (035, 036, 055): the host:port of its web service (the stand-in
+-- stubs/iSTATDE on this machine), and the DE's version and patient list settings, which the link
+-- writes over with the DE's own on each connect (none and 0 until then; 068 caps the patient list
+-- it uploads at iStatMaximumPatientList per facility)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
 SELECT v.Name, v.Value, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNION ALL SELECT 'ADTSupported', '1'
             UNION ALL SELECT 'ConnectRetries', '3' UNION ALL SELECT 'ConnectTimeout', '30' UNION ALL SELECT 'SendRetries', '3'
             UNION ALL SELECT 'SendTimeout', '5' UNION ALL SELECT 'SendResponseTimeout', '15' UNION ALL SELECT 'SerialNumber', ''
-            UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0') v
+            UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0' UNION ALL SELECT 'DataDownloadGracePeriod', '24'
+            UNION ALL SELECT 'iStatDEWebServiceHostName', 'localhost:8095' UNION ALL SELECT 'iStatDEVersion', ''
+            UNION ALL SELECT 'iStatPatientIdentifier', '' UNION ALL SELECT 'iStatPatientMinimumUpdateInterval', '0'
+            UNION ALL SELECT 'iStatPatientLeadingTruncateDigits', '' UNION ALL SELECT 'iStatPatientTrailingTruncateDigits', ''
+            UNION ALL SELECT 'iStatMaximumPatientList', '0') v
 WHERE c.[Name] = 'System';
 INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
 SELECT CASE WHEN o.Value = v.Value THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, 'RSK_' + o.Name, NEWID(), v.SysConfigValuePKID
@@ -172,6 +181,8 @@ FROM (SELECT 'PasswordExpiresInDays' AS Name, 'RSK_PasswordExpiresInDays' AS Lab
       UNION ALL SELECT 'ADTSupported', 'RSK_SupportADT', 'RSK_Tooltip_ADTSupported', 'CheckBox', 'bool'
       UNION ALL SELECT 'ADTAge', 'RSK_ADTAge', 'RSK_Tooltip_ADTAge', 'Text', 'int'
       UNION ALL SELECT 'TrimmingEnabled', 'RSK_TrimmingEnabled', 'RSK_Tooltip_TrimmingEnabled', 'CheckBox', 'bool'
+      UNION ALL SELECT 'DataDownloadGracePeriod', 'RSK_DataDownloadGracePeriod', 'RSK_Tooltip_DataDownloadGracePeriod', 'Text', 'int'
+      UNION ALL SELECT 'iStatDEWebServiceHostName', 'RSK_iStatDEWebServiceHostName', 'RSK_Tooltip_iStatDEWebServiceHostName', 'Text', 'string'
       UNION ALL SELECT 'ConnectRetries', 'RSK_ConnectRetriesDefault', NULL, 'Text', 'int'
       UNION ALL SELECT 'ConnectTimeout', 'RSK_ConnectTimeoutDefault', NULL, 'Text', 'int'
       UNION ALL SELECT 'SendRetries', 'RSK_SendRetriesDefault', NULL, 'Text', 'int'
@@ -263,18 +274,22 @@ GO
 -- the device types (the device alert subscriptions are kept by type; names the code reads: iSTAT for
 -- the i-STAT models (064), CytebexGlu for the glucose meters (043 gives their devices the model's
 -- factory profile, 109 sends them the strips' lots)), the MeterCOM meter models Pegasus and Gemini
--- (109 CommonServerDataMgr, 061 DeviceModelName), and of each model whether its cartridge lots are
+-- (109 CommonServerDataMgr, 061 DeviceModelName), the Bulldog analyzer IVIS-Hem (of Type Bulldog: 043
+-- GetSelfRegisteredTemporaryDevice makes its devices by DM.BulldogDevice, whose connectivity is 032's;
+-- 089 files a Bulldog result of an unknown device under it), and of each model whether its cartridge lots are
 -- tracked (SupportRCM, off until set in the settings) and whether it takes configuration profiles
 -- (SupportConfig: Pegasus, whose profiles 109 sends and whose ranges 109 DeviceRangeProcessor reads)
 INSERT INTO [dbo].[APOCDeviceType] ([Active], [Type], [CreateTime], [Name], [Description], [SequenceNum])
 VALUES (1, 'Analyzer', CURRENT_TIMESTAMP, 'iSTAT', 'i-STAT', NEWID()), (1, 'Meter', CURRENT_TIMESTAMP, 'CytebexGlu', 'Glucose meter', NEWID()),
-       (1, 'Analyzer', CURRENT_TIMESTAMP, 'piccolo', 'piccolo', NEWID());
+       (1, 'Analyzer', CURRENT_TIMESTAMP, 'piccolo', 'piccolo', NEWID()), (1, 'Analyzer', CURRENT_TIMESTAMP, 'IVIS-Hem', 'IVIS-Hem', NEWID());
 INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Type], [Name], [Description])
-VALUES (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Pegasus', 'Pegasus'), (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Gemini', 'Gemini');
+VALUES (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Pegasus', 'Pegasus'), (CURRENT_TIMESTAMP, 1, 1, 'Meter', 'Gemini', 'Gemini'),
+       (CURRENT_TIMESTAMP, 1, 1, 'Bulldog', 'IVIS-Hem', 'IVIS-Hem');
 UPDATE [dbo].[APOCDeviceModel] SET [SupportRCM] = 0, [SupportConfig] = CASE WHEN [Name] = 'Pegasus' THEN 1 ELSE 0 END, [SupportControlRange] = 0,
     [DeviceTypePKID] = (SELECT MIN(t.[DeviceTypePKID]) FROM [dbo].[APOCDeviceType] t
                         WHERE t.[Name] = CASE WHEN [APOCDeviceModel].[Name] IN ('Pegasus', 'Gemini') THEN 'CytebexGlu'
-                                              WHEN [APOCDeviceModel].[Name] = 'piccolo xpress' THEN 'piccolo' ELSE 'iSTAT' END);
+                                              WHEN [APOCDeviceModel].[Name] = 'piccolo xpress' THEN 'piccolo'
+                                              WHEN [APOCDeviceModel].[Name] = 'IVIS-Hem' THEN 'IVIS-Hem' ELSE 'iSTAT' END);
 -- the Pegasus strips the meters report (061 MeterCOMConstants: CytebexGluStrip, CytebexKetoneStrip) and
 -- the control solutions of its control lots (053 ControlDS: Glucose, Ketone)
 INSERT INTO [dbo].[APOCCartridgeType] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [DeviceModelPKID])
@@ -330,12 +345,15 @@ GO
 -- Login@MailDomain): an SMTP server on this machine, port 25, no SSL; a user points it elsewhere on
 -- the e-mail settings screen (046). And the e-mail templates the code takes by name: CERT (066, a
 -- certification's status: {0} operator, {1} device model, {2} status, {3} expiry, {4} phase) and
--- DEVICENOTINPROD (009, a device out of production: {0} name, {1} serial number)
+-- DEVICENOTINPROD (009, a device out of production: {0} name, {1} serial number), and INVALID_OPERATORID
+-- (092 CertificateMainPanel, the e-mail about an operator that the certification alerts view offers:
+-- subject {0} operator ID, content {0} the operator's details, {1} the certifications, each in lines)
 INSERT INTO [dbo].[APOCEMailService] ([MailServicePKID], [Login], [Password], [Port], [CreateTime], [MailFrom], [SSL], [MailDomain], [SMTPServer], [Retry], [Name], [Description], [SequenceNum])
 VALUES (0, 'datamanager', '', 25, CURRENT_TIMESTAMP, 'datamanager@localhost', 0, 'localhost', 'localhost', 3, 'SMTP', 'SMTP', NEWID());
 INSERT INTO [dbo].[APOCEmailTemplate] ([Subject], [Type], [Content], [CreateTime], [Name], [Description], [SequenceNum])
 VALUES ('Certification', 'Certificate', 'The {1} certification of {0} is {2}: it expires on {3} ({4}).', CURRENT_TIMESTAMP, 'CERT', 'CERT', NEWID()),
-       ('Device {0} not in production', 'Device', 'The device {0} (serial number {1}) is not in production.', CURRENT_TIMESTAMP, 'DEVICENOTINPROD', 'DEVICENOTINPROD', NEWID());
+       ('Device {0} not in production', 'Device', 'The device {0} (serial number {1}) is not in production.', CURRENT_TIMESTAMP, 'DEVICENOTINPROD', 'DEVICENOTINPROD', NEWID()),
+       ('Certifications of operator {0}', 'Certificate', 'Operator:<br>{0}<br>Certifications:<br>{1}', CURRENT_TIMESTAMP, 'INVALID_OPERATORID', 'INVALID_OPERATORID', NEWID());
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO

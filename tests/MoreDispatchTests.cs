@@ -86,8 +86,10 @@ namespace Cytebex.Tests
         public void ConnectivityConfigReadsTheSettingsAndConnectionStatus()
         {
             var da = DataAccessor.GetInstance();
-            var setting = new SysConfigValueDO { Name = "iStatMaximumPatientList", Value = "250", Updatable = true,
-                SysConfig = da.LoadQuery<SysConfigDO>(MergeOption.OverwriteChanges).First(c => c.Name == "System") };
+            var setting = da.LoadQuery<SysConfigValueDO>(MergeOption.OverwriteChanges).First(c => c.Name == "iStatMaximumPatientList");
+            string seeded = setting.Value;
+            setting.Value = "250";
+            setting.SetState(DOState.Updated);
             da.SaveChanges(setting);
             try
             {
@@ -97,7 +99,8 @@ namespace Cytebex.Tests
             }
             finally
             {
-                setting.SetState(DOState.Deleted);
+                setting.Value = seeded;
+                setting.SetState(DOState.Updated);
                 da.SaveChanges(setting);
             }
 
