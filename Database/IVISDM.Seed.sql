@@ -93,13 +93,23 @@ INSERT INTO [dbo].[aspnet_UsersInRoles] ([UserId], [RoleId])
 SELECT u.[UserId], r.[RoleId] FROM [dbo].[aspnet_Users] u CROSS JOIN [dbo].[aspnet_Roles] r
 WHERE u.[LoweredUserName] = 'admin' AND r.[LoweredRoleName] = 'administrator';
 GO
--- the location a device that registers itself is placed at (043 SetNewDeviceAttrib), a facility
+-- the organization at the top of the location tree (059 LoadOrganization: the location of type
+-- "Organization"), location 1, which the alert views and the certification tree start from when no
+-- location is given (092 MainPanel, 097, 067), and the parent type of the facilities
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Organization', 'Organization', NEWID());
+INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
+SELECT CURRENT_TIMESTAMP, 1, 'Home', 'Home', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
+GO
+-- the location a device that registers itself is placed at (043 SetNewDeviceAttrib by its name,
+-- GetSelfRegisteredTemporaryDevice as location 2), a facility under the organization
 IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility')
-INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Facility', 'Facility', NEWID());
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum], [LocationTypeParentPKID])
+SELECT 1, CURRENT_TIMESTAMP, 'Facility', 'Facility', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
 GO
 IF NOT EXISTS (SELECT 1 FROM [dbo].[APOCLocation] WHERE [Name] = 'Unassigned')
-INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
-SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
+INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID], [LocationParentPKID])
+SELECT CURRENT_TIMESTAMP, 1, 'Unassigned', 'Unassigned', NEWID(), (SELECT MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility'), MIN([LocationPKID])
+FROM [dbo].[APOCLocation] WHERE [Name] = 'Home';
 GO
 -- the report periods a saved report view may run over (the codes 034's ReportPeriodTypeMgr computes)
 INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
@@ -117,13 +127,6 @@ INSERT INTO [dbo].[APOCRole] ([Active], [CreateTime], [Name], [Description]) VAL
 INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Name], [Description])
 VALUES (CURRENT_TIMESTAMP, 1, 1, 'piccolo xpress', 'piccolo xpress'), (CURRENT_TIMESTAMP, 1, 1, 'i-STAT500', 'i-STAT500');
 GO
--- the organization at the top of the location tree (059 LoadOrganization: the location of type
--- "Organization"), the parent type of the facilities, with the Unassigned facility under it
-INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Organization', 'Organization', NEWID());
-UPDATE [dbo].[APOCLocationType] SET [LocationTypeParentPKID] = (SELECT MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization') WHERE [Name] = 'Facility';
-INSERT INTO [dbo].[APOCLocation] ([CreateTime], [Active], [Name], [Description], [SequenceNum], [LocationTypePKID])
-SELECT CURRENT_TIMESTAMP, 1, 'Home', 'Home', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Organization';
-UPDATE [dbo].[APOCLocation] SET [LocationParentPKID] = (SELECT MIN([LocationPKID]) FROM [dbo].[APOCLocation] WHERE [Name] = 'Home') WHERE [Name] = 'Unassigned';
 -- the department type, the child type of a facility (059 LocationMgr.AddData gives a location added
 -- under a facility the type whose parent is the facility's; 125's LocationTypes.txt names it)
 INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum], [LocationTypeParentPKID])

@@ -34,6 +34,12 @@ namespace Cytebex.Tests
             return DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).First(c => c.Name == "Unassigned").ID;
         }
 
+        // The organization, location 1: a patient entered by hand has no facility and is listed there
+        static long HomeID()
+        {
+            return DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).First(c => c.Name == "Home").ID;
+        }
+
         // A new user is made with the membership store and found in the user list beside the
         // seeded administrator; a password that is empty fails the handler's complexity rule.
         [Fact]
@@ -97,7 +103,7 @@ namespace Cytebex.Tests
                 Assert.False(response.Error, response.Data as string);
                 Assert.Contains(Assert.IsType<List<CachedPatientADTDTO>>(response.Data), p => p.LastName == last && p.FirstName == "Ada");
 
-                response = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", UnassignedID().ToString());
+                response = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", HomeID().ToString());
                 Assert.False(response.Error, response.Data as string);
                 Assert.Contains(Assert.IsType<PatientADTResponse>(response.Data).gridData, p => p.LastName == last);
             }
@@ -110,7 +116,7 @@ namespace Cytebex.Tests
 
             try
             {
-                ResponseDO off = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", UnassignedID().ToString());
+                ResponseDO off = Dispatch("Patient", "InitialLoad", "userID", "admin", "LocationID", HomeID().ToString());
                 Assert.False(off.Error, off.Data as string);
                 Assert.False(Assert.IsType<PatientADTResponse>(off.Data).isADTSupported);
             }
