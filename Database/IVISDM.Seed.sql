@@ -34,8 +34,8 @@ SELECT v.Name, v.Name, 1, CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'PROFICIENCY' AS Name UNION ALL SELECT 'CALVER_CONTROL' UNION ALL SELECT 'CONTROL' UNION ALL SELECT 'PATIENT'
       UNION ALL SELECT 'EQC' UNION ALL SELECT 'TRAINING' UNION ALL SELECT 'WHOLE_BLOOD_CONTROL') v;
 GO
--- lookup rows the managers read by name: the device alert types the meter sessions and the device
--- list raise (043 DeviceManager), the RCM tracking statuses of cartridge lots (052, 089, 038; the
+-- lookup rows the managers read by name: the device alert types the meter sessions, the device
+-- list (043 DeviceManager) and 080's unmanaged-device monitor raise, the RCM tracking statuses of cartridge lots (052, 089, 038; the
 -- names of TestRecordConstants.RCMTrackStatus_*, which the dashboard counts), and the flags the code names (TestRecordConstants:
 -- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
 -- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type,
@@ -45,7 +45,8 @@ INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [S
 SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
       UNION ALL SELECT 'HEL_MSG_ERR' UNION ALL SELECT 'DST_MSG_ERR' UNION ALL SELECT 'EVS_MSG_ERR' UNION ALL SELECT 'OBS_MSG_ERR' UNION ALL SELECT 'DFE_MSG_ERR'
-      UNION ALL SELECT 'SYS_MSG_ERR' UNION ALL SELECT 'PERSISTENCE_TESTRESULTS_ERR' UNION ALL SELECT 'PERSISTENCE_QCTESTRESULTS_ERR') v
+      UNION ALL SELECT 'SYS_MSG_ERR' UNION ALL SELECT 'PERSISTENCE_TESTRESULTS_ERR' UNION ALL SELECT 'PERSISTENCE_QCTESTRESULTS_ERR'
+      UNION ALL SELECT 'DEVICE_NO_DOWNLOADING') v
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCDMAlert] a WHERE a.[Name] = v.Name);
 GO
 INSERT INTO [dbo].[APOCRCMTrackingStatus] ([Name], [Description], [RSKey], [CreateTime], [SequenceNum])
@@ -143,7 +144,8 @@ GO
 -- Add/Update exist when ADTSupported is 1), the defaults of a new LIS/HIS link (036 InfoSys GetDefaultValues;
 -- those of 021 HL7ConfigurationDO and 020's reply timeout, seconds), the product serial number a
 -- registration sends (083), the days after discharge an ADT patient is kept (080), whether data
--- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters), the
+-- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters) and the
+-- time of day 080's trim check runs at (DataTrimmingCommand), the
 -- hours without a download before a device shows as not downloaded (043, 034, 044, 097; their fallback
 -- 24), and the i-STAT/DE link's (035, 036, 055): the host:port of its web service (the stand-in
 -- stubs/iSTATDE on this machine), and the DE's version and patient list settings, which the link
@@ -154,7 +156,8 @@ SELECT v.Name, v.Value, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] F
 CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNION ALL SELECT 'ADTSupported', '1'
             UNION ALL SELECT 'ConnectRetries', '3' UNION ALL SELECT 'ConnectTimeout', '30' UNION ALL SELECT 'SendRetries', '3'
             UNION ALL SELECT 'SendTimeout', '5' UNION ALL SELECT 'SendResponseTimeout', '15' UNION ALL SELECT 'SerialNumber', ''
-            UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0' UNION ALL SELECT 'DataDownloadGracePeriod', '24'
+            UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0' UNION ALL SELECT 'TrimmingScheduledTime', '02:00'
+            UNION ALL SELECT 'DataDownloadGracePeriod', '24'
             UNION ALL SELECT 'iStatDEWebServiceHostName', 'localhost:8095' UNION ALL SELECT 'iStatDEVersion', ''
             UNION ALL SELECT 'iStatPatientIdentifier', '' UNION ALL SELECT 'iStatPatientMinimumUpdateInterval', '0'
             UNION ALL SELECT 'iStatPatientLeadingTruncateDigits', '' UNION ALL SELECT 'iStatPatientTrailingTruncateDigits', ''
