@@ -25,6 +25,9 @@ namespace Cytebex.Tests
         public void ALabelAppliedToAPatientResultIsStoredAndAnswered()
         {
             LabelUIDO label = new SystemConfigMgr().AddLabel(Unique("lbl"), "AD1400", "admin");
+            // the model 089 gives a device it stores a result of before the device is known (125's data set loads it)
+            if (!DataAccessor.GetInstance().LoadQuery<DeviceModelDO>().Any(m => m.Name == "i-STAT300"))
+                DataAccessor.GetInstance().SaveChanges(new DeviceModelDO { Name = "i-STAT300", Description = "i-STAT300", Type = "Meter", Managed = false, Active = true, CreateTime = DateTimeOffset.Now });
             var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "i-STAT300", Description = "i-STAT300" }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             var record = new PatientTestRecordMgr().Add(new TestRecordDO { Device = device, TestType = new TestTypeDO { Name = "PATIENT" }, RecordKey = Unique("key"), TestLocation = Unique("pc"), PatientID = Unique("pid"), MeasureEndTime = DateTimeOffset.Now,
                 TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(), TestItems = new List<TestItemDO>() });
