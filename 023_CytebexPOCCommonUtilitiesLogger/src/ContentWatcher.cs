@@ -98,7 +98,8 @@ namespace Cytebex.POC.Common.Utilities.Logger
             string rootPath = string.Empty;
             string parentPath = Directory.GetParent(ConfigurationPath.Path).FullName;
             string dmpBasePath = AppDomain.CurrentDomain.BaseDirectory;
-            string tmpPath = Directory.GetParent(dmpBasePath).Name;
+            // the base folder's own name, with or without the trailing separator (mono-service gives none), as DMLogger takes it
+            string tmpPath = new DirectoryInfo(dmpBasePath).Name;
 
             // Log folders sit under LogFiles next to the bin folder; when the app is not running
             // from bin, bin is added to the path.

@@ -134,11 +134,10 @@ namespace Cytebex.POC.DM.UserManagement
 
             if (user != null && !String.IsNullOrEmpty(user.Email))
             {
-                // no answer is asked (requiresQuestionAndAnswer false), but Mono's provider hashes the one it is handed: an empty one, not null
-                newPassword = user.ResetPassword(string.Empty);
+                newPassword = ResetPassword(user);
                 while (!UserManager.ValidateUserLogin(newPassword))
                 {
-                    newPassword = user.ResetPassword(string.Empty);
+                    newPassword = ResetPassword(user);
                 }
                 
                 ret = true;
