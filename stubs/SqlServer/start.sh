@@ -10,12 +10,6 @@ cluster=$(pg_lsclusters -h | awk 'NR==1 {print $1 " " $2}')
 [ -n "$cluster" ] || { echo "no PostgreSQL cluster found" >&2; exit 1; }
 pg_lsclusters -h | awk 'NR==1 {print $4}' | grep -q online || \
   { if [ "$(id -u)" -eq 0 ]; then pg_ctlcluster $cluster start; else sudo pg_ctlcluster $cluster start; fi; }
-# Each SqlClient connection the web app and the programs pool is a PostgreSQL connection behind the
-# stand-in: the whole system at once holds more than PostgreSQL's default 100, so it takes 500.
-if [ "$(as_postgres psql -qtAc 'SHOW max_connections')" -lt 500 ]; then
-  as_postgres psql -qc "ALTER SYSTEM SET max_connections = 500"
-  if [ "$(id -u)" -eq 0 ]; then pg_ctlcluster $cluster restart; else sudo pg_ctlcluster $cluster restart; fi
-fi
 # The stand-in's own PostgreSQL login (local only), made once.
 as_postgres psql -qtAc "SELECT 1 FROM pg_roles WHERE rolname = 'sqlserver'" | grep -q 1 || \
   as_postgres psql -qc "CREATE ROLE sqlserver LOGIN SUPERUSER PASSWORD 'sqlserver'"
