@@ -175,7 +175,7 @@ namespace Cytebex.POC.DM.TemplateService
             {
                 Name = "ID",
                 Description = "id",
-                DataType = FilterDataType.String,
+                DataType = FilterDataType.PKID,
                 UIControlType = FilterUIControlType.TextBox,
             };
         }
