@@ -131,8 +131,8 @@ namespace DM.MeterCOMConnectivity
 
 
                     List<ConfigProfileDDO> profilelist = dataAccessor.Search<ConfigProfileDDO>(req);
-                    // Throws if the selected profile returns no rows.
-                    this.ProfileName=profilelist.First().Name;
+                    // the selected profile's own name: each row's Name is that of a range item
+                    this.ProfileName = dataAccessor.LoadQuery<ConfigProfileDO>().Where(c => c.ID == selectedProfilePKId).First().Name;
 
                     return profilelist;
                 }
