@@ -77,6 +77,7 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                 df.EndDate = DateTime.Today;
                 df.StartDate = df.EndDate.AddDays(-1);
             }
+            req.FilterList.Add(new List<BaseDO>() { df });
 
             //Create pagination
             req.RequestedStartRowNum = 0;
