@@ -73,6 +73,9 @@ namespace Cytebex.POC.DM.PatientServerUIService
             patientDO.MobilePhone = patient.CellPhone;
             patientDO.WorkPhone = patient.WorkPhone;
             patientDO.DataSource = "MANUAL";
+            // the form names no facility: the patient is kept under the Unassigned facility, as a
+            // device that names none is, so that its updates (A08) find it there
+            patientDO.FacilityLocationName = DMAppConstants.Location_Unassigned;
 
             AddressDO Address = new AddressDO();
             Address.Street = patient.Street;
