@@ -43,11 +43,12 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
 
             // what the device sent names its test type, operator and cartridge type: the stored
             // rows are looked up and a record of its own is built around them, with the patient,
-            // specimen and profile fields the translator set and, as the device persisters store
-            // it, the patient's full name the result screens show
+            // specimen and profile fields the translator set and the patient's full name the result
+            // screens show, joined from the names where the translator set none (as the device
+            // persisters join it)
             TestRecordDO newRec = new TestRecordDO { TestTypePKID = record.TestTypePKID, CreateTime = record.CreateTime, TestItems = new List<TestItemDO>(), ExtraItems = new List<ExtraItemDO>(), TestAnnotations = new List<TestAnnotationDO>(),
                 PatientFN = record.PatientFN, PatientMN = record.PatientMN, PatientLN = record.PatientLN, PatientGender = record.PatientGender, PatientDOB = record.PatientDOB,
-                PatientFullName = string.Join(" ", new[] { record.PatientFN, record.PatientMN, record.PatientLN }.Where(n => !string.IsNullOrWhiteSpace(n)).Select(n => n.Trim())),
+                PatientFullName = record.PatientFullName ?? string.Join(" ", new[] { record.PatientFN, record.PatientMN, record.PatientLN }.Where(n => !string.IsNullOrWhiteSpace(n)).Select(n => n.Trim())),
                 OriginalPatientID = record.OriginalPatientID, PatientDataInputType = record.PatientDataInputType, Weight = record.Weight, Height = record.Height,
                 ConfigProfileName = record.ConfigProfileName, SpecimenType = record.SpecimenType, SampleOrigin = record.SampleOrigin, OrderNumber = record.OrderNumber, SimulatorID = record.SimulatorID };
             SetTestRecordCommonFields(newRec, record);
