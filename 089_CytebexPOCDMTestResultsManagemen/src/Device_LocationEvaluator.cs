@@ -63,9 +63,8 @@ namespace Cytebex.POC.DM.TestResultsManagement
 
             toRec.Device = deighborDev;
             toRec.DeviceModelPKID = deighborDev.DeviceModelPKID;
-            // Needs the Location navigation to be loaded; the department and facility come from
-            // the location ID set instead.
-            toRec.LocationPKID = deighborDev.Location.ID;
+            // the device's own location key: a device made just above has no Location loaded
+            toRec.LocationPKID = deighborDev.LocationPKID;
             toRec.DeptPKID = neighborDevLocIDs.DeptPKID;
             toRec.FacilityPKID = neighborDevLocIDs.FacilityuPKID;
             success = true;
