@@ -54,22 +54,22 @@ namespace Cytebex.Tests
             Assert.Equal(newest, Assert.Single(new PatientTestRecordMgr().LoadTestRecordDetail((int)newest, null)).ID);
         }
 
-        // A MeterCOM patient result keeps the patient's names, gender and birth date and the
-        // profile's name the translator set.
+        // MeterCOM patient results of two new meters are stored with the patient's names, gender
+        // and birth date and the profile's name the translator set.
         [Fact]
-        public void AMeterCOMResultKeepsItsPatientAndProfile()
+        public void MeterCOMResultsKeepTheirPatientAndProfile()
         {
-            // a MeterCOM server's upload (RequestWS TestResultsUpload) of one Pegasus patient result
-            var result = new ResultDTO { ResultID = Unique("MR"), InstrumentType = "Pegasus", SerialNumber = Unique("PEG"), TestType = "P", TestDTT = DateTime.Now,
-                OperatorID = "OP1", ReagentLotID = "LOT1", AssayType = "G", UnitofMM = "mg/dL", Result = "101", PatientID = Unique("MP"), FirstName = "Mary",
-                LastName = "Smith", Gender = 'F', DateofBirth = new DateTime(1961, 4, 5) };
-            WSResponseDTO response = new MeterCOMService().RequestWS(1, new WSRequestDTO { RequestType = RequestID.TestResultsUpload,
-                TestResults = new TestResultWSDTO { Results = new List<ResultDTO> { result } } });
-            Assert.Single(response.ResultAcks.ResultAcks);
+            // a MeterCOM server's upload (RequestWS TestResultsUpload) of two Pegasus meters' results
+            List<ResultDTO> results = new[] { "Smith", "Jones" }.Select(last => new ResultDTO { ResultID = Unique("MR"), InstrumentType = "Pegasus", SerialNumber = Unique("PEG"),
+                TestType = "P", TestDTT = DateTime.Now, OperatorID = "OP1", ReagentLotID = "LOT1", AssayType = "G", UnitofMM = "mg/dL", Result = "101", PatientID = Unique("MP"),
+                FirstName = "Mary", LastName = last, Gender = 'F', DateofBirth = new DateTime(1961, 4, 5) }).ToList();
+            WSResponseDTO response = new MeterCOMService().RequestWS(1, new WSRequestDTO { RequestType = RequestID.TestResultsUpload, TestResults = new TestResultWSDTO { Results = results } });
+            Assert.Equal(2, response.ResultAcks.ResultAcks.Count);
 
             var da = DataAccessor.GetInstance();
-            TestRecordDO stored = da.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.RecordKey == result.ResultID);
-            Assert.Equal("Mary Smith", stored.PatientFullName);
+            string key = results[1].ResultID;
+            TestRecordDO stored = da.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.RecordKey == key);
+            Assert.Equal("Mary Jones", stored.PatientFullName);
             Assert.Equal("F", stored.PatientGender);
             Assert.Equal(new DateTime(1961, 4, 5), stored.PatientDOB);
             Assert.Equal(da.LoadQuery<ConfigProfileDO>().First(p => p.DeviceModel.Name == "Pegasus" && p.IsOrganizationDefault == true).Name, stored.ConfigProfileName);
