@@ -379,7 +379,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             var eventReceiver = new CommunicatorEventReceiver();
             // SerialID is read after the save; the loaded entity still holds it, so listeners get
             // the serial of the retired device.
-            eventReceiver.PublishCommand(new DeleteDeviceEvent
+            eventReceiver.PublishEvent(new DeleteDeviceEvent
             {
                 DevicePKID = deviceID,
                 SerialNumber = deviceDO.SerialID
