@@ -13,7 +13,8 @@ namespace Cytebex.POC.DM.Web.App
         {
             string reportPathUrl = Request.QueryString["emailContent"];
 
-            txtMessage.Text = reportPathUrl;
+            if (!IsPostBack)
+                txtMessage.Text = reportPathUrl;
         }
         protected void Button2_Click(object sender, EventArgs e)
         {
