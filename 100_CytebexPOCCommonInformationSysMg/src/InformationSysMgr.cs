@@ -824,11 +824,10 @@ namespace Cytebex.POC.Common.InformationSysMgr
                     dictValues.TryGetValue("MessageType", out messageType);
 
                     // Serial links allow one per IS type whatever the channel; network links allow
-                    // one per IS type and channel. Note that strChannel is the raw form value,
-                    // which is compared to stored channels before translation.
+                    // one per IS type and channel.
                     if (string.Compare(strLinkType, "serial", true) == 0 && HasExistingConnection(ISType, strLinkType))
                         throw new Exception(string.Format(GlobalMgr.Localize("Msg_AlreadyExistingConnection_2"), ISType, strLinkType));
-                    if (string.Compare(strLinkType, "network", true) == 0 && HasExistingConnection(ISType, "network", strChannel))
+                    if (string.Compare(strLinkType, "network", true) == 0 && HasExistingConnection(ISType, "network", _TranslateChannelType(strChannel)))
                         throw new Exception(string.Format(GlobalMgr.Localize("Msg_AlreadyExistingConnection_3"), ISType, strLinkType, strChannel));
 
                     if (dictValues.TryGetValue("Active", out strActive))

@@ -29,8 +29,7 @@ namespace Cytebex.POC.DM.TestSetupManagement
         [OperationContract]
         public void Add(string method, CartridgeTypeDO cartridgeType)
         {
-            // The duplicate check is by ID, even though the message talks about the name.
-            CartridgeTypeDO o = this.LoadByName(method, (int)cartridgeType.ID);
+            CartridgeTypeDO o = this.FindCartridgeTypeByName(cartridgeType.Name);
             if (o == null)
             {
                 this._LinkStored(cartridgeType);
