@@ -101,11 +101,12 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 						((IContinuousDeviceConnectivity)deviceConnectivity).UpdateRCMCartridgeLotdEvent -= new Action<List<RCMCartridgeLot>>(DeviceConnectivityMgr_UpdateRCMCartridgeLotdEvent);
 
 					string hostName = deviceConnectivity.ConnectivityDO.HostName;
+					ITransportChannel channel = deviceConnectivity.Connector.TransportChannel; // Uninitialize drops the connector
 
 					deviceConnectivity.Uninitialize();
 					_deviceConnectivityMap.Remove(serialNumber);
 
-					_tcpIPChannelMgr.RemoveChannel(hostName, deviceConnectivity.Connector.TransportChannel);
+					_tcpIPChannelMgr.RemoveChannel(hostName, channel);
 					TraceLog.LogInfo("DeviceConnectivityMgr", "Deleting Serial #" + serialNumber + " From DeviceConnectivityMgr device map");
 				}
 			}
