@@ -838,10 +838,10 @@ namespace Cytebex.POC.DM.BulldogDevice
             // become true inside the non-null branch above, which keeps this safe.
             if (sendTermination)
             {
-                // The manufacturer name is compared case-insensitively through ToUpper. A device
-                // from that manufacturer is terminated with BadTiming, and any other device with
-                // Normal.
-                if (helloMessage.Device.DeviceModel.ManufacturerName.ToUpper() == "CYTEBEX POINT OF CARE")
+                // The manufacturer name is compared case-insensitively. A device from that
+                // manufacturer is terminated with BadTiming, and any other device (or one that
+                // names none) with Normal.
+                if (string.Equals(helloMessage.Device.DeviceModel.ManufacturerName, "CYTEBEX POINT OF CARE", StringComparison.OrdinalIgnoreCase))
                 {
                     //POCT1, but newly registered CYTEBEX Device
                     _SendTerminationMessage(TerminateReason.BadTiming, "Newly registered CYTEBEX Device:" + helloMessage.Device.DeviceModel.Name);

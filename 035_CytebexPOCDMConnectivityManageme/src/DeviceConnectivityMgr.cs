@@ -472,11 +472,11 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 					TraceLog.LogInfo("DeviceConnectivityMgr", "Alert: Incoming device with Serial Number: " + hello.Device.SerialID + " has IP of existing loaded device" + hello.Source);
 				}
 
-				string deviceModelName = hello.Device.DeviceModel.Name;
+				string deviceModelName = hello.Device.DeviceModel.Type; // the HEL's model_id
 				var device = DeviceManager.FindDeviceBySerialNo(hello.Device.SerialID, deviceModelName);
 				if (device != null)
 				{
-					if (hello.Device.DeviceModel.ManufacturerName.ToUpper().Contains("AB"))
+					if ((hello.Device.DeviceModel.ManufacturerName ?? "").ToUpper().Contains("AB"))
 						Add(device);
 				}
 				else
