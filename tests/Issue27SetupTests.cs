@@ -110,5 +110,26 @@ namespace Cytebex.Tests
 
             Assert.Equal("IVIS-Hem", new DataAccessor().LoadQuery<DeviceDO>(System.Data.Objects.MergeOption.OverwriteChanges).Single(d => d.SerialID == serial).DeviceModel.Name);
         }
+
+        // A device deleted in the web app reaches 111 as DeleteDeviceEvent, whose handler deletes
+        // it from the connectivity manager: its connectivity and its address's channel are dropped.
+        [Fact]
+        public void ADeletedDevicesChannelIsDropped()
+        {
+            DeviceDO device = ((IDeviceMgr)CommonObjectFactory.CreateObject(ObjectNames.DeviceMgr)).GetSelfRegisteredTemporaryDevice(Unique("host"));
+            var mgr = new DeviceConnectivityMgr();
+            var channels = new TCPIPChannelMgr();
+            channels.Initialize();
+            // what Initialize sets up before it adds the managed devices
+            typeof(DeviceConnectivityMgr).GetField("_tcpIPChannelMgr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(mgr, channels);
+            typeof(DeviceConnectivityMgr).GetField("_deviceConnectivityMap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(mgr, new Dictionary<string, IDeviceConnectivity>());
+            Assert.NotNull(mgr.Add(device));
+            Assert.True(channels.DeviceChannelMap.ContainsKey(device.ComputerName));
+
+            mgr.Delete(device.SerialID);
+
+            Assert.False(channels.DeviceChannelMap.ContainsKey(device.ComputerName));
+            channels.UnInitialize();
+        }
     }
 }
