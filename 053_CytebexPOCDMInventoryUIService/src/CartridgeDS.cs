@@ -156,13 +156,9 @@ namespace Cytebex.POC.DM.InventoryUIService
                      else if (item.Name == "-1")
                      {
                          // the free text (CommonFilterDef's search item) finds the lots whose number holds it; left empty, it adds no condition
-                         if (string.IsNullOrEmpty(item.ItemValues))
-                         {
-                             continue;
-                         }
                          FilterDO fltLotNum = cartridgeFilterDef.LotNum;
                          fltLotNum.ItemValues = item.ItemValues;
-                         sp.FilterList.Add(new List<BaseDO>() { fltLotNum });
+                         if (!string.IsNullOrEmpty(item.ItemValues)) sp.FilterList.Add(new List<BaseDO>() { fltLotNum });
                          continue;
                      }
                      else if (item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID)
