@@ -101,11 +101,12 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 						((IContinuousDeviceConnectivity)deviceConnectivity).UpdateRCMCartridgeLotdEvent -= new Action<List<RCMCartridgeLot>>(DeviceConnectivityMgr_UpdateRCMCartridgeLotdEvent);
 
 					string hostName = deviceConnectivity.ConnectivityDO.HostName;
+					ITransportChannel channel = deviceConnectivity.Connector.TransportChannel; // Uninitialize drops the connector
 
 					deviceConnectivity.Uninitialize();
 					_deviceConnectivityMap.Remove(serialNumber);
 
-					_tcpIPChannelMgr.RemoveChannel(hostName, deviceConnectivity.Connector.TransportChannel);
+					_tcpIPChannelMgr.RemoveChannel(hostName, channel);
 					TraceLog.LogInfo("DeviceConnectivityMgr", "Deleting Serial #" + serialNumber + " From DeviceConnectivityMgr device map");
 				}
 			}
@@ -471,11 +472,11 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 					TraceLog.LogInfo("DeviceConnectivityMgr", "Alert: Incoming device with Serial Number: " + hello.Device.SerialID + " has IP of existing loaded device" + hello.Source);
 				}
 
-				string deviceModelName = hello.Device.DeviceModel.Name;
+				string deviceModelName = hello.Device.DeviceModel.Type; // the HEL's model_id
 				var device = DeviceManager.FindDeviceBySerialNo(hello.Device.SerialID, deviceModelName);
 				if (device != null)
 				{
-					if (hello.Device.DeviceModel.ManufacturerName.ToUpper().Contains("AB"))
+					if ((hello.Device.DeviceModel.ManufacturerName ?? "").ToUpper().Contains("AB"))
 						Add(device);
 				}
 				else
