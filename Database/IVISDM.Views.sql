@@ -41,10 +41,11 @@ FROM [dbo].[APOCQCAnalyteDef] ad
 JOIN [dbo].[APOCQCFileDef] f ON f.QCFileDefPKID = ad.QCFileDefPKID
 JOIN [dbo].[APOCAnalyte] an ON an.AnalytePKID = ad.AnalytePKID;
 GO
--- (a device persister keeps a result's value as the text the device sent, QualityValue)
+-- (a device persister keeps a result's value as the text the device sent, QualityValue); 086's
+-- Levey-Jennings filters name the analyte by AnalytePKID and the control lot by its key, as LotNum
 CREATE VIEW [dbo].[DM_V_LJQCRecordDDO] AS
-SELECT ti.TestItemPKID AS ID, tr.TestRecordPKID AS RecordPKID, f.LotNum, COALESCE(f.QCLevel, tr.QCLevel) AS QCLevel, f.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
-       an.Name AS AnalyteName, CAST(COALESCE(ti.QuantityValue, CASE WHEN ISNUMERIC(ti.QualityValue) = 1 THEN CAST(ti.QualityValue AS decimal(18, 4)) END) AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
+SELECT ti.TestItemPKID AS ID, tr.TestRecordPKID AS RecordPKID, f.QCFileDefPKID AS LotNum, COALESCE(f.QCLevel, tr.QCLevel) AS QCLevel, f.QCFileDefPKID, tr.MeasureEndTime AS TestTime,
+       ti.AnalytePKID, an.Name AS AnalyteName, CAST(COALESCE(ti.QuantityValue, CASE WHEN ISNUMERIC(ti.QualityValue) = 1 THEN CAST(ti.QualityValue AS decimal(18, 4)) END) AS float) AS Value, CAST(ti.ReportedQuantityValue AS nvarchar(50)) AS ReportedValue,
        ti.UnitLabel, CONCAT(o.FirstName, ' ', o.LastName) AS OperatorName, o.Code AS OperatorID, m.Name AS DeviceModelName,
        d.Name AS DeviceName, cl.LotNum AS CartridgeLotNum, ct.Name AS CartridgeTypeName, tr.Excluded, tr.CartridgeLotPKID,
        tr.CartridgeTypePKID, COALESCE(tr.DeviceModelPKID, 0) AS DeviceModelPKID, tr.DevicePKID, tr.LocationPKID, tr.TestRecordPKID,
@@ -61,8 +62,10 @@ LEFT JOIN [dbo].[APOCCartridgeLot] cl ON cl.CartridgeLotPKID = tr.CartridgeLotPK
 LEFT JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = tr.CartridgeTypePKID
 WHERE ti.QuantityValue IS NOT NULL OR ISNUMERIC(ti.QualityValue) = 1;
 GO
+-- one row per certificate, under its operator's ID, by which 067's operator list keeps each operator once
+-- and 098's manager report counts an operator's tests
 CREATE VIEW [dbo].[DM_V_OperatorCertification] AS
-SELECT c.CertificationPKID AS ID, o.OperatorPKID, o.FirstName, m.Name AS DeviceModelLabel, o.MiddleName,
+SELECT o.OperatorPKID AS ID, o.OperatorPKID, o.FirstName, m.Name AS DeviceModelLabel, o.MiddleName,
        COALESCE(o.IsManager, CAST(0 AS bit)) AS IsManager, o.WorkPhone,
        mg.Code AS ManagerID, o.LastName, o.Code AS OperatorID, c.Lockout, c.Status, o.Active, l.Name AS Location, o.Email,
        COALESCE(o.HomelocationPKID, 0) AS LocationPKID, c.ExpirationDate, COALESCE(c.CreateTime, CURRENT_TIMESTAMP) AS CreateTime,
@@ -234,9 +237,10 @@ SELECT l.CartridgeLotPKID, l.LotNum, l.PurchaseVolume, l.ScannedTestCount, l.Uns
 FROM [dbo].[APOCCartridgeLot] l
 JOIN [dbo].[APOCCartridgeType] t ON t.CartridgeTypePKID = l.cartridgeTypePKID;
 GO
--- DeviceEventsDDOSearch (081): the events the devices reported
+-- DeviceEventsDDOSearch (081): the events the devices reported, named by the text that 043
+-- PersistDeviceEvents keeps in Description
 CREATE VIEW [dbo].[DM_V_DeviceEvents] AS
-SELECT e.DeviceEventPKID AS ID, e.Name AS EventName, e.EventType, e.Severity, e.EventDateTime, m.Name AS DeviceModelName,
+SELECT e.DeviceEventPKID AS ID, e.Description AS EventName, e.EventType, e.Severity, e.EventDateTime, m.Name AS DeviceModelName,
        m.Description AS DeviceModelDescription, d.DeviceModelPKID, d.SerialID, e.DevicePKID, d.LocationPKID, d.FacilityPKID, d.DeptPKID,
        e.OperatorPKID, e.Acknowledged, e.AcknowledgedBy, e.AcknowledgedDateTime
 FROM [dbo].[APOCDeviceEvent] e

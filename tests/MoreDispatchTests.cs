@@ -62,15 +62,16 @@ namespace Cytebex.Tests
             Assert.True(response.Error);
         }
 
-        // An event a device reported is listed by the events page's first load for the day.
+        // An event a device reported, stored as the device programs store it (043 PersistDeviceEvents),
+        // is listed with its text by the events page's first load for the day.
         [Fact]
         public void DeviceEventsInitialLoadListsTheDevicesEvent()
         {
             DeviceDTO device = AddDevice();
             string name = NewName("Battery low ");
-            var deviceEvent = new DeviceEventDO { DevicePKID = device.DeviceID, Name = name, EventType = "Warning", Severity = "Low", EventDateTime = DateTimeOffset.Now, Acknowledged = false };
-            deviceEvent.SetState(DOState.Created, true);
-            DataAccessor.GetInstance().SaveChanges(deviceEvent);
+            string error;
+            var deviceEvent = new DeviceEventDTO { Description = name, EventType = "Warning", SeverityCode = "Low", EventTime = DateTimeOffset.Now };
+            Assert.True(new Cytebex.POC.DM.DeviceManagement.DeviceManager().PersistDeviceEvents(new List<DeviceEventDTO> { deviceEvent }, device.DeviceID, out error), error);
 
             string day = DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             string next = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);

@@ -11,13 +11,15 @@ namespace Cytebex.POC.DM.Framework
     {
         public virtual long RecordPKID { get; set; }
 
-        public virtual string LotNum { get; set; }
+        public virtual long LotNum { get; set; }
 
         public virtual string QCLevel { get; set; }
 
         public virtual long QCFileDefPKID { get; set; }
 
         public virtual DateTimeOffset? TestTime { get; set; }
+
+        public virtual long? AnalytePKID { get; set; }
 
         public virtual string AnalyteName { get; set; }
 
