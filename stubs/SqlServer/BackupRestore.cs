@@ -45,7 +45,10 @@ partial class Session
         // stands and renamed, all in one transaction, so other sessions never miss either database.
         string aside = source != target && Exists(source) ? source + "_restore_aside" : null;
         string pre = $"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE;" + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(aside)};");
-        string post = (source == target ? "" : $"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)};")
+        // The stored procedures, kept beside the schema (tsql.procs), come with it: the backed-up
+        // database's own, as SQL Server keeps them in the backup.
+        string post = (source == target ? "" : $"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)};"
+                + $" DELETE FROM tsql.procs WHERE db = '{target.Replace("'", "''")}'; INSERT INTO tsql.procs SELECT '{target.Replace("'", "''")}', name, body FROM tsql.procs WHERE db = '{source.Replace("'", "''")}';")
             + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(aside)} RENAME TO {Translator.Quote(source)};");
         PgTool($"{{ echo {Arg(pre)}; pg_restore --no-owner -f - {Arg(file)}; echo {Arg(post)}; }} | psql -q -X --single-transaction -v ON_ERROR_STOP=1");
         tinyints = null; // the restored tables are new ones
