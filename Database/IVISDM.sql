@@ -1,7 +1,7 @@
 -- The IVISDM database: the tables behind the Entity Framework models EntityContext and DMModel (one
 -- per entity set; key <Entity>PKID, foreign keys <x>PKID, as the hand-written SQL names them) and
--- the TORRELIX spellings that the hand-written SQL also uses for some of them. Applied by
--- Database/apply.sh; the database is made anew.
+-- the TORRELIX spellings that the hand-written SQL also uses for some of them, and the procedure that
+-- 030's archive retrieve runs. Applied by Database/apply.sh; the database is made anew.
 DROP DATABASE IF EXISTS IVISDM;
 GO
 CREATE DATABASE IVISDM;
@@ -3416,4 +3416,145 @@ GO
 CREATE VIEW [dbo].[TORRELIXDMAuditTrail] AS SELECT * FROM [dbo].[APOCDMAuditTrail];
 GO
 CREATE VIEW [dbo].[TORRELIXTestRecordStaging] AS SELECT * FROM [dbo].[APOCTestRecordStaging];
+GO
+-- 030 BackupRestoreMgr's Retrieve restores an archive file (a backup of IVISDM made by ArchiveAndDelete) as a
+-- database of its own and runs this procedure there: it brings back into IVISDM what ArchiveAndDelete's
+-- _DeleteData removed, the test records measured from @StartDate to @EndDate with their items, flags,
+-- notes, labels, QC definitions, e-mails and audit rows, and the e-mail audit rows of those days, under
+-- their own keys; rows IVISDM still has stay as they are.
+CREATE PROCEDURE [dbo].[spRetrieveArchiveRecords]
+    @StartDate datetimeoffset,
+    @EndDate datetimeoffset
+AS
+BEGIN
+    SET NOCOUNT ON;
+    SELECT TestRecordPKID, QCFileDefPKID, CAST(TestRecordPKID AS nvarchar(20)) AS ObjectID INTO #Archived
+    FROM [dbo].[APOCTestRecord] WHERE MeasureEndTime >= @StartDate AND MeasureEndTime <= @EndDate;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCTestRecord] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCTestRecord] (
+    TestRecordPKID, DevicePKID, OperatorPKID, OrderPKID, TransferMsg, LISID, MeasureEndTime,
+    DeviceModelPKID, QCLevel, SimulatorID, TestLocation, PatientPKID, TestTypePKID, CreateTime, FlagType,
+    TrainingMode, HeightUnit, WeightUnit, OperatorCertified, CartridgeLotPKID, CartridgeSerialsNum, Weight,
+    Height, OriginalPatientID, PatientID, PatientDataInputType, PatientIDVerified, OriginalOperatorID,
+    UserRejected, CartridgeTypePKID, LocationPKID, InvalidOperator, ReagentExpired, Status, StatusDecision,
+    FacilityPKID, DeptPKID, HasAlert, PanelName, TransferStatus, LabelUIPKID, Reviewed, TransferTime,
+    Comment, RecordKey, OperatorDataInputType, PatientFN, PatientMN, PatientLN, Excluded, Failed, SampleID,
+    SampleOrigin, OrderNumber, ConfigProfileName, SpecimenType, Repeat, PatientFullName, ReagentValidated,
+    ReagentScanned, TestSubjectIDScanned, LISAckTime, MeterTempInRange, StripTempInRange, PatientDOB,
+    HasStarCode, Age, AgeUnit, PatientLocation, RepeatInGracePeriod, PatientGender, PatientSex,
+    QCFileDefPKID, FacilityLocation4LIS, TestLocation4LIS, Name, Description, SequenceNum, CartridgePKID,
+    MethodPKID)
+    SELECT a.* FROM [dbo].[APOCTestRecord] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCTestRecord] l WHERE l.TestRecordPKID = a.TestRecordPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCTestRecord] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCTestItem] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCTestItem] (
+    TestItemPKID, AnalytePKID, TestRecordPKID, QuantityValue, ReportedQuantityValue, Interpretation,
+    DisplayName, QualityValue, ReportedQualityValue, MethodCode, SpecialValue, CreateTime, UnitLabel,
+    ReportedUnitLabel, SpecialValueType, IsRequested, AppliedAnalyteRangeLimit, Status, InterpretationCode,
+    RefLow, RefHigh, RefCLow, RefCHigh, RefMLow, RefMHigh, CriticalTest, AppliedQCAnalyteRangeLimit,
+    BackendStatus, IntQCL1Status, IntQCL2Status, IntQCL3Status, Notes, Name, Description, SequenceNum)
+    SELECT a.* FROM [dbo].[APOCTestItem] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCTestItem] l WHERE l.TestItemPKID = a.TestItemPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCTestItem] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXTestItemFlag] ON;
+    INSERT INTO [IVISDM].[dbo].[TORRELIXTestItemFlag] (
+    TestItemFlagPKID, FlagPKID, TestItemPKID, CreateTime, Acknowledged, Name, Description, SequenceNum)
+    SELECT a.* FROM [dbo].[TORRELIXTestItemFlag] a
+    WHERE a.TestItemPKID IN (SELECT i.TestItemPKID FROM [dbo].[APOCTestItem] i WHERE i.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived))
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[TORRELIXTestItemFlag] l WHERE l.TestItemFlagPKID = a.TestItemFlagPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXTestItemFlag] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCTestRecordFlag] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCTestRecordFlag] (
+    TestRecordFlagPKID, FlagPKID, TestRecordPKID, CreateTime, Corrected, Acknowledged, Reviewer, ErrorID,
+    ServiceID, Name, Description, SequenceNum, ReferenceRecordPKID)
+    SELECT a.* FROM [dbo].[APOCTestRecordFlag] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCTestRecordFlag] l WHERE l.TestRecordFlagPKID = a.TestRecordFlagPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCTestRecordFlag] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXTestRecordByLabelUI] ON;
+    INSERT INTO [IVISDM].[dbo].[TORRELIXTestRecordByLabelUI] (
+    TestRecordByLabelUIPKID, CreateTime, Name, Description, SequenceNum, LabelUIPKID, TestRecordPKID)
+    SELECT a.* FROM [dbo].[TORRELIXTestRecordByLabelUI] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[TORRELIXTestRecordByLabelUI] l WHERE l.TestRecordByLabelUIPKID = a.TestRecordByLabelUIPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXTestRecordByLabelUI] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXInternalSim4DF] ON;
+    INSERT INTO [IVISDM].[dbo].[TORRELIXInternalSim4DF] (
+    InternalSim4DFPKID, channel, Config, chanOutcome, ChanUnit, L1, L1Outcome, L2, L2Outcome, L3, L3Outcome,
+    Analyte, CreateTime, Name, Description, SequenceNum, TestRecordPKID)
+    SELECT a.* FROM [dbo].[TORRELIXInternalSim4DF] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[TORRELIXInternalSim4DF] l WHERE l.InternalSim4DFPKID = a.InternalSim4DFPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXInternalSim4DF] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXExtraItem] ON;
+    INSERT INTO [IVISDM].[dbo].[TORRELIXExtraItem] (
+    ExtraItemPKID, Value, CreateTime, TypeCode, DisplayName, Name, Description, SequenceNum, TestRecordPKID)
+    SELECT a.* FROM [dbo].[TORRELIXExtraItem] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[TORRELIXExtraItem] l WHERE l.ExtraItemPKID = a.ExtraItemPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXExtraItem] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXTestAnnotation] ON;
+    INSERT INTO [IVISDM].[dbo].[TORRELIXTestAnnotation] (
+    TestAnnotationPKID, FromDevice, CreateTime, InputPhase, LISComment, Code, Chartable, Value,
+    FlagForReview, CommentatorName, Source, Type, Name, Description, SequenceNum, TestRecordPKID)
+    SELECT a.* FROM [dbo].[TORRELIXTestAnnotation] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[TORRELIXTestAnnotation] l WHERE l.TestAnnotationPKID = a.TestAnnotationPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[TORRELIXTestAnnotation] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMCriticalNotification] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCDMCriticalNotification] (
+    CriticalNotificationPKID, AnalyteName, PatientFullName, NotifiedCareGiver, NotifiedDTTM,
+    NotifedDTTUserAction, ReadBack, Comment, CreateTime, TestRecordPKID, Name, Description, SequenceNum)
+    SELECT a.* FROM [dbo].[APOCDMCriticalNotification] a
+    WHERE a.TestRecordPKID IN (SELECT TestRecordPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCDMCriticalNotification] l WHERE l.CriticalNotificationPKID = a.CriticalNotificationPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMCriticalNotification] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCQCFileDef] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCQCFileDef] (
+    QCFileDefPKID, LotNum, QCLevel, ExpirationDate, Comments, Active, CreateTime, CLEWCode, TestTypePKID,
+    Manufacturer, Scanned, OriginalSampleID, DeviceModelPKID, ControlSource, CartridgeLotPKID,
+    SoftwareVersion, QCLevelPKID, LastModified, StandardDeviation, LocationPKID, ControlTypePKID,
+    InServiceDate, Name, Description, SequenceNum, ReagentTypePKID)
+    SELECT a.* FROM [dbo].[APOCQCFileDef] a
+    WHERE a.QCFileDefPKID IN (SELECT QCFileDefPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCQCFileDef] l WHERE l.QCFileDefPKID = a.QCFileDefPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCQCFileDef] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCQCAnalyteDef] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCQCAnalyteDef] (
+    QCAnalyteDefPKID, QCFileDefPKID, ExpectedMean, CreateTime, ExpectedLimitLow, ExpectedLimitHigh, Type,
+    User2SD, UserMean, status, Unit, Name, Description, SequenceNum, AnalytePKID, WestgardPKID)
+    SELECT a.* FROM [dbo].[APOCQCAnalyteDef] a
+    WHERE a.QCFileDefPKID IN (SELECT QCFileDefPKID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCQCAnalyteDef] l WHERE l.QCAnalyteDefPKID = a.QCAnalyteDefPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCQCAnalyteDef] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMEMailHistory] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCDMEMailHistory] (
+    EMailHistoryPKID, NotificationTye, Subject, SenderName, ReceiverName, ReceiverEmail, SendingTime,
+    Status, Content, ErrorMsg, CreateTime, FunctionType, ObjectID, Name, Description, SequenceNum)
+    SELECT a.* FROM [dbo].[APOCDMEMailHistory] a
+    WHERE a.NotificationTye IN ('PatientTest', 'QC') AND a.ObjectID IN (SELECT ObjectID FROM #Archived)
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCDMEMailHistory] l WHERE l.EMailHistoryPKID = a.EMailHistoryPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMEMailHistory] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMEmailAttachment] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCDMEmailAttachment] (
+    EmailAttachmentPKID, PathName, Type, CreateTime, Name, Description, SequenceNum, EMailHistoryPKID)
+    SELECT a.* FROM [dbo].[APOCDMEmailAttachment] a
+    WHERE a.EMailHistoryPKID IN (SELECT h.EMailHistoryPKID FROM [dbo].[APOCDMEMailHistory] h WHERE h.NotificationTye IN ('PatientTest', 'QC') AND h.ObjectID IN (SELECT ObjectID FROM #Archived))
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCDMEmailAttachment] l WHERE l.EmailAttachmentPKID = a.EmailAttachmentPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMEmailAttachment] OFF;
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMAuditTrail] ON;
+    INSERT INTO [IVISDM].[dbo].[APOCDMAuditTrail] (
+    AuditTrailPKID, FunctionType, UserID, ObjectName, ObjectID, EventName, Detail, IsException, Acked,
+    CreateTime, SPTransferred, AppID, Name, Description, SequenceNum, ExceptionPKID, TORRELIXDevicePKID,
+    DevicePKID)
+    SELECT a.* FROM [dbo].[APOCDMAuditTrail] a
+    WHERE ((a.FunctionType IN ('PatientTest', 'QC') AND a.ObjectID IN (SELECT ObjectID FROM #Archived))
+    OR ((a.FunctionType = 'Email' OR a.EventName IN ('EmailQueued', 'EmailSendFailed', 'EmailSent')) AND a.CreateTime >= CAST(@StartDate AS date) AND a.CreateTime <= DATEADD(day, 1, CAST(@EndDate AS date))))
+    AND NOT EXISTS (SELECT * FROM [IVISDM].[dbo].[APOCDMAuditTrail] l WHERE l.AuditTrailPKID = a.AuditTrailPKID);
+    SET IDENTITY_INSERT [IVISDM].[dbo].[APOCDMAuditTrail] OFF;
+    DROP TABLE #Archived;
+END
 GO

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Objects;
+using System.IO;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.BackupAndRestore;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.OperatorServerUIService;
+using Cytebex.POC.DM.PatientTestResultsManagement;
+using Cytebex.POC.DM.PatientTestResultsServerUIService;
 using Cytebex.POC.DM.QCTestResultsServerUIService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
@@ -13,7 +17,8 @@ using Xunit;
 namespace Cytebex.Tests
 {
     // The IVISDM views and the procedure of issue 24 as their readers use them: the operator list
-    // (DM_V_OperatorCertification), the Levey-Jennings chart's filters (DM_V_LJQCRecordDDO), ...
+    // (DM_V_OperatorCertification), the Levey-Jennings chart's filters (DM_V_LJQCRecordDDO) and the
+    // archive retrieve (spRetrieveArchiveRecords).
     public class Issue24ViewsTests
     {
         static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -63,6 +68,39 @@ namespace Cytebex.Tests
 
             Assert.False(chart.Error, chart.Data as string);
             Assert.Equal("80", Assert.Single(((LeveyJenningsDTO)chart.Data).LJDataSeriesList.LJDataPoints).ValueStr);
+        }
+
+        // A patient test of a day long past, archived and deleted by the backup page's Archive and
+        // Delete, is listed again by the results screen after the Retrieve of that day's archive file.
+        [Fact]
+        public void RetrieveOfAnArchiveFileBringsItsRecordsBack()
+        {
+            var da = DataAccessor.GetInstance();
+            var day = new DateTime(2001, 2, 24);
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "IVIS-Hem").ID, LocationPKID = Unassigned() };
+            da.SaveChanges(device);
+            var record = new PatientTestRecordMgr().Add(new TestRecordDO { Device = device, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, RecordKey = Unique("key"),
+                PatientID = Unique("pid"), MeasureEndTime = new DateTimeOffset(day.AddHours(10)), TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(),
+                CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(), TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } } });
+            string date = day.ConvertToDateString(), archive = Path.Combine(Path.GetDirectoryName(BackupRestoreMgr.TryGetBackupDirFolder()), "db_archive", "IHQArcDB20010224-20010224.rko");
+            try
+            {
+                ResponseDO response = DispatcherTests.Dispatch("BackupRestoreUI", "ArchiveAndDelete", "UserID", "admin", "StartDate", date, "EndDate", date);
+                Assert.False(response.Error, response.Data as string);
+                Assert.False(da.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Any(r => r.ID == record.ID));
+
+                response = DispatcherTests.Dispatch("BackupRestoreUI", "Retrieve", "UserID", "admin", "StartDate", date, "EndDate", date, "SelectedFile", Path.GetFileName(archive));
+                Assert.False(response.Error, response.Data as string);
+                response = DispatcherTests.DispatchAs("admin", "TestRecord", "InitialLoad", "Type", "Patient", "PageIndex", "1", "PageSize", "500", "UserID", "admin",
+                    "LocationID", record.LocationPKID.ToString(), "StartDate", date, "EndDate", date);
+                Assert.Contains(((TestResultContentData)response.Data).gridData, r => r.TestRecordID == record.ID);
+                Assert.Single(new PatientTestRecordMgr().LoadByPKID((int)record.ID).TestItems);
+            }
+            finally
+            {
+                File.Delete(archive);
+                File.Delete(archive.Replace('-', '_').Replace("rko", "bak"));
+            }
         }
     }
 }
