@@ -33,7 +33,7 @@ namespace Cytebex.Tests
             var da = DataAccessor.GetInstance();
             var op = new OperatorDO { Code = Unique("op"), FirstName = "Two", LastName = "Certs", Active = "Y", HomelocationPKID = Unassigned(), Certifications = new List<CertificationDO>() };
             foreach (string model in new[] { "piccolo xpress", "i-STAT500" })
-                op.Certifications.Add(new CertificationDO { DeviceModelPKID = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == model).ID, Status = "Certified", ExpirationDate = DateTimeOffset.Now.AddYears(1), CreateTime = DateTimeOffset.Now });
+                op.Certifications.Add(new CertificationDO { DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == model).ID, Status = "Certified", ExpirationDate = DateTimeOffset.Now.AddYears(1), CreateTime = DateTimeOffset.Now });
             da.SaveChanges(op);
 
             ResponseDO response = DispatcherTests.DispatchAs("admin", "Operator", "Load", "Command", "Load", "Page", "1", "PageSize", "500", "userID", "admin",
@@ -51,7 +51,7 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             long location = Unassigned();
-            var model = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus");
+            var model = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus");
             var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = model.ID, LocationPKID = location };
             var lot = new QCFileDefDO { LotNum = "n/a", QCLevel = "L", DeviceModelPKID = model.ID };
             var other = new QCFileDefDO { LotNum = Unique("L"), QCLevel = "L", DeviceModelPKID = model.ID };
@@ -77,9 +77,9 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             var day = new DateTime(2001, 2, 24);
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "IVIS-Hem").ID, LocationPKID = Unassigned() };
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "IVIS-Hem").ID, LocationPKID = Unassigned() };
             da.SaveChanges(device);
-            var record = new PatientTestRecordMgr().Add(new TestRecordDO { Device = device, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, RecordKey = Unique("key"),
+            var record = new PatientTestRecordMgr().Add(new TestRecordDO { Device = device, TestTypePKID = da.LoadQuery<TestTypeDO>().First(t => t.Name == "PATIENT").ID, RecordKey = Unique("key"),
                 PatientID = Unique("pid"), MeasureEndTime = new DateTimeOffset(day.AddHours(10)), TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(),
                 CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(), TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } } });
             string date = day.ConvertToDateString(), archive = Path.Combine(Path.GetDirectoryName(BackupRestoreMgr.TryGetBackupDirFolder()), "db_archive", "IHQArcDB20010224-20010224.rko");
