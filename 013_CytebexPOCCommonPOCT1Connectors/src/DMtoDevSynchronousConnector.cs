@@ -592,7 +592,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                     // let DMtoDev Synchronous Connector send a terminate message.
                     TerminateDMLDO terminateMessageDO = new TerminateDMLDO()
                     {
-                        TerminateReason = TerminateReason.NormalShutdown
+                        TerminateReason = TerminateReason.Normal
                     };
                     _currentPendingMessage = _messageTranslator.ConvertISMessageToPOCT1Message(terminateMessageDO);
                     // The terminate message is both queued and made pending; Terminate sends the

@@ -87,7 +87,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                         {
                             // A missing observation time is accepted for any status other than
                             // NRM, and MeasureEndTime is then left unset.
-                            if (testRecord.Status == "NRM")
+                            if (testRecord.Status == "NORMAL")
                             {
                                 TraceLog.LogWarning(ObjectName.POCT1_TRACE, "INVALID MESSAGE MISSING OBSERVATION TIME");
                                 // This throw is caught by the handler at the end of the method, so

@@ -48,7 +48,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
                 XmlMessageTag = "HL7Message",
                 HeaderIdentifier = "MSH",
                 SegmentDelimiter = '\r',
-                Delimiters = new[] { '|', '^', '~', '/', '&' }
+                Delimiters = new[] { '|', '^', '~', '\\', '&' }
             };
             var messageRoot = new XElement("HL7Message");
 

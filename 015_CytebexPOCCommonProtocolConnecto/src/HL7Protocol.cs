@@ -164,7 +164,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
         /// The standard HL7 escape character is a backslash; this value is used wherever escape
         /// sequences are split or built.
         /// </summary>
-        public const char EscapeDelimeter = '/';
+        public const char EscapeDelimeter = '\\';
         public const char SubComponentDelimeter = '&';
 
         public const string SendingApplication = "Cytebex Point of Care";

@@ -24,10 +24,17 @@ public static class App {
 		Diagnostics.Process[] processes =  Diagnostics.Process.GetProcesses();
 		bool found = false;
 		foreach (Diagnostics.Process proc in Diagnostics.Process.GetProcesses())
-			if (string.Compare(proc.ProcessName,appName,true)==0) {
-				found = true;
-				break;
-				}		
+			try {
+				// Under Mono a program's process bears the runtime's name; its command line names its exe.
+				if (string.Compare(proc.ProcessName,appName,true)==0 || System.Array.Exists(System.IO.File.ReadAllText("/proc/" + proc.Id + "/cmdline").Split('\0'),
+					arg => string.Compare(System.IO.Path.GetFileName(arg),appName + ".exe",true)==0)) {
+					found = true;
+					break;
+					}
+				}
+			// a process that has exited meanwhile is passed over
+			catch(System.InvalidOperationException) {}
+			catch(System.IO.IOException) {}
 		return found;
 		}
 

@@ -170,8 +170,6 @@ namespace Cytebex.POC.DM.LISConnectivity
             // a null id becomes 0.
             long transferId = Convert.ToInt64(transferStatus.TransferMessageId);
             var statusFlag = transferStatus.FlagConstant;
-            // The ack time comes before the patient name here, which is the reverse of the order
-            // in LISConnectivity._ProcessLISTransferStatus.
             RecordTransferMgr.GetInstance().UpdateLISStatus(transferId, statusFlag, transferStatus.Message, transferStatus.MessageAckTime,
                                                             transferStatus.PatientFullName, "LIS");
         }

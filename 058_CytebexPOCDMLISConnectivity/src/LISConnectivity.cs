@@ -498,9 +498,10 @@ namespace Cytebex.POC.DM.LISConnectivity
             SendCode sendCode = (SendCode)Enum.Parse(typeof(SendCode), msgs[2]);
             string transferStatusConstant = _MapSendCodeToTestRecordConstant(sendCode);
 
-            // The status constant doubles as the message, except for a communication timeout,
-            // which gets its own text.
-            string errorMessage = transferStatusConstant;
+            // The status constant doubles as the message of a failure, except for a communication
+            // timeout, which gets its own text; a success has none, as a Sent message is the LIS's
+            // order number.
+            string errorMessage = sendCode == SendCode.Success ? string.Empty : transferStatusConstant;
             if (sendCode == SendCode.CommTimedout)
             {
                 errorMessage = TestRecordConstants.TestTransferStatus_LISCommTimedout;
@@ -555,9 +556,7 @@ namespace Cytebex.POC.DM.LISConnectivity
         {
             long transferId = Convert.ToInt64(transferStatus.TransferMessageId);
             var statusFlag = transferStatus.FlagConstant;
-            // The patient name comes before the ack time here, which is the reverse of the order
-            // in LISAcknowledge.UpdateTestRecordTransferStatus.
-            RecordTransferMgr.GetInstance().UpdateLISStatus(transferId, statusFlag, transferStatus.Message, transferStatus.PatientFullName, transferStatus.MessageAckTime, "LIS");
+            RecordTransferMgr.GetInstance().UpdateLISStatus(transferId, statusFlag, transferStatus.Message, transferStatus.MessageAckTime, transferStatus.PatientFullName, "LIS");
         }
 
         protected virtual void _OnStatusChangedEvent(ConnectionStatus status)
