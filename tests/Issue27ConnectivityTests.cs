@@ -121,7 +121,7 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "model" },
-                LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+                CreateTime = DateTimeOffset.Now, LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             var record = new TestRecordDO { Device = device, LocationPKID = device.LocationPKID, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
                 PatientID = Unique("P"), RecordKey = Unique("key"), OrderNumber = "ORD27", MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), TestItems = new List<TestItemDO>() };
             da.SaveChanges(record);
