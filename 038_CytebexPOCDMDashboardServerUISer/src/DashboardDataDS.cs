@@ -20,25 +20,7 @@ namespace Cytebex.POC.DM.DashboardServerUIService
         public static DashboardMainDTO retrieveDashboardData(Cytebex.POC.DM.Framework.RequestDO request)
         {
             var dashboarddto = new DashboardMainDTO();
-            long DeviceModelID = 0;
-            // The device model filter is optional and found by name; when absent the ID stays 0
-            // and is passed on as 0.
-            var parameterDevicemodel = request.Parameters.Where(c => c.Name == "deviceModelPKID").FirstOrDefault();
-            if (parameterDevicemodel != null)
-            {
-                DeviceModelID = Convert.ToInt64(parameterDevicemodel.Value);
-            }
-            // The remaining parameters are read by position, so callers must keep user, location,
-            // start and end at indexes 1 to 4.
-            string userId = request.Parameters[1].Value;
-            int LocationPKID = Convert.ToInt32(request.Parameters[2].Value);
-            DurationDTO dateduration = FilterMgr.GetDefaultGlobalDateRange();
-            // A null or empty end date falls back to the default global range; a given date is
-            // taken at 00:00.
-            DateTime EndDate = request.Parameters[4].Value != null && request.Parameters[4].Value != "" ? DateUtilities.ConvertToDateTime(request.Parameters[4].Value, "00:00") : dateduration.EndDate;
-            // Start and end fall back independently, so one supplied date can be paired with a
-            // default for the other.
-            DateTime StartDate = request.Parameters[3].Value != null && request.Parameters[3].Value != "" ? DateUtilities.ConvertToDateTime(request.Parameters[3].Value, "00:00") : dateduration.StartDate;
+            ReadParameters(request, out string userId, out int LocationPKID, out DateTime StartDate, out DateTime EndDate, out long DeviceModelID);
             dashboarddto.StartDate = StartDate;
             dashboarddto.EndDate = EndDate;
             // Start time for the elapsed-seconds log entry written after the parallel block.
@@ -87,6 +69,33 @@ namespace Cytebex.POC.DM.DashboardServerUIService
             System.DateTime newend = System.DateTime.Now;
             LogMgr.Instance.LogInfo(string.Format("New method Ended:{0} seconds", (newend - newstart).TotalSeconds));
             return dashboarddto;
+        }
+
+        /// <summary>
+        /// The dashboard's parameters: user, location, start and end by position (1 to 4), the
+        /// device model by name; each section's command reads them the same way.
+        /// </summary>
+        public static void ReadParameters(Cytebex.POC.DM.Framework.RequestDO request, out string userId, out int LocationPKID, out DateTime StartDate, out DateTime EndDate, out long DeviceModelID)
+        {
+            DeviceModelID = 0;
+            // The device model filter is optional and found by name; when absent the ID stays 0
+            // and is passed on as 0.
+            var parameterDevicemodel = request.Parameters.Where(c => c.Name == "deviceModelPKID").FirstOrDefault();
+            if (parameterDevicemodel != null)
+            {
+                DeviceModelID = Convert.ToInt64(parameterDevicemodel.Value);
+            }
+            // The remaining parameters are read by position, so callers must keep user, location,
+            // start and end at indexes 1 to 4.
+            userId = request.Parameters[1].Value;
+            LocationPKID = Convert.ToInt32(request.Parameters[2].Value);
+            DurationDTO dateduration = FilterMgr.GetDefaultGlobalDateRange();
+            // A null or empty end date falls back to the default global range; a given date is
+            // taken at 00:00.
+            EndDate = request.Parameters[4].Value != null && request.Parameters[4].Value != "" ? DateUtilities.ConvertToDateTime(request.Parameters[4].Value, "00:00") : dateduration.EndDate;
+            // Start and end fall back independently, so one supplied date can be paired with a
+            // default for the other.
+            StartDate = request.Parameters[3].Value != null && request.Parameters[3].Value != "" ? DateUtilities.ConvertToDateTime(request.Parameters[3].Value, "00:00") : dateduration.StartDate;
         }
 
         /// <summary>

@@ -45,15 +45,17 @@ namespace Cytebex.POC.DM.DashboardServerUIService
         }
 
         /// <summary>
-        /// Copy the request information to the response.
+        /// Copy the request information to the response, and the alert section as the dashboard's
+        /// load gives it.
         /// </summary>
         /// <returns></returns>
         private void _GetAlertData(RequestDO request, ResponseDO response)
         {
-            // Only the request identifiers are echoed back; no alert data is set on the response.
             response.RequestGuid = request.RequestGuid;
             response.RequestType = request.RequestType;
             response.Command = request.Command;
+            DashboardDataDS.ReadParameters(request, out string userId, out int locationPKID, out System.DateTime startDate, out System.DateTime endDate, out long deviceModelID);
+            response.Data = AlertDataDS.retrieveAlertData(userId, locationPKID, startDate, endDate);
         }
 
     }

@@ -32,6 +32,8 @@ namespace Cytebex.POC.DM.DashboardServerUIService
             response.RequestGuid = request.RequestGuid;
             response.RequestType = request.RequestType;
             response.Command = request.Command;
+            DashboardDataDS.ReadParameters(request, out string userId, out int locationPKID, out System.DateTime startDate, out System.DateTime endDate, out long deviceModelID);
+            response.Data = TestResultDataDS.retrieveTestResultData(userId, locationPKID, startDate, endDate, deviceModelID);
         }
 
         #endregion
