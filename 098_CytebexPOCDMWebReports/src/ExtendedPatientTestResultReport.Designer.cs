@@ -72,7 +72,7 @@ namespace Cytebex.POC.DM.WebReports
             Section(ReportHeader1, "ReportHeader1", xrTable10 = new XRTable(), "xrTable10", xrTableRow16 = new XRTableRow(), "xrTableRow16", TestResults = new XRTableCell(), "TestResults",
                 Columns(xrTable1 = new XRTable(), "xrTable1", xrTableRow1 = new XRTableRow(), "xrTableRow1", Test = new XRTableCell(), "Test", Result = new XRTableCell(), "Result", Flag = new XRTableCell(), "Flag", Unit = new XRTableCell(), "Unit", ReferenceRange = new XRTableCell(), "ReferenceRange"));
             Values(Detail1, "Detail1", "TestItems", xrTable2 = new XRTable(), "xrTable2", xrTableRow2 = new XRTableRow(), "xrTableRow2",
-                xrTableCell6 = new XRTableCell(), "xrTableCell6", "AnalyteName", xrTableCell7 = new XRTableCell(), "xrTableCell7", "Value", xrTableCell8 = new XRTableCell(), "xrTableCell8", "FlagAbbr", xrTableCell9 = new XRTableCell(), "xrTableCell9", "Unit", xrTableCell10 = new XRTableCell(), "xrTableCell10", "ReferenceRange");
+                xrTableCell6 = new XRTableCell(), "xrTableCell6", "AnalyteNickName", xrTableCell7 = new XRTableCell(), "xrTableCell7", "Value", xrTableCell8 = new XRTableCell(), "xrTableCell8", "FlagAbbr", xrTableCell9 = new XRTableCell(), "xrTableCell9", "Unit", xrTableCell10 = new XRTableCell(), "xrTableCell10", "ReferenceRange");
             ListReport(DetailReport_TestItems, "DetailReport_TestItems", "TestItems", 0, Detail1, ReportHeader1);
             // 
             // DetailReport_STATNotes
