@@ -273,13 +273,13 @@ JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = am.DeviceModelPKID
 LEFT JOIN [dbo].[APOCSpecimenType] st ON st.SpecimenTypePKID = u.SpecimenTypePKID;
 GO
 -- LinearityQCRangeDDOSearch and LinearityQCRecordSearch (081): the control ranges and results, as the
--- Levey-Jennings views above
+-- Levey-Jennings views above (the record search counts PKID, the result's test item)
 CREATE VIEW [dbo].[DM_V_LinearityQCRangeDDO] AS
 SELECT ID, Name, AnalyteName, QCLevel, ExpectedMean, ExpectedLimitLow, ExpectedLimitHigh, Unit, ControlSource, DeviceModelPKID, LotNum, QCFileDefPKID
 FROM [dbo].[DM_V_LJQCRangeDDO];
 GO
 CREATE VIEW [dbo].[DM_V_LinearityQCRecordDDO] AS
-SELECT RecordPKID, LotNum, QCLevel, QCFileDefPKID, TestTime, AnalyteName, Value, UnitLabel, OperatorName, OperatorID, DeviceModelName, DeviceName,
+SELECT ID AS PKID, RecordPKID, LotNum, QCLevel, QCFileDefPKID, TestTime, AnalyteName, Value, UnitLabel, OperatorName, OperatorID, DeviceModelName, DeviceName,
        CartridgeLotNum, CartridgeTypeName, Excluded, CartridgeLotPKID, CartridgeTypePKID, DeviceModelPKID, DevicePKID, TestRecordPKID, LocationPKID
 FROM [dbo].[DM_V_LJQCRecordDDO];
 GO
