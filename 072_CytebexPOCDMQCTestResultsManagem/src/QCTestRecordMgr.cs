@@ -40,6 +40,11 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
             // as in the patient intake: stored test type, operator and cartridge type rows
             TestRecordDO newRec = new TestRecordDO { TestTypePKID = rec.TestTypePKID, CreateTime = rec.CreateTime, TestItems = new List<TestItemDO>(), ExtraItems = new List<ExtraItemDO>(), TestAnnotations = new List<TestAnnotationDO>() };
             SetTestRecordCommonFields(newRec, rec);
+            if (record.QCFileDef != null && record.QCFileDef.TestType != null)
+            {
+                // the control's test type (a meter's, by name) is the stored row the record's resolves to, not a new one
+                record.QCFileDef.TestTypePKID = newRec.TestTypePKID;
+            }
             rec = newRec;
             record.TestRecord = rec;
 
