@@ -40,7 +40,8 @@ GO
 -- the out of (critical) range flags the result screens filter on, the repeated-test, invalid patient
 -- ID, user-rejected and LIS rejected/no response flags the persisters set), each with its flag type,
 -- and the failed-QC flag QCTestRecordMgr sets (072), the one QC flag (FunctionType QC) the failed-QC
--- alert count filters on (034 GetFailedQCFilter)
+-- alert count filters on (034 GetFailedQCFilter); the flags but that one show on records (VisibleType
+-- Record: 034 CountMgr counts each alert by its flag, FilterOutboundData lists them), that one in QC
 INSERT INTO [dbo].[APOCDMAlert] ([Name], [Description], [Type], [CreateTime], [SequenceNum])
 SELECT v.Name, v.Name, 'Device', CURRENT_TIMESTAMP, NEWID()
 FROM (SELECT 'Not_communicating' AS Name UNION ALL SELECT 'Unassigned' UNION ALL SELECT 'CONNECTIVITY_ERR' UNION ALL SELECT 'TERMINATE_ERR'
@@ -60,8 +61,8 @@ INSERT INTO [dbo].[APOCFlagType] ([Name], [Description], [CreateTime], [Sequence
 SELECT v.Name, v.Name, CURRENT_TIMESTAMP, NEWID() FROM (SELECT 'Range Flags' AS Name UNION ALL SELECT 'General_Flags' UNION ALL SELECT 'QC Flags') v
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlagType] t WHERE t.[Name] = v.Name);
 GO
-INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [FunctionType], [CreateTime], [SequenceNum], [FlagTypePKID])
-SELECT v.Name, v.Name, 1, CASE WHEN v.Type = 'QC Flags' THEN 'QC' END, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
+INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [FunctionType], [VisibleType], [CreateTime], [SequenceNum], [FlagTypePKID])
+SELECT v.Name, v.Name, 1, CASE WHEN v.Type = 'QC Flags' THEN 'QC' END, CASE WHEN v.Type = 'QC Flags' THEN 'QC' ELSE 'Record' END, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
 FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOfCriticalRange', 'Range Flags' UNION ALL SELECT 'QCFAILED', 'QC Flags'
       UNION ALL SELECT 'REPEATED_TEST', 'General_Flags' UNION ALL SELECT 'INVALID_PATIENTID', 'General_Flags' UNION ALL SELECT 'UserRejected', 'General_Flags'
       UNION ALL SELECT 'Rejected', 'General_Flags' UNION ALL SELECT 'NoResponse', 'General_Flags') v
@@ -127,6 +128,11 @@ GO
 INSERT INTO [dbo].[APOCRole] ([Active], [CreateTime], [Name], [Description]) VALUES ('Y', CURRENT_TIMESTAMP, 'USER', 'USER');
 INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Name], [Description])
 VALUES (CURRENT_TIMESTAMP, 1, 1, 'piccolo xpress', 'piccolo xpress'), (CURRENT_TIMESTAMP, 1, 1, 'i-STAT500', 'i-STAT500');
+-- the model whose operator list the i-STAT/DE link sends (066 LoadOperatorCertifcation4DE) and whose
+-- certifications the operator upload imports (048 CDSCertificationLoader), as 125's data set has it
+-- (DBInitData/DeviceModels.txt; by its SequenceNum 125 skips it on a rerun)
+INSERT INTO [dbo].[APOCDeviceModel] ([CreateTime], [Active], [Managed], [Name], [Description], [SequenceNum])
+VALUES (CURRENT_TIMESTAMP, 1, 0, 'i-STAT300', 'i-STAT300', '1b0f694e-e8fb-4f69-825b-eb75012a8be4');
 GO
 -- the department type, the child type of a facility (059 LocationMgr.AddData gives a location added
 -- under a facility the type whose parent is the facility's; 125's LocationTypes.txt names it)
@@ -143,7 +149,8 @@ GO
 -- the codes of 034 GlobalDateMgr, the labels its RSK_ keys), whether patients are kept here (069: Patient
 -- Add/Update exist when ADTSupported is 1), the defaults of a new LIS/HIS link (036 InfoSys GetDefaultValues;
 -- those of 021 HL7ConfigurationDO and 020's reply timeout, seconds), the product serial number a
--- registration sends (083), the days after discharge an ADT patient is kept (080), whether data
+-- registration sends (083), the days after discharge an ADT patient is kept (080), the patients the
+-- ADT list shows at most (069; 10000, the default its tooltip names), whether data
 -- trimming runs (040; 0: off until set on the settings screen, which then shows its parameters) and the
 -- time of day 080's trim check runs at (DataTrimmingCommand), the
 -- hours without a download before a device shows as not downloaded (043, 034, 044, 097; their fallback
@@ -157,7 +164,7 @@ CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNI
             UNION ALL SELECT 'ConnectRetries', '3' UNION ALL SELECT 'ConnectTimeout', '30' UNION ALL SELECT 'SendRetries', '3'
             UNION ALL SELECT 'SendTimeout', '5' UNION ALL SELECT 'SendResponseTimeout', '15' UNION ALL SELECT 'SerialNumber', ''
             UNION ALL SELECT 'ADTAge', '30' UNION ALL SELECT 'TrimmingEnabled', '0' UNION ALL SELECT 'TrimmingScheduledTime', '02:00'
-            UNION ALL SELECT 'DataDownloadGracePeriod', '24'
+            UNION ALL SELECT 'DataDownloadGracePeriod', '24' UNION ALL SELECT 'ADTViewCountLimit', '10000'
             UNION ALL SELECT 'iStatDEWebServiceHostName', 'localhost:8095' UNION ALL SELECT 'iStatDEVersion', ''
             UNION ALL SELECT 'iStatPatientIdentifier', '' UNION ALL SELECT 'iStatPatientMinimumUpdateInterval', '0'
             UNION ALL SELECT 'iStatPatientLeadingTruncateDigits', '' UNION ALL SELECT 'iStatPatientTrailingTruncateDigits', ''
@@ -197,9 +204,9 @@ FROM (SELECT 'PasswordExpiresInDays' AS Name, 'RSK_PasswordExpiresInDays' AS Lab
       UNION ALL SELECT 'SerialNumber', 'RSK_SerialNumber', NULL, 'Text', 'string') s
 WHERE s.Name = [APOCDMSysConfigValue].[Name];
 GO
--- the canned comments (033): the recent comments of each type, kept by the comment commands
--- (RecentComments), and the predefined comments of each type as the options of a setting
--- PredefinedComments<type>, entered on the settings screen (UpdateDropdownOptions)
+-- the canned comments (033): the recent comments of each type, kept by the comment commands as the
+-- options of a setting recentcomments<type> (RecentComments), and the predefined comments of each type
+-- as the options of a setting PredefinedComments<type>, entered on the settings screen (UpdateDropdownOptions)
 INSERT INTO [dbo].[APOCSysConfig] ([Name], [Type], [ModuleName], [Visible], [CreateTime], [SequenceNum])
 VALUES ('RecentComments', 'RecentComments', NULL, 0, CURRENT_TIMESTAMP, NEWID()),
        ('PredefinedComments', 'PredefinedComments', 'PredefinedComments', 1, CURRENT_TIMESTAMP, NEWID());
@@ -208,6 +215,11 @@ SELECT 'PredefinedComments' + t.Name, NULL, 1, 0, 1, 'Select', 'string', 'RSK_Pr
 FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TestResult' AS Name UNION ALL SELECT 'QC' UNION ALL SELECT 'Device' UNION ALL SELECT 'Operator' UNION ALL SELECT 'CartridgeLot') t
 WHERE c.[Name] = 'PredefinedComments';
+INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
+SELECT 'recentcomments' + t.Name, NULL, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID]
+FROM [dbo].[APOCSysConfig] c
+CROSS JOIN (SELECT 'TestResult' AS Name UNION ALL SELECT 'QC' UNION ALL SELECT 'Device' UNION ALL SELECT 'Operator' UNION ALL SELECT 'CartridgeLot') t
+WHERE c.[Name] = 'RecentComments';
 GO
 -- the registration form's fields the system information screen reads by name (083 RegistrationDS:
 -- the country and state or province a user chooses; no value until then), and the specimen types the
@@ -360,6 +372,85 @@ INSERT INTO [dbo].[APOCEmailTemplate] ([Subject], [Type], [Content], [CreateTime
 VALUES ('Certification', 'Certificate', 'The {1} certification of {0} is {2}: it expires on {3} ({4}).', CURRENT_TIMESTAMP, 'CERT', 'CERT', NEWID()),
        ('Device {0} not in production', 'Device', 'The device {0} (serial number {1}) is not in production.', CURRENT_TIMESTAMP, 'DEVICENOTINPROD', 'DEVICENOTINPROD', NEWID()),
        ('Certifications of operator {0}', 'Certificate', 'Operator:<br>{0}<br>Certifications:<br>{1}', CURRENT_TIMESTAMP, 'INVALID_OPERATORID', 'INVALID_OPERATORID', NEWID());
+GO
+-- the validation rules the upload loaders look up by ObjectName + ColName (048: ExcelLocationLoader's
+-- LocationDOName, a location name of at most 20 characters as the location screen says; the operator
+-- loaders' OperatorDOFirstName, OperatorDOLastName, OperatorDOMiddleName and OperatorDOWorkPhone), each a
+-- string of at most StringLength characters
+INSERT INTO [dbo].[APOCValidatorRule] ([IsFixed], [DataType], [StringLength], [Required], [CreateTime], [Name], [Description], [SequenceNum])
+SELECT 0, 'string', r.Length, 0, CURRENT_TIMESTAMP, r.ObjectName + r.ColName, r.ObjectName + r.ColName, NEWID()
+FROM (SELECT 'LocationDO' AS ObjectName, 'Name' AS ColName, 20 AS Length UNION ALL SELECT 'OperatorDO', 'FirstName', 50
+      UNION ALL SELECT 'OperatorDO', 'LastName', 50 UNION ALL SELECT 'OperatorDO', 'MiddleName', 50 UNION ALL SELECT 'OperatorDO', 'WorkPhone', 20) r;
+INSERT INTO [dbo].[APOCValidatorRuleMap] ([ObjectName], [ColName], [ApplyToAllRow], [CreateTime], [Name], [Description], [SequenceNum], [ValidatorRulePKID])
+SELECT m.ObjectName, m.ColName, 1, CURRENT_TIMESTAMP, r.[Name], r.[Name], NEWID(), r.[ValidatorRulePKID]
+FROM (SELECT 'LocationDO' AS ObjectName, 'Name' AS ColName UNION ALL SELECT 'OperatorDO', 'FirstName' UNION ALL SELECT 'OperatorDO', 'LastName'
+      UNION ALL SELECT 'OperatorDO', 'MiddleName' UNION ALL SELECT 'OperatorDO', 'WorkPhone') m
+JOIN [dbo].[APOCValidatorRule] r ON r.[Name] = m.ObjectName + m.ColName;
+GO
+-- the countries and their states or provinces the registration form offers (083 LoadCountryList,
+-- LoadCountryStateMapping: a country has no parent, its states have it as parent)
+INSERT INTO [dbo].[APOCDMCountryStateLookup] ([Label], [Type], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES ('United States', 'Country', CURRENT_TIMESTAMP, 'US', 'United States', NEWID()), ('Canada', 'Country', CURRENT_TIMESTAMP, 'CA', 'Canada', NEWID());
+INSERT INTO [dbo].[APOCDMCountryStateLookup] ([Label], [Type], [CreateTime], [Name], [Description], [SequenceNum], [ParentPKID])
+SELECT s.Label, 'State', CURRENT_TIMESTAMP, s.Name, s.Label, NEWID(), c.[CountryStateLookupPKID]
+FROM (SELECT 'US' AS Country, 'AL' AS Name, 'Alabama' AS Label UNION ALL SELECT 'US', 'AK', 'Alaska' UNION ALL SELECT 'US', 'AZ', 'Arizona'
+      UNION ALL SELECT 'US', 'AR', 'Arkansas' UNION ALL SELECT 'US', 'CA', 'California' UNION ALL SELECT 'US', 'CO', 'Colorado'
+      UNION ALL SELECT 'US', 'CT', 'Connecticut' UNION ALL SELECT 'US', 'DE', 'Delaware' UNION ALL SELECT 'US', 'DC', 'District of Columbia'
+      UNION ALL SELECT 'US', 'FL', 'Florida' UNION ALL SELECT 'US', 'GA', 'Georgia' UNION ALL SELECT 'US', 'HI', 'Hawaii'
+      UNION ALL SELECT 'US', 'ID', 'Idaho' UNION ALL SELECT 'US', 'IL', 'Illinois' UNION ALL SELECT 'US', 'IN', 'Indiana'
+      UNION ALL SELECT 'US', 'IA', 'Iowa' UNION ALL SELECT 'US', 'KS', 'Kansas' UNION ALL SELECT 'US', 'KY', 'Kentucky'
+      UNION ALL SELECT 'US', 'LA', 'Louisiana' UNION ALL SELECT 'US', 'ME', 'Maine' UNION ALL SELECT 'US', 'MD', 'Maryland'
+      UNION ALL SELECT 'US', 'MA', 'Massachusetts' UNION ALL SELECT 'US', 'MI', 'Michigan' UNION ALL SELECT 'US', 'MN', 'Minnesota'
+      UNION ALL SELECT 'US', 'MS', 'Mississippi' UNION ALL SELECT 'US', 'MO', 'Missouri' UNION ALL SELECT 'US', 'MT', 'Montana'
+      UNION ALL SELECT 'US', 'NE', 'Nebraska' UNION ALL SELECT 'US', 'NV', 'Nevada' UNION ALL SELECT 'US', 'NH', 'New Hampshire'
+      UNION ALL SELECT 'US', 'NJ', 'New Jersey' UNION ALL SELECT 'US', 'NM', 'New Mexico' UNION ALL SELECT 'US', 'NY', 'New York'
+      UNION ALL SELECT 'US', 'NC', 'North Carolina' UNION ALL SELECT 'US', 'ND', 'North Dakota' UNION ALL SELECT 'US', 'OH', 'Ohio'
+      UNION ALL SELECT 'US', 'OK', 'Oklahoma' UNION ALL SELECT 'US', 'OR', 'Oregon' UNION ALL SELECT 'US', 'PA', 'Pennsylvania'
+      UNION ALL SELECT 'US', 'RI', 'Rhode Island' UNION ALL SELECT 'US', 'SC', 'South Carolina' UNION ALL SELECT 'US', 'SD', 'South Dakota'
+      UNION ALL SELECT 'US', 'TN', 'Tennessee' UNION ALL SELECT 'US', 'TX', 'Texas' UNION ALL SELECT 'US', 'UT', 'Utah'
+      UNION ALL SELECT 'US', 'VT', 'Vermont' UNION ALL SELECT 'US', 'VA', 'Virginia' UNION ALL SELECT 'US', 'WA', 'Washington'
+      UNION ALL SELECT 'US', 'WV', 'West Virginia' UNION ALL SELECT 'US', 'WI', 'Wisconsin' UNION ALL SELECT 'US', 'WY', 'Wyoming'
+      UNION ALL SELECT 'CA', 'AB', 'Alberta' UNION ALL SELECT 'CA', 'BC', 'British Columbia' UNION ALL SELECT 'CA', 'MB', 'Manitoba'
+      UNION ALL SELECT 'CA', 'NB', 'New Brunswick' UNION ALL SELECT 'CA', 'NL', 'Newfoundland and Labrador' UNION ALL SELECT 'CA', 'NS', 'Nova Scotia'
+      UNION ALL SELECT 'CA', 'NT', 'Northwest Territories' UNION ALL SELECT 'CA', 'NU', 'Nunavut' UNION ALL SELECT 'CA', 'ON', 'Ontario'
+      UNION ALL SELECT 'CA', 'PE', 'Prince Edward Island' UNION ALL SELECT 'CA', 'QC', 'Quebec' UNION ALL SELECT 'CA', 'SK', 'Saskatchewan'
+      UNION ALL SELECT 'CA', 'YT', 'Yukon') s
+JOIN [dbo].[APOCDMCountryStateLookup] c ON c.[Name] = s.Country AND c.[ParentPKID] IS NULL;
+GO
+-- the operator competency reference rows of the default model i-STAT500 (063 OCMDefaultConfig), which
+-- no command writes: the criteria categories by the codes the tracker looks up (EventDataSource:
+-- instrument, test result, external data and manual events; 064 credits a manual tracker entry under
+-- ManualEvt), the subcategories by the event codes (EventDataType: the instrument's data form entries,
+-- the training and QC results), each category's subcategories, and the attributes a criterion of a
+-- subcategory is entered with (its Name and Revision, which 064 takes as the criterion's name and
+-- version; a result's cartridge type, a choice of the i-STAT cartridge types matched with the result's),
+-- named by their resource keys (OCM_<code>)
+INSERT INTO [dbo].[APOCOCMCriteriaCategory] ([Code], [DeviceModelPKID], [CreateTime], [Active], [Name], [Description], [SequenceNum])
+SELECT c.Code, m.[DeviceModelPKID], CURRENT_TIMESTAMP, 1, 'OCM_' + c.Code, 'OCM_' + c.Code, NEWID()
+FROM (SELECT 'InstEvt' AS Code UNION ALL SELECT 'TestResultEvt' UNION ALL SELECT 'ExternalDataEvt' UNION ALL SELECT 'ManualEvt') c
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'i-STAT500';
+INSERT INTO [dbo].[APOCOCMCriteriaSubCategory] ([Code], [DeviceModelPKID], [CreateTime], [Group], [Name], [Description], [SequenceNum])
+SELECT s.Code, m.[DeviceModelPKID], CURRENT_TIMESTAMP, 1, 'OCM_' + s.Code, 'OCM_' + s.Code, NEWID()
+FROM (SELECT 'RGC' AS Code UNION ALL SELECT 'DMO' UNION ALL SELECT 'DPO' UNION ALL SELECT 'LQC' UNION ALL SELECT 'QZC' UNION ALL SELECT 'RKC'
+      UNION ALL SELECT 'RPC' UNION ALL SELECT 'AOP' UNION ALL SELECT 'TCC' UNION ALL SELECT 'ELS' UNION ALL SELECT 'ResultTRN' UNION ALL SELECT 'ResultQC') s
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'i-STAT500';
+INSERT INTO [dbo].[APOCOCMCriteriaSubCatByCat] ([CreateTime], [SequenceNum], [OCMCriteriaCategoryPKID], [OCMCriteriaSubCategoryPKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), c.[OCMCriteriaCategoryPKID], s.[OCMCriteriaSubCategoryPKID]
+FROM [dbo].[APOCOCMCriteriaSubCategory] s
+JOIN [dbo].[APOCOCMCriteriaCategory] c ON c.[Code] = CASE WHEN s.[Code] IN ('ResultTRN', 'ResultQC') THEN 'TestResultEvt' ELSE 'InstEvt' END;
+INSERT INTO [dbo].[APOCOCMCriteriaSubCatAttribute] ([Code], [MultiSelect], [OptionDOType], [CriteriaSubCategoryPKID], [ValueType], [CreateTime], [IsMappingKey], [DisplayOrder], [Name], [Description], [SequenceNum])
+SELECT a.Name, '0', a.OptionDOType, s.[OCMCriteriaSubCategoryPKID], a.ValueType, CURRENT_TIMESTAMP, a.IsMappingKey, a.DisplayOrder, a.Name, a.Name, NEWID()
+FROM [dbo].[APOCOCMCriteriaSubCategory] s
+JOIN (SELECT 'Name' AS Name, CAST(NULL AS nvarchar(20)) AS OptionDOType, 'Text' AS ValueType, 0 AS IsMappingKey, 1 AS DisplayOrder, 0 AS Result
+      UNION ALL SELECT 'Revision', NULL, 'Text', 0, 2, 0
+      UNION ALL SELECT 'CartridgeType', 'CartridgeTypeDO', 'Select', 1, 3, 1) a
+  ON a.Result = 0 OR s.[Code] IN ('ResultTRN', 'ResultQC');
+-- the certification policy of i-STAT500 that the competency template export (305) and the competency
+-- upload (048 ExcelCSVCompetencyLoader) take by its ID: the initial certification, with no competencies
+-- (the template holds the operator's columns)
+INSERT INTO [dbo].[APOCCertPolicy] ([IsDefault], [Active], [IsInitialCert], [CreateTime], [Name], [Description], [SequenceNum], [DeviceModelPKID])
+SELECT 1, 1, 1, CURRENT_TIMESTAMP, 'i-STAT500 Certification', 'i-STAT500 Certification', NEWID(), [DeviceModelPKID]
+FROM [dbo].[APOCDeviceModel] WHERE [Name] = 'i-STAT500';
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
