@@ -40,7 +40,7 @@ namespace Cytebex.Tests
         [Fact]
         public void TheCDSOperatorUploadCreatesTheOperatorWithAnIStat300Certification()
         {
-            string code = Unique("9");
+            string code = new Random().Next(100000000, 999999999).ToString();   // the loader reads a numeric ID as a number
             string path = CsvFile(CDSFile, "Unassigned," + code + ",Lee,Ann,,,,,01/01/2026,12/31/2027");
 
             List<string> added;
