@@ -62,6 +62,25 @@ namespace Cytebex.Tests
             Assert.DoesNotContain(flags, f => f.ID == ids["QCFAILED"]);
         }
 
+        // the dashboard's alert counts (Global AllAlertCount) count each record flag apart
+        [Fact]
+        public void TheAlertCountsCountEachFlagApart()
+        {
+            var da = DataAccessor.GetInstance();
+            var day = new DateTime(2002, 3, 1).AddDays(new Random().Next(300));
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "IVIS-Hem").ID,
+                LocationPKID = da.LoadQuery<LocationDO>().First(c => c.Name == "Unassigned").ID };
+            da.SaveChanges(device);
+            var record = new Cytebex.POC.DM.PatientTestResultsManagement.PatientTestRecordMgr().Add(new TestRecordDO { Device = device, TestTypePKID = da.LoadQuery<TestTypeDO>().First(t => t.Name == "PATIENT").ID,
+                RecordKey = Unique("key"), PatientID = Unique("pid"), MeasureEndTime = new DateTimeOffset(day.AddHours(10)), TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(),
+                CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(), TestItems = new List<TestItemDO>() });
+            da.SaveChanges(new TestRecordFlagDO { TestRecordPKID = record.ID, FlagPKID = da.LoadQuery<FlagDO>().First(f => f.Name == "OutOfRange").ID, Acknowledged = false, Corrected = false });
+
+            var counts = Cytebex.POC.DM.GlobalServerUIService.AllAlertCountDS.GetAllAlertCounts("admin", (int)record.LocationPKID, day, day).ToDictionary(c => c.Name, c => c.Count);
+            Assert.Equal(1, counts["OOR"]);
+            Assert.Equal(0, counts["REPEAT_TEST"]);
+        }
+
         [Fact]
         public void ThePatientListListsTheFacilitysAdmittedPatient()
         {

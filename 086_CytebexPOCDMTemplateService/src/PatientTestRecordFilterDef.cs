@@ -159,11 +159,11 @@ namespace Cytebex.POC.DM.TemplateService
                 Tooltip = FilterLabelConstant.Alert_Tooltips
             };
 
-            // The label constant serves as both Name and Description, and the options are fixed
-            // elements taken from FilterConstants.
+            // The options are fixed elements taken from FilterConstants; the name is the one the
+            // searches and the result screen read it by.
             AlertStatus = new FilterDO()
             {
-                Name = FilterLabelConstant.FLag_Acked_Label,
+                Name = FilterConstants.FilterItemAlerStatustName,
                 Description = FilterLabelConstant.FLag_Acked_Label,
                 DataType = FilterDataType.YesNo,
                 UIControlType = FilterUIControlType.Combobox,             
