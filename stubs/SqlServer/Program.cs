@@ -195,6 +195,31 @@ CREATE OR REPLACE VIEW tsql.sysindexes AS SELECT i.indrelid::integer AS id, (row
 CREATE OR REPLACE FUNCTION sys.dm_db_index_physical_stats(integer, integer, integer, integer, text)
  RETURNS TABLE (object_id integer, index_id integer, avg_fragmentation_in_percent double precision) LANGUAGE sql STABLE AS
  $f$SELECT i.id, i.indid, 0::double precision FROM tsql.sysindexes i WHERE $1 IS NULL OR $1 = tsql.schema_id()$f$;
+-- sys.master_files (039's trim check): each database's data file, its schema's tables in the
+-- PostgreSQL database's folder, and its log, PostgreSQL's WAL folder; their size in 8 KB pages.
+CREATE OR REPLACE FUNCTION tsql.db_name(integer) RETURNS citext LANGUAGE sql STABLE AS $f$SELECT nspname::citext FROM pg_namespace WHERE oid = $1::oid$f$;
+CREATE OR REPLACE VIEW sys.master_files AS
+ SELECT n.oid::integer AS database_id, f.file_id, f.type, f.type_desc::citext, (n.nspname || f.suffix)::citext AS name, f.physical_name::citext,
+  ceil(f.bytes / 8192.0)::integer AS size
+ FROM pg_namespace n CROSS JOIN LATERAL (VALUES
+  (1, 0, 'ROWS', '', current_setting('data_directory') || '/base/' || (SELECT oid FROM pg_database WHERE datname = current_database()),
+   (SELECT coalesce(sum(pg_total_relation_size(c.oid)), 0) FROM pg_class c WHERE c.relnamespace = n.oid AND c.relkind = 'r')),
+  (2, 1, 'LOG', '_log', current_setting('data_directory') || '/pg_wal', (SELECT sum(size) FROM pg_ls_waldir()))) f(file_id, type, type_desc, suffix, physical_name, bytes)
+ WHERE obj_description(n.oid, 'pg_namespace') = 'database';
+-- The logins the stand-in has taken (it takes every login, and notes each at its login): master's
+-- syslogins, and in each database a user of that name, a member of the fixed roles whose rights
+-- every login has here (sys.database_principals and _role_members, sysusers and sysmembers).
+CREATE TABLE IF NOT EXISTS tsql.logins (name citext PRIMARY KEY);
+CREATE OR REPLACE VIEW master.syslogins AS SELECT name, name AS loginname FROM tsql.logins;
+CREATE OR REPLACE VIEW sys.database_principals AS
+ SELECT r.principal_id, r.name::citext, 'R'::citext AS type, 'DATABASE_ROLE'::citext AS type_desc
+ FROM (VALUES (0, 'public'), (16384, 'db_owner'), (16387, 'db_ddladmin'), (16390, 'db_datareader'), (16391, 'db_datawriter')) r(principal_id, name)
+ UNION ALL SELECT 1, 'dbo', 'S', 'SQL_USER'
+ UNION ALL SELECT (4 + row_number() OVER (ORDER BY name))::integer, name, 'S', 'SQL_USER' FROM tsql.logins;
+CREATE OR REPLACE VIEW sys.database_role_members AS SELECT r.principal_id AS role_principal_id, u.principal_id AS member_principal_id
+ FROM sys.database_principals r JOIN sys.database_principals u ON u.type = 'S' WHERE r.type = 'R' AND r.principal_id > 0;
+CREATE OR REPLACE VIEW tsql.sysusers AS SELECT principal_id::smallint AS uid, name, (type = 'R')::integer AS issqlrole FROM sys.database_principals;
+CREATE OR REPLACE VIEW tsql.sysmembers AS SELECT member_principal_id::smallint AS memberuid, role_principal_id::smallint AS groupuid FROM sys.database_role_members;
 -- SUM keeps the type of what it adds, as in T-SQL.
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
 CREATE OR REPLACE FUNCTION tsql.sum_add(integer, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';

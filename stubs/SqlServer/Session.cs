@@ -109,6 +109,7 @@ partial class Session
             return false;
         }
         loginDb = Database;
+        Query("INSERT INTO tsql.logins VALUES ($1) ON CONFLICT DO NOTHING", Str(40));
         w.EnvChangeBytes(7, TokenWriter.Collation, Array.Empty<byte>());
         w.EnvChange(2, "us_english", "");
         var ack = new TokenWriter();
