@@ -283,9 +283,9 @@ SELECT ID, Name, AnalyteName, QCLevel, ExpectedMean, ExpectedLimitLow, ExpectedL
 FROM [dbo].[DM_V_LJQCRangeDDO];
 GO
 CREATE VIEW [dbo].[DM_V_LinearityQCRecordDDO] AS
-SELECT ID AS PKID, RecordPKID, LotNum, QCLevel, QCFileDefPKID, TestTime, AnalyteName, Value, UnitLabel, OperatorName, OperatorID, DeviceModelName, DeviceName,
+SELECT ID AS PKID, RecordPKID, (SELECT f.LotNum FROM [dbo].[APOCQCFileDef] f WHERE f.QCFileDefPKID = v.QCFileDefPKID) AS LotNum, QCLevel, QCFileDefPKID, TestTime, AnalyteName, Value, UnitLabel, OperatorName, OperatorID, DeviceModelName, DeviceName,
        CartridgeLotNum, CartridgeTypeName, Excluded, CartridgeLotPKID, CartridgeTypePKID, DeviceModelPKID, DevicePKID, TestRecordPKID, LocationPKID
-FROM [dbo].[DM_V_LJQCRecordDDO];
+FROM [dbo].[DM_V_LJQCRecordDDO] v;
 GO
 -- MeterCannedComment4ConnDDOSearch (081): the canned comments sent to the meters
 CREATE VIEW [dbo].[DM_V_MeterCannedComment4Conn] AS
