@@ -213,9 +213,10 @@ namespace Cytebex.POC.Common.WCFMessaging
                         if( _CommandSubscriberListMap.ContainsKey(command) )
                         {
                             List<T> rwCommands = _CommandSubscriberListMap[command];
-                            if (rwCommands.Contains(subscriber)) // ensure we remove the subscriber from all command
+                            // Callback channels are compared as objects: Mono's channel proxy hands Equals
+                            // to the channel behind it, which never equals the proxy.
+                            if (rwCommands.RemoveAll(s => ReferenceEquals(s, subscriber)) > 0) // ensure we remove the subscriber from all command
                             {
-                                rwCommands.Remove(subscriber);
                                 foundAffectedSubscriptions = true;
                             }
                             // is the list now empty and no longer required?  If it is, then remove it from the maintained list
@@ -231,9 +232,8 @@ namespace Cytebex.POC.Common.WCFMessaging
                         if (_EventSubscriberListMap.ContainsKey(evt)) // this test is necessary in case an empty list has been removed - which can happen for an unused event operation type (e.g. unsubscribed by see below)
                         {
                             List<T> rwEvents = _EventSubscriberListMap[evt];
-                            if (rwEvents.Contains(subscriber)) // ensure we remove the subscriber from all events
+                            if (rwEvents.RemoveAll(s => ReferenceEquals(s, subscriber)) > 0) // ensure we remove the subscriber from all events
                             {
-                                rwEvents.Remove(subscriber);
                                 foundAffectedSubscriptions = true;
                             }
                             // is the list now empty and no longer required?  If it is, then remove it from the maintained list

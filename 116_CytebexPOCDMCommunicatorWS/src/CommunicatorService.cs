@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Configuration.Install;
+using System.Reflection;
 using System.ServiceModel;
+using System.ServiceModel.Dispatcher;
 using System.ServiceProcess;
 using Cytebex.POC.Common.WCFMessaging;
 using Cytebex.POC.Framework;
@@ -63,6 +65,14 @@ namespace Cytebex.POC.DM.CommunicatorWS
                 // The subscription host opens before the publish host. If it throws, the publish
                 // host is never created.
                 _SubscriptionHost.Open();
+                // Mono's channel listeners keep the default 10-minute receive timeout whatever the
+                // binding sets, and its dispatcher closes a subscriber's session that has sent
+                // nothing for that long; the dispatcher is given the binding's timeouts instead.
+                foreach (ChannelDispatcher dispatcher in _SubscriptionHost.ChannelDispatchers)
+                {
+                    typeof(ChannelDispatcher).GetField("timeouts", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .SetValue(dispatcher, _SubscriptionHost.Description.Endpoints[0].Binding);
+                }
 
                 if (_PublishHost != null)
                 {
