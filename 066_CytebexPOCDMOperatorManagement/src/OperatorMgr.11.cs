@@ -269,6 +269,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             {
                 OperatorByLocationDO oprLoc = new OperatorByLocationDO();
                 oprLoc.Operator = op;
+                oprLoc.FacilityLocPKID = locId;
                 saveDos.Add(oprLoc);
             }
             da.SaveChanges(saveDos);

@@ -151,12 +151,12 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             var operatorByLocations = op.OperatorByLocations;
             if (operatorByLocations != null && operatorByLocations.Count > 0)
             {
-                foreach (OperatorByLocationDO oplocDO in operatorByLocations)
+                foreach (OperatorByLocationDO oplocDO in operatorByLocations.Where(x => x.CUDCode != 3 || x.CUDCode == null))
                 {
                     _assignedLocations.Add(new OperationLocationDTO()
                     {
-                        id = oplocDO.ID + "",
-                        name = oplocDO.Name
+                        id = oplocDO.FacilityLocPKID + "",
+                        name = oplocDO.FacilityLocation.Name
                     });
                 }
             }
