@@ -987,7 +987,7 @@ namespace Cytebex.POC.DM.LocationManagement
             LocationOCMProfileDO locOcmProfile = null;
             using (DataAccessor da = new DataAccessor())
             {
-                var initCert = CertificationPhase.Initial.ToString();
+                var initCert = CertificationPhase.InitialCertification.ToString();
                 var reCert = CertificationPhase.Recertification.ToString();
 
                 DeviceModelDO deviceModel = da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges)

@@ -83,7 +83,7 @@ namespace Cytebex.POC.DM.OCMManagement
         public OCMProfileDO GetOrgDefaultRecertProfile(long deviceModelId)
         {
             OCMProfileDO item = null;
-            string reCert = CertificationPhase.Recert.ToString();
+            string reCert = CertificationPhase.Recertification.ToString();
             if (_allProfiles == null)
             {
                 item = da.LoadQuery<OCMProfileDO>(System.Data.Objects.MergeOption.OverwriteChanges)
@@ -107,7 +107,7 @@ namespace Cytebex.POC.DM.OCMManagement
         public OCMProfileDO GetOrgDefaultInitProfile(long deviceModelId)
         {
             OCMProfileDO item = null;
-            string initCert = CertificationPhase.Initial.ToString();
+            string initCert = CertificationPhase.InitialCertification.ToString();
             if (_allProfiles == null)
             {
                 item = da.LoadQuery<OCMProfileDO>(System.Data.Objects.MergeOption.OverwriteChanges)

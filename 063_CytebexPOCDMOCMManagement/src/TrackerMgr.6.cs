@@ -85,7 +85,7 @@ namespace Cytebex.POC.DM.OCMManagement
             #region Update Trackers with this Location's OCM default profile
             //OCM Trackers at this location with current default department OCM profile
             var trackerDOs = GetOprCmpTrackerDDOsAtLocByPS(TrackerProfileSource.DepartmentDefault,
-                    profile.DeviceModel.ID, CertificationPhase.Initial, locationId);
+                    profile.DeviceModel.ID, CertificationPhase.InitialCertification, locationId);
             // Trackers on the department default, trackers on the organization default, and
             // trackers whose current profile is missing are all moved to the new profile and
             // recorded as DepartmentDefault. Trackers that have no profile get new records with
@@ -93,7 +93,7 @@ namespace Cytebex.POC.DM.OCMManagement
             _UpdateAndSaveOprCmpWithDefaultProfile(TrackerProfileSource.DepartmentDefault, userId, trackerDOs, profile);
             //OCM Trackers at this location with current default organization OCM profile
             trackerDOs = GetOprCmpTrackerDDOsAtLocByPS(TrackerProfileSource.OrganizationDefault,
-                    profile.DeviceModel.ID, CertificationPhase.Initial, locationId);
+                    profile.DeviceModel.ID, CertificationPhase.InitialCertification, locationId);
             // The source is recorded as DepartmentDefault even though these trackers were found
             // through their organization default source.
             _UpdateAndSaveOprCmpWithDefaultProfile(TrackerProfileSource.DepartmentDefault, userId, trackerDOs, profile);
@@ -113,7 +113,7 @@ namespace Cytebex.POC.DM.OCMManagement
             #region Update Trackers with this Location's OCM default profile
             //OCM Trackers at this location with current default department OCM profile
             var trackerDOs = GetOprCmpTrackerDDOsAtLocByPS(TrackerProfileSource.DepartmentDefault,
-                profile.DeviceModel.ID, CertificationPhase.ReCert, locationId);
+                profile.DeviceModel.ID, CertificationPhase.Recertification, locationId);
             // Order matters: existing department-default trackers are updated first, then records
             // are created for trackers that have none, then every tracker pointing at a
             // department-default, organization-default or missing recert profile has its recert
@@ -211,28 +211,28 @@ namespace Cytebex.POC.DM.OCMManagement
                             // profile's phase. Initial on initial replaces the profile, initial
                             // then recert fills only the recert slot, recert on recert fills both
                             // slots, and recert then initial is skipped.
-                            if (oprCmp.OCMProfile.CertPhase == CertificationPhase.Initial.ToString() &&
-                                profile.CertPhase == CertificationPhase.Initial.ToString())
+                            if (oprCmp.OCMProfile.CertPhase == CertificationPhase.InitialCertification.ToString() &&
+                                profile.CertPhase == CertificationPhase.InitialCertification.ToString())
                             {
                                 oprCmp.ProfilePKID = profileId;
                                 oprCmp.ProfileSource = profileSource;
                             }
-                            else if (oprCmp.OCMProfile.CertPhase == CertificationPhase.Initial.ToString() &&
-                                profile.CertPhase == CertificationPhase.ReCert.ToString())
+                            else if (oprCmp.OCMProfile.CertPhase == CertificationPhase.InitialCertification.ToString() &&
+                                profile.CertPhase == CertificationPhase.Recertification.ToString())
                             {
                                 oprCmp.RecertProfilePKID = profileId;
                                 oprCmp.RecertProfileSource = profileSource;
                             }
-                            else if (oprCmp.OCMProfile.CertPhase == CertificationPhase.ReCert.ToString() &&
-                                profile.CertPhase == CertificationPhase.ReCert.ToString())
+                            else if (oprCmp.OCMProfile.CertPhase == CertificationPhase.Recertification.ToString() &&
+                                profile.CertPhase == CertificationPhase.Recertification.ToString())
                             {
                                 oprCmp.ProfilePKID = profileId;
                                 oprCmp.ProfileSource = profileSource;
                                 oprCmp.RecertProfilePKID = profileId;
                                 oprCmp.RecertProfileSource = profileSource;
                             }
-                            else if (oprCmp.OCMProfile.CertPhase == CertificationPhase.ReCert.ToString() &&
-                                profile.CertPhase == CertificationPhase.Initial.ToString())
+                            else if (oprCmp.OCMProfile.CertPhase == CertificationPhase.Recertification.ToString() &&
+                                profile.CertPhase == CertificationPhase.InitialCertification.ToString())
                             {
                                 skipOrg = true;
                             }
@@ -247,19 +247,19 @@ namespace Cytebex.POC.DM.OCMManagement
                                 var certification = da.LoadQuery<CertificationDO>(MergeOption.OverwriteChanges).
                                     Where(n => n.UserPKID == oprCmp.OperatorPKID &&
                                        n.DeviceModelPKID == oprCmp.DeviceModelPKID).FirstOrDefault();
-                                if ((certification == null) && (profile.CertPhase == CertificationPhase.Initial.ToString()))
+                                if ((certification == null) && (profile.CertPhase == CertificationPhase.InitialCertification.ToString()))
                                 {
                                     oprCmp.ProfilePKID = profileId;
                                     oprCmp.ProfileSource = profileSource;
                                 }
                                 else
-                                    if ((certification == null) && (profile.CertPhase == CertificationPhase.ReCert.ToString()))
+                                    if ((certification == null) && (profile.CertPhase == CertificationPhase.Recertification.ToString()))
                                     {
                                         oprCmp.RecertProfilePKID = profileId;
                                         oprCmp.RecertProfileSource = profileSource;
                                     }
                                     else
-                                        if ((certification != null) && (profile.CertPhase == CertificationPhase.ReCert.ToString()))
+                                        if ((certification != null) && (profile.CertPhase == CertificationPhase.Recertification.ToString()))
                                         {
                                             oprCmp.ProfilePKID = profileId;
                                             oprCmp.ProfileSource = profileSource;
@@ -267,7 +267,7 @@ namespace Cytebex.POC.DM.OCMManagement
                                             oprCmp.RecertProfileSource = profileSource;
                                         }
                                         else
-                                            if ((certification != null) && (profile.CertPhase == CertificationPhase.Initial.ToString()))
+                                            if ((certification != null) && (profile.CertPhase == CertificationPhase.InitialCertification.ToString()))
                                             {
                                                 skipOrg = true;
                                             }
@@ -283,7 +283,7 @@ namespace Cytebex.POC.DM.OCMManagement
                                 oprCmp.CreateTime = DateTimeOffset.Now;
                                 oprCmp.OperatorPKID = oldTracker.OperatorPKID;
                                 bool certified = IsOperatorCertified(oldTracker.DeviceModelPKID, oprCmp.OperatorPKID);
-                                if (certPhase == CertificationPhase.Initial && !certified)
+                                if (certPhase == CertificationPhase.InitialCertification && !certified)
                                 {
                                     if (profileId == -1)
                                     {
@@ -296,7 +296,7 @@ namespace Cytebex.POC.DM.OCMManagement
                                     oprCmp.ProfileSource = profileSource;
                                 }
                                 else
-                                    if (certPhase == CertificationPhase.ReCert && certified)
+                                    if (certPhase == CertificationPhase.Recertification && certified)
                                     {
                                         oprCmp.ProfilePKID = profileId;
                                         oprCmp.ProfileSource = profileSource;
@@ -304,7 +304,7 @@ namespace Cytebex.POC.DM.OCMManagement
                                         oprCmp.RecertProfileSource = profileSource;
                                     }
                                     else
-                                        if (certPhase == CertificationPhase.ReCert && !certified)
+                                        if (certPhase == CertificationPhase.Recertification && !certified)
                                         {
                                             oprCmp.RecertProfilePKID = profileId;
                                             oprCmp.RecertProfileSource = profileSource;

@@ -99,7 +99,7 @@ namespace Cytebex.POC.DM.OCMManagement
                 OCMOperatorCompetencyDO dataObject = GetOprCmpDOById(tracker.OprCmpPKID ?? 0);
                 // The initial profile and tracking window change only for trackers still in the
                 // Initial phase; the recertification profile below is set for every tracker.
-                if (tracker.CertPhase == CertificationPhase.Initial.ToString())
+                if (tracker.CertPhase == CertificationPhase.InitialCertification.ToString())
                 {
                     dataObject.ProfilePKID = profileId;
                     dataObject.ProfileSource = profileSource;

@@ -240,7 +240,7 @@ namespace Cytebex.POC.DM.OCMManagement
                 }
                 // The initial profile is used in the initialization phase or for uncertified
                 // operators. Otherwise the recertification profile is used.
-                if (tracker.CertPhase == CertificationPhase.Initialization.ToString() || !isCertified)
+                if (tracker.CertPhase == CertificationPhase.InitialCertification.ToString() || !isCertified)
                 {
                     // A missing department default falls back to the organization default, and the
                     // source is recorded accordingly.
@@ -251,7 +251,7 @@ namespace Cytebex.POC.DM.OCMManagement
                     }
                     // -1 is passed when neither a department nor an organization default exists.
                     long initId = initFile == null ? -1 : initFile.ID;
-                    SaveProfileToOprsByTrackerIds(initSource, CertificationPhase.Initialization, userId, ids, initId, deviceModelId, eventName);
+                    SaveProfileToOprsByTrackerIds(initSource, CertificationPhase.InitialCertification, userId, ids, initId, deviceModelId, eventName);
                 }
                 else
                 {
@@ -270,14 +270,14 @@ namespace Cytebex.POC.DM.OCMManagement
         {
             //update operators with org default profile in init phase
             IEnumerable<OCMOprCmpTrackerDDO> trackers = GetOprCmpTrackerDDOsByPS(
-                TrackerProfileSource.OrganizationDefault, profile.DeviceModelPKID, CertificationPhase.Initialization);
+                TrackerProfileSource.OrganizationDefault, profile.DeviceModelPKID, CertificationPhase.InitialCertification);
             // Steps run in order: first re-point trackers already on the org default, then
             // trackers lacking a profile in this phase, and finally create trackers for operators
             // that have none.
             _UpdateAndSaveOprCmpWithDefaultProfile(TrackerProfileSource.OrganizationDefault, userId, trackers, profile);
 
             //update operators without profile in init phase
-            trackers = GetOprCmpTrackerByPhaseWithoutProfile(profile.DeviceModelPKID, CertificationPhase.Initialization);
+            trackers = GetOprCmpTrackerByPhaseWithoutProfile(profile.DeviceModelPKID, CertificationPhase.InitialCertification);
             _UpdateAndSaveOprCmpWithDefaultProfile(TrackerProfileSource.OrganizationDefault, userId, trackers, profile);
 
             //add new operator competency

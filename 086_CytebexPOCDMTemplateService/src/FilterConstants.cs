@@ -367,14 +367,14 @@ namespace Cytebex.POC.DM.TemplateService
         public static DataElement OCM_CertPhase_Initial =
             new DataElement
                 {
-                    ID = CertificationPhase.Initial.ToString(),
-                    Label =   GlobalMgr.Localize( CertificationPhase.Initial.ToString())
+                    ID = CertificationPhase.InitialCertification.ToString(),
+                    Label =   GlobalMgr.Localize( CertificationPhase.InitialCertification.ToString())
                 };
         public static DataElement OCM_CertPhase_Recert =
             new DataElement
                 {
-                    ID = CertificationPhase.ReCertification.ToString(),
-                    Label =   GlobalMgr.Localize(CertificationPhase.ReCertification.ToString())
+                    ID = CertificationPhase.Recertification.ToString(),
+                    Label =   GlobalMgr.Localize(CertificationPhase.Recertification.ToString())
                 };
         public static DataElement OCM_CertMethod_Auto =
             new DataElement

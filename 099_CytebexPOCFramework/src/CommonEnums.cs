@@ -53,11 +53,6 @@ namespace Cytebex.POC.Framework
         Recertification = 2,
 
         // the phases stored and compared by name (CertPhase)
-        Initial,
-        Initialization,
-        ReCert,
-        Recert,
-        ReCertification,
         QualificationAssessment,
         APC
     }
