@@ -402,13 +402,19 @@ LEFT JOIN [dbo].[APOCConfigProfile] p ON p.ConfigProfilePKID = d.ConfigProfilePK
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID;
 GO
 
--- PatientADTDDOSearch (081): the admitted patients the patient screen lists and searches, with their facility
+-- PatientADTDDOSearch (081): the admitted patients the patient screen lists and searches, with their facility:
+-- where no facility key is kept, the facility its facility name names (069's Add keeps a facility's name,
+-- Unassigned; 068's HIS ADT the name a facility is mapped to, its ADTLocationName), the first if two have it
 CREATE VIEW [dbo].[DM_V_PatientADTDDO] AS
 SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName,
        a.PatientID, a.Gender, a.BirthDate, a.MedicalRecordID, a.AdmissionDate, a.DischargeDate, a.AddressPKID, a.IsActive,
        a.Weight, a.Height, a.Race, a.HomePhone, a.WorkPhone, a.MobilePhone, a.FacilityLocationName, a.DeptLocationName,
-       a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, a.FacilityPKID AS LocationPKID, a.FacilityPKID, a.Deleted, a.CreateTime
-FROM [dbo].[APOCPatientADT] a;
+       a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, COALESCE(a.FacilityPKID, f.LocationPKID) AS LocationPKID,
+       COALESCE(a.FacilityPKID, f.LocationPKID) AS FacilityPKID, a.Deleted, a.CreateTime
+FROM [dbo].[APOCPatientADT] a
+LEFT JOIN [dbo].[APOCLocation] f ON f.LocationPKID = (SELECT MIN(l.LocationPKID) FROM [dbo].[APOCLocation] l
+                                                      JOIN [dbo].[APOCLocationType] t ON t.LocationTypePKID = l.LocationTypePKID
+                                                      WHERE t.Name = 'Facility' AND a.FacilityLocationName IN (l.Name, l.ADTLocationName));
 GO
 
 -- Operator certification, competency tracking and device configuration searches of 081
