@@ -480,7 +480,8 @@ WHERE c.Deleted = 0;
 GO
 -- The competency trackers: one tracker per operator and device model that has a competency profile,
 -- one row per criterion of the tracker's profile (Credit 1 once the operator has an event of the
--- criterion's category and sub-category since tracking started), with the operator's latest
+-- criterion's sub-category since tracking started, of whatever source: 063's TrackerMgr matches events
+-- by sub-category, and a manual credit is kept under the category ManualEvt), with the operator's latest
 -- certification for the model (InWindow 1 once its expiration is within the profile's credit window)
 CREATE VIEW [dbo].[DM_V_OCMOprCmpTracker] AS
 SELECT o.OperatorPKID * 100000 + m.DeviceModelPKID AS ID, CAST(o.OperatorPKID * 100000 + m.DeviceModelPKID AS nvarchar(20)) AS TrackerID,
@@ -488,7 +489,7 @@ SELECT o.OperatorPKID * 100000 + m.DeviceModelPKID AS ID, CAST(o.OperatorPKID * 
        m.DeviceModelPKID, o.Code AS OperatorID, o.FirstName, o.LastName, CONCAT(o.LastName, ', ', o.FirstName) AS OperatorName,
        l.Name AS LocationName, p.Name AS ProfileName, m.Name AS DeviceModelName, m.Description AS DMDescription, cr.Name AS CriteriaName,
        CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCOCMOperatorEvent] e WHERE e.OperatorPKID = o.OperatorPKID AND e.DeviceModelPKID = m.DeviceModelPKID
-                         AND e.CriteriaCategoryPKID = cr.CriteriaCategoryPKID AND e.CriteriaSubCategoryPKID = cr.CriteriaSubCategoryPKID
+                         AND e.CriteriaSubCategoryPKID = cr.CriteriaSubCategoryPKID
                          AND (oc.TrackingStartDate IS NULL OR e.EventTime >= oc.TrackingStartDate)) THEN 1 ELSE 0 END AS Credit,
        CASE WHEN cr.OCMCriteriaPKID IS NULL THEN 0 ELSE 1 END AS HasCriteria, cr.OCMCriteriaPKID AS CriteriaPKID, cr.CriteriaCategoryPKID,
        cr.CriteriaSubCategoryPKID, oc.TrackingStartDate, oc.TrackingEndDate, oc.RecertProfilePKID, oc.ProfileSource, oc.RecertProfileSource,
