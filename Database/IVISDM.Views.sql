@@ -402,13 +402,19 @@ LEFT JOIN [dbo].[APOCConfigProfile] p ON p.ConfigProfilePKID = d.ConfigProfilePK
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID;
 GO
 
--- PatientADTDDOSearch (081): the admitted patients the patient screen lists and searches, with their facility
+-- PatientADTDDOSearch (081): the admitted patients the patient screen lists and searches, with their facility:
+-- where no facility key is kept, the facility its facility name names (069's Add keeps a facility's name,
+-- Unassigned; 068's HIS ADT the name a facility is mapped to, its ADTLocationName), the first if two have it
 CREATE VIEW [dbo].[DM_V_PatientADTDDO] AS
 SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName,
        a.PatientID, a.Gender, a.BirthDate, a.MedicalRecordID, a.AdmissionDate, a.DischargeDate, a.AddressPKID, a.IsActive,
        a.Weight, a.Height, a.Race, a.HomePhone, a.WorkPhone, a.MobilePhone, a.FacilityLocationName, a.DeptLocationName,
-       a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, a.FacilityPKID AS LocationPKID, a.FacilityPKID, a.Deleted, a.CreateTime
-FROM [dbo].[APOCPatientADT] a;
+       a.BuildingName, a.Bed, a.Room, a.Floor, a.UpdateTime, COALESCE(a.FacilityPKID, f.LocationPKID) AS LocationPKID,
+       COALESCE(a.FacilityPKID, f.LocationPKID) AS FacilityPKID, a.Deleted, a.CreateTime
+FROM [dbo].[APOCPatientADT] a
+LEFT JOIN [dbo].[APOCLocation] f ON f.LocationPKID = (SELECT MIN(l.LocationPKID) FROM [dbo].[APOCLocation] l
+                                                      JOIN [dbo].[APOCLocationType] t ON t.LocationTypePKID = l.LocationTypePKID
+                                                      WHERE t.Name = 'Facility' AND a.FacilityLocationName IN (l.Name, l.ADTLocationName));
 GO
 
 -- Operator certification, competency tracking and device configuration searches of 081
@@ -474,7 +480,8 @@ WHERE c.Deleted = 0;
 GO
 -- The competency trackers: one tracker per operator and device model that has a competency profile,
 -- one row per criterion of the tracker's profile (Credit 1 once the operator has an event of the
--- criterion's category and sub-category since tracking started), with the operator's latest
+-- criterion's sub-category since tracking started, of whatever source: 063's TrackerMgr matches events
+-- by sub-category, and a manual credit is kept under the category ManualEvt), with the operator's latest
 -- certification for the model (InWindow 1 once its expiration is within the profile's credit window)
 CREATE VIEW [dbo].[DM_V_OCMOprCmpTracker] AS
 SELECT o.OperatorPKID * 100000 + m.DeviceModelPKID AS ID, CAST(o.OperatorPKID * 100000 + m.DeviceModelPKID AS nvarchar(20)) AS TrackerID,
@@ -482,7 +489,7 @@ SELECT o.OperatorPKID * 100000 + m.DeviceModelPKID AS ID, CAST(o.OperatorPKID * 
        m.DeviceModelPKID, o.Code AS OperatorID, o.FirstName, o.LastName, CONCAT(o.LastName, ', ', o.FirstName) AS OperatorName,
        l.Name AS LocationName, p.Name AS ProfileName, m.Name AS DeviceModelName, m.Description AS DMDescription, cr.Name AS CriteriaName,
        CASE WHEN EXISTS (SELECT * FROM [dbo].[APOCOCMOperatorEvent] e WHERE e.OperatorPKID = o.OperatorPKID AND e.DeviceModelPKID = m.DeviceModelPKID
-                         AND e.CriteriaCategoryPKID = cr.CriteriaCategoryPKID AND e.CriteriaSubCategoryPKID = cr.CriteriaSubCategoryPKID
+                         AND e.CriteriaSubCategoryPKID = cr.CriteriaSubCategoryPKID
                          AND (oc.TrackingStartDate IS NULL OR e.EventTime >= oc.TrackingStartDate)) THEN 1 ELSE 0 END AS Credit,
        CASE WHEN cr.OCMCriteriaPKID IS NULL THEN 0 ELSE 1 END AS HasCriteria, cr.OCMCriteriaPKID AS CriteriaPKID, cr.CriteriaCategoryPKID,
        cr.CriteriaSubCategoryPKID, oc.TrackingStartDate, oc.TrackingEndDate, oc.RecertProfilePKID, oc.ProfileSource, oc.RecertProfileSource,
