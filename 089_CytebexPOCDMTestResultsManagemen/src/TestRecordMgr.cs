@@ -499,9 +499,11 @@ namespace Cytebex.POC.DM.TestResultsManagement
         {
             if (newRec.Device != null)
             {
+                // the stored device is the one of the sent device's serial number (as the device
+                // evaluators find it): a translator's device is not stored and has no ID
                 return
                     DataAccess.LoadQuery<TestRecordDO>()
-                    .Where(c => c.Device != null && c.Device.ID == newRec.Device.ID
+                    .Where(c => c.Device != null && c.Device.SerialID == newRec.Device.SerialID
                             && c.RecordKey == newRec.RecordKey)
                     .FirstOrDefault();
             }

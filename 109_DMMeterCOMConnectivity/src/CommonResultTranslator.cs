@@ -75,6 +75,8 @@ namespace DM.MeterCOMConnectivity
         RefHigh = dto.UpperLimit,
       };
       _record.TestItems = new List<TestItemDO>();
+      // the meter sends no annotations: an empty list, which a resend's update reads
+      _record.TestAnnotations = new List<TestAnnotationDO>();
       _record.TestItems.Add(testItem);
       _record.Comment = dto.CommentCode;
      
