@@ -124,10 +124,8 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 
         void LicenseMgr_TrialLicStartedEvent(object sender, EventArgs e)
         {
-            // The connector name here is "ISTATDE", while _ConnectISConnectivity checks "iSTATDE"
-            // case-insensitively; _StartISConnectivity compares names with ==, which is
-            // case-sensitive, so this start only takes effect if the stored name matches this
-            // exact casing.
+            // _StartISConnectivity compares names with ==, so the link's name in
+            // DM.ConnectivityManager.config.xml is "ISTATDE" in this exact casing.
             _StartISConnectivity("ISTATDE");
             // Unhooks after the first trial start so that a later trial event does not reconnect
             // the link a second time.
