@@ -45,7 +45,7 @@ namespace Cytebex.Tests
             DeviceModelDO model = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "i-STAT500");
             OCMCriteriaDO criterion = new OCMCriteriaDO { Name = Unique("cr"), Version = "1", DeviceModelPKID = model.ID, CreateTime = DateTimeOffset.Now,
                 CriteriaCategoryPKID = da.LoadQuery<OCMCriteriaCategoryDO>().First(c => c.Code == "InstEvt").ID, CriteriaSubCategoryPKID = da.LoadQuery<OCMCriteriaSubCategoryDO>().First(s => s.Code == "LQC").ID };
-            var profile = new OCMProfileDO { Name = Unique("pr"), DeviceModel = model, CertPhase = "Initial", CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now,
+            var profile = new OCMProfileDO { Name = Unique("pr"), DeviceModel = model, CertPhase = CertificationPhase.InitialCertification.ToString(), CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now,
                 OCMCriteriaByProfiles = new List<OCMCriteriaByProfileDO> { new OCMCriteriaByProfileDO { OCMCriteria = criterion, CreateTime = DateTimeOffset.Now } } };
             var op = new OperatorDO { Code = Unique("op"), FirstName = "Grace", LastName = "Hopper", Active = "Y" };
             da.SaveChanges(new List<BaseDO> { profile, op });
