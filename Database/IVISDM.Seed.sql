@@ -68,6 +68,16 @@ FROM (SELECT 'OutOfRange' AS Name, 'Range Flags' AS Type UNION ALL SELECT 'OutOf
       UNION ALL SELECT 'Rejected', 'General_Flags' UNION ALL SELECT 'NoResponse', 'General_Flags') v
 JOIN [dbo].[APOCFlagType] t ON t.[Name] = v.Type
 WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
+-- the item flags the device persisters give a result's item by name (089 PiccoloTestItemPersister,
+-- TestItemsPersister, ...: L, H, LL, HH), range flags on no record list, from which the record gets
+-- OutOfRange or OutOfCriticalRange; the result screens show an item's worst flag (SeverityNumber) by
+-- its DisplayText (089 TestRecordProcessor, 092 PatientDetailPanel: L, H, CL, CH)
+INSERT INTO [dbo].[APOCFlag] ([Name], [Description], [Active], [DisplayText], [SeverityNumber], [CreateTime], [SequenceNum], [FlagTypePKID])
+SELECT v.Name, v.Name, 1, v.DisplayText, v.Severity, CURRENT_TIMESTAMP, NEWID(), t.FlagTypePKID
+FROM (SELECT 'LOW' AS Name, 'L' AS DisplayText, '1' AS Severity UNION ALL SELECT 'HIGH', 'H', '1'
+      UNION ALL SELECT 'CRITICALLOW', 'CL', '2' UNION ALL SELECT 'CRITICALHIGH', 'CH', '2') v
+JOIN [dbo].[APOCFlagType] t ON t.[Name] = 'Range Flags'
+WHERE NOT EXISTS (SELECT 1 FROM [dbo].[APOCFlag] f WHERE f.[Name] = v.Name);
 GO
 -- the administrator "admin" (SecurityConstant.User_Admin_Key) with the password Admin123, in the role
 -- Administrator, for the membership application "/" of Web.config; the password is stored as its
@@ -138,6 +148,10 @@ GO
 -- under a facility the type whose parent is the facility's; 125's LocationTypes.txt names it)
 INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum], [LocationTypeParentPKID])
 SELECT 0, CURRENT_TIMESTAMP, 'Dept', 'Department', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Facility';
+-- the area type under a department, which the location upload looks up by its Description (048
+-- ExcelLocationLoader) and the location tree shows (060)
+INSERT INTO [dbo].[APOCLocationType] ([IsBase], [CreateTime], [Name], [Description], [SequenceNum], [LocationTypeParentPKID])
+SELECT 0, CURRENT_TIMESTAMP, 'Ward', 'Ward', NEWID(), MIN([LocationTypePKID]) FROM [dbo].[APOCLocationType] WHERE [Name] = 'Dept';
 -- the days before a certification's expiry from which it shows as due (066 GetDueDate), and the days
 -- an extension adds to a certification's expiry (067 OCMDataSource.UpdateExtension)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
@@ -157,7 +171,8 @@ GO
 -- 24), and the i-STAT/DE link's (035, 036, 055): the host:port of its web service (the stand-in
 -- stubs/iSTATDE on this machine), and the DE's version and patient list settings, which the link
 -- writes over with the DE's own on each connect (none and 0 until then; 068 caps the patient list
--- it uploads at iStatMaximumPatientList per facility)
+-- it uploads at iStatMaximumPatientList per facility), and the longest operator ID the certification and
+-- competency uploads take (048; 42, the default its tooltip names)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
 SELECT v.Name, v.Value, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNION ALL SELECT 'ADTSupported', '1'
@@ -168,7 +183,7 @@ CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNI
             UNION ALL SELECT 'iStatDEWebServiceHostName', 'localhost:8095' UNION ALL SELECT 'iStatDEVersion', ''
             UNION ALL SELECT 'iStatPatientIdentifier', '' UNION ALL SELECT 'iStatPatientMinimumUpdateInterval', '0'
             UNION ALL SELECT 'iStatPatientLeadingTruncateDigits', '' UNION ALL SELECT 'iStatPatientTrailingTruncateDigits', ''
-            UNION ALL SELECT 'iStatMaximumPatientList', '0') v
+            UNION ALL SELECT 'iStatMaximumPatientList', '0' UNION ALL SELECT 'OperatorIDMaxLength', '42') v
 WHERE c.[Name] = 'System';
 INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
 SELECT CASE WHEN o.Value = v.Value THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, 'RSK_' + o.Name, NEWID(), v.SysConfigValuePKID
@@ -196,6 +211,7 @@ FROM (SELECT 'PasswordExpiresInDays' AS Name, 'RSK_PasswordExpiresInDays' AS Lab
       UNION ALL SELECT 'TrimmingEnabled', 'RSK_TrimmingEnabled', 'RSK_Tooltip_TrimmingEnabled', 'CheckBox', 'bool'
       UNION ALL SELECT 'DataDownloadGracePeriod', 'RSK_DataDownloadGracePeriod', 'RSK_Tooltip_DataDownloadGracePeriod', 'Text', 'int'
       UNION ALL SELECT 'iStatDEWebServiceHostName', 'RSK_iStatDEWebServiceHostName', 'RSK_Tooltip_iStatDEWebServiceHostName', 'Text', 'string'
+      UNION ALL SELECT 'OperatorIDMaxLength', 'RSK_OperatorIDMaxLength', 'RSK_Tooltip_OperatorIDMaxLength', 'Text', 'int'
       UNION ALL SELECT 'ConnectRetries', 'RSK_ConnectRetriesDefault', NULL, 'Text', 'int'
       UNION ALL SELECT 'ConnectTimeout', 'RSK_ConnectTimeoutDefault', NULL, 'Text', 'int'
       UNION ALL SELECT 'SendRetries', 'RSK_SendRetriesDefault', NULL, 'Text', 'int'
@@ -386,6 +402,10 @@ SELECT m.ObjectName, m.ColName, 1, CURRENT_TIMESTAMP, r.[Name], r.[Name], NEWID(
 FROM (SELECT 'LocationDO' AS ObjectName, 'Name' AS ColName UNION ALL SELECT 'OperatorDO', 'FirstName' UNION ALL SELECT 'OperatorDO', 'LastName'
       UNION ALL SELECT 'OperatorDO', 'MiddleName' UNION ALL SELECT 'OperatorDO', 'WorkPhone') m
 JOIN [dbo].[APOCValidatorRule] r ON r.[Name] = m.ObjectName + m.ColName;
+-- and the rule OperatorIDMinLength, whose upper bound the settings screen sets to OperatorIDMaxLength
+-- when that setting is saved (084 SystemConfigMgr._UpdateValidationRuleInDatabaseAndCache)
+INSERT INTO [dbo].[APOCValidatorRule] ([IsFixed], [DataType], [MaxInteger], [Required], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES (0, 'int', 42, 0, CURRENT_TIMESTAMP, 'OperatorIDMinLength', 'OperatorIDMinLength', NEWID());
 GO
 -- the countries and their states or provinces the registration form offers (083 LoadCountryList,
 -- LoadCountryStateMapping: a country has no parent, its states have it as parent)
@@ -446,11 +466,21 @@ JOIN (SELECT 'Name' AS Name, CAST(NULL AS nvarchar(20)) AS OptionDOType, 'Text' 
       UNION ALL SELECT 'CartridgeType', 'CartridgeTypeDO', 'Select', 1, 3, 1) a
   ON a.Result = 0 OR s.[Code] IN ('ResultTRN', 'ResultQC');
 -- the certification policy of i-STAT500 that the competency template export (305) and the competency
--- upload (048 ExcelCSVCompetencyLoader) take by its ID: the initial certification, with no competencies
--- (the template holds the operator's columns)
+-- upload (048 ExcelCSVCompetencyLoader) take by its ID: the initial certification, with its competencies
+-- (CompetencyDefDO by its code, CompetencyByPolicyDO), the columns the template adds after the operator's
+-- (headed by the code, titled by the name) and the items of a certification's policy profile that the
+-- upload marks complete from the column of that code: the training and the QC result (the codes of the
+-- test result subcategories above)
 INSERT INTO [dbo].[APOCCertPolicy] ([IsDefault], [Active], [IsInitialCert], [CreateTime], [Name], [Description], [SequenceNum], [DeviceModelPKID])
 SELECT 1, 1, 1, CURRENT_TIMESTAMP, 'i-STAT500 Certification', 'i-STAT500 Certification', NEWID(), [DeviceModelPKID]
 FROM [dbo].[APOCDeviceModel] WHERE [Name] = 'i-STAT500';
+INSERT INTO [dbo].[APOCCompetencyDef] ([code], [ReadOnly], [Active], [CreateTime], [DeviceModelPKID], [Name], [Description], [SequenceNum])
+SELECT d.Code, 0, 1, CURRENT_TIMESTAMP, m.[DeviceModelPKID], d.Name, d.Name, NEWID()
+FROM (SELECT 'ResultTRN' AS Code, 'Training Result' AS Name UNION ALL SELECT 'ResultQC', 'QC Result') d
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'i-STAT500';
+INSERT INTO [dbo].[APOCCompetencyByPolicy] ([CreateTime], [Name], [Description], [SequenceNum], [CertPolicyPKID], [CompetencyDefPKID])
+SELECT CURRENT_TIMESTAMP, d.[Name], d.[Name], NEWID(), p.[CertPolicyPKID], d.[CompetencyDefPKID]
+FROM [dbo].[APOCCompetencyDef] d JOIN [dbo].[APOCCertPolicy] p ON p.[DeviceModelPKID] = d.[DeviceModelPKID];
 GO
 USE IVISDM_BCKUP_RESTORE_MGR;
 GO
