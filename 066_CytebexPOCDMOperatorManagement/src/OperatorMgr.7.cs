@@ -88,6 +88,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
 
             CreateOperatorCompetencyForImportedOprs(userId, operatorDos);
+            Cytebex.POC.DM.AppCacheMgmt.AppCacheMgr.GetInstance().RefreshOperatorCache();
         } 
 
         /// <summary>
