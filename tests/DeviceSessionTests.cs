@@ -161,6 +161,21 @@ namespace Cytebex.Tests
             return port;
         }
 
+        // An analyzer's session with a hosted 105: ENQ, each record in its frame, each acknowledged,
+        // then EOT; the line stays open while 105 stores the result.
+        internal static NetworkStream SendASTM(params string[] records)
+        {
+            NetworkStream line = Connect(Host(_StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi"));
+            Assert.Equal(0x06, Exchange(line, "\x05"));
+            for (int i = 0; i < records.Length; i++)
+            {
+                string body = ((i + 1) % 8) + records[i] + "\r\x03";
+                Assert.Equal(0x06, Exchange(line, "\x02" + body + (body.Sum(c => (int)c) % 256).ToString("X2") + "\r\n"));
+            }
+            Write(line, "\x04");
+            return line;
+        }
+
         internal static NetworkStream Connect(int port)
         {
             var device = new TcpClient();

@@ -41,8 +41,6 @@ namespace Cytebex.Tests
         public void APiccoloQCPanelIsAQCRecordAndThePatientDetailShowsItsInstrumentQC()
         {
             string serial = Unique("PX"), patientId = Unique("P"), when = DateTime.Now.ToString("yyyyMMddHHmmss");
-            NetworkStream line = DeviceSessionTests.Connect(DeviceSessionTests.Host(DeviceSessionTests._StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi"));
-            Assert.Equal(0x06, DeviceSessionTests.Exchange(line, "\x05"));
             string[] records =
             {
                 "H|\\^&|||x^piccolo xpress^1.0^" + serial + "|||||||P|LIS2-A2|" + when,
@@ -53,12 +51,7 @@ namespace Cytebex.Tests
                 "R|2|^^^IQC 1|100|%|90 to 110|N||F",
                 "L|1|N"
             };
-            for (int i = 0; i < records.Length; i++)
-            {
-                string body = ((i + 1) % 8) + records[i] + "\r\x03";
-                Assert.Equal(0x06, DeviceSessionTests.Exchange(line, "\x02" + body + (body.Sum(c => (int)c) % 256).ToString("X2") + "\r\n"));
-            }
-            DeviceSessionTests.Write(line, "\x04");
+            NetworkStream line = DeviceSessionTests.SendASTM(records);
 
             TestRecordDO patient, qc;
             using (var da = new DataAccessor())

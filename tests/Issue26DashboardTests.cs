@@ -84,16 +84,9 @@ namespace Cytebex.Tests
         public void Report101NamesTheTestsOfAPiccoloPanel()
         {
             string serial = "PX" + Guid.NewGuid().ToString("N").Substring(0, 8), when = DateTime.Now.ToString("yyyyMMddHHmmss");
-            NetworkStream line = DeviceSessionTests.Connect(DeviceSessionTests.Host(DeviceSessionTests._StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi"));
-            Assert.Equal(0x06, DeviceSessionTests.Exchange(line, "\x05"));
             string[] records = { "H|\\^&|||x^piccolo xpress^1.0^" + serial + "|||||||P|LIS2-A2|" + when, "P|1|P" + serial + "|||||19700101|M",
                 "O|1|||^^^MetLyte 8:2041234||" + when + "||||OP1", "R|1|^^^GLU|98|mg/dL|73 to 118|N||F", "L|1|N" };
-            for (int i = 0; i < records.Length; i++)
-            {
-                string body = ((i + 1) % 8) + records[i] + "\r\x03";
-                Assert.Equal(0x06, DeviceSessionTests.Exchange(line, "\x02" + body + (body.Sum(c => (int)c) % 256).ToString("X2") + "\r\n"));
-            }
-            DeviceSessionTests.Write(line, "\x04");
+            NetworkStream line = DeviceSessionTests.SendASTM(records);
             TestRecordDO stored = DeviceSessionTests.WaitFor(() => DataAccessor.GetInstance().LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).FirstOrDefault(r => r.PatientID == "P" + serial));
 
             var mgr = Cytebex.POC.DM.ReportPlugInMgr.ReportPlugInMgr.GetInstance();
