@@ -108,11 +108,12 @@ GO
 -- The record detail views that 081's DetailViewRouter names and DetailDataReader reads (one row per
 -- item, note, flag, ... of a test record, by TestRecordPKID), and the searches over them. The record
 -- views name their main table bare, spelt as 039's ViewCommands finds it when it copies a view's
--- definition into an archive schema.
+-- definition into an archive schema. An item's FlagName is its worst flag (SeverityNumber) as the
+-- result screens show it, by its DisplayText (L, H, CL, CH: 089 TestRecordProcessor's flag markup).
 CREATE VIEW [dbo].[DM_V_TestItem] AS
 SELECT ti.TestItemPKID AS ID, COALESCE(ti.DisplayName, an.Name) AS DisplayName, an.Name, ti.AnalytePKID, ti.TestRecordPKID,
        ti.QuantityValue, ti.QualityValue, ti.ReportedQualityValue, ti.UnitLabel, ti.MethodCode,
-       (SELECT MIN(f.Name) FROM [dbo].[TORRELIXTestItemFlag] tf JOIN [dbo].[APOCFlag] f ON f.FlagPKID = tf.FlagPKID WHERE tf.TestItemPKID = ti.TestItemPKID) AS FlagName,
+       (SELECT TOP 1 f.DisplayText FROM [dbo].[TORRELIXTestItemFlag] tf JOIN [dbo].[APOCFlag] f ON f.FlagPKID = tf.FlagPKID WHERE tf.TestItemPKID = ti.TestItemPKID ORDER BY f.SeverityNumber DESC) AS FlagName,
        ti.Interpretation, ti.RefLow, ti.RefHigh, ti.RefCLow, ti.RefCHigh, ti.RefMLow, ti.RefMHigh, ti.CriticalTest, ti.Notes,
        ti.IntQCL1Status, ti.IntQCL2Status, ti.IntQCL3Status
 FROM apoctestitem ti
