@@ -41,7 +41,7 @@ namespace Cytebex.Tests
             var op = new OperatorDO { Code = Unique("op"), FirstName = "Ann", LastName = "Lee", Active = "Y", OperatorByLocations = new List<OperatorByLocationDO>
                 { new OperatorByLocationDO { FacilityLocPKID = first.ID, CUDCode = 0 }, new OperatorByLocationDO { FacilityLocPKID = second.ID, CUDCode = 0 } } };
             DataAccessor.GetInstance().SaveChanges(op);
-            var own = new[] { first.ID + " " + first.Name, second.ID + " " + second.Name };
+            var own = new[] { first.ID + " " + first.Name, second.ID + " " + second.Name }.OrderBy(l => l);
 
             var detail = (OperatorDetailDTO)Dispatch("Operator", "DetailRead", "ID", op.ID.ToString()).Data;
             Assert.Equal(own, detail.assignedLocations.Select(l => l.id + " " + l.name).OrderBy(l => l));
