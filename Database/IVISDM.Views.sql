@@ -507,11 +507,12 @@ LEFT JOIN [dbo].[APOCOCMCriteria] cr ON cr.OCMCriteriaPKID = cp.CriteriaPKID
 LEFT JOIN [dbo].[APOCCertification] c ON c.CertificationPKID = (SELECT MAX(c2.CertificationPKID) FROM [dbo].[APOCCertification] c2
                                                                 WHERE c2.UserPKID = o.OperatorPKID AND c2.DeviceModelPKID = m.DeviceModelPKID AND c2.Deleted = 0);
 GO
--- The operators' competency events, with their criterion sub-category and device model
+-- The operators' competency events, with their criterion sub-category and device model, under the
+-- operator's home location, by which 048's criteria export (305) filters
 CREATE VIEW [dbo].[DM_V_OCMOprCmpCriteriaExport] AS
 SELECT e.OCMOperatorEventPKID AS ID, o.LastName, o.FirstName, o.Code AS OperatorID, e.CriteriaSubCategoryCode AS EventCode,
        sc.Name AS SubCategoryName, sc.Description AS SubCategoryDescription, m.Name AS DeviceModelName, m.Description AS DeviceModelDescription,
-       e.DeviceModelPKID
+       e.DeviceModelPKID, COALESCE(o.HomelocationPKID, 0) AS LocationPKID
 FROM [dbo].[APOCOCMOperatorEvent] e
 JOIN [dbo].[APOCOperator] o ON o.OperatorPKID = e.OperatorPKID
 LEFT JOIN [dbo].[APOCOCMCriteriaSubCategory] sc ON sc.OCMCriteriaSubCategoryPKID = e.CriteriaSubCategoryPKID

@@ -8,6 +8,7 @@ using ClosedXML.Excel;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.FileIODataMangement;
+using Cytebex.POC.DM.FileIODataMangement.ExcelExport;
 using Cytebex.POC.DM.FileIODataMangement.ExcelExport.ClosedXML;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.OperatorManagement;
@@ -44,6 +45,25 @@ namespace Cytebex.Tests
                 code + ",Ada,Byron,i-STAT500,,RGC,01/10/2026,1,Pass,,admin");
 
             Assert.Equal("RGC", new DataAccessor().LoadQuery<OCMOperatorEventDO>(MergeOption.OverwriteChanges).Single(e => e.OperatorID == code).CriteriaSubCategoryCode);
+        }
+
+        // The criteria export (Global GenerateExcelSpreadsheet 305) at an operator's home location lists
+        // the competency event its upload stored, ready to be filled and uploaded again.
+        [Fact]
+        public void TheCriteriaExportListsTheUploadedEventOfTheLocationsOperator()
+        {
+            var op = new OperatorDO { Code = Unique("OP"), FirstName = "Noa", LastName = "Berg", Active = "Y", HomelocationPKID = new DataAccessor().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            new OperatorMgr().AddOperators(new List<BaseDO> { op }, new DataAccessor(), "admin");
+            Upload("Operator Competency Criteria", "OperatorID,FirstName,LastName,DeviceModel,SubCategory,EventCode,EventDate,Revision,Status,Comment,CreatorID",
+                "<" + op.Code + ">,Noa,Berg,i-STAT500,,ResultQC,01/10/2026,1,Pass,,admin");
+            var request = new RequestDO { LoginName = "admin", Parameters = new List<CommandParameterDO> { new CommandParameterDO { Name = "LocationID", Value = op.HomelocationPKID.ToString() },
+                new CommandParameterDO { Name = "userID", Value = "admin" }, new CommandParameterDO { Name = "StartDate", Value = "" }, new CommandParameterDO { Name = "EndDate", Value = "" } } };
+            string path = Path.Combine(Path.GetTempPath(), Unique("crit") + ".csv");
+            var export = new CompetencyCSVExportToExcel();
+            export.CreateExcelTemplate(request);
+            export.ExcelPopulate(request, path);
+
+            Assert.Contains("\"<" + op.Code + ">\",\"Noa\",\"Berg\",\"i-STAT500\",\"OCM_ResultQC\",\"ResultQC\"", File.ReadAllText(path));
         }
 
         // Saving the longest operator ID on the settings screen moves the shortest one's bound.
