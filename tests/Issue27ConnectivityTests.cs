@@ -25,7 +25,7 @@ namespace Cytebex.Tests
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         // A device's POCT1 message, with the XML declaration 013's translator reads first.
-        static string Message(string type, int id, string body) => "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + DeviceSessionTests.Message(type, id, body);
+        internal static string Message(string type, int id, string body) => "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + DeviceSessionTests.Message(type, id, body);
 
         // A normal (NRM) observation without SVC.observation_dttm is refused: the translator keeps
         // no record of it.

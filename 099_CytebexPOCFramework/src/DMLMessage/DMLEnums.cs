@@ -16,8 +16,9 @@ namespace Cytebex.POC.Framework.DMLMessage
     public enum TerminateReason            { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Abnormal, [EnumMember(Value = "2")] User, [EnumMember(Value = "3")] Unknown,
         [EnumMember(Value = "4")] UserAbort, [EnumMember(Value = "5")] NormalShutdown, [EnumMember(Value = "6")] BadTiming, [EnumMember(Value = "7")] host_is_shutting_down, [EnumMember(Value = "8")] host_is_turning_off }
 
+    // OBS, the request 013's continuous connector asks a device's results with, is the one sent as ROBS
     public enum RequestCode                { [EnumMember(Value = "0")] Observations, [EnumMember(Value = "1")] Events,
-        [EnumMember(Value = "2")] OBS, [EnumMember(Value = "3")] EVS, [EnumMember(Value = "4")] Observation, [EnumMember(Value = "5")] OBSERVATION, [EnumMember(Value = "6")] Event,
+        OBS = RequestObservation, [EnumMember(Value = "3")] EVS = 3, [EnumMember(Value = "4")] Observation, [EnumMember(Value = "5")] OBSERVATION, [EnumMember(Value = "6")] Event,
         [EnumMember(Value = "7")] EVENT, [EnumMember(Value = "8")] TestRecord, [EnumMember(Value = "9")] SendObservation, [EnumMember(Value = "10")] SendError, [EnumMember(Value = "11")] RequestObservation,
         [EnumMember(Value = "12")] RequestDeviceStatus }
 
