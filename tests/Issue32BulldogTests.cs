@@ -93,5 +93,17 @@ namespace Cytebex.Tests
             });
             Assert.Single(new DataAccessor().LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(r => r.DevicePKID == device.ID && r.PatientID == patientId).ToList());
         }
+
+        // A device of manufacturer CYTEBEX POINT OF CARE that says hello under another serial than
+        // the stored one is registered anew, and its session ends as abnormal (ABN).
+        [Fact]
+        public void ANewlyRegisteredCytebexDeviceIsEndedAsAbnormal()
+        {
+            Session(Unique("sn"), line =>
+            {
+                DeviceSessionTests.Write(line, Hello(Unique("sn"), "<DEV.manufacturer_name V=\"CYTEBEX POINT OF CARE\"/>"));
+                Assert.Contains("<TRM.reason_cd V=\"ABN\"", Next(line, "END.R01"));
+            });
+        }
     }
 }

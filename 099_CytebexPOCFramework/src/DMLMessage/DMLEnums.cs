@@ -13,8 +13,9 @@ namespace Cytebex.POC.Framework.DMLMessage
 
     public enum ServiceStatusCodeValue     { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Override, [EnumMember(Value = "2")] Unknown }
 
+    // BadTiming, the reason 032 ends a newly registered device's session with, is an abnormal end (ABN)
     public enum TerminateReason            { [EnumMember(Value = "0")] Normal, [EnumMember(Value = "1")] Abnormal, [EnumMember(Value = "2")] User, [EnumMember(Value = "3")] Unknown,
-        [EnumMember(Value = "4")] UserAbort, [EnumMember(Value = "5")] NormalShutdown, [EnumMember(Value = "6")] BadTiming, [EnumMember(Value = "7")] host_is_shutting_down, [EnumMember(Value = "8")] host_is_turning_off }
+        [EnumMember(Value = "4")] UserAbort, [EnumMember(Value = "5")] NormalShutdown, BadTiming = Abnormal, [EnumMember(Value = "7")] host_is_shutting_down = 7, [EnumMember(Value = "8")] host_is_turning_off }
 
     // OBS, the request 013's continuous connector asks a device's results with, is the one sent as ROBS
     public enum RequestCode                { [EnumMember(Value = "0")] Observations, [EnumMember(Value = "1")] Events,
