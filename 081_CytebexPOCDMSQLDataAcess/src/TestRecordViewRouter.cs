@@ -244,6 +244,10 @@ namespace Cytebex.POC.DM.SQLDataAcess
         /// </summary>
         private void _RefreshCheck()
         {
+            // one check at a time: the dashboard's sections route at once, and a call that found the
+            // new count read the partitions while another refilled them
+            lock (_PartTables)
+            {
             int out_count = _PartitionTableCount;
             //only check the count of tableRecord. 
             bool hasNewTables = NewPartitionDetector.HasNewParition(_PartitionTableCount, out out_count);
@@ -251,6 +255,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             {
                 _PartitionTableCount = out_count;
                 _RefreshMetaData();
+            }
             }
         }
 
