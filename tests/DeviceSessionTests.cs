@@ -9,7 +9,9 @@ using Cytebex.POC.Common.ASTMDeviceBaseConnector;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.Utilities.Logger;
 using Cytebex.POC.DM.AppCacheMgmt;
+using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.DragonflyConnectivity;
+using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.GlobalServerManagement;
 using Cytebex.POC.Framework;
 using Xunit;
@@ -183,6 +185,29 @@ namespace Cytebex.Tests
             NetworkStream line = device.GetStream();
             line.ReadTimeout = 30000;
             return line;
+        }
+
+        // The device channel manager, as 111 runs it, on a free port with the connectivity's channel
+        // for the host; the device's talk over a line to it, then all of it stopped.
+        internal static void OnItsChannel(IDeviceConnectivity connectivity, string host, Action<NetworkStream> talk)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var channels = new TCPIPChannelMgr { ListeningPort = ((IPEndPoint)probe.LocalEndpoint).Port };
+            probe.Stop();
+            channels.Initialize();
+            channels.AddChannel(host, connectivity.Connector.TransportChannel);
+            channels.StartListening();
+            try
+            {
+                talk(Connect(channels.ListeningPort));
+            }
+            finally
+            {
+                channels.StopListening();
+                channels.UnInitialize();
+                connectivity.Uninitialize();
+            }
         }
 
         internal static T WaitFor<T>(Func<T> found) where T : class

@@ -74,16 +74,8 @@ namespace Cytebex.Tests
             config.SerialNo = device.SerialID;
             connectivity.DeviceDO = device;
             connectivity.Initialize(config);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var channels = new TCPIPChannelMgr { ListeningPort = ((IPEndPoint)probe.LocalEndpoint).Port };
-            probe.Stop();
-            channels.Initialize();
-            channels.AddChannel(device.ComputerName, connectivity.Connector.TransportChannel);
-            channels.StartListening();
-            try
+            DeviceSessionTests.OnItsChannel(connectivity, device.ComputerName, line =>
             {
-                NetworkStream line = DeviceSessionTests.Connect(channels.ListeningPort);
                 DeviceSessionTests.Write(line, Message("HEL.R01", 1, "<DEV><DEV.device_id V=\"" + device.SerialID + "\"/><DEV.model_id V=\"POCT1\"/><DEV.serial_id V=\"" +
                     device.SerialID + "\"/><DEV.device_name V=\"" + device.Name + "\"/></DEV>"));
                 int id = 2;
@@ -105,13 +97,7 @@ namespace Cytebex.Tests
                         id++;
                     }
                 }
-            }
-            finally
-            {
-                channels.StopListening();
-                channels.UnInitialize();
-                connectivity.Uninitialize();
-            }
+            });
         }
 
         // As the ASTM link reports a delivered record ("id^True^Success"): the record is Sent and

@@ -86,27 +86,13 @@ namespace Cytebex.Tests
             // made as DeviceConnectivityMgr makes a managed device's connectivity, its hello heard by that manager
             var connectivity = (IDeviceConnectivity)typeof(DeviceConnectivityMgr).GetMethod("_createDeviceConnectivity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(new DeviceConnectivityMgr(), new object[] { temporary });
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var channels = new TCPIPChannelMgr { ListeningPort = ((IPEndPoint)probe.LocalEndpoint).Port };
-            probe.Stop();
-            channels.Initialize();
-            channels.AddChannel(temporary.ComputerName, connectivity.Connector.TransportChannel);
-            channels.StartListening();
-            try
+            DeviceSessionTests.OnItsChannel(connectivity, temporary.ComputerName, line =>
             {
-                NetworkStream line = DeviceSessionTests.Connect(channels.ListeningPort);
                 string answer = DeviceSessionTests.Exchange(line, "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + DeviceSessionTests.Message("HEL.R01", 1, "<DEV><DEV.device_id V=\"" + serial + "\"/><DEV.model_id V=\"IVIS-Hem\"/><DEV.serial_id V=\"" +
                     serial + "\"/></DEV>"), "END.R01");
                 Assert.Contains("<TRM.reason_cd V=\"NRM\"", answer);
                 line.Close();
-            }
-            finally
-            {
-                channels.StopListening();
-                channels.UnInitialize();
-                connectivity.Uninitialize();
-            }
+            });
 
             Assert.Equal("IVIS-Hem", new DataAccessor().LoadQuery<DeviceDO>(System.Data.Objects.MergeOption.OverwriteChanges).Single(d => d.SerialID == serial).DeviceModel.Name);
         }

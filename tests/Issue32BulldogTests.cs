@@ -52,26 +52,12 @@ namespace Cytebex.Tests
             config.SerialNo = serial;
             config.HostName = device.ComputerName;
             connectivity.Initialize(config);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var channels = new TCPIPChannelMgr { ListeningPort = ((IPEndPoint)probe.LocalEndpoint).Port };
-            probe.Stop();
-            channels.Initialize();
-            channels.AddChannel(device.ComputerName, connectivity.Connector.TransportChannel);
-            channels.StartListening();
-            try
+            DeviceSessionTests.OnItsChannel(connectivity, device.ComputerName, line =>
             {
-                NetworkStream line = DeviceSessionTests.Connect(channels.ListeningPort);
                 talk(line);
                 line.Close();
                 DeviceSessionTests.WaitFor(() => connectivity.ConnectivityStatus == ConnectionStatus.Disconnected ? line : null);
-            }
-            finally
-            {
-                channels.StopListening();
-                channels.UnInitialize();
-                connectivity.Uninitialize();
-            }
+            });
             return device;
         }
 
