@@ -194,8 +194,9 @@ namespace Cytebex.POC.DM.OperatorManagement
 
         private List<CertificationDO> _FilterCertificateByLocation(IQueryable<CertificationDO> query, LocationDO deviceLocation)
         {
-            // A certificate is kept only when its operator is linked to the device's department. A
-            // device in a ward is matched against the ward's parent location instead.
+            // A certificate is kept only when its operator is linked to the device's department (a
+            // link that is not deleted). A device in a ward is matched against the ward's parent
+            // location instead.
             long deviceDeptLocationPKID = deviceLocation.ID;
 
             //This means the device is in the Ward, the department for this ward should be found from LocationHierarchy Table
@@ -210,7 +211,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             {
                 var opLocs = cert.Operator.OperatorByLocations;
 
-                if (opLocs.Any(opLoc => opLoc.ID == deviceDeptLocationPKID))
+                if (opLocs.Any(opLoc => opLoc.FacilityLocPKID == deviceDeptLocationPKID && opLoc.CUDCode != (short)CUDState.D))
                     filteredCerts.Add(cert);
             }
 
