@@ -172,7 +172,9 @@ GO
 -- stubs/iSTATDE on this machine), and the DE's version and patient list settings, which the link
 -- writes over with the DE's own on each connect (none and 0 until then; 068 caps the patient list
 -- it uploads at iStatMaximumPatientList per facility), and the longest operator ID the certification and
--- competency uploads take (048; 42, the default its tooltip names)
+-- competency uploads take (048; 42, the default its tooltip names), and the bytes a Dragonfly
+-- session (045) reckons for each operator and patient of a list it sends, by which it splits the
+-- list into messages the device takes (1000, as 012's ConnectorParameters reckon a meter's)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
 SELECT v.Name, v.Value, 0, 0, 1, CURRENT_TIMESTAMP, NEWID(), c.[SysConfigPKID] FROM [dbo].[APOCSysConfig] c
 CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNION ALL SELECT 'ADTSupported', '1'
@@ -183,7 +185,8 @@ CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNI
             UNION ALL SELECT 'iStatDEWebServiceHostName', 'localhost:8095' UNION ALL SELECT 'iStatDEVersion', ''
             UNION ALL SELECT 'iStatPatientIdentifier', '' UNION ALL SELECT 'iStatPatientMinimumUpdateInterval', '0'
             UNION ALL SELECT 'iStatPatientLeadingTruncateDigits', '' UNION ALL SELECT 'iStatPatientTrailingTruncateDigits', ''
-            UNION ALL SELECT 'iStatMaximumPatientList', '0' UNION ALL SELECT 'OperatorIDMaxLength', '42') v
+            UNION ALL SELECT 'iStatMaximumPatientList', '0' UNION ALL SELECT 'OperatorIDMaxLength', '42'
+            UNION ALL SELECT 'DFSizeEstimateOfEachOperatorInBytes', '1000' UNION ALL SELECT 'DFSizeEstimateOfEachPatientInBytes', '1000') v
 WHERE c.[Name] = 'System';
 INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
 SELECT CASE WHEN o.Value = v.Value THEN 1 ELSE 0 END, o.Value, CURRENT_TIMESTAMP, o.Name, 'RSK_' + o.Name, NEWID(), v.SysConfigValuePKID
