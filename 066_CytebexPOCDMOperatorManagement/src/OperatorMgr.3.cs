@@ -247,8 +247,9 @@ namespace Cytebex.POC.DM.OperatorManagement
 
             // Only certifications that are not deleted, have a granted expiration date and have
             // not yet expired, held by active operators, are kept before the location filter is
-            // applied.
-            var query = from c in dal.LoadQuery<CertificationDO>()
+            // applied. What the operator list's message reads of each is loaded with it, as the
+            // accessor is disposed before the list is used.
+            var query = from c in dal.LoadQuery<CertificationDO>().Include("DeviceModel").Include("Role").Include("Operator.RoleByOperators.Role")
                         where c.DeviceModel.ID == device.DeviceModel.ID &&
                                 c.Deleted == false &&
                                 c.Operator.Active.ToUpper() == "Y" &&
