@@ -1717,23 +1717,26 @@ namespace Cytebex.POC.DM.BulldogDevice
                 if (deviceDO != null)
                 {
                     // Replaces the cached device with a fresh, partial copy rebuilt from the
-                    // database row. Only the serial, ID, model name, name, location type and
-                    // location (name plus its type) are copied. Fields such as ComputerName,
-                    // Active, SWVersion and Connected fall back to their defaults, and Location.ID
-                    // is not set. Code that reads other members of _deviceDO after this call sees
-                    // those defaults, not the stored values.
+                    // database row. Only the serial, ID, model (ID and name), name, location type
+                    // and location (ID, name, its type and its parent, which the operator list is
+                    // selected by) are copied. Fields such as ComputerName, Active, SWVersion and
+                    // Connected fall back to their defaults. Code that reads other members of
+                    // _deviceDO after this call sees those defaults, not the stored values.
                     this._deviceDO = new DeviceDO()
                     {
                         SerialID = deviceDO.SerialID,
                         ID = deviceDO.ID,
                         DeviceModel = new DeviceModelDO()
                         {
+                            ID = deviceDO.DeviceModel.ID,
                             Name = deviceDO.DeviceModel.Name,
                         },
                         Name = deviceDO.Name,
                         LocationType = deviceDO.LocationType,
                         Location = new LocationDO()
                         {
+                            ID = deviceDO.Location.ID,
+                            LocationParent = deviceDO.Location.LocationParent,
                             Name = deviceDO.Location.Name,
                             LocationType = new LocationTypeDO()
                             {
