@@ -40,7 +40,7 @@ namespace Cytebex.Tests
         }
 
         // The DM's messages to the device, each whole, as they come.
-        static IEnumerable<string> Messages(NetworkStream line)
+        internal static IEnumerable<string> Messages(NetworkStream line)
         {
             var pending = new StringBuilder();
             var buffer = new byte[65536];
@@ -86,11 +86,7 @@ namespace Cytebex.Tests
                         Assert.Contains("<TRM.reason_cd V=\"NRM\"", sent);
                         break;
                     }
-                    string reply = sent.Contains("<ACK.ack_control_id V=\"1\"") ? Message("DST.R01", id, "<DST><DST.new_observations_qty V=\"0\"/><DST.condition_cd V=\"R\"/></DST>")
-                        : sent.Contains("V=\"ROBS\"") ? Message("EOT.R01", id, "<EOT><EOT.topic_cd V=\"OBS\"/></EOT>")
-                        : sent.Contains("V=\"RDEV\"") ? Message("EOT.R01", id, "<EOT><EOT.topic_cd V=\"EVS\"/></EOT>")
-                        : sent.StartsWith("<PTL") || sent.StartsWith("<OPL") ? Message("ACK.R01", id, "<ACK><ACK.type_cd V=\"AA\"/><ACK.ack_control_id V=\"" +
-                            Regex.Match(sent, "HDR.control_id V=\"([^\"]*)\"").Groups[1].Value + "\"/></ACK>") : null;
+                    string reply = Answer(sent, id);
                     if (reply != null)
                     {
                         DeviceSessionTests.Write(line, reply);
@@ -98,6 +94,18 @@ namespace Cytebex.Tests
                     }
                 }
             });
+        }
+
+        // The device's answer to the DM's message in a session with nothing to upload: its status
+        // after the hello's ACK, the ends of its observations and events, an ACK of each list; none
+        // to the rest.
+        internal static string Answer(string sent, int id)
+        {
+            return sent.Contains("<ACK.ack_control_id V=\"1\"") ? Message("DST.R01", id, "<DST><DST.new_observations_qty V=\"0\"/><DST.condition_cd V=\"R\"/></DST>")
+                : sent.Contains("V=\"ROBS\"") ? Message("EOT.R01", id, "<EOT><EOT.topic_cd V=\"OBS\"/></EOT>")
+                : sent.Contains("V=\"RDEV\"") ? Message("EOT.R01", id, "<EOT><EOT.topic_cd V=\"EVS\"/></EOT>")
+                : sent.StartsWith("<PTL") || sent.StartsWith("<OPL") ? Message("ACK.R01", id, "<ACK><ACK.type_cd V=\"AA\"/><ACK.ack_control_id V=\"" +
+                    Regex.Match(sent, "HDR.control_id V=\"([^\"]*)\"").Groups[1].Value + "\"/></ACK>") : null;
         }
 
         // As the ASTM link reports a delivered record ("id^True^Success"): the record is Sent and

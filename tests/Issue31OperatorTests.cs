@@ -24,7 +24,7 @@ namespace Cytebex.Tests
             return DispatcherTests.DispatchAs("admin", requestType, command, namesAndValues);
         }
 
-        static LocationDO AddLocation(string parent, string name)
+        internal static LocationDO AddLocation(string parent, string name)
         {
             Assert.False(Dispatch("Location", "Add", "Parent", parent, "Location", Json.Serialize(new { Name = name, ID = "0", Description = name }), "UserID", "admin").Error);
             return DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(c => c.Name == name);
