@@ -1668,8 +1668,10 @@ namespace Cytebex.POC.DM.BulldogDevice
             {
                 // The TopicEnd carries Topic.Operators whichever topic the segments went under.
                 // _currentTopic is then reset to Unknown, so later operator ACKs no longer count
-                // as part of a full upload.
+                // as part of a full upload. The list has ended, so the device no longer counts as
+                // downloading operators, also when the list was empty and no segment was ACKed.
                 _connector.SendMessage(new TopicEndDMLDO { Topic = Topic.Operators, CreationTime = DateTime.Now, TopicMessageId = _operatorUpdateResponseID });
+                DataDownloadInfoMgr.GetInstance().SetDownloadingDataFlag(false, DeviceDO, POCTDataTypes.Operator);
                 DateTime now = DateTime.Now;
                 TimeSpan timeSpan = now - _oprDownloadStartTime;
                 TraceLog.LogInfo(LOG_TITLE, string.Format("####Operator Download#### Start Time={0}, End Time={1}, Duration={2:c}", _oprDownloadStartTime.ToString("o"), now.ToString("o"), timeSpan));
