@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Cytebex.POC.Common.ASTMDeviceBaseConnector;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.Common.Utilities.Logger;
@@ -60,6 +61,31 @@ namespace Cytebex.Tests
                 TestRecordDO stored = WaitFor(() => da.LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).FirstOrDefault(r => r.PatientID == patientId));
                 Assert.Equal(serial, da.LoadQuery<DeviceDO>().Single(d => d.ID == stored.DevicePKID).SerialID);
                 Assert.Equal("98", Assert.Single(da.LoadQuery<TestItemDO>().Where(t => t.TestRecordPKID == stored.ID).ToList()).QualityValue);
+            }
+        }
+
+        // Analyzers that close their lines as soon as their EOTs are sent, one and then ten at once:
+        // each transfer that its EOT ended is stored, not taken for a line lost before any transfer
+        // ended. (The first runs alone, as EF fills its cache of each entity's SQL on first use, which
+        // is not safe from several threads at once.)
+        [Fact]
+        public void ASTMTransfersAreStoredWhenTheirLinesCloseRightAfterTheirEOTs()
+        {
+            int port = Host(_StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi");
+            string[] patientIds = Enumerable.Range(0, 11).Select(i => Unique("P")).ToArray();
+            Action<string> session = patientId => SendASTM(port, "H|\\^&|||x^piccolo xpress^1.0^" + Unique("PX") + "|||||||P|LIS2-A2|20261215080000",
+                "P|1|" + patientId + "|||||19700101|M", "O|1|||^^^MetLyte 8:2041234||20261215075500||||OP1", "R|1|^^^GLU|98|mg/dL|73 to 118|N||F", "L|1|N").Close();
+
+            using (var da = new DataAccessor())
+            {
+                Func<string, TestRecordDO> stored = patientId => WaitFor(() => da.LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).FirstOrDefault(r => r.PatientID == patientId));
+                session(patientIds[0]);
+                stored(patientIds[0]);
+                Task.WaitAll(patientIds.Skip(1).Select(patientId => Task.Run(() => session(patientId))).ToArray());
+                foreach (string patientId in patientIds.Skip(1))
+                {
+                    stored(patientId);
+                }
             }
         }
 
@@ -163,11 +189,16 @@ namespace Cytebex.Tests
             return port;
         }
 
-        // An analyzer's session with a hosted 105: ENQ, each record in its frame, each acknowledged,
-        // then EOT; the line stays open while 105 stores the result.
+        // An analyzer's session with a hosted 105 (a new one, or the one on port): ENQ, each record
+        // in its frame, each acknowledged, then EOT; the line is left open for the caller.
         internal static NetworkStream SendASTM(params string[] records)
         {
-            NetworkStream line = Connect(Host(_StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi"));
+            return SendASTM(Host(_StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi"), records);
+        }
+
+        internal static NetworkStream SendASTM(int port, params string[] records)
+        {
+            NetworkStream line = Connect(port);
             Assert.Equal(0x06, Exchange(line, "\x05"));
             for (int i = 0; i < records.Length; i++)
             {

@@ -30,6 +30,11 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 
         private readonly object _locker = new object();
 
+        /// <summary>
+        /// Set when the state machine has handled the unit the channel handed it last.
+        /// </summary>
+        private readonly AutoResetEvent _messageHandled = new AutoResetEvent(false);
+
         private readonly ASTMServerChannel _channel;
 
         /// <summary>
@@ -276,6 +281,11 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                         _channel.Logger.LogContent(string.Format("Invalid event {0} triggered in {1} state.", eventIndex,
                             _stateContext.CurrentState));
                     }
+
+                    if (eventIndex == StateEvents.MessageReceived)
+                    {
+                        _messageHandled.Set();
+                    }
                 }
             }
             catch (ThreadAbortException)
@@ -363,6 +373,10 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 
                     _stateContext.TriggeringEventDictionary[StateEvents.MessageReceived].Set();
                 }
+
+                // The channel reads on only once the unit is handled, so that the close of a line
+                // right after its EOT cannot overtake the transfer that EOT ends.
+                _messageHandled.WaitOne(ASTMConstants.ReceiveTimeout);
             }
         }
 
