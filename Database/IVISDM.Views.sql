@@ -297,18 +297,6 @@ LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
 LEFT JOIN [dbo].[APOCTestType] tt ON tt.TestTypePKID = c.TestTypePKID
 LEFT JOIN [dbo].[APOCCartridgeType] ct ON ct.CartridgeTypePKID = c.CartridgeTypePKID;
 GO
--- PatientADT4ConnDDOSearch (081): the admitted patients (ADT) sent to the meters, with their facility
--- as DM_V_PatientADTDDO gives it (where no facility key is kept, the facility its facility name names)
-CREATE VIEW [dbo].[DM_V_PatientADT4ConnDDO] AS
-SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName, a.PatientID, a.Gender,
-       a.BirthDate, a.Weight, a.Height, a.WeightUnit, a.HeightUnit, a.FacilityLocationName,
-       a.DeptLocationName AS PatientLocation, a.UpdateTime AS Updatetime,
-       a.CUDCode, a.DischargeDate, COALESCE(a.FacilityPKID, f.LocationPKID) AS FacilityPKID
-FROM [dbo].[APOCPatientADT] a
-LEFT JOIN [dbo].[APOCLocation] f ON f.LocationPKID = (SELECT MIN(l.LocationPKID) FROM [dbo].[APOCLocation] l
-                                                      JOIN [dbo].[APOCLocationType] t ON t.LocationTypePKID = l.LocationTypePKID
-                                                      WHERE t.Name = 'Facility' AND a.FacilityLocationName IN (l.Name, l.ADTLocationName));
-GO
 -- Reagent4ConnDDOSearch (081): the cartridge (reagent) lots sent to the meters
 CREATE VIEW [dbo].[DM_V_Reagent4Conn] AS
 SELECT l.CartridgeLotPKID, l.LotNum, t.CartridgeTypePKID, t.Name AS CartridgeTypeName, t.DeviceModelPKID, l.ExpirationDate, l.UDExpirationDate,
@@ -420,6 +408,16 @@ FROM [dbo].[APOCPatientADT] a
 LEFT JOIN [dbo].[APOCLocation] f ON f.LocationPKID = (SELECT MIN(l.LocationPKID) FROM [dbo].[APOCLocation] l
                                                       JOIN [dbo].[APOCLocationType] t ON t.LocationTypePKID = l.LocationTypePKID
                                                       WHERE t.Name = 'Facility' AND a.FacilityLocationName IN (l.Name, l.ADTLocationName));
+GO
+-- PatientADT4ConnDDOSearch (081): the admitted patients (ADT) sent to the meters, with their facility
+-- as DM_V_PatientADTDDO gives it
+CREATE VIEW [dbo].[DM_V_PatientADT4ConnDDO] AS
+SELECT a.PatientADTPKID AS ID, a.FirstName, a.MiddleName, a.LastName, CONCAT(a.LastName, ', ', a.FirstName) AS FullName, a.PatientID, a.Gender,
+       a.BirthDate, a.Weight, a.Height, a.WeightUnit, a.HeightUnit, a.FacilityLocationName,
+       a.DeptLocationName AS PatientLocation, a.UpdateTime AS Updatetime,
+       a.CUDCode, a.DischargeDate, p.FacilityPKID
+FROM [dbo].[APOCPatientADT] a
+JOIN [dbo].[DM_V_PatientADTDDO] p ON p.ID = a.PatientADTPKID;
 GO
 
 -- Operator certification, competency tracking and device configuration searches of 081
