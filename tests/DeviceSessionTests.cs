@@ -218,6 +218,20 @@ namespace Cytebex.Tests
             return line;
         }
 
+        // A stored device's connectivity as the device channel manager makes it: its config named by
+        // the device, with its serial and host, the device handed to it.
+        internal static IDeviceConnectivity Connectivity(DeviceDO device)
+        {
+            var connectivity = (IDeviceConnectivity)CommonObjectFactory.CreateObject(device.ConnectivityType);
+            DeviceConnectivityDO config = connectivity.CreateConfigDO();
+            config.Name = device.Name;
+            config.SerialNo = device.SerialID;
+            config.HostName = device.ComputerName;
+            connectivity.DeviceDO = device;
+            connectivity.Initialize(config);
+            return connectivity;
+        }
+
         // The device channel manager, as 111 runs it, on a free port with the connectivity's channel
         // for the host; the device's talk over a line to it, then all of it stopped.
         internal static void OnItsChannel(IDeviceConnectivity connectivity, string host, Action<NetworkStream> talk)

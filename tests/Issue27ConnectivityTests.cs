@@ -68,12 +68,7 @@ namespace Cytebex.Tests
                 DeviceModel = new DeviceModelDO { Name = Unique("meter"), Description = "POCT1 meter", Type = "POCT1", Managed = true, Active = true, CreateTime = DateTimeOffset.Now },
                 LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID, Active = true };
             da.SaveChanges(device);
-            var connectivity = (IDeviceConnectivity)CommonObjectFactory.CreateObject(device.ConnectivityType);
-            DeviceConnectivityDO config = connectivity.CreateConfigDO();
-            config.Name = device.Name;
-            config.SerialNo = device.SerialID;
-            connectivity.DeviceDO = device;
-            connectivity.Initialize(config);
+            IDeviceConnectivity connectivity = DeviceSessionTests.Connectivity(device);
             DeviceSessionTests.OnItsChannel(connectivity, device.ComputerName, line =>
             {
                 DeviceSessionTests.Write(line, Message("HEL.R01", 1, "<DEV><DEV.device_id V=\"" + device.SerialID + "\"/><DEV.model_id V=\"POCT1\"/><DEV.serial_id V=\"" +

@@ -46,12 +46,7 @@ namespace Cytebex.Tests
             var device = new DeviceDO { Name = Unique("hem"), SerialID = serial, ComputerName = "127.0.0.1", Port = "9201", ConnectivityType = "DM.BulldogConnectivity", Active = true,
                 DeviceModelPKID = da.LoadQuery<DeviceModelDO>().OrderBy(m => m.ID).First(m => m.Name == "IVIS-Hem").ID, LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             da.SaveChanges(device);
-            var connectivity = (IDeviceConnectivity)CommonObjectFactory.CreateObject(device.ConnectivityType);
-            DeviceConnectivityDO config = connectivity.CreateConfigDO();
-            config.Name = device.Name;
-            config.SerialNo = serial;
-            config.HostName = device.ComputerName;
-            connectivity.Initialize(config);
+            IDeviceConnectivity connectivity = DeviceSessionTests.Connectivity(device);
             DeviceSessionTests.OnItsChannel(connectivity, device.ComputerName, line =>
             {
                 talk(line);

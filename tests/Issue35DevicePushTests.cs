@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Objects;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.Framework;
@@ -19,16 +17,6 @@ namespace Cytebex.Tests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        // An active operator certified on the model, linked to the location.
-        static OperatorDO Certified(DataAccessor da, long model, long location)
-        {
-            var op = new OperatorDO { Code = Unique("op"), FirstName = "Ann", LastName = "Lee", Active = "Y",
-                OperatorByLocations = new List<OperatorByLocationDO> { new OperatorByLocationDO { FacilityLocPKID = location, CUDCode = 0 } } };
-            da.SaveChanges(op);
-            da.SaveChanges(new CertificationDO { Operator = op, DeviceModelPKID = model, StartDate = DateTimeOffset.Now, ExpirationDate = DateTimeOffset.Now.AddYears(1), GrantedExpirationDate = DateTimeOffset.Now.AddYears(1) });
-            return op;
-        }
-
         // A device at a department no operator works at gets no operator on its session; an operator
         // certified on its model is then linked to that department, and the manager's next push
         // brings that operator to the device, and not one linked elsewhere.
@@ -38,17 +26,11 @@ namespace Cytebex.Tests
             var da = DataAccessor.GetInstance();
             string name = Unique("dept"), serial = Unique("sn");
             string facility = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").SequenceNum.ToString();
-            Assert.False(DispatcherTests.DispatchAs("admin", "Location", "Add", "Parent", facility, "Location", new JavaScriptSerializer().Serialize(new { Name = name, ID = "0", Description = name }), "UserID", "admin").Error);
-            long dept = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.Name == name).ID;
-            long model = da.LoadQuery<DeviceModelDO>().OrderBy(m => m.ID).First(m => m.Name == "IVIS-Hem").ID;
-            var device = new DeviceDO { Name = Unique("hem"), SerialID = serial, ComputerName = "127.0.0.1", Port = "9201", ConnectivityType = "DM.BulldogConnectivity", Active = true, DeviceModelPKID = model, LocationPKID = dept };
+            long dept = Issue31OperatorTests.AddLocation(facility, name).ID;
+            DeviceModelDO model = da.LoadQuery<DeviceModelDO>().OrderBy(m => m.ID).First(m => m.Name == "IVIS-Hem");
+            var device = new DeviceDO { Name = Unique("hem"), SerialID = serial, ComputerName = "127.0.0.1", Port = "9201", ConnectivityType = "DM.BulldogConnectivity", Active = true, DeviceModelPKID = model.ID, LocationPKID = dept };
             da.SaveChanges(device);
-            var connectivity = (IContinuousDeviceConnectivity)CommonObjectFactory.CreateObject("DM.BulldogConnectivity");
-            DeviceConnectivityDO config = connectivity.CreateConfigDO();
-            config.Name = device.Name;
-            config.SerialNo = serial;
-            config.HostName = "127.0.0.1";
-            connectivity.Initialize(config);
+            var connectivity = (IContinuousDeviceConnectivity)DeviceSessionTests.Connectivity(device);
             var manager = new DeviceConnectivityMgr();
             typeof(DeviceConnectivityMgr).GetField("_deviceConnectivityMap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, new Dictionary<string, IDeviceConnectivity> { { serial, connectivity } });
 
@@ -68,7 +50,8 @@ namespace Cytebex.Tests
                     Regex.Match(directive, "<DTV.R01><HDR><HDR.control_id V=\"([^\"]*)\"").Groups[1].Value + "\"/></ACK>"));
                 DeviceSessionTests.WaitFor(() => connectivity.ContinuousModeStarted ? line : null);
 
-                OperatorDO linked = Certified(da, model, dept), elsewhere = Certified(da, model, da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID);
+                OperatorDO linked = Issue35OperatorListTests.Certified(da, model, dept, 0),
+                    elsewhere = Issue35OperatorListTests.Certified(da, model, da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID, 0);
                 manager.UpdateOperatorsManually();
                 string list = DeviceSessionTests.Read(line, "OPL.R02");
                 Assert.Contains("<OPR.operator_id V=\"" + linked.Code + "\"", list);

@@ -18,6 +18,15 @@ namespace Cytebex.Tests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
+        // An active operator certified on the model for a year, with a link of that change code to the location.
+        internal static OperatorDO Certified(DataAccessor da, DeviceModelDO model, long location, short cudCode)
+        {
+            var op = new OperatorDO { Code = Unique("op"), FirstName = "Ann", LastName = "Lee", Active = "Y",
+                OperatorByLocations = new List<OperatorByLocationDO> { new OperatorByLocationDO { FacilityLocPKID = location, CUDCode = cudCode } } };
+            da.SaveChanges(new CertificationDO { Operator = op, DeviceModel = model, StartDate = DateTimeOffset.Now, ExpirationDate = DateTimeOffset.Now.AddYears(1), GrantedExpirationDate = DateTimeOffset.Now.AddYears(1) });
+            return op;
+        }
+
         [Theory]
         [InlineData("DM.POCT1DeviceConnectivity")]
         [InlineData("DM.BulldogConnectivity")]
@@ -27,26 +36,14 @@ namespace Cytebex.Tests
             LocationDO here = Issue31OperatorTests.AddLocation(facility, Unique("dep")), elsewhere = Issue31OperatorTests.AddLocation(facility, Unique("dep"));
             var da = DataAccessor.GetInstance();
             var model = new DeviceModelDO { Name = Unique("meter"), Description = "meter", Type = "POCT1", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
-            Func<LocationDO, short, string> certified = (location, cudCode) =>
-            {
-                var op = new OperatorDO { Code = Unique("op"), FirstName = "Ann", LastName = "Lee", Active = "Y",
-                    OperatorByLocations = new List<OperatorByLocationDO> { new OperatorByLocationDO { FacilityLocPKID = location.ID, CUDCode = cudCode } } };
-                da.SaveChanges(new CertificationDO { Operator = op, DeviceModel = model, StartDate = DateTimeOffset.Now, ExpirationDate = DateTimeOffset.Now.AddYears(1), GrantedExpirationDate = DateTimeOffset.Now.AddYears(1) });
-                return op.Code;
-            };
+            Func<LocationDO, short, string> certified = (location, cudCode) => Certified(da, model, location.ID, cudCode).Code;
             string[] linked = { certified(here, 0), certified(here, 1) };
             certified(elsewhere, 0);
             certified(here, 3);
             var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = model, ComputerName = "127.0.0.1", Port = "9201", ConnectivityType = connectivityType,
                 LocationPKID = here.ID, Active = true };
             da.SaveChanges(device);
-            var connectivity = (IDeviceConnectivity)CommonObjectFactory.CreateObject(device.ConnectivityType);
-            DeviceConnectivityDO config = connectivity.CreateConfigDO();
-            config.Name = device.Name;
-            config.SerialNo = device.SerialID;
-            config.HostName = device.ComputerName;
-            connectivity.DeviceDO = device;
-            connectivity.Initialize(config);
+            IDeviceConnectivity connectivity = DeviceSessionTests.Connectivity(device);
 
             var listed = new List<string>();
             DeviceSessionTests.OnItsChannel(connectivity, device.ComputerName, line =>
