@@ -1,9 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Text.RegularExpressions;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.Framework;
@@ -21,21 +19,14 @@ namespace Cytebex.Tests
         static string Hello(string serial, string more) => Issue27ConnectivityTests.Message("HEL.R01", 1, "<DEV><DEV.serial_id V=\"" + serial + "\"/><DEV.model_id V=\"Bulldog\"/>" + more +
             "<DSC><DSC.connection_profile_cd V=\"CS\"/><DSC.topics_supported_cd V=\"D_EV\"/><DSC.directives_supported_cd V=\"START_CONTINUOUS\"/><DSC.max_message_sz V=\"40000\"/></DSC></DEV>");
 
-        readonly StringBuilder pending = new StringBuilder();
+        IEnumerator<string> messages;
 
         // The DM's next message of this type, whole.
         string Next(NetworkStream line, string type)
         {
-            var buffer = new byte[65536];
-            Match m;
-            while (!(m = Regex.Match(pending.ToString(), "<" + Regex.Escape(type) + ">.*?</" + Regex.Escape(type) + ">", RegexOptions.Singleline)).Success)
-            {
-                int count = line.Read(buffer, 0, buffer.Length);
-                Assert.NotEqual(0, count);
-                pending.Append(Encoding.UTF8.GetString(buffer, 0, count));
-            }
-            pending.Remove(0, m.Index + m.Length);
-            return m.Value;
+            messages = messages ?? Issue27ConnectivityTests.Messages(line).GetEnumerator();
+            do messages.MoveNext(); while (!messages.Current.StartsWith("<" + type + ">"));
+            return messages.Current;
         }
 
         // A stored IVIS-Hem device at 127.0.0.1 and its connectivity, listening; the device's talk,

@@ -1,9 +1,6 @@
 using System;
-using System.Data.Objects;
 using System.Linq;
 using System.Net.Sockets;
-using System.Web.Script.Serialization;
-using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.CommonLogicMgmt;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.Framework;
@@ -26,9 +23,7 @@ namespace Cytebex.Tests
         {
             Assert.True(LicenseMgr.GetInstance("UICaller").Licensed());
             string facility = Unique("fac"), serial = Unique("DF"), admitted = Unique("P"), added = Unique("P");
-            Assert.False(DispatcherTests.DispatchAs("admin", "Location", "Add", "Parent", "Organization", "Location",
-                new JavaScriptSerializer().Serialize(new { Name = facility, ID = "0", Description = facility, DMOcmProfiles = new object[0] }), "UserID", "admin").Error);
-            long facilityID = new DataAccessor().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.Name == facility).ID;
+            long facilityID = Issue31OperatorTests.AddLocation("Organization", facility).ID;
             Assert.False(DispatcherTests.DispatchAs("admin", "Device", "Add", "Device", "{\"Name\":\"" + serial + "\",\"SerialNumber\":\"" + serial +
                 "\",\"Model\":\"i-STAT500\",\"LocationID\":" + facilityID + "}", "User", "admin").Error);
             string nak = "";
