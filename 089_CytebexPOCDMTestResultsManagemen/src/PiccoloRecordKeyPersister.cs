@@ -17,13 +17,13 @@ namespace Cytebex.POC.DM.TestResultsManagement
 
 			if (dto.TestTypeName == TestResultType.PATIENT)
 			{
-				key = string.Format("P_{0}_{1}{2}{3}{4}{5}{6}", dto.DeviceDTO.SerialID,
+				key = string.Format("P_{0}_{1:0000}{2:00}{3:00}{4:00}{5:00}{6:00}", dto.DeviceDTO.SerialID,
 					dto.TestTime.Year, dto.TestTime.Month, dto.TestTime.Day,
 					dto.TestTime.Hour, dto.TestTime.Minute, dto.TestTime.Second);
 			}
 			else if (dto.TestTypeName == TestResultType.QC)
 			{
-				key = string.Format("Q_{0}_{1}{2}{3}{4}{5}{6}", dto.DeviceDTO.SerialID,
+				key = string.Format("Q_{0}_{1:0000}{2:00}{3:00}{4:00}{5:00}{6:00}", dto.DeviceDTO.SerialID,
 					dto.TestTime.Year, dto.TestTime.Month, dto.TestTime.Day,
 					dto.TestTime.Hour, dto.TestTime.Minute, dto.TestTime.Second);
 			}

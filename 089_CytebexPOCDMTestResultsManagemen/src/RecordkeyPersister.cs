@@ -18,9 +18,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
             }
             else
             {
-                // Parts are not zero-padded, so 2024-1-12 and 2024-11-2 at the same clock time
-                // give the same digits "2024112".
-                valStr = dto.DeviceDTO.SerialID + "_" + dto.TestTime.Year + dto.TestTime.Month + dto.TestTime.Day + dto.TestTime.Hour + dto.TestTime.Minute + dto.TestTime.Second;
+                valStr = string.Format("{0}_{1:0000}{2:00}{3:00}{4:00}{5:00}{6:00}", dto.DeviceDTO.SerialID, dto.TestTime.Year, dto.TestTime.Month, dto.TestTime.Day, dto.TestTime.Hour, dto.TestTime.Minute, dto.TestTime.Second);
             }
 
             return valStr;
