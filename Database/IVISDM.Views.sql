@@ -77,7 +77,7 @@ LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
 LEFT JOIN [dbo].[APOCOperator] mg ON mg.OperatorPKID = o.ManagerPKID;
 GO
--- DeviceDDOSearch (081): the devices with their model, location and alert state
+-- DeviceDDOSearch (081): the devices in use (a deleted one is kept inactive) with their model, location and alert state
 CREATE VIEW [dbo].[DM_V_Device] AS
 SELECT d.DevicePKID AS ID, d.DevicePKID, d.Name, m.Description AS ModelName, m.DeviceModelPKID, m.Managed, d.SerialID, d.ComputerName,
        l.Name AS DeviceLocation, d.OperationStatus, d.SWVersion, d.OperationStartDate, d.LastQCTime, dl.Name AS LastDownloadLocation,
@@ -87,7 +87,8 @@ SELECT d.DevicePKID AS ID, d.DevicePKID, d.Name, m.Description AS ModelName, m.D
 FROM [dbo].[APOCDevice] d
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = d.LocationPKID
-LEFT JOIN [dbo].[APOCLocation] dl ON dl.LocationPKID = d.LastDownloadLocationPKID;
+LEFT JOIN [dbo].[APOCLocation] dl ON dl.LocationPKID = d.LastDownloadLocationPKID
+WHERE d.Active = 1;
 GO
 -- ADOPatientRecordDDO2Search (081, route "PatientTests"): the patient test records; Acknowledged (no
 -- flag of the record left unacknowledged) is the result filters' column, DeviceModelPKID the dashboard's

@@ -49,7 +49,7 @@ namespace Cytebex.POC.DM.DeviceManagement
 
         /// <summary>
         /// Retires a device model the way DeleteDevicebyID retires a device: Active is cleared and
-        /// the row marked Deleted. Returns the ID.
+        /// the row kept. Returns the ID.
         /// </summary>
         public long DeleteDeviceModel(long deivceModelID)
         {
@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             {
                 DeviceModelDO modelDO = da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.ID == deivceModelID).First();
                 modelDO.Active = false;
-                modelDO.SetState(DOState.Deleted, true);
+                modelDO.SetState(DOState.Updated, true);
                 da.SaveChanges(modelDO);
             }
             _FireOnDeviceChangeEvent();

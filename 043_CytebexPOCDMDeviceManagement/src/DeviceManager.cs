@@ -361,13 +361,11 @@ namespace Cytebex.POC.DM.DeviceManagement
             DeviceDO deviceDO =
                 da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges).Where(c => c.ID == deviceID).First();
             // The audit's fields are read while the device is in the context, where its model and
-            // location load on first use; the delete below detaches it.
+            // location load on first use.
             var auditFields = new DeviceUserInputFieldsDTO(deviceDO);
-            // Set Active flag to false
+            // Set Active flag to false; the row stays, retired, for the records it stored
             deviceDO.Active = false;
-            // The row is marked with Active = false and the Deleted state. Whether the row is
-            // removed or only flagged depends on how SaveChanges treats the Deleted state.
-            deviceDO.SetState(DOState.Deleted, true);
+            deviceDO.SetState(DOState.Updated, true);
 
             // Save changes
             da.SaveChanges(deviceDO);

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.DeviceServerUIService;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.PatientTestResultsManagement;
+using Cytebex.POC.DM.PatientTestResultsServerUIService;
+using Cytebex.POC.DM.Utilities;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 39: the device screen's Delete retires a device (and DeleteDeviceModel a model) by
+    // keeping its row inactive, as the device list's requests reach it through the dispatcher.
+    public class Issue39DeviceDeleteTests
+    {
+        static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+
+        static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues) => DispatcherTests.DispatchAs("admin", requestType, command, namesAndValues);
+
+        // The add dialog's i-STAT500 of this serial at the location.
+        static ResponseDO AddDevice(string serial, long location) => Dispatch("Device", "Add", "DeviceDTO",
+            new JavaScriptSerializer().Serialize(new DeviceDTO { Name = "meter", SerialNumber = serial, Model = "i-STAT500", LocationID = location, HostName = "" }), "userID", "admin");
+
+        // A deleted device's stored result is still listed at its facility, its detail opened.
+        [Fact]
+        public void ADeletedDevicesResultIsStillListed()
+        {
+            long facility = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
+            var device = (DeviceDTO)AddDevice(Unique("sn"), facility).Data;
+            var record = new PatientTestRecordMgr().Add(new TestRecordDO { Device = DataAccessor.GetInstance().LoadQuery<DeviceDO>().Single(d => d.ID == device.DeviceID), TestType = new TestTypeDO { Name = "PATIENT" }, RecordKey = Unique("key"), PatientID = Unique("pid"),
+                MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(),
+                TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "GLU" }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } } });
+            Assert.False(Dispatch("Device", "Delete", "ID", device.DeviceID.ToString()).Error);
+
+            ResponseDO list = Dispatch("TestRecord", "InitialLoad", "Type", "Patient", "PageIndex", "1", "PageSize", "500", "UserID", "admin", "LocationID", facility.ToString(),
+                "StartDate", DateTime.Today.AddDays(-1).ConvertToDateString(), "EndDate", DateTime.Today.AddDays(1).ConvertToDateString());
+
+            Assert.False(list.Error, list.Data as string);
+            Assert.Equal(record.ID, Assert.Single(((TestResultContentData)list.Data).gridData).TestRecordID);
+            Assert.Equal(record.PatientID, ((DetailDataDTO)list.DetailItem).HistoryList.First().PatientID);
+        }
+
+        // A deleted device model stays, inactive.
+        [Fact]
+        public void ADeletedDeviceModelStaysInactive()
+        {
+            var model = new DeviceModelDO { Name = Unique("model"), Description = "meter", Type = "Meter", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
+            DataAccessor.GetInstance().SaveChanges(model);
+
+            Assert.False(Dispatch("Device", "DeleteDeviceModel", "ID", model.ID.ToString()).Error);
+
+            Assert.False(new DataAccessor().LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Single(m => m.ID == model.ID).Active);
+        }
+    }
+}
