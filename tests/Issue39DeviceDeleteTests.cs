@@ -45,6 +45,25 @@ namespace Cytebex.Tests
             Assert.Equal(record.PatientID, ((DetailDataDTO)list.DetailItem).HistoryList.First().PatientID);
         }
 
+        // A deleted device leaves the device list; its serial added again brings it back, listed.
+        [Fact]
+        public void ADeletedDeviceLeavesTheListAndComesBackWhenAddedAgain()
+        {
+            long facility = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
+            string serial = Unique("sn");
+            long id = ((DeviceDTO)AddDevice(serial, facility).Data).DeviceID;
+            Func<List<DeviceDTO>> listed = () => ((DeviceContentData)Dispatch("Device", "InitialLoad", "Command", "InitialLoad", "Page", "1", "PageSize", "500",
+                "userID", "admin", "LocationID", facility.ToString()).Data).gridData;
+
+            Dispatch("Device", "Delete", "ID", id.ToString());
+            Assert.Empty(listed());
+
+            ResponseDO again = AddDevice(serial, facility);
+            Assert.False(again.Error, again.Data as string);
+            Assert.Equal(id, ((DeviceDTO)again.Data).DeviceID);
+            Assert.Equal(id, Assert.Single(listed()).DeviceID);
+        }
+
         // A deleted device model stays, inactive.
         [Fact]
         public void ADeletedDeviceModelStaysInactive()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Objects;
 using System.Linq;
+using Cytebex.POC.Common.ClientComm;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.Framework;
@@ -104,12 +105,13 @@ namespace Cytebex.POC.DM.DeviceManagement
                 da.SaveChanges(stored);
             }
             _FireOnDeviceChangeEvent();
-            using (DataAccessor da = new DataAccessor())
-            {
-                return da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
-                    .Include("DeviceModel").Include("Location")
-                    .Where(c => c.ID == stored.ID).First();
-            }
+            // told as an added device, so that the connectivity manager takes it again
+            new CommunicatorEventReceiver().PublishEvent(new AddDeviceEvent { DevicePKID = stored.ID }, CommunicatorConfigFiles.Event,
+                CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
+            // not disposed: the device screen's answer loads the device's events from it
+            return new DataAccessor().LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                .Include("DeviceModel").Include("Location")
+                .Where(c => c.ID == stored.ID).First();
         }
         #endregion
 
