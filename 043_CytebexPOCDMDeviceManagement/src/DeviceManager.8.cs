@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Objects;
 using System.Linq;
+using Cytebex.POC.Common.ClientComm;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.AudiTrailMgmt;
 using Cytebex.POC.DM.Framework;
@@ -49,7 +50,7 @@ namespace Cytebex.POC.DM.DeviceManagement
 
         /// <summary>
         /// Retires a device model the way DeleteDevicebyID retires a device: Active is cleared and
-        /// the row marked Deleted. Returns the ID.
+        /// the row kept. Returns the ID.
         /// </summary>
         public long DeleteDeviceModel(long deivceModelID)
         {
@@ -57,7 +58,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             {
                 DeviceModelDO modelDO = da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.ID == deivceModelID).First();
                 modelDO.Active = false;
-                modelDO.SetState(DOState.Deleted, true);
+                modelDO.SetState(DOState.Updated, true);
                 da.SaveChanges(modelDO);
             }
             _FireOnDeviceChangeEvent();
@@ -104,12 +105,13 @@ namespace Cytebex.POC.DM.DeviceManagement
                 da.SaveChanges(stored);
             }
             _FireOnDeviceChangeEvent();
-            using (DataAccessor da = new DataAccessor())
-            {
-                return da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
-                    .Include("DeviceModel").Include("Location")
-                    .Where(c => c.ID == stored.ID).First();
-            }
+            // told as an added device, so that the connectivity manager takes it again
+            new CommunicatorEventReceiver().PublishEvent(new AddDeviceEvent { DevicePKID = stored.ID }, CommunicatorConfigFiles.Event,
+                CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
+            // not disposed: the device screen's answer loads the device's events from it
+            return new DataAccessor().LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
+                .Include("DeviceModel").Include("Location")
+                .Where(c => c.ID == stored.ID).First();
         }
         #endregion
 
