@@ -344,7 +344,8 @@ JOIN [dbo].[APOCCartridgeType] c ON c.[Name] = x.Strip JOIN [dbo].[APOCControlTy
 GO
 -- the configuration of a model that takes profiles (041's pages; 109): the status a category or profile
 -- is published with (041 Constants.configstatus_Published), the category type and items of the
--- Pegasus glucose ranges (the codes 109 DeviceRangeProcessor reads), and its factory-default profile
+-- glucose ranges (the codes 109 DeviceRangeProcessor reads), and the factory-default profile of Pegasus
+-- and of Gemini (109 InstMgr lists a meter without a profile of its own with its model's default)
 -- with their factory values (mg/dL), the one the organization uses until it makes its own default
 INSERT INTO [dbo].[APOCConfigStatus] ([Code], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Published', 'Published', NEWID());
 INSERT INTO [dbo].[APOCConfigCategoryItem] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum]) VALUES (1, CURRENT_TIMESTAMP, 'Analyte', 'Analyte', NEWID());
@@ -357,12 +358,12 @@ JOIN [dbo].[APOCDeviceType] t ON t.[Name] = 'CytebexGlu';
 INSERT INTO [dbo].[APOCDeviceModelConfigItem] ([DisplayOrder], [CreateTime], [Name], [Description], [SequenceNum], [ConfigCategoryItemPKID], [ConfigItemGroupPKID], [DeviceModelPKID], [DeviceTypeConfigItemPKID])
 SELECT ti.[DeviceTypeConfigItemPKID], CURRENT_TIMESTAMP, ti.[Name], ti.[Description], NEWID(), ci.[ConfigCategoryItemPKID], g.[ConfigItemGroupPKID], m.[DeviceModelPKID], ti.[DeviceTypeConfigItemPKID]
 FROM [dbo].[APOCDeviceTypeConfigItem] ti
-JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus'
+JOIN [dbo].[APOCDeviceModel] m ON m.[Name] IN ('Pegasus', 'Gemini')
 JOIN [dbo].[APOCConfigCategoryItem] ci ON ci.[Name] = 'Analyte'
 JOIN [dbo].[APOCConfigItemGroup] g ON g.[Name] = 'Glucose';
 INSERT INTO [dbo].[APOCConfigCategoryHeader] ([Version], [Localize], [IsFactoryDefault], [UpdateTime], [CreateTime], [User], [Name], [Description], [SequenceNum], [ConfigCategoryItemPKID], [ConfigStatusPKID], [DeviceModelPKID])
 SELECT 1, 0, 1, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP, 'admin', 'Factory Default', 'Factory Default', NEWID(), ci.[ConfigCategoryItemPKID], st.[ConfigStatusPKID], m.[DeviceModelPKID]
-FROM [dbo].[APOCConfigCategoryItem] ci JOIN [dbo].[APOCConfigStatus] st ON st.[Name] = 'Published' JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus'
+FROM [dbo].[APOCConfigCategoryItem] ci JOIN [dbo].[APOCConfigStatus] st ON st.[Name] = 'Published' JOIN [dbo].[APOCDeviceModel] m ON m.[Name] IN ('Pegasus', 'Gemini')
 WHERE ci.[Name] = 'Analyte';
 INSERT INTO [dbo].[APOCConfigCategoryValue] ([InstCode], [DisplayValue], [AllowChangeState], [CreateTime], [SequenceNum], [ConfigCategoryHeaderPKID], [DeviceModelConfigItemPKID])
 SELECT v.Value, v.Value, 1, CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], mi.[DeviceModelConfigItemPKID]
@@ -372,7 +373,7 @@ JOIN [dbo].[APOCDeviceModelConfigItem] mi ON mi.[Name] = v.Name
 JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = mi.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1;
 INSERT INTO [dbo].[APOCConfigProfile] ([Version], [localize], [Type], [IsOrganizationDefault], [IsFactoryDefault], [UpdateTime], [CreateTime], [User], [Name], [Description], [SequenceNum], [ConfigStatusPKID], [DeviceModelPKID])
 SELECT 1, 0, 'Profile', 1, 1, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP, 'admin', 'Factory Default', 'Factory Default', NEWID(), st.[ConfigStatusPKID], m.[DeviceModelPKID]
-FROM [dbo].[APOCConfigStatus] st JOIN [dbo].[APOCDeviceModel] m ON m.[Name] = 'Pegasus' WHERE st.[Name] = 'Published';
+FROM [dbo].[APOCConfigStatus] st JOIN [dbo].[APOCDeviceModel] m ON m.[Name] IN ('Pegasus', 'Gemini') WHERE st.[Name] = 'Published';
 INSERT INTO [dbo].[APOCConfigProfileCategory] ([CreateTime], [SequenceNum], [ConfigCategoryHeaderPKID], [ConfigProfilePKID])
 SELECT CURRENT_TIMESTAMP, NEWID(), h.[ConfigCategoryHeaderPKID], p.[ConfigProfilePKID]
 FROM [dbo].[APOCConfigProfile] p JOIN [dbo].[APOCConfigCategoryHeader] h ON h.[DeviceModelPKID] = p.[DeviceModelPKID] AND h.[IsFactoryDefault] = 1
