@@ -24,7 +24,7 @@ namespace Cytebex.Tests
             Assert.Contains("\"FilterConfigDO\":{", json);
         }
 
-        // The device list's Delete removes the device and audits its model and location.
+        // The device list's Delete retires the device (its row kept inactive) and audits its model and location.
         [Fact]
         public void ADeviceTheListDeletesAnswersItsID()
         {

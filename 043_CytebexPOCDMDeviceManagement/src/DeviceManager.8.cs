@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Objects;
 using System.Linq;
+using System.Threading.Tasks;
 using Cytebex.POC.Common.ClientComm;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.AudiTrailMgmt;
@@ -106,8 +107,8 @@ namespace Cytebex.POC.DM.DeviceManagement
             }
             _FireOnDeviceChangeEvent();
             // told as an added device, so that the connectivity manager takes it again
-            new CommunicatorEventReceiver().PublishEvent(new AddDeviceEvent { DevicePKID = stored.ID }, CommunicatorConfigFiles.Event,
-                CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
+            Task.Factory.StartNew(() => new CommunicatorEventReceiver().PublishEvent(new AddDeviceEvent { DevicePKID = stored.ID },
+                CommunicatorConfigFiles.Event, CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config));
             // not disposed: the device screen's answer loads the device's events from it
             return new DataAccessor().LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
                 .Include("DeviceModel").Include("Location")
