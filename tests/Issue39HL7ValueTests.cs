@@ -18,7 +18,7 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             string key = Guid.NewGuid().ToString("N");
-            var record = new TestRecordDO { Device = new DeviceDO { Name = key, SerialID = key, DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "piccolo xpress"),
+            var record = new TestRecordDO { Device = new DeviceDO { Name = key, SerialID = key, CreateTime = DateTimeOffset.Now, DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "piccolo xpress"),
                     LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID }, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
                 PatientID = key, RecordKey = key, MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(),
                 TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "K+" + key }, QualityValue = "5.6", ReportedQualityValue = "5.6", ReportedUnitLabel = "mmol/L" } } };
