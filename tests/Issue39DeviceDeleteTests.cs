@@ -8,7 +8,6 @@ using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.PatientTestResultsManagement;
 using Cytebex.POC.DM.PatientTestResultsServerUIService;
-using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -32,13 +31,11 @@ namespace Cytebex.Tests
         {
             long facility = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
             var device = (DeviceDTO)AddDevice(Unique("sn"), facility).Data;
-            var record = new PatientTestRecordMgr().Add(new TestRecordDO { Device = DataAccessor.GetInstance().LoadQuery<DeviceDO>().Single(d => d.ID == device.DeviceID), TestType = new TestTypeDO { Name = "PATIENT" }, RecordKey = Unique("key"), PatientID = Unique("pid"),
-                MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(),
-                TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "GLU" }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } } });
+            var record = new PatientTestRecordMgr().Add(PatientTestRecordMgrTests.NewTest(DataAccessor.GetInstance().LoadQuery<DeviceDO>().Single(d => d.ID == device.DeviceID),
+                DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, Unique("pid"), DateTimeOffset.Now, 5.4m));
             Assert.False(Dispatch("Device", "Delete", "ID", device.DeviceID.ToString()).Error);
 
-            ResponseDO list = Dispatch("TestRecord", "InitialLoad", "Type", "Patient", "PageIndex", "1", "PageSize", "500", "UserID", "admin", "LocationID", facility.ToString(),
-                "StartDate", DateTime.Today.AddDays(-1).ConvertToDateString(), "EndDate", DateTime.Today.AddDays(1).ConvertToDateString());
+            ResponseDO list = TestRecordCmdHandlerTests.InitialLoad("Patient", facility);
 
             Assert.False(list.Error, list.Data as string);
             Assert.Equal(record.ID, Assert.Single(((TestResultContentData)list.Data).gridData).TestRecordID);

@@ -22,7 +22,7 @@ namespace Cytebex.Tests
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
         }
 
-        static TestRecordDO NewTest(DeviceDO device, long testTypeId, string patientId, DateTimeOffset time, decimal glucose)
+        internal static TestRecordDO NewTest(DeviceDO device, long testTypeId, string patientId, DateTimeOffset time, decimal glucose)
         {
             var record = new TestRecordDO { Device = device, TestTypePKID = testTypeId, RecordKey = Unique("key"), PatientID = patientId, MeasureEndTime = time, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
             record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QuantityValue = glucose, UnitLabel = "mmol/L" } }.ToList<TestItemDO>();

@@ -21,7 +21,7 @@ namespace Cytebex.Tests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
 
-        static ResponseDO InitialLoad(string kind, long locationId)
+        internal static ResponseDO InitialLoad(string kind, long locationId)
         {
             return DispatcherTests.DispatchAs("admin", "TestRecord", "InitialLoad", "Type", kind, "PageIndex", "1", "PageSize", "500", "UserID", "admin",
                 "LocationID", locationId.ToString(), "StartDate", DateTime.Today.AddDays(-1).ConvertToDateString(), "EndDate", DateTime.Today.AddDays(1).ConvertToDateString());
