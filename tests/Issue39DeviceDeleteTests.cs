@@ -42,6 +42,26 @@ namespace Cytebex.Tests
             Assert.Equal(record.PatientID, ((DetailDataDTO)list.DetailItem).HistoryList.First().PatientID);
         }
 
+        // A device's results stored at Unassigned go with it to the location it is assigned, and
+        // keep that location when the device is deleted and its serial added again.
+        [Fact]
+        public void ResultsAtUnassignedTakeTheDevicesNewLocationAndKeepItWhenTheDeviceIsAddedAgain()
+        {
+            LocationDO facility = Issue31OperatorTests.AddLocation("Organization", Unique("fac"));
+            string serial = Unique("sn");
+            var device = (DeviceDTO)AddDevice(serial, DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID).Data;
+            new PatientTestRecordMgr().Add(PatientTestRecordMgrTests.NewTest(DataAccessor.GetInstance().LoadQuery<DeviceDO>().Single(d => d.ID == device.DeviceID),
+                DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, Unique("pid"), DateTimeOffset.Now, 5.4m));
+            Func<string> listedAt = () => Assert.Single(((TestResultContentData)TestRecordCmdHandlerTests.InitialLoad("Patient", facility.ID).Data).gridData).Location;
+
+            Assert.False(Dispatch("Device", "AssignNewLocation", "DeviceID", device.DeviceID.ToString(), "LocationID", facility.ID.ToString()).Error);
+            Assert.Equal(facility.Name, listedAt());
+
+            Dispatch("Device", "Delete", "ID", device.DeviceID.ToString());
+            Assert.False(AddDevice(serial, facility.ID).Error);
+            Assert.Equal(facility.Name, listedAt());
+        }
+
         // A deleted device leaves the device list; its serial added again brings it back, listed.
         [Fact]
         public void ADeletedDeviceLeavesTheListAndComesBackWhenAddedAgain()

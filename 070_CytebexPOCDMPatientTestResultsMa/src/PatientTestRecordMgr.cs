@@ -5,6 +5,7 @@ using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.AppCacheMgmt;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.LocationManagement;
 using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.DM.TestResultsManagement;
 using Cytebex.POC.Framework;
@@ -380,12 +381,14 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
         }
 
         /// <summary>
-        /// The device's tests lose their location once the device is taken out of it.
+        /// The device's tests stored at Unassigned (from before it had a location) take the location it has now.
         /// </summary>
         public void UpdateTestRecordWithUnassignedLocation(long deviceID)
         {
-            List<long> ids = LoadQuery<TestRecordDO>().Where(c => c.DevicePKID == deviceID).Select(c => c.ID).ToList();
-            _UpdateRecords(ids, rec => rec.LocationPKID = null);
+            DeviceDO device = LoadQuery<DeviceDO>().Where(c => c.ID == deviceID).First();
+            LocationIDSet locIDs = LocationMgr.GetLocationIDSet(device.LocationPKID.Value);
+            List<long> ids = LoadQuery<TestRecordDO>().Where(c => c.DevicePKID == deviceID && c.Location.Name == "Unassigned").Select(c => c.ID).ToList();
+            _UpdateRecords(ids, rec => { rec.LocationPKID = device.LocationPKID; rec.DeptPKID = locIDs.DeptPKID; rec.FacilityPKID = locIDs.FacilityuPKID; });
         }
 
         #endregion
