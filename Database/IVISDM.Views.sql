@@ -592,7 +592,7 @@ LEFT JOIN [dbo].[APOCConfigItemOption] op ON op.ConfigItemOptionPKID = (SELECT M
                                                                          WHERE o2.DeviceTypeConfigItemPKID = ti.DeviceTypeConfigItemPKID AND o2.IsDefault = 1)
 LEFT JOIN [dbo].[APOCConfigItemGroup] g ON g.ConfigItemGroupPKID = mi.ConfigItemGroupPKID;
 GO
--- DeviceAndProfileMapDDOSearch (081): the MeterCOM meters (Pegasus, Gemini) of the facilities a MeterCOM server serves,
+-- DeviceAndProfileMapDDOSearch (081): the MeterCOM meters (Pegasus, Gemini) in use (a deleted one is kept inactive) of the facilities a MeterCOM server serves,
 -- with their facility, model and assigned configuration profile, for 109's instrument and profile lists
 CREATE VIEW [dbo].[DM_VCon_DeviceAndProfileMap] AS
 SELECT d.DevicePKID AS ID, d.FacilityPKID, d.ConfigProfilePKID, d.DeviceModelPKID, d.DevicePKID AS Devicepkid, d.SerialID, d.ProfileUpdateTime, s.MeterCOMID
@@ -600,5 +600,5 @@ FROM [dbo].[APOCDevice] d
 JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = d.DeviceModelPKID
 JOIN [dbo].[APOCMeterCOMServerByFacility] sf ON sf.LocationPKID = d.FacilityPKID
 JOIN [dbo].[APOCMeterCOMServer] s ON s.MeterCOMServerPKID = sf.MeterCOMServerPKID
-WHERE m.Name IN ('Pegasus', 'Gemini');
+WHERE m.Name IN ('Pegasus', 'Gemini') AND d.Active = 1;
 GO

@@ -23,8 +23,9 @@ namespace DM.MeterCOMConnectivity
   public class DeviceProfieMgr
   {
     /// <summary>
-    /// The system default Pegasus profile is always sent first; user-defined profiles follow, and
-    /// the default is skipped among them so it is not sent twice.
+    /// The system default Pegasus and Gemini profiles (the ones InstMgr lists a meter without a
+    /// profile of its own with) are always sent first; user-defined profiles follow, and the
+    /// defaults are skipped among them so they are not sent twice.
     /// </summary>
     public InstrumentProfileWSDTO GetProfileWSDTO(string meterCOMID)
     {
@@ -33,12 +34,14 @@ namespace DM.MeterCOMConnectivity
 
       long _defaultProfilePKID = CommonServerDataMgr.GetSystemDefaultProfilePKID(DeviceModelName.PEGASUS);
       _r.Profiles.Add(_BuildOneProfileData(_defaultProfilePKID, DeviceModelName.PEGASUS));
+      long _geminiDefaultProfilePKID = CommonServerDataMgr.GetSystemDefaultProfilePKID(DeviceModelName.GEMINI);
+      _r.Profiles.Add(_BuildOneProfileData(_geminiDefaultProfilePKID, DeviceModelName.GEMINI));
 
       List<ProfileDTO> _configProfileList = _GetUserDefinedProfileDTOList(DeviceModelName.PEGASUS, meterCOMID);
 
       foreach (ProfileDTO _dto in _configProfileList)
       {
-        if (_dto.InstrumentProfileRefID != _defaultProfilePKID)
+        if (_dto.InstrumentProfileRefID != _defaultProfilePKID && _dto.InstrumentProfileRefID != _geminiDefaultProfilePKID)
         {
           _r.Profiles.Add(_dto);
         }

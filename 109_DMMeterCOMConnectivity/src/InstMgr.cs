@@ -50,11 +50,11 @@ namespace DM.MeterCOMConnectivity
             IQueryable<Cytebex.POC.Framework.DeviceDO> query = da.LoadQuery<Cytebex.POC.Framework.DeviceDO>(
                 System.Data.Objects.MergeOption.OverwriteChanges);
 
-            // Unassigned Pegasus devices are offered to every hub, so they appear in each hub's
-            // list.
+            // Unassigned Pegasus devices in use (a deleted one is kept inactive) are offered to
+            // every hub, so they appear in each hub's list.
             List<Cytebex.POC.Framework.DeviceDO> devices = query.Where(
                 c => (c.DeviceModel.Name == "Pegasus" 
-                    && c.LocationPKID == CommonServerDataMgr.LocationPKID4Unassigned)).ToList<DeviceDO>();
+                    && c.LocationPKID == CommonServerDataMgr.LocationPKID4Unassigned && c.Active == true)).ToList<DeviceDO>();
             // These devices have no profile mapping, so ConfigProfilePKID 0 sends them down the
             // system-default branch below; DeviceModelPKID.Value throws if a device has no model.
             foreach(DeviceDO device in devices)

@@ -37,7 +37,7 @@ namespace DM.MeterCOMConnectivity
 				groupDTO.ReagentRefID = facilityId;
 
 				// The query has no facility filter, so every group gets the same set of lots.
-				var cartridgeLots = da.LoadQuery<CartridgeLotDO>().Where(c =>c.CartridgeLotByLocations != null &&
+				var cartridgeLots = da.LoadQuery<CartridgeLotDO>().Where(c =>
 					c.CartridgeType.DeviceModel.DeviceType.Name =="CytebexGlu" );
 
 				List<ReagentDTO> listDTO = new List<ReagentDTO>();
