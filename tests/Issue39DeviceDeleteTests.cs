@@ -21,9 +21,11 @@ namespace Cytebex.Tests
 
         static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues) => DispatcherTests.DispatchAs("admin", requestType, command, namesAndValues);
 
-        // The add dialog's i-STAT500 of this serial at the location.
-        static ResponseDO AddDevice(string serial, long location) => Dispatch("Device", "Add", "DeviceDTO",
-            new JavaScriptSerializer().Serialize(new DeviceDTO { Name = "meter", SerialNumber = serial, Model = "i-STAT500", LocationID = location, HostName = "" }), "userID", "admin");
+        // The add dialog's i-STAT500 of this serial (its name too) at the location.
+        static string Meter(string serial, long location) =>
+            new JavaScriptSerializer().Serialize(new DeviceDTO { Name = serial, SerialNumber = serial, Model = "i-STAT500", LocationID = location, HostName = "" });
+
+        static ResponseDO AddDevice(string serial, long location) => Dispatch("Device", "Add", "DeviceDTO", Meter(serial, location), "userID", "admin");
 
         // A deleted device's stored result is still listed at its facility, its detail opened.
         [Fact]
@@ -79,6 +81,21 @@ namespace Cytebex.Tests
             Assert.False(again.Error, again.Data as string);
             Assert.Equal(id, ((DeviceDTO)again.Data).DeviceID);
             Assert.Equal(id, Assert.Single(listed()).DeviceID);
+        }
+
+        // The device screen's Activate of a deleted device's serial brings the same device back.
+        [Fact]
+        public void TheScreensActivateBringsADeletedDeviceBack()
+        {
+            long facility = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
+            string serial = Unique("sn");
+            long id = ((DeviceDTO)AddDevice(serial, facility).Data).DeviceID;
+            Dispatch("Device", "Delete", "ID", id.ToString());
+
+            ResponseDO again = Dispatch("Device", "ActivateDevice", "DeviceDTO", Meter(serial, facility));
+
+            Assert.False(again.Error, again.Data as string);
+            Assert.Equal(id, ((DeviceDTO)again.Data).DeviceID);
         }
 
         // A deleted device model stays, inactive.

@@ -97,7 +97,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             using (DataAccessor da = new DataAccessor())
             {
                 stored = da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges)
-                    .Where(c => c.SerialID == device.SerialID && c.DeviceModelPKID == device.DeviceModelPKID).First();
+                    .Where(c => c.SerialID == device.SerialID && c.DeviceModelPKID == device.DeviceModel.ID).First();
                 stored.Active = true;
                 stored.InProduction = "Y";
                 stored.LocationPKID = locationID;
