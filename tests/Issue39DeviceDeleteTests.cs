@@ -8,6 +8,7 @@ using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.PatientTestResultsManagement;
 using Cytebex.POC.DM.PatientTestResultsServerUIService;
+using Cytebex.POC.DM.UserControlService;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -96,6 +97,20 @@ namespace Cytebex.Tests
 
             Assert.False(again.Error, again.Data as string);
             Assert.Equal(id, ((DeviceDTO)again.Data).DeviceID);
+        }
+
+        // The disconnected devices' alert (092, as its user control lists them) leaves a deleted device out.
+        [Fact]
+        public void TheDisconnectedDevicesAlertLeavesADeletedDeviceOut()
+        {
+            string serial = Unique("sn");
+            long id = ((DeviceDTO)AddDevice(serial, Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID).Data).DeviceID;
+            Func<bool> listed = () => new DeviceDisconnectDS().GetAlertHeaderList().Any(h => h.Value == "Device Name: " + serial);
+            Assert.True(listed());
+
+            Dispatch("Device", "Delete", "ID", id.ToString());
+
+            Assert.False(listed());
         }
 
         // A deleted device model stays, inactive.

@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.DeviceManagement
         {
             var devList = new List<DeviceDO>();
             var da = new DataAccessor();
-            var _devices = da.LoadQuery<DeviceDO>().Where(c => c.DeviceModel.Managed == true);
+            var _devices = da.LoadQuery<DeviceDO>().Where(c => c.DeviceModel.Managed == true && c.Active == true);
             foreach (var dev in _devices)
             {
                 if (dev != null)
@@ -80,7 +80,7 @@ namespace Cytebex.POC.DM.DeviceManagement
             var da = new DataAccessor();
             // Unmanaged devices are returned regardless of connection status, since their status
             // is not tracked for alerts.
-            var _devices = da.LoadQuery<DeviceDO>().Where(c => c.DeviceModel.Managed == false);
+            var _devices = da.LoadQuery<DeviceDO>().Where(c => c.DeviceModel.Managed == false && c.Active == true);
             foreach (var dev in _devices)
             {
                 if (dev != null)
