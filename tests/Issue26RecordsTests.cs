@@ -27,8 +27,8 @@ namespace Cytebex.Tests
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
         }
 
-        // The detail of a record whose ID is a digit substring of a newer record's ID (1 of 11) is
-        // that record's own, not the newer one's.
+        // The detail of a patient record whose ID is a digit substring of a newer record's ID (1 of
+        // 11) is that record's own, not the newer one's.
         [Fact]
         public void ADetailByIDIsThatRecordsOwn()
         {
@@ -44,7 +44,7 @@ namespace Cytebex.Tests
                     TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "GLU" }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } } };
                 newest = new PatientTestRecordMgr().Add(record).ID;
                 long found = newest;
-                older = da.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Where(r => r.ID < found).Select(r => r.ID).ToList()
+                older = da.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Where(r => r.ID < found && r.TestTypePKID == patientType).Select(r => r.ID).ToList()
                     .FirstOrDefault(id => found.ToString().Contains(id.ToString()));
             }
             Assert.NotEqual(0, older);
