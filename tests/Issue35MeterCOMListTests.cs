@@ -26,8 +26,7 @@ namespace Cytebex.Tests
             string serialA = Unique("PA"), serialB = Unique("PB"), patientA = Unique("P"), patientB = Unique("P");
             foreach (var meter in new[] { Tuple.Create(serialA, dept.ID), Tuple.Create(serialB, b.ID) })
             {
-                Assert.False(DispatcherTests.DispatchAs("admin", "Device", "Add", "Device", "{\"Name\":\"" + meter.Item1 + "\",\"SerialNumber\":\"" + meter.Item1 +
-                    "\",\"Model\":\"Pegasus\",\"LocationID\":" + meter.Item2 + "}", "User", "admin").Error);
+                Issue39GeminiTests.AddMeter(meter.Item1, "Pegasus", meter.Item2);
             }
             string hub = DispatcherTests.Dispatch("SystemConfig", "LoadMeterCOMID").Data.ToString();
             Assert.False(DispatcherTests.Dispatch("SystemConfig", "SaveMeterCOMServer", "MeterCOMID", hub, "MeterCOMName", Unique("hub"), "locs", a.ID + "~" + b.ID).Error);

@@ -22,11 +22,11 @@ namespace Cytebex.Tests
 
         static ResponseDO Dispatch(string requestType, string command, params string[] namesAndValues) => DispatcherTests.DispatchAs("admin", requestType, command, namesAndValues);
 
-        // The add dialog's i-STAT500 of this serial (its name too) at the location.
-        static string Meter(string serial, long location) =>
-            new JavaScriptSerializer().Serialize(new DeviceDTO { Name = serial, SerialNumber = serial, Model = "i-STAT500", LocationID = location, HostName = "" });
+        // The add dialog's device of this serial (its name too) and model (i-STAT500 unless named) at the location.
+        static string Meter(string serial, long location, string model = "i-STAT500") =>
+            new JavaScriptSerializer().Serialize(new DeviceDTO { Name = serial, SerialNumber = serial, Model = model, LocationID = location, HostName = "" });
 
-        static ResponseDO AddDevice(string serial, long location) => Dispatch("Device", "Add", "DeviceDTO", Meter(serial, location), "userID", "admin");
+        internal static ResponseDO AddDevice(string serial, long location, string model = "i-STAT500") => Dispatch("Device", "Add", "DeviceDTO", Meter(serial, location, model), "userID", "admin");
 
         // A deleted device's stored result is still listed at its facility, its detail opened.
         [Fact]

@@ -15,8 +15,7 @@ namespace Cytebex.Tests
         static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         // A meter of the model at the location, as the device screen's Add gives it.
-        static void AddMeter(string serial, string model, long location) => Assert.False(DispatcherTests.DispatchAs("admin", "Device", "Add", "Device", "{\"Name\":\"" + serial +
-            "\",\"SerialNumber\":\"" + serial + "\",\"Model\":\"" + model + "\",\"LocationID\":" + location + "}", "User", "admin").Error);
+        internal static void AddMeter(string serial, string model, long location) => Assert.False(Issue39DeviceDeleteTests.AddDevice(serial, location, model).Error);
 
         // A facility with a department and a MeterCOM server (System configuration) serving it: the hub's ID and the department.
         static Tuple<int, LocationDO> ServedDepartment()
