@@ -229,13 +229,14 @@ LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = f.DeviceModelPKID
 LEFT JOIN [dbo].[APOCTestType] tt ON tt.TestTypePKID = f.TestTypePKID
 LEFT JOIN [dbo].[APOCControlType] ct ON ct.ControlTypePKID = f.ControlTypePKID;
 GO
--- CartridgeLotDDOSearch (081): the cartridge lots with their type
+-- CartridgeLotDDOSearch (081): the cartridge lots with their type, once each, and the first facility
+-- a lot is assigned to (052 keeps a lot's facilities in APOCCartridgeLotByLocation)
 CREATE VIEW [dbo].[DM_V_CartridgeLot] AS
 SELECT l.CartridgeLotPKID, l.LotNum, l.PurchaseVolume, l.ScannedTestCount, l.UnscannedTestCount, l.Enabled, l.ManufactureLocation, l.RCMStatus,
        l.RCMTrackingStatusPKID, l.ExpirationDate, l.UDExpirationDate, l.InitialPassDate, l.InServiceDate, l.LastQCPassDate, l.NextQCDueDate,
        l.ReceivingDate, l.RecerverName, l.ReceivingLocation, l.ReceivingTemperatureStrip, t.CartridgeTypePKID, t.Name AS CartridgeTypeName,
        t.LocalizeName, t.DeviceModelPKID, t.QCDueWarning AS WarningLevel, t.CreateTime AS TypeCreateTime, l.CreateTime AS LotCreateTime,
-       l.LocationPKID AS FacilityPKID
+       (SELECT MIN(ll.LocationPKID) FROM [dbo].[APOCCartridgeLotByLocation] ll WHERE ll.CartridgeLotPKID = l.CartridgeLotPKID) AS FacilityPKID
 FROM [dbo].[APOCCartridgeLot] l
 JOIN [dbo].[APOCCartridgeType] t ON t.CartridgeTypePKID = l.cartridgeTypePKID;
 GO
@@ -468,7 +469,7 @@ LEFT JOIN [dbo].[APOCRole] r ON r.RolePKID = c.RolePKID
 LEFT JOIN [dbo].[APOCLocation] l ON l.LocationPKID = o.HomelocationPKID
 WHERE c.Deleted = 0;
 GO
--- The certified operators of each facility (institution) and department, as sent to the instruments
+-- The certified active operators of each facility (institution) and department, as sent to the instruments
 CREATE VIEW [dbo].[DM_V_OperatorCert4Instr] AS
 SELECT c.CertificationPKID AS ID, f.Name AS Institution, d.Name AS Dept, o.Code AS OperatorID, CONCAT(o.LastName, ', ', o.FirstName) AS FullName,
        o.FirstName, LEFT(o.MiddleName, 1) AS MiddleInitial, o.LastName, CAST(c.StartDate AS datetime2) AS StartDate,
@@ -480,7 +481,7 @@ LEFT JOIN [dbo].[APOCLocation] f ON f.LocationPKID = ol.FacilityLocPKID
 LEFT JOIN [dbo].[APOCLocation] d ON d.LocationPKID = ol.LocationPKID
 LEFT JOIN [dbo].[APOCDeviceModel] m ON m.DeviceModelPKID = c.DeviceModelPKID
 LEFT JOIN [dbo].[APOCRole] r ON r.RolePKID = c.RolePKID
-WHERE c.Deleted = 0;
+WHERE c.Deleted = 0 AND o.Active = 'Y';
 GO
 -- The competency trackers: one tracker per operator and device model that has a competency profile,
 -- one row per criterion of the tracker's profile (Credit 1 once the operator has an event of the

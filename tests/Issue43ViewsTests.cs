@@ -1,0 +1,67 @@
+using System;
+using System.Data.Objects;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.InventoryUIService;
+using Cytebex.POC.DM.OperatorManagement;
+using Cytebex.POC.DM.TemplateService;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // The views of issue 43 (items 4 and 8) as their readers use them: the inventory's facility
+    // filter (DM_V_CartridgeLot) and the i-STAT/DE operator list (DM_V_OperatorCert4Instr).
+    public class Issue43ViewsTests
+    {
+        // Two lots added on the inventory page, each assigned to its own facility: the facility
+        // filter of the one lists its lot and not the other's.
+        [Fact]
+        public void TheFacilityFilterFindsTheLotsAssignedThere()
+        {
+            var json = new JavaScriptSerializer();
+            Func<long, string> addLot = facility =>
+            {
+                string lot = Unique("lot");
+                string dto = json.Serialize(new { LotNum = lot, CartridgeType = "CytebexGluStrip", ExpirationDate = "12/31/2030", RoomTempExpirationDate = "", PurchaseVolume = "10",
+                    ReceivingDate = "", AssignedFacilities = new[] { new { Name = facility.ToString() } } });
+                Assert.False(DispatcherTests.DispatchAs("admin", "Inventory", "AddCartridgeLot", "CartridgeLotDTO", dto, "Expired", "false", "A", "", "IsQC", "false", "UserID", "admin").Error);
+                return lot;
+            };
+            long here = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID, elsewhere = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
+            string lotHere = addLot(here), lotElsewhere = addLot(elsewhere);
+            var config = new CartridgeFilterConfigDO();
+            foreach (FilterDO filter in config.CombFilters)
+                filter.ItemValues = filter.Name == "FacilityPKID" ? here.ToString() : FilterConstants.All;
+            config.CombFilters = config.CombFilters;
+
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "Inventory", "ApplyComboFilter", "A", "", "UserID", "admin", "Filter", json.Serialize(config), "Expired", "false");
+
+            Assert.False(response.Error, response.Data as string);
+            var rows = ((CartridgeRecordDTOandFilterConfigDTO)response.Data).testRecordDTOList;
+            Assert.Contains(rows, row => row.LotNum == lotHere);
+            Assert.DoesNotContain(rows, row => row.LotNum == lotElsewhere);
+        }
+
+        // Of two operators certified on the i-STAT300, the one deleted on the operator page leaves
+        // the list sent to the i-STAT/DE and the other stays.
+        [Fact]
+        public void ADeletedOperatorLeavesTheDEOperatorList()
+        {
+            var da = DataAccessor.GetInstance();
+            DeviceModelDO model = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "i-STAT300");
+            long facility = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).First(l => l.Name == "Unassigned").ID;
+            OperatorDO kept = Issue35OperatorListTests.Certified(da, model, facility, 0), deleted = Issue35OperatorListTests.Certified(da, model, facility, 0);
+
+            Assert.False(DispatcherTests.DispatchAs("admin", "Operator", "DeleteOperator", "IDs", new JavaScriptSerializer().Serialize(new[] { deleted.ID.ToString() })).Error);
+
+            var listed = new OperatorMgr().LoadOperatorCertifcation4DE().Select(c => c.OperatorID).ToList();
+            Assert.Contains(kept.Code, listed);
+            Assert.DoesNotContain(deleted.Code, listed);
+        }
+
+        static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 10);
+    }
+}
