@@ -105,6 +105,9 @@ namespace Cytebex.POC.DM.ConnectivityManagementApp
                     // class is single-instance.
                     _ConnectivityMgrHost = new ServiceHost(_ConnectivityMgr);
                     _ConnectivityMgrHost.Open();
+                    // Mono's net.tcp transaction-flow listener leaves its own transaction current on the
+                    // thread that opens the host; the events handled on this thread must not enlist in it.
+                    System.Transactions.Transaction.Current = null;
                 }
                 else
                 {
