@@ -77,7 +77,8 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 new SelectCmd()
                 {
                     ColName = "QCFileDefPKID",
-                    ColType = ColTypeDef.BIGINT
+                    ColType = ColTypeDef.BIGINT,
+                    DataFiller = InCacheValueSearch.FillQCFileData
                 },
                 new SelectCmd()
                 {

@@ -62,6 +62,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             qcDDO.LevelDescription = cqcFileDTO.LevelDesc;
             qcDDO.ControlLotNum = cqcFileDTO.ControlLotNum;
             qcDDO.ControlExpiredDate = cqcFileDTO.ControlExpiredDate;
+            qcDDO.QCFileDefPKID = id;
         }
 
         public static void FillCartridgeLotData(CommonTestRecordDDO ddo, long id)
