@@ -161,7 +161,7 @@ namespace Cytebex.POC.DM.UserControlService
             _curCategoryPage = 0;
             _alertDeviceList.Clear();
 
-            using (var accessor = new DataAccessor())
+            var accessor = new DataAccessor();
             {
                 var searchIDValue = Convert.ToInt32(searchID);
                 // OverwriteChanges makes the returned entity reflect the stored values rather than

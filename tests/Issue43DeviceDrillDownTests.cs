@@ -1,0 +1,25 @@
+using System;
+using Cytebex.POC.DM.DeviceServerUIService;
+using Cytebex.POC.DM.UserControlService;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 43: the disconnected devices' one-device drill-down (DeviceDetailControl1.ascx?ID=-N)
+    // reads the device's location and model after 092 DeviceDisconnectDS has loaded it.
+    public class Issue43DeviceDrillDownTests
+    {
+        [Fact]
+        public void TheOneDeviceFormReadsItsDevicesLocationAndModel()
+        {
+            string name = "fac-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            LocationDO facility = Issue31OperatorTests.AddLocation("Organization", name);
+            var added = (DeviceDTO)Issue39DeviceDeleteTests.AddDevice(name, facility.ID).Data;
+
+            DeviceDO device = new DeviceDisconnectDS("-" + added.DeviceID).GetDevice();
+
+            Assert.Equal(new[] { name, "i-STAT500" }, new[] { device.Location.Name, device.DeviceModel.Name });
+        }
+    }
+}
