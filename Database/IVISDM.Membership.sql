@@ -1,7 +1,7 @@
 -- The ASP.NET membership and role store in IVISDM: the tables, and the stored procedures that
 -- SqlMembershipProvider and SqlRoleProvider (the web app's Membership and Roles, 097's
 -- DMCustomSqlRoleProvider) call for what the code uses: create, find, list, update, validate and
--- delete users, set passwords, and create, list and delete roles and the users in them. Written from
+-- delete users, set passwords, unlock users, and create, list and delete roles and the users in them. Written from
 -- the providers' calls (parameters, result columns, return codes). Applied by Database/apply.sh.
 USE IVISDM;
 GO
@@ -342,6 +342,26 @@ BEGIN
         RETURN 99
     UPDATE [dbo].[aspnet_Membership] SET [Password] = @NewPassword, [PasswordFormat] = @PasswordFormat, [PasswordSalt] = @PasswordSalt,
         [LastPasswordChangedDate] = @CurrentTimeUtc WHERE [UserId] = @UserId
+    RETURN 0
+END
+GO
+-- lets a locked-out user in again with the failed attempts cleared (MembershipUser.UnlockUser): 1 no such user
+CREATE PROCEDURE [dbo].[aspnet_Membership_UnlockUser]
+    @ApplicationName nvarchar(256),
+    @UserName nvarchar(256)
+AS
+BEGIN
+    DECLARE @UserId uniqueidentifier
+    SET @UserId = NULL
+    SELECT @UserId = u.[UserId]
+    FROM [dbo].[aspnet_Applications] a JOIN [dbo].[aspnet_Users] u ON u.[ApplicationId] = a.[ApplicationId]
+    JOIN [dbo].[aspnet_Membership] m ON m.[UserId] = u.[UserId]
+    WHERE a.[LoweredApplicationName] = LOWER(@ApplicationName) AND u.[LoweredUserName] = LOWER(@UserName)
+    IF @UserId IS NULL
+        RETURN 1
+    UPDATE [dbo].[aspnet_Membership] SET [IsLockedOut] = 0, [FailedPasswordAttemptCount] = 0, [FailedPasswordAttemptWindowStart] = '1754-01-01',
+        [FailedPasswordAnswerAttemptCount] = 0, [FailedPasswordAnswerAttemptWindowStart] = '1754-01-01',
+        [LastLockoutDate] = '1754-01-01' WHERE [UserId] = @UserId
     RETURN 0
 END
 GO

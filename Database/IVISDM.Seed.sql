@@ -341,6 +341,16 @@ INSERT INTO [dbo].[APOCControlTypeByCartridgeType] ([CreateTime], [SequenceNum],
 SELECT CURRENT_TIMESTAMP, NEWID(), c.[CartridgeTypePKID], t.[ControlTypePKID]
 FROM (SELECT 'CytebexGluStrip' AS Strip, 'Glucose' AS Control UNION ALL SELECT 'CytebexKetoneStrip', 'Ketone') x
 JOIN [dbo].[APOCCartridgeType] c ON c.[Name] = x.Strip JOIN [dbo].[APOCControlType] t ON t.[Name] = x.Control;
+-- the analytes the strips measure, by the names 061 ConvertAssayType2AnalyteName gives a MeterCOM result's
+-- (GLU as 125's DBInitData/Analytes.txt has it; by its SequenceNum 125 skips it on a rerun), and each
+-- strip's link to its analyte (109 ReagentMgr sends a strip lot with it)
+INSERT INTO [dbo].[APOCAnalyte] ([Active], [ValueType], [CreateTime], [Name], [Description], [NickName], [SequenceNum])
+VALUES (1, 'Numeric', CURRENT_TIMESTAMP, 'GLU', 'Glucose', 'Glu', '6f4f42a3-7f92-46c4-adb6-f9b0462d2382'),
+       (1, 'Numeric', CURRENT_TIMESTAMP, 'Ketone', 'Ketone', 'Ketone', NEWID());
+INSERT INTO [dbo].[APOCAnalyteByCartridgeType] ([CreateTime], [SequenceNum], [CartridgeTypePKID], [AnalytePKID])
+SELECT CURRENT_TIMESTAMP, NEWID(), c.[CartridgeTypePKID], a.[AnalytePKID]
+FROM (SELECT 'CytebexGluStrip' AS Strip, 'GLU' AS Analyte UNION ALL SELECT 'CytebexKetoneStrip', 'Ketone') x
+JOIN [dbo].[APOCCartridgeType] c ON c.[Name] = x.Strip JOIN [dbo].[APOCAnalyte] a ON a.[Name] = x.Analyte;
 GO
 -- the configuration of a model that takes profiles (041's pages; 109): the status a category or profile
 -- is published with (041 Constants.configstatus_Published), the category type and items of the
