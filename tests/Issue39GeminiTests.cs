@@ -18,7 +18,7 @@ namespace Cytebex.Tests
         internal static void AddMeter(string serial, string model, long location) => Assert.False(Issue39DeviceDeleteTests.AddDevice(serial, location, model).Error);
 
         // A facility with a department and a MeterCOM server (System configuration) serving it: the hub's ID and the department.
-        static Tuple<int, LocationDO> ServedDepartment()
+        internal static Tuple<int, LocationDO> ServedDepartment()
         {
             LocationDO facility = Issue31OperatorTests.AddLocation("Organization", Unique("fac"));
             string hub = DispatcherTests.Dispatch("SystemConfig", "LoadMeterCOMID").Data.ToString();
