@@ -51,9 +51,18 @@ namespace Cytebex.Tests
         public void ADeletedOperatorLeavesTheDEOperatorList()
         {
             var da = DataAccessor.GetInstance();
-            DeviceModelDO model = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "i-STAT300");
+            // Other tests store devices with model rows of the same name; 066 takes one of them by name, so
+            // each operator is certified on every i-STAT300 row.
+            var models = da.LoadQuery<DeviceModelDO>().Where(m => m.Name == "i-STAT300").ToList();
             long facility = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).First(l => l.Name == "Unassigned").ID;
-            OperatorDO kept = Issue35OperatorListTests.Certified(da, model, facility, 0), deleted = Issue35OperatorListTests.Certified(da, model, facility, 0);
+            Func<OperatorDO> certified = () =>
+            {
+                OperatorDO op = Issue35OperatorListTests.Certified(da, models[0], facility, 0);
+                foreach (DeviceModelDO model in models.Skip(1))
+                    da.SaveChanges(new CertificationDO { Operator = op, DeviceModel = model, StartDate = DateTimeOffset.Now, ExpirationDate = DateTimeOffset.Now.AddYears(1), GrantedExpirationDate = DateTimeOffset.Now.AddYears(1) });
+                return op;
+            };
+            OperatorDO kept = certified(), deleted = certified();
 
             Assert.False(DispatcherTests.DispatchAs("admin", "Operator", "DeleteOperator", "IDs", new JavaScriptSerializer().Serialize(new[] { deleted.ID.ToString() })).Error);
 
