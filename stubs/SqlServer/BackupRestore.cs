@@ -1,8 +1,9 @@
 // SQL Server stand-in, BACKUP DATABASE and RESTORE DATABASE (stands in for SQL Server's backup
-// files): a database, a PostgreSQL schema here, is written to the named file with pg_dump and
-// brought back from it with pg_restore, under the name the RESTORE gives. Progress and completion
-// come as the informational messages SQL Server sends ("n percent processed."). DBCC SHRINKFILE and
-// SHRINKDATABASE compact the current database's tables with VACUUM (outside a transaction).
+// files): a database, a PostgreSQL schema here, with the schemas it holds (see Held), is written to
+// the named file with pg_dump and brought back from it with pg_restore, under the name the RESTORE
+// gives. Progress and completion come as the informational messages SQL Server sends ("n percent
+// processed."). DBCC SHRINKFILE and SHRINKDATABASE compact the current database's tables with VACUUM
+// (outside a transaction).
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
@@ -28,7 +29,7 @@ partial class Session
         if (!Exists(SchemaOf(db))) throw new SqlError(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
         string dir = Path.GetDirectoryName(Path.GetFullPath(file));
         if (!Directory.Exists(dir)) throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 3(The system cannot find the path specified.).");
-        PgTool($"pg_dump -Fc -n {Arg(SchemaOf(db))} -f {Arg(file)}");
+        PgTool($"pg_dump -Fc -n {Arg(SchemaOf(db))}{string.Concat(Held(SchemaOf(db)).Select(h => " -n " + Arg(h)))} -f {Arg(file)}");
         w.Message(false, 3211, 0, "100 percent processed.");
         w.Message(false, 3014, 0, $"BACKUP DATABASE successfully processed {new FileInfo(file).Length / 8192 + 1} pages.");
         w.Done(DoneToken(sc), 0, 0, 0);
@@ -39,17 +40,24 @@ partial class Session
         if (r.Kind != RestoreStatementKind.Database) throw new SqlError(3013, "Only RESTORE DATABASE is supported.");
         string target = SchemaOf(DbName(r.DatabaseName, src, sc)), file = Disk(r.Devices, src, sc);
         if (!File.Exists(file)) throw new SqlError(3201, $"Cannot open backup device '{file}'. Operating system error 2(The system cannot find the file specified.).");
-        string source = Regex.Match(PgTool($"pg_restore -l {Arg(file)}"), @"SCHEMA - (\S+) ").Groups[1].Value;
+        // The database's own schema is marked 'database' in the dump, the schemas it holds with its name.
+        var marks = Regex.Matches(PgTool($"pg_restore -s -f - {Arg(file)}"), @"COMMENT ON SCHEMA (\S+) IS '([^']*)';");
+        string source = marks.FirstOrDefault(m => m.Groups[2].Value == "database")?.Groups[1].Value ?? "";
         if (source == "") throw new SqlError(3241, $"The media family on device '{file}' is incorrectly formed.");
-        // The dump makes its own schema: under another name it is restored beside the one that
-        // stands and renamed, all in one transaction, so other sessions never miss either database.
-        string aside = source != target && Exists(source) ? source + "_restore_aside" : null;
-        string pre = $"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE;" + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(aside)};");
+        var held = marks.Where(m => m.Groups[2].Value == source).Select(m => m.Groups[1].Value).ToList();
+        // The dump makes its own schemas: the ones the target holds go with it. Under another name the
+        // database is restored beside the one that stands and renamed, all in one transaction, so other
+        // sessions never miss either database; a schema's name is one for all databases here, so such a
+        // copy goes without the schemas it held.
+        var aside = source == target ? new List<string>() : held.Prepend(source).Where(Exists).ToList();
+        string pre = $"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE;" + string.Concat(Held(target).Select(h => $" DROP SCHEMA {Translator.Quote(h)} CASCADE;"))
+            + string.Concat(aside.Select(a => $" ALTER SCHEMA {Translator.Quote(a)} RENAME TO {Translator.Quote(a + "_restore_aside")};"));
         // The stored procedures, kept beside the schema (tsql.procs), come with it: the backed-up
         // database's own, as SQL Server keeps them in the backup.
         string post = (source == target ? "" : $"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)};"
-                + $" DELETE FROM tsql.procs WHERE db = '{target.Replace("'", "''")}'; INSERT INTO tsql.procs SELECT '{target.Replace("'", "''")}', name, body FROM tsql.procs WHERE db = '{source.Replace("'", "''")}';")
-            + (aside == null ? "" : $" ALTER SCHEMA {Translator.Quote(aside)} RENAME TO {Translator.Quote(source)};");
+                + $" DELETE FROM tsql.procs WHERE db = '{target.Replace("'", "''")}'; INSERT INTO tsql.procs SELECT '{target.Replace("'", "''")}', name, body FROM tsql.procs WHERE db = '{source.Replace("'", "''")}';"
+                + string.Concat(held.Select(h => $" DROP SCHEMA {Translator.Quote(h)} CASCADE;")))
+            + string.Concat(aside.Select(a => $" ALTER SCHEMA {Translator.Quote(a + "_restore_aside")} RENAME TO {Translator.Quote(a)};"));
         PgTool($"{{ echo {Arg(pre)}; pg_restore --no-owner -f - {Arg(file)}; echo {Arg(post)}; }} | psql -q -X --single-transaction -v ON_ERROR_STOP=1");
         tinyints = null; // the restored tables are new ones
         w.Message(false, 3211, 0, "100 percent processed.");
@@ -62,6 +70,17 @@ partial class Session
         using var cmd = new NpgsqlCommand("SELECT count(*) FROM pg_namespace WHERE nspname = $1", pg);
         cmd.Parameters.Add(new NpgsqlParameter { Value = schema });
         return Convert.ToInt32(cmd.ExecuteScalar()) > 0;
+    }
+
+    /// <summary>The schemas a database holds: CREATE SCHEMA in it marks each with the database's name.</summary>
+    List<string> Held(string db)
+    {
+        var held = new List<string>();
+        using var cmd = new NpgsqlCommand("SELECT nspname::text FROM pg_namespace WHERE obj_description(oid, 'pg_namespace') = $1", pg);
+        cmd.Parameters.Add(new NpgsqlParameter { Value = db });
+        using var rd = cmd.ExecuteReader();
+        while (rd.Read()) held.Add(rd.GetString(0));
+        return held;
     }
 
     static string Arg(string s) => "'" + s.Replace("'", "'\\''") + "'";

@@ -178,12 +178,14 @@ CREATE OR REPLACE FUNCTION tsql.columns(text) RETURNS TABLE (table_catalog citex
  $f$SELECT $1::citext, (CASE WHEN c.table_schema = $1 THEN 'dbo' ELSE c.table_schema END)::citext, c.table_name::citext, c.column_name::citext,
  c.ordinal_position::integer, c.is_nullable::citext, c.data_type::citext FROM information_schema.columns c
  WHERE c.table_schema NOT IN ('pg_catalog', 'information_schema') ORDER BY c.table_schema, c.table_name, c.ordinal_position$f$;
--- INFORMATION_SCHEMA.SCHEMATA of one database: its own schema (dbo) and the schemas made in it, which
--- are no database (a database's schema is marked so by its comment).
+-- INFORMATION_SCHEMA.SCHEMATA of one database: its own schema (dbo) and the schemas made in it (a
+-- database's schema is marked 'database' by its comment, a schema made in it with its name). Schemas
+-- that an earlier stand-in made unmarked are 039's trim schemas, which IVISDM holds.
+DO $$ DECLARE s text; BEGIN FOR s IN SELECT nspname FROM pg_namespace WHERE obj_description(oid, 'pg_namespace') IS NULL
+ AND nspname NOT IN ('tsql', 'sys', 'information_schema') AND nspname NOT LIKE 'pg\_%' LOOP EXECUTE format('COMMENT ON SCHEMA %I IS %L', s, 'ivisdm'); END LOOP; END $$;
 CREATE OR REPLACE FUNCTION tsql.schemata(text) RETURNS TABLE (catalog_name citext, schema_name citext, schema_owner citext) LANGUAGE sql STABLE AS
  $f$SELECT $1::citext, (CASE WHEN nspname = $1 THEN 'dbo' ELSE nspname END)::citext, 'dbo'::citext FROM pg_namespace
- WHERE nspname = $1 OR (coalesce(obj_description(oid, 'pg_namespace'), '') <> 'database'
- AND nspname NOT IN ('public', 'tsql', 'sys', 'information_schema') AND nspname NOT LIKE 'pg\_%')$f$;
+ WHERE nspname = $1 OR obj_description(oid, 'pg_namespace') = $1$f$;
 -- Index upkeep (030's RebuildIndexes): the indexes and their tables by number; PostgreSQL keeps no
 -- fragmentation figure of SQL Server's kind (VACUUM tends its indexes), so none reads as fragmented.
 CREATE OR REPLACE FUNCTION tsql.db_id(text DEFAULT NULL) RETURNS integer LANGUAGE sql STABLE AS

@@ -473,9 +473,15 @@ partial class Session
             case RestoreStatement rs: RestoreDatabase(rs, src, sc); break;
             case DbccStatement db: Dbcc(db, sc); break;
             case CreateDatabaseStatement cd: Pg("CREATE SCHEMA IF NOT EXISTS " + Translator.Quote(SchemaOf(cd.DatabaseName.Value)) + "; COMMENT ON SCHEMA " + Translator.Quote(SchemaOf(cd.DatabaseName.Value)) + " IS 'database'"); w.Done(DoneToken(sc), 0, 0, 0); break;
+            case CreateSchemaStatement cs:
+                // the schema is marked as the current database's, which holds it (see Held)
+                Generic(st, src, sc);
+                Pg("COMMENT ON SCHEMA " + Translator.Quote(cs.Name.Value) + " IS '" + SchemaOf(Database).Replace("'", "''") + "'");
+                break;
             case DropDatabaseStatement dd:
-                // the database's stored procedures go with it
-                foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE; DELETE FROM tsql.procs WHERE db = '" + SchemaOf(n.Value).Replace("'", "''") + "'");
+                // the database's stored procedures and the schemas it holds go with it
+                foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE; " + string.Concat(Held(SchemaOf(n.Value)).Select(h => "DROP SCHEMA " + Translator.Quote(h) + " CASCADE; "))
+                    + "DELETE FROM tsql.procs WHERE db = '" + SchemaOf(n.Value).Replace("'", "''") + "'");
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
             case AlterTableConstraintModificationStatement or AlterDatabaseSetStatement: w.Done(DoneToken(sc), 0, 0, 0); break;
