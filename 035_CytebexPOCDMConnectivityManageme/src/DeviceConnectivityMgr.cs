@@ -161,6 +161,12 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 			TimeSpan cartridgeLotDownloadTime = new TimeSpan(0, IntervalTimerDownloadAllCartridgeLots, 0);
 			_POCT1CartridgeLotDownloadAllTimer = new System.Threading.Timer(_DownloadRGLR01AllDataAllDevices, null, cartridgeLotDownloadTime, cartridgeLotDownloadTime);
 
+			// release the patient tests held for a repeat or the grace period, those held before a restart first
+			_InitializeRepeatTestQueues(null);
+			IntervalTimerProcessRepeatTests = DEFAULT_PROCESS_REPEAT_TEST_INTERVAL;
+			TimeSpan processRepeatTestTime = new TimeSpan(0, IntervalTimerProcessRepeatTests, 0);
+			_ProcessRepeatTestsTimer = new System.Threading.Timer(_ProcessRepeatTests, null, processRepeatTestTime, processRepeatTestTime);
+
 			IRCMMgr rcmMgr = RCMMgr.GetInstance();
 			rcmMgr.Initialize();
 			
@@ -336,6 +342,9 @@ namespace Cytebex.POC.DM.ConnectivityManagement
 
 			_POCT1CartridgeLotDownloadAllTimer.Change(-1, -1);
 			_POCT1CartridgeLotDownloadAllTimer.Dispose();
+
+			_ProcessRepeatTestsTimer.Change(-1, -1);
+			_ProcessRepeatTestsTimer.Dispose();
 
 			if (_tcpIPChannelMgr != null)
 			{

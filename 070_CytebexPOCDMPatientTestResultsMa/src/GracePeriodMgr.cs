@@ -228,6 +228,8 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
 					DateTime.Now.ToLongTimeString();
 				try
 				{
+					// tests held by another program (103 stores the MeterCOM results) are read back by their flag
+					_ProcessUnReleasedTests();
 					if(0 < _onHoldTests.Count)
 					{
 						TraceLog.LogInfo("GracePeriodMgr", msg + " Calling _RemoveOldTestsAndSendToLIS()");
