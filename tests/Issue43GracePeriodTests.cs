@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.PatientTestResultsManagement;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 43: a patient test that another program holds for the grace period (103 stores the
+    // MeterCOM results and runs no release) is released to the LIS by the release 111 runs, once.
+    public class Issue43GracePeriodTests
+    {
+        [Fact]
+        public void ATestHeldByAnotherProgramIsReleasedOnce()
+        {
+            var da = DataAccessor.GetInstance();
+            string key = Guid.NewGuid().ToString("N");
+            var link = new ConnectivityDO { Name = "LIS " + key, ISType = "LIS", Protocol = "HL7", LinkType = "Network", Active = false };
+            link.SetState(DOState.Created, true);
+            da.SaveChanges(link);
+            // as that program leaves it: stored with its grace-period flag, in no queue of this program
+            var held = new TestRecordDO { Device = new DeviceDO { Name = key, SerialID = key, CreateTime = DateTimeOffset.Now, DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus"),
+                    LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID }, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
+                PatientID = key, RecordKey = key, MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), TransferStatus = "NotSent", RepeatInGracePeriod = true,
+                TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "Glu" + key }, QualityValue = "98" } } };
+            held.LocationPKID = held.Device.LocationPKID;
+            da.SaveChanges(held);
+
+            var mgr = new PatientTestRecordMgr();
+            mgr.ProcessRepeatTestQueues();
+            mgr.ProcessRepeatTestQueues();
+
+            Assert.Equal(1, new DataAccessor().LoadQuery<TestRecordLISDO>(System.Data.Objects.MergeOption.OverwriteChanges).Count(l => l.TestRecordPKID == held.ID));
+        }
+    }
+}
