@@ -85,12 +85,6 @@ namespace Cytebex.POC.DM.BulldogDevice
                 long? testCount = (record.Device.DeviceTestCount ?? 0L) + 1L;
                 _deviceManager.UpdateDeviceTestInfo(deviceDO.ID, testCount, deviceDO.Location.Name);
                 TraceLog.LogInfo("BulldogDevice", "Patient Test Result saved to database");
-
-                // Start a new thread to check repeat patient test results that occured prior to the current test result and send them to LIS now.
-                if (resultRecord.Failed == false)
-                {
-                    ThreadPool.QueueUserWorkItem(_ProcessRepeatTest, resultRecord);
-                }
             }
         }
 
@@ -185,19 +179,6 @@ namespace Cytebex.POC.DM.BulldogDevice
             {
                 record.OperatorCertified = operatorMgr.IsCertified(record.Operator.Code, deviceDO);
             }
-        }
-
-        /// <summary>
-        /// Runs on a thread pool thread. An exception thrown here is not caught by ProcessData.
-        /// </summary>
-        private void _ProcessRepeatTest(Object resultRecord)
-        {
-            var patientTestRecordMgr =
-                (IPatientTestRecordMgr)
-                CommonObjectFactory.CreateObject(ObjectNames.PatientTestRecordMgr);
-
-            // Check and process test repeats that occured before the current viable result.
-            patientTestRecordMgr.CheckRepeatPriorAutoSendPatientTestToLIS(resultRecord);
         }
 
         /// <summary>
