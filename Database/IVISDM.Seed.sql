@@ -172,7 +172,9 @@ GO
 -- stubs/iSTATDE on this machine), and the DE's version and patient list settings, which the link
 -- writes over with the DE's own on each connect (none and 0 until then; 068 caps the patient list
 -- it uploads at iStatMaximumPatientList per facility), and the longest operator ID the certification and
--- competency uploads take (048; 42, the default its tooltip names), and the bytes a Dragonfly
+-- competency uploads take (048; 42, the default its tooltip names), the shortest and longest patient ID
+-- a stored result takes without the flag INVALID_PATIENTID, which keeps it from the LIS (089
+-- IsPatientIDValidFormat; 1 and 20 until set on the settings screen), and the bytes a Dragonfly
 -- session (045) reckons for each operator and patient of a list it sends, by which it splits the
 -- list into messages the device takes (1000, as 012's ConnectorParameters reckon a meter's)
 INSERT INTO [dbo].[APOCDMSysConfigValue] ([Name], [Value], [Visible], [HasSpecialChar], [Updatable], [CreateTime], [SequenceNum], [SysConfigPKID])
@@ -186,6 +188,7 @@ CROSS JOIN (SELECT 'TestResultGlobalDatePeriodValue' AS Name, '103' AS Value UNI
             UNION ALL SELECT 'iStatPatientIdentifier', '' UNION ALL SELECT 'iStatPatientMinimumUpdateInterval', '0'
             UNION ALL SELECT 'iStatPatientLeadingTruncateDigits', '' UNION ALL SELECT 'iStatPatientTrailingTruncateDigits', ''
             UNION ALL SELECT 'iStatMaximumPatientList', '0' UNION ALL SELECT 'OperatorIDMaxLength', '42'
+            UNION ALL SELECT 'PatientIDMinLength', '1' UNION ALL SELECT 'PatientIDMaxLength', '20'
             UNION ALL SELECT 'DFSizeEstimateOfEachOperatorInBytes', '1000' UNION ALL SELECT 'DFSizeEstimateOfEachPatientInBytes', '1000') v
 WHERE c.[Name] = 'System';
 INSERT INTO [dbo].[APOCSysConfigValueOption] ([IsDefault], [Value], [CreateTime], [Name], [Description], [SequenceNum], [SysConfigValuePKID])
@@ -215,6 +218,8 @@ FROM (SELECT 'PasswordExpiresInDays' AS Name, 'RSK_PasswordExpiresInDays' AS Lab
       UNION ALL SELECT 'DataDownloadGracePeriod', 'RSK_DataDownloadGracePeriod', 'RSK_Tooltip_DataDownloadGracePeriod', 'Text', 'int'
       UNION ALL SELECT 'iStatDEWebServiceHostName', 'RSK_iStatDEWebServiceHostName', 'RSK_Tooltip_iStatDEWebServiceHostName', 'Text', 'string'
       UNION ALL SELECT 'OperatorIDMaxLength', 'RSK_OperatorIDMaxLength', 'RSK_Tooltip_OperatorIDMaxLength', 'Text', 'int'
+      UNION ALL SELECT 'PatientIDMinLength', 'RSK_PatientIDMinLength', 'RSK_Tooltip_PatientIDMinLength', 'Text', 'int'
+      UNION ALL SELECT 'PatientIDMaxLength', 'RSK_PatientIDMaxLength', 'RSK_Tooltip_PatientIDMaxLength', 'Text', 'int'
       UNION ALL SELECT 'ConnectRetries', 'RSK_ConnectRetriesDefault', NULL, 'Text', 'int'
       UNION ALL SELECT 'ConnectTimeout', 'RSK_ConnectTimeoutDefault', NULL, 'Text', 'int'
       UNION ALL SELECT 'SendRetries', 'RSK_SendRetriesDefault', NULL, 'Text', 'int'
@@ -416,10 +421,14 @@ SELECT m.ObjectName, m.ColName, 1, CURRENT_TIMESTAMP, r.[Name], r.[Name], NEWID(
 FROM (SELECT 'LocationDO' AS ObjectName, 'Name' AS ColName UNION ALL SELECT 'OperatorDO', 'FirstName' UNION ALL SELECT 'OperatorDO', 'LastName'
       UNION ALL SELECT 'OperatorDO', 'MiddleName' UNION ALL SELECT 'OperatorDO', 'WorkPhone') m
 JOIN [dbo].[APOCValidatorRule] r ON r.[Name] = m.ObjectName + m.ColName;
--- and the rule OperatorIDMinLength, whose upper bound the settings screen sets to OperatorIDMaxLength
--- when that setting is saved (084 SystemConfigMgr._UpdateValidationRuleInDatabaseAndCache)
+-- and the rules OperatorIDMinLength and PatientIDMinLength, whose upper bound the settings screen sets to
+-- OperatorIDMaxLength or PatientIDMaxLength when that setting is saved, and PatientIDMaxLength, whose lower
+-- bound it sets to PatientIDMinLength (084 SystemConfigMgr._UpdateValidationRuleInDatabaseAndCache)
 INSERT INTO [dbo].[APOCValidatorRule] ([IsFixed], [DataType], [MaxInteger], [Required], [CreateTime], [Name], [Description], [SequenceNum])
-VALUES (0, 'int', 42, 0, CURRENT_TIMESTAMP, 'OperatorIDMinLength', 'OperatorIDMinLength', NEWID());
+VALUES (0, 'int', 42, 0, CURRENT_TIMESTAMP, 'OperatorIDMinLength', 'OperatorIDMinLength', NEWID()),
+       (0, 'int', 20, 0, CURRENT_TIMESTAMP, 'PatientIDMinLength', 'PatientIDMinLength', NEWID());
+INSERT INTO [dbo].[APOCValidatorRule] ([IsFixed], [DataType], [MinInteger], [Required], [CreateTime], [Name], [Description], [SequenceNum])
+VALUES (0, 'int', 1, 0, CURRENT_TIMESTAMP, 'PatientIDMaxLength', 'PatientIDMaxLength', NEWID());
 GO
 -- the countries and their states or provinces the registration form offers (083 LoadCountryList,
 -- LoadCountryStateMapping: a country has no parent, its states have it as parent)
