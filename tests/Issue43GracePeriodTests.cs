@@ -37,5 +37,22 @@ namespace Cytebex.Tests
 
             Assert.Equal(1, new DataAccessor().LoadQuery<TestRecordLISDO>(System.Data.Objects.MergeOption.OverwriteChanges).Count(l => l.TestRecordPKID == held.ID));
         }
+
+        // On the seeded PatientIDMinLength and PatientIDMaxLength (1 and 20), a result with a patient ID
+        // of 16 characters is not flagged INVALID_PATIENTID, so it is not kept from the LIS.
+        [Fact]
+        public void AValidPatientIDIsNotFlaggedOnTheSeededSettings()
+        {
+            var da = DataAccessor.GetInstance();
+            var device = new DeviceDO { Name = Guid.NewGuid().ToString("N"), SerialID = Guid.NewGuid().ToString("N"), DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus"),
+                LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            da.SaveChanges(device);
+
+            var added = new PatientTestRecordMgr().Add(PatientTestRecordMgrTests.NewTest(device, da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
+                Guid.NewGuid().ToString("N").Substring(0, 16), DateTimeOffset.Now, 5.4m));
+
+            Assert.DoesNotContain("INVALID_PATIENTID", new DataAccessor().LoadQuery<TestRecordFlagDO>(System.Data.Objects.MergeOption.OverwriteChanges)
+                .Where(f => f.TestRecordPKID == added.ID).Select(f => f.Flag.Name).ToList());
+        }
     }
 }
