@@ -17,12 +17,7 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             string key = Guid.NewGuid().ToString("N");
-            var link = new ConnectivityDO { Name = "LIS " + key, ISType = "LIS", Protocol = "HL7", LinkType = "Network", Active = false };
-            link.SetState(DOState.Created, true);
-            da.SaveChanges(link);
-            var setting = new ConnectivitySettingDO { Connectivity = link, Name = link.Name + " Setting", Channel = "OutBound", Port = 1, HostAddress = "127.0.0.1" };
-            setting.SetState(DOState.Created, true);
-            da.SaveChanges(setting);
+            MoreDispatchTests.SaveLISLink();
             // as that program leaves it: stored with its grace-period flag, in no queue of this program
             var held = new TestRecordDO { Device = new DeviceDO { Name = key, SerialID = key, CreateTime = DateTimeOffset.Now, DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus"),
                     LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID }, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,

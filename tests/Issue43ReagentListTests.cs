@@ -1,8 +1,5 @@
-using System;
 using System.Linq;
-using System.Web.Script.Serialization;
 using Cytebex.POC.DM.MeterCOM.Common;
-using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.DM.ZendaTia;
 using Xunit;
 
@@ -18,13 +15,7 @@ namespace Cytebex.Tests
         public void TheReagentListSendsEachStripLotWithItsAnalyte()
         {
             var served = Issue39GeminiTests.ServedDepartment();
-            string glu = "G" + Guid.NewGuid().ToString("N").Substring(0, 8), ketone = "K" + glu;
-            foreach (var lot in new[] { Tuple.Create(glu, "CytebexGluStrip"), Tuple.Create(ketone, "CytebexKetoneStrip") })
-            {
-                string dto = new JavaScriptSerializer().Serialize(new { LotNum = lot.Item1, CartridgeType = lot.Item2, ExpirationDate = DateTime.Today.AddYears(1).ConvertToDateString(),
-                    RoomTempExpirationDate = "", PurchaseVolume = "", ReceivingDate = "", AssignedFacilities = new[] { new { Name = served.Item2.LocationParent.ID.ToString() } } });
-                Assert.False(DispatcherTests.DispatchAs("admin", "Inventory", "AddCartridgeLot", "CartridgeLotDTO", dto, "UserID", "admin", "ID", "0", "QC", "false", "UserName", "admin").Error);
-            }
+            string glu = Issue43ViewsTests.AddLot("CytebexGluStrip", served.Item2.LocationParent.ID), ketone = Issue43ViewsTests.AddLot("CytebexKetoneStrip", served.Item2.LocationParent.ID);
 
             WSResponseDTO answer = new MeterCOMService().RequestWS(served.Item1, new WSRequestDTO { RequestType = RequestID.ReagentList });
 

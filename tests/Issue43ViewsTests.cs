@@ -22,16 +22,8 @@ namespace Cytebex.Tests
         public void TheFacilityFilterFindsTheLotsAssignedThere()
         {
             var json = new JavaScriptSerializer();
-            Func<long, string> addLot = facility =>
-            {
-                string lot = Unique("lot");
-                string dto = json.Serialize(new { LotNum = lot, CartridgeType = "CytebexGluStrip", ExpirationDate = "12/31/2030", RoomTempExpirationDate = "", PurchaseVolume = "10",
-                    ReceivingDate = "", AssignedFacilities = new[] { new { Name = facility.ToString() } } });
-                Assert.False(DispatcherTests.DispatchAs("admin", "Inventory", "AddCartridgeLot", "CartridgeLotDTO", dto, "Expired", "false", "A", "", "IsQC", "false", "UserID", "admin").Error);
-                return lot;
-            };
             long here = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID, elsewhere = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
-            string lotHere = addLot(here), lotElsewhere = addLot(elsewhere);
+            string lotHere = AddLot("CytebexGluStrip", here), lotElsewhere = AddLot("CytebexGluStrip", elsewhere);
             var config = new CartridgeFilterConfigDO();
             foreach (FilterDO filter in config.CombFilters)
                 filter.ItemValues = filter.Name == "FacilityPKID" ? here.ToString() : FilterConstants.All;
@@ -43,6 +35,16 @@ namespace Cytebex.Tests
             var rows = ((CartridgeRecordDTOandFilterConfigDTO)response.Data).testRecordDTOList;
             Assert.Contains(rows, row => row.LotNum == lotHere);
             Assert.DoesNotContain(rows, row => row.LotNum == lotElsewhere);
+        }
+
+        // A lot of the strip added on the inventory page, assigned to the facility: its lot number.
+        internal static string AddLot(string cartridgeType, long facility)
+        {
+            string lot = Unique("lot");
+            string dto = new JavaScriptSerializer().Serialize(new { LotNum = lot, CartridgeType = cartridgeType, ExpirationDate = "12/31/2030", RoomTempExpirationDate = "", PurchaseVolume = "10",
+                ReceivingDate = "", AssignedFacilities = new[] { new { Name = facility.ToString() } } });
+            Assert.False(DispatcherTests.DispatchAs("admin", "Inventory", "AddCartridgeLot", "CartridgeLotDTO", dto, "Expired", "false", "A", "", "IsQC", "false", "UserID", "admin").Error);
+            return lot;
         }
 
         // Of two operators certified on the i-STAT300, the one deleted on the operator page leaves

@@ -114,6 +114,17 @@ namespace Cytebex.Tests
         [Fact]
         public void InfoSysRetrieveAllListsASavedLink()
         {
+            ConnectivityDO link = SaveLISLink();
+
+            ResponseDO response = Dispatch("InfoSys", "RetrieveAll");
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Contains("\"Name\":\"" + link.Name + "\"", new JavaScriptSerializer().Serialize(response.Data));
+        }
+
+        // An inactive HL7 LIS link with its outbound setting, as the information systems screen saves one.
+        internal static ConnectivityDO SaveLISLink()
+        {
             DataAccessor da = DataAccessor.GetInstance();
             var link = new ConnectivityDO { Name = NewName("LIS "), ISType = "LIS", Protocol = "HL7", LinkType = "Network", Active = false };
             link.SetState(DOState.Created, true);
@@ -121,11 +132,7 @@ namespace Cytebex.Tests
             var setting = new ConnectivitySettingDO { Connectivity = link, Name = link.Name + " Setting", Channel = "OutBound", Port = 1, HostAddress = "127.0.0.1" };
             setting.SetState(DOState.Created, true);
             da.SaveChanges(setting);
-
-            ResponseDO response = Dispatch("InfoSys", "RetrieveAll");
-
-            Assert.False(response.Error, response.Data as string);
-            Assert.Contains("\"Name\":\"" + link.Name + "\"", new JavaScriptSerializer().Serialize(response.Data));
+            return link;
         }
 
         // The reports menu lists the templates of a type, and a report's saved view under it; the
