@@ -50,13 +50,13 @@ partial class Session
         // sessions never miss either database; a schema's name is one for all databases here, so such a
         // copy goes without the schemas it held.
         var aside = source == target ? new List<string>() : held.Prepend(source).Where(Exists).ToList();
-        string pre = $"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE;" + string.Concat(Held(target).Select(h => $" DROP SCHEMA {Translator.Quote(h)} CASCADE;"))
+        string pre = $"DROP SCHEMA IF EXISTS {Translator.Quote(target)} CASCADE;" + DropSchemas(Held(target))
             + string.Concat(aside.Select(a => $" ALTER SCHEMA {Translator.Quote(a)} RENAME TO {Translator.Quote(a + "_restore_aside")};"));
         // The stored procedures, kept beside the schema (tsql.procs), come with it: the backed-up
         // database's own, as SQL Server keeps them in the backup.
         string post = (source == target ? "" : $"ALTER SCHEMA {Translator.Quote(source)} RENAME TO {Translator.Quote(target)};"
                 + $" DELETE FROM tsql.procs WHERE db = '{target.Replace("'", "''")}'; INSERT INTO tsql.procs SELECT '{target.Replace("'", "''")}', name, body FROM tsql.procs WHERE db = '{source.Replace("'", "''")}';"
-                + string.Concat(held.Select(h => $" DROP SCHEMA {Translator.Quote(h)} CASCADE;")))
+                + DropSchemas(held))
             + string.Concat(aside.Select(a => $" ALTER SCHEMA {Translator.Quote(a + "_restore_aside")} RENAME TO {Translator.Quote(a)};"));
         PgTool($"{{ echo {Arg(pre)}; pg_restore --no-owner -f - {Arg(file)}; echo {Arg(post)}; }} | psql -q -X --single-transaction -v ON_ERROR_STOP=1");
         tinyints = null; // the restored tables are new ones
@@ -82,6 +82,9 @@ partial class Session
         while (rd.Read()) held.Add(rd.GetString(0));
         return held;
     }
+
+    /// <summary>The statements that drop the schemas named, with what they hold.</summary>
+    static string DropSchemas(IEnumerable<string> schemas) => string.Concat(schemas.Select(h => $" DROP SCHEMA {Translator.Quote(h)} CASCADE;"));
 
     static string Arg(string s) => "'" + s.Replace("'", "'\\''") + "'";
 

@@ -480,8 +480,8 @@ partial class Session
                 break;
             case DropDatabaseStatement dd:
                 // the database's stored procedures and the schemas it holds go with it
-                foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE; " + string.Concat(Held(SchemaOf(n.Value)).Select(h => "DROP SCHEMA " + Translator.Quote(h) + " CASCADE; "))
-                    + "DELETE FROM tsql.procs WHERE db = '" + SchemaOf(n.Value).Replace("'", "''") + "'");
+                foreach (var n in dd.Databases) Pg("DROP SCHEMA IF EXISTS " + Translator.Quote(SchemaOf(n.Value)) + " CASCADE;" + DropSchemas(Held(SchemaOf(n.Value)))
+                    + " DELETE FROM tsql.procs WHERE db = '" + SchemaOf(n.Value).Replace("'", "''") + "'");
                 w.Done(DoneToken(sc), 0, 0, 0);
                 break;
             case AlterTableConstraintModificationStatement or AlterDatabaseSetStatement: w.Done(DoneToken(sc), 0, 0, 0); break;
