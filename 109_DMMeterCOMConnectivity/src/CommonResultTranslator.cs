@@ -71,6 +71,7 @@ namespace DM.MeterCOMConnectivity
         QualityValue = dto.Result,
         ReportedQualityValue = dto.Result,
         UnitLabel = dto.UnitofMM,
+        ReportedUnitLabel = dto.UnitofMM,
         RefLow = dto.LowerLimit,
         RefHigh = dto.UpperLimit,
       };
