@@ -119,8 +119,7 @@ namespace Cytebex.Tests
                 .Invoke(new LISConnectivity(), new object[] { record.ID + "^True^Success" });
 
             Assert.Equal("Sent", new DataAccessor().LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).Single(r => r.ID == record.ID).TransferStatus);
-            TestRecordsISMessageDO sent = new Cytebex.POC.DM.LISConnectivity.MessageBuilder().BuildConnectorTestResultMessage(record.ID);
-            string oru = new HL7MessageBuilder().BuildMessage(new TestRecordISMessageDO { TestResult = sent.TestResults[0], MessageType = "ORUR30", UniqueID = "1" });
+            string oru = Issue39HL7ValueTests.SentORU(record.ID);
             Assert.StartsWith("MSH|^~\\&|", oru);
             Assert.Contains("\rORC|RE|ORD27", oru);
         }

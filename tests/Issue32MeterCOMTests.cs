@@ -4,7 +4,6 @@ using System.Data.Objects;
 using System.IO;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.DM.ZendaTia;
 using Cytebex.POC.Framework;
@@ -45,8 +44,7 @@ namespace Cytebex.Tests
             string serial = "MU" + Guid.NewGuid().ToString("N").Substring(0, 8), patientId = "P" + serial;
             Send(serial + "-1", serial, patientId);
             var id = DataAccessor.GetInstance().LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.PatientID == patientId).ID;
-            TestRecordsISMessageDO sent = new Cytebex.POC.DM.LISConnectivity.MessageBuilder().BuildConnectorTestResultMessage(id);
-            string oru = new HL7MessageBuilder().BuildMessage(new TestRecordISMessageDO { TestResult = sent.TestResults[0], MessageType = "ORUR30", UniqueID = "1" });
+            string oru = Issue39HL7ValueTests.SentORU(id);
             Assert.Contains("||95|mg/dL|", oru);
         }
     }

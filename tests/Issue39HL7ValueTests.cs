@@ -25,9 +25,15 @@ namespace Cytebex.Tests
             record.LocationPKID = record.Device.LocationPKID;
             da.SaveChanges(record);
 
-            TestRecordsISMessageDO sent = new Cytebex.POC.DM.LISConnectivity.MessageBuilder().BuildConnectorTestResultMessage(record.ID);
-            string oru = new HL7MessageBuilder().BuildMessage(new TestRecordISMessageDO { TestResult = sent.TestResults[0], MessageType = "ORUR30", UniqueID = "1" });
+            string oru = SentORU(record.ID);
             Assert.Contains("||5.6|mmol/L||H|", oru);
+        }
+
+        // The HL7 result message (ORU^R30) that the LIS link sends for a stored record.
+        internal static string SentORU(long recordID)
+        {
+            TestRecordsISMessageDO sent = new Cytebex.POC.DM.LISConnectivity.MessageBuilder().BuildConnectorTestResultMessage(recordID);
+            return new HL7MessageBuilder().BuildMessage(new TestRecordISMessageDO { TestResult = sent.TestResults[0], MessageType = "ORUR30", UniqueID = "1" });
         }
     }
 }
