@@ -23,7 +23,7 @@ namespace Cytebex.Tests
     // makes it and the competency template export (305) of the seeded i-STAT500 policy.
     public class Issue24SeedTests
     {
-        static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 10);
+        internal static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 10);
 
         static string CsvFile(string name, params string[] lines)
         {

@@ -22,7 +22,7 @@ namespace Cytebex.Tests
         public void TheFacilityFilterFindsTheLotsAssignedThere()
         {
             var json = new JavaScriptSerializer();
-            long here = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID, elsewhere = Issue31OperatorTests.AddLocation("Organization", Unique("fac")).ID;
+            long here = Issue31OperatorTests.AddLocation("Organization", Issue24SeedTests.Unique("fac")).ID, elsewhere = Issue31OperatorTests.AddLocation("Organization", Issue24SeedTests.Unique("fac")).ID;
             string lotHere = AddLot("CytebexGluStrip", here), lotElsewhere = AddLot("CytebexGluStrip", elsewhere);
             var config = new CartridgeFilterConfigDO();
             foreach (FilterDO filter in config.CombFilters)
@@ -40,7 +40,7 @@ namespace Cytebex.Tests
         // A lot of the strip added on the inventory page, assigned to the facility: its lot number.
         internal static string AddLot(string cartridgeType, long facility)
         {
-            string lot = Unique("lot");
+            string lot = Issue24SeedTests.Unique("lot");
             string dto = new JavaScriptSerializer().Serialize(new { LotNum = lot, CartridgeType = cartridgeType, ExpirationDate = "12/31/2030", RoomTempExpirationDate = "", PurchaseVolume = "10",
                 ReceivingDate = "", AssignedFacilities = new[] { new { Name = facility.ToString() } } });
             Assert.False(DispatcherTests.DispatchAs("admin", "Inventory", "AddCartridgeLot", "CartridgeLotDTO", dto, "Expired", "false", "A", "", "IsQC", "false", "UserID", "admin").Error);
@@ -72,7 +72,5 @@ namespace Cytebex.Tests
             Assert.Contains(kept.Code, listed);
             Assert.DoesNotContain(deleted.Code, listed);
         }
-
-        static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 10);
     }
 }
