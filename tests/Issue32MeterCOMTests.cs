@@ -20,7 +20,7 @@ namespace Cytebex.Tests
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
         }
 
-        internal static WSResponseDTO Send(string resultId, string serial, string patientId) => new MeterCOMService().RequestWS(26, new WSRequestDTO { RequestType = RequestID.NewResults,
+        static WSResponseDTO Send(string resultId, string serial, string patientId) => new MeterCOMService().RequestWS(26, new WSRequestDTO { RequestType = RequestID.NewResults,
             TestResults = new TestResultWSDTO { Results = new List<ResultDTO> { new ResultDTO { ResultID = resultId, InstrumentType = "Pegasus", SerialNumber = serial,
                 TestType = "P", TestDTT = DateTime.Now, OperatorID = "OP1", PatientID = patientId, Gender = 'F', AssayType = "G", UnitofMM = "mg/dL", Result = "95" } } } });
 

@@ -12,6 +12,10 @@ namespace Cytebex.Tests
     // MeterCOM results and runs no release) is released to the LIS by the release 111 runs, once.
     public class Issue43GracePeriodTests
     {
+        // A Pegasus meter at Unassigned, named and numbered so.
+        static DeviceDO UnassignedPegasus(DataAccessor da, string name) => new DeviceDO { Name = name, SerialID = name, CreateTime = DateTimeOffset.Now,
+            DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus"), LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+
         [Fact]
         public void ATestHeldByAnotherProgramIsReleasedOnce()
         {
@@ -19,8 +23,7 @@ namespace Cytebex.Tests
             string key = Guid.NewGuid().ToString("N");
             MoreDispatchTests.SaveLISLink();
             // as that program leaves it: stored with its grace-period flag, in no queue of this program
-            var held = new TestRecordDO { Device = new DeviceDO { Name = key, SerialID = key, CreateTime = DateTimeOffset.Now, DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus"),
-                    LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID }, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
+            var held = new TestRecordDO { Device = UnassignedPegasus(da, key), TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
                 PatientID = key, RecordKey = key, MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), TransferStatus = "NotSent", RepeatInGracePeriod = true,
                 TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "Glu" + key }, QualityValue = "98" } } };
             held.LocationPKID = held.Device.LocationPKID;
@@ -39,8 +42,7 @@ namespace Cytebex.Tests
         public void AValidPatientIDIsNotFlaggedOnTheSeededSettings()
         {
             var da = DataAccessor.GetInstance();
-            var device = new DeviceDO { Name = Guid.NewGuid().ToString("N"), SerialID = Guid.NewGuid().ToString("N"), DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "Pegasus"),
-                LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            var device = UnassignedPegasus(da, Guid.NewGuid().ToString("N"));
             da.SaveChanges(device);
 
             var added = new PatientTestRecordMgr().Add(PatientTestRecordMgrTests.NewTest(device, da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,

@@ -18,7 +18,7 @@ namespace Cytebex.Tests
         public void AQCRecordsDetailShowsItsControlLotLevelAndExpiry()
         {
             var da = DataAccessor.GetInstance();
-            string lot = "CL" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            string lot = Issue24SeedTests.Unique("CL");
             var device = new DeviceDO { Name = lot, SerialID = lot, DeviceModel = new DeviceModelDO { Name = "i-STAT500" }, LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             da.SaveChanges(device);
             TestTypeDO control = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "CONTROL");
