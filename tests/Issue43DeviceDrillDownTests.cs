@@ -1,4 +1,3 @@
-using System;
 using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.UserControlService;
 using Cytebex.POC.Framework;
@@ -13,7 +12,7 @@ namespace Cytebex.Tests
         [Fact]
         public void TheOneDeviceFormReadsItsDevicesLocationAndModel()
         {
-            string name = "fac-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            string name = Issue24SeedTests.Unique("fac");
             LocationDO facility = Issue31OperatorTests.AddLocation("Organization", name);
             var added = (DeviceDTO)Issue39DeviceDeleteTests.AddDevice(name, facility.ID).Data;
 

@@ -1,4 +1,3 @@
-using System;
 using System.Web.Security;
 using Xunit;
 
@@ -12,7 +11,7 @@ namespace Cytebex.Tests
         [Fact]
         public void AnEditWithANewPasswordUnlocksTheUserAndStoresIt()
         {
-            string login = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string login = Issue24SeedTests.Unique("u");
             Assert.False(DispatcherTests.Dispatch("User", "CreateUser", "LoginID", login, "Password", "Start123", "FullName", "Ann Lee", "Role", "NurseMgr").Error);
             for (int i = 0; i < Membership.MaxInvalidPasswordAttempts; i++)
             {
