@@ -130,7 +130,16 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
 
                         AbortEvent += new EventHandler(dtoConn.Abort);
 
-                        dtoConn.ExchangeData(); 
+                        try
+                        {
+                            dtoConn.ExchangeData(); 
+                        }
+                        catch
+                        {
+                            AbortEvent -= new EventHandler(dtoConn.Abort);
+                            handler.Close();
+                            throw;
+                        }
 
                         DateTime ETime = DateTime.Now;
 
