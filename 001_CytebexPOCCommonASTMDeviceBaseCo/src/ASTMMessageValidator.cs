@@ -30,7 +30,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
         {
             int totalRecordCount = records.Count;
             // An empty list is incomplete; an empty first or last line would throw when indexed.
-            if (totalRecordCount <= 0)
+            if (totalRecordCount <= 0 || records[0].Length == 0 || records[totalRecordCount-1].Length == 0)
             {
                 //Invalid message.
                 return false;
