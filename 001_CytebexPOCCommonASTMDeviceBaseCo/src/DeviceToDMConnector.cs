@@ -23,6 +23,22 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
         private ConnectorStateContext _connContext;
         private DMLogger _astmDeviceConnectorLogger;
         private ASTMServerChannel _serverChannel;
+        private readonly object _lifecycleLock = new object();
+        private bool _exchangeRunning;
+        private bool _terminated;
+        private bool _loggerClosed;
+
+        private void RunTerminationOnce()
+        {
+            lock (_lifecycleLock)
+            {
+                if (_terminated)
+                    return;
+                _terminated = true;
+                var terminatingState = new TerminateState(_connContext);
+                terminatingState.Enter();
+            }
+        }
 
         public DeviceToDMConnector(Socket socket)
         {
@@ -56,6 +72,10 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
         {
             // Runs receive, process, optional send and terminate in this order; sending depends on
             // a flag set by an earlier state.
+            lock (_lifecycleLock)
+            {
+                _exchangeRunning = true;
+            }
             _connContext.ConnectorLogger.LogContent("Enters ASTM High-Level state machine."); 
 
             ReceiveState receivingState = new ReceiveState(_connContext); 
@@ -70,15 +90,22 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                 sendingState.Enter();
             }
 
-            TerminateState terminatingState = new TerminateState(_connContext);
-            terminatingState.Enter();
+            RunTerminationOnce();
 
             //logging
             _connContext.ConnectorLogger.LogContent("Exits ASTM High-Level state machine."); 
-            _astmDeviceConnectorLogger.LogContent(_SessionEnd);
             // The logger is closed here, so nothing may log through this connector after
             // ExchangeData returns.
-            _astmDeviceConnectorLogger.Close(true); 
+            lock (_lifecycleLock)
+            {
+                _exchangeRunning = false;
+                if (!_loggerClosed)
+                {
+                    _loggerClosed = true;
+                    _astmDeviceConnectorLogger.LogContent(_SessionEnd);
+                    _astmDeviceConnectorLogger.Close(true);
+                }
+            }
         }
         /// <summary>
         /// Function Abort
@@ -87,14 +114,19 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
         public void Abort(object sender, ASTMConnectivityEventArgs e)
         {
             
-            // Runs termination and closes the logger from another thread; a later log call on this
-            // connector could then fail.
-            var terminatingState = new TerminateState(_connContext);
-            terminatingState.Enter();
+            // Runs termination once from another thread; the logger is closed here only when no
+            // exchange is running, otherwise the exchange closes it.
+            RunTerminationOnce();
 
             //logging after termination state end
-            _astmDeviceConnectorLogger.LogContent(_SessionEnd);
-            _astmDeviceConnectorLogger.Close(true); 
+            lock (_lifecycleLock)
+            {
+                if (_exchangeRunning || _loggerClosed)
+                    return;
+                _loggerClosed = true;
+                _astmDeviceConnectorLogger.LogContent(_SessionEnd);
+                _astmDeviceConnectorLogger.Close(true);
+            }
         }
        }
 }
