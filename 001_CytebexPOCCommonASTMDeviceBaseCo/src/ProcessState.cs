@@ -61,6 +61,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                     // Found the first record in message
                     onePage = new List<string>();
                     pageStarted = true;
+                    lastRecordFound = false;
                 }
 
                 if (currentRecord.StartsWith("L", StringComparison.InvariantCultureIgnoreCase))
@@ -90,6 +91,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                     // The L record itself has already been added by this point, so the message
                     // keeps its terminator.
                     _receivedMessages.Add(onePage);
+                    onePage = null;
                     pageStarted = false;
                     lastRecordFound = false;
                 }
