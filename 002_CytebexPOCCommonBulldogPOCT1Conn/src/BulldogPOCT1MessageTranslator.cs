@@ -527,6 +527,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
             }
             catch (Exception ex)
             {
+                bulldogMessage = null;
                 _FireWorkerThreadExceptionEvent(isMessageDO, "_MapDeviceStatusChangeISMessageDOToBDDeviceStatusChangeMessage", ex);
             }
             return bulldogMessage;
@@ -592,6 +593,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
 
             catch (Exception ex)
             {
+                bulldogMessage = null;
                 _FireWorkerThreadExceptionEvent(isMessageDO, "_MapOrderInfoListISMessageDOToBDOrderInfoMessage", ex);
             }
             return bulldogMessage;
@@ -631,6 +633,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
             }
             catch (Exception ex)
             {
+                bulldogMessage = null;
                 _FireWorkerThreadExceptionEvent(isMessageDO, "_MapQueryInfoISMessageDOToBDQueryInfoMessage", ex);
             }
             return bulldogMessage;
@@ -664,6 +667,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
             }
             catch (Exception ex)
             {
+                extMessage = null;
                 _FireWorkerThreadExceptionEvent(isMessageDO, "_MapPOCT1ExtISMessageDOToPOCT1ExtMessage", ex);
             }
             return extMessage;
@@ -716,6 +720,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
                                 AccessControlItem acItem = new AccessControlItem();
                                 if (!string.IsNullOrEmpty(entryDO.OperatorPassword)) { acItem.Password.VT = entryDO.OperatorPassword; }
                                 if (!string.IsNullOrEmpty(entryDO.OperatorRoleName)) { acItem.PermissionLevel.V = entryDO.OperatorRoleName; }
+                                oper.AccessControl = acItem;
                                 dfeBlock.Operator = oper;
                             }
                             //common message items
@@ -746,6 +751,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
             }
             catch (Exception ex)
             {
+                bulldogMessage = null;
                 _FireWorkerThreadExceptionEvent(isMessageDO, "_MapDfeISMessageDOToDFER01Message", ex);
             }
             return bulldogMessage;
@@ -773,6 +779,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
             }
             catch (Exception ex)
             {
+                bulldogMessage = null;
                 _FireWorkerThreadExceptionEvent(isMessageDO, "_MapCartridgeLotsMessageToRGLR01Message", ex);
             }
             return bulldogMessage;
