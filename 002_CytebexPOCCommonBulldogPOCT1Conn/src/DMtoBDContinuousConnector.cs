@@ -606,7 +606,7 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
                             _StopResponseTimeoutTimer();
                             _exitStateEvent.Set();
                         }
-                        else if (_receivedMessage is POCT1ExtMessage || _receivedMessage is DFER01Message)
+                        else if (_receivedMessage is POCT1ExtMessage || _receivedMessage is DFER01Message || _receivedMessage is RGLR01Message)
                         {
                             // notify there is data received from the device.
                             _LogInfo("DMtoBD Connector: Notify Connectivity of received message.");
