@@ -86,7 +86,7 @@ namespace Cytebex.POC.Common.ClientComm
 
         // Async stuff (for the moment)
         private bool _isSynchronousMode;
-        public bool AsyncMode { get { return _isSynchronousMode; } }
+        public bool AsyncMode { get { return !_isSynchronousMode; } }
 
         private MessageSubscriptionServiceClient _subscriptionServiceClient;
         internal CustomNetTcpBinding _subscriptionServiceBinding;
@@ -350,13 +350,16 @@ namespace Cytebex.POC.Common.ClientComm
             {
                 _ThrowFaultCode();
                 _PublishCommand(cmdDO);
-                _EnQueueCommand(cmdDO);
-                ThreadPool.QueueUserWorkItem(msg =>
+                if (cmdDO.TimeOut != TimeSpan.Zero)
                 {
-                    Thread.Sleep(cmdDO.TimeOut);
+                    _EnQueueCommand(cmdDO);
+                    ThreadPool.QueueUserWorkItem(msg =>
+                    {
+                        Thread.Sleep(cmdDO.TimeOut);
 
-                    _CheckForCommandTimeout(cmdDO.UniqueID);
-                });
+                        _CheckForCommandTimeout(cmdDO.UniqueID);
+                    });
+                }
             }
             catch (Exception ex)
             {
@@ -634,10 +637,13 @@ namespace Cytebex.POC.Common.ClientComm
         public MessageDO GetNextMessage()
         {
             MessageDO mdo = null;
-            if (_queuedMessageList.Count > 0)
+            lock (_queuedMessageList)
             {
-                mdo = _queuedMessageList[0];
-                _queuedMessageList.RemoveAt(0);
+                if (_queuedMessageList.Count > 0)
+                {
+                    mdo = _queuedMessageList[0];
+                    _queuedMessageList.RemoveAt(0);
+                }
             }
             return mdo;
         }
@@ -837,7 +843,7 @@ namespace Cytebex.POC.Common.ClientComm
             // _queuedMessageList until GetNextMessage polls them.
             if (_isSynchronousMode)
             {
-                _queuedMessageList.Add(commandDO);
+                lock (_queuedMessageList) { _queuedMessageList.Add(commandDO); }
 
                 if (_messageAuditingEnabled)
                 {
@@ -860,7 +866,7 @@ namespace Cytebex.POC.Common.ClientComm
 
             if (_isSynchronousMode)       
             {      
-                _queuedMessageList.Add(eventDO);
+                lock (_queuedMessageList) { _queuedMessageList.Add(eventDO); }
 
                 if (_messageAuditingEnabled)
                 {
@@ -899,7 +905,7 @@ namespace Cytebex.POC.Common.ClientComm
 
             if (_isSynchronousMode)
             {
-                _queuedMessageList.Add(commandResponseDO);
+                lock (_queuedMessageList) { _queuedMessageList.Add(commandResponseDO); }
 
                 if (_messageAuditingEnabled)
                 {
@@ -1185,11 +1191,13 @@ namespace Cytebex.POC.Common.ClientComm
                     case CommunicationState.Faulted:
                         _LogInfo("Aborting & re-creating channel. Attempting Open ...");
                         _subscriptionServiceClient.Abort();
+                        _subscriptionServiceClient = null;
                         _CreateValidSubscriptionClient();
                         _subscriptionServiceClient.Open();
                         break;
                     case CommunicationState.Closed:
                         _LogInfo("Re-creating channel. Attempting Open ...");
+                        _subscriptionServiceClient = null;
                         _CreateValidSubscriptionClient();
                         _subscriptionServiceClient.Open();
                         break;
@@ -1434,6 +1442,7 @@ namespace Cytebex.POC.Common.ClientComm
                 foreach (ClientMessage cm in queueCopy)
                 {
                     string type = cm.Message.GetType().Name;
+                    isSuccess = false;
                     _LogInfo("Will Re-Publish " + type);
 
                     // Dispatch matches the exact runtime type name, so a subclass of these message
