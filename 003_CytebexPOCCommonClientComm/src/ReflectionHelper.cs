@@ -54,33 +54,34 @@ namespace Cytebex.POC.Common.ClientComm
                             var collection = v as ICollection;
                             foreach (var item in collection)
                             {
+                                if (item == null) continue;
                                 // For each element of a collection, its readable non-null
                                 // properties are listed without a prefix, so they cannot be told
                                 // apart from the top-level properties.
                                 foreach (var subPI in item.GetType().GetProperties())
                                 {
-                                    if (subPI.CanRead)
+                                    if (subPI.CanRead && subPI.GetIndexParameters().Length == 0)
                                     {
                                         var subV = subPI.GetValue(item, null);
                                         if (subV != null)
                                         {
                                             list.Add(subPI.Name + ": " + subV.ToString());
                                             // This inner pass only runs when an element is itself
-                                            // a collection, and it reuses the outer names v and
-                                            // subPI.
+                                            // a collection, and it walks that element's own items.
                                             if (item is ICollection)
                                             {
-                                                var subCollection = v as ICollection;
+                                                var subCollection = item as ICollection;
                                                 foreach (var subItem in subCollection)
                                                 {
-                                                    foreach (var subSubPI in item.GetType().GetProperties())
+                                                    if (subItem == null) continue;
+                                                    foreach (var subSubPI in subItem.GetType().GetProperties())
                                                     {
-                                                        if (subPI.CanRead)
+                                                        if (subSubPI.CanRead && subSubPI.GetIndexParameters().Length == 0)
                                                         {
-                                                            var subSubV = subPI.GetValue(subItem, null);
+                                                            var subSubV = subSubPI.GetValue(subItem, null);
                                                             if (subSubV != null)
                                                             {
-                                                                list.Add(subPI.Name + ": " + subSubV.ToString());
+                                                                list.Add(subSubPI.Name + ": " + subSubV.ToString());
                                                             }
                                                         }
                                                     }
