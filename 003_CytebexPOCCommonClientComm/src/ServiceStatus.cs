@@ -81,11 +81,13 @@ namespace Cytebex.POC.Common.ClientComm
         /// </summary>
         private void _OnTimerCallback(object state)
         {
+            bool ownsProbe = false;
             try
             {
                 if (!_attemptingInProgress)
                 {
                     _attemptingInProgress = true;
+                    ownsProbe = true;
                     bool connected = _AttemptOpenService();
                     _currentStatus = connected ? ConnectionStatus.Connected : ConnectionStatus.Disconnected;
 
@@ -119,7 +121,8 @@ namespace Cytebex.POC.Common.ClientComm
                     OnConnectionStatusChanged(_currentStatus);
                 }
 
-                _attemptingInProgress = false;
+                if (ownsProbe)
+                    _attemptingInProgress = false;
             }
         }
 
