@@ -67,17 +67,24 @@ namespace Cytebex.POC.Common.ConnectivityServicesEx
 
         private static void _LoadSnomedCodes(XmlDocument doc)
         {
-            // The dictionary is replaced before parsing, so a duplicate Name throwing from Add
-            // leaves it partly filled.
-            _snomedDictionary = new Dictionary<string, string>();
+            // The dictionary is built aside and published once parsing stops, so readers never
+            // see it being filled; a duplicate Name throwing from Add publishes it partly filled.
+            var map = new Dictionary<string, string>();
 
-            var Root = doc.SelectNodes("//Analyte");
-            foreach (XmlNode node in Root)
+            try
             {
-                var item = node as XmlElement;
-                var key = item.GetAttribute("Name");
-                var value = item.GetAttribute("value");
-                _snomedDictionary.Add(key, value);
+                var Root = doc.SelectNodes("//Analyte");
+                foreach (XmlNode node in Root)
+                {
+                    var item = node as XmlElement;
+                    var key = item.GetAttribute("Name");
+                    var value = item.GetAttribute("value");
+                    map.Add(key, value);
+                }
+            }
+            finally
+            {
+                _snomedDictionary = map;
             }
         }
     }
