@@ -43,8 +43,8 @@ namespace Cytebex.POC.Common.DBConnectionProfileMgr
 
             // change Encrypted flag
             // change Password with Encrypt password if password is not encrypted
-            string isEncrpt = config.Encrypted;
-            // Only the exact flag "No" (any case) triggers rewriting; any other value leaves the
+            string isEncrpt = config.Encrypted == null ? null : config.Encrypted.Trim();
+            // Only the flag "No" (any case, surrounding spaces ignored) triggers rewriting; any other value leaves the
             // file and password untouched.
             if(string.Equals(isEncrpt, Constants.No , StringComparison.OrdinalIgnoreCase))
             {
