@@ -106,12 +106,16 @@ namespace Cytebex.POC.Common.EMailService
                         #endregion
                         MailMessage mailMsg = new MailMessage(sender, receivers, subject, content);
                         mailMsg.IsBodyHtml = true;
+                        if (!String.IsNullOrEmpty(attachment))
+                        {
+                            mailMsg.Attachments.Add(new Attachment(attachment));
+                        }
                         _SendMailByClient(mailMsg);
                         bSent = true;
                     }
                     catch (Exception ex)
                     {
-                        if (_sendTried > _emailServiceDO.Retry && _emailServiceDO.Retry != null)
+                        if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry)
                         {
                             throw ex;
                         }
@@ -178,7 +182,7 @@ namespace Cytebex.POC.Common.EMailService
                         catch (Exception ex)
                         {
                             _AuditEmail(emailHistoryDO, ex);
-                            if (_sendTried >= _emailServiceDO.Retry && _emailServiceDO.Retry != null)
+                            if (_emailServiceDO.Retry == null || _sendTried >= _emailServiceDO.Retry)
                             {
                                 emailHistoryDO.LogException(ex);
                                 _AuditEmail(emailHistoryDO, new Exception(GlobalMgr.Localize("AuditTrail_EmailRetriesExceeded_Detail")));
