@@ -15,6 +15,7 @@ namespace Cytebex.POC.Common.ExceptionHandling
         #region Private variables
         private bool _Init = false;
         private Dictionary<string, ExceptionMsgDef> _WrappedExpTemplates;
+        private Dictionary<string, string> _BaseTerseMsgs = new Dictionary<string, string>();
         #endregion
 
         #region Abstract function
@@ -91,7 +92,14 @@ namespace Cytebex.POC.Common.ExceptionHandling
 
             if (IsDebugMode)
             {
-                wrappedTemplate.TerseMsg = wrappedTemplate.TerseMsg + ":" + innerMsg;
+                var templateKey = wrappedTemplate.key ?? "";
+                string baseTerseMsg;
+                if (!_BaseTerseMsgs.TryGetValue(templateKey, out baseTerseMsg))
+                {
+                    baseTerseMsg = wrappedTemplate.TerseMsg;
+                    _BaseTerseMsgs[templateKey] = baseTerseMsg;
+                }
+                wrappedTemplate.TerseMsg = baseTerseMsg + ":" + innerMsg;
             }
 
             CommonException commonEx = null;
