@@ -85,7 +85,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
                             // save device events
                             string operationMsg = string.Empty;
-                            if (exchangeMgr.SaveDeviceEvents(ConnectorContext.DeviceContext, eventList, out operationMsg))
+                            if (exchangeMgr.SaveDeviceEvents(ConnectorContext.DeviceContext, list, out operationMsg))
                             {
                                 _SendAck(headerDTO.MessageID);
                             }
