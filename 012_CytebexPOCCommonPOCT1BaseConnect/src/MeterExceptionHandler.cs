@@ -83,7 +83,14 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 // terminate message exchange over the link.
                 if (ex is SocketException || ex is TerminateException)
                 {
-                    _connContext.Socket.Shutdown(SocketShutdown.Both);
+                    try
+                    {
+                        _connContext.Socket.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (SocketException)
+                    {
+                        // The peer may already have dropped the connection.
+                    }
                     _connContext.Socket.Close();
                 }
                 else
