@@ -31,7 +31,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
             if (isFullList)
             {
-                foreach (DeviceOperatorDDO oper in DB_RecordsLst)
+                foreach (DeviceOperatorDDO oper in DB_RecordsLst ?? new List<DeviceOperatorDDO>())
                 {
                     DB_IDList.Add(new DeviceOperatorIDDDO() { OperatorID = oper.OperatorID });
                 }
