@@ -34,7 +34,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             {
                 // IDs holding "_" are left out of the checksum. The CUD 4 branch below cuts the
                 // same suffix off the ID it deletes.
-                if (!patient.PatientID.Contains("_"))
+                if (patient.PatientID == null || !patient.PatientID.Contains("_"))
                 {
                     patientString += (patient.PatientID != null ? patient.PatientID.Trim() : "");
                 }
