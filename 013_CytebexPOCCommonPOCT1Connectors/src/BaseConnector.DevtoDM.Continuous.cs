@@ -629,6 +629,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 case ConnectorWaitEvents.SendMessageEvent:
                     _sendMessageEvent.Reset();
 
+                    _currentPendingMessage = null;
                     if (_messageQueue.Count > 0)
                     {
                         // The first observation or end-of-topic message in queue order is sent
@@ -648,8 +649,8 @@ namespace Cytebex.POC.Common.POCT1Connectors
                             }
                         }
 
-                        // If nothing was selected in this scan, a pending message left over from
-                        // earlier may still be resent here.
+                        // A message is sent with a response timer only when this scan selected
+                        // one.
                         if (_currentPendingMessage != null)
                         {
                             CurrentStateObject.Send(_currentPendingMessage);
@@ -865,9 +866,9 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 _ActivateCurrentStateObject();
 
                 CurrentStateObject.Enter();
-                // The directive that led here is still in _receivedMessage; raising the event
-                // makes this state process it on its first wait.
-                if (_receivedMessage != null)
+                // A start-continuous directive that led here is still in _receivedMessage; raising
+                // the event makes this state acknowledge it on its first wait.
+                if (_receivedMessage is DTVR01Message && ((DTVR01Message) _receivedMessage).Directive.CommandCode.V == "START_CONTINUOUS")
                 {
                     _receivedMessageEvent.Set();
                 }
