@@ -158,7 +158,7 @@ namespace Cytebex.POC.Common.POCT1Connectors.Common.States
                         writer.Close();
                     }
                     // The second argument is true only for an ACKR01Message.
-                    TransportChannel.Send(ms.GetBuffer(), message is ACKR01Message ? true : false);
+                    TransportChannel.Send(ms.ToArray(), message is ACKR01Message ? true : false);
 
                     // This is set as soon as the channel accepts the data, so an exception in the
                     // trace logging below still returns true.
@@ -221,17 +221,17 @@ namespace Cytebex.POC.Common.POCT1Connectors.Common.States
             kpaMessage.Header.CreationTime.V = DateTime.Now;
             #endregion
 
-            #region Send Keep Alive Message
-            Send(kpaMessage);
-            TraceLog.LogInfo(ObjectName.POCT1_TRACE, "Keep alive message sent. ===>");
-            #endregion
-
             // Cleared before the response timer is armed. Only _KeepAliveMessageAcknowledged sets
             // it back.
             _keepAliveAcknowledged = false;
 
             #region Start Keep Alive Response Timer
             _StartKeepAliveResponseTimer();
+            #endregion
+
+            #region Send Keep Alive Message
+            Send(kpaMessage);
+            TraceLog.LogInfo(ObjectName.POCT1_TRACE, "Keep alive message sent. ===>");
             #endregion
         }
 
