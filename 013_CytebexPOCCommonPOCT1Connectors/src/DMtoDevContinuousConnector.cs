@@ -464,9 +464,9 @@ namespace Cytebex.POC.Common.POCT1Connectors {
                     _StopResponseTimeoutTimer(); //stop timer
 
                     // An ENDR01 from the device moves the connector to Terminate state with
-                    // _currentPendingMessage left as it was. Terminate then replies to the device,
-                    // or sends its own pending message if one is still set.
+                    // _currentPendingMessage cleared. Terminate then replies to the device.
                     if (_receivedMessage is ENDR01Message) {
+                    _currentPendingMessage = null;
                     _SetCurrentState(_terminateState);
                 }
                     else {
