@@ -78,12 +78,26 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Continuous.States
             //set up an event handler for when the transport channel receives a message
             if (null != TransportChannel)
             {
-                // Only the EOTR and ESCR paths in this class remove this handler.
+                // The EOTR and ESCR paths and Exit in this class remove this handler.
                 TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 status = true;
             }
 
             return status;
+        }
+
+        /// <summary>
+        /// Exit for the update list state
+        /// </summary>
+        /// <returns></returns>
+        public override bool Exit()
+        {
+            if (null != TransportChannel)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+
+            return base.Exit();
         }
 
         /// <summary>
