@@ -108,6 +108,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 // Every mapper reports failures through this event rather than throwing, so
                 // callers only see a null result.
                 _FireWorkerThreadExceptionEvent(incomingMessage, "_MapDSTR01MessageToDeviceStatusDML", ex);
+                messageDO = null;
             }
 
             return messageDO;
