@@ -341,9 +341,12 @@ namespace Cytebex.POC.Common.POCT1Connectors
                         }
                     }
 
-                    // MaxMessageSize.Value throws when it has no value, and the cast to int
+                    // MaxMessageSize is copied only when it has a value, and the cast to int
                     // truncates anything outside the int range.
-                    helr01Message.Device.DeviceStaticCapabilities.MaxMessageSize.V = (int)helloDML.Device.DeviceModel.MaxMessageSize.Value;
+                    if (helloDML.Device.DeviceModel.MaxMessageSize.HasValue)
+                    {
+                        helr01Message.Device.DeviceStaticCapabilities.MaxMessageSize.V = (int)helloDML.Device.DeviceModel.MaxMessageSize.Value;
+                    }
                 }
 
             }
