@@ -35,8 +35,8 @@ namespace Cytebex.POC.Common.POCT1Connectors
             try
             {
                 QCRecordsISMessageDO qcDML = incomingMessage as QCRecordsISMessageDO;
-                // Declared outside the loop, so once one record sets it, every later record in the
-                // same message is also mapped with it set.
+                // Declared outside the loop and cleared at the start of each record, so it applies
+                // only to the record that sets it.
                 bool proficiencyTest = false;
 
                 if (qcDML != null)
@@ -51,6 +51,7 @@ namespace Cytebex.POC.Common.POCT1Connectors
                     {
                         // Each QC record becomes one service segment, added in list order.
                         QCRecordDO qc = qcDML.QCList[i];       // there shoold at least be one Qc Record in the QcList object
+                        proficiencyTest = false;
 
                         // construct service segment
                         ServiceItem service = new ServiceItem(false);
@@ -239,8 +240,8 @@ namespace Cytebex.POC.Common.POCT1Connectors
                         {
                             foreach (TestItemDO testItem in qc.TestRecord.TestItems)
                             {
-                                // The second argument is true only while no proficiency or whole
-                                // blood control record has been seen in this message.
+                                // The second argument is true unless this record is a proficiency
+                                // or whole blood control test.
                                 ObservationItem observation = _MapTestItemDOToObservationItem(testItem, !proficiencyTest, qc.TestRecord.SpecimenType);
                                 service.Calibration.Observations.Add(observation);
                             }
