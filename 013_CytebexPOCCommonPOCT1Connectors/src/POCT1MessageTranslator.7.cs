@@ -462,13 +462,14 @@ namespace Cytebex.POC.Common.POCT1Connectors
             }
 
             result.Interpretation = obs.InterpretationCode.V;
-            if (!obs.InterpretationCode.V.IsNullOrEmpty() && obs.InterpretationCode.V != "N")
+            if (!obs.InterpretationCode.V.IsNullOrEmpty() && obs.InterpretationCode.V != "N" && _interpretationCodeDictionary.Any(x => x.Value == obs.InterpretationCode.V))
             {
                 var TestItemFlagDO = new TestItemFlagDO();
                 TestItemFlagDO.Flag = new FlagDO();
                 // Single throws unless exactly one entry in _interpretationCodeDictionary has this
                 // code as its value. This method has no catch, so that exception reaches the
-                // caller. Every non-empty code other than "N" produces a flag.
+                // caller. Every non-empty code other than "N" that has an entry in the dictionary
+                // produces a flag.
                 TestItemFlagDO.Flag.Name = _interpretationCodeDictionary.Single(x => x.Value == obs.InterpretationCode.V).Key;
                 result.TestItemFlags = new List<TestItemFlagDO>();
                 result.TestItemFlags.Add(TestItemFlagDO);
