@@ -529,8 +529,8 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
                             }
                             else
                             {
-                                var unicodeChar = @"\u" + number.ToString("x4");
-                                cleanString += unicodeChar;
+                                var unicodeChar = (char)number;
+                                cleanString += unicodeChar.ToString(CultureInfo.InvariantCulture);
                             }
                             fieldString = fieldString.Substring(lis2Tag.Length);
                         }
