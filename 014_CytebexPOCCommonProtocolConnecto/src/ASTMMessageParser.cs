@@ -97,6 +97,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
                         // A new patient also replaces orderResult, which carries the patient-level
                         // fields copied into each later order.
                         currentPatient = _ProcessPatient(element, out orderResult);
+                        testRecord = null;
                         lastData = currentPatient; // #14 
                         break;
                     case ASTMMessageProtocol.ORDER_RECORD:
@@ -104,8 +105,8 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
                         // message is rejected.
                         if (currentPatient == null) throw new InvalidDataException("No patient for order record");     //C39627    #14
                         testRecord = _ProcessOrder(element, orderResult);   //C39627    #14
-                        // testRecord stays set across later patients until the next order. A
-                        // result after a new P with no O attaches to the previous patient's order.
+                        // testRecord is cleared by each new patient. A result after a new P with
+                        // no O is rejected instead of attaching to the previous patient's order.
                         testRecord.Patient = currentPatient;
                         lastData = testRecord;   //C39627    #14
                         testResults.TestResults.Add(testRecord);
