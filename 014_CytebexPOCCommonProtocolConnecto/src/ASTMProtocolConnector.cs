@@ -885,7 +885,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
             {
                 // While a query response is pending, nothing new is dequeued. Sending resumes once
                 // a response arrives or the query timer fires.
-                if (!IsQueryResponsePending)
+                if (!IsQueryResponsePending || CurrentMessage.MessageRecords != null)
                 {
                     if (CurrentMessage.MessageRecords == null)
                     {
