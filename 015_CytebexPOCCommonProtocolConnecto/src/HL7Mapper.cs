@@ -412,11 +412,10 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
             }
             else if (convertType == typeof(DateTimeOffset))
             {
-                // The offset is the local UTC difference rounded down to whole hours, so minute
-                // parts such as +05:30 are dropped. It reflects the current moment, not the parsed
-                // date.
-                TimeSpan difference = DateTime.Now - DateTime.UtcNow;
-                TimeSpan offset = new TimeSpan(difference.Hours, 0, 0);
+                // The offset is the local UTC offset in hours and minutes. It reflects the current
+                // moment, not the parsed date.
+                TimeSpan difference = DateTimeOffset.Now.Offset;
+                TimeSpan offset = new TimeSpan(difference.Hours, difference.Minutes, 0);
                 if (value.Length == "yyyyMMdd".Length)
                 {
                     result = new DateTimeOffset(DateTime.ParseExact(value, "yyyyMMdd", null), offset);
@@ -458,9 +457,8 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
                     }
                     else if (element.Descendants(elementName + ".1").Any())
                     {
-                        // When only .1 exists, this cast of the Descendants sequence to XElement
-                        // throws InvalidCastException, and the caller logs it.
-                        value = ((XElement)element.Descendants(elementName + ".6")).Value;
+                        // When only .1 exists, the first .1 component's text is taken.
+                        value = element.Descendants(elementName + ".1").First().Value;
                     }
                 }
                 else
