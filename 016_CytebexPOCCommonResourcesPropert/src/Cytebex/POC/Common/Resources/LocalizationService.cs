@@ -178,7 +178,7 @@ namespace Cytebex.POC.Common.Resources
             {
                 // A missing value stored as MinValue is treated like null, and the result stays
                 // empty.
-                if (birthdate != DateTime.MinValue && measurementDateTime != DateTimeOffset.MinValue)
+                if (birthdate != DateTime.MinValue && measurementDateTime != DateTime.MinValue)
                 {
                     DateTime dob = (DateTime)birthdate;
                     DateTime thisMeasurementDateTime = (DateTime)measurementDateTime;
