@@ -65,7 +65,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
                     {
                         unit = analyte.Units.Where(c => c.UnitType.Name.Equals("iSTAT")).FirstOrDefault();
                     }
-                    unitLabel = unit.Name;
+                    unitLabel = unit != null ? unit.Name : "";
                 }
                 
                 TestItemDO testItem = new TestItemDO();
@@ -215,7 +215,8 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             TestItemDO neuPTestItem = record.TestItems.Where(c => c.Analyte.Name == "NEU %").FirstOrDefault();
             TestItemDO eosPTestItem = record.TestItems.Where(c => c.Analyte.Name == "EOS %").FirstOrDefault();
             TestItemDO basPTestItem = record.TestItems.Where(c => c.Analyte.Name == "BASO %").FirstOrDefault();
-            if (lymPTestItem != null && monPTestItem != null && eosPTestItem != null && neuPTestItem != null && basPTestItem != null)
+            if (lymPTestItem != null && monPTestItem != null && eosPTestItem != null && neuPTestItem != null && basPTestItem != null
+                && lymTestItem != null && monTestItem != null && neuTestItem != null && eosTestItem != null && basTestItem != null)
             {
                 if (wbcTestItem.QuantityValue != 0 || (wbcTestItem.QuantityValue == null))
                 {
