@@ -9,7 +9,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
         {
             string date="30/10/2015";
 
-            IFormatProvider culture = CultureInfo.CurrentCulture;
+            IFormatProvider culture = CultureInfo.InvariantCulture;
             // ParseExact needs the exact "dd/MM/yyyy" layout whatever the culture; a string in any
             // other layout throws FormatException.
             DateTime outdateObj = DateTime.ParseExact(date, "dd/MM/yyyy", culture);
