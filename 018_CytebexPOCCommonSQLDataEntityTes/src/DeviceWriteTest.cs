@@ -37,9 +37,9 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
 
             LocationDO currLocation = DataAccessor.GetInstance().Find<LocationDO>(new LocationDO(), LocationID);
             device1.Location = currLocation;
-            // Changes the ID of the loaded entity after it is attached to the device, so the saved
-            // location key can differ from LocationID.
-            currLocation.ID = 20;
+            // Keeps the ID of the loaded entity equal to LocationID, so the saved location key
+            // matches LocationID.
+            currLocation.ID = LocationID;
             device1.LocationType = Constants.LOCATION_FACILITY;
             device1.Confirmed = false;
 
