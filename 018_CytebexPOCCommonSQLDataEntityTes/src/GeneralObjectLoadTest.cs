@@ -71,7 +71,10 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             {
                 Type type = obj.GetType();
                 Activator.CreateInstance(type);
-                var query = DataAccessor.GetInstance().LoadQuery<BaseDO>(MergeOption.OverwriteChanges);
+                DataAccessor accessor = DataAccessor.GetInstance();
+                var loadMethod = accessor.GetType().GetMethods().First(m => m.Name == "LoadQuery" && m.IsGenericMethodDefinition
+                    && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(MergeOption));
+                var query = loadMethod.MakeGenericMethod(type).Invoke(accessor, new object[] { MergeOption.OverwriteChanges }) as IQueryable<BaseDO>;
                 // A null query and an empty result both produce the "No data" line, and no count
                 // query is then issued.
                 if (query == null || query.FirstOrDefault() == null)
