@@ -35,7 +35,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             foreach (AnalyteDO ad in _Analytes)
             {
                 TestItemDO testItem = new TestItemDO();
-                testItem.DisplayName = testItem.Analyte.Name;
+                testItem.DisplayName = ad.Name;
                 testItem.SequenceNum = Guid.NewGuid();
                 testItem.Analyte = ad;
                 // Next(170, 200) returns a value from 170 to 199, because the upper bound is
