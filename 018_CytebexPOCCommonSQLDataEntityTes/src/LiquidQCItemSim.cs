@@ -46,8 +46,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
         { return false; }
 
         /// <summary>
-        /// Returns without adding items when QCRecords is null; an empty QCRecords makes
-        /// FirstOrDefault return null and the QCFileDef access throws.
+        /// Returns without adding items when QCRecords is null or empty.
         /// </summary>
         public override void FillItems(TestRecordDO record)
         {
@@ -66,7 +65,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
                 }
                 QCRecordDO qcRecordDO = record.QCRecords.FirstOrDefault();
 
-                QCFileDefDO qCFileDefDO = qcRecordDO.QCFileDef;
+                QCFileDefDO qCFileDefDO = qcRecordDO == null ? null : qcRecordDO.QCFileDef;
 
                 if (qCFileDefDO == null)
                 {
