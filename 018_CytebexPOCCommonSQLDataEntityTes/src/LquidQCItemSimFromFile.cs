@@ -71,9 +71,9 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
                     item.RefLow = string.Format(analyteFormStr, range.ExpectedLimitLow);
                     item.RefHigh = string.Format(analyteFormStr, range.ExpectedLimitHigh);
                     var quantityValue = (decimal)dt.QuantityValue;
-                    // The limits are nullable and read with Value, so a missing limit throws here.
+                    // The limits are nullable, and a missing limit is not checked.
                     // A value equal to a limit is in range.
-                    if (quantityValue < (range.ExpectedLimitLow).Value)
+                    if (range.ExpectedLimitLow.HasValue && quantityValue < (range.ExpectedLimitLow).Value)
                     {
                         TestItemFlagDO itemFlag = new TestItemFlagDO()
                         {
@@ -91,7 +91,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
                             bRedFlag = true;
                         }
                     }
-                    else if (quantityValue > (range.ExpectedLimitHigh).Value)
+                    else if (range.ExpectedLimitHigh.HasValue && quantityValue > (range.ExpectedLimitHigh).Value)
                     {
                         TestItemFlagDO itemFlag = new TestItemFlagDO()
                         {
