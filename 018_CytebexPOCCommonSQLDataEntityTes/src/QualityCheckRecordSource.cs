@@ -88,9 +88,8 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
 
                 if (tr.Device.DeviceModel.Name.Equals("i-STAT300"))
                 {
-                    // The lower bound of 1 skips the first QCC code; Next(1, 1) returns 1, so with
-                    // only one code loaded the index is out of range.
-                    int r = _Random.Next(1, iSTATQCCCodes.Length);
+                    // The full range is used, so any loaded QCC code can be picked.
+                    int r = _Random.Next(0, iSTATQCCCodes.Length);
                     tr.Status = iSTATQCCCodes[r].QCCCode;
                 }
 
@@ -138,9 +137,9 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             if (cartridgeTypes == null)
                 return null;
 
-            // The exclusive upper bound leaves out the last type; an empty collection gives
-            // Next(0, -1), which throws ArgumentOutOfRangeException.
-            int rnd = _Random.Next(0, cartridgeTypes.Count() - 1);
+            // The exclusive upper bound covers every type; an empty collection gives Next(0, 0),
+            // which returns 0, so the loop finds nothing and null is returned.
+            int rnd = _Random.Next(0, cartridgeTypes.Count());
             int inx = 0;
             foreach (CartridgeTypeDO ct in cartridgeTypes)
             {
