@@ -272,6 +272,10 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             }
             if (rec.ReagentExpired.GetValueOrDefault() == true && rec.ReagentExpired.HasValue)
             {
+                if (rec.TestRecordFlags == null)
+                {
+                    rec.TestRecordFlags = new List<TestRecordFlagDO>();
+                }
                 rec.TestRecordFlags.Add(_CreateTestRecordFlag("CARTRIDGEEXPIRED", recDate));
             }
             //Assign the end time
