@@ -54,18 +54,36 @@ namespace Cytebex.POC.Common.TransportChannels {
 		private void ListeningThreadProc(object state)
 		{
 			IPEndPoint endPoint = new IPEndPoint(IPAddress.Any, _ListenPort);
-			_ListenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-			_ListenSocket.UseOnlyOverlappedIO = false;
-			_ListenSocket.Bind(endPoint);
-			// Backlog of 1: only one pending connection is queued while the previous one is being
-			// handled.
-			_ListenSocket.Listen(1);
+			try
+			{
+				_ListenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+				_ListenSocket.UseOnlyOverlappedIO = false;
+				_ListenSocket.Bind(endPoint);
+				// Backlog of 1: only one pending connection is queued while the previous one is being
+				// handled.
+				_ListenSocket.Listen(1);
+			}
+			catch (Exception ex)
+			{
+				TraceLog.LogException("TCPIPListeningSocket", ex);
+				if (_ListenSocket != null)
+				{
+					_ListenSocket.Close();
+					_ListenSocket = null;
+				}
+				if (WorkerThreadExceptionEvent != null)
+				{
+					WorkerThreadExceptionEvent(new ConnectivityErrorInfo());
+				}
+				return;
+			}
 
 			while (_IsRunning)
 			{
+				Socket conn = null;
 				try
 				{
-					Socket conn = _ListenSocket.Accept();
+					conn = _ListenSocket.Accept();
 
 					// One Receive only; anything beyond 2048 bytes or arriving in a later packet
 					// is not read.
@@ -78,7 +96,7 @@ namespace Cytebex.POC.Common.TransportChannels {
 						// prevents the socket from treating the other side's shutdown as
 						// an empty response.
 						conn.Send(_ReceivingBuffer, bytesRead, SocketFlags.None);
-						// The socket is shut down but never closed here.
+						// The socket is shut down here and closed in the finally block.
 						conn.Shutdown(SocketShutdown.Both);
 
 						// Raised after the acknowledgement, so a slow handler does not delay the
@@ -97,6 +115,13 @@ namespace Cytebex.POC.Common.TransportChannels {
 					if (WorkerThreadExceptionEvent != null)
 					{
 						WorkerThreadExceptionEvent(new ConnectivityErrorInfo());
+					}
+				}
+				finally
+				{
+					if (conn != null)
+					{
+						conn.Close();
 					}
 				}
 			}
