@@ -129,7 +129,8 @@ namespace Cytebex.POC.Common.TransportChannels {
 			{
 				// Using a new socket for each message
 
-				Socket client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+				using (Socket client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+				{
 				IPEndPoint endPoint = new IPEndPoint(IPAddress.Loopback, _RemotePort.Value);
 				client.Connect(endPoint);
 
@@ -148,6 +149,7 @@ namespace Cytebex.POC.Common.TransportChannels {
 						string receivedMessage = Encoding.UTF8.GetString(_ReceivingBuffer, 0, bytesReceived);
 					}
 					client.Shutdown(SocketShutdown.Receive);
+				}
 				}
 			}
 			catch (Exception e)
