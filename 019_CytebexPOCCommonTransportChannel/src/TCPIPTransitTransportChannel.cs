@@ -15,8 +15,7 @@ namespace Cytebex.POC.Common.TransportChannels
         private ITCPIPOutgoingSocket _OutgoingSocket;
         private TransportChannelDO _channelInfo;
         /// <summary>
-        /// Never assigned in this class, so ConnectionStatus always reads Disconnected even after
-        /// Connect raises a Connected event.
+        /// Set by Connect and Disconnect alongside the connection events they raise.
         /// </summary>
         private ConnectionStatus _connectionStatus = ConnectionStatus.Disconnected;
         #endregion private members
@@ -89,6 +88,7 @@ namespace Cytebex.POC.Common.TransportChannels
 
           // Connected is reported as soon as both sockets have started, without waiting for any
           // remote link.
+          _connectionStatus = ConnectionStatus.Connected;
           if (OnConnectionChanged != null)
           {
               ConnectionEventArgs status = new ConnectionEventArgs();
@@ -104,6 +104,7 @@ namespace Cytebex.POC.Common.TransportChannels
     {
         // Disconnected is reported before the sockets are stopped, so handlers run while the
         // sockets are still open.
+        _connectionStatus = ConnectionStatus.Disconnected;
         if (OnConnectionChanged != null)
         {
               ConnectionEventArgs status = new ConnectionEventArgs();
