@@ -177,8 +177,7 @@ namespace Cytebex.POC.Common.TransportChannels
                     _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 }
 
-                // A socket whose Connect failed is reused for the next attempt rather than
-                // replaced.
+                // A socket whose Connect failed is closed and replaced before the next attempt.
                 _socket.Connect(_ipEnd);
 
                 connected = _socket.Connected;
@@ -190,6 +189,16 @@ namespace Cytebex.POC.Common.TransportChannels
             catch (Exception ex)
             {
                 TraceLog.LogInfo("TcpRemoteConnector", string.Format("Exception {0} in TransportChannel ConnectRemoteEndpoint.", ex.Message));
+            }
+
+            if (!connected)
+            {
+                var failedSocket = _socket;
+                if (failedSocket != null)
+                {
+                    failedSocket.Close();
+                    _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                }
             }
 
             return connected;
