@@ -22,6 +22,7 @@ namespace Cytebex.POC.Common.TransportChannels
 		private TcpRemoteConnector _remoteConnector;
 		private TcpTransportListener _tcpListener;
 		private string _receiveBuffer;
+		private Decoder _receiveDecoder;
 		private string _textEncoding;
 
 		public TcpTransportChannel()
@@ -184,6 +185,7 @@ namespace Cytebex.POC.Common.TransportChannels
 			try
 			{
 				_connectionStatus = ConnectionStatus.Disconnected;
+				_attemptingConnect = false;
 				// The listener is stopped first so no new accepted connection can replace the
 				// socket while it is being closed.
 				StopListening();
@@ -262,13 +264,15 @@ namespace Cytebex.POC.Common.TransportChannels
 		#region private methods
 
 		/// <summary>
-		/// Outgoing text is always UTF-8 encoded, whatever _textEncoding says.
+		/// Outgoing text follows _textEncoding; only "Unicode" selects UTF-16 little-endian.
 		/// </summary>
 		private void SendMessage(string xmlStream)
 		{
 			if (_socket != null)
 			{
-				var data = Encoding.UTF8.GetBytes(xmlStream);
+				var data = _textEncoding == "Unicode"
+					? new UnicodeEncoding(bigEndian: false, byteOrderMark: false).GetBytes(xmlStream)
+					: Encoding.UTF8.GetBytes(xmlStream);
 				_socket.Send(data, data.Length, SocketFlags.None);
 			}
 		}
@@ -290,6 +294,7 @@ namespace Cytebex.POC.Common.TransportChannels
 					// The buffer is cleared so a partial message from the closed connection is
 					// never joined with data from the next one.
 					_receiveBuffer = String.Empty;
+					_receiveDecoder = null;
 
 					// Disconnected is raised only if a socket was actually open, so repeated
 					// closes report once.
@@ -302,7 +307,8 @@ namespace Cytebex.POC.Common.TransportChannels
 		#region TcpAsyncDataReceiver events
 
 		/// <summary>
-		/// Each chunk is decoded on its own before being appended to the buffer. Text decoding
+		/// Each chunk is decoded with a decoder that carries partial characters over to the next
+		/// chunk before being appended to the buffer. Text decoding
 		/// follows _textEncoding, and only the exact value "Unicode" selects UTF-16 little-endian.
 		/// </summary>
 		private void _DataReceiverMessageReceived(string xmlMessage, Byte[] dataArray)
@@ -313,13 +319,15 @@ namespace Cytebex.POC.Common.TransportChannels
 				if (_textEncoding == "Unicode")
 				{
 					var unicoder = new UnicodeEncoding(bigEndian: false, byteOrderMark: false);
-					xmlData = unicoder.GetString(dataArray, 0, dataArray.Length);
+					_receiveDecoder = _receiveDecoder ?? unicoder.GetDecoder();
 				}
 				else
 				{
 					var utf8 = new UTF8Encoding(encoderShouldEmitUTF8Identifier: false);
-					xmlData = utf8.GetString(dataArray, 0, dataArray.Length);
+					_receiveDecoder = _receiveDecoder ?? utf8.GetDecoder();
 				}
+				var chars = new char[_receiveDecoder.GetCharCount(dataArray, 0, dataArray.Length)];
+				xmlData = new string(chars, 0, _receiveDecoder.GetChars(dataArray, 0, dataArray.Length, chars, 0));
 
 				// Break the message stream to individual messages.
 				if (!xmlData.IsNullOrEmpty())
@@ -368,9 +376,20 @@ namespace Cytebex.POC.Common.TransportChannels
 			xreaderSettings.IgnoreComments = true;
 			var xreader = XmlReader.Create(stream, xreaderSettings);
 			String rootElementName = null;
-			if (xreader.MoveToContent() == XmlNodeType.Element)
+			try
 			{
-				rootElementName = xreader.Name;
+				if (xreader.MoveToContent() == XmlNodeType.Element)
+				{
+					rootElementName = xreader.Name;
+				}
+			}
+			catch (XmlException)
+			{
+				// A buffer that ends inside a tag is kept until the rest of the tag arrives.
+				if (_receiveBuffer.LastIndexOf('<') <= _receiveBuffer.LastIndexOf('>'))
+				{
+					throw;
+				}
 			}
 			xreader.Close();
 
@@ -427,8 +446,8 @@ namespace Cytebex.POC.Common.TransportChannels
 		private void _FireOnConnectionChanged(ConnectionStatus connectionStatus)
 		{
 			_connectionStatus = connectionStatus;
-			// _attemptingConnect is cleared only on a Connected status. Until then, further
-			// Connect calls are ignored, and a disconnect or failure does not clear it.
+			// _attemptingConnect is cleared here on a Connected status. Until then, further
+			// Connect calls are ignored; Disconnect and a final connect failure clear it elsewhere.
 			if (_attemptingConnect && _connectionStatus == ConnectionStatus.Connected)
 			{
 				_attemptingConnect = false;
@@ -457,6 +476,7 @@ namespace Cytebex.POC.Common.TransportChannels
 				_LogInfo("Tcp Transport Channel received SocketConnected event of failure status.");
 				// A null socket means the connector gave up. The channel closes and reports the
 				// non-retrying failure (EX_17071).
+				_attemptingConnect = false;
 				_CloseMemberSocket();
 				_FireRemoteConnectorConnectionFailedEvent(false);
 			}
