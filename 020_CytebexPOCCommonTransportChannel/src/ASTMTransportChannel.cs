@@ -957,9 +957,10 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             if (eventIndex == (int)TransportStateEvents.StartSendEvent)
             {
                 _startSendEvent.Reset();
-                // A true result here means another message is left in the batch; once the last one
-                // has been acknowledged the link is closed with EOT and success is reported.
-                if (_pendingMessageIndex < _pendingMessages.Count - 1)
+                // A true result here means another message or message piece is left in the batch;
+                // once the last one has been acknowledged the link is closed with EOT and success
+                // is reported.
+                if (_partialMessagePending || _pendingMessageIndex < _pendingMessages.Count - 1)
                 {
                     // Each new frame gets its own budget of resends; the budget is not shared
                     // across the batch.
@@ -1209,13 +1210,13 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             if (message != null
                 && message.Length > 0)
             {
+                // Any incoming data stops the timeout. Each state handler restarts the timer if it
+                // still expects a reply.
+                TimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 // The last message replaces the one before it, so a message that arrives before
                 // the transport thread reads this field overwrites the earlier one.
                 _receivedMessage = message;
                 _msgReceivedEvent.Set();
-                // Any incoming data stops the timeout. Each state handler restarts the timer if it
-                // still expects a reply.
-                TimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
         #endregion
@@ -1400,8 +1401,8 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
                                     + checksum[1].ToString()
                                     + Convert.ToChar(13)
                                     + Convert.ToChar(10);
-            // A failed send is only logged here. The timer is not started in that case, so nothing
-            // will fire a timeout for this frame.
+            // A failed send is logged here and raises the timeout event at once, so the transfer
+            // ends and the send result is reported.
             try
             {
                 TraceLog.LogInfo(ObjectName.ASTM_TRACE, "ASTM TransportChannel send next frame: " + _pendingFrame);
@@ -1413,6 +1414,7 @@ namespace Cytebex.POC.Common.TransportChannels.ASTMTransportChannel
             {
                 TraceLog.LogException(ObjectName.ASTM_TRACE, ex);
                 TraceLog.LogInfo(ObjectName.ASTM_TRACE, "ASTM TransportChannel failed to send frame. " + ex.Message);
+                _timedoutEvent.Set();
             }
         }
 
