@@ -30,7 +30,7 @@ namespace Cytebex.POC.Common.TransportChannels.HL7TransportChannel
         private string _remoteIp;
         private int _remotePort;
         /// <summary>
-        /// Holds the last message whose TcpConnector.Send did not complete synchronously; the
+        /// Holds the last message whose TcpConnector.Send has not yet been seen to complete; the
         /// connection thread resends it after reconnecting.
         /// </summary>
         private string _pendingMessage;         // message not sent due to connection lost
@@ -126,6 +126,10 @@ namespace Cytebex.POC.Common.TransportChannels.HL7TransportChannel
 
                     if (waitReturn != WaitHandle.WaitTimeout)
                     {
+                        if (waitReturn == 0)
+                        {
+                            _pendingMessage = String.Empty;
+                        }
                         break;  // send succeeded or disconnect event received
                     }
 
