@@ -107,7 +107,7 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
 
     public static bool IsRealDEConfiguredAndEnabled()
     {
-      return (_IsDEInterfaceEnabled() && _IsDEDevMode());
+      return _IsRealDEConfiguredAndEnabled();
     }
 
     /// <summary>
