@@ -29,14 +29,15 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
                         
             _AbortDEProcessingAndDisableInterface();
 
-            // The waiter thread starts before the handle is created. If the flag were already set,
-            // Set could hit a null or old handle.
-            new Thread(_WaitForDENumUnsentAtZeroEvent).Start();
-            _waitHandleDEDoneTests = new ManualResetEvent(false);
-
+            // Each file gets a fresh handle before its waiter thread starts, and the next file
+            // is only switched in once the zero unsent event has been received.
             for (int i = 0; i < playbackFiles.Count; i++)
             {
                 var playbackFile = playbackFiles[i];
+
+                _waitHandleDEDoneTests = new ManualResetEvent(false);
+                _receivedEventForZeroRecords = false;
+                new Thread(_WaitForDENumUnsentAtZeroEvent).Start();
           
                 _dmDatabase.DETurnDevMode(true, playbackFile);
              
@@ -53,12 +54,14 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
 
                 bool enable = true; 
                 _DEInterfaceViaCommunicatorMessage(enable, test);
+
+                _waitHandleDEDoneTests.WaitOne();
             }
         }
 
         /// <summary>
-        /// Polls once a second and spins until the flag is set. In this class only this method
-        /// writes the flag, and it writes false.
+        /// Polls once a second and spins until the flag is set. The zero unsent event sets the
+        /// flag to true.
         /// </summary>
         private void _WaitForDENumUnsentAtZeroEvent()
         {
@@ -87,8 +90,7 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
         }
 
         /// <summary>
-        /// The base call raises the notification first. Both switch branches do nothing, so the
-        /// zero unsent event does not set the wait flag here.
+        /// The base call raises the notification first. The zero unsent event sets the wait flag.
         /// </summary>
         protected override void _OnNewCommunicatorEvent(String id, object data)
         {
@@ -97,6 +99,7 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
             switch (id)
             {
                 case "DENumUnsentAtZeroEvent":
+                    _receivedEventForZeroRecords = true;
                     break;
                 default:
                     break;
