@@ -21,7 +21,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
 
         private static Dictionary<Timer, int> _watcherTimerDictionary = new Dictionary<Timer, int>();
 
-        private readonly object _locker = new Object();
+        private static readonly object _locker = new Object();
 
 
         public void Initialize(DMLoggerConfigDTO configDTO)
@@ -77,19 +77,22 @@ namespace Cytebex.POC.Common.Utilities.Logger
         }
 
         /// <summary>
-        /// Runs without the lock, so a callback may still be iterating while the dictionaries are
+        /// Runs under the shared lock, so a callback cannot be iterating while the dictionaries are
         /// cleared.
         /// </summary>
         public void Uninitialize()
         {
-            foreach (var item in _watcherTimerDictionary)
+            lock (_locker)
             {
-                item.Key.Change(Timeout.Infinite, Timeout.Infinite); 
-                item.Key.Dispose();
-            }
+                foreach (var item in _watcherTimerDictionary)
+                {
+                    item.Key.Change(Timeout.Infinite, Timeout.Infinite); 
+                    item.Key.Dispose();
+                }
 
-            _contentWatcherDictionary.Clear();
-            _watcherTimerDictionary.Clear();
+                _contentWatcherDictionary.Clear();
+                _watcherTimerDictionary.Clear();
+            }
         }
 
 
