@@ -185,7 +185,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
                 else
                 {
                     // The wildcard also picks up the _1, _2 split files.
-                    List<string> logFiles = Directory.GetFiles(LogFileFolder, string.Format("{0}*.txt", LogFileName)).Select(Path.GetFileName).ToList();
+                    List<string> logFiles = Directory.GetFiles(LogFileFolder, string.Format("{0}*.txt", LogFileName)).Select(Path.GetFileName).Where(f => !f.EndsWith(_errorLogFileExtension, StringComparison.OrdinalIgnoreCase)).ToList();
                     _TagErrorToLogFileName(logFiles);
                 }
             }
@@ -284,10 +284,9 @@ namespace Cytebex.POC.Common.Utilities.Logger
                     else
                     {
                         // Other types keep the name up to the first underscore and add a new
-                        // timestamp. A name with no underscore gives -1 here and the Substring
-                        // throws, which this catch does not handle.
+                        // timestamp. A name with no underscore is kept whole.
                         int newLogIndex = LogFileName.IndexOf('_');
-                        string newLogPath = LogFileName.Substring(0, newLogIndex);
+                        string newLogPath = newLogIndex < 0 ? LogFileName : LogFileName.Substring(0, newLogIndex);
                         DateTime now = DateTime.Now;
                         string timeStamp = string.Format("{0:0000}{1:00}{2:00}_{3:00}{4:00}{5:00}",
                                                                    now.Year,
