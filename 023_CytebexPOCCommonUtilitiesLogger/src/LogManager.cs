@@ -11,7 +11,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
     public static class LogManager
     {
         /// <summary>
-        /// Shared by every overload and guarded by _lock, except in RemoveLogger.
+        /// Shared by every overload and guarded by _lock.
         /// </summary>
         private static List<ILogger> _activeLogs = new List<ILogger>();
         private static object _lock = new object();
@@ -66,10 +66,10 @@ namespace Cytebex.POC.Common.Utilities.Logger
                 logger.WriteTimeStamp = writeTimeStamp;
 
                 log = logger;
-                // The logger is added to the cache before Initialize runs, so if Initialize
-                // throws, a half-initialized logger stays cached and is returned on later calls.
-                _activeLogs.Add(log);
+                // Initialize runs before the logger is cached, so a throwing Initialize
+                // leaves nothing cached and the next call tries again.
                 log.Initialize();
+                _activeLogs.Add(log);
 
                 return log;
             }
@@ -121,8 +121,8 @@ namespace Cytebex.POC.Common.Utilities.Logger
                 logger.WriteTimeStamp = writeTimeStamp;
 
                 log = logger;
-                _activeLogs.Add(log);
                 log.Initialize();
+                _activeLogs.Add(log);
 
                 return log;
             }
@@ -236,13 +236,16 @@ namespace Cytebex.POC.Common.Utilities.Logger
             }
         }
         /// <summary>
-        /// Not under _lock, so it can race with GetLogger on the shared list. Disposes first, then
+        /// The list removal runs under _lock, like GetLogger. Disposes first, then
         /// removes, so a Dispose that throws leaves the logger cached.
         /// </summary>
         public static void RemoveLogger(ILogger log)
         {
             log.Dispose();
-            _activeLogs.Remove(log);
+            lock (_lock)
+            {
+                _activeLogs.Remove(log);
+            }
         }
     }
 }
