@@ -95,7 +95,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
 
                 _logFile.WriteLine(Header);
                 _CheckNumberOfFiles();
-                Utils.CheckFilesExpirationTime(OutputDirectory, MaxExpirationTime);
+                Utils.CheckFilesExpirationTime(OutputDirectory, MaxExpirationTime, PrefixName);
 
             }
             catch (DirectoryNotFoundException e)

@@ -303,14 +303,14 @@ namespace Cytebex.POC.Common.Utilities.Logger
         ///</summary>
         ///<param name="outputDirectory">The directory to check</param>
         ///<param name="maxExpirationTime">The maximum time allowed in days</param>
-        public static void CheckFilesExpirationTime(string outputDirectory, double maxExpirationTime)
+        ///<param name="prefixName">The prefix file name</param>
+        public static void CheckFilesExpirationTime(string outputDirectory, double maxExpirationTime, string prefixName)
         {
             try
             {
                 var outputDir = new DirectoryInfo(outputDirectory);
-                // Every file in the directory is checked, not only those with this logger's
-                // prefix.
-                foreach (FileInfo file in outputDir.GetFiles())
+                // Only files whose names start with this logger's prefix are checked.
+                foreach (FileInfo file in outputDir.GetFiles(prefixName + "*"))
                 {
                     DateTime currentDateTime = DateTime.Now;
                     DateTime fileExpirationDateTime = file.LastWriteTime.AddDays(maxExpirationTime);
