@@ -27,9 +27,9 @@ public static class DirectoryService
 
     public static bool FileExistInCurrentDirFolder(string fileName)
         {
-        // Checks for a folder, not a file, under the current directory.
+        // Checks for a file under the current directory.
         string pFileStr = Directory.GetCurrentDirectory()+ "\\" + fileName;
-        return Directory.Exists(pFileStr);
+        return File.Exists(pFileStr);
         }
 
 
