@@ -32,9 +32,13 @@ public class SystemTimeService {
             time.wMinute = (ushort)newTime.Minute;
             time.wSecond = (ushort)newTime.Second;
             time.wMilliseconds = (ushort)newTime.Millisecond;
-            // The native result is discarded, so a refused change (for example, without the
-            // time-setting privilege) still returns true; only exceptions give false.
-            SetLocalTime(ref time);
+            // A refused native change (for example, without the
+            // time-setting privilege) returns false, as do exceptions.
+            if (SetLocalTime(ref time) == 0)
+                {
+                TraceLog.LogInfo("SystemTimeService", "SetSystemTime failed: SetLocalTime returned 0");
+                retVal = false;
+                }
             }
         catch (Exception e)
             {
