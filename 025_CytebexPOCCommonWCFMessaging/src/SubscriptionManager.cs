@@ -127,7 +127,10 @@ namespace Cytebex.POC.Common.WCFMessaging
                 var subscriber = _GetCurrentCallbackChannel() as T;
                 if (!String.IsNullOrEmpty(eventOperation))
                 {
-                    _RemoveEventSubscriber(subscriber, eventOperation);
+                    lock (_lockObject)
+                    {
+                        _RemoveEventSubscriber(subscriber, eventOperation);
+                    }
                 }
             }
             catch (KeyNotFoundException e)
