@@ -58,6 +58,7 @@ using System;
         {
             ExceptionStatusDO exceptionStatusDO = new ExceptionStatusDO();
 
+            _moduleName = moduleName;
             DMExceptionMgr.Process(() =>
             {
                 // The endpoint is built only once, even if this method runs again.
@@ -118,7 +119,14 @@ using System;
                 do
                 {
                     Thread.Sleep(sleepDuration * 1000);
-                    _isSubscribed = _communicatorClient.Subscribe(_moduleName);// Try to Subscribe.
+                    try
+                    {
+                        _isSubscribed = _communicatorClient.Subscribe(_moduleName);// Try to Subscribe.
+                    }
+                    catch (Exception)
+                    {
+                        _isSubscribed = false;
+                    }
                     if (_isSubscribed == false)
                     {
                         DMExceptionMgr.DispatchError(new Exception("ErrUnableToEstablishConnToCommunicator"));
