@@ -24,8 +24,8 @@ namespace Cytebex.POC.DM.ZendaTia
             responseDTO.Instruments = instKitMgr.GetDTO((Int32)meterCOMID, lastUpdateDTT);
             // The response is stamped with the server's local time.
             responseDTO.Instruments.UpdateDTT = System.DateTime.Now;
-            // Each call builds a new heartbeat sender, which connects and subscribes again before
-            // it publishes.
+            // One heartbeat sender is shared across calls, so it connects and subscribes only once
+            // before it publishes.
             _SendEVVETIAServiceHeartBeatEvent();
             return responseDTO;
         }
@@ -35,15 +35,23 @@ namespace Cytebex.POC.DM.ZendaTia
             throw new NotImplementedException();
         }
 
+        private static readonly object _senderLock = new object();
+        private static EVVETIAServiceHeartBeatSender _sender;
+
         private static void _SendEVVETIAServiceHeartBeatEvent()
         {
-            EVVETIAServiceHeartBeatSender sender = new EVVETIAServiceHeartBeatSender();
+            lock (_senderLock)
+            {
+                if (_sender == null)
+                {
+                    _sender = new EVVETIAServiceHeartBeatSender();
+                }
 
-            EVVETIAServiceHeartBeatEvent evt = new EVVETIAServiceHeartBeatEvent();
-            evt.HeatBeatTime = DateTime.Now;
+                EVVETIAServiceHeartBeatEvent evt = new EVVETIAServiceHeartBeatEvent();
+                evt.HeatBeatTime = DateTime.Now;
 
-            sender._SendEVVETIAServiceHeartBeatEvent(evt);
-
+                _sender._SendEVVETIAServiceHeartBeatEvent(evt);
+            }
         }
     }
 }
