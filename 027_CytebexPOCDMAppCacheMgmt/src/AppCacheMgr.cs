@@ -23,7 +23,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
     {
         private static DateTime _LastEVVETIAHeartBeatTime;
         private static IDictionary<string, CachedItemDTO> _ConfigItemKey2DTO = new ConcurrentDictionary<string, CachedItemDTO>();
-        private static IDictionary<string, CachedItemDTO> _ConfigValueOptionItemKey2DTO = new Dictionary<string, CachedItemDTO>();
+        private static IDictionary<string, CachedItemDTO> _ConfigValueOptionItemKey2DTO = new ConcurrentDictionary<string, CachedItemDTO>();
         private static IDictionary<string, CachedItemDTO> _ValidationRuleItemKey2DTO = new ConcurrentDictionary<string, CachedItemDTO>();
         private static ConcurrentDictionary<string, CachedItemDTO> _VersionFeatureItemKey2DTO = new ConcurrentDictionary<string, CachedItemDTO>();
 
@@ -402,7 +402,9 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         public List<DataElement> GetSysConfigValOptItemsBySysConfigID(string id)
         {
             List<DataElement> syscValueOptions = new List<DataElement>();
-            foreach (var configValueOption in _ConfigValueOptionItemKey2DTO)
+            // The map is keyed by option ID and does not keep the load order, so the options are
+            // listed in ID order.
+            foreach (var configValueOption in _ConfigValueOptionItemKey2DTO.OrderBy(o => long.Parse(o.Key)))
             {
                 if (configValueOption.Value.ID == id)
                 {
