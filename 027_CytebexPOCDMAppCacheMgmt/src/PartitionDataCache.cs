@@ -35,8 +35,8 @@ namespace Cytebex.POC.DM.AppCacheMgmt
 
 		public Nullable<DateTime> GetLastPartitionTestEndTime()
 		{
-			// Reload here only adds partitions not yet cached, so an existing entry keeps its old
-			// end time.
+			// Reload here adds partitions not yet cached and refreshes the end time of cached ones
+			// that have both test times set.
 			Reload();
             // Takes the entry with the highest ID, not the latest end time; with no partitions
             // cached the result is null.
@@ -82,8 +82,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
                 long result;
                 if (cachedItem.ID != null && long.TryParse(cachedItem.ID.ToString(), out result))
                 {
-                    if (!_CacheDic.ContainsKey(result))
-                        _CacheDic.TryAdd(result, cachedItem);
+                    _CacheDic[result] = cachedItem;
                }
                    
             }
