@@ -47,6 +47,7 @@ namespace Cytebex.POC.DM.ASTMPiccoloDriver
                     if (patientResult.ASTMResults == null || patientResult.ASTMResults.Count == 0)
                     {
                         _logger.LogError("ASTM300", "The patient has no test result");
+                        continue;
                     }
                     // If one result in the group has no items, the whole group is flagged. Its IQC
                     // panels are then filed as patient results, and every patient result in the
