@@ -166,7 +166,15 @@ namespace Cytebex.POC.DM.BackupAndRestore
             // first 90 seconds, before the status query can be trusted.
             _lastScheduledRestoreDateTime = DateTime.Now;
             
-            bkpDBFull.SqlRestore(connection);
+            try
+            {
+                bkpDBFull.SqlRestore(connection);
+            }
+            catch
+            {
+                connection.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET MULTI_USER", "IVISDM"));
+                throw;
+            }
         }
 
         /// <summary>
