@@ -46,8 +46,8 @@ namespace Cytebex.POC.DM.BackupAndRestore
 
         /// <summary>
         /// Switches to simple recovery so the log can be truncated, shrinks the log then the data
-        /// file, and puts full recovery back at the end. If any statement throws, the database is
-        /// left in simple recovery.
+        /// file, and puts full recovery back at the end. Full recovery is put back even if a shrink
+        /// statement throws.
         /// </summary>
         public void Shrink()
         {
@@ -55,10 +55,15 @@ namespace Cytebex.POC.DM.BackupAndRestore
             string sqlDB = String.Format("ALTER DATABASE {0} SET RECOVERY SIMPLE WITH NO_WAIT", _database);
             _server.Databases[_database].ExecuteNonQuery(sqlDB);
 
-            _server.Databases[_database].ExecuteNonQuery(String.Format("DBCC SHRINKFILE('{0}', 0, TRUNCATEONLY)", _databaseLog));
-            _server.Databases[_database].ExecuteNonQuery(String.Format("DBCC SHRINKFILE('{0}', 0, TRUNCATEONLY)", _database));
-
-            _server.Databases[_database].ExecuteNonQuery(String.Format("ALTER DATABASE {0} SET RECOVERY FULL WITH NO_WAIT", _database));
+            try
+            {
+                _server.Databases[_database].ExecuteNonQuery(String.Format("DBCC SHRINKFILE('{0}', 0, TRUNCATEONLY)", _databaseLog));
+                _server.Databases[_database].ExecuteNonQuery(String.Format("DBCC SHRINKFILE('{0}', 0, TRUNCATEONLY)", _database));
+            }
+            finally
+            {
+                _server.Databases[_database].ExecuteNonQuery(String.Format("ALTER DATABASE {0} SET RECOVERY FULL WITH NO_WAIT", _database));
+            }
 
         }
 
