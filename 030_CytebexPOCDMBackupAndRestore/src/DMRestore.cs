@@ -472,19 +472,19 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 // Because the database is dropped first, the restore always creates it fresh
                 // instead of overwriting it.
                 _server.Databases[_databaseName].Drop();
-                rt.NoRecovery = false;
                 rt.PercentComplete += CompletionStatus;
-                rt.Complete += RestoreCompleted;
-                // Complete fires after this restore finishes; the handler grants access, sets
-                // multi-user and logs history for the target and file recorded in the static
-                // fields.
+                // Complete is attached only before the differential restore below; the handler
+                // grants access, sets multi-user and logs history for the target and file recorded
+                // in the static fields.
                 rt.SqlRestore(_server);
 
                 rt.Devices.Remove(bDevice);
-                var bDevice2 = new BackupDeviceItem(dbBackupFile, DeviceType.File);
+                var bDevice2 = new BackupDeviceItem(fullFilePath2, DeviceType.File);
                 rt.Devices.Add(bDevice2);
-                // The same Restore object is reused with its handlers still attached, so
-                // RestoreCompleted can run again after the differential is applied.
+                rt.NoRecovery = false;
+                rt.Complete += RestoreCompleted;
+                // The same Restore object is reused, so RestoreCompleted runs once, after the
+                // differential is applied.
                 rt.SqlRestore(_server);
             }
 
