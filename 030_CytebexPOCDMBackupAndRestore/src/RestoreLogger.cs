@@ -115,7 +115,8 @@ namespace Cytebex.POC.DM.BackupAndRestore
 
                 // Step text is cut to at most 1800 characters, so the whole message has room
                 // within the 2000 cut below.
-                string message1 = string.Format(" Desc: {0} ", dto.Step1Message.Substring(0, dto.Step1Message.Length > 1800 ? 1800 : dto.Step1Message.Length));
+                string step1Message = dto.Step1Message ?? string.Empty;
+                string message1 = string.Format(" Desc: {0} ", step1Message.Substring(0, step1Message.Length > 1800 ? 1800 : step1Message.Length));
 
                 string tempMessage = success ? string.Empty : message1;
 
@@ -124,7 +125,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 string message = string.Format("Status: {0}. Restored at {1} {2}. {3} ", dto.Status, dto.RunDateTime.Value.ConvertToDateTimeString(), _FormatTime(dto.RunDateTime), tempMessage);
                 message = message.Substring(0, message.Length > 2000 ? 2000 : message.Length);
                 // A description equal to the newest one, ignoring case, means the outcome is
-                // already logged, and polling goes on.
+                // already logged, and polling stops.
                 if (auditTrailDO == null || string.Compare(auditTrailDO.Description, message, true) != 0)
                 {
                     auditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.Restore, AuditTrailEventName.Complete, success, "admin", string.Empty, string.Empty, message, null);
@@ -134,14 +135,13 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 }
                 else
                 {
-                    _timer.Change(1, -1);
+                    _timer.Change(Timeout.Infinite, Timeout.Infinite);
                 }
             }
             catch (Exception)
             {
-                // Any failure while reading or saving polls again after 1 ms, so a lasting fault
-                // keeps the callback firing.
-                _timer.Change(1, -1);
+                // Any failure while reading or saving polls again after 60000 ms (60 s).
+                _timer.Change(60000, -1);
             }
         }
 
