@@ -48,7 +48,7 @@ namespace Cytebex.POC.DM.BackupRestoreUIService
                 {
                     throw new ArgumentException("The backup file must be located in the backup folder.", "DbBackupFile");
                 }
-                DMRestore.Instance.ScheduleRestoreDBImmediate(dbBackupFile, backupFolder, "admin");
+                DMRestore.Instance.ScheduleRestoreDBImmediate(dbBackupFile, backupFolder, userId);
                 response.Data = "SUCCESS_RESTORE_WITH_SCHEDULING";
 
             }, "ErrUnableToPerformRestore", status, null);
