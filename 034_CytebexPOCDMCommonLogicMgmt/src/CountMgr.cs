@@ -651,17 +651,18 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
             {
                 return _TestTypes.Single(c => c.Key == testTypeName).ID.ToString();
             }
-            DataAccessor vDataAccessor = new DataAccessor();
-            IQueryable<TestTypeDO> vQuery = vDataAccessor.LoadQuery<TestTypeDO>(MergeOption.OverwriteChanges);
-            _TestTypes = new List<DataElement>();
-            foreach (var vTestType in vQuery)
+            List<DataElement> vTestTypes = new List<DataElement>();
+            using (DataAccessor vDataAccessor = new DataAccessor())
             {
-                _TestTypes.Add(new DataElement { ID = vTestType.ID.ToString(), Key = vTestType.Name });
+                IQueryable<TestTypeDO> vQuery = vDataAccessor.LoadQuery<TestTypeDO>(MergeOption.OverwriteChanges);
+                foreach (var vTestType in vQuery)
+                {
+                    vTestTypes.Add(new DataElement { ID = vTestType.ID.ToString(), Key = vTestType.Name });
+                }
             }
-            // The accessor is disposed by hand here, not by a using block, so an exception while
-            // reading the query skips this call.
-            vDataAccessor.Dispose();
-            string vTestType_Control = _TestTypes.Single(c => c.Key == testTypeName).ID;                
+            // The list is built locally and shared only once it has been read in full.
+            _TestTypes = vTestTypes;
+            string vTestType_Control = vTestTypes.Single(c => c.Key == testTypeName).ID;                
             return vTestType_Control.ToString();
         }
 
