@@ -1343,6 +1343,8 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
             using (DataAccessor dataAccessor = new DataAccessor())
             {
                 var deviceModel = dataAccessor.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).FirstOrDefault(x => x.ID == DeviceModelPkID);
+                if (deviceModel == null)
+                    return DeviceModelPkID.ToString();
 
                 var deviceModelPkIds = dataAccessor.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(x => x.DeviceTypePKID == deviceModel.DeviceTypePKID).Select(p => p.ID).ToList();
 
