@@ -49,9 +49,9 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         static void CalculateLastWeek(DurationDTO dto)
         {
             DateTime dtNow = DateTime.Today;
-            // DayOfWeek counts Sunday as 0, so this steps back to the most recent Sunday at
-            // midnight. On a Wednesday it subtracts 3 days.
-            DateTime FirstDay = dtNow.AddDays(-(int)dtNow.DayOfWeek);
+            // DayOfWeek counts Sunday as 0, so this steps back to the Sunday before this week's
+            // Monday at midnight. On a Wednesday it subtracts 3 days.
+            DateTime FirstDay = dtNow.AddDays(-(((int)dtNow.DayOfWeek + 6) % 7) - 1);
 
             DateTime LastWeek = FirstDay.AddDays(-7);
             DateTime EndDate = FirstDay.AddSeconds(-1);
@@ -69,7 +69,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         static void CalculateThisWeek(DurationDTO dto)
         {
             DateTime dtNow = DateTime.Today;
-            DateTime FirstDay = dtNow.AddDays(-(int)dtNow.DayOfWeek);
+            DateTime FirstDay = dtNow.AddDays(-(((int)dtNow.DayOfWeek + 6) % 7) - 1);
             // Subtracting one second makes the end inclusive at 23:59:59 rather than the next
             // midnight.
             DateTime LastDay = FirstDay.AddDays(7).AddSeconds(-1);
