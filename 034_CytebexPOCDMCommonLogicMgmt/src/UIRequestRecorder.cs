@@ -16,6 +16,8 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         public static void Record(RequestDO request)
         {
             var dataAccessor = new DataAccessor();
+            try
+            {
             var value = "0";
             var record = dataAccessor.LoadQuery<SysConfigValueDO>().FirstOrDefault(c => c.Name == "WebUIRecord");
             if (record != null)
@@ -35,7 +37,11 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
                 }
                 instance.Record(request);
             }
-            dataAccessor.Dispose();
+            }
+            finally
+            {
+                dataAccessor.Dispose();
+            }
         }
     }
 }
