@@ -39,6 +39,10 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                 // If custom config file is already loaded, nothing need to be done.
                 if (!_configLoaded)
                 {
+                    if (_connectivityList != null)
+                    {
+                        _connectivityList.Clear();
+                    }
                     _ReadConfigFileDbForInfoSys(InformationSysMgr.Instance);
                     _ReadConfigFile();
                 }
@@ -85,7 +89,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
             // If custom config file is already loaded, nothing need to be done.
             if (!_configLoaded)
             {
-                _ReadConfigFile();
+                List<ConnectivityConfigDO> connectivityList = ConnectivityConfigList;
             }
 
             return _messageRoutingDictionary;
@@ -134,8 +138,8 @@ namespace Cytebex.POC.DM.ConnectivityManagement
         {
             try
             {
-                // Any exception below leaves this false, so the next read of the list tries again
-                // and adds the database entries again.
+                // Any exception below leaves this false, so the next read of the list clears it
+                // and reads the database and file entries again.
                 _configLoaded = false;
 
                 string configXMLFile = ConfigurationPath.Path + "\\" + _CONNECTIVITY_CONFIG_FILE;
