@@ -6,7 +6,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
     /// </summary>
     public class Constants
     {
-        public const string DELIMETERS = "|\\^&amp;";
+        public const string DELIMETERS = "|\\^&";
         public const string INBOUND = "INBOUND";
         public const string OUTBOUND = "OUTBOUND";
         public const string MESSAGETYPE = "ORUR32";
