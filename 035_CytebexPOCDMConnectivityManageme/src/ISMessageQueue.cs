@@ -36,9 +36,9 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                 messageQueue = new MessageQueue(_queueName);
                 messageQueue.MessageReadPropertyFilter.AppSpecific = true;
                 messageQueue.Formatter = new XmlMessageFormatter(new Type[] { typeof(ActivityMessage) });
-                // The send is transactional, so it only succeeds if the queue was created as
-                // transactional; other queue errors are logged and swallowed.
-                messageQueue.Send(msg, MessageQueueTransactionType.Single);
+                // The send is transactional only when the queue was created as transactional;
+                // queue errors are logged and swallowed.
+                messageQueue.Send(msg, messageQueue.Transactional ? MessageQueueTransactionType.Single : MessageQueueTransactionType.None);
             }
             catch (MessageQueueException e)
             {
@@ -78,12 +78,16 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                     mq = (MessageQueue)sender;
                     System.Messaging.Message m = mq.EndReceive(asyncResult.AsyncResult);
                     // A body that does not deserialize as ActivityMessage throws something other
-                    // than MessageQueueException, which this catch does not handle.
+                    // than MessageQueueException, which the general catch below logs.
                     ActivityMessage msg = (ActivityMessage)m.Body;
                     _FireOnMessageArrived(msg);
                 }
             }
             catch (MessageQueueException e)
+            {
+                TraceLog.LogException("ISMessageQueue", e);
+            }
+            catch (Exception e)
             {
                 TraceLog.LogException("ISMessageQueue", e);
             }
