@@ -270,8 +270,11 @@ namespace Cytebex.POC.DM.ConnectivityManagement
             foreach (var patientDO in patientList)
             {
                 DMLMessage.PatientDMLDO patientDML = new DMLMessage.PatientDMLDO();
-                // Throws if any patient has no birth date, which aborts the whole upload.
-                patientDML.BirthDate = patientDO.BirthDate.Value;
+                // A patient without a birth date is sent with the birth date left unset.
+                if (patientDO.BirthDate.HasValue)
+                {
+                    patientDML.BirthDate = patientDO.BirthDate.Value;
+                }
                 patientDML.FirstName = patientDO.FirstName;
                 patientDML.LastName = patientDO.LastName;
                 patientDML.MiddleName = patientDO.MiddleName;
