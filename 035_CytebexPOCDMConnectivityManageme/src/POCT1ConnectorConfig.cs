@@ -46,6 +46,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                 poct1Config.RemoteConnectRetryTime = Constants.REMOTE_CONNECT_RETRY_TIME;
                 poct1Config.Name = conn.Name;
                 poct1Config.SettingsName = cSetting.Name;
+                _poct1Config = poct1Config;
             }
             catch (Exception ex)
             {
