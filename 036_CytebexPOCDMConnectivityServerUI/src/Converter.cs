@@ -27,9 +27,8 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
         }
 
         /// <summary>
-        /// Maps a connectivity record using only its first setting. Active, Connected and
-        /// ServerChannelLastActivityDTTM read that setting without a null check, so a record with
-        /// no settings throws here even though the other setting fields guard against null.
+        /// Maps a connectivity record using only its first setting. All setting fields guard
+        /// against a record with no settings and fall back to empty or default values.
         /// </summary>
         public static ConnectivityDTO DOToDTO(ABB.ConnectivityDO connectivityDO)
         {
@@ -37,7 +36,7 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
             var activeSetting = connectivityDO.ConnectivitySettings.FirstOrDefault();
             result = new ConnectivityDTO()
             {                
-                Active = activeSetting.Active,                
+                Active = activeSetting == null ? false : activeSetting.Active,                
                 Name = connectivityDO.Name,
                 Description = string.IsNullOrWhiteSpace(connectivityDO.Description) ? "" : connectivityDO.Description,
                 ID = connectivityDO.ID,
@@ -66,8 +65,8 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
                 SendRetry = activeSetting == null ? (int?)null : activeSetting.SendRetry,
                 SendTimeout = activeSetting == null ? (int?)null : activeSetting.SendTimeout,
                 SendResponseTimeout = activeSetting == null ? (int?)null : activeSetting.SendResponseTimeout,
-                Connected = activeSetting.Connected,
-                ServerChannelLastActivityDTTM = !activeSetting.ServerChannelLastActivityDTTM.HasValue ? string.Empty :
+                Connected = activeSetting == null ? false : activeSetting.Connected,
+                ServerChannelLastActivityDTTM = activeSetting == null || !activeSetting.ServerChannelLastActivityDTTM.HasValue ? string.Empty :
                                                 ABU.DateUtilities.ConvertToDateTimeString(activeSetting.ServerChannelLastActivityDTTM)
             };
             return result;
