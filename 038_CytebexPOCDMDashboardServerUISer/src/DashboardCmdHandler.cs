@@ -10,9 +10,8 @@ namespace Cytebex.POC.DM.DashboardServerUIService
     public class DashboardCmdHandler : IClientCmdHandler
     {
         /// <summary>
-        /// The map and flag are static and shared by every instance. Init is not synchronised, so
-        /// two first requests arriving together can both call Add with the same key, and Add throws
-        /// on a duplicate key.
+        /// The map and flag are static and shared by every instance. Init fills the map under a
+        /// lock on the map, so two first requests arriving together add each key only once.
         /// </summary>
         private static bool _initialized = false;
         private static Dictionary<string, IClientCmdHandler> _HandlerMap = new Dictionary<string, IClientCmdHandler>();
@@ -47,6 +46,8 @@ namespace Cytebex.POC.DM.DashboardServerUIService
         /// <returns></returns>
         private static void Init()
         {
+            lock (_HandlerMap)
+            {
             if (!_initialized)
             {
                 // The map keys are the enum names from ToString, so request.Command must match
@@ -64,6 +65,7 @@ namespace Cytebex.POC.DM.DashboardServerUIService
                 // The flag is set only after every Add succeeds. If one Add throws, the entries
                 // already added stay in the map, and the next call fails on a duplicate key.
                 _initialized = true;
+            }
             }
         }
     }
