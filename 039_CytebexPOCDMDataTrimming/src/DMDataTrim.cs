@@ -26,12 +26,14 @@ namespace Cytebex.POC.DM.DataTrimming
         }
 
         /// <summary>
-        /// Dates are formatted with the current culture's default ToString pattern, so the text the
-        /// server receives depends on the culture the process runs under.
+        /// Dates are formatted as invariant ISO 8601 text, so the text the server receives does not
+        /// depend on the culture the process runs under.
         /// </summary>
         public string CreateTrimCmd(DateTime startDateTime, DateTime endDateTime)
         {
-            return string.Format("exec dbo.ExecuteDataTrim '{0}', '{1}'", startDateTime.ToString(), endDateTime.ToString());
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "exec dbo.ExecuteDataTrim '{0}', '{1}'",
+                startDateTime.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
+                endDateTime.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public DateTimeOffset GetMinMeasureEndTime()
