@@ -752,6 +752,9 @@ namespace Cytebex.POC.DM.DataTrimming {
             sql += " inner join {3}.apoctestrecord r on (r.testrecordpkid = i.testrecordpkid) ";
             sql += " where f.testItemFlagPkid in ({4})";
             sql = string.Format(sql, target, tableColumns, source, sourceDBSchema, FormatIds(_ids));
+            SqlCommand cmd = new SqlCommand();
+            cmd.CommandText = sql;
+            SQLEngine.Instance.ExecuteSQLCmdAndGetResultCount(cmd);
 
 
 
@@ -763,13 +766,21 @@ namespace Cytebex.POC.DM.DataTrimming {
             //   Batch up the rows
             var batch = new List<int>();
             foreach (var id in ids) {
+                batch.Add(id);
+                i++;
                 if (i % _NumOfRowsPerBatch == 0) {
-                    updateBatches.Add(() => CopyRecords_TORRELIXTestItemFlag(batch, tableName, sourceDBSchema, targetDBSchema));
+                    var fullBatch = batch;
+                    updateBatches.Add(() => CopyRecords_TORRELIXTestItemFlag(fullBatch, tableName, sourceDBSchema, targetDBSchema));
                     batch = new List<int>();
-                } else {
-                    batch.Add(id);
                 }
             };
+            if (batch.Count > 0) {
+                var lastBatch = batch;
+                updateBatches.Add(() => CopyRecords_TORRELIXTestItemFlag(lastBatch, tableName, sourceDBSchema, targetDBSchema));
+            }
+            foreach (var action in updateBatches) {
+                action();
+            }
         }
         public static void CopyRecords_TORRELIXTestItemFlag(string tableName, string sourceDBSchema, DateTimeOffset startDateTime, DateTimeOffset endDateTime, string targetDBSchema) {
             var target = string.Format("{0}.{1}", targetDBSchema, tableName);
@@ -2708,7 +2719,7 @@ namespace Cytebex.POC.DM.DataTrimming {
 
             List<IndexDTO> allSourceIndexes = GetIndexNamesForTable(sourceSchemaName, targetTableName);
             foreach (var index in allSourceIndexes) {
-                List<IndexColumnDTO> columns = GetColumnInfoForIndex(index.Name, targetSchemaName, targetTableName);
+                List<IndexColumnDTO> columns = GetColumnInfoForIndex(index.Name, sourceSchemaName, targetTableName);
                 var numColumns = columns.Count;
                 if (numColumns == 0) {
                     continue;
