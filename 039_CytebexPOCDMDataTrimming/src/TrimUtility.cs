@@ -142,7 +142,7 @@ namespace Cytebex.POC.DM.DataTrimming {
                 if (DBScheduler.Instance.HasExistingScheduledJobsInQueue(EnumJobCategory.Trimming, out job)) {
                     var jobStep = job.JobSteps[0];
                     if (jobStep.LastRunOutcome == Microsoft.SqlServer.Management.Smo.Agent.CompletionResult.InProgress) {
-                        return false;
+                        return true;
                     }
                 }
                 return false;
