@@ -129,9 +129,8 @@ namespace Cytebex.POC.DM.DataTrimming
         {
             var viewsContainCurrentSchema = new List<string>();
 
-            // LIKE treats "_" as a single-character wildcard, so this matches any name whose
-            // next-to-last character is anything and last is "0", not only a literal "_0".
-            var sql = "select name from [IVISDM].[dbo].[APOCDMPartitionView] where Name like '%_0' ";
+            // The "_" is bracketed so LIKE matches it literally, so only names ending in "_0" match.
+            var sql = "select name from [IVISDM].[dbo].[APOCDMPartitionView] where Name like '%[_]0' ";
             SQLEngine.Instance.ExecuteSQL(sql, true);
 
             var dt = SQLEngine.Instance.ExecuteSQL(sql);
@@ -789,7 +788,7 @@ namespace Cytebex.POC.DM.DataTrimming
             var viewIdentSql = "select top 1 PartitionViewsPKID from [IVISDM].[dbo].[APOCDMPartitionView] where Name = @name ";
             var cmd = new SqlCommand();
             cmd.CommandText = viewIdentSql;
-            cmd.Parameters.Add("@name", SqlDbType.NVarChar).Value = string.Format("{0}.{1}", schema, viewName);
+            cmd.Parameters.Add("@name", SqlDbType.NVarChar).Value = string.Format("[{0}].[{1}]", schema, viewName);
             SQLEngine.Instance.ExecuteSQLCmd(cmd, true);
 
             var dt = SQLEngine.Instance.ExecuteSQLCmd(cmd);

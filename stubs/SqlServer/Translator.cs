@@ -126,6 +126,14 @@ class Translator : TSqlFragmentVisitor
         if (node.IsNational) Replace(node, () => src.Substring(node.StartOffset + 1, node.FragmentLength - 1));
     }
 
+    // LIKE '%[_]0': a bracketed single character stands for itself; PostgreSQL's LIKE escapes it.
+    public override void Visit(LikePredicate node)
+    {
+        if (node.SecondExpression is StringLiteral { Value: var v } lit && v.Contains('['))
+            Replace(lit, () => "'" + System.Text.RegularExpressions.Regex.Replace(v, @"\[(.)\]",
+                m => (m.Groups[1].Value is "_" or "%" ? "\\" : "") + m.Groups[1].Value).Replace("'", "''") + "'");
+    }
+
     public override void Visit(VariableReference node)
     {
         Replace(node, () =>
