@@ -8,10 +8,15 @@ namespace Cytebex.POC.DM.DataTrimUIService
     class CmdTypeToHandler
     {
         static Dictionary<string, IClientCmdHandler> _map = new Dictionary<string, IClientCmdHandler>();
+        static readonly object _mapLock = new object();
         public static IClientCmdHandler Lookup(string command)
         {
-            Init();
-            var cmdHandler = _map.Where(c => string.Compare(c.Key, command, true) == 0).FirstOrDefault().Value;
+            IClientCmdHandler cmdHandler;
+            lock (_mapLock)
+            {
+                Init();
+                cmdHandler = _map.Where(c => string.Compare(c.Key, command, true) == 0).FirstOrDefault().Value;
+            }
 
             if (null == cmdHandler)
             {
@@ -28,13 +33,16 @@ namespace Cytebex.POC.DM.DataTrimUIService
                 where typeof(IDataTrimUICmd).IsAssignableFrom(t) && typeof(IClientCmdHandler).IsAssignableFrom(t) && t.Name != "InvalidCmdHandler"
                 select t;
 
-            foreach (System.Type type in cmdHandlerTypes.ToList())
+            lock (_mapLock)
             {
-                var obj = System.Activator.CreateInstance(System.Type.GetType(type.AssemblyQualifiedName));
-                var abc = obj as IDataTrimUICmd;
-                if (null != abc && !_map.ContainsKey(abc.CmdName))
+                foreach (System.Type type in cmdHandlerTypes.ToList())
                 {
-                    _map.Add(abc.CmdName, obj as IClientCmdHandler);
+                    var obj = System.Activator.CreateInstance(System.Type.GetType(type.AssemblyQualifiedName));
+                    var abc = obj as IDataTrimUICmd;
+                    if (null != abc && !_map.ContainsKey(abc.CmdName))
+                    {
+                        _map.Add(abc.CmdName, obj as IClientCmdHandler);
+                    }
                 }
             }
         }
