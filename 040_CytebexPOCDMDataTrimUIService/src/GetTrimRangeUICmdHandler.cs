@@ -40,7 +40,7 @@ namespace Cytebex.POC.DM.DataTrimUIService
                     DateTime dtMaxMeasureEndMonth = TrimUtility.GetMaxMeasureEndTime().AtEndOfDay();
                     int totalRetentionMonths = TrimUtility.GetMonthsBetween2Dates(dtStartTrimMonth, dtMaxMeasureEndMonth);
 
-                    DateTime dtEndTrimMonth = dtStartTrimMonth.AddMonths(amtToBeTrimmedOffMonths).AtEndOfDay();
+                    DateTime dtEndTrimMonth = dtStartTrimMonth.AddMonths(amtToBeTrimmedOffMonths).AddDays(-1).AtEndOfDay();
 
                     DateTime dtStartAfterTrimmingMonth = dtEndTrimMonth.AddDays(1).AtStartOfDay();
 
