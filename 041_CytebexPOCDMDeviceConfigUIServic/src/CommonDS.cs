@@ -51,7 +51,8 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
             Int32.TryParse(pageString, out currentPage);
             numberPerPage = 500;
             string rowString = request.Parameters.Where(c => c.Name == Constants.request_numPerPage).FirstOrDefault()?.Value;
-            Int32.TryParse(rowString, out numberPerPage);
+            if (!Int32.TryParse(rowString, out numberPerPage))
+                numberPerPage = 500;
             userId = request.Parameters.Where(c => c.Name == Constants.request_UserID).FirstOrDefault()?.Value;
             StartDate = request.Parameters.Where(c => c.Name == Constants.request_StartDate).FirstOrDefault()?.Value;
             EndDate = request.Parameters.Where(c => c.Name == Constants.request_EndDate).FirstOrDefault()?.Value;
