@@ -16,6 +16,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
     {
         private static bool _initialized = false;
         private static Dictionary<string, IClientCmdHandler> _HandlerMap = new Dictionary<string, IClientCmdHandler>();
+        private static readonly object _initLock = new object();
 
         public static List<DataElement> ConfigItemOptionDEs = new List<DataElement>();
 
@@ -42,8 +43,9 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
         /// </summary>
         private static void Init()
         {
-            if (!_initialized)
+            lock (_initLock) if (!_initialized)
             {
+                _HandlerMap.Clear();
                 //Display Mgmt
                 _HandlerMap.Add(DeviceConfigUICommand.LoadCategoryPage.ToString(), new LoadCategoryPageHandler());
                 _HandlerMap.Add(DeviceConfigUICommand.LoadAssignedProfiles.ToString(), new LoadAssignedProfilesHandler());
