@@ -147,7 +147,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
 				int numPerPage = 500;
 				CommandParameterDO parameterDON = request.Parameters.Where(c => c.Name == Constants.request_numPerPage).FirstOrDefault();
 				string np = (parameterDON != null ? parameterDON.Value : null);
-				int.TryParse(np, out numPerPage);
+				if (!int.TryParse(np, out numPerPage)) numPerPage = 500;
 
 				CommandParameterDO parameterDOUser = request.Parameters.Where(c => c.Name == Constants.request_UserID).FirstOrDefault();
 				if (parameterDOUser != null)
@@ -205,7 +205,15 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
 
 				DataElement deviceModel = new DataElement();
 				deviceModel.ID = deviceModelId.ToString();
-				deviceModel.Label = da.LoadQuery<DeviceModelDO>().Where(c => c.ID == deviceModelId).FirstOrDefault().Description;
+				DeviceModelDO deviceModelDO = da.LoadQuery<DeviceModelDO>().Where(c => c.ID == deviceModelId).FirstOrDefault();
+				if (deviceModelDO == null)
+				{
+					response.Error = true;
+					response.Data = LabelMgr.GetParameterizedLabel(MsgConstants.Msg_FailedException_1,
+						new string[] { CommonBusinessLabel.InvalidDeviceModelID });
+					return;
+				}
+				deviceModel.Label = deviceModelDO.Description;
 				dataContainer.DeviceModel = deviceModel;
 				dataContainer.ProfileList = GetProfilesListByDeviceModel(deviceModelId.ToString());
 
