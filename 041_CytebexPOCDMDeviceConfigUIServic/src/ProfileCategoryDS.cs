@@ -355,6 +355,15 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                             auditDetailInfoList.Add(auditTrail.ConstructDetailDTO(LabelMgr.GetRuntimeLabel(value.DeviceModelConfigItem.DeviceTypeConfigItem.Description), messageCurrent, obj.SetName));                           
                         }
                         value.InstCode = obj.Value;
+                        if (value.DeviceModelConfigItem.DeviceTypeConfigItem.UIType == Constants.uitype_Select)
+                        {
+                            var option = value.DeviceModelConfigItem.DeviceTypeConfigItem.ConfigItemOptions.Where(c => c.InstCode == obj.Value).FirstOrDefault();
+                            if (option != null)
+                            {
+                                value.DisplayValue = option.DisplayName;
+                                value.ConfigItemOption = option;
+                            }
+                        }
                     }
                 }
                 da.SaveChanges(category);
@@ -888,7 +897,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
              if (item.DisabledByAttrib != null)
              {
                  var dispAttrValue = da.LoadQuery<ConfigCategoryValueDO>().Where(c => c.DeviceModelConfigItem.DeviceTypeConfigItem.ID == item.DisabledByAttrib && c.ConfigCategoryHeader.ID == item.ConfigCategoryHeaderPKID).FirstOrDefault();
-                     if (dispAttrValue.InstCode == item.DisabledByAttribValue)
+                     if (dispAttrValue != null && dispAttrValue.InstCode == item.DisabledByAttribValue)
                          retValue.Hidden = true;
                  }
              string internalName;
@@ -941,6 +950,8 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                     foreach (var children in temp.Children2Disable)
                     {
                         var childcategory = da.LoadQuery<ConfigCategoryValueDO>().Where(c => c.DeviceModelConfigItem.DeviceTypeConfigItem.ID == children.ID && c.ConfigCategoryHeader.ID == category.ConfigCategoryHeaderPKID).FirstOrDefault();
+                        if (childcategory == null)
+                            continue;
                         childrenCollection.Add(new ChildInformation
                         {
                             ChildID = childcategory.ID,
@@ -987,6 +998,8 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                     foreach (var children in temp.Children2Disable)
                     {
                         var childcategory = da.LoadQuery<DeviceModelConfigItemDO>().Where(c => c.DeviceTypeConfigItem.ID == children.ID && c.DeviceModel.ID == defaultCategory.DeviceModelPKID).FirstOrDefault();
+                        if (childcategory == null)
+                            continue;
                         childrenCollection.Add(new ChildInformation
                         {
                             ChildID = childcategory.ID,
@@ -1003,7 +1016,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
             {
                 return rawRule; ;
             }
-            string[] temp = rawRule.Split('_');
+            string[] temp = rawRule.Split(new char[] { '_' }, 2);
             string targetName = temp[1];
             var deviceModelConfigItem = da.LoadQuery<DeviceModelConfigItemDO>().Where(c => c.DeviceModel.ID == deviceModelID && c.ConfigCategoryItem.ID == categoryTypeID && c.DeviceTypeConfigItem.Name == targetName).FirstOrDefault();
             string targetID = deviceModelConfigItem != null ? deviceModelConfigItem.ID.ToString() : string.Empty;
