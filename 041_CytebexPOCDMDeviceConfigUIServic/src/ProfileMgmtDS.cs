@@ -154,9 +154,12 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                     List<BaseDO> lstProfiles = new List<BaseDO>();
                     List<BaseDO> lstDevices = new List<BaseDO>();
 
-                    oldOrgDefaultProfile.SetState(DOState.Updated, true);
-                    oldOrgDefaultProfile.IsOrganizationDefault = false;
-                    lstProfiles.Add(oldOrgDefaultProfile);
+                    if (oldOrgDefaultProfile != null)
+                    {
+                        oldOrgDefaultProfile.SetState(DOState.Updated, true);
+                        oldOrgDefaultProfile.IsOrganizationDefault = false;
+                        lstProfiles.Add(oldOrgDefaultProfile);
+                    }
 
                     //Set to True
                     profile.SetState(DOState.Updated, true);
@@ -165,6 +168,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                     profile.IsOrganizationDefault = true;
                     lstProfiles.Add(profile);
 
+                    if (oldOrgDefaultProfile != null)
                     foreach (DeviceDO device in da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges).Where(c => c.ConfigProfile.ID == oldOrgDefaultProfile.ID))
                     {
                         device.SetState(DOState.Updated, true);
@@ -179,7 +183,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                     //Save Audit Trail
                     List<DetailInfoDTO> details = new List<DetailInfoDTO>();
                     IAuditTrailMgr auditMgr = new AuditTrailMgr();
-                    details.Add(auditMgr.ConstructDetailDTO(DeviceConfigLabel.OrganizationDefaultProfile, CommonDS.ConvertString(oldOrgDefaultProfile.Name, oldOrgDefaultProfile.localize), CommonDS.ConvertString(profile.Name, profile.localize)));
+                    details.Add(auditMgr.ConstructDetailDTO(DeviceConfigLabel.OrganizationDefaultProfile, (oldOrgDefaultProfile == null) ? string.Empty : CommonDS.ConvertString(oldOrgDefaultProfile.Name, oldOrgDefaultProfile.localize), CommonDS.ConvertString(profile.Name, profile.localize)));
                     auditMgr.SaveAuditTrail(AuditTrailFunctionType.DeviceConfig, AuditTrailEventName.MakeOrganizationDefaultProfile,
                                     false, userId, PKID.ToString(), string.Empty, details);
                 }
