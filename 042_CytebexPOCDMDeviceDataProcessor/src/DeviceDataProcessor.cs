@@ -38,7 +38,7 @@ namespace Cytebex.POC.DM.DeviceDataProcessor
             }
             catch (Exception ex)
             {
-                throw new ApplicationException(string.Format("Unable to create a new DataProcessingActivity in _onTimer"), ex);
+                System.Diagnostics.Trace.TraceError(new ApplicationException(string.Format("Unable to create a new DataProcessingActivity in _onTimer"), ex).ToString());
             }
         }
     }
