@@ -174,12 +174,15 @@ namespace Cytebex.POC.DM.DeviceManagement
 
             // Queried deviceAlert again to delete so that it will be updated DMAlertDO properly.
             var deviceAlert = da.LoadQuery<DeviceAlertDO>(MergeOption.OverwriteChanges)
-                .Where(c => c.ID == deviceAlertPKID).First();
+                .Where(c => c.ID == deviceAlertPKID).FirstOrDefault();
             // The alert is loaded again with OverwriteChanges rather than reusing devAlert. The
             // row is deleted whether or not the first lookup found it, after the history row and
             // audit entry are written.
-            deviceAlert.SetState(DOState.DELETED);
-            da.SaveChanges(deviceAlert);
+            if (deviceAlert != null)
+            {
+                deviceAlert.SetState(DOState.DELETED);
+                da.SaveChanges(deviceAlert);
+            }
 
             da.Dispose();
             _FireOnDeviceChangeEvent();
