@@ -727,7 +727,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
                 //get param value
                 long deviceID = Convert.ToInt64(request.Parameters[0].Value);
                 int locationID = Convert.ToInt32(request.Parameters[1].Value);
-                CommandParameterDO loginUser = request.Parameters.Where(c => c.Name == string.Empty).FirstOrDefault();
+                CommandParameterDO loginUser = request.Parameters.Where(c => c.Name == "UserID").FirstOrDefault();
                 string loginUserID = (loginUser == null) ? "admin" : loginUser.Value;
 
                 DeviceManager manager = new DeviceManager();
@@ -790,7 +790,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
                 //get param value
                 long deviceID = Convert.ToInt64(request.Parameters[0].Value);
                 int locationID = Convert.ToInt32(request.Parameters[1].Value);
-                CommandParameterDO loginUser = request.Parameters.Where(c => c.Name == string.Empty).FirstOrDefault();
+                CommandParameterDO loginUser = request.Parameters.Where(c => c.Name == "UserID").FirstOrDefault();
                 string loginUserID = (loginUser == null) ? "admin" : loginUser.Value;
 
                 DeviceManager manager = new DeviceManager();
