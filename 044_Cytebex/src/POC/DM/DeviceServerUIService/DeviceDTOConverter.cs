@@ -369,9 +369,9 @@ namespace Cytebex.POC.DM.DeviceServerUIService
             };
 
             deviceDO.DeviceTestCount = deviceDTO.TestCount;
-            // Only the exact string "Physical" maps to Physical. Anything else, null included,
-            // becomes Logical.
-            deviceDO.ReportingType = deviceDTO.ReportingType == "Physical" ? (int) ReportingTypes.Physical : (int)ReportingTypes.Logical;
+            // Only the exact string "Physical" or its numeric value maps to Physical. Anything else,
+            // null included, becomes Logical.
+            deviceDO.ReportingType = (deviceDTO.ReportingType == "Physical" || deviceDTO.ReportingType == ((int)ReportingTypes.Physical).ToString()) ? (int) ReportingTypes.Physical : (int)ReportingTypes.Logical;
             deviceDO.Confirmed = deviceDTO.Confirmed;
             return deviceDO;
         }
