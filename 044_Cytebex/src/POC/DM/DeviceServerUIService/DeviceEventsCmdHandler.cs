@@ -23,6 +23,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
 
         private static void Init()
         {
+            lock (_HandlerMap)
             if (_initialized == false)
             {
                 _HandlerMap.Add(DeviceEventsUICommand.InitialLoad.ToString(), new DeviceEventsInitialLoadHandler());
