@@ -83,7 +83,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
                     MiddleName = operationLogDTO.MiddleName,
                     LastName = operationLogDTO.LastName
                 },
-                OperationLogSource = operationLogDTO.Log
+                VerboseText = operationLogDTO.Log
             };
 
             return operationLogDO;
