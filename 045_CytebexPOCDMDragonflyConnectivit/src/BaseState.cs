@@ -170,6 +170,11 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                 receivedMsg += str;
                 int count = 1;
                 Console.WriteLine(string.Format("{0}: {1}", Thread.CurrentThread.ManagedThreadId, count++));
+                if (receivedMsg.Length < 8)
+                {
+                    continue;
+                }
+
                 var openTag = receivedMsg.Substring(1, 7);
                 var po = receivedMsg.Count() - 8;
                 if (po >= 0)
