@@ -68,7 +68,14 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                 // through the terminate state.
                 if (ex is SocketException || ex is TerminateException)
                 {                    
-                    _connContext.Socket.Shutdown(SocketShutdown.Both);
+                    try
+                    {
+                        _connContext.Socket.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (SocketException se)
+                    {
+                        _LogException(se.Message);
+                    }
                     _connContext.Socket.Close();
                 }
                 else
