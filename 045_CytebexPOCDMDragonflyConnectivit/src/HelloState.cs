@@ -117,7 +117,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 
               string messageInBits = Encoding.UTF8.GetString(buffer, 0, messageInByteLen);
 
-              messageInBits = _ValidateMsg(messageInBits, receiveSocket);
+              messageInBits = msg.Length == 0 ? _ValidateMsg(messageInBits, receiveSocket) : messageInBits;
 
               if (string.IsNullOrWhiteSpace(messageInBits))
               {
