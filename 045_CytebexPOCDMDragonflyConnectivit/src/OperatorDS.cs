@@ -26,9 +26,9 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             List<DeviceOperatorDDO> dataList = manager.GetOperatorDownloadData(context.Device.ID, context.Status.OperatorUpdateDTT, isFullList);
 
             List<DeviceOperatorIDDDO> tempList = new List<DeviceOperatorIDDDO>();
-            if (isFullList)
+            if (isFullList && dataList != null)
             {
-                foreach (var data in dataList)
+                foreach (var data in dataList.Where(d => d.OprLocationCUDCode != (int)CUDCode.DELETE && d.OprCUDCode != (int)CUDCode.DELETE).OrderBy(d => d.OperatorID))
                 {
                     tempList.Add(new DeviceOperatorIDDDO { OperatorID = data.OperatorID });
                 }
