@@ -145,6 +145,8 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                 }
             }
 
+            dfer01Message.DFEEntries.Add(dfeEntry);
+
             MemoryStream memoryStream = new MemoryStream();
             XmlWriter xmlWriter = _CreateXmlWriter(memoryStream);
 
