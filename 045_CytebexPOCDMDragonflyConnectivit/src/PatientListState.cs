@@ -120,6 +120,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                     // Each chunk carries the original full or incremental mode, which decides
                     // which XML message _SendPatientList builds.
                     patientDto_forSending.ActionMode = patientDto.ActionMode;
+                    patientDto_forSending.CRC = patientDto.CRC;
                     if (totalNumberOfInsertPatients > 0)
                     {
                         // Reassign new chunk of patients and to be sent 
