@@ -61,11 +61,14 @@ namespace Cytebex.POC.DM.EmailServerUIService
 
                 GenerateReportSendMultipleEmailJobRequests(emailDTO);
 
-                AuditTrailFunctionType functionTypeValue = (AuditTrailFunctionType)Enum.Parse(typeof(AuditTrailFunctionType), functionType);
-                IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
-                string sendTo = StringUtil.Concat(emailDTO.Select(a => { return a.To; }), " ");
-                details = GlobalMgr.Localize("AuditTrail_Details_2", details, sendTo);
-                auditTrailMgr.SaveAuditTrail(functionTypeValue, AuditTrailEventName.CreateRecord, false, UserRoleMgr.GetCurrentLoginUserID(), objectID, string.Empty, details);
+                if (!string.IsNullOrEmpty(functionType))
+                {
+                    AuditTrailFunctionType functionTypeValue = (AuditTrailFunctionType)Enum.Parse(typeof(AuditTrailFunctionType), functionType);
+                    IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
+                    string sendTo = StringUtil.Concat(emailDTO.Select(a => { return a.To; }), " ");
+                    details = GlobalMgr.Localize("AuditTrail_Details_2", details, sendTo);
+                    auditTrailMgr.SaveAuditTrail(functionTypeValue, AuditTrailEventName.CreateRecord, false, UserRoleMgr.GetCurrentLoginUserID(), objectID, string.Empty, details);
+                }
 
                 response.Data = "QUEUED";
             }, exceptionStatusDO);
@@ -142,7 +145,7 @@ namespace Cytebex.POC.DM.EmailServerUIService
             xtraReport = (XtraReport)reportView;
             xtraReport.DataSource = reportPlugInMgr.GetDSObjectByID(reportID, currFilters);
 
-            var fileName = reportName + "_" + DateTime.Now.ToString("MMddyyyyhhmmsstt") + ".pdf";
+            var fileName = reportName + "_" + DateTime.Now.ToString("MMddyyyyhhmmsstt") + "_" + Guid.NewGuid().ToString("N") + ".pdf";
             saveAttachment = localAttachmentPath + Path.DirectorySeparatorChar + fileName;
 
             xtraReport.ExportToPdf(saveAttachment);
