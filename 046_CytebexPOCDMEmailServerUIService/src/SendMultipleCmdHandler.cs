@@ -59,9 +59,12 @@ namespace Cytebex.POC.DM.EmailServerUIService
                 string sendTo = StringUtil.Concat(emailDTO.Select(a => { return a.To; }), " ");
                 details = GlobalMgr.Localize("AuditTrail_Details_2", details, sendTo);
 
-                AuditTrailFunctionType functionTypeValue = (AuditTrailFunctionType)Enum.Parse(typeof(AuditTrailFunctionType), functionType);
-                IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
-                auditTrailMgr.SaveAuditTrail(functionTypeValue, AuditTrailEventName.CreateRecord, false, UserRoleMgr.GetCurrentLoginUserID(), objectID, string.Empty, details);
+                if (!string.IsNullOrEmpty(functionType))
+                {
+                    AuditTrailFunctionType functionTypeValue = (AuditTrailFunctionType)Enum.Parse(typeof(AuditTrailFunctionType), functionType);
+                    IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
+                    auditTrailMgr.SaveAuditTrail(functionTypeValue, AuditTrailEventName.CreateRecord, false, UserRoleMgr.GetCurrentLoginUserID(), objectID, string.Empty, details);
+                }
 
                 response.Data = "QUEUED";
             }, exceptionStatusDO);
