@@ -57,9 +57,10 @@ namespace Cytebex.POC.DM.EmailServerUIService
            
             foreach( var t in templates)
             {
-                // Add throws if two templates share a name, because names are dictionary keys
-                // compared case-sensitively.
-                templateList.Add(t.Name, new {Value1 = t.Name, Value2 = t.Subject, Value3 = t.Content});
+                // Names are dictionary keys compared case-sensitively; when two templates share a
+                // name, the first one is kept.
+                if (!templateList.ContainsKey(t.Name))
+                    templateList.Add(t.Name, new {Value1 = t.Name, Value2 = t.Subject, Value3 = t.Content});
             }
             return templateList;
         }
