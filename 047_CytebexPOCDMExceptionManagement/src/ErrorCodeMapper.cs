@@ -89,8 +89,8 @@ namespace Cytebex.POC.DM.ExceptionManagement
             if (ex is ArgumentException) return GetErrorCodeItem("ErrArgumentInvalid");
             if (ex is FormatException) return GetErrorCodeItem("ErrFormatNotSupported");
             if (ex is IndexOutOfRangeException) return GetErrorCodeItem("ErrCollectionOutOfBounds");
-            if (ex is InvalidCastException) return GetErrorCodeItem("ErrNotEnoughMemorySpace");
-            if (ex is InvalidOperationException) return GetErrorCodeItem("ErrInvalidCastConversion");
+            if (ex is InvalidCastException) return GetErrorCodeItem("ErrInvalidCastConversion");
+            if (ex is InvalidOperationException) return GetErrorCodeItem("ErrOperationNotPermitted");
             if (ex is NullReferenceException) return GetErrorCodeItem("ErrRefNullObject");
             if (ex is OutOfMemoryException || ex is StackOverflowException) return GetErrorCodeItem("ErrSystemRamOutOfMemory");
             if (ex is OverflowException) return GetErrorCodeItem("ErrOverFlow");
@@ -173,8 +173,8 @@ namespace Cytebex.POC.DM.ExceptionManagement
                     var customAttributes = _GetCustomAttributes(field);
 
                     // Every attribute on a field is cast to ErrorCodeAttribute, so any other
-                    // attribute on an error field throws here. errorTypeIDAttr.Name below throws
-                    // if the type lacks that attribute.
+                    // attribute on an error field throws here. A type lacking that attribute
+                    // gets an empty type name below.
                     foreach (var customAttribute in customAttributes)
                     {
                         // Assume 1 field can only has one custom attribute.
@@ -187,7 +187,7 @@ namespace Cytebex.POC.DM.ExceptionManagement
                                                                   codeItem.CustMessage,
                                                                   String.Empty,
                                                                   codeItem.Severity,
-                                                                  errorTypeIDAttr.Name
+                                                                  errorTypeIDAttr != null ? errorTypeIDAttr.Name : string.Empty
                                                                   ));
                     }
                 }
