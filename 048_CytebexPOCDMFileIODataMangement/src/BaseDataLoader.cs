@@ -217,9 +217,9 @@ namespace Cytebex.POC.DM.FileIODataMangement
                                     timeParts = time.Split(t2);
                                 }
                                 DateTime dt = DateTime.Now;
-                                // A time is applied only when its hour is not zero, so 00:30 is
-                                // stored as midnight; seconds are always 0.
-                                if (timeParts != null && int.Parse(timeParts[0]) != 0)
+                                // A time is applied when it has minutes or a non-zero hour, so
+                                // 00:30 keeps its minutes; seconds are always 0.
+                                if (timeParts != null && (int.Parse(timeParts[0]) != 0 || timeParts.Length > 1))
                                 {
                                     var second = 0;
                                     dt = new DateTime(year, month, day, int.Parse(timeParts[0]), int.Parse(timeParts[1]), second);
