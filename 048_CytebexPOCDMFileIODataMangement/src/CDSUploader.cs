@@ -48,7 +48,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                         if (isNeedProcess && value.Trim() == "")
                         {
                             // Marks an empty department; the department warning is only raised
-                            // when a later column-1 value is non-empty in the same row.
+                            // when a later column's value is non-empty in the same row.
                             if (column == 1)
                             {
                                 //need to Process the situation where both first and last value is null
@@ -61,20 +61,21 @@ namespace Cytebex.POC.DM.FileIODataMangement
                                 warningMsgs.Add(LabelMgr.GetParameterizedLabel(
                                    "Msg_NotQualifiedRow_1", (5 + rowIndex).ToString(), FileIOLabelConstants.Facility));
                             }
-                            // Skips column++ for this cell, so the following cells are checked
-                            // against a column index one lower than their position.
+                            // Advances the column index for this cell before moving to the next one.
+                            column++;
                             continue;
                         }
                         else
                         {
                             //The value is not null in location column, need to deal with the situation where the employee departmant coulmn is null.
-                            if (column == 1)
+                            if (column > 1 && value.Trim() != "")
                             {
                                 //need to Process the situation where both first and last value is null
                                 if (empDep)
                                 {
                                     warningMsgs.Add(LabelMgr.GetParameterizedLabel(
                                      "Msg_NotQualifiedRow_1", (5 + rowIndex).ToString(), FileIOLabelConstants.Department));
+                                    empDep = false;
                                 }
                             }
                         }
