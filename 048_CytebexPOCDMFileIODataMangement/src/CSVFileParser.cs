@@ -23,6 +23,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             string pair = "\"\"";
             char single = '"';
 
+            using (reader)
             while ((oneLine = reader.ReadLine()) != null)
             {
                 // Doubled quotes are collapsed before splitting, so commas inside quoted cells
