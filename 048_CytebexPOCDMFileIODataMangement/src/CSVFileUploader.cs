@@ -86,22 +86,26 @@ namespace Cytebex.POC.DM.FileIODataMangement
                             if (1 == columnIndex)
                             {
                                 needErrorMessage = true;
+                                ++columnIndex;
                                 continue;
                             }
                             if (0 != columnIndex)
                             {
+                                ++columnIndex;
                                 continue;
                             }
                             // Row numbers are reported as 5 + rowIndex, so the first data row
                             // appears as row 5 and the third as row 7.
                             errorMessageList.Add(LabelMgr.GetParameterizedLabel("Msg_NotQualifiedRow_1", (5 + rowIndex).ToString(), FileIOLabelConstants.Facility));
+                            ++columnIndex;
                             continue;
                         }
-                        if (1 == columnIndex)
+                        if (1 < columnIndex && csvColumn.Trim() != "")
                         {
                             if (needErrorMessage)
                             {
                                 errorMessageList.Add(LabelMgr.GetParameterizedLabel("Msg_NotQualifiedRow_1", (5 + rowIndex).ToString(), FileIOLabelConstants.Department));
+                                needErrorMessage = false;
                             }
                         }
                     }
