@@ -28,9 +28,8 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 {
                     List<string> fieldsParsedPerLine = new List<string>();
                     var line = lines[i];
-                    // Splitting on every comma also splits commas inside quoted fields, so "a,b"
-                    // becomes two fields.
-                    string[] fields = line.Split(',');
+                    // Commas inside quoted fields do not split, so "a,b" stays one field.
+                    string[] fields = _SplitLine(line);
                     // Lines whose fields are all empty or whitespace, such as ",,," from trailing
                     // spreadsheet rows, are dropped.
                     if (!_IsEmpty(fields))
@@ -69,6 +68,35 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 }
             }
             return isEmpty;
+        }
+
+        /// <summary>
+        /// Splits a line on commas that are outside double quotes; quotes are kept.
+        /// </summary>
+        private string[] _SplitLine(string line)
+        {
+            var fields = new List<string>();
+            var current = new System.Text.StringBuilder();
+            bool inQuotes = false;
+            foreach (char c in line)
+            {
+                if (c == '\"')
+                {
+                    inQuotes = !inQuotes;
+                    current.Append(c);
+                }
+                else if (c == ',' && !inQuotes)
+                {
+                    fields.Add(current.ToString());
+                    current.Clear();
+                }
+                else
+                {
+                    current.Append(c);
+                }
+            }
+            fields.Add(current.ToString());
+            return fields.ToArray();
         }
     }
 }
