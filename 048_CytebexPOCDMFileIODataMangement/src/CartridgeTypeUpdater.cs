@@ -21,8 +21,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
 
             foreach (var row in this._InputDate)
             {
-                this._LoadRow(row, da);
-                count++;
+                count += this._LoadRow(row, da);
             }
 
             da.Dispose();
@@ -31,13 +30,17 @@ namespace Cytebex.POC.DM.FileIODataMangement
         }
 
         /// <summary>
-        /// A type name with no match in the store leaves typeDO null and throws at the first
-        /// assignment, which ends the whole load.
+        /// A type name with no match in the store is skipped and counts as no row loaded.
         /// </summary>
         private int _LoadRow(CartridgeType row, DataAccessor da)
         {
             CartridgeTypeDO typeDO = da.LoadQuery<CartridgeTypeDO>(System.Data.Objects.MergeOption.OverwriteChanges)
                 .Where(c => c.Name == row.Name).FirstOrDefault();
+
+            if (typeDO == null)
+            {
+                return 0;
+            }
 
             typeDO.GracePeriodHours = row.GracePeriodHours;
             typeDO.QCDueWarning = row.QCDueWarning;
