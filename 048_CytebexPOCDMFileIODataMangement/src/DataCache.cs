@@ -95,10 +95,9 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 case DataType.Operators:
                     _operators = da.LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).ToList<OperatorDO>();
                     break;
-                // This loads every location, while the full Refresh keeps only locations whose
-                // type is "Dept".
+                // Like the full Refresh, this keeps only locations whose type is "Dept".
                 case DataType.Locations:
-                    _locations = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).ToList<LocationDO>();
+                    _locations = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(l => l.LocationType.Name == "Dept").ToList<LocationDO>();
                     break;
                 case DataType.Roles:
                     _roles = da.LoadQuery<RoleDO>(MergeOption.OverwriteChanges).ToList<RoleDO>();
