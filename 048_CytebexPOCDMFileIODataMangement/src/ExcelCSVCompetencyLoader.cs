@@ -166,6 +166,11 @@ namespace Cytebex.POC.DM.FileIODataMangement
         private void _UpdateCompetency4NewCertification(string DeviceModelName, int PolicyPKID, string OperatorID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             var deviceInfo = da.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(c => c.Name == DeviceModelName).FirstOrDefault();
+            if (deviceInfo == null)
+            {
+                _ProblemCount++;
+                return;
+            }
             // The certification takes the device name, role ID 1 and NA status, and it is flagged
             // as the initial certification.
             CertificationDO newcert = new CertificationDO() {
@@ -201,7 +206,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
 
             foreach (var compItem in currentProfile.CompetencyByPolicyProfiles)
             {
-                bool? iscompleted = CriterialList.Where(c => c.Name == compItem.CompetencyDef.code).FirstOrDefault().Value;
+                bool? iscompleted = CriterialList.Where(c => c.Name == compItem.CompetencyDef.code).Select(c => (bool?)c.Value).FirstOrDefault();
                 //complete
                 if (iscompleted == true && (compItem.Complete == null || compItem.Complete == false))
                 {
@@ -288,7 +293,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             {
                 var newCPP = new CompetencyByPolicyProfileDO();
                 newCPP.CompetencyDef = criteria.CompetencyDef;
-                bool? iscompleted = CriterialList.Where(c => c.Name == criteria.CompetencyDef.code).FirstOrDefault().Value;
+                bool? iscompleted = CriterialList.Where(c => c.Name == criteria.CompetencyDef.code).Select(c => (bool?)c.Value).FirstOrDefault();
                 if (iscompleted == true)
                 {
                     newCPP.Complete = true;
