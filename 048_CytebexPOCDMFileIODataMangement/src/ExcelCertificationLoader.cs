@@ -649,7 +649,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 if (auditMgr.HasUpdateOldToNew(opr.Active, active))
                 {
                     detailDTO.Add(auditMgr.ConstructDetailDTO(TemplateService.OperatorLabelConst.Active, opr.Active, active));
-                    if (opr.Active == "N")
+                    if (active == "N")
                     {
                         foreach (var cert in opr.Certifications)
                         {
@@ -767,7 +767,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 if (string.Compare(x_property.PropertyType.FullName, typeof(String).FullName, true) == 0)
                 {
                     object x_propertyValue = x_property.GetValue(row, null);
-                    string x_trimedValue = x_propertyValue.ToString().Trim();
+                    string x_trimedValue = (x_propertyValue ?? string.Empty).ToString().Trim();
                     x_property.SetValue(row, x_trimedValue, null);
                 }
             }
