@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 {
                     // Refreshed before validation so newly added operators and device models are
                     // visible to the existence checks below.
-                    DataCache.Instance.Refresh(new DataAccessor()); // Refresh the DataCache to get the valid OCM ExternalProviderOperator.
+                    DataCache.Instance.Refresh(db); // Refresh the DataCache to get the valid OCM ExternalProviderOperator.
                     if (!_AreRowsValid(inputList))
                     {   // We have to import all or cancel the import whole file.
                         return;
