@@ -114,11 +114,11 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 
                 DeviceUserInputFieldsDTO row = new DeviceUserInputFieldsDTO();
 
-                // Columns past the fifth are ignored. A short row never runs the missing
-                // validators, so it still passes with those fields unset.
-                for (var i = 0; i < totalPropertyCount; i++)
+                // Columns past the fifth are ignored. Missing trailing cells are read as empty,
+                // so every validator still runs on a short row.
+                for (var i = 0; i < 5; i++)
                 {
-                    string colValue = rowData[i];
+                    string colValue = i < totalPropertyCount ? rowData[i] : "";
 
                     switch (i)
                     {
