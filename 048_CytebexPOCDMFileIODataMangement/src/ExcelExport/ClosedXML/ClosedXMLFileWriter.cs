@@ -50,8 +50,8 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport.ClosedXML
 		/// <returns>Workbook</returns>
 		public XLWorkbook CreateExcelTemplate(List<string> columnNames, List<string> columnMetadata, List<string> columnIsRequired, List<string> columnTitles, IDictionary<int, string[]> columnValidationSource)
 		{
-            // Only titles whose label lookup succeeds get a runtime title, so this list can come
-            // out shorter than columnTitles.
+            // Titles whose label lookup fails keep their raw text, so this list stays the same
+            // length as columnTitles.
             List<string> columnRuntimeTitles = new List<string>();
             foreach(string s in columnTitles)
 			{
@@ -61,7 +61,8 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport.ClosedXML
                 }
                 catch(Exception)
 				{
-					// ignore label lookup failures
+					// keep the raw title when the label lookup fails
+					columnRuntimeTitles.Add(s);
 				}
             }
 
@@ -70,7 +71,7 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport.ClosedXML
             FillRow(columnNames.ToArray(), 1, false, true);
 			FillRow(columnMetadata.ToArray(), 2, false, true);
 			FillRow(columnIsRequired.ToArray(), 3, false, true);
-			FillRow(columnTitles.ToArray(), 4, true, false);
+			FillRow(columnRuntimeTitles.ToArray(), 4, true, false);
 			// Validation is applied after the header rows so the dropdown cells begin below the
 			// title row.
 			FillColumnValidationSource(columnValidationSource);
