@@ -60,9 +60,9 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
                             string csvLine = string.Empty;
                             for (var field = 0; field < rows[extractedRowCountIndex].Length; field++)
                             {
-                                // Values in this branch are wrapped in quotes without escaping, so
-                                // a value that contains a double quote produces a malformed field.
-                                csvLine += "\"" + rows[extractedRowCountIndex][field] + "\"";
+                                // Values in this branch are wrapped in quotes, with any embedded
+                                // double quote doubled.
+                                csvLine += "\"" + (rows[extractedRowCountIndex][field] ?? string.Empty).Replace("\"", "\"\"") + "\"";
                                 csvLine += ",";
                             }
                             char[] trimChars = { ',', ' ' };
@@ -88,7 +88,7 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
                                 var fieldNameModified = field.Replace('#', '.');
                                 metric = GetColumnValue(fieldNameModified, result[i]);
 
-                                capturedLineString += StringUtilities.WrappDoubleQuote(metric);
+                                capturedLineString += StringUtilities.WrappDoubleQuote((metric ?? string.Empty).Replace("\"", "\"\""));
                                 capturedLineString += ",";
                             }
                             char[] trimChars = { ',', ' ' };
