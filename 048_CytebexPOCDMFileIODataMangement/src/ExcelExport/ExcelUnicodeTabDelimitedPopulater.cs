@@ -52,9 +52,9 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
                         string colName = c.Replace('#', '.');
 
                         string strCode = "\"";
-                        // Values are wrapped in double quotes with no escaping, so a quote or tab
-                        // inside a value breaks the column layout.
-                        strCode += GetColumnValue(colName, lstOfObj[i]);
+                        // Values are wrapped in double quotes, and any quote inside a value is
+                        // doubled so that quotes and tabs stay inside the field.
+                        strCode += GetColumnValue(colName, lstOfObj[i]).Replace("\"", "\"\"");
                         strCode += "\"";
 
                         strLine += strCode;
