@@ -143,9 +143,17 @@ namespace Cytebex.POC.DM.FileIODataMangement
             {
                 if (IsValidRow(row))
                 {
-                    successfulCount++;
                     tempManager = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.ManagerCode).FirstOrDefault();
                     tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == row.HomeLocation).FirstOrDefault();
+                    if (tempLocation == null)
+                    {
+                        tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "Unassigned").FirstOrDefault();
+                    }
+                    if (tempLocation == null)
+                    {
+                        continue;
+                    }
+                    successfulCount++;
                     tempOpDTO = new OperatorInformationDTO();
                     tempOpDTO.FirstName = row.FirstName;
                     tempOpDTO.MiddleName = row.MiddleName;
@@ -187,6 +195,14 @@ namespace Cytebex.POC.DM.FileIODataMangement
                     operatorFound = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.Code).FirstOrDefault();
                     tempManager = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.ManagerCode).FirstOrDefault();
                     tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == row.HomeLocation).FirstOrDefault();
+                    if (tempLocation == null)
+                    {
+                        tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "Unassigned").FirstOrDefault();
+                    }
+                    if (tempLocation == null)
+                    {
+                        continue;
+                    }
                     opMrg.Update(operatorFound.ID.ToString(), 1, tempLocation.ID, tempManager == null ? 0 : tempManager.ID, false, row.FirstName, row.MiddleName, row.LastName, row.WorkPhone, null, null, row.Email, null, null,
                                 null, null, UserRoleMgr.GetCurrentLoginUserID());
                     successfulCount++;
