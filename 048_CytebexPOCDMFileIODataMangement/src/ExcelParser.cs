@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 using Microsoft.Office.Interop.Excel;
 
@@ -68,6 +69,15 @@ namespace Cytebex.POC.DM.FileIODataMangement
                     list1.Add(col);
                 }
                 listA.Add(list1);                
+            }
+            _Workbook.Close(false);
+            _Application.Quit();
+            foreach (object com in new object[] { _Range, _Worksheet, _Workbook, _Application })
+            {
+                if (Marshal.IsComObject(com))
+                {
+                    Marshal.ReleaseComObject(com);
+                }
             }
             return listA;
         }

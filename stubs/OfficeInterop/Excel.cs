@@ -10,6 +10,8 @@ namespace Microsoft.Office.Interop.Excel
     public class Application
     {
         public Workbooks Workbooks { get; } = new Workbooks();
+        /// <summary>No Excel process runs here, so there is nothing to end.</summary>
+        public void Quit() { }
     }
 
     public class Workbooks
@@ -25,8 +27,11 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Workbook
     {
-        public Workbook(XLWorkbook book) { Sheets = new Sheets(book); }
+        private readonly XLWorkbook _book;
+        public Workbook(XLWorkbook book) { _book = book; Sheets = new Sheets(book); }
         public Sheets Sheets { get; }
+        /// <summary>Releases the file; nothing is saved (opened read-only).</summary>
+        public void Close(object SaveChanges) { _book.Dispose(); }
     }
 
     public class Sheets
