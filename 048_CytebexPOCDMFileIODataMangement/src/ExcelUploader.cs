@@ -76,8 +76,8 @@ namespace Cytebex.POC.DM.FileIODataMangement
 
 
 		/// <summary>
-		/// Department emptiness is remembered and reported only when a later required column at the
-		/// Department index is non-empty. Facility is reported at once.
+		/// Department emptiness is remembered and reported once, when a later column is non-empty.
+		/// Facility is reported at once.
 		/// </summary>
 		public override List<string> ValidateNullColumns4Location(List<List<string>> rows , IDictionary<int, bool> dicList)
 		{
@@ -97,8 +97,9 @@ namespace Cytebex.POC.DM.FileIODataMangement
 							if (index == (int)LocationInputDataColumnEnum.Department)
 							{
 								isDeptEmpty = true;
-								// continue skips index++, so the next cell is checked against the
-								// same column index.
+								// Advance the index before continue so the next cell is checked
+								// against the next column.
+								index++;
 								continue;
 							}
 							if (index == (int)LocationInputDataColumnEnum.Facility)
@@ -107,15 +108,17 @@ namespace Cytebex.POC.DM.FileIODataMangement
 								// presumably begins on sheet row 5.
 								msgList.Add(LabelMgr.GetParameterizedLabel("Msg_NotQualifiedRow_1", new string[] { (5 + row).ToString(), FileIOLabelConstants.Facility }));
 							}
+							index++;
 							continue;
 						}
 						else
 						{
-							if (index == (int)LocationInputDataColumnEnum.Department)
+							if (index > (int)LocationInputDataColumnEnum.Department && c.Trim() != "")
 							{
 								if (isDeptEmpty)
 								{
 									msgList.Add(LabelMgr.GetParameterizedLabel("Msg_NotQualifiedRow_1", new string[] { (5 + row).ToString(), FileIOLabelConstants.Department }));
+									isDeptEmpty = false;
 								}
 							}
 						}
