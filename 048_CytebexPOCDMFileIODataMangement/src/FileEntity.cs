@@ -11,7 +11,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
     {
    		/// <summary>
    		/// Static, so switching to a comma for one CSV entity changes the delimiter for every later
-   		/// entity in the process.
+   		/// entity in the process until a non-CSV entity is created.
    		/// </summary>
    		static char _Delimiter = '\t';
 
@@ -240,11 +240,15 @@ namespace Cytebex.POC.DM.FileIODataMangement
         
         private void _Init()
         {
-            // Matches "csv" anywhere in the path, not just the extension. A non-CSV file never
+            // Matches "csv" anywhere in the path, not just the extension. A non-CSV file
             // resets the delimiter to tab.
             if (_FilePathName.Contains("csv"))
             {
                 _Delimiter = ',';
+            }
+            else
+            {
+                _Delimiter = '\t';
             }
         }
     }
