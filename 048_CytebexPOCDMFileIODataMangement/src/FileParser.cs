@@ -24,14 +24,15 @@ namespace Cytebex.POC.DM.FileIODataMangement
         public virtual string[] Parse(string filePath)
         {
             List<string> retVal = new List<string>();
-            StreamReader reader = File.OpenText(filePath);
-            
-            string oneLine = "";
-            while ((oneLine = reader.ReadLine()) != null)
+            using (StreamReader reader = File.OpenText(filePath))
             {
-                if (!this._IsBlankLine(oneLine))
+                string oneLine = "";
+                while ((oneLine = reader.ReadLine()) != null)
                 {
-                    retVal.Add(oneLine);
+                    if (!this._IsBlankLine(oneLine))
+                    {
+                        retVal.Add(oneLine);
+                    }
                 }
             }
 
