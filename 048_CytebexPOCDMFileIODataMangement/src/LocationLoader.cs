@@ -101,8 +101,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
 			var guidParent = Guid.Parse(row.ParentSequenceString);
 			LocationDO parentOfLoc = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.SequenceNum == guidParent).FirstOrDefault();
 
-			// When the parent is absent, the parent row is saved instead of this row; the child is
-			// then found missing again only if it comes later in the file.
+			// When the parent is absent, the parent row is saved first and then this row.
 			if (parentOfLoc == null)
 			{
 				// First() throws if the parent sequence appears neither in the database nor in
@@ -110,7 +109,8 @@ namespace Cytebex.POC.DM.FileIODataMangement
 				LocationDataRow parentRow = _InputLocations.Where(c => c.SequenceString == row.ParentSequenceString).First();
 				LocationTypeDO parentLocType = da.LoadQuery<LocationTypeDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == parentRow.LocationTypeName).First();
 
-				return LoadRow(parentRow, parentLocType, da);
+				LoadRow(parentRow, parentLocType, da);
+				parentOfLoc = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.SequenceNum == guidParent).FirstOrDefault();
 			}
 
 
