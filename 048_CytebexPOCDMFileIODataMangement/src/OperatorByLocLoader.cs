@@ -40,6 +40,10 @@ namespace Cytebex.POC.DM.FileIODataMangement
             // Either lookup returns null when the sequence number is unknown.
             OperatorDO operatorDO = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.SequenceNum == oprSeq).FirstOrDefault();
             LocationDO locationDO = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.SequenceNum == locSeq).FirstOrDefault();
+            if (locationDO == null || locationDO.LocationParent == null)
+            {
+                return 0;
+            }
             OperatorByLocationDO obld = (OperatorByLocationDO)_CreateDO(operatorDO, locationDO);
             da.SaveChanges(obld);
             
