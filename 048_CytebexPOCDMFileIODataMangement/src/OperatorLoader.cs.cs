@@ -37,8 +37,11 @@ public class OperatorLoader:BaseDataLoader
 
 	private List<OperatorDataRow> _InputDate = new List<OperatorDataRow>();
 
+	private HashSet<string> _RowsInProgress = new HashSet<string>();
+
 	private int _LoadRow(OperatorDataRow row, DataAccessor da)
 	{
+		_RowsInProgress.Add(row.SequenceNum);
 		Guid locSeq = Guid.Parse(row.HomeLocationSequenceNum);
 		BaseDO locationDO = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).
 			Where(c => c.SequenceNum == locSeq).FirstOrDefault();
@@ -48,7 +51,7 @@ public class OperatorLoader:BaseDataLoader
 			Guid managerSeq = Guid.Parse(row.ManagerSeqenceNum);
 			OperatorDO manger = da.LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).
 				Where(c => c.SequenceNum == managerSeq).FirstOrDefault();
-			if (manger == null)
+			if (manger == null && !_RowsInProgress.Contains(row.ManagerSeqenceNum))
 			{
 				var mngerRow = _InputDate.Where(c=>c.SequenceNum == row.ManagerSeqenceNum).First();
 				_LoadRow(mngerRow, da);
