@@ -8,8 +8,10 @@ namespace Cytebex.POC.DM.Framework
     [DataContract]
     public class ActivityMessage
     {
+        [DataMember]
         public string DataType;
 
+        [DataMember]
         public long DataID;
     }
 }
