@@ -22,14 +22,14 @@ namespace Cytebex.POC.DM.Framework
         /// funcType defaults to "WebApp", so callers from any other component must pass their own
         /// name for it to be recorded.
         /// </summary>
-        public DMException(string actionMsg, string errorCodeString, string message, string funcType = "WebApp", ExceptionSeverityLevel severity = ExceptionSeverityLevel.ERROR) : base(errorCodeString, message, ExceptionSeverityLevel.ERROR, true)
+        public DMException(string actionMsg, string errorCodeString, string message, string funcType = "WebApp", ExceptionSeverityLevel severity = ExceptionSeverityLevel.ERROR) : base(errorCodeString, message, severity, true)
         {
             // Set after the base constructor runs.
             base.FunctionType = funcType;
             base.Action = actionMsg;
         }
 
-        public DMException(string actionMsg, string errorCodeString, string message, Exception inner, string funcType = "WebApp", ExceptionSeverityLevel severity = ExceptionSeverityLevel.ERROR) : base(errorCodeString, message, inner, ExceptionSeverityLevel.ERROR, true)
+        public DMException(string actionMsg, string errorCodeString, string message, Exception inner, string funcType = "WebApp", ExceptionSeverityLevel severity = ExceptionSeverityLevel.ERROR) : base(errorCodeString, message, inner, severity, true)
         {
             base.FunctionType = funcType;
             base.Action = actionMsg;
