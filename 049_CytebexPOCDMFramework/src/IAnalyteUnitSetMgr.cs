@@ -12,7 +12,7 @@ namespace Cytebex.POC.DM.Framework
         /// <summary>
         /// Creates a unit set from its name alone, without a method name.
         /// </summary>
-        [OperationContract]
+        [OperationContract( Name = "AddByUnitSetName" )]
         void Add( string unitSetName );
         [OperationContract]
         void Delete( string methodName, int analyteUnitSetID );
