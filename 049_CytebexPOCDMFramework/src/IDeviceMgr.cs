@@ -64,7 +64,7 @@ namespace Cytebex.POC.DM.Framework
         /// Overload that takes a DTO of user-entered fields instead of a full DeviceDO plus
         /// separate validation outputs.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "CreateDeviceFromDTO")]
         DeviceDO CreateDevice(DeviceUserInputFieldsDTO dto);
 
         [OperationContract]
@@ -198,7 +198,7 @@ namespace Cytebex.POC.DM.Framework
 		/// <summary>
 		/// Overload that takes a DTO and returns the updated device.
 		/// </summary>
-		[OperationContract]
+		[OperationContract(Name = "UpdateDeviceFromDTO")]
 		DeviceDO UpdateDevice(DeviceUserInputFieldsDTO newValues);
     }
 }
