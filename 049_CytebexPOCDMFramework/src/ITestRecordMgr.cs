@@ -84,7 +84,7 @@ namespace Cytebex.POC.DM.Framework
         /// <summary>
         /// Overload that takes the lot number as a string.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "UpdateCartridgeLotFieldByLotNum")]
         int UpdateCartridgeLotField(TestRecordDO record, string cartrdgeLotNum);
 
         /// <summary>
