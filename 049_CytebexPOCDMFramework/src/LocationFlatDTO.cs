@@ -47,9 +47,9 @@ namespace Cytebex.POC.DM.Framework
 
         public override int GetHashCode()
         {
-            // The hash code comes from the base class and ignores LocationPKID, so instances that
-            // compare equal can still have different hash codes.
-            return base.GetHashCode();
+            // The hash code comes from LocationPKID, so instances that
+            // compare equal have the same hash code.
+            return this.LocationPKID.GetHashCode();
         }
 
     }
