@@ -153,7 +153,7 @@ namespace Cytebex.POC.DM.Framework
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.DisplayName == null ? 0 : this.DisplayName.GetHashCode();
         }
 
     }
