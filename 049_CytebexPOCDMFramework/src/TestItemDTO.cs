@@ -28,7 +28,7 @@ namespace Cytebex.POC.DM.Framework
         }
 
         /// <summary>
-        /// Copy constructor. It leaves out CriticalTest and OrderNumber, which stay at false and 0.
+        /// Copy constructor. It copies every field.
         /// Every new field needs a line here.
         /// </summary>
         public TestItemDTO(TestItemDTO item)
@@ -47,6 +47,8 @@ namespace Cytebex.POC.DM.Framework
             IntQCL1Status = item.IntQCL1Status;
             IntQCL2Status = item.IntQCL2Status;
             IntQCL3Status = item.IntQCL3Status;
+            CriticalTest = item.CriticalTest;
+            OrderNumber = item.OrderNumber;
 
         }
         /// <summary>
