@@ -11,6 +11,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
 {
     public class AllAlertCountDS
     {
+        static readonly object _syncLock = new object();
         static string _userID = string.Empty;
         static int _location;
         static DateTime _StartDate;
@@ -27,14 +28,17 @@ namespace Cytebex.POC.DM.GlobalServerUIService
         static int __UserDefinedCount = 0;
         public static List<AlertCountDTO> GetAllAlertCounts(string userId, int LocationPKID, DateTime StartDate, DateTime EndDate)
         {
-            _userID = userId;
-            _location = LocationPKID;
-            _StartDate = StartDate;
-            _EndDate = EndDate;
+            lock (_syncLock)
+            {
+                _userID = userId;
+                _location = LocationPKID;
+                _StartDate = StartDate;
+                _EndDate = EndDate;
 
-            _Init();
+                _Init();
 
-            return _RetrieveAlertCount();
+                return _RetrieveAlertCount();
+            }
 
         }
 
