@@ -62,8 +62,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
 
                     exMgr.LoadTemplateMetaData(reportID);
 
-                    // An unknown report ID falls through with no export, and the response returns
-                    // the previous request's file name.
+                    // An unknown report ID does no export and is reported as a failure.
                     switch (reportID)
                     {
                         case "302":
@@ -229,6 +228,11 @@ namespace Cytebex.POC.DM.GlobalServerUIService
                             }
                             _excelTemplateName = csvPath;
                             break;  
+                        default:
+                            expStatus.Success = false;
+                            TraceLog.LogInfo("GenerateExcelSpreadSheetHandler", "No spreadsheet export for report " + reportID);
+                            _excelTemplateName = string.Empty;
+                            break;
                     }
                 }
                 #endregion
@@ -391,9 +395,8 @@ namespace Cytebex.POC.DM.GlobalServerUIService
                     string datetimeSuffix = String.Format("{0}{1}{2}T{3}{4}{5}{6}", currDateTime.Year, currDateTime.Month, currDateTime.Day,
                         currDateTime.Hour, currDateTime.Minute, currDateTime.Second, currDateTime.Millisecond);
 
-                    // Replaces the first ".xls", so "Rep.xlsx" becomes "Rep<suffix>.csvx" and not
-                    // a .csv name.
-                    csvPath = (_excelTemplateName.Replace(".xls", datetimeSuffix + ".csv"));
+                    // Replaces the extension, so "Rep.xlsx" becomes "Rep<suffix>.csv".
+                    csvPath = (Path.GetFileNameWithoutExtension(_excelTemplateName) + datetimeSuffix + ".csv");
 
                     templatePath = Path.Combine(batchReportsPath, this._excelTemplateName);
                     csvPath = Path.Combine(batchReportsPath, csvPath);
@@ -435,7 +438,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
                     string datetimeSuffix = String.Format("{0}{1}{2}T{3}{4}{5}", currDateTime.Year, currDateTime.Month, currDateTime.Day,
                         currDateTime.Hour, currDateTime.Minute, currDateTime.Second);
 
-                    csvPath = (_excelTemplateName.Replace(".xls", datetimeSuffix + ".csv"));
+                    csvPath = (Path.GetFileNameWithoutExtension(_excelTemplateName) + datetimeSuffix + ".csv");
 
                     templatePath = Path.Combine(batchReportsPath, this._excelTemplateName);
                     csvPath = Path.Combine(batchReportsPath, csvPath);
