@@ -24,8 +24,9 @@ namespace Cytebex.POC.DM.GlobalServerUIService
         /// </summary>
         private static void Init()
         {
-            // The flag check is not locked. Two first requests at once can both run Add, and the
-            // second throws on a duplicate key.
+            // The flag check and the map fill run under one lock, so the map is filled only once.
+            lock (_InitLock)
+            {
             if (_INIT)
             {
                 return;
@@ -51,6 +52,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             _HandlerMap.Add(GlobalUICommand.GenerateQCPVReport.ToString(), new GenerateQCPVReportHandler()); //Generate QC PV Report
             
             _INIT = true;
+            }
         }
 
         /// <summary>
@@ -71,6 +73,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
 
             return handler.Process(request);
         }
+        private static readonly object _InitLock = new object();                                        //guards the one-time map fill
         private static bool _INIT = false;                                                              //static init flag to run the Init function only once
         private static Dictionary<string, IClientCmdHandler> _HandlerMap = new Dictionary<string, IClientCmdHandler>(); //dictionary object to store command and mapping funciton
     }
