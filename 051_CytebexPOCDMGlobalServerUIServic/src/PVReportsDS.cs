@@ -25,6 +25,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
         private static string caretSeperator = "^";
         public static string FullPath = AppDomain.CurrentDomain.BaseDirectory + "PVReports";
         private static Dictionary<string, string> extraItemsStack = new Dictionary<string, string>();
+        private static readonly object pvReportsLock = new object();
 
         private static IDictionary<string, PVMethods> InfoHQDeviceModel2PVMethods = new Dictionary<string, PVMethods>
         {
@@ -153,15 +154,18 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             // Select the result
             List<TestRecordDDO> SearchResults = accessor.Search<TestRecordDDO>(searchRequest);
 
-            // clean up PVReports folder
-            CleanupPVReportsFolder();
+            lock (pvReportsLock)
+            {
+                // clean up PVReports folder
+                CleanupPVReportsFolder();
 
-            foreach (TestRecordDDO record in SearchResults)
-            {                
-                CreateCDSFile(record.SerialID, record.TestTypeName, record.PatientID, record.TestTime, TransformTestRecordToText(record));
+                foreach (TestRecordDDO record in SearchResults)
+                {
+                    CreateCDSFile(record.SerialID, record.TestTypeName, record.PatientID, record.TestTime, TransformTestRecordToText(record));
+                }
+
+                ConvertCDSFiles2ZipFile("PVDataExtractPatient");
             }
-
-            ConvertCDSFiles2ZipFile("PVDataExtractPatient");
 
             accessor.Dispose();
 
@@ -238,15 +242,18 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             // Select the result
             List<QCTestRecordDDO> SearchResults = accessor.Search<QCTestRecordDDO>(searchRequest).Where(c => c.TestTypeName == "CONTROL" || c.TestTypeName == "CALVER_CONTROL").ToList();
 
-            // clean up PVReports folder
-            CleanupPVReportsFolder();
-
-            foreach (QCTestRecordDDO record in SearchResults)
+            lock (pvReportsLock)
             {
-                CreateCDSFile(record.SerialID, record.TestTypeName, record.SampleID, record.TestTime, TransformQCTestRecordToText(record));
-            }
+                // clean up PVReports folder
+                CleanupPVReportsFolder();
 
-            ConvertCDSFiles2ZipFile("PVDataExtractQC");
+                foreach (QCTestRecordDDO record in SearchResults)
+                {
+                    CreateCDSFile(record.SerialID, record.TestTypeName, record.SampleID, record.TestTime, TransformQCTestRecordToText(record));
+                }
+
+                ConvertCDSFiles2ZipFile("PVDataExtractQC");
+            }
 
             accessor.Dispose();
 
