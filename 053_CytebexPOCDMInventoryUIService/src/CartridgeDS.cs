@@ -202,7 +202,7 @@ namespace Cytebex.POC.DM.InventoryUIService
             //Restore the filter object in the memory to default.
             foreach (FilterDO item in config.CombFilters)
             {
-                if(item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID)
+                if(item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID && !string.IsNullOrEmpty(strDeviceModelPKID))
                 {
                     item.ItemValues = deviceModelPKID.ToString();
                 }
