@@ -17,9 +17,9 @@ namespace Cytebex.POC.DM.InventoryUIService
             DMExceptionMgr.Process(() => _ProcessCannedComments(request, response), exceptionStatus, null);
             if (exceptionStatus.Success)
             {
-                // Error is reset only on success, so the unsupported-command branch must set it
+                // Error is cleared on success unless the unsupported-command branch has set it
                 // itself.
-                response.Error = false;
+                response.Error = response.Error == true;
             }
             else
             {
