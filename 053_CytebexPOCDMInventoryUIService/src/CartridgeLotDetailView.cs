@@ -40,6 +40,7 @@ namespace Cytebex.POC.DM.InventoryUIService
         /// </summary>
         public override DataElement[] GetDataElements()
         {
+            els.Clear();
             if (InventoryMgr.IsCartridgeLotQCEnabled(""))
             {
                 els.Add(this.ReagentType);
@@ -172,7 +173,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                     {
                         // The markup is embedded in Value. Whatever renders Value has to interpret
                         // the font tag.
-                        mfgExpr = "<fontcolor='red'>" + DateUtilities.ConvertToDateString(_record.ExpirationDate) + "</font>";
+                        mfgExpr = "<font color='red'>" + DateUtilities.ConvertToDateString(_record.ExpirationDate) + "</font>";
                     }
                     else
                     {
