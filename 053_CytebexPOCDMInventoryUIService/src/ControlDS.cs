@@ -263,7 +263,7 @@ namespace Cytebex.POC.DM.InventoryUIService
 
                             // record audit details
                             _PrepareAuditTrailDetailList(audit, details, detail, pickedOldControl, oldControls);
-                            if (details.Count > 0)
+                            if (details.Count > 0 && detail.AnalyteRanges.Any() && detail.AnalyteRanges.All(r => oldControls.Any(c => c.QCLevel == r.LevelNum)))
                             {
                                 _RemoveLocationAnalyteMappingDOs(da, oldControls);
 
