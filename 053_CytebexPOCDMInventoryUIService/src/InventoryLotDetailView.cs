@@ -18,8 +18,8 @@ namespace Cytebex.POC.DM.InventoryUIService
     {
         private CartridgeLotDO _record;
         /// <summary>
-        /// The list is never cleared, so each call to GetDataElements appends another full set. A
-        /// second call on the same instance returns every field twice.
+        /// The list is cleared at the start of each call to GetDataElements, so every call on the
+        /// same instance returns one full set.
         /// </summary>
         private List<DataElement> els;
 
@@ -49,6 +49,7 @@ namespace Cytebex.POC.DM.InventoryUIService
         /// </summary>
         public override DataElement[] GetDataElements()
         {
+            els.Clear();
             els.Add(ReagentType);
             els.Add(LotNo);
             els.Add(ManufactureExpirationDate);
@@ -118,7 +119,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                     // local Now, so the offset is ignored. A lot whose expiry time has passed
                     // earlier today is already shown in red.
                     if (_record.ExpirationDate.Value.DateTime < System.DateTime.Now)
-                        exp = "<fontcolor='red'>" + DateUtilities.ConvertToDateString(_record.ExpirationDate) + "</font>";
+                        exp = "<font color='red'>" + DateUtilities.ConvertToDateString(_record.ExpirationDate) + "</font>";
                     else
                         exp = DateUtilities.ConvertToDateString(_record.ExpirationDate);
                 }
