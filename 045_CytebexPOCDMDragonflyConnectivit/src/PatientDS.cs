@@ -33,7 +33,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             {
                 // IDs containing "_" are left out of the checksum, which matches merged records
                 // being removed from the device.
-                if (! data.PatientID.Contains("_"))
+                if (data.PatientID == null || ! data.PatientID.Contains("_"))
                 {
                     patientIDs += !string.IsNullOrEmpty(data.PatientID) ? data.PatientID.Trim() : "";
                 }

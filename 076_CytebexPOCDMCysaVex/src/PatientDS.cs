@@ -59,7 +59,7 @@ namespace Cytebex.POC.DM.CysaVex
             foreach (PatientADTID4ConnDDO temp in patientIDDOList)
             {
                 // For Telvimex1 downloaded patient id only need to build the CRC string
-                if (!temp.PatientID.Contains("_"))
+                if (temp.PatientID == null || !temp.PatientID.Contains("_"))
                 {
                     patientPkidListForCRC += string.IsNullOrEmpty(temp.PatientID) ? "" : temp.PatientID.Trim();
                 }
