@@ -34,7 +34,7 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Synchronous.States
         /// <returns>Returns true when the Update List state has  entered successfully; false otherwise.</returns>
         public override bool Enter()
         {
-            // Each call adds another subscription; within this class only an incoming EOT removes
+            // Each call adds another subscription; within this class an incoming EOT or Exit removes
             // it.
             var isStateEntered = false;
             if (TransportChannel != null)
@@ -43,6 +43,18 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Synchronous.States
                 isStateEntered = true;
             }
             return isStateEntered;
+        }
+
+        /// <summary>
+        /// Exits the Update List state.
+        /// </summary>
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
         }
 
         /// <summary>
