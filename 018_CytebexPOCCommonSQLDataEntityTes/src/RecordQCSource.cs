@@ -169,6 +169,10 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             }
             if (Record.ReagentExpired == true)
             {
+                if (Record.TestRecordFlags == null)
+                {
+                    Record.TestRecordFlags = new List<TestRecordFlagDO>();
+                }
                 Record.TestRecordFlags.Add(
                     _CreateTestRecordFlag("CARTRIDGEEXPIRED", (DateTimeOffset)RecordTime));
             }
