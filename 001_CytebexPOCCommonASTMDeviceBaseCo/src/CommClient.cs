@@ -61,7 +61,14 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                     // The first attempt comes only after a 15 second wait, and each retry waits 15
                     // seconds after the previous one.
                     System.Threading.Thread.Sleep(_DEFAULTTRYOUTWAITTIMEINSECOND * 1000);
-                    _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                    try
+                    {
+                        _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                    }
+                    catch (Exception)
+                    {
+                        _isSubscribed = false;
+                    }
                 }
                 while (!_isSubscribed);
             });

@@ -86,7 +86,14 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 {
                     // Wait before each subscription attempt until subscribed
                     System.Threading.Thread.Sleep(waitInSecond * 1000);
-                    _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                    try
+                    {
+                        _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                    }
+                    catch (Exception)
+                    {
+                        _isSubscribed = false;
+                    }
                 } while (!_isSubscribed);
             });
         }

@@ -79,7 +79,14 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                                         {
                                             // sleep for the next cycle, i.e. 15 seconds
                                             Thread.Sleep(nextCycleWaitTimeInSec * 1000);
-                                            _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                                            try
+                                            {
+                                                _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                                            }
+                                            catch (Exception)
+                                            {
+                                                _isSubscribed = false;
+                                            }
                                         }
                                         while (!_isSubscribed);
                                     });

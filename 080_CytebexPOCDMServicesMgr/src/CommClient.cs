@@ -73,7 +73,14 @@ namespace Cytebex.POC.DM.ServicesMgr
                 do
                 {
                     Thread.Sleep(retryInterval * 1000);
-                    _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                    try
+                    {
+                        _isSubscribed = _communicatorClient.Subscribe(_moduleName);
+                    }
+                    catch (Exception)
+                    {
+                        _isSubscribed = false;
+                    }
                     if (!_isSubscribed)
                     {
                         DMExceptionMgr.DispatchError(new Exception("ErrUnableToEstablishConnToCommunicator"));                                                    
