@@ -35,7 +35,7 @@ namespace Cytebex.POC.DM.BackupRestoreUIService
 
         public static IClientCmdHandler Lookup(string command)
         {
-            Init();
+            lock (_map) Init();
             var result = _map.Where(c => string.Compare(c.Key, command, true) == 0).FirstOrDefault().Value;
             return result ?? new InvalidCmdHandler();
         }

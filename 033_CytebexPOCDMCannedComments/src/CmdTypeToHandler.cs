@@ -17,7 +17,7 @@ namespace Cytebex.POC.DM.CannedComments
         {
             // Init runs on every lookup, so all handler types are scanned and instantiated each
             // call; existing keys are kept, so the first instance per name stays.
-            Init();
+            lock (_map) Init();
 
             // Names match ignoring case.
             var found = _map.Where(c => string.Compare(c.Key, command, true) == 0).FirstOrDefault();

@@ -16,7 +16,7 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
 
         public static IClientCmdHandler Lookup(string command)
         {
-            Init(); //lazy initialize it
+            lock (_map) Init(); //lazy initialize it
             // On a miss, FirstOrDefault gives a default KeyValuePair, whose null Value leads to
             // the fallback handler.
             IClientCmdHandler cmd = _map.Where(c => string.Compare(c.Key, command,true) == 0).FirstOrDefault().Value;

@@ -16,7 +16,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
 
         public POC.DM.Framework.ResponseDO Process(POC.DM.Framework.RequestDO request)
         {
-            Init();
+            lock (_HandlerMap) Init();
             string requestCmd = request.Command;
             string handlerkey = "Location" + requestCmd + "Handler";
             IClientCmdHandler handler = _HandlerMap[request.Command];

@@ -23,7 +23,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
         private static bool _initialized = false;
         private static void Init()
         {
-            if (!_initialized)
+            lock (_HandlerMap) if (!_initialized)
             {
                 #region Add Handle Maps
                 _HandlerMap.Add(OCMUICommand.LoadCompetencyCriteria.ToString(), new LoadCompetencyCriteriaHandler());

@@ -21,7 +21,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
         private static bool _INIT = false;
         public ResponseDO Process(RequestDO request)
         {
-            Init();
+            lock (_PatientHandlerMap) Init();
 
             bool isADTSupport = PatientUIUtility.IsADTSupported();
             IClientCmdHandler handler = isADTSupport ? _PatientADTHandlerMap[request.Command] : _PatientHandlerMap[request.Command];

@@ -17,7 +17,7 @@ namespace Cytebex.POC.DM.SchedulingUIService
         {
             // Init runs on every lookup; the ContainsKey check stops repeated runs from adding
             // duplicates.
-            CmdTypeToHandler.Init();
+            lock (_map) CmdTypeToHandler.Init();
 
             // Command names match case-insensitively; an unknown command gets the
             // InvalidCmdHandler.

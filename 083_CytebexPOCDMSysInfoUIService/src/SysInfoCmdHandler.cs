@@ -64,7 +64,7 @@ namespace Cytebex.POC.DM.SysInfoUIService
 		{		  
 		    // Dictionary.Add throws on a duplicate key, so without this guard a second call would
 		    // fail on the first command it tries to add again.
-		    if (!_initialized)
+		    lock (_HandlerMap) if (!_initialized)
 		    {		    
                 _HandlerMap.Add(SysInfoUICommand.LoadSWUpdateList.ToString(), new LoadSWUpdateListHandler());	
                 _HandlerMap.Add(SysInfoUICommand.LoadSWUpdateDetail.ToString(), new LoadSWUpdateDetailHandler());

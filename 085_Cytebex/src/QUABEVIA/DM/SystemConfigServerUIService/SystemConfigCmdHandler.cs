@@ -38,7 +38,7 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
         /// </summary>
         private static void Init()
         {
-            if (!_initialized)
+            lock (_HandlerMap) if (!_initialized)
             {
                 //1st parameter is the command string,
                 //2nd parameter is registered handler processing this command.
