@@ -170,10 +170,10 @@ namespace Cytebex.POC.DM.NotificationMgr
         {
             DataAccessor da = DataAccessor.GetInstance();
             List<ConnectivityDO> connectivities = da.LoadQuery<ConnectivityDO>(MergeOption.OverwriteChanges).ToList();
-            foreach (var conn in connectivities)
+            foreach (var conn in connectivities.Where(c => c.ConnectivitySettings.FirstOrDefault() != null))
             {
-                // Only the first setting of each connectivity is cleared. A connectivity with no
-                // settings makes FirstOrDefault return null and this line throws.
+                // Only the first setting of each connectivity is cleared; a connectivity with no
+                // settings is passed over.
                 conn.ConnectivitySettings.FirstOrDefault().Connected = false;
                 // Saved one row at a time, so an exception part way through leaves the earlier
                 // rows already marked disconnected.
@@ -195,9 +195,8 @@ namespace Cytebex.POC.DM.NotificationMgr
 
             foreach (ConnectivityDO conn in connectivities)
             {
-                // Only the first setting is examined, and an empty settings collection throws
-                // here.
-                if (conn.ConnectivitySettings.FirstOrDefault().Connected == isConnected)
+                // Only the first setting is examined; a connectivity with no settings is passed over.
+                if (conn.ConnectivitySettings.FirstOrDefault() != null && conn.ConnectivitySettings.FirstOrDefault().Connected == isConnected)
                 {
                     return true;
                 }
@@ -219,7 +218,7 @@ namespace Cytebex.POC.DM.NotificationMgr
 
             foreach (ConnectivityDO conn in connectivities)
             {
-                if (conn.ConnectivitySettings.FirstOrDefault().Active == isActive)
+                if (conn.ConnectivitySettings.FirstOrDefault() != null && conn.ConnectivitySettings.FirstOrDefault().Active == isActive)
                 {
                     return true;
                 }
