@@ -9,15 +9,20 @@ namespace Cytebex.POC.DM.EmailServerUIService
     class CmdTypeToHandler
     {
         static Dictionary<string, IClientCmdHandler> _map = new Dictionary<string, IClientCmdHandler>();
+        static readonly object _mapLock = new object();
 
         public static IClientCmdHandler Lookup(string command)
         {
-            Init();
-
-            var found = _map.Where((c) =>
+            KeyValuePair<string, IClientCmdHandler> found;
+            lock (_mapLock)
             {
-                return string.Compare(c.Key, command, ignoreCase: true) == 0;
-            }).FirstOrDefault();
+                Init();
+
+                found = _map.Where((c) =>
+                {
+                    return string.Compare(c.Key, command, ignoreCase: true) == 0;
+                }).FirstOrDefault();
+            }
 
             if (found.Value == null)
             {
