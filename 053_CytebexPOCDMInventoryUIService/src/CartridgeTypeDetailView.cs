@@ -17,8 +17,8 @@ namespace Cytebex.POC.DM.InventoryUIService
         CartridgeTypeDO _record;
 
         /// <summary>
-        /// The element list is created here, so GetDataElements appends to the same list on every
-        /// call; a second call on one instance repeats every row.
+        /// The element list is created here; GetDataElements clears it first, so a second call on
+        /// one instance gives one set of rows.
         /// </summary>
         public CartridgeTypeDetailView(CartridgeTypeDO ddo)
         {
@@ -130,6 +130,7 @@ namespace Cytebex.POC.DM.InventoryUIService
         /// </summary>
         public override DataElement[] GetDataElements()
         {
+            els.Clear();
             els.Add(ReagentType);
             els.Add(InventoryWarningLevel);
             els.Add(Received);

@@ -82,11 +82,11 @@ namespace Cytebex.POC.DM.InventoryUIService
         }
 
         /// <summary>
-        /// Like the lot view, this appends to a list that is never reset, so repeated calls give
-        /// duplicate rows.
+        /// Like the lot view, this clears the list first, so repeated calls give one set of rows.
         /// </summary>
         public override DataElement[] GetDataElements()
         {
+            els.Clear();
             els.Add(ReagentType);
             els.Add(InventoryWarningLevel);
             els.Add(Received);
