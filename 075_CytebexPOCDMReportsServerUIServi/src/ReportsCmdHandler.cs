@@ -36,7 +36,7 @@ namespace Cytebex.POC.DM.ReportsServerUIService
 
         public ResponseDO Process(RequestDO request)
         {
-            Init();
+            lock (_HandlerMap) Init();
             // An unknown command name throws KeyNotFoundException here, outside any exception
             // handling.
             IClientCmdHandler handler = _HandlerMap[request.Command];
@@ -49,8 +49,6 @@ namespace Cytebex.POC.DM.ReportsServerUIService
         /// </summary>
         private static void Init()
         {
-            // The flag is not locked, so two first requests arriving together can both fill the
-            // map, and the second Add of a key then throws.
             if (_INIT)
             {
                 return;
