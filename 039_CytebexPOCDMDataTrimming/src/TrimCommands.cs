@@ -296,9 +296,7 @@ namespace Cytebex.POC.DM.DataTrimming {
         }
         public static bool GetMinMeasureEndTime(out DateTimeOffset minMeasureEndTime) {
             var cmdText = string.Format("SELECT cast(min(measureEndTime) as datetime2) minMeasureEndTime FROM [IVISDM].[dbo].[TORRELIXTestRecord]");
-            // Keeps only the whole-hour part of the local UTC offset; in a +05:30 zone the offset
-            // becomes +05:00.
-            var localTimeOffset = new TimeSpan(DateTime.Now.Subtract(DateTime.UtcNow).Hours, 0, 0);
+            var localTimeOffset = DateTimeOffset.Now.Offset;
             minMeasureEndTime = DateTimeOffset.MinValue;
             DataTable dt = SQLEngine.Instance.ExecuteSQL(cmdText);
             foreach (DataRow row in dt.Rows) {
@@ -315,7 +313,7 @@ namespace Cytebex.POC.DM.DataTrimming {
 
         public static bool GetMaxMeasureEndTime(out DateTimeOffset maxMeasureEndTime) {
             var cmdText = string.Format("SELECT cast(max(measureEndTime) as datetime2) maxMeasureEndTime FROM [IVISDM].[dbo].[TORRELIXTestRecord]");
-            var localTimeOffset = new TimeSpan(DateTime.Now.Subtract(DateTime.UtcNow).Hours, 0, 0);
+            var localTimeOffset = DateTimeOffset.Now.Offset;
             maxMeasureEndTime = DateTimeOffset.MinValue;
             DataTable dt = SQLEngine.Instance.ExecuteSQL(cmdText);
             foreach (DataRow row in dt.Rows) {
