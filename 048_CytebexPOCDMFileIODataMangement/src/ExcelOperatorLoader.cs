@@ -82,6 +82,16 @@ namespace Cytebex.POC.DM.FileIODataMangement
         }
 
         /// <summary>
+        /// The location that the row names as its home location, or "Unassigned" where no location has
+        /// that name.
+        /// </summary>
+        private static LocationDO _HomeLocation(ExcelOperatorDataRow row, DataAccessor da)
+        {
+            return da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == row.HomeLocation).FirstOrDefault()
+                ?? da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "Unassigned").FirstOrDefault();
+        }
+
+        /// <summary>
         /// Checks every length rule and records a message for each field that fails, not only the
         /// first. The configured StringLength values must parse as integers.
         /// </summary>
@@ -144,11 +154,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 if (IsValidRow(row))
                 {
                     tempManager = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.ManagerCode).FirstOrDefault();
-                    tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == row.HomeLocation).FirstOrDefault();
-                    if (tempLocation == null)
-                    {
-                        tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "Unassigned").FirstOrDefault();
-                    }
+                    tempLocation = _HomeLocation(row, da);
                     if (tempLocation == null)
                     {
                         continue;
@@ -194,11 +200,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                 {
                     operatorFound = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.Code).FirstOrDefault();
                     tempManager = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.ManagerCode).FirstOrDefault();
-                    tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == row.HomeLocation).FirstOrDefault();
-                    if (tempLocation == null)
-                    {
-                        tempLocation = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "Unassigned").FirstOrDefault();
-                    }
+                    tempLocation = _HomeLocation(row, da);
                     if (tempLocation == null)
                     {
                         continue;
@@ -273,11 +275,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
                     continue;
                 }
                 var manager = da.LoadQuery<OperatorDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Code == row.ManagerCode).FirstOrDefault();
-                var location = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == row.HomeLocation).FirstOrDefault();
-                if (location == null)
-                {
-                    location = da.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "Unassigned").FirstOrDefault();
-                }
+                var location = _HomeLocation(row, da);
 
                 if (location != null)
                 {
