@@ -8,15 +8,10 @@ namespace Cytebex.POC.DM.DataTrimUIService
     class CmdTypeToHandler
     {
         static Dictionary<string, IClientCmdHandler> _map = new Dictionary<string, IClientCmdHandler>();
-        static readonly object _mapLock = new object();
         public static IClientCmdHandler Lookup(string command)
         {
-            IClientCmdHandler cmdHandler;
-            lock (_mapLock)
-            {
-                Init();
-                cmdHandler = _map.Where(c => string.Compare(c.Key, command, true) == 0).FirstOrDefault().Value;
-            }
+            lock (_map) Init();
+            var cmdHandler = _map.Where(c => string.Compare(c.Key, command, true) == 0).FirstOrDefault().Value;
 
             if (null == cmdHandler)
             {
@@ -33,16 +28,13 @@ namespace Cytebex.POC.DM.DataTrimUIService
                 where typeof(IDataTrimUICmd).IsAssignableFrom(t) && typeof(IClientCmdHandler).IsAssignableFrom(t) && t.Name != "InvalidCmdHandler"
                 select t;
 
-            lock (_mapLock)
+            foreach (System.Type type in cmdHandlerTypes.ToList())
             {
-                foreach (System.Type type in cmdHandlerTypes.ToList())
+                var obj = System.Activator.CreateInstance(System.Type.GetType(type.AssemblyQualifiedName));
+                var abc = obj as IDataTrimUICmd;
+                if (null != abc && !_map.ContainsKey(abc.CmdName))
                 {
-                    var obj = System.Activator.CreateInstance(System.Type.GetType(type.AssemblyQualifiedName));
-                    var abc = obj as IDataTrimUICmd;
-                    if (null != abc && !_map.ContainsKey(abc.CmdName))
-                    {
-                        _map.Add(abc.CmdName, obj as IClientCmdHandler);
-                    }
+                    _map.Add(abc.CmdName, obj as IClientCmdHandler);
                 }
             }
         }

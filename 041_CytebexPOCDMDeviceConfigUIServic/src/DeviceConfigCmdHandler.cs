@@ -16,7 +16,6 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
     {
         private static bool _initialized = false;
         private static Dictionary<string, IClientCmdHandler> _HandlerMap = new Dictionary<string, IClientCmdHandler>();
-        private static readonly object _initLock = new object();
 
         public static List<DataElement> ConfigItemOptionDEs = new List<DataElement>();
 
@@ -43,7 +42,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
         /// </summary>
         private static void Init()
         {
-            lock (_initLock) if (!_initialized)
+            lock (_HandlerMap) if (!_initialized)
             {
                 _HandlerMap.Clear();
                 //Display Mgmt

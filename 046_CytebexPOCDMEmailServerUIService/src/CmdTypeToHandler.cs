@@ -9,20 +9,15 @@ namespace Cytebex.POC.DM.EmailServerUIService
     class CmdTypeToHandler
     {
         static Dictionary<string, IClientCmdHandler> _map = new Dictionary<string, IClientCmdHandler>();
-        static readonly object _mapLock = new object();
 
         public static IClientCmdHandler Lookup(string command)
         {
-            KeyValuePair<string, IClientCmdHandler> found;
-            lock (_mapLock)
-            {
-                Init();
+            lock (_map) Init();
 
-                found = _map.Where((c) =>
-                {
-                    return string.Compare(c.Key, command, ignoreCase: true) == 0;
-                }).FirstOrDefault();
-            }
+            var found = _map.Where((c) =>
+            {
+                return string.Compare(c.Key, command, ignoreCase: true) == 0;
+            }).FirstOrDefault();
 
             if (found.Value == null)
             {
