@@ -1579,9 +1579,7 @@ namespace Cytebex.POC.DM.InventoryManagement
             using (var db = new DataAccessor())
             {
                 var device = db.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(x => x.ID == DeviceModelPkID).FirstOrDefault();
-                if (device == null)
-                    return DeviceModelPkID.ToString();
-                // Includes the given model itself in the result.
+                // Assumes the model ID exists, and includes the given model itself in the result.
                 IQueryable<DeviceModelDO> devicemodelschecked = db.LoadQuery<DeviceModelDO>(MergeOption.OverwriteChanges).Where(x => x.DeviceTypePKID == device.DeviceTypePKID);
                 List<long> devicemodelpkidList = devicemodelschecked.Select(p => p.ID).ToList();
                 // For example, models 3, 7 and 12 give "3~7~12".

@@ -70,7 +70,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                             if (item.Name == Cytebex.POC.DM.InventoryManagement.ConstantsDO.DeviceModelPKID)
                             {
                                 long deviceModelPKID; long.TryParse(item.ItemValues, out  deviceModelPKID);
-                                item.ItemValues = InventoryMgr.getDeviceModelPkids(deviceModelPKID);
+                                item.ItemValues = FilterMgr.getDeviceModelPkids(deviceModelPKID);
                             }
 
                             sp.FilterList.Add(new List<BaseDO>() { item });
@@ -165,7 +165,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                      {
                          if (Int64.TryParse(item.ItemValues, out deviceModelPKID))
                          {
-                             item.ItemValues = InventoryMgr.getDeviceModelPkids(deviceModelPKID);
+                             item.ItemValues = FilterMgr.getDeviceModelPkids(deviceModelPKID);
                              strDeviceModelPKID = deviceModelPKID.ToString();
                          }
                      }
