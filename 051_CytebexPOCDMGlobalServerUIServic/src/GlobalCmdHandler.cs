@@ -24,9 +24,6 @@ namespace Cytebex.POC.DM.GlobalServerUIService
         /// </summary>
         private static void Init()
         {
-            // The flag check and the map fill run under one lock, so the map is filled only once.
-            lock (_InitLock)
-            {
             if (_INIT)
             {
                 return;
@@ -52,7 +49,6 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             _HandlerMap.Add(GlobalUICommand.GenerateQCPVReport.ToString(), new GenerateQCPVReportHandler()); //Generate QC PV Report
             
             _INIT = true;
-            }
         }
 
         /// <summary>
@@ -62,7 +58,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
         /// <returns></returns>
         public ResponseDO Process(RequestDO request)
         {
-            Init();
+            lock (_HandlerMap) Init();
 
             string commandVal = request.Command;
             // This name is built but never used. Dispatch relies only on the map.
@@ -73,7 +69,6 @@ namespace Cytebex.POC.DM.GlobalServerUIService
 
             return handler.Process(request);
         }
-        private static readonly object _InitLock = new object();                                        //guards the one-time map fill
         private static bool _INIT = false;                                                              //static init flag to run the Init function only once
         private static Dictionary<string, IClientCmdHandler> _HandlerMap = new Dictionary<string, IClientCmdHandler>(); //dictionary object to store command and mapping funciton
     }

@@ -20,10 +20,9 @@ namespace Cytebex.POC.DM.InventoryUIService
 
         private static bool _initialized = false;
         private static Dictionary<String, IClientCmdHandler> _HandlerMap = new Dictionary<String, IClientCmdHandler>();
-        private static readonly object _initLock = new object();
         private static void Init()
         {
-            lock (_initLock)
+            lock (_HandlerMap)
             if (!_initialized)
             {
                 _HandlerMap.Add(InventoryUICommand.LoadAllCartridgeLot.ToString(), new LoadAllCartridgeLotHandler());
