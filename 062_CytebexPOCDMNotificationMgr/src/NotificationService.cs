@@ -196,7 +196,7 @@ namespace Cytebex.POC.DM.NotificationMgr
             foreach (ConnectivityDO conn in connectivities)
             {
                 // Only the first setting is examined; a connectivity with no settings is passed over.
-                if (conn.ConnectivitySettings.FirstOrDefault() != null && conn.ConnectivitySettings.FirstOrDefault().Connected == isConnected)
+                if (conn.ConnectivitySettings.FirstOrDefault()?.Connected == isConnected)
                 {
                     return true;
                 }
@@ -218,7 +218,7 @@ namespace Cytebex.POC.DM.NotificationMgr
 
             foreach (ConnectivityDO conn in connectivities)
             {
-                if (conn.ConnectivitySettings.FirstOrDefault() != null && conn.ConnectivitySettings.FirstOrDefault().Active == isActive)
+                if (conn.ConnectivitySettings.FirstOrDefault()?.Active == isActive)
                 {
                     return true;
                 }
