@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ConnectivityManagement;
@@ -19,7 +18,7 @@ namespace Cytebex.Tests
         [Fact]
         public void ThePatientUploadSendsAPatientWithoutABirthDate()
         {
-            string mrn = "MRN" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            string mrn = Issue24SeedTests.Unique("MRN");
             var patient = new PatientDO { PatientKey = mrn, MedicalRecordID = mrn, LastName = "Doe" };
             patient.SetState(DOState.New, true);
             new PatientMgr().SaveChanges(patient);
@@ -36,11 +35,9 @@ namespace Cytebex.Tests
         public void TheTrimRangeEndsOnTheLastDayOfTheTrimmedMonths()
         {
             var da = DataAccessor.GetInstance();
-            string key = Guid.NewGuid().ToString("N");
+            string key = Issue24SeedTests.Unique("trim");
             var device = new DeviceDO { Name = key, SerialID = key, DeviceModel = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "IVIS-Hem"), LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
-            new PatientTestRecordMgr().Add(new TestRecordDO { Device = device, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, RecordKey = key, PatientID = key,
-                MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO(),
-                TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "Glu" + key }, QuantityValue = 5.4m, UnitLabel = "mmol/L" } } });
+            new PatientTestRecordMgr().Add(PatientTestRecordMgrTests.NewTest(device, da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID, key, DateTimeOffset.Now, 5.4m));
 
             ResponseDO range = DispatcherTests.Dispatch("DataTrimUI", "GetTrimRange");
             Assert.False(range.Error, range.Data as string);

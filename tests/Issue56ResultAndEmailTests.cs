@@ -1,10 +1,6 @@
-using System;
-using System.Data.Objects;
 using System.Linq;
-using System.Net.Sockets;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
-using Cytebex.POC.DM.PatientTestResultsServerUIService;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -19,20 +15,13 @@ namespace Cytebex.Tests
         [Fact]
         public void ACriticalItemStaysCriticalInTheResultDetail()
         {
-            string serial = "PX" + Guid.NewGuid().ToString("N").Substring(0, 8), when = DateTime.Now.ToString("yyyyMMddHHmmss");
-            string[] records = { "H|\\^&|||x^piccolo xpress^1.0^" + serial + "|||||||P|LIS2-A2|" + when, "P|1|P" + serial + "|||||19700101|M",
-                "O|1|||^^^MetLyte 8:2041234||" + when + "||||OP1", "R|1|^^^K+|7.1|mmol/L|3.6 to 5.1|H||F", "L|1|N" };
-            NetworkStream line = DeviceSessionTests.SendASTM(records);
-            TestRecordDO stored = DeviceSessionTests.WaitFor(() => new DataAccessor().LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).FirstOrDefault(r => r.PatientID == "P" + serial));
+            TestRecordDO stored = Issue30FlagTests.StoredPiccoloRecord("R|1|^^^K+|7.1|mmol/L|3.6 to 5.1|H||F");
             TestItemDO item = stored.TestItems.Single();
             item.CriticalTest = true;
             item.SetState(DOState.Modified, true);
             new DataAccessor().SaveChanges(item);
 
-            ResponseDO detail = DispatcherTests.DispatchAs("admin", "TestRecord", "LoadDetail", "Type", "Patient", "ID", stored.ID.ToString(), "Refresh", "false");
-
-            Assert.False(detail.Error, detail.Data as string);
-            Assert.True(((DetailDataDTO)detail.Data).HistoryList.First().TestItems.Single().CriticalTest);
+            Assert.True(Issue30FlagTests.Detail(stored).HistoryList.First().TestItems.Single().CriticalTest);
         }
 
         [Fact]
