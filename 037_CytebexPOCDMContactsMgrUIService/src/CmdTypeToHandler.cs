@@ -18,7 +18,7 @@ namespace Cytebex.POC.DM.ContactsMgrUIService
         {
             // Init runs on every lookup; already registered names are skipped, but each call still
             // creates an instance of every handler type.
-            Init();
+            lock (_map) Init();
 
             // Matching is case-insensitive, so "contactadd" finds the "ContactAdd" handler; with
             // no match FirstOrDefault yields a default pair whose Value is null.

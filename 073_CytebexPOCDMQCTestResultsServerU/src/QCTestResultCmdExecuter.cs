@@ -17,8 +17,8 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
         private static Dictionary<string, ICmdExecuter> _handlerMap;
         public QCTestResultCmdExecuter()
         {
-            // Built only on first construction; the null check is not locked, so concurrent first
-            // constructions can each build a map.
+            // Built only on first construction; 088's TestRecordCmdHandler, which makes the one
+            // instance, does so under a lock.
             if (_handlerMap == null)
             {
                 _handlerMap = new Dictionary<string, ICmdExecuter>();

@@ -11,9 +11,10 @@ namespace Cytebex.POC.DM.TestRecordUIService
         /// Shared by all instances; each executer is reused across requests.
         /// </summary>
         private static Dictionary<string, ICmdExecuter> _executerMap;
+        private static readonly object _initLock = new object();
         public ResponseDO Process(RequestDO request)
         {
-            _Init();
+            lock (_initLock) _Init();
             // The first parameter selects the record kind, so a request with no parameters fails
             // here.
             string type = request.Parameters[0].Value;
