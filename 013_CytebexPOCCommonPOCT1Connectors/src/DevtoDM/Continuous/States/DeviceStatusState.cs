@@ -34,6 +34,16 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Continuous.States
             return isEntered;
         }
 
+        public override bool Exit()
+        {
+            if (this.TransportChannel != null)
+            {
+                this.TransportChannel.OnMessageArrived -= new Action<string>(this._TransportChannelOnMessageArrived);
+            }
+
+            return base.Exit();
+        }
+
         #endregion
 
 

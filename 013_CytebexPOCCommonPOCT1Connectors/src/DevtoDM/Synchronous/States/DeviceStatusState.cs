@@ -42,6 +42,18 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Synchronous.States
             return status;
         }
 
+        /// <summary>
+        /// Exits the Device Status state.
+        /// </summary>
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
+        }
+
         #endregion public members
 
         #region protected members

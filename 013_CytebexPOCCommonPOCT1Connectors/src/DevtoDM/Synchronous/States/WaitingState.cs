@@ -43,6 +43,18 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Synchronous.States
             return isStateEntered;
         }
 
+        /// <summary>
+        /// Exits the Waiting state.
+        /// </summary>
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
+        }
+
         #endregion
 
         #region private methods
