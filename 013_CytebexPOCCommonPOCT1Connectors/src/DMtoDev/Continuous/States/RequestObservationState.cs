@@ -102,6 +102,19 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States
             return canEnter;
         }
 
+        /// <summary>
+        /// Exits the state.
+        /// </summary>
+        /// <returns>true if succeed, otherwise false</returns>
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
+        }
+
         private void _TransportChannelOnMessageArrived(string receivedMessage)
         {
             POCT1Message incomingMessage = null;

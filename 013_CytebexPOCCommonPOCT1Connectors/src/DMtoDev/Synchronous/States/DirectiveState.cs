@@ -66,6 +66,18 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
             }
             return result;
         }
+
+        /// <summary>
+        /// Exits the Directive state.
+        /// </summary>
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
+        }
         #endregion
         #region PRIVATE_EVENTS
         private void _TransportChannelOnMessageArrived(string receivedMessage)

@@ -61,11 +61,24 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
                 result = Send(message);
                 if (result)
                 {
-                    // Stays subscribed across many messages until the device sends EOT.
+                    // Stays subscribed across many messages until the device sends EOT or the
+                    // state exits.
                     TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Exits the Event state.
+        /// </summary>
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
         }
         #endregion
         #region PRIVATE_EVENTS

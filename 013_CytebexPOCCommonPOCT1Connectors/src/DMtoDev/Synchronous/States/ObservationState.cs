@@ -28,6 +28,15 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
             return isSucceeded;
         }
 
+        public override bool Exit()
+        {
+            if (TransportChannel != null)
+            {
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+            }
+            return base.Exit();
+        }
+
         void _TransportChannelOnMessageArrived(string receivedMessage)
         {
             POCT1Message pMessage = null;
