@@ -2731,7 +2731,7 @@ namespace Cytebex.POC.DM.DataTrimming {
                     foreach (var col in columns) {
                         colCntr++;
                         var isDescending = (" ASC ");
-                        if (!col.IsDescending) {
+                        if (col.IsDescending) {
                             isDescending = (" DESC ");
                         }
                         script_NEW_Index += string.Format(" [{0}]  {1}", col.ColName, isDescending);
