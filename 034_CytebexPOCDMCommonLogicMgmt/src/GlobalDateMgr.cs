@@ -46,12 +46,19 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
             dto.StartDate = EndDate.AddDays(-2);
         }
 
+        /// <summary>
+        /// The Sunday just before the Monday of the week that holds day, at midnight: DayOfWeek
+        /// counts Sunday as 0, so on a Wednesday it subtracts 3 days and on a Sunday 7.
+        /// </summary>
+        internal static DateTime SundayBeforeWeekOf(DateTime day)
+        {
+            return day.AddDays(-(((int)day.DayOfWeek + 6) % 7) - 1);
+        }
+
         static void CalculateLastWeek(DurationDTO dto)
         {
             DateTime dtNow = DateTime.Today;
-            // DayOfWeek counts Sunday as 0, so this steps back to the Sunday before this week's
-            // Monday at midnight. On a Wednesday it subtracts 3 days.
-            DateTime FirstDay = dtNow.AddDays(-(((int)dtNow.DayOfWeek + 6) % 7) - 1);
+            DateTime FirstDay = SundayBeforeWeekOf(dtNow);
 
             DateTime LastWeek = FirstDay.AddDays(-7);
             DateTime EndDate = FirstDay.AddSeconds(-1);
@@ -69,7 +76,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         static void CalculateThisWeek(DurationDTO dto)
         {
             DateTime dtNow = DateTime.Today;
-            DateTime FirstDay = dtNow.AddDays(-(((int)dtNow.DayOfWeek + 6) % 7) - 1);
+            DateTime FirstDay = SundayBeforeWeekOf(dtNow);
             // Subtracting one second makes the end inclusive at 23:59:59 rather than the next
             // midnight.
             DateTime LastDay = FirstDay.AddDays(7).AddSeconds(-1);

@@ -41,9 +41,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         private static void CalculateLastWholeWeek(DurationDTO dto)
         {
             DateTime today = DateTime.Today;
-            // DayOfWeek counts Sunday as 0, so this steps back to the Sunday just before the
-            // Monday of the current week; on a Sunday that is the Sunday a week ago.
-            DateTime mostRecentSunday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7) - 1);
+            DateTime mostRecentSunday = GlobalDateMgr.SundayBeforeWeekOf(today);
             DateTime mostRecentSaturday = mostRecentSunday.AddDays(7).AddSeconds(-1);
 
             DateTime lastWeekSunday = mostRecentSunday.AddDays(-7);
