@@ -46,7 +46,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                  null);
             if (status.Success == true)
             {
-                response.Error = false;
+                response.Error = response.Error == true;
             }
             else
             {
