@@ -1270,9 +1270,10 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
                 // this can change to utilize the ' ' -> '^'
                 //
                 var names = new List<String>(subString.Split(' '));
-                // With no space after the comma, as in "Smith,John A", the first name is read from
-                // the wrong token: John lands in names[0] and is skipped, A becomes the first
-                // name, and the middle name stays empty.
+                // With no space after the comma, as in "Smith,John A", an empty token is put
+                // first so that John is read as the first name and A as the middle name.
+                if (names.Count > 0 && !String.IsNullOrEmpty(names[0]))
+                    names.Insert(0, string.Empty);
                 if (names.Count > 1 && !String.IsNullOrEmpty(names[1]))
                     patient.FirstName = names[1];
                 if (names.Count > 2 && !String.IsNullOrEmpty(names[2]))
