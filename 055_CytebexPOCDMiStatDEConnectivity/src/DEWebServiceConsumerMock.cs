@@ -151,7 +151,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         private bool _hitMinus25;
 
         /// <summary>
-        /// In endless mode the refill happens one call after the count has reached -25. That call
+        /// In endless mode the refill happens one call after the count has reached zero or below. That call
         /// reports the clamped 0, and the next call resets the count to the default backlog. The
         /// clamp below keeps reported counts from going negative.
         /// </summary>
@@ -169,9 +169,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
                     }
                 }
 
-                // Set before the clamp so the raw -25 can be seen. Once clamped to 0, the next
+                // Set before the clamp so the raw value can be seen. Once clamped to 0, the next
                 // call sees zero and refills the count.
-                _hitMinus25 = (_testRecordUnsentCount == (0 - 25));
+                _hitMinus25 = (_testRecordUnsentCount <= 0);
             }
 
             if (_testRecordUnsentCount < 0)
