@@ -53,6 +53,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             if (_deWebServiceConsumer != null)
             {
+                _deWebServiceConsumer.SetPatientsAllCompleted -= _deWebServiceConsumer_SetPatientsAllCompleted;
                 _deWebServiceConsumer.Error -= _deWebServiceConsumer_Error;
             }
 
