@@ -135,8 +135,8 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         }
 
         /// <summary>
-        /// Dequeues the head whenever operation is anywhere in the queue, so it removes the given
-        /// operation only when that one is at the head.
+        /// Removes the given operation from wherever it sits in the queue, keeping the order of
+        /// the rest.
         /// </summary>
         public void Remove(Operation operation)
         {
@@ -146,7 +146,12 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
                 {
                     if (Count > 0 )
                     {
-                        Dequeue();
+                        Operation[] remaining = this.Where(o => !EqualityComparer<Operation>.Default.Equals(o, operation)).ToArray();
+                        Clear();
+                        foreach (Operation item in remaining)
+                        {
+                            Enqueue(item);
+                        }
                     }
                 }        
            }
