@@ -314,6 +314,7 @@ namespace Cytebex.POC.DM.iSTATDevice
             catch (DBException dbe)
             {
                 TraceLog.LogException(ObjectNames.iSTATDevice, dbe);
+                throw;
             }
         }
 
