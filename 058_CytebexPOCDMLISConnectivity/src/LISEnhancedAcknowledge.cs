@@ -29,9 +29,9 @@ namespace Cytebex.POC.DM.LISConnectivity
             TimeSpan timerInterval = CalculateTimeoutTimerInterval(CommTimeout);
             _commTimeoutTimer = new System.Threading.Timer(this._CommTimeoutTimerCallback, null, timerInterval, timerInterval);
 
-            // Both timers tick at an interval derived from CommTimeout, so the application check
-            // runs at the communication pace, not at AppTimeout's.
-            TimeSpan timerInterval2 = CalculateTimeoutTimerInterval(CommTimeout);
+            // Each timer ticks at an interval derived from its own timeout, so the application check
+            // runs at AppTimeout's pace.
+            TimeSpan timerInterval2 = CalculateTimeoutTimerInterval(AppTimeout);
             _appTimeoutTimer = new System.Threading.Timer(this._AppTimeoutTimerCallback, null, timerInterval2, timerInterval2);
         }
 
