@@ -106,9 +106,10 @@ namespace Cytebex.POC.DM.LISConnectivity
                 if (testrecord != null)
                 {
                     _PackNonADTPatientData(testrecord);
-                    // This reads testRecord.Location.ID, so a record without a Location throws
-                    // here.
-                    _ProcessTestRecordLocs4LIS(testrecord);
+                    // This reads testRecord.Location.ID, so it runs only for a record with a
+                    // Location.
+                    if (testrecord.Location != null)
+                        _ProcessTestRecordLocs4LIS(testrecord);
 
                     // Escaping is done per object because the reflection helper only visits the
                     // string properties of the static type T.
@@ -251,8 +252,9 @@ namespace Cytebex.POC.DM.LISConnectivity
 
             testrecord.Comment = inRecord.Comment;
             testrecord.OrderNumber = inRecord.OrderNumber;
-            // This reads inRecord.Device, so a record without a Device throws here.
-            testrecord.DeviceModelPKID = inRecord.Device.DeviceModelPKID;
+            // This reads inRecord.Device, so it is copied only when a Device is linked.
+            if (inRecord.Device != null)
+                testrecord.DeviceModelPKID = inRecord.Device.DeviceModelPKID;
             testrecord.Device = inRecord.Device;
             testrecord.Location = inRecord.Location;
             testrecord.CartridgeLot = inRecord.CartridgeLot;
