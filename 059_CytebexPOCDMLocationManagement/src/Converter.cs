@@ -19,9 +19,8 @@ namespace Cytebex.POC.DM.LocationManagement
         /// </summary>
         public static LocationNodeDTO LocationDOtoDTOWithCondition(LocationDO organizationDO, List<string> DisplayLocationTypeList, List<string> NotSelectableLocationTypeList)
         {
-            // LocationType is dereferenced here and on line 26 before the null check below, so a
-            // node with no type throws here.
-            if (!DisplayLocationTypeList.Contains(organizationDO.LocationType.Name)) return null;
+            // A node with no type is treated as not displayed.
+            if (organizationDO.LocationType == null || !DisplayLocationTypeList.Contains(organizationDO.LocationType.Name)) return null;
 
                 LocationNodeDTO dto = new LocationNodeDTO();
                 dto.ID = organizationDO.ID.ToString();
@@ -48,7 +47,7 @@ namespace Cytebex.POC.DM.LocationManagement
 
                 // Only the first child's type is tested, so all children are assumed to share one
                 // type; if it is not displayed, no child list is created at all.
-                if ((organizationDO.LocationChildren != null) && organizationDO.LocationChildren.Count > 0 && DisplayLocationTypeList.Contains(organizationDO.LocationChildren.FirstOrDefault().LocationType.Name))
+                if ((organizationDO.LocationChildren != null) && organizationDO.LocationChildren.Count > 0 && organizationDO.LocationChildren.FirstOrDefault().LocationType != null && DisplayLocationTypeList.Contains(organizationDO.LocationChildren.FirstOrDefault().LocationType.Name))
                 {
                     AddLocationChildrenWithCondition(organizationDO, dto, DisplayLocationTypeList, NotSelectableLocationTypeList);
                 }
