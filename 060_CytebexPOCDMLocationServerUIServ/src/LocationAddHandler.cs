@@ -20,24 +20,29 @@ namespace Cytebex.POC.DM.LocationServerUIService
 
         string userId = string.Empty;
         LocationDTO locationdto;
+        private readonly object processLock = new object();
 
         public override ResponseDO Process(RequestDO request)
         {
             ResponseDO response = CreateResponseDO(request);
 
-            CommandParameterDO userid = request.Parameters.Where(n => n.Name == CommomPageParameters.UserId).FirstOrDefault();
-            if (userid != null)
-            {
-                userId = userid.Value;
-            }
-
-            var value = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.Location).FirstOrDefault();
-            System.Web.Script.Serialization.JavaScriptSerializer jsserializer = new System.Web.Script.Serialization.JavaScriptSerializer();
-
-            locationdto = jsserializer.Deserialize<LocationDTO>(value.Value);
-
             ExceptionStatusDO status = new ExceptionStatusDO();
-            DMExceptionMgr.Process(() => { _AddLocation(request, response); }, status, null);
+            lock (processLock)
+            {
+                userId = string.Empty;
+                CommandParameterDO userid = request.Parameters.Where(n => n.Name == CommomPageParameters.UserId).FirstOrDefault();
+                if (userid != null)
+                {
+                    userId = userid.Value;
+                }
+
+                var value = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.Location).FirstOrDefault();
+                System.Web.Script.Serialization.JavaScriptSerializer jsserializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+
+                locationdto = jsserializer.Deserialize<LocationDTO>(value.Value);
+
+                DMExceptionMgr.Process(() => { _AddLocation(request, response); }, status, null);
+            }
             if (!(status.Success))
             {
                 response.Error = true;
