@@ -60,7 +60,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
             {
                 AuditTrailMgr auditrailmgr = new AuditTrailMgr();
                 List<DetailInfoDTO> Detailoldinfo = new List<DetailInfoDTO>();
-                if (OldName != NewName)
+                if (OldName != NewName && !response.Error)
                 {
                     Detailoldinfo.Add(auditrailmgr.ConstructDetailDTO(LocationLabelConstants.LocationName, OldName, NewName));
                     auditrailmgr.SaveAuditTrail(AuditTrailFunctionType.Configuration, AuditTrailEventName.Configuration_EditLocation, false,
