@@ -44,7 +44,7 @@ namespace Cytebex.POC.DM.NotificationMgr
         /// <summary>
         /// Kept in a static field so the timer stays referenced for the life of the process.
         /// </summary>
-        private static Timer _timer_hisInactivityMonitor = null;
+        private static Timer _timer_hisInactivityMonitor;
 
         public MeterCommMonitor MeterCommMonitor
         {
