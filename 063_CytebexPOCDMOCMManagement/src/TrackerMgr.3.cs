@@ -130,7 +130,7 @@ namespace Cytebex.POC.DM.OCMManagement
         {
             if (_allGroupedTrackers != null)
             {
-                return _allGroupedTrackers.Where(n => n.ProfileSource == null && n.DeviceModelPKID == deviceModelId && n.CertPhase == (certPhase.ToString()));
+                return _allGroupedTrackers.Where(n => n.RecertProfileSource == null && n.DeviceModelPKID == deviceModelId && n.CertPhase == (certPhase.ToString()));
             }
             else
             {
@@ -151,7 +151,7 @@ namespace Cytebex.POC.DM.OCMManagement
 
         /// <summary>
         /// Finds trackers that have no current profile source and are in the given phase. The
-        /// cached branch is the same as in the method above.
+        /// cached branch filters on the current ProfileSource.
         /// </summary>
         public IEnumerable<OCMOprCmpTrackerDDO> GetOprCmpTrackerByPhaseWithoutProfile(long deviceModelId, CertificationPhase certPhase)
         {
