@@ -17,11 +17,12 @@ namespace Cytebex.POC.DM.OCMManagement
         {
 
 
-            // When the ungrouped tracker cache is loaded it is filtered in memory and may yield
-            // several rows per TrackerID; only the database path below keeps one row per tracker.
+            // When the ungrouped tracker cache is loaded it is filtered in memory and, like the
+            // database path below, keeps one row per TrackerID.
             if (_allUnGroupedTrackers != null)
             {
-                return _allUnGroupedTrackers.Where(n => n.OperatorPKID == oprId);
+                return _allUnGroupedTrackers.Where(n => n.OperatorPKID == oprId)
+                    .GroupBy(n => n.TrackerID).Select(group => group.First());
 
             }
             else
