@@ -183,9 +183,8 @@ namespace Cytebex.POC.DM.OCMManagement
 
             OperatorDO currentOpr = GetOprDOById(operatorID);
 
-            // These sources are set once, outside the loop. After one device model falls back to
-            // OrganizationDefault, the source stays OrganizationDefault for the device models that
-            // follow, even if they find a department default.
+            // These sources are reset to DepartmentDefault for each device model in the loop, and
+            // fall back to OrganizationDefault only for a device model without a department default.
             string currentProfileSource = TrackerProfileSource.DepartmentDefault;
             string currentRecertProfileSource = TrackerProfileSource.DepartmentDefault;
 
@@ -206,6 +205,8 @@ namespace Cytebex.POC.DM.OCMManagement
 
             foreach (var outerTracker in trackersWithODInfo)
             {
+                currentProfileSource = TrackerProfileSource.DepartmentDefault;
+                currentRecertProfileSource = TrackerProfileSource.DepartmentDefault;
                 // Department defaults are looked up by the operator's home location, with 0 used
                 // when it is null. Organization defaults are used only when no department default
                 // exists.
@@ -224,6 +225,7 @@ namespace Cytebex.POC.DM.OCMManagement
                 }
 
                 OCMOperatorCompetencyDO dataObject = GetOprCmpDOById(outerTracker.OprCmpPKID ?? 0);
+                bool isNewRecord = dataObject == null;
 
                 // When no competency record exists, a new one is created from the defaults. Its
                 // profile links stay unset when neither department nor organization has a default.
@@ -324,9 +326,9 @@ namespace Cytebex.POC.DM.OCMManagement
                 }
 
                 dataObject.UpdateTime = DateTimeOffset.Now;
-                // CreateTime is reset on every call, including for existing records that are only
-                // being modified.
-                dataObject.CreateTime = DateTimeOffset.Now;
+                // CreateTime is set only for new records; existing records keep their original value.
+                if (isNewRecord)
+                    dataObject.CreateTime = DateTimeOffset.Now;
                 dataObject.Updater = userId;
 
                 container.Add(dataObject);
