@@ -231,9 +231,8 @@ namespace Cytebex.POC.DM.OCMManagement
             // The event is saved before auto-certification runs, so that certification can see it.
             da.SaveChanges(ocmOprEvtDO);
 
-            // Auto-certification is decided by the first tracker in the operator's list, which is
-            // not necessarily the one matched above.
-            var ocmOprCmpTrackDDO = ocmOprCmpTrackerDDO.FirstOrDefault();
+            // Auto-certification is decided by the tracker matched above.
+            var ocmOprCmpTrackDDO = ocmOprCmpTrackerDDO.FirstOrDefault(t => t.CriteriaCategoryPKID == ocmCriteriaCategoryDO.ID && t.CriteriaSubCategoryPKID == ocmCriteriaSubCatDO.ID);
 
             if (ocmOprCmpTrackDDO.AutoCertEnabled)
             {
@@ -326,8 +325,8 @@ namespace Cytebex.POC.DM.OCMManagement
             ocmOprEvtDO.SetState(DOState.Create);
             da.SaveChanges(ocmOprEvtDO);
 
-            // As in the patient path, auto-certification uses the first tracker in the list.
-            var ocmOprCmpTrackDDO = ocmOprCmpTrackerDDO.FirstOrDefault();
+            // As in the patient path, auto-certification uses the matched tracker.
+            var ocmOprCmpTrackDDO = ocmOprCmpTrackerDDO.FirstOrDefault(t => t.CriteriaCategoryPKID == ocmCriteriaCategoryDO.ID && t.CriteriaSubCategoryPKID == ocmCriteriaSubCatDO.ID);
 
             if (ocmOprCmpTrackDDO.AutoCertEnabled)
             {
@@ -417,10 +416,11 @@ namespace Cytebex.POC.DM.OCMManagement
             {
                 OCMOprCmpTrackerDDO oprCmpTracker = GetOprCmpTrackerDDOById(id);
                 OCMOperatorCompetencyDO opCmpDO = GetOprCmpDOById(oprCmpTracker.OprCmpPKID ?? 0);
-                // A tracker whose competency cannot be found returns true immediately, and nothing
-                // gathered so far is saved.
+                // A tracker whose competency cannot be found saves what has been gathered so far
+                // and returns true immediately.
                 if (opCmpDO == null)
                 {
+                    da.SaveChanges(list);
                     success = true;
                     return success;
                 }
