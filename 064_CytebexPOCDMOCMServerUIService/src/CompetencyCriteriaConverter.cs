@@ -90,9 +90,8 @@ namespace Cytebex.POC.DM.OCMServerUIService
             dtoitem.Version = doitem.Version == null ? CommonBusinessLabel.Not_Appilcable : doitem.Version.ToString();
             dtoitem.UpdateTime = doitem.UpdateTime;
             dtoitem.DisplayName = dtoitem.Name;
-            // In use means only that the profile link collection is not null; an empty collection
-            // still counts as in use.
-            dtoitem.IsInUse = doitem.OCMCriteriaByProfiles != null ? true : false;
+            // In use means that the profile link collection is loaded and holds at least one link.
+            dtoitem.IsInUse = doitem.OCMCriteriaByProfiles != null && doitem.OCMCriteriaByProfiles.Any();
             dtoitem.Updater = doitem.Updater;
 
             dtoitem.UpdateTimeStr = dtoitem.UpdateTime.HasValue ? 
