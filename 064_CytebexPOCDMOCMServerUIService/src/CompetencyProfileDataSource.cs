@@ -53,7 +53,8 @@ namespace Cytebex.POC.DM.OCMServerUIService
                 filter = filterParameter.Value;
             }
 
-            DataAccessor da = new DataAccessor();
+            using (DataAccessor da = new DataAccessor())
+            {
 
             DataRequest<OCMProfileDDO> dr = new DataRequest<OCMProfileDDO>();
 
@@ -104,12 +105,14 @@ namespace Cytebex.POC.DM.OCMServerUIService
             List<OCMProfileDDO> profileDOList = da.Search<OCMProfileDDO>(dr).ToList();
             List<CompetencyProfileDTO> outDTO = CompetencyProfileConverter.DDOstoDTOs(profileDOList);
             return outDTO; 
+            }
         }
 
         public List<CompetencyProfileDTO> LoadUserDefinedGridData(string userId, string FuncType, string Name, ProfileContentData dataContainer)
         {
             FilterMgr filterMgr = new FilterMgr();
-            DataAccessor da = new DataAccessor();
+            using (DataAccessor da = new DataAccessor())
+            {
 
             DataRequest<OCMProfileDDO> dr = new DataRequest<OCMProfileDDO>();
 
@@ -140,6 +143,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
             // can show which filters were applied.
             dataContainer.SavedFilterConfigDO = fcDO;
             return outDTO; 
+            }
         }
 
         internal CompetencyProfileDetailDTO LoadDetailsByID(long Id)
@@ -585,7 +589,8 @@ namespace Cytebex.POC.DM.OCMServerUIService
 
         private FilterProfileResultDTO _GetFilterResult(string userId, CompetencyProfileFilterConfigDO config)
         {
-            DataAccessor da = new DataAccessor();
+            using (DataAccessor da = new DataAccessor())
+            {
 
             DataRequest<OCMProfileDDO> dr = new DataRequest<OCMProfileDDO>();
 
@@ -623,6 +628,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
             };
 
             return filterDTO;
+            }
         }
 
         internal CompetencyProfileFilterViewConfigDO GetComboFilterConfig(string userId)
