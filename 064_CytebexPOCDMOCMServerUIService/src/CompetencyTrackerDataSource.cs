@@ -758,11 +758,11 @@ namespace Cytebex.POC.DM.OCMServerUIService
             using (var myDataAccessor = new DataAccessor())
             {
                 DataRequest<OCMOprCmpTrackerDDO> datarequest = new DataRequest<OCMOprCmpTrackerDDO>();
-                // This filter is built but never added to the data request, so the search is not
-                // limited to the given tracker ids.
+                // This filter limits the search to the given tracker ids.
                 FilterDO filter = new FilterDO { Name = "TrackerID", Description = "TrackerID", DataType = FilterDataType.String, UIControlType = FilterUIControlType.Select, LoadOutboudData = false };
                 string strTrackerIDs = String.Join("~", trackerIds);
                 filter.ItemValues = strTrackerIDs;
+                datarequest.FilterList.Add(new List<BaseDO>() { filter });
 
                 var retrievedTrackers = myDataAccessor.Search<OCMOprCmpTrackerDDO>(datarequest);
 
@@ -796,6 +796,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
             FilterDO filter = new FilterDO { Name = "TrackerID", Description = "TrackerID", DataType = FilterDataType.String, UIControlType = FilterUIControlType.Select, LoadOutboudData = false };
             string strTrackerIDs = String.Join("~", trackerIds);
             filter.ItemValues = strTrackerIDs;
+            datarequest.FilterList.Add(new List<BaseDO>() { filter });
 
             var retrievedTrackers = dataAccessor.Search<OCMOprCmpTrackerDDO>(datarequest);
 
