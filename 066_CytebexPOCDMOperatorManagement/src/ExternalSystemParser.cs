@@ -11,6 +11,7 @@ namespace Cytebex.POC.DM.OperatorManagement
 {
     public class ExternalSystemParser
     {     
+        private static XmlSerializer operCompetencySerializer;
         public OperatorCompetencyInfo DeserializeExternalOperatorEventsWithSchema(string externalOperEventsXml, ref string errorMessage)
         {
             OperatorCompetencyInfo operCompetencyInfo = null;
@@ -52,8 +53,10 @@ namespace Cytebex.POC.DM.OperatorManagement
                     xRoot.IsNullable = false;
                    
                     // A serializer built with a root override is not cached by the framework, so
-                    // each call generates a new serializer assembly.
-                    XmlSerializer xSerializer = new XmlSerializer(typeof(OperatorCompetencyInfo), xRoot);                   
+                    // it is built once and kept in a static field.
+                    if (operCompetencySerializer == null)
+                        operCompetencySerializer = new XmlSerializer(typeof(OperatorCompetencyInfo), xRoot);
+                    XmlSerializer xSerializer = operCompetencySerializer;                   
                     operCompetencyInfo = (OperatorCompetencyInfo)xSerializer.Deserialize(reader);                 
                 }
                 catch (System.Xml.Schema.XmlSchemaException xmlSchEx)
