@@ -34,10 +34,9 @@ namespace Cytebex.POC.DM.OperatorManagement
             var newLockOut = lockout == OperatorConstant.Yes ? true : false;
             if (newLockOut != cert.Lockout)
             {
-                // The "before" value reads cert.Lockout.Value, so a null Lockout on a changed
-                // record throws here; the "after" value is the runtime label for the raw lockout
-                // string.
-                details.Add(audit.ConstructDetailDTO(OperatorLabelConst.Lockout, cert.Lockout.Value ? 
+                // The "before" value treats a null Lockout as No; the "after" value is the
+                // runtime label for the raw lockout string.
+                details.Add(audit.ConstructDetailDTO(OperatorLabelConst.Lockout, cert.Lockout == true ? 
                     CommonLabelConstants.Yes : CommonLabelConstants.No , 
                     LabelMgr.GetRuntimeLabel(lockout)));  
             }
