@@ -116,6 +116,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                         if (certsChanged)
                         {
                             OperatorEventArgs e = new OperatorEventArgs(oprDO.ID, (short)3, OperatorEventChangeType.Opertor);
+                            this.OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                             this.OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                             RaiseOperatorEvent(e);
                         }
