@@ -69,6 +69,7 @@ namespace Cytebex.POC.DM.OperatorManagement
             request.FilterList.Add(new List<BaseDO>() { f2 });
             request.LoginName = SecurityConstant.User_Sys_Key;
             ddoList = da.Search<DeviceOperatorIDDDO>(request).ToList();
+            da.Dispose();
             return ddoList;
         }
 
