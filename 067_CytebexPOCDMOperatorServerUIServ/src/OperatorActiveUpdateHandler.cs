@@ -45,7 +45,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             mgr.AddNote(operatorID, request.Parameters[2].Value, request.Parameters[3].Value);
             _ObjectID =request.Parameters[0].Value;
             _ObjectName = operatorDo.FirstName + " " + operatorDo.MiddleName + " " + operatorDo.LastName;
-            eventname = request.Parameters[1].Value== "Y" ? AuditTrailEventName.Operator_Deactivated : AuditTrailEventName.OPerator_Activated;
+            eventname = request.Parameters[1].Value== "Y" ? AuditTrailEventName.OPerator_Activated : AuditTrailEventName.Operator_Deactivated;
           
 
             string oldvalue = CommonLabelConstants.Yes;
