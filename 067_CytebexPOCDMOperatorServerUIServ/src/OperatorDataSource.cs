@@ -98,7 +98,6 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             // Build parameters in request
             GridData<OperatorDTO> result = new GridData<OperatorDTO>();
             DataPage<OperatorDTO> data = new DataPage<OperatorDTO>();
-            data.records = "13";
 
             //Load operators from middle tier by the categories list as the method parameter
             OperatorMgr opMgr = new OperatorMgr();
@@ -111,6 +110,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                 users = _ConvertDO2DTO(userDOList);
             }
 
+            data.records = users.Length.ToString();
             data.rows = users;
             result.datastr = data;
             return result;
@@ -487,7 +487,8 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             List<OperatorDTO> operatorList = new List<OperatorDTO>();
             if (results != null && results.Count > 0)
             {
-                foreach (OperatorCertificationDDO record in results.OrderByDescending(c => c.CreateTime))
+                SortedSet<OperatorCertificationDDO> uniqueResult = new SortedSet<OperatorCertificationDDO>(results, new OperatorCertificateComparatorByID());
+                foreach (OperatorCertificationDDO record in uniqueResult.OrderByDescending(c => c.CreateTime))
                 {
                     OperatorDTO operatorDTO = new OperatorDTO();
                     operatorDTO = _DDO2DTO(record);
