@@ -113,7 +113,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                 CellPhone = new FormItem()
                 {
                     Label = "CellPhone",
-                    Name = "FirstName",
+                    Name = "CellPhone",
                     Type = "text",
                     ID = "CellPhone",
                     Value = ""                  
@@ -151,25 +151,25 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                     Label = "OperatorID",
                     Name = "OperatorID",
                     Type = "text",
-                    ID = "FirstName",
+                    ID = "OperatorID",
                     Value = ""                  
                 },
 
                 InterfaceID = new FormItem()
                 {
-                    Label = "First Name",
-                    Name = "FirstName",
+                    Label = "InterfaceID",
+                    Name = "InterfaceID",
                     Type = "text",
-                    ID = "OperatorID",
+                    ID = "InterfaceID",
                     Value = ""                  
                 },
 
                 Password = new FormItem()
                 {
-                    Label = "First Name",
-                    Name = "FirstName",
+                    Label = "Password",
+                    Name = "Password",
                     Type = "password",
-                    ID = "FirstName",
+                    ID = "Password",
                     Value = ""                  
                 },
 
