@@ -379,11 +379,11 @@ namespace Cytebex.POC.DM.PatientManagement
         public List<PatientADTDO> GetADTs(string mrn)
         {
             var da = DataAccessor.GetInstance();
-            var result = da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).Where(c => c.MedicalRecordID.Equals(mrn));
+            var result = da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).Where(c => c.MedicalRecordID.Equals(mrn)).ToList<PatientADTDO>();
             da.Dispose();
           
 
-            return result.ToList<PatientADTDO>();
+            return result;
         }
 
         /// <summary>
