@@ -93,7 +93,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
             patientDTO.Department = StringUtilities.FormatEmptyStringWithDash(patient.DeptLocationName);
             patientDTO.Location = StringUtilities.FormatEmptyStringWithDash(patient.FacilityLocationName);
             patientDTO.Physician = patient.Physician != null ? string.Format("{0} {1} {2} {3}", patient.Physician.Title, patient.Physician.FirstName, patient.Physician.LastName, patient.Physician.Suffix) : "-";
-            patientDTO.Gender = StringUtilities.FormatEmptyStringWithDash(CommonLabelConstants.OutputGenderDisplay(patient.Gender.Substring(0, 1).ToUpper(), CommonLabelConstants.Abbreviated_Gender_Unknown));
+            patientDTO.Gender = StringUtilities.FormatEmptyStringWithDash(CommonLabelConstants.OutputGenderDisplay(string.IsNullOrEmpty(patient.Gender) ? CommonLabelConstants.Abbreviated_Gender_Unknown : patient.Gender.Substring(0, 1).ToUpper(), CommonLabelConstants.Abbreviated_Gender_Unknown));
             if (patient.Address != null)
             {
                 patientDTO.Street = StringUtilities.FormatEmptyStringWithDash(patient.Address.Street);
@@ -142,7 +142,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
                 patientDTO.Height = patient.Height.ToString();
             if (patient.Weight != null)
                 patientDTO.Weight = patient.Weight.ToString();
-            patientDTO.Gender = StringUtilities.FormatEmptyStringWithDash(CommonLabelConstants.OutputGenderDisplay(patient.Gender.Substring(0, 1).ToUpper(), CommonLabelConstants.Abbreviated_Gender_Unknown));
+            patientDTO.Gender = StringUtilities.FormatEmptyStringWithDash(CommonLabelConstants.OutputGenderDisplay(string.IsNullOrEmpty(patient.Gender) ? CommonLabelConstants.Abbreviated_Gender_Unknown : patient.Gender.Substring(0, 1).ToUpper(), CommonLabelConstants.Abbreviated_Gender_Unknown));
             patientDTO.Department = StringUtilities.FormatEmptyStringWithDash(patient.DeptLocationName);
             patientDTO.Location = StringUtilities.FormatEmptyStringWithDash(patient.FacilityLocationName);
             patientDTO.UpdateTime = patient.UpdateTime == null ? string.Empty : DateUtilities.ConvertToDateTimeString(patient.UpdateTime);
