@@ -360,15 +360,19 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
 						{
 							if(_onHoldTests.ContainsKey(gracePatientKey))
 							{
-								_onHoldTests.Remove(gracePatientKey);
 								removedTests.Add(gracePatientKey);
 							}
 						}
 					}
 				}
 				// This runs even when nothing expired, so it may be called with an empty list. The
-				// ids are cleared in storage only after they have left the in-memory queue.
+				// ids are cleared in storage before they leave the in-memory queue, so a failed
+				// write leaves them queued for the next check.
 				mgr.UpdateGracePeriodIndicator(removedTests, false);
+				foreach(var removedKey in removedTests)
+				{
+					_onHoldTests.Remove(removedKey);
+				}
 			}
 			msg = "GRACEPERIOD: THREAD (" + id + ") :There are " + _onHoldTests.Count +
 				" tests in queue AFTER _RemoveOldTestsAndSendToLIS().";
