@@ -111,9 +111,9 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                 dto.PanelName = TestCommonUtils.DashNullOrEmpty(record.PanelName);
                 dto.SampleSource = TestCommonUtils.DashNullOrEmpty(record.SampleType);
                 dto.SampleID = TestCommonUtils.DashNullOrEmpty(record.SampleID);
-                // Precondition: TestTime must have a value here. .Value is read without the null
-                // check used further down, so this line throws when TestTime is null.
-                dto.ReadOnly = TestCommonUtils.IsTestRecordReadOnly(record.TestTime.Value);
+                // ReadOnly is set only when TestTime has a value; otherwise it keeps its default.
+                if (record.TestTime != null)
+                    dto.ReadOnly = TestCommonUtils.IsTestRecordReadOnly(record.TestTime.Value);
 
                 //from annotations:0-ENV, 1-Result, 2-StatNote
                 if (record.TestAnnotations != null && record.TestAnnotations.Count > 0)
