@@ -139,8 +139,8 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                     TraceLog.LogException("RepeatTestMgr", ex);
                 }
 
-                // On an exception, IDs already removed before the failure are not returned, while
-                // their entries are already gone from _onHoldTests.
+                // IDs removed before any failure are still returned, since _RemoveOldTests reports
+                // what it has already taken out of _onHoldTests.
                 return removedTestIDs;
             }
         }
@@ -363,10 +363,9 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                                         // interval at 0, which disables holding for that location.
                                         int.TryParse(repeatRecord.RepeatHoldType, out interval);
                                     }
-                                    // Dictionary.Add throws on a second row for the same location
-                                    // and cartridge. The catch below then logs it and returns the
-                                    // intervals built so far.
-                                    info.IntervalsByLocation.Add(repeatRecord.Location.ID, interval);
+                                    // A second row for the same location and cartridge replaces
+                                    // the earlier one.
+                                    info.IntervalsByLocation[repeatRecord.Location.ID] = interval;
                                 }
                             }
                             result.Add(type.ID, info);
@@ -410,6 +409,12 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                         if (patientTest != null && _IsRepeatTestEnabled(patientTest.CartridgeTypePKID, patientTest.LocationPKID))
                         {
                             _AddNewTest(patientTest);
+                        }
+                        // A test no longer to be held (its interval has passed or holding is off)
+                        // is queued anyway, so the next check releases and sends it.
+                        if (patientTest != null && !_onHoldTests.ContainsKey(patientTest.TestPKID))
+                        {
+                            _onHoldTests.Add(patientTest.TestPKID, patientTest);
                         }
                     }
                 }
@@ -472,6 +477,8 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
 
             DateTime currentTime = DateTime.Now;
 
+            try
+            {
             if (_onHoldTests.Count() > 0)
             {
                 //get repeat intervals per location per cartridge type
@@ -510,6 +517,13 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                 {
                     _RemoveTestsHavingRepeats(result);
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                tracelogText = "REPEATTEST: THREAD (" + threadId + ") :CRASH during RepeatTestMgr._RemoveOldTests at " + DateTime.Now.ToLongTimeString();
+                TraceLog.LogInfo("RepeatTestMgr", tracelogText);
+                TraceLog.LogException("RepeatTestMgr", ex);
             }
 
             new PatientTestRecordMgr();
@@ -795,7 +809,7 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
             int result = 0;
 
             
-            bool debugMode = true;
+            bool debugMode = false;
             if (debugMode)
             {
                 DataAccessor da = new DataAccessor();
