@@ -498,7 +498,7 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
         {
             var exceptionObj = new ExceptionStatusDO();
 
-            return DMExceptionMgr.Process(delegate
+            UIControlDO savedDO = DMExceptionMgr.Process(delegate
             {
                 IUIConfigMgr controlMgr = (IUIConfigMgr)CommonObjectFactory.CreateObject(ObjectNames.UIConfigMgr);
 
@@ -511,6 +511,12 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
                 controlMgr.SaveControlConfig(controlType, userID, returnDO);
                 return returnDO;
             }, exceptionObj);
+
+            if (!exceptionObj.Success)
+            {
+                throw new Exception(LabelMgr.GetParameterizedLabel(MsgConstants.Msg_FailedException_1, exceptionObj.Message));
+            }
+            return savedDO;
         }
 
         #endregion
