@@ -107,7 +107,7 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
 
         public static List<LabelDTO> LoadLabels()
         {
-            _labelDict = new Dictionary<int, LabelDTO>();
+            var labelDict = new Dictionary<int, LabelDTO>();
             var patientTestMgr = new PatientTestRecordMgr();
             var labelUIList = patientTestMgr.LoadQuery<LabelUIDO>();
             //load existing labels first
@@ -120,12 +120,13 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
                     labelDTO = _LabelUIDO2LabelDTO(labelRaw);
                     if (labelDTO != null)
                     {
-                        _labelDict.Add(labelDTO.ID, labelDTO);
+                        labelDict.Add(labelDTO.ID, labelDTO);
                     }
                 }
             }
 
-            return _labelDict.Values.ToList();
+            _labelDict = labelDict;
+            return labelDict.Values.ToList();
         }
 
         /// <summary>
