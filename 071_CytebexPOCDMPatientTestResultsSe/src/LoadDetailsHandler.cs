@@ -70,6 +70,11 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
                     }
                 }
 
+                if (thisRecord == null)
+                {
+                    return detailDataDTO;
+                }
+
                 // detail tabs for this device model
                 String deviceModelCategory = ptrMgr.GetDeviceModelName(thisRecord.DeviceModelPKID);
 
