@@ -48,19 +48,19 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
                         break;
 
                     case "LoadDetail":
-                        this._LoadDetailHandler(request, response);
+                        this._applyExceptionStatus(this._LoadDetailHandler(request, response), response);
                         break;
 
                     case "LoadCannedCommentsList":
-                        this._LoadCannedCommentsHandler(request, response);
+                        this._applyExceptionStatus(this._LoadCannedCommentsHandler(request, response), response);
                         break;
 
                     case "UpdateInsertCannedComment":
-                        this._UpdateInsertCannedCommentHandler(request, response);
+                        this._applyExceptionStatus(this._UpdateInsertCannedCommentHandler(request, response), response);
                         break;
 
                     case "LoadCommentsList":
-                        this._LoadCommentsHandler(request, response);
+                        this._applyExceptionStatus(this._LoadCommentsHandler(request, response), response);
                         break;
 
                     case "LoadComboFilterConfig":
@@ -107,6 +107,15 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
             return response;
         }
         #endregion
+
+        private void _applyExceptionStatus(ExceptionStatusDO exStatus, ResponseDO response)
+        {
+            if (!exStatus.Success)
+            {
+                response.Error = true;
+                response.Data = LabelMgr.GetParameterizedLabel(MsgConstants.Msg_FailedException_1, exStatus.Message);
+            }
+        }
 
         #region InitialLoad
         private ResponseDO _InitialLoadHandler(RequestDO request, ResponseDO response)
@@ -701,7 +710,7 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
         private UIControlDO _saveControlConfig(string controlType, string userID, string columnDO)
         {
             var exStatus = new ExceptionStatusDO();
-            return DMExceptionMgr.Process(() =>
+            var result = DMExceptionMgr.Process(() =>
             {
                 var uiConfigMgr = (IUIConfigMgr)CommonObjectFactory.CreateObject(ObjectNames.UIConfigMgr);
 
@@ -715,6 +724,9 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
 
                 return configData;
             }, exStatus);
+            if (!exStatus.Success)
+                throw new Exception(LabelMgr.GetParameterizedLabel(MsgConstants.Msg_FailedException_1, exStatus.Message));
+            return result;
         }
         #endregion  UIControlConfig
 
