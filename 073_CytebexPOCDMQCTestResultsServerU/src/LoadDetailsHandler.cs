@@ -41,7 +41,7 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                 CommandParameterDO timeParameterItem = request.Parameters.Where(c => c.Name == "TestTime").FirstOrDefault();
                 string timeParameter = timeParameterItem == null ? string.Empty : timeParameterItem.Value;
                 string[] timeSegment = timeParameter.Split(new string[] { " " }, 2, StringSplitOptions.None);
-                DateTime? testTime = DateUtilities.ConvertToDateTime(timeSegment[0], timeSegment[1]);
+                DateTime? testTime = timeSegment.Length > 1 ? DateUtilities.ConvertToDateTime(timeSegment[0], timeSegment[1]) : (DateTime?)null;
 
                 response.Data = LoadDetail(recordID, testTime);
             }, status);
