@@ -94,7 +94,7 @@ namespace Cytebex.POC.DM.ReportsServerUIService
                 if (dateFilter == null)
                 {
                     dateFilter = new DateRangeFilterDO();
-                    dateFilter.DataType = FilterDataType.Date;
+                    dateFilter.DataType = FilterDataType.DateType;
                     dateFilter.Name = "TestTime";
                 }
                 string start_date_str = startDate.Value;
@@ -105,7 +105,7 @@ namespace Cytebex.POC.DM.ReportsServerUIService
                 if (dateFilter == null)
                 {
                     dateFilter = new DateRangeFilterDO();
-                    dateFilter.DataType = FilterDataType.Date;
+                    dateFilter.DataType = FilterDataType.DateType;
                     dateFilter.Name = "TestTime";
                 }
                 string end_date_str = endDate.Value;
@@ -124,11 +124,13 @@ namespace Cytebex.POC.DM.ReportsServerUIService
             FilterDO lotFilter=null;
             FilterDO deviceModelFilter=null;
             FilterDO deviceFilter=null;
+            FilterDO locationFilter=null;
             foreach (FilterDO f in config.CombFilters)
             {
                 switch (f.Name)
                 {
                     case "LocationPKID":
+                        locationFilter = f;
                         break;
                     case "LotNum":
                         lotFilter = f;
@@ -174,6 +176,14 @@ namespace Cytebex.POC.DM.ReportsServerUIService
             {
                 qcrequest.FilterList.Add(new List<BaseDO>() { deviceFilter });
             }
+            if (locationFilter != null && !string.IsNullOrEmpty(locationFilter.ItemValues))
+            {
+                qcrequest.FilterList.Add(new List<BaseDO>() { locationFilter });
+            }
+            if (config.DateRangeFilter != null)
+            {
+                qcrequest.FilterList.Add(new List<BaseDO>() { config.DateRangeFilter });
+            }
             if (lotFilter != null && !string.IsNullOrEmpty(lotFilter.ItemValues))
             {
                 qcrequest.FilterList.Add(new List<BaseDO>() { lotFilter });
@@ -213,8 +223,11 @@ namespace Cytebex.POC.DM.ReportsServerUIService
                 }
 
             }
-            dataseries.YMin = (double)qcRanges.Min(x => x.ExpectedLimitLow);
-            dataseries.YMax = (double)qcRanges.Max(x => x.ExpectedLimitHigh);
+            if (qcRanges.Count > 0)
+            {
+                dataseries.YMin = (double)qcRanges.Min(x => x.ExpectedLimitLow);
+                dataseries.YMax = (double)qcRanges.Max(x => x.ExpectedLimitHigh);
+            }
         }
 
     }
