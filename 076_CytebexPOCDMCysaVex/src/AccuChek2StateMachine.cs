@@ -42,9 +42,16 @@ namespace Cytebex.POC.DM.CysaVex
         public override void Execute(IDataExchangeMgr dataExhanger)
         {
             var stateList = GetStateList();
-            foreach (var state in stateList)
+            for (var i = 0; i < stateList.Count; i++)
             {
+                var state = stateList[i];
                 state.Enter(dataExhanger);
+                var eventsState = state as DeviceEventsState;
+                if (eventsState != null && eventsState.DeviceEventCodeList != null && eventsState.DeviceEventCodeList.Count > 0)
+                {
+                    stateList.InsertRange(stateList.FindIndex(s => s is ObservationsState) + 1,
+                                          _GetMeterQueryStateList(eventsState.DeviceEventCodeList));
+                }
             }
         }
 
@@ -62,8 +69,8 @@ namespace Cytebex.POC.DM.CysaVex
 
             state = new DeviceEventsState(_ConnectionContext);
             stateList.Add(state);
-            // The event code list is read from the events state when the list is built, before any
-            // state has been entered.
+            // No state has been entered when the list is built, so the event code list is still
+            // empty here; Execute adds the query states once the events state has run.
             var deviceEventsState = (DeviceEventsState)state;
             var deviceEventCodeList = deviceEventsState.DeviceEventCodeList;
 
@@ -111,15 +118,16 @@ namespace Cytebex.POC.DM.CysaVex
         protected List<BaseState> _GetMeterQueryStateList(List<string> eventCodeList)
         {
             var stateList = new List<BaseState>();
+            BaseState queryState;
 
-            if (eventCodeList.Contains(Triger_CTL))
+            if (eventCodeList.Contains(Triger_CTL) && _DeviceEvtCode2StateMap.TryGetValue(Triger_CTL, out queryState))
             {
                 // The state is looked up by code in the map filled by _init.
-                stateList.Add(_DeviceEvtCode2StateMap[Triger_CTL]);
+                stateList.Add(queryState);
             }
-            if (eventCodeList.Contains(Triger_LIN))
+            if (eventCodeList.Contains(Triger_LIN) && _DeviceEvtCode2StateMap.TryGetValue(Triger_LIN, out queryState))
             {
-                stateList.Add(_DeviceEvtCode2StateMap[Triger_LIN]);
+                stateList.Add(queryState);
             }
             if (eventCodeList.Contains(Triger_OPM))
             {
