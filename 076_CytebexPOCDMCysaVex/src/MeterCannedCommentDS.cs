@@ -166,7 +166,7 @@ namespace Cytebex.POC.DM.CysaVex
                 req.LoginName = SecurityConstant.User_Sys_Key;
                 var resultList = db.Search(req);
 
-                return resultList.Where(o => o.UpdateTime >= commentUpdateDTT).OrderByDescending(o => o.UpdateTime).Take(300).Count() > thresholdLimit;
+                return resultList.Where(o => o.UpdateTime >= commentUpdateDTT).Count() > Math.Min(thresholdLimit, 300);
             }
         }
     }
