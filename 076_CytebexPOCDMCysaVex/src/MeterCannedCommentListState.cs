@@ -89,8 +89,8 @@ namespace Cytebex.POC.DM.CysaVex
                         _Log("CML", String.Format("Total delete reagents:{0}", tmpdeleteCount.ToString()), false);
 
                         // Inserts are sent first. Deletes start only once the insert count reaches
-                        // zero or below. This means the message carrying the last insert chunk can
-                        // also carry the first delete chunk.
+                        // zero or below. The first delete chunk goes in the message after the last
+                        // insert chunk.
                         while (tmpinsertCount > 0 || tmpdeleteCount > 0)
                         {
                             MeterCannedCommentDownloadOutputDTO tmpoutput = new MeterCannedCommentDownloadOutputDTO();
@@ -119,9 +119,9 @@ namespace Cytebex.POC.DM.CysaVex
                                 // inserts are done.
                                 tmpinsertCount = tmpinsertCount > 0 ? tmpinsertCount - maxCannedCommentPerMessage : 0;
                             }
-                            // Checked after the insert step on purpose, so a message that empties
-                            // the insert list can include deletes too.
-                            if (tmpdeleteCount > 0 && tmpinsertCount <= 0)
+                            // Only checked when no inserts were sent in this message, so a message
+                            // never carries more than one chunk.
+                            else if (tmpdeleteCount > 0 && tmpinsertCount <= 0)
                             {
                                 var tmpstartIndex = currentBatch * maxCannedCommentPerMessage;
                                 if (tmpdeleteCount <= maxCannedCommentPerMessage)
