@@ -30,10 +30,9 @@ namespace Cytebex.POC.DM.CysaVex
             List<DeviceOperatorIDDDO> operatorIDList = new List<DeviceOperatorIDDDO>();
             if (isFullList)
             {
-                // Full mode builds the checksum from the download rows as they come back, ordered
-                // by IncrIndicatorTime descending, and that includes rows with a delete code of 3,
-                // which are not sent.
-                foreach (DeviceOperatorDDO source in doList)
+                // Full mode builds the checksum from the download rows that are sent, leaving out
+                // rows with a delete code of 3 at any level, sorted by operator ID.
+                foreach (DeviceOperatorDDO source in doList.Where(c => c.OprLocationCUDCode != 3 && c.OprCUDCode != 3 && c.CertCUDCode != 3).OrderBy(c => c.OperatorID))
                 {
                     operatorIDList.Add(new DeviceOperatorIDDDO()
                     {
@@ -66,10 +65,11 @@ namespace Cytebex.POC.DM.CysaVex
                     List<OperatorInputDTO> operatorInputList = new List<OperatorInputDTO>();
                     foreach (DeviceOperatorDDO deviceOpInput in doList)
                     {
-                        // Code 3 on either the operator-location link or the operator marks a
-                        // delete, so a full list leaves out any operator deleted at either level.
+                        // Code 3 on the operator-location link, the operator or the certificate
+                        // marks a delete, so a full list leaves out any operator deleted at any level.
                         if (deviceOpInput.OprLocationCUDCode != 3 &&
-                            deviceOpInput.OprCUDCode != 3
+                            deviceOpInput.OprCUDCode != 3 &&
+                            deviceOpInput.CertCUDCode != 3
                            )
                         {
                             operatorInputList.Add(new OperatorInputDTO(deviceOpInput.OperatorID,
@@ -118,9 +118,12 @@ namespace Cytebex.POC.DM.CysaVex
                     foreach (DeviceOperatorDDO deviceOpAdd in opLocList)
                     {
                         // For location rows, codes 1 and 2 both become an add with no matching
-                        // delete. Code 3 becomes a delete, and any other code is dropped.
-                        if (deviceOpAdd.OprLocationCUDCode == 1 ||
-                            deviceOpAdd.OprLocationCUDCode == 2
+                        // delete unless the operator or certificate carries code 3. Code 3 at any
+                        // level becomes a delete, and any other code is dropped.
+                        if ((deviceOpAdd.OprLocationCUDCode == 1 ||
+                             deviceOpAdd.OprLocationCUDCode == 2) &&
+                            deviceOpAdd.OprCUDCode != 3 &&
+                            deviceOpAdd.CertCUDCode != 3
                            )
                         {
                             addInputList.Add(new OperatorInputDTO(deviceOpAdd.OperatorID,
@@ -132,7 +135,9 @@ namespace Cytebex.POC.DM.CysaVex
                                                                    "", 
                                                                    deviceOpAdd.Password));
                         }
-                        else if (deviceOpAdd.OprLocationCUDCode == 3)
+                        else if (deviceOpAdd.OprLocationCUDCode == 3 ||
+                                 deviceOpAdd.OprCUDCode == 3 ||
+                                 deviceOpAdd.CertCUDCode == 3)
                         {
                             delInputList.Add(new OperatorInputDTO(deviceOpAdd.OperatorID,
                                                                    deviceOpAdd.FirstName,
@@ -329,6 +334,7 @@ namespace Cytebex.POC.DM.CysaVex
 
             tmpRequestDO.LoginName = SecurityConstant.User_Sys_Key;
             tmpOpList = tmpDA.Search(tmpRequestDO).ToList();
+            tmpDA.Dispose();
             return tmpOpList;
         }
         
