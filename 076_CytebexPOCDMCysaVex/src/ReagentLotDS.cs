@@ -29,10 +29,10 @@ namespace Cytebex.POC.DM.CysaVex
         {
             ReagentDownloadOutputDTO reagentDownload = null;
             string lotnumList = string.Empty;
-            List<Reagent4ConnDDO> list = ReagentLotDS.GetReagentDownloadData(context.Device.ID, context.Status.ReagentLotListUpdateDTT, isFullList);
-            // Taken before the list is sent, not after, so any update made during the run still
+            // Taken before the list is queried, not after, so any update made during the run still
             // passes the next incremental filter.
             DateTimeOffset updateDTT = DateTimeOffset.Now;
+            List<Reagent4ConnDDO> list = ReagentLotDS.GetReagentDownloadData(context.Device.ID, context.Status.ReagentLotListUpdateDTT, isFullList);
             List<ReagentLotNum4ConnDDO> sortedList = new List<ReagentLotNum4ConnDDO>();
 
             if (isFullList)
@@ -189,6 +189,7 @@ namespace Cytebex.POC.DM.CysaVex
             request.FilterList.Add(new List<BaseDO> { filteDoDeviceModel });
             request.LoginName = SecurityConstant.User_Sys_Key;
             list = da.Search<ReagentLotNum4ConnDDO>(request).ToList();
+            da.Dispose();
             return list;
         }
 
