@@ -145,9 +145,8 @@ namespace Cytebex.POC.DM.CysaVex
                             totalInsert = totalInsert > 0 ? totalInsert - maxRecordCount : 0;
                         }
 
-                        // Deletes wait until all inserts are sent, so one batch can carry the last
-                        // inserts and the first deletes.
-                        if (totalDelete > 0 && totalInsert <= 0)
+                        // Deletes wait until all inserts are sent, and go in batches of their own.
+                        else if (totalDelete > 0)
                         {
                             var index = iBatchCounter * maxRecordCount;
                             if (totalDelete <= maxRecordCount)
