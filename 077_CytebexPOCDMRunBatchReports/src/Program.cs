@@ -115,7 +115,6 @@ namespace Cytebex.POC.DM.RunBatchReports
                     LogMgr.Instance.LogInfo("Newly generated report info saved successfully in table APOCDMReportView");
                 }, "ErrFailedExecution", exceptionResult, null);
              
-            exceptionResult.Success = false;
             if (exceptionResult.Success)
             {
                 IAuditTrailMgr _auditTrailMgr = new AuditTrailMgr();
