@@ -66,8 +66,8 @@ namespace Cytebex.POC.DM.SchedulingUIService
                     .Where(n => String.Compare(n.Name, "FreqStartAtHour", true) == 0).FirstOrDefault().Value);
                 int freqStartAtMin = Int32.Parse(request.Parameters
                     .Where(n => String.Compare(n.Name, "FreqStartAtMin", true) == 0).FirstOrDefault().Value);
-                // The meridian values are read but not passed on, so the hours go into the
-                // TimeSpans as given. For example, 2 with "PM" still gives 02:00.
+                // The meridian values turn the 12-hour inputs into 24-hour TimeSpans. For
+                // example, 2 with "PM" gives 14:00.
                 string freqStartAtMeridian = request.Parameters
                     .Where(n => String.Compare(n.Name, "FreqStartAtMeridian", true) == 0).FirstOrDefault().Value;
                 int freqEndAtHour = Int32.Parse(request.Parameters
@@ -105,7 +105,8 @@ namespace Cytebex.POC.DM.SchedulingUIService
                 int scheduleId = dbScheduler.CreateReOccurringJobScheduleDaily(fullScheduleName,
                     dbScheduler.DecodeFreqSubDayTypeEnum(freqSubDayType), freqSubDayInterval,
                     dtStartDateTime, dtEndDateTime,
-                    new TimeSpan(freqStartAtHour, freqStartAtMin, 0), new TimeSpan(freqEndAtHour, freqEndAtMin, 0));
+                    new TimeSpan(To24Hour(freqStartAtHour, freqStartAtMeridian), freqStartAtMin, 0),
+                    new TimeSpan(To24Hour(freqEndAtHour, freqEndAtMeridian), freqEndAtMin, 0));
 
                 //
                 //  Save off response
@@ -126,6 +127,19 @@ namespace Cytebex.POC.DM.SchedulingUIService
             //  Return response
             //
             return response;
+        }
+
+        private static int To24Hour(int hour, string meridian)
+        {
+            if (String.Equals(meridian, "PM", StringComparison.OrdinalIgnoreCase) && hour < 12)
+            {
+                return hour + 12;
+            }
+            if (String.Equals(meridian, "AM", StringComparison.OrdinalIgnoreCase) && hour == 12)
+            {
+                return 0;
+            }
+            return hour;
         }
 
         public String CmdName
