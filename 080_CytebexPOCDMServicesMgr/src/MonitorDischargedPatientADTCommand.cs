@@ -21,6 +21,11 @@ namespace Cytebex.POC.DM.ServicesMgr
 
         public void Execute()
         {
+            if (_isCurrentlyRunning)
+            {
+                return;
+            }
+
             ExceptionStatusDO exceptionStatus = new ExceptionStatusDO();
 
             DMExceptionMgr.Process(MonitorDischargedPatientADT, "ErrUnableMonitorDischargedPatientADT", exceptionStatus);
