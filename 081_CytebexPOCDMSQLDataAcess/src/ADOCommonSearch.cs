@@ -61,17 +61,19 @@ namespace Cytebex.POC.DM.SQLDataAcess
         {
             int retCount = 0;
             // count the results first
-            SqlConnection sqlConnectionRecCount = ADOUtil.GetSQLConnection();
-            SqlCommand sqlCmdRecCount = new SqlCommand(sqlCmdString, sqlConnectionRecCount)
+            using (SqlConnection sqlConnectionRecCount = ADOUtil.GetSQLConnection())
+            using (SqlCommand sqlCmdRecCount = new SqlCommand(sqlCmdString, sqlConnectionRecCount)
             {
                 CommandTimeout = 90
-            };
-            SqlDataReader readerCount = sqlCmdRecCount.ExecuteReader();
-            while (readerCount.Read())
+            })
+            using (SqlDataReader readerCount = sqlCmdRecCount.ExecuteReader())
             {
-                retCount = Convert.ToInt32(readerCount.GetValue(0));
+                while (readerCount.Read())
+                {
+                    retCount = Convert.ToInt32(readerCount.GetValue(0));
+                }
+                sqlConnectionRecCount.Close();
             }
-            sqlConnectionRecCount.Close();
             return retCount;
         }
 
@@ -236,6 +238,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             {
                 whereItems.Add(subQueryFragment);
             }
+            cmdContent.OrderByClause = GetOrderByClause(selectedType);
             if (whereItems.Count == 0)
             {
                 return cmdContent;
@@ -250,7 +253,6 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 sqlCmdStr += whereItems[i];
             }
             cmdContent.WhereClause = sqlCmdStr;
-            cmdContent.OrderByClause = GetOrderByClause(selectedType);
             return cmdContent;
         }
 
