@@ -75,6 +75,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             string fieldName = locFilter.Name;
             // The field is picked from the last loaded location only; if that key matched no
             // location, location is null here.
+            if (location != null)
             switch (location.LocationType.Name)
             {
                 case LocationConstants.LocationType_FacilityName:
