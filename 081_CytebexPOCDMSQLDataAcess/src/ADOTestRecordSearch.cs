@@ -111,8 +111,12 @@ namespace Cytebex.POC.DM.SQLDataAcess
             cmdStr = SQLCommandContent.PostProcessCmdString(cmdStr, request.AllowedCountLimit);
 
             SqlConnection connection = ADOUtil.GetSQLConnection();
-            SqlCommand command = new SqlCommand(cmdStr, connection);
-            SqlDataReader associatedReader = command.ExecuteReader();
+            SqlCommand command = null;
+            SqlDataReader associatedReader = null;
+            try
+            {
+            command = new SqlCommand(cmdStr, connection);
+            associatedReader = command.ExecuteReader();
 
 
             List<T> result = new List<T>();
@@ -157,14 +161,25 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
             }
 
-            // The connection is closed only on this path; an exception thrown earlier skips the
-            // close.
-            if (connection != null)
-            {
-                connection.Close();
-            }
-
             return result;
+            }
+            finally
+            {
+                // The reader, command and connection are released on every path, including
+                // when an exception is thrown earlier.
+                if (associatedReader != null)
+                {
+                    associatedReader.Dispose();
+                }
+                if (command != null)
+                {
+                    command.Dispose();
+                }
+                if (connection != null)
+                {
+                    connection.Close();
+                }
+            }
         }
 
 
