@@ -79,11 +79,11 @@ namespace Cytebex.POC.DM.SQLDataAcess
        }
        public void HandleDynamicGroupWithTemperature(TestRecordDDO recordDDO)
        {
-           // With no extra items nothing is set, even when a CpPtTemp annotation exists.
-           if (recordDDO.ExtraItems == null || recordDDO.ExtraItems.Count == 0)
+           // With neither extra items nor annotations nothing is set.
+           if ((recordDDO.ExtraItems == null || recordDDO.ExtraItems.Count == 0) && (recordDDO.TestAnnotations == null || recordDDO.TestAnnotations.Count == 0))
                return;
-           TestAnnotationDDO temperature = recordDDO.TestAnnotations.Where(c => c.Description == "CpPtTemp").FirstOrDefault();
-           ExtraItemDDO temperature2 = recordDDO.ExtraItems.Where(c => c.Name == "PatientTemp").FirstOrDefault();
+           TestAnnotationDDO temperature = recordDDO.TestAnnotations == null ? null : recordDDO.TestAnnotations.Where(c => c.Description == "CpPtTemp").FirstOrDefault();
+           ExtraItemDDO temperature2 = recordDDO.ExtraItems == null ? null : recordDDO.ExtraItems.Where(c => c.Name == "PatientTemp").FirstOrDefault();
            if (temperature == null && temperature2 == null)
                return;
 
