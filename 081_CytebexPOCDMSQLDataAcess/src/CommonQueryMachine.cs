@@ -17,19 +17,21 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
         /// <summary>
         /// The list must be passed in non-null, since a list created here is never seen by the
-        /// caller. The reader is left open, so the caller must close the connection before reusing
-        /// it.
+        /// caller. The command and reader are closed before returning, so the connection can be
+        /// reused.
         /// </summary>
         public void LoadData<T>(SqlConnection conn,String cmd,SelectCmd [] ColNameDef, List<T> detailData) where T : BaseDO, new()
         {
-            SqlCommand sqlCmd = new SqlCommand(cmd, conn);
-            SqlDataReader r = sqlCmd.ExecuteReader();
-            if (detailData == null) detailData = new List<T>();
-            while (r.Read())
+            using (SqlCommand sqlCmd = new SqlCommand(cmd, conn))
+            using (SqlDataReader r = sqlCmd.ExecuteReader())
             {
-                T ddo = new T();
-                _FillRecord(ColNameDef, ddo, r);     
-                detailData.Add(ddo);
+                if (detailData == null) detailData = new List<T>();
+                while (r.Read())
+                {
+                    T ddo = new T();
+                    _FillRecord(ColNameDef, ddo, r);
+                    detailData.Add(ddo);
+                }
             }
         }
 
@@ -66,9 +68,8 @@ namespace Cytebex.POC.DM.SQLDataAcess
                         param = Convert2DateTime(r, index);
                         break;
                     case ColTypeDef.DTOFFSET:
-                        // Unlike the other cases this one throws on a database null instead of
-                        // skipping it.
-                        param = r.GetDateTimeOffset(index);
+                        // Like the other cases this one skips a database null.
+                        if (!r.IsDBNull(index)) param = r.GetDateTimeOffset(index);
                         break;
                     case ColTypeDef.BIGINT2INT:
                         param = ConvertSQLBigInt2Int(r, index);
