@@ -74,8 +74,8 @@ namespace Cytebex.POC.DM.SQLDataAcess
             DateTime bd = new DateTime(begin.Year, begin.Month, begin.Day);
             DateTime ed = new DateTime(end.Year, end.Month, end.Day);
 
-            DateTimeOffset bdt = new DateTimeOffset(bd);
-            DateTimeOffset edt = new DateTimeOffset(ed);
+            DateTimeOffset bdt = begin.Equals(DateTime.MinValue) ? DateTimeOffset.MinValue : new DateTimeOffset(bd);
+            DateTimeOffset edt = end.Equals(DateTime.MinValue) ? DateTimeOffset.MinValue : new DateTimeOffset(ed);
 
             string beginStr = "'" + bdt.ToString("yyyy-MM-dd 00:00:00.0000000 zz:00") + "'";
             string endStr = "'" + edt.ToString("yyyy-MM-dd 23:59:59.9999999 zz:00") + "'";
