@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
@@ -89,7 +90,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 }
                 sql += " from DM_V_PatientTestRecord rd where rd.PatientName='" + pName + "'";
                 sql += " and rd.panelName ='" + record.PanelName.Replace("'", "''") + "'";
-                sql += " and rd.testtime < '" + record.TestTime + "'";
+                sql += " and rd.testtime < '" + string.Format(CultureInfo.InvariantCulture, "{0:o}", record.TestTime) + "'";
                 sql += " order by rd.testtime desc";
 
                 var tr = new List<CommonTestRecordDDO>();
@@ -266,6 +267,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
                 repeatRecordIds.Add(id);
             }
+            dr.Close();
 
             //Build array like "1~2~3~4~5~6~7~8~12"
             string repeatRecID = "";
