@@ -176,18 +176,21 @@ namespace Cytebex.POC.DM.SQLDataAcess
             int newPartCount = 0;
 
             // The map reloads only when the partition count changes; the reload and the lookup
-            // take no lock.
-            if ( NewPartitionDetector.HasNewParition(DetailViewRouter._CurrentPartCount,out newPartCount))
-            {
-                DetailViewRouter._CurrentPartCount = newPartCount;
-                this._LoadData();
-            }
-
+            // run under a lock on the map.
             string key = _ComposeViewKey(schemaName, funcName);
             string viewName = "";
 
             DetailDataView ddv = null;
-            this._DetailViewMap.TryGetValue(key, out ddv);
+            lock (this._DetailViewMap)
+            {
+                if ( NewPartitionDetector.HasNewParition(DetailViewRouter._CurrentPartCount,out newPartCount))
+                {
+                    DetailViewRouter._CurrentPartCount = newPartCount;
+                    this._LoadData();
+                }
+
+                this._DetailViewMap.TryGetValue(key, out ddv);
+            }
 
             if (ddv != null)
             {
