@@ -66,7 +66,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             long inputLocID = long.Parse(inputFilter.ItemValues);
             LocationDO loc = _DataAccessor.LoadQuery<LocationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c=>c.ID == inputLocID).FirstOrDefault();
             // Only direct children are added; grandchildren are not visited.
-            if (loc.LocationChildren != null && loc.LocationChildren.Count > 0)
+            if (loc != null && loc.LocationChildren != null && loc.LocationChildren.Count > 0)
             {
                 foreach (LocationDO childLOC in loc.LocationChildren)
                 {
