@@ -25,8 +25,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
         private static FilterDO _ProficiencyTestTypeFilter = null;
         private static FilterDO _CalverTestTypeFilter = null;
         /// <summary>
-        /// Static list that each constructor appends to, so it gains a new entry for every instance
-        /// created.
+        /// Static list that each constructor refreshes, holding one entry per cached flag.
         /// </summary>
         protected static List<CachedItemDTO> _FlagCachedItems = new List<CachedItemDTO>();
         private bool _Inited = false;
@@ -219,6 +218,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     // Of the active flags, only OPERATOR_CERT_EXPIRED is cached.
                     if (flagDO.Name == FlagDef.OPERATOR_CERT_EXPIRED)
                     {
+                        _FlagCachedItems.RemoveAll(i => i.Key == flagDO.Name);
                         _FlagCachedItems.Add(new CachedItemDTO() { Key = flagDO.Name, ID = flagDO.ID + "" });
                     }
 
