@@ -230,20 +230,20 @@ namespace Cytebex.POC.DM.SQLDataAcess
         }
 
         /// <summary>
-        /// Only the first file definition whose lot number contains the text is used, so other
-        /// matching lots are left out of the filter; Name is not changed here.
+        /// Every file definition whose lot number contains the text is used; Name is not changed
+        /// here.
         /// </summary>
         public static void TransformQCFileLotNum(FilterDO filter)//it is actually supposed to be called TransformQCFileDefLotNum
         {
             DataAccessor dataAccessor = new DataAccessor();
-            QCFileDefDO fileDefs = dataAccessor.LoadQuery<QCFileDefDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.LotNum.Contains(filter.ItemValues)).FirstOrDefault();
-            if (fileDefs == null)
+            List<long> fileDefIDs = dataAccessor.LoadQuery<QCFileDefDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.LotNum.Contains(filter.ItemValues)).Select(c => c.ID).ToList();
+            if (fileDefIDs.Count == 0)
             {
                 filter.ItemValues = "-1";
             }
             else
             {
-                filter.ItemValues = fileDefs.ID.ToString();
+                filter.ItemValues = string.Join("~", fileDefIDs.Select(id => id.ToString()).ToArray());
             }
             filter.DataType = FilterDataType.Integer;
         }
