@@ -16,7 +16,6 @@ namespace Cytebex.POC.DM.SQLDataAcess
     public class SearchProcessor : ISearchProcessor
     {
         private static string SelectedAlias = "Record";
-        private static DMEntities _Context = new DMEntities();
         private static readonly Regex OrderByColumnPattern = new Regex(
             @"^\s*[A-Za-z_][A-Za-z0-9_]*(\.[A-Za-z_][A-Za-z0-9_]*)*(\s+(asc|desc))?(\s*,\s*[A-Za-z_][A-Za-z0-9_]*(\.[A-Za-z_][A-Za-z0-9_]*)*(\s+(asc|desc))?)*\s*$",
             RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
@@ -31,7 +30,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
         private DMEntities GetContext()
         {
-            return _Context;    
+            return new DMEntities();
         }
 
         /// <summary>
