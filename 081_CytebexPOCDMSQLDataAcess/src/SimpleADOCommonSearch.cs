@@ -52,14 +52,17 @@ namespace Cytebex.POC.DM.SQLDataAcess
             LocationPKIDString = sqlInput.LocationPKIDString;
 
             string finalSQLCommand = MakeSQLCmd(request);
-            SqlConnection connection = ADOUtil.GetSQLConnection();
-            SqlCommand cmd = new SqlCommand(finalSQLCommand, connection);
-            SqlDataReader  reader = cmd.ExecuteReader();
-            while(reader.Read())
+            using (SqlConnection connection = ADOUtil.GetSQLConnection())
+            using (SqlCommand cmd = new SqlCommand(finalSQLCommand, connection))
+            using (SqlDataReader  reader = cmd.ExecuteReader())
             {
-                retval = System.Convert.ToInt32(reader.GetValue(0));
+                while(reader.Read())
+                {
+                    retval = System.Convert.ToInt32(reader.GetValue(0));
+                }
+                reader.Close();
+                connection.Close();
             }
-            connection.Close();
             return retval;
         }
 
