@@ -25,11 +25,12 @@ namespace Cytebex.POC.DM.SQLDataAcess
         /// </summary>
         private static int _PartitionTableCount = 0;
         /// <summary>
-        /// Request start and end times are instance fields on a shared instance, so concurrent
-        /// GetViewName calls overwrite each other's range.
+        /// Request start and end times are instance fields on a shared instance, so GetViewName
+        /// calls are serialized on _RangeLock.
         /// </summary>
         protected DateTime _RequestStartTime;
         protected DateTime _RequestEndTime;
+        private readonly object _RangeLock = new object();
 
         //TestRecord
         private IDictionary<string, string> _FuncName2PrimaryViews;
@@ -93,85 +94,88 @@ namespace Cytebex.POC.DM.SQLDataAcess
         public string GetViewName<T>(DataRequest<T> request, string funcName) where T : BaseDO
         {
             string viewName = "";
-            _RefreshCheck();
-            if (_PartitionTableCount == 0)
+            lock (_RangeLock)
             {
-                return _GetPrimaryView(funcName);
-
-            }
-
-            // List requests take their range from a date filter; detail requests use the single
-            // TestTime as both start and end.
-            if (request.RequestType == DataRequestType.GetRecords)
-            {
-                _ProcessDateRange(request.FilterList);
-            }
-            else
-            {
-                _ProcessDateRange4DetailRequest(request);
-            }
-
-
-            PartitionTable partTable4RequestStartTime = null;
-            PartitionTable partTable4RequestEndTime = null;
-            // _PartTables always ends with the primary schema entry, so Last() is the primary
-            // schema whenever partitions exist.
-            PartitionTable firstPartTable = _PartTables.First();
-            PartitionTable lastPartTable = _PartTables.Last();
-
-            // Both checks must hold for the early union-all return: the range ends at or before
-            // the first partition and starts at or after the last one's start.
-            if (_RequestEndTime <= firstPartTable.RangeTestStartDate)
-            {
-                partTable4RequestStartTime = firstPartTable;
-            }
-
-            if (_RequestStartTime >= lastPartTable.RangeTestStartDate)
-            {
-                partTable4RequestEndTime = lastPartTable;
-            }
-
-            //RequestStartTime in far before range and RequestEndTime in far after range 
-            if (partTable4RequestStartTime != null && partTable4RequestEndTime != null)
-            {
-                return _GetUnionAllView(funcName);
-            }
-
-            foreach (PartitionTable partT in _PartTables)
-            {
-                // A partition is only taken as the start partition when it holds the whole range,
-                // so for a spanning range the start stays null unless set by the check above.
-                if (_RequestStartTime >= partT.RangeTestStartDate && _RequestEndTime <= partT.RangeTestEndDate)
+                _RefreshCheck();
+                if (_PartitionTableCount == 0)
                 {
-                    partTable4RequestStartTime = partT;
+                    return _GetPrimaryView(funcName);
+
                 }
 
-                if (_RequestEndTime >= partT.RangeTestStartDate && _RequestEndTime <= partT.RangeTestEndDate)
+                // List requests take their range from a date filter; detail requests use the single
+                // TestTime as both start and end.
+                if (request.RequestType == DataRequestType.GetRecords)
                 {
-                    partTable4RequestEndTime = partT;
+                    _ProcessDateRange(request.FilterList);
                 }
-            }
+                else
+                {
+                    _ProcessDateRange4DetailRequest(request);
+                }
 
 
-            //both of time in one partition table. It's the best case.
-            if (partTable4RequestStartTime != null && partTable4RequestStartTime.Equals(partTable4RequestEndTime))
-            {
-                return partTable4RequestStartTime.GetBaseView(funcName);
-            }
+                PartitionTable partTable4RequestStartTime = null;
+                PartitionTable partTable4RequestEndTime = null;
+                // _PartTables always ends with the primary schema entry, so Last() is the primary
+                // schema whenever partitions exist.
+                PartitionTable firstPartTable = _PartTables.First();
+                PartitionTable lastPartTable = _PartTables.Last();
 
-            //junction happended.
-            if (partTable4RequestStartTime != null && partTable4RequestEndTime != null &&
-                Math.Abs(partTable4RequestStartTime.SortingOrder - partTable4RequestEndTime.SortingOrder) == 1)
-            {
-                viewName = partTable4RequestStartTime.GetJunctionView(funcName);
-            }
-            else
-            {
-                //other cases.
-                viewName = _GetUnionAllView(funcName);
-            }
+                // Both checks must hold for the early union-all return: the range ends at or before
+                // the first partition and starts at or after the last one's start.
+                if (_RequestEndTime <= firstPartTable.RangeTestStartDate)
+                {
+                    partTable4RequestStartTime = firstPartTable;
+                }
 
-            return viewName;
+                if (_RequestStartTime >= lastPartTable.RangeTestStartDate)
+                {
+                    partTable4RequestEndTime = lastPartTable;
+                }
+
+                //RequestStartTime in far before range and RequestEndTime in far after range 
+                if (partTable4RequestStartTime != null && partTable4RequestEndTime != null)
+                {
+                    return _GetUnionAllView(funcName);
+                }
+
+                foreach (PartitionTable partT in _PartTables)
+                {
+                    // A partition is only taken as the start partition when it holds the whole range,
+                    // so for a spanning range the start stays null unless set by the check above.
+                    if (_RequestStartTime >= partT.RangeTestStartDate && _RequestEndTime <= partT.RangeTestEndDate)
+                    {
+                        partTable4RequestStartTime = partT;
+                    }
+
+                    if (_RequestEndTime >= partT.RangeTestStartDate && _RequestEndTime <= partT.RangeTestEndDate)
+                    {
+                        partTable4RequestEndTime = partT;
+                    }
+                }
+
+
+                //both of time in one partition table. It's the best case.
+                if (partTable4RequestStartTime != null && partTable4RequestStartTime.Equals(partTable4RequestEndTime))
+                {
+                    return partTable4RequestStartTime.GetBaseView(funcName);
+                }
+
+                //junction happended.
+                if (partTable4RequestStartTime != null && partTable4RequestEndTime != null &&
+                    Math.Abs(partTable4RequestStartTime.SortingOrder - partTable4RequestEndTime.SortingOrder) == 1)
+                {
+                    viewName = partTable4RequestStartTime.GetJunctionView(funcName);
+                }
+                else
+                {
+                    //other cases.
+                    viewName = _GetUnionAllView(funcName);
+                }
+
+                return viewName;
+            }
 
         }
 
@@ -201,10 +205,12 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
         /// <summary>
         /// If several filter lines start with a date range, the last one wins; without one, the
-        /// previous request's times stay in place.
+        /// range is unbounded.
         /// </summary>
         protected virtual void _ProcessDateRange(List<List<BaseDO>> filters)
         {
+            _RequestStartTime = DateTime.MinValue;
+            _RequestEndTime = DateTime.MaxValue;
             foreach (List<BaseDO> filterLine in filters)
             {
                 BaseDO firstCondition = filterLine.First();
