@@ -261,7 +261,7 @@ namespace Cytebex.POC.DM.SysInfoUIService
         private void _UpdateProductReg(bool success, string msg, string regID, string serialNum)
         {
             DataAccessor da = new DataAccessor();
-            ProductRegDO reg = da.LoadQuery<ProductRegDO>(MergeOption.OverwriteChanges).FirstOrDefault();
+            ProductRegDO reg = da.LoadQuery<ProductRegDO>(MergeOption.OverwriteChanges).OrderByDescending(c => c.CreateTime).FirstOrDefault();
             if (reg == null)
             {
                 reg = new ProductRegDO
