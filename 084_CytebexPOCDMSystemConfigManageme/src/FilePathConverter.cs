@@ -54,8 +54,8 @@ namespace Cytebex.POC.DM.SystemConfigManagement
         {
             string token = "\\";
             string[] split = Path.Split(new[] {token}, StringSplitOptions.RemoveEmptyEntries);
-            // Leading separators are dropped as well, so "\\\\srv" becomes "srv".
-            Path = string.Join("\\", split);
+            // Leading separators mark a network path and become two backslashes, so "\\\\srv" becomes "\\srv".
+            Path = (Path.StartsWith(token) ? "\\\\" : "") + string.Join("\\", split);
 
             return Path;
         }
