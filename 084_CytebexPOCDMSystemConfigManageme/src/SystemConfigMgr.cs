@@ -822,6 +822,8 @@ namespace Cytebex.POC.DM.SystemConfigManagement
                         {
                             foreach (var map in item.TestRecordByLabelUIs)
                             {
+                                if (map.LabelUI == null || map.LabelUI.ID != labelID)
+                                    continue;
                                 map.SetState(DOState.Deleted);
                                 mapsToBeRemoved.Add(map);
                             }
