@@ -123,9 +123,8 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
             SysConfigValueDO configdo = new SysConfigValueDO();
 
             configdo.Value = dtoitem.Value;
-            // Name is taken from the DTO's Key, which DOtoDTO fills with the localized description
-            // rather than RowID.
-            configdo.Name = dtoitem.Key;
+            // Name is taken from the DTO's RowID, which DOtoDTO fills with the config name.
+            configdo.Name = dtoitem.RowID;
             configdo.UIType = dtoitem.UIType;
 
             // First() throws when no SysConfig has a Type equal to Parameter.
