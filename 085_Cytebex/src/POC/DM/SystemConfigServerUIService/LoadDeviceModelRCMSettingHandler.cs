@@ -61,9 +61,8 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
                 dto = new DeviceModelRCMSupportDTO();
                 dto.ID = model.ID.ToString();
                 dto.DeviceModel = model.Description;
-                // SupportRCM is nullable and .Value throws for a model with no value, which fails
-                // the whole load; true maps to "1", false to "0".
-                dto.RCMSupport = (model.SupportRCM.Value == true ? "1" : "0");
+                // SupportRCM is nullable; true maps to "1", false or no value to "0".
+                dto.RCMSupport = (model.SupportRCM == true ? "1" : "0");
                 deviceModelRCMSupports.Add(dto);
             }
             response.Data = deviceModelRCMSupports;
