@@ -56,18 +56,20 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
                     }
 
                     IQueryable<DeviceTypeDO> deviceQueryble = da.LoadQuery<DeviceTypeDO>(MergeOption.OverwriteChanges);
-                    // If no model matches, device is null and the new rows are saved without a
-                    // device type.
+                    // If no model matches, device is null and no new rows are saved.
                     var device = deviceQueryble.Where(c => c.ID == deviceModelPKID).FirstOrDefault();
                     foreach (string id in alertIDs)
                     {
                         //Do insert operation
                         var alertID = System.Convert.ToInt64(id);
+                        if (device == null || !da.LoadQuery<DMAlertDO>(MergeOption.OverwriteChanges).Any(c => c.ID == alertID))
+                        {
+                            continue;
+                        }
                         var alertByDeviceType = new DMAlertByDeviceTypeDO();
                         alertByDeviceType.DeviceType = device;
                         IQueryable<DMAlertDO> alertQueryble = da.LoadQuery<DMAlertDO>(MergeOption.OverwriteChanges);
-                        // An unknown alert ID leaves DMAlert null, and the listing afterward would
-                        // then fail on DMAlert.ID.
+                        // An unknown alert ID has already been skipped above.
                         var alert = alertQueryble.Where(c => c.ID == alertID).FirstOrDefault();
                         alertByDeviceType.DMAlert = alert;
                         alertByDeviceType.CreateTime = System.DateTime.Now;
