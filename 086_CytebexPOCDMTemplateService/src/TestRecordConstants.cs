@@ -391,6 +391,11 @@ namespace Cytebex.POC.DM.TemplateService
         {
             string internalResName = "";
 
+            if (dbFlagName == FlagName_LISNoResponse)
+            {
+                return GlobalMgr.Localize("NoResponseFromHost");
+            }
+
             switch (dbFlagName)
             {
                 case "Rejected":
