@@ -85,7 +85,7 @@ namespace Cytebex.POC.DM.TemplateService
         /// <summary>
         /// The Status control enum
         /// </summary>
-        public static string DeviceStatus = GlobalMgr.Localize("DeviceModel");
+        public static string DeviceStatus = GlobalMgr.Localize("DeviceStatus");
 
         /// <summary>
         /// The Cartridge control enum
