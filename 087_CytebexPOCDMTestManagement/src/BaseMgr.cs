@@ -185,7 +185,17 @@ namespace Cytebex.POC.DM.TestManagement
                 int id = 1;
                 int.TryParse(propertyValue, out id);
 
-                if (id > 0)
+                if (id > 0 && typeName == "DeviceModelDO")
+                {
+                    //a device model search filters by all devices of that model
+                    IQueryable<DeviceDO> mList = LoadQuery<DeviceDO>().Where(c => c.DeviceModel != null &&
+                        c.DeviceModel.ID == id);
+                    foreach (DeviceDO dDObj in mList)
+                    {
+                        filterList.Add(dDObj);
+                    }
+                }
+                else if (id > 0)
                 {
 
                     BaseDO dobj = Activator.CreateInstance(type) as BaseDO;
