@@ -155,10 +155,9 @@ namespace Cytebex.POC.DM.TestResultsManagement
             bool isSendTolIS = AppCacheMgr.GetInstance().GetSysConfigItemBoolValue("SendQCResultstoLIS");
             if (isSendTolIS)
             {
-                // This compares the enum name with the test-type names, so only an enum member
-                // literally named CONTROL, CALVER_CONTROL or PROFICIENCY is queued.
-                if (this._qcTestRecordInputDTO.TestTypeName.ToString() == "CONTROL" ||
-                    this._qcTestRecordInputDTO.TestTypeName.ToString() == "CALVER_CONTROL" || this._qcTestRecordInputDTO.TestTypeName.ToString() == "PROFICIENCY")
+                // QC, CALVER and PROF results are queued.
+                if (this._qcTestRecordInputDTO.TestTypeName == TestResultType.QC ||
+                    this._qcTestRecordInputDTO.TestTypeName == TestResultType.CALVER || this._qcTestRecordInputDTO.TestTypeName == TestResultType.PROF)
                 {
                     recordInstance.SetPendingToLIS(testRecordDO.ID);
                 }
