@@ -303,6 +303,11 @@ namespace Cytebex.POC.DM.TestResultsManagement
             // The annotations list from the environment step replaces the empty list created on
             // the line above; reagent annotations are appended to it below.
             testRecordDO.TestAnnotations = testAnnotationsList;
+            if (envTestAnnotations != null)
+            {
+                foreach (TestAnnotationDO envTestAnnotation in envTestAnnotations)
+                    testRecordDO.TestAnnotations.Add(envTestAnnotation);
+            }
 
             if (_patientTestRecordInputDTO.ReagentDTO != null)
             {
