@@ -71,7 +71,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 
             if (qCRecords >= rcmQCSetup.ReplicaCount)
             {
-                if (cartLot.RCMTrackingStatus.Name == "Accepted" || cartLot.RCMTrackingStatus.Name == "PendingAcceptance")
+                if (cartLot.RCMTrackingStatus?.Name == "Accepted" || cartLot.RCMTrackingStatus?.Name == "PendingAcceptance")
                 {
                     return;
                 }
@@ -90,7 +90,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                             return;
                         }
                     }
-                    if (cartLot.RCMTrackingStatus.Name == "InitQCOnly")
+                    if (cartLot.RCMTrackingStatus?.Name == "InitQCOnly")
                     {
                         //invalid old InitQCOnly records
                         var QCDueDate = rcmQCRecordinputDTO.TestTime.DateTime.AddDays(qDays * -1);
@@ -133,7 +133,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 
                     ProcessCredit(cartLot, da, phase, controlTypePKID);
 
-                    if (cartLot.RCMTrackingStatus.Name == "Received" || cartLot.RCMTrackingStatus.Name == "InitQCOnly")
+                    if (cartLot.RCMTrackingStatus?.Name == "Received" || cartLot.RCMTrackingStatus?.Name == "InitQCOnly")
                     {
                         var rcmTrackingStatus = da.LoadQuery<Cytebex.POC.Framework.RCMTrackingStatusDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.Name == "InitProgress").FirstOrDefault();
                         if (rcmTrackingStatus != null)
