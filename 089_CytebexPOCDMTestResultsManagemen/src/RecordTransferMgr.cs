@@ -161,6 +161,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     // transfer row is queued for it.
                     record.TransferStatus = existsLIS ? TestRecordConstants.TestTransferStatus_LISPending : TestRecordConstants.TestTransferStatus_LISNotSent;
                     record.SetState(DOState.Modified);
+                    saveList.Add(record);
 
                     if (existsLIS) //LIS exists
                     {
@@ -172,8 +173,8 @@ namespace Cytebex.POC.DM.TestResultsManagement
                         recLIS.Status = TestRecordConstants.TestTransferStatus_LISPending;
                         recLIS.SetState(DOState.Created);
                         saveList.Add(recLIS);
-                        da.SaveChanges(saveList);
                     }
+                    da.SaveChanges(saveList);
                 }
 
                 da.Dispose();
