@@ -557,7 +557,11 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     var nonAckedList = testRecord.TestRecordFlags.Where(c => (c.Acknowledged == null) || (c.Acknowledged == false)).ToList();
                     foreach (var item in nonAckedList)
                     {
-                        TestRecordUpdateHistory(testRecord, "Alert", "Acknowledged", item, updaterLoginName, now);
+                        AuditTrailDO auditTrail = TestRecordUpdateHistory(testRecord, "Alert", "Acknowledged", item, updaterLoginName, now);
+                        if (auditTrail != null)
+                        {
+                            new AuditTrailMgr().SaveAuditTrail(auditTrail, AuditTrailFunctionType.TestEditing);
+                        }
                     }
 
                     _TestRecordAckAllFlags(testRecord);
