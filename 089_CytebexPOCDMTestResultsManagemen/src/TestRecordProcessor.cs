@@ -53,6 +53,9 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     }
                 }
 
+                if (dto == null)
+                    continue;
+
                 var analytesInCartridge = item.Analyte.AnalyteByCartridgeTypes;
                 // An order defined for this cartridge type takes precedence. Otherwise the
                 // analyte's own order is used, or 0 when neither is set.
@@ -339,6 +342,8 @@ namespace Cytebex.POC.DM.TestResultsManagement
                 {
                     foreach (var item in group.TestItems)
                     {
+                        if (item == null)
+                            continue;
                         // These codes are replaced in place with localized labels, or "-" when not
                         // available, so the grouped items are changed as well.
                         item.IntQCL1Status = (item.IntQCL1Status == ValidationCode.IQCCODENOTAVAILABLE.ToString()) ? "-" : LabelMgr.GetRuntimeLabel(item.IntQCL1Status);
@@ -403,6 +408,9 @@ namespace Cytebex.POC.DM.TestResultsManagement
                         }
                     }
                 }
+
+                if (dto == null)
+                    continue;
 
                 var analytesInCartridge = item.Analyte.AnalyteByCartridgeTypes;
                 var analyteByCartridge = analytesInCartridge.Where(c => c.CartridgeType.ID == cartridgeTypePKID).FirstOrDefault();
