@@ -29,7 +29,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                 // location.
                 targetDevice = da.LoadQuery<DeviceDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.ComputerName == fromRec.TestLocation && c.DeviceModel.Name == "i-STATDL").FirstOrDefault();
             }
-            else
+            else if (targetDevice != null)
             {
                 toRec.TestLocation = targetDevice.Location.Name;
             }
@@ -59,7 +59,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 
             // Devices set to GetLocFromTest take the matched data-link device's location instead
             // of their own.
-            if (tempDevice.ReportingType == (int)DeviceReportingTypes.GetLocFromTest)
+            if (tempDevice.ReportingType == (int)DeviceReportingTypes.GetLocFromTest && targetDevice != null)
             {
                 toRec.Location = targetDevice.Location;
 
