@@ -245,7 +245,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 {
                     Key = "operatorName",
                     Label = TestRecordLabelConstants.OperatorName,
-                    Value = _DDO.OperatorName,
+                    Value = HTMLTagEncoder.Encode(_DDO.OperatorName),
                     DisplayOrder = 3,
                     GroupNum = 2,
                     Category = "Operator",
