@@ -17,7 +17,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
 
             CommonRecordDetailView<T> commonfactory = null;
             // Typed as DFCommonDetailView so the switch cases below can be assigned to it;
-            // commonfactory stays reserved for the failed path.
+            // commonfactory serves the failed path and the unmatched-type fallback.
             DFCommonDetailView<T> factory = null;
 
             if (ddo is FailedTestRecordDDO)
@@ -68,8 +68,8 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 }
                 else
                 {
-                    // commonfactory is still null at this point, so this branch throws
-                    // NullReferenceException.
+                    // No DF view matched the type name, so fall back to the QCC layout.
+                    commonfactory = new DFQCCDetailView<T>(ddo);
                     dto.Elements = commonfactory.GetDataElements();
                     dto.GroupCount = commonfactory.GetGroupCount();
                 }
