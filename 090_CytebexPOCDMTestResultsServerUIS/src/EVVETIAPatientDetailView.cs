@@ -455,7 +455,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 var dataElement = new DataElement()
                 {
                     Label = TestRecordLabelConstants.PatientIDVerified,
-                    Value = _PatientRecordDDO.PatientIDVerified == 0 ? CommonLabelConstants.Yes : CommonLabelConstants.No,
+                    Value = _PatientRecordDDO.PatientIDVerified == 1 ? CommonLabelConstants.Yes : CommonLabelConstants.No,
                     DisplayOrder = 8,
                     GroupNum = PatientTestGroup.DisplayOrder
                 };
