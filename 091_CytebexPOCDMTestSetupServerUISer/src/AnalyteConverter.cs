@@ -111,9 +111,9 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
                 analyteExDTO.ValueType = analyteBy.ValueType;
                 if (analyteBy.IsMeasured != null)
                 {
-                    // IsCalculated takes the link's IsMeasured value as it stands; it stays false
-                    // only when IsMeasured is null.
-                    analyteExDTO.IsCalculated = analyteBy.IsMeasured.Value;
+                    // IsCalculated is the inverse of the link's IsMeasured value; it stays false
+                    // when IsMeasured is null.
+                    analyteExDTO.IsCalculated = !analyteBy.IsMeasured.Value;
                 }
             }
 
