@@ -127,8 +127,8 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
             panel.ID = dto.PanelID;
             panel.Active = true;
             panel.Name = dto.PanelName;
-            // Description is taken from the name, so the incoming Description is not carried over.
-            panel.Description = panel.Name;
+            // Description is carried over from the incoming DTO.
+            panel.Description = dto.Description;
             panel.CartridgeType = new CartridgeTypeDO();
             panel.CartridgeType.Name = dto.CartridgeTypes.First();
             panel.AnalyteByPanels = new List<AnalyteByPanelDO>();
