@@ -55,8 +55,8 @@ namespace Cytebex.POC.DM.UserControlService
                 // The fixed element ID ctl01_operatorid and the activeGroup radio names are the
                 // markup the page script reads.
                 detailInfo.Add(new KeyValueInfoDTO() { Key = UserControlLabelConstants.ID + UserControlLabelConstants.UIColumnSeparator, Value = "<div id=\"ctl01_operatorid\" class=\"show\">" + optID + "</div>" });
-                // The home location name is not HTML encoded here, unlike the other values.
-                detailInfo.Add(new KeyValueInfoDTO() { Key = UserControlLabelConstants.HomeLocation + UserControlLabelConstants.UIColumnSeparator, Value = CommonLabelConstants.OutputLocationDisplay(opr.HomeLocation.Name) });
+                // The home location name is HTML encoded here, like the other values.
+                detailInfo.Add(new KeyValueInfoDTO() { Key = UserControlLabelConstants.HomeLocation + UserControlLabelConstants.UIColumnSeparator, Value = HTMLTagEncoder.Encode(CommonLabelConstants.OutputLocationDisplay(opr.HomeLocation.Name)) });
                 detailInfo.Add(new KeyValueInfoDTO() { Key = UserControlLabelConstants.WorkPhone + UserControlLabelConstants.UIColumnSeparator, Value = HTMLTagEncoder.Encode(opr.WorkPhone ?? string.Empty) });
                 // Active is always checked at first, whatever the operator's stored state.
                 detailInfo.Add(new KeyValueInfoDTO() { Key = UserControlLabelConstants.OperatorStatus + UserControlLabelConstants.UIColumnSeparator, Value = "<div class=\"LabeldRadio\"><label><input id=\"OperatorStatus\" type=\"radio\" name=\"activeGroup\" class=\"orangeinput\" checked value=\"1\" /><span class=\"wrappable\">" + UserControlLabelConstants.Active + "</span></label></div><div class=\"LabeldRadio\"><label><input type=\"radio\" name=\"activeGroup\" class=\"orangeinput\" value=\"0\" /><span class=\"wrappable\">" + UserControlLabelConstants.Inactive + "</span></label></div>" });
