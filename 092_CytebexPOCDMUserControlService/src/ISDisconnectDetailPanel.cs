@@ -155,9 +155,9 @@ namespace Cytebex.POC.DM.UserControlService
             var panel = new Panel();
             panel.CssClass = TestResultCss.bodyHisPos;
 
-            // Throws if the information system is null, before BuildStatusTable can show its "no
+            // A null information system gives an empty title, and BuildStatusTable shows its "no
             // info" row.
-            var title = _informationSystem.ConnectorType;
+            var title = _informationSystem == null ? null : _informationSystem.ConnectorType;
             panel.Controls.Add(CreateTitlePanel(title));
 
             var statusPanel = new Panel();
