@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -34,10 +35,25 @@ namespace Cytebex.POC.DM.UserControlService
     
         public string LoginName { get; set; }
         /// <summary>
-        /// Shared instance: GetInstance() creates it once, and GetInstance(alertType) replaces it
-        /// on every call.
+        /// Per-session instance: GetInstance() creates it once for the session, and
+        /// GetInstance(alertType) replaces it on every call.
         /// </summary>
-        private static MainPanel _MainPanel;
+        private static MainPanel _MainPanel
+        {
+            get
+            {
+                HttpContext ctx = HttpContext.Current;
+                return (ctx != null && ctx.Session != null) ? ctx.Session[MainPanelSessionKey] as MainPanel : null;
+            }
+            set
+            {
+                HttpContext ctx = HttpContext.Current;
+                if (ctx != null && ctx.Session != null)
+                    ctx.Session[MainPanelSessionKey] = value;
+            }
+        }
+
+        private const string MainPanelSessionKey = "UserControlService.MainPanel";
 
         private Panel _LeftPanel;
 
@@ -46,9 +62,13 @@ namespace Cytebex.POC.DM.UserControlService
         private int _AlertCount;
         public static MainPanel GetInstance()
         {
-            if (_MainPanel == null)
-                _MainPanel = new MainPanel();
-            return _MainPanel;
+            MainPanel panel = _MainPanel;
+            if (panel == null)
+            {
+                panel = new MainPanel();
+                _MainPanel = panel;
+            }
+            return panel;
         }
 
 
@@ -56,11 +76,12 @@ namespace Cytebex.POC.DM.UserControlService
 
         public static MainPanel GetInstance(string alertType)
         {
-            _MainPanel = new MainPanel(alertType);
+            MainPanel panel = new MainPanel(alertType);
+            _MainPanel = panel;
 
            
 
-            return _MainPanel;
+            return panel;
            
         }
         #endregion
