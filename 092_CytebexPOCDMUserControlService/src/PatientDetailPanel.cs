@@ -97,7 +97,7 @@ namespace Cytebex.POC.DM.UserControlService
 
 
             //Patient ID
-            string patinetID = String.IsNullOrEmpty(record.PatientID) ? UserControlConstants.EmptySeparator : record.PatientID;
+            string patinetID = String.IsNullOrEmpty(record.PatientID) ? UserControlConstants.EmptySeparator : HttpUtility.HtmlEncode(record.PatientID);
             if (_isFlaggedInvalidPID)
             {
                 langkeyValueInfoDTOs.Add(new KeyValueInfoDTO()
