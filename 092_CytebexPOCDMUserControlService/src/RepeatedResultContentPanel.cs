@@ -16,10 +16,9 @@ namespace Cytebex.POC.DM.UserControlService
     public  class RepeatedResultContentPanel:TestResultContentPanel
     {
         /// <summary>
-        /// Static, so the selection is shared across every instance and request, and each new panel
-        /// overwrites it.
+        /// Held per instance, so each panel keeps its own selection.
         /// </summary>
-        private static int _SelectedRecordID;
+        private int _SelectedRecordID;
 
         public RepeatedResultContentPanel(TestRecordDO record, int selectedID) : base(record) 
         {
