@@ -94,11 +94,13 @@ namespace Cytebex.POC.DM.UserControlService
         #region Load Methods
 
         /// <summary>
-        /// Each call appends to the same lists, and entries from earlier calls stay. The returned
+        /// Each call rebuilds the same lists, replacing entries from earlier calls. The returned
         /// list is the instance field itself.
         /// </summary>
         private List<ConnectivityConfigDO> _LoadAllAlerts()
         {
+            _alertList.Clear();
+            _alertHeaderList.Clear();
             List<ConnectivityConfigDO> configurations = ConnectivityConfigMgr.ConnectivityConfigList;
 
             foreach (var infoSys in configurations)
