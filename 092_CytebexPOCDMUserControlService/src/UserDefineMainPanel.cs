@@ -3,8 +3,8 @@ using Cytebex.POC.DM.TemplateService;
 namespace Cytebex.POC.DM.UserControlService
 {
     /// <summary>
-    /// Builds the header, user side panel and alert body for the user-defined alerts page. One
-    /// instance is shared by every caller, so the panels it holds belong to the last BuildUI call.
+    /// Builds the header, user side panel and alert body for the user-defined alerts page. Each
+    /// web request gets its own instance, so the panels it holds belong to that request's last BuildUI call.
     /// </summary>
     public class UserDefineMainPanel
     {
@@ -13,10 +13,22 @@ namespace Cytebex.POC.DM.UserControlService
         private Panel _RightBodyPanel;
 
         /// <summary>
-        /// Lazy creation with no lock; two first calls at once can each create an instance.
+        /// One instance per web request; outside a request, lazy creation with no lock, where two
+        /// first calls at once can each create an instance.
         /// </summary>
         public static UserDefineMainPanel GetInstance()
         {
+            System.Web.HttpContext context = System.Web.HttpContext.Current;
+            if (context != null)
+            {
+                UserDefineMainPanel requestPanel = context.Items[typeof(UserDefineMainPanel)] as UserDefineMainPanel;
+                if (requestPanel == null)
+                {
+                    requestPanel = new UserDefineMainPanel();
+                    context.Items[typeof(UserDefineMainPanel)] = requestPanel;
+                }
+                return requestPanel;
+            }
             if (_MainPanel == null)
             {
                 _MainPanel = new UserDefineMainPanel();
@@ -76,8 +88,8 @@ namespace Cytebex.POC.DM.UserControlService
             System.Web.Security.MembershipUser CurrentUser = System.Web.Security.Membership.GetUser();
             UserDefineDetailPanel UserDefineDetailPanel = new UserDefineDetailPanel(CurrentUser);
             UserDefineContentPanel UserDefineContentPanel = new UserDefineContentPanel(CurrentUser);
-            // Both fields are overwritten together, so a later request replaces the panels an
-            // earlier one may still be reading.
+            // Both fields are overwritten together, replacing the panels of any earlier call in
+            // the same request.
             _LeftHeaderPanel = UserDefineDetailPanel.Build();
             _RightBodyPanel = UserDefineContentPanel.Build(startDate, endDate);
         }
