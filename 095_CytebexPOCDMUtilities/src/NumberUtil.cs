@@ -44,11 +44,16 @@ namespace Cytebex.POC.DM.Utilities
                 return null;
             try
             {
-                // Only NumberFormatException is caught here, so any exception decimal.Parse itself
-                // throws still reaches the caller.
+                // Only NumberFormatException and FormatException are caught here, so any other
+                // exception decimal.Parse throws still reaches the caller.
                 return decimal.Parse(decimalString, CultureInfo.InvariantCulture);
             }
             catch (NumberFormatException e)
+            {
+                Console.WriteLine(e.Message);
+                return null;
+            }
+            catch (FormatException e)
             {
                 Console.WriteLine(e.Message);
                 return null;
