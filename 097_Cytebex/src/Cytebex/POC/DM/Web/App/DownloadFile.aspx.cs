@@ -20,7 +20,7 @@ namespace Cytebex.POC.DM.Web.App
             if (Request["filePath"] != null)
                 filePath = HttpContext.Current.Server.MapPath(Request["filePath"]);
 
-            if (File.Exists(filePath))
+            if (File.Exists(filePath) && !IsProtectedFile(filePath))
             {
                 Download(filePath);
             }
@@ -31,6 +31,28 @@ namespace Cytebex.POC.DM.Web.App
 
         }
 
+
+        /// <summary>
+        /// Whether the file is application configuration, code or binaries that must not be served
+        /// </summary>
+        /// <param name="filePath">Server file path</param>
+        private static bool IsProtectedFile(String filePath)
+        {
+            String fullPath = Path.GetFullPath(filePath);
+            String extension = Path.GetExtension(fullPath);
+            foreach (String blocked in new[] { ".config", ".cs", ".vb", ".asax" })
+            {
+                if (String.Equals(extension, blocked, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            foreach (String folder in new[] { "~/bin", "~/App_Code" })
+            {
+                String root = Path.GetFullPath(HttpContext.Current.Server.MapPath(folder)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                if (fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
+        }
 
         /// <summary>
         /// Download the file
