@@ -54,8 +54,11 @@ namespace Cytebex.POC.DM.Web.App
                 string uploadTime = string.Format("{0}{1}{2}T{3}{4}{5}{6}",currentTime.Year,currentTime.Month,currentTime.Day,currentTime.Hour,currentTime.Minute,currentTime.Second,currentTime.Millisecond);
                 tmpFileName2 = realFileName + uploadTime + fileExtension;
 
+                if (string.Compare(fileExtension, ".csv", true) == 0)
+                {
                     source = Server.MapPath("~/LogFiles/" + tmpFileName2);
                     FileUpload1.SaveAs(source);
+                }
                     
                     FileUpload1.Dispose();
                     
