@@ -162,6 +162,9 @@ namespace Cytebex.POC.DM.Web.App
                    // Initialize App Data in database
                    _InitAppData();
 
+                   // Initialize certification email timer
+                   _InitialCertificationTimer();
+
                    //Start Alert for SPAgent
                    InitSystemAlerts();
 
@@ -217,7 +220,7 @@ namespace Cytebex.POC.DM.Web.App
                 //CER-5394 - Turn On Off Timer Based on Session Enable.
                 Object objEnableCertificateEmail = AppCacheMgr.GetInstance().GetSysConfigItemValue("CertificationEmail");
 
-                string enableCertificateEmail = objEnableCertificateEmail.ToString() != null ? objEnableCertificateEmail.ToString() : string.Empty;
+                string enableCertificateEmail = objEnableCertificateEmail != null ? objEnableCertificateEmail.ToString() : string.Empty;
 
                 if (_CertificationEmailValue != enableCertificateEmail)
                 {
