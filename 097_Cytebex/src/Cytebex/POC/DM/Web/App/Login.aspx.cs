@@ -170,9 +170,7 @@ namespace Cytebex.POC.DM.Web.App
 
             if (user != null)
             {
-                int lockLimit = fac.GetMaxInvalidPasswordAttempts();
-                int retryCount = lockLimit - UserManager.GetFailedPasswordAttemptCount(username);
-                doLogin.FailureText = UserLabelConst.Account_LoginFailure + " " + LabelMgr.GetParameterizedLabel("Account_RemainingAttempts", retryCount.ToString(), lockLimit.ToString());
+                doLogin.FailureText = UserLabelConst.Account_LoginFailure;
                 if (user.IsLockedOut)
                 {
                     doLogin.FailureText = UserLabelConst.Account_Lockout;
@@ -184,7 +182,7 @@ namespace Cytebex.POC.DM.Web.App
             }
             else
             {
-                doLogin.FailureText = UserLabelConst.Login_InvalidUserName;
+                doLogin.FailureText = UserLabelConst.Account_LoginFailure;
             }
         }
 
