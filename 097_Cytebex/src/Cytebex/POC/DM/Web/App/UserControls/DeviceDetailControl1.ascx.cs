@@ -84,7 +84,7 @@ namespace Cytebex.POC.DM.Web.App.UserControls
         {
             if (_currentDevice != null)
             {
-                spanHistoryTitle.InnerHtml = _currentDevice.Location.Name + ":   " + _currentDevice.Name;
+                spanHistoryTitle.InnerHtml = HttpUtility.HtmlEncode(_currentDevice.Location.Name + ":   " + _currentDevice.Name);
 
                 txtR1C1.InnerText = model + _currentDevice.DeviceModel.Name;
                 txtR1C2.InnerText = serialNo + _currentDevice.SerialID;
