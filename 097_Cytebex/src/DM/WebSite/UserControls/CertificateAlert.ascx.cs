@@ -34,6 +34,9 @@ namespace DM.WebSite.UserControls
 
                 CertificateMainPanel mainPanel = CertificateMainPanel.GetInstance();
 
+                lock (mainPanel)
+                {
+
                 //Pass filters to mainPanel
                 mainPanel.initializeParameters(tabType, locationID, startDate, endDate, userLevelId);
 
@@ -55,6 +58,7 @@ namespace DM.WebSite.UserControls
                     viewContent.Visible = false;
                     ScriptManager.RegisterClientScriptBlock(this, GetType(), "Script1",
                                                  "javascript:alert('No alerts data available');", true);
+                }
                 }
             }, exceptionStatusDO);
 
