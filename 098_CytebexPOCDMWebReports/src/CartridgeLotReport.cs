@@ -178,8 +178,8 @@ namespace Cytebex.POC.DM.WebReports
         }
 
         /// <summary>
-        /// Reads the lot status flag once, when the report asks for its data, so it covers the
-        /// whole lot rather than a single row. Convert.ToBoolean turns a null value into false, so
+        /// Reads the lot status flag when the report asks for its data; txtLotStatus_BeforePrint
+        /// reads it again once a row is bound. Convert.ToBoolean turns a null value into false, so
         /// a missing flag prints regular.
         /// </summary>
         private void CartridgeLotReport_DataSourceDemanded(object sender, EventArgs e)
@@ -193,6 +193,7 @@ namespace Cytebex.POC.DM.WebReports
         /// </summary>
         private void txtLotStatus_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
+            isStatusBold = Convert.ToBoolean(GetCurrentColumnValue("isLotStatusBold"));
             if (isStatusBold)
             {
                 txtLotStatus.Font = new Font("Lucida Sans Unicode", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
