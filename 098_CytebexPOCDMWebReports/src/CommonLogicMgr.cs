@@ -237,9 +237,9 @@ namespace Cytebex.POC.DM.WebReports
                         // second '=' in the same part is dropped.
                         resultDetail = resultDetail + values[0] + ":" +
                                        (TestCommonUtils.ReplaceEscapeChar(
-                                           (values[1].Split('='))[1])) + " ==> " +
+                                           (values[1].Split('=')).ElementAtOrDefault(1) ?? string.Empty)) + " ==> " +
                                        (TestCommonUtils.ReplaceEscapeChar(
-                                           (values[2].Split('='))[1]));
+                                           (values[2].Split('=')).ElementAtOrDefault(1) ?? string.Empty));
                     }
                     else
                     {
