@@ -369,10 +369,14 @@ namespace Cytebex.POC.DM.WebReports
             if (_deviceModelName == "piccolo xpress")
             {
                 // For this model, the cartridge captions are replaced with panel and reagent-lot
-                // captions. Nothing here sets them back for other models, so they keep whatever
-                // text they last held.
+                // captions. Other models get the looked-up cartridge captions back.
                 CartridgeType.Text = ReportLabelConstants.PanelName;
                 CartridgeLot.Text = ReportLabelConstants.ReagentLot;
+            }
+            else
+            {
+                CartridgeType.Text = LabelMgr.GetRuntimeLabel(CartridgeType.Name);
+                CartridgeLot.Text = LabelMgr.GetRuntimeLabel(CartridgeLot.Name);
             }
 
         }
