@@ -581,6 +581,7 @@ namespace Cytebex.POC.DM.WebReports
                     CartridgeLotQCHistoryDTO qcHistory = new CartridgeLotQCHistoryDTO();
                     qcHistory.QCTrackingItems = new List<CartridgeLotQCTrackingItemsDTO>();
                     entryCount = 0;
+                    tempFluidNames = new List<string>();
                     foreach (RCMQCRecordDDO profileentry in recentActivitiesSorted)
                     {
                         if (entryCount == 0)
@@ -634,7 +635,7 @@ namespace Cytebex.POC.DM.WebReports
                         List<RCMProfileEntryDTO> profileEntryDTOs = new List<RCMProfileEntryDTO>();
                         // Missing expected fluids for the group's phase are appended after the
                         // recorded ones.
-                        mgr.AddMissingFluids(profileEntryDTOs, lot.ID.ToString(), qcHistory.Phase);
+                        mgr.AddMissingFluids(profileEntryDTOs, lot.ID.ToString(), recentActivitiesSorted[0].RCMPhase);
                         foreach (RCMProfileEntryDTO i in profileEntryDTOs)
                         {
                             if (!tempFluidNames.Contains(i.ControlName))
