@@ -455,7 +455,7 @@ namespace Cytebex.POC.DM.WebReports
             recordReportDTO.AvgCompetencyCompleteExpiringIn30Days = String.Format("{0 : 0}", avgOprsCredits30Days);
             recordReportDTO.AvgCompetencyCompleteExpiringIn60Days = String.Format("{0 : 0}", avgOprsCredits60Days);
             recordReportDTO.AvgCompetencyCompleteExpiringIn90Days = String.Format("{0 : 0}", avgOprsCredits90Days);
-            recordReportDTO.AvgCompetencyCompleteNewOpr = String.Format("{0 : 0}", avgOprsCredits30Days);
+            recordReportDTO.AvgCompetencyCompleteNewOpr = String.Format("{0 : 0}", newOperators == 0 ? 0 : oprTrackers.Where(n => n.CertificationPKID == 0).Average(k => k.NumOfCredits));
             recordReportDTO.OCMCurrentStatusContents = new List<OCMCurrentStatusContentDTO>();
 
             // A null device model id becomes 0 here, so every such entry falls under one id.
