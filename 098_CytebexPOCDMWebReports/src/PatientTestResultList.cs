@@ -559,6 +559,7 @@ namespace Cytebex.POC.DM.WebReports
 
                 // PatientTestRecordFilterDef
                 PatientTestRecordFilterDef patientTestFilter = new PatientTestRecordFilterDef();
+                List<FilterDO> appliedCombFilters = new List<FilterDO>();
 
                 foreach (FilterDO defaultFilter in filterConfig.CombFilters)
                 {
@@ -567,6 +568,7 @@ namespace Cytebex.POC.DM.WebReports
                         if (defaultFilter.Name == filter.Name)
                         {
                             defaultFilter.ItemValues = filter.ItemValues;
+                            appliedCombFilters.Add(defaultFilter);
                             filterAppliedStr += FilterMgr.BuildFilterLegend(defaultFilter);
                         }
                     }
@@ -585,6 +587,7 @@ namespace Cytebex.POC.DM.WebReports
                 {
                     // Location Filter
                     searchDataRequest.FilterList = new List<List<BaseDO>>();
+                    searchDataRequest.FilterList.AddRange(appliedCombFilters.Select(f => new List<BaseDO> { f }));
 
                     // Device Model Filter
                     if (deviceModelParam != null)
@@ -609,6 +612,7 @@ namespace Cytebex.POC.DM.WebReports
 
                     // Location Filter
                     searchDataRequest2.FilterList = new List<List<BaseDO>>();
+                    searchDataRequest2.FilterList.AddRange(appliedCombFilters.Select(f => new List<BaseDO> { f }));
 
                     // Device Model Filter
                     if (deviceModelParam != null)
@@ -642,6 +646,7 @@ namespace Cytebex.POC.DM.WebReports
 
                     // Location Filter
                     searchDataRequest2.FilterList = new List<List<BaseDO>>();
+                    searchDataRequest2.FilterList.AddRange(appliedCombFilters.Select(f => new List<BaseDO> { f }));
 
                     // Device Model Filter
                     if (deviceModelParam != null)
