@@ -188,9 +188,8 @@ namespace Cytebex.POC.Framework
             }
             set
             {
-                // Assigning null throws InvalidOperationException from .Value, so this property
-                // can only be set to true or false.
-                _Active = value.Value;
+                // The value is stored as given, so this property can hold true, false or null.
+                _Active = value;
             }
         }
 
