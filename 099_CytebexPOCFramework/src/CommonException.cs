@@ -236,6 +236,9 @@ namespace Cytebex.POC.Framework
 
         public CommonException(ExceptionMsgDef expDef, ExceptionSeverityLevel severity = ExceptionSeverityLevel.ERROR)
         {
+            _timeStamp = DateTime.Now;
+            _severity = severity;
+            _displayToUser = true;
             this.WhereIsThrown = expDef.WhereIsThrown;
             this.ErrorCode = expDef.ErrorCode;
             this._stringRepresentation = expDef.TerseMsg;
