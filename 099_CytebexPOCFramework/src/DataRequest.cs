@@ -131,10 +131,10 @@ namespace Cytebex.POC.Framework
             // non-zero, so the setter only sticks while PageSize is 0.
             get 
             {
-                // Integer division plus one: 40 rows at PageSize 20 gives 2 + 1 = 3, so an exact
-                // multiple reports one page more than the rows fill. A PageSize of 0 skips the
+                // Integer division rounded up: 40 rows at PageSize 20 gives 2, and 41 rows gives 3.
+                // A PageSize of 0 skips the
                 // calculation and returns whatever was last set.
-                if (PageSize != 0){ _TotalPages = TotalRowCountReturned / PageSize + 1; }
+                if (PageSize != 0){ _TotalPages = TotalRowCountReturned / PageSize + (TotalRowCountReturned % PageSize != 0 ? 1 : 0); }
                 return _TotalPages;
             }
             set
