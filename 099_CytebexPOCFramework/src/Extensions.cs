@@ -153,9 +153,9 @@ namespace Cytebex.POC.Framework
 
             foreach (string key in keys)
             {
-                // k is treated as a regex pattern, not a literal, and matches anywhere in the key,
-                // so "Na" counts "Name" and "FirstName".
-                if (Regex.IsMatch(key, k, RegexOptions.IgnoreCase))
+                // k is matched literally as the whole key, optionally followed by a number suffix,
+                // so "Name" counts "Name" and "Name1" but not "FirstName".
+                if (Regex.IsMatch(key, "^" + Regex.Escape(k) + @"\d*$", RegexOptions.IgnoreCase))
                 {
                     i++;
                 }
@@ -169,8 +169,13 @@ namespace Cytebex.POC.Framework
             else
             {
                 // Example: with keys "Name" and "Name1", adding "Name" counts 2 matches and stores
-                // under "Name2"; Add still throws if that key exists.
+                // under "Name2"; the suffix is raised until the key is unused.
                 ret = string.Format("{0}{1}", k, i);
+                while (d.ContainsKey(ret))
+                {
+                    i++;
+                    ret = string.Format("{0}{1}", k, i);
+                }
                 d.Add(ret, v);
             }
 
