@@ -50,7 +50,7 @@ namespace Cytebex.POC.Framework
                     { 
                         if(CartridgeType != null)
                 	    {
-    			            if(CartridgeType.ID != value)
+    			            if(CartridgeType.ID != CartridgeTypePKID)
     			            {
     				            CartridgeType = null;
     			            }
