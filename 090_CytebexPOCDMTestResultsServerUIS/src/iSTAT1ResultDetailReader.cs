@@ -34,7 +34,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
             }
             else
             {
-                // LINEARITY_CONTROL and any unknown type leave factory null.
+                // LINEARITY_CONTROL and any unknown type fall back to the QCC layout.
                 switch (ddo.TestTypeName)
                 {
                     case "PATIENT":
@@ -55,9 +55,11 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                     case "TRAINING":
                         factory = new iSTAT1TrainingDetailView<T>(ddo);
                         break;
+                    default:
+                        factory = new iSTAT1QCCDetailView<T>(ddo);
+                        break;
                 }
 
-                // Throws when no case matched.
                 dto.Elements = factory.GetDataElements();
                 dto.GroupCount = factory.GetGroupCount();
 
