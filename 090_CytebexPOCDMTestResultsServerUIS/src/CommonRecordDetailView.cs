@@ -404,7 +404,7 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 {
                     Key = "operatorName",
                     Label = TestRecordLabelConstants.OperatorName,
-                    Value = _DDO.OperatorName,
+                    Value = HTMLTagEncoder.Encode(_DDO.OperatorName),
                     DisplayOrder = 2,
                     GroupNum = OperatorGroup.DisplayOrder
                 };
