@@ -93,8 +93,8 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
                     analyteByCartridgeTypeDO.Analyte = analyteDO;
                     // Each link points back to its parent, so the object graph is cyclic.
                     analyteByCartridgeTypeDO.CartridgeType = cDO;
-                    // IsCalculated goes back into IsMeasured, mirroring AnalyteExDOtoDTO.
-                    analyteByCartridgeTypeDO.IsMeasured = analyteDTO.IsCalculated;
+                    // IsMeasured is the inverse of IsCalculated, mirroring AnalyteExDOtoDTO.
+                    analyteByCartridgeTypeDO.IsMeasured = !analyteDTO.IsCalculated;
                     analyteByCartridgeTypeDO.ValueType = analyteDTO.ValueType;
                     cDO.AnalyteByCartridgeTypes.Add(analyteByCartridgeTypeDO);
                 }
