@@ -91,6 +91,7 @@ namespace Cytebex.POC.DM.iSTATDevice
             catch (DBException dbe)
             {
                 TraceLog.LogException(ObjectNames.iSTATDevice, dbe);
+                throw;
             }
         }
 
