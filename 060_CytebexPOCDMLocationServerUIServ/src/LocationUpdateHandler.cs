@@ -25,52 +25,56 @@ namespace Cytebex.POC.DM.LocationServerUIService
         string OldName = string.Empty;
         string NewName = string.Empty;
         LocationDTO locationdto;
+        private readonly object processLock = new object();
 
         public override ResponseDO Process(RequestDO request)
         {
             ResponseDO response = CreateResponseDO(request);
 
-            CommandParameterDO parentparam = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.ParentLocId).FirstOrDefault();
-            if (parentparam != null)
-            { ParentFlag = parentparam.Value; };
-
-            CommandParameterDO oldname = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.OldName).FirstOrDefault();
-            if (oldname != null)
-            { OldName = oldname.Value.Trim(); };
-
-            CommandParameterDO newname = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.NewName).FirstOrDefault();
-            if (newname != null)
-            { NewName = newname.Value.Trim(); };
-
-            //Get Current LoginUserId
-            CommandParameterDO userid = request.Parameters.Where(n => n.Name == CommomPageParameters.UserId).FirstOrDefault();
-            if (userid != null)
+            lock (processLock)
             {
-                userId = userid.Value;
-            }
+                CommandParameterDO parentparam = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.ParentLocId).FirstOrDefault();
+                if (parentparam != null)
+                { ParentFlag = parentparam.Value; };
 
-            var value = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.Location).FirstOrDefault();
-            System.Web.Script.Serialization.JavaScriptSerializer jsserializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+                CommandParameterDO oldname = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.OldName).FirstOrDefault();
+                if (oldname != null)
+                { OldName = oldname.Value.Trim(); };
 
-            locationdto = jsserializer.Deserialize<LocationDTO>(value.Value);
+                CommandParameterDO newname = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.NewName).FirstOrDefault();
+                if (newname != null)
+                { NewName = newname.Value.Trim(); };
 
-            ExceptionStatusDO status = new ExceptionStatusDO();
-            DMExceptionMgr.Process(() => { _UpdateLocation(request, response); }, status, null);
-            if (status.Success)
-            {
-                AuditTrailMgr auditrailmgr = new AuditTrailMgr();
-                List<DetailInfoDTO> Detailoldinfo = new List<DetailInfoDTO>();
-                if (OldName != NewName && !response.Error)
+                //Get Current LoginUserId
+                CommandParameterDO userid = request.Parameters.Where(n => n.Name == CommomPageParameters.UserId).FirstOrDefault();
+                if (userid != null)
                 {
-                    Detailoldinfo.Add(auditrailmgr.ConstructDetailDTO(LocationLabelConstants.LocationName, OldName, NewName));
-                    auditrailmgr.SaveAuditTrail(AuditTrailFunctionType.Configuration, AuditTrailEventName.Configuration_EditLocation, false,
-                                                UserRoleMgr.GetCurrentLoginUserID(), "", "", Detailoldinfo, null);
+                    userId = userid.Value;
                 }
-            }
-            else
-            {
-                response.Error = true;
-                response.Data = LabelMgr.GetParameterizedLabel("Msg_FailedwithErrorCod_1", status.Message);
+
+                var value = request.Parameters.Where(n => n.Name == CommomPageParameters.LOC.Location).FirstOrDefault();
+                System.Web.Script.Serialization.JavaScriptSerializer jsserializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+
+                locationdto = jsserializer.Deserialize<LocationDTO>(value.Value);
+
+                ExceptionStatusDO status = new ExceptionStatusDO();
+                DMExceptionMgr.Process(() => { _UpdateLocation(request, response); }, status, null);
+                if (status.Success)
+                {
+                    AuditTrailMgr auditrailmgr = new AuditTrailMgr();
+                    List<DetailInfoDTO> Detailoldinfo = new List<DetailInfoDTO>();
+                    if (OldName != NewName && !response.Error)
+                    {
+                        Detailoldinfo.Add(auditrailmgr.ConstructDetailDTO(LocationLabelConstants.LocationName, OldName, NewName));
+                        auditrailmgr.SaveAuditTrail(AuditTrailFunctionType.Configuration, AuditTrailEventName.Configuration_EditLocation, false,
+                                                    UserRoleMgr.GetCurrentLoginUserID(), "", "", Detailoldinfo, null);
+                    }
+                }
+                else
+                {
+                    response.Error = true;
+                    response.Data = LabelMgr.GetParameterizedLabel("Msg_FailedwithErrorCod_1", status.Message);
+                }
             }
 
             return response;
