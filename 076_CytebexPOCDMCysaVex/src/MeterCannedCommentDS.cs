@@ -22,10 +22,10 @@ namespace Cytebex.POC.DM.CysaVex
         {
             MeterCannedCommentDownloadOutputDTO res = null;
             var strBuilder = string.Empty;
-            var commentReulst = GetMeterCannedCommentDownloadData(context.Device.ID, context.Status.MeterCannedCommentListUpdateDTT, isFullList);
-            // Captured before the list is built, so comments changed while the build runs fall
+            // Captured before the list is queried, so comments changed while the build runs fall
             // inside the next incremental window.
             var currentDTT = DateTimeOffset.Now;
+            var commentReulst = GetMeterCannedCommentDownloadData(context.Device.ID, context.Status.MeterCannedCommentListUpdateDTT, isFullList);
             // The checksum covers all of the device model's comments sorted by text, not just the
             // rows being sent. Both sides must therefore sort and trim the same way.
             var commentTextList = GetCommentTextList(context.Device.ID).OrderBy(c => c.Text).ToList();
