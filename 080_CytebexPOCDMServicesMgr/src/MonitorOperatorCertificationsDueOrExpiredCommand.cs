@@ -17,16 +17,15 @@ namespace Cytebex.POC.DM.ServicesMgr
 
         public void Execute()
         {
+            if (_isCurrentlyRunning)
+            {
+                return;
+            }
+
             ExceptionStatusDO exceptionStatus = new ExceptionStatusDO();
             
             DMExceptionMgr.Process(delegate ()
             {
-                // The check sits inside Process, so even a skipped run still logs "completed" and
-                // clears the flag.
-                if (_isCurrentlyRunning)
-                {
-                    return;
-                }
                 _isCurrentlyRunning = true;
 
                 string certificationsEmail = DBUtility.GetSysConfigValue("CertificationEmail");
