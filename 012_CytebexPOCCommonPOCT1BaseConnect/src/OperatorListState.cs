@@ -131,7 +131,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                                 : 0;
                         }
 
-                        if (remainingDeleteOperatorsCount > 0 && remainingInsertOperatorsCount <= 0)
+                        else if (remainingDeleteOperatorsCount > 0 && remainingInsertOperatorsCount <= 0)
                         {
                             //calculate skip order id to find from which index of patient orders DeleteList has to be retrive
                             var startIndex = skipOrderID*maxPatientsPerMsg;

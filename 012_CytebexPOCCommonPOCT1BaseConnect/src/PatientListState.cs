@@ -107,9 +107,8 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                         // -28, and the checks below treat any value of zero or less as finished.
                         totalInsertPatients = totalInsertPatients > 0 ? totalInsertPatients - numberOfPatientsPerMessage : 0;
                     }
-                    // Deletes only begin once every insert has been sent, so the last insert chunk
-                    // and the first delete chunk can share one message.
-                    if (totalDeletePatients > 0 && totalInsertPatients <= 0)
+                    // Deletes only begin once every insert has been sent, in messages of their own.
+                    else if (totalDeletePatients > 0 && totalInsertPatients <= 0)
                     {
                         int deleteOffset = index * numberOfPatientsPerMessage;
                         if(totalDeletePatients <= numberOfPatientsPerMessage)

@@ -100,7 +100,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 								insertCountToSend = (insertCountToSend > 0) ? insertCountToSend - operatorsPerMessage : 0;
 							}
 
-							if ((deleteCountToSend > 0) && (insertCountToSend <= 0))
+							else if ((deleteCountToSend > 0) && (insertCountToSend <= 0))
 							{
 								int deleteStart = start * operatorsPerMessage;
 								if (deleteCountToSend <= operatorsPerMessage)

@@ -148,9 +148,8 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                         totalNumberOfInsertPatients = totalNumberOfInsertPatients > 0 ? (totalNumberOfInsertPatients - maxNumberOfPatients) : 0;
                     }
 
-                    // Deletes only start once all inserts are out. If the last insert slice fits,
-                    // its first delete slice rides in the same message.
-                    if (totalNumberOfDeletePatients > 0 && totalNumberOfInsertPatients <= 0)
+                    // Deletes only start once all inserts are out, in messages of their own.
+                    else if (totalNumberOfDeletePatients > 0 && totalNumberOfInsertPatients <= 0)
                     {
                         // The offset is reused from the insert pass. It is correct only because
                         // iterationCount was reset to 0 after the last insert slice.
