@@ -98,8 +98,9 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
 
             var oeArgs = new OperatorEventArgs((short)OperatorEventType.Certification, cert.ID, OperatorEventChangeType.Certification);
-            // The handler is attached on every call before raising, so repeated calls on the same
-            // instance add it again.
+            // The handler is attached once before raising, also on repeated calls on the same
+            // instance.
+            OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
             OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
             RaiseOperatorEvent(oeArgs);
 
@@ -199,6 +200,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                     oeArgs = new OperatorEventArgs(opr.ID, (short)OperatorEventType.Activate, OperatorEventChangeType.Opertor);
                 }
 
+                OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
                 OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
                 RaiseOperatorEvent(oeArgs);
             }
@@ -245,6 +247,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                     false, "System", opr.ID.ToString(), "", description);
 
                 var oeArgs = new OperatorEventArgs(opr.ID, (short)OperatorEventType.Certification, OperatorEventChangeType.Certification);
+                OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
                 OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
                 RaiseOperatorEvent(oeArgs);
             }
