@@ -205,7 +205,7 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
             return _LoadDetail(request, new PatientTestRecordFilterDef(), recordID, testTime);
         }
 
-        public FailedTestRecordDDO LoadQualityCheckRecordDetail(int recordID, DateTime testTime)
+        public FailedTestRecordDDO LoadQualityCheckRecordDetail(int recordID, DateTime? testTime)
         {
             DataRequest<FailedTestRecordDDO> request = new DataRequest<FailedTestRecordDDO>();
             request.RequestType = DataRequestType.QueryTestRecord;

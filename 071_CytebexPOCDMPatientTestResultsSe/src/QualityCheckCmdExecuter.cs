@@ -185,7 +185,7 @@ namespace Cytebex.POC.DM.PatientTestResultsServerUIService
                 var testTimeParameter = request.Parameters.Where(c => c.Name == "TestTime").FirstOrDefault();
                 string utctime = testTimeParameter != null ? testTimeParameter.Value : "";
                 var parts = utctime.Split(new[] { " " }, 2, StringSplitOptions.None);
-                DateTime testtime = DateUtilities.ConvertToDateTime(parts[0], parts[1]);
+                DateTime? testtime = parts.Length > 1 ? DateUtilities.ConvertToDateTime(parts[0], parts[1]) : (DateTime?)null;
 
                 if (testRecordId > 0)
                 {
