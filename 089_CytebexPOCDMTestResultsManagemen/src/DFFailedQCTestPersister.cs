@@ -44,8 +44,8 @@ namespace Cytebex.POC.DM.TestResultsManagement
             DataAccessor da = new DataAccessor();
 
             List<TestAnnotationDO> testAnnotations = null;
-            // Item-level annotations come back through the out parameter but are not attached to
-            // the record; only environment and QCC annotations are.
+            // Item-level annotations come back through the out parameter and are attached to the
+            // record with the environment and QCC annotations.
             List<TestItemDO> testItemsSave = TestItemsPersister.GetTestItemsDOList(_qcTestRecordInputDTO.TestItems.ToList(),
                 _qcTestRecordInputDTO.TestTime, out testAnnotations,null);
 
@@ -263,6 +263,10 @@ namespace Cytebex.POC.DM.TestResultsManagement
             // The list built on the previous line is replaced by the environment annotations, so
             // the QCC annotations below are appended to that same list.
             testRecord.TestAnnotations = testRecordAnnotations;
+            foreach (TestAnnotationDO testAnnotation in testAnnotations)
+            {
+                testRecord.TestAnnotations.Add(testAnnotation);
+            }
             // ReagentDTO has already been dereferenced above, so reaching here with it null is not
             // possible in practice.
             if (_qcTestRecordInputDTO.ReagentDTO != null)

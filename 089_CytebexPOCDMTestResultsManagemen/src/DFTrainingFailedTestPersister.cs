@@ -296,6 +296,10 @@ namespace Cytebex.POC.DM.TestResultsManagement
             // environmental list itself.
             testRecordDO.TestAnnotations = new List<TestAnnotationDO>();
             testRecordDO.TestAnnotations = enviroAnnotationDOList;//environmental data
+            foreach (TestAnnotationDO tsDO in tsDOList)
+            {
+                testRecordDO.TestAnnotations.Add(tsDO);
+            }
             if (_patientTestRecordInputDTO.ReagentDTO != null)
             {
                 // The manufacturer and product IDs are each stored only when non-empty, as
