@@ -324,6 +324,9 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     dto.OrderNumber = item.AnalyteOrder;
                 }
 
+                if (dto == null)
+                    continue;
+
                 dtos.Add(dto);
             }
 
