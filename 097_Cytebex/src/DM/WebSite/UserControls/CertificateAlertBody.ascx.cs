@@ -22,6 +22,9 @@ namespace DM.WebSite.UserControls
             string action = (string)Session["ACT"];
             CertificateMainPanel mainPanel = CertificateMainPanel.GetInstance();
 
+            lock (mainPanel)
+            {
+
             if (action == "RECERTIFY")
             {
                 string expirationDateList = (string)Session["ID_ExpirationDateList"];
@@ -56,6 +59,7 @@ namespace DM.WebSite.UserControls
 
             leftHeader.Controls.Add(mainPanel.GetLeftHeader());
             rightBody.Controls.Add(mainPanel.GetRightBody());
+            }
 
 
         }
