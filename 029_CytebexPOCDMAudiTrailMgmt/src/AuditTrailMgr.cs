@@ -425,8 +425,8 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
                         //HIGH-205: Injection Flaw - Server Generated
                         //Replace the non complied escape characters
                         //e.g. "&quot;", "\&quot;","\\&quot;","\'\'" into '\\"' or '""'
-                        OldValue = TestCommonUtils.ReplaceEscapeChar(HTMLTagEncoder.Encode(strList[1].Split('=')[1])),
-                        NewValue = TestCommonUtils.ReplaceEscapeChar(HTMLTagEncoder.Encode(strList[2].Split('=')[1]))
+                        OldValue = TestCommonUtils.ReplaceEscapeChar(HTMLTagEncoder.Encode(strList[1].Split('=').ElementAtOrDefault(1) ?? string.Empty)),
+                        NewValue = TestCommonUtils.ReplaceEscapeChar(HTMLTagEncoder.Encode(strList[2].Split('=').ElementAtOrDefault(1) ?? string.Empty))
                     };
                     dtoList.Add(dto);
                 }
