@@ -110,11 +110,11 @@ namespace Cytebex.POC.DM.InventoryUIService
                         profileentrylist.Add(profileentries);
                     }
 
-                    // Fluids are added only when the group has entries; the localized phase label
-                    // is passed, not the raw phase value.
+                    // Fluids are added only when the group has entries; the raw phase value is
+                    // passed, as the configured fluids are stored by it.
                     if (profileentrylist.Count > 0)
                     {
-                        imanager.AddMissingFluids(profileentrylist, lotdata, dobject.RCMPhase);
+                        imanager.AddMissingFluids(profileentrylist, lotdata, dobject.RCMPhaseValue);
                     }
 
                     dobject.RCMProfileEntryList = profileentrylist;
