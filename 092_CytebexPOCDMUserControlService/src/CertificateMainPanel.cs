@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Cytebex.POC.DM.TemplateService;
@@ -23,7 +24,26 @@ namespace Cytebex.POC.DM.UserControlService
     public class CertificateMainPanel
     {
         // Other fields
-        private static CertificateMainPanel _MainPanel;
+        /// <summary>
+        /// Per-session instance, as in MainPanel: the alert page and its body control, two requests
+        /// of one user, share it, and other users have their own.
+        /// </summary>
+        private static CertificateMainPanel _MainPanel
+        {
+            get
+            {
+                HttpContext ctx = HttpContext.Current;
+                return (ctx != null && ctx.Session != null) ? ctx.Session[MainPanelSessionKey] as CertificateMainPanel : null;
+            }
+            set
+            {
+                HttpContext ctx = HttpContext.Current;
+                if (ctx != null && ctx.Session != null)
+                    ctx.Session[MainPanelSessionKey] = value;
+            }
+        }
+
+        private const string MainPanelSessionKey = "UserControlService.CertificateMainPanel";
 
         //Left&Right Panel
         private Panel _LeftHeaderPanel;
@@ -49,17 +69,19 @@ namespace Cytebex.POC.DM.UserControlService
         }
 
         /// <summary>
-        /// returns the single shared instance
+        /// returns the session's instance
         /// </summary>
         public static CertificateMainPanel GetInstance()
         {
-            // The check and the assignment are not locked, so two threads arriving at once can
-            // each create an instance.
-            if (_MainPanel == null)
+            // The check and the assignment are not locked, so two requests of one session arriving
+            // at once can each create an instance.
+            CertificateMainPanel panel = _MainPanel;
+            if (panel == null)
             {
-                _MainPanel = new CertificateMainPanel();
+                panel = new CertificateMainPanel();
+                _MainPanel = panel;
             }
-            return _MainPanel;
+            return panel;
         }
 
         private CertificateMainPanel()
