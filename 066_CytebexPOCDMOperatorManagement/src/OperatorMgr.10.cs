@@ -34,10 +34,9 @@ namespace Cytebex.POC.DM.OperatorManagement
             var newLockOut = lockout == OperatorConstant.Yes ? true : false;
             if (newLockOut != cert.Lockout)
             {
-                // The "before" value reads cert.Lockout.Value, so a null Lockout on a changed
-                // record throws here; the "after" value is the runtime label for the raw lockout
-                // string.
-                details.Add(audit.ConstructDetailDTO(OperatorLabelConst.Lockout, cert.Lockout.Value ? 
+                // The "before" value treats a null Lockout as No; the "after" value is the
+                // runtime label for the raw lockout string.
+                details.Add(audit.ConstructDetailDTO(OperatorLabelConst.Lockout, cert.Lockout == true ? 
                     CommonLabelConstants.Yes : CommonLabelConstants.No , 
                     LabelMgr.GetRuntimeLabel(lockout)));  
             }
@@ -99,8 +98,9 @@ namespace Cytebex.POC.DM.OperatorManagement
             }
 
             var oeArgs = new OperatorEventArgs((short)OperatorEventType.Certification, cert.ID, OperatorEventChangeType.Certification);
-            // The handler is attached on every call before raising, so repeated calls on the same
-            // instance add it again.
+            // The handler is attached once before raising, also on repeated calls on the same
+            // instance.
+            OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
             OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
             RaiseOperatorEvent(oeArgs);
 
@@ -200,6 +200,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                     oeArgs = new OperatorEventArgs(opr.ID, (short)OperatorEventType.Activate, OperatorEventChangeType.Opertor);
                 }
 
+                OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
                 OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
                 RaiseOperatorEvent(oeArgs);
             }
@@ -246,6 +247,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                     false, "System", opr.ID.ToString(), "", description);
 
                 var oeArgs = new OperatorEventArgs(opr.ID, (short)OperatorEventType.Certification, OperatorEventChangeType.Certification);
+                OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
                 OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
                 RaiseOperatorEvent(oeArgs);
             }

@@ -22,10 +22,10 @@ namespace Cytebex.POC.DM.CysaVex
         {
             MeterCannedCommentDownloadOutputDTO res = null;
             var strBuilder = string.Empty;
-            var commentReulst = GetMeterCannedCommentDownloadData(context.Device.ID, context.Status.MeterCannedCommentListUpdateDTT, isFullList);
-            // Captured before the list is built, so comments changed while the build runs fall
+            // Captured before the list is queried, so comments changed while the build runs fall
             // inside the next incremental window.
             var currentDTT = DateTimeOffset.Now;
+            var commentReulst = GetMeterCannedCommentDownloadData(context.Device.ID, context.Status.MeterCannedCommentListUpdateDTT, isFullList);
             // The checksum covers all of the device model's comments sorted by text, not just the
             // rows being sent. Both sides must therefore sort and trim the same way.
             var commentTextList = GetCommentTextList(context.Device.ID).OrderBy(c => c.Text).ToList();
@@ -166,7 +166,7 @@ namespace Cytebex.POC.DM.CysaVex
                 req.LoginName = SecurityConstant.User_Sys_Key;
                 var resultList = db.Search(req);
 
-                return resultList.Where(o => o.UpdateTime >= commentUpdateDTT).OrderByDescending(o => o.UpdateTime).Take(300).Count() > thresholdLimit;
+                return resultList.Where(o => o.UpdateTime >= commentUpdateDTT).Count() > Math.Min(thresholdLimit, 300);
             }
         }
     }
