@@ -100,7 +100,6 @@ namespace Cytebex.POC.DM.OperatorManagement
             var oeArgs = new OperatorEventArgs((short)OperatorEventType.Certification, cert.ID, OperatorEventChangeType.Certification);
             // The handler is attached once before raising, also on repeated calls on the same
             // instance.
-            OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
             OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
             RaiseOperatorEvent(oeArgs);
 
@@ -200,7 +199,6 @@ namespace Cytebex.POC.DM.OperatorManagement
                     oeArgs = new OperatorEventArgs(opr.ID, (short)OperatorEventType.Activate, OperatorEventChangeType.Opertor);
                 }
 
-                OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
                 OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
                 RaiseOperatorEvent(oeArgs);
             }
@@ -247,7 +245,6 @@ namespace Cytebex.POC.DM.OperatorManagement
                     false, "System", opr.ID.ToString(), "", description);
 
                 var oeArgs = new OperatorEventArgs(opr.ID, (short)OperatorEventType.Certification, OperatorEventChangeType.Certification);
-                OperatorEvent -= OperatorDLDEventHandler.OnOperatorEventChange;
                 OperatorEvent += OperatorDLDEventHandler.OnOperatorEventChange;
                 RaiseOperatorEvent(oeArgs);
             }

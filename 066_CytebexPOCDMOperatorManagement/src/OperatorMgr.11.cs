@@ -155,7 +155,6 @@ namespace Cytebex.POC.DM.OperatorManagement
             if (isOperatorChangeDLTime)
             {
 
-                OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
 
                 OperatorEventArgs e = new OperatorEventArgs(OperatorEventChangeType.OperatorDLTime);
@@ -206,7 +205,6 @@ namespace Cytebex.POC.DM.OperatorManagement
                 // The event is raised only when at least one certification was saved.
                 if (isOperatorChangeDLTime)
                 {
-                    OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                     OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
 
                     OperatorEventArgs e = new OperatorEventArgs(OperatorEventChangeType.OperatorDLTime);
@@ -325,7 +323,6 @@ namespace Cytebex.POC.DM.OperatorManagement
             if (isOperatorChangeDLTime)
             {
 
-                OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
 
                 OperatorEventArgs e = new OperatorEventArgs(OperatorEventChangeType.OperatorDLTime);
@@ -379,7 +376,6 @@ namespace Cytebex.POC.DM.OperatorManagement
 
             if (operatorDO.Certifications != null && operatorDO.Certifications.Count > 0)
             {
-                OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 // Only "Y" and "N" raise an event. Any other Active value raises nothing, although
                 // the handler is still attached.

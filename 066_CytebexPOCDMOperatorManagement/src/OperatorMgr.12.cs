@@ -272,7 +272,6 @@ namespace Cytebex.POC.DM.OperatorManagement
 
                 // The handler is subscribed just before the event is raised, so
                 // OperatorDLDEventHandler receives it.
-                OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
 
                 RaiseOperatorEvent(e);
@@ -284,7 +283,6 @@ namespace Cytebex.POC.DM.OperatorManagement
                 // addition to any operator event.
                 OperatorEventArgs e = new OperatorEventArgs(operatorDO.ID, DataHandlerConst.DB_TRANSACTION_CODE_DEL, OperatorEventChangeType.Certification);
 
-                OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
 
                 RaiseOperatorEvent(e);

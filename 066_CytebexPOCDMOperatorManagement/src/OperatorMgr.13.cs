@@ -74,7 +74,7 @@ namespace Cytebex.POC.DM.OperatorManagement
 
         protected virtual void RaiseOperatorEvent(OperatorEventArgs e)
         {
-            OperatorEventHandler handler = OperatorEvent;
+            OperatorEventHandler handler = _operatorEvent;
             if (handler != null)
             {
                 handler(this, e);
@@ -116,7 +116,6 @@ namespace Cytebex.POC.DM.OperatorManagement
                         if (certsChanged)
                         {
                             OperatorEventArgs e = new OperatorEventArgs(oprDO.ID, (short)3, OperatorEventChangeType.Opertor);
-                            this.OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                             this.OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                             RaiseOperatorEvent(e);
                         }

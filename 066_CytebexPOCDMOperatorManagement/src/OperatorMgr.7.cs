@@ -16,7 +16,16 @@ namespace Cytebex.POC.DM.OperatorManagement
     public partial class OperatorMgr : IOperatorMgr
     {
 
-        public event OperatorEventHandler OperatorEvent;
+        private OperatorEventHandler _operatorEvent;
+        /// <summary>
+        /// A handler added again while attached stays attached once, so the callers that add it
+        /// before each raise run it once per event.
+        /// </summary>
+        public event OperatorEventHandler OperatorEvent
+        {
+            add { _operatorEvent -= value; _operatorEvent += value; }
+            remove { _operatorEvent -= value; }
+        }
 
         public bool IsValidOperator(string operatorID)
         {

@@ -182,7 +182,6 @@ namespace Cytebex.POC.DM.OperatorManagement
                 OperatorEventArgs o = new OperatorEventArgs(opr.ID, locIDs, OperatorEventChangeType.Facility);
                 // The handler is attached before the event is raised so that it receives this
                 // facility change.
-                this.OperatorEvent -= new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 this.OperatorEvent += new OperatorEventHandler(OperatorDLDEventHandler.OnOperatorEventChange);
                 this.RaiseOperatorEvent(o);
             }
