@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Cytebex.POC.DM.TemplateService;
@@ -30,17 +29,8 @@ namespace Cytebex.POC.DM.UserControlService
         /// </summary>
         private static CertificateMainPanel _MainPanel
         {
-            get
-            {
-                HttpContext ctx = HttpContext.Current;
-                return (ctx != null && ctx.Session != null) ? ctx.Session[MainPanelSessionKey] as CertificateMainPanel : null;
-            }
-            set
-            {
-                HttpContext ctx = HttpContext.Current;
-                if (ctx != null && ctx.Session != null)
-                    ctx.Session[MainPanelSessionKey] = value;
-            }
+            get { return SessionPanelStore.Get<CertificateMainPanel>(MainPanelSessionKey); }
+            set { SessionPanelStore.Set(MainPanelSessionKey, value); }
         }
 
         private const string MainPanelSessionKey = "UserControlService.CertificateMainPanel";

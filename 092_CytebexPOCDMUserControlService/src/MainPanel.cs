@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -40,17 +39,8 @@ namespace Cytebex.POC.DM.UserControlService
         /// </summary>
         private static MainPanel _MainPanel
         {
-            get
-            {
-                HttpContext ctx = HttpContext.Current;
-                return (ctx != null && ctx.Session != null) ? ctx.Session[MainPanelSessionKey] as MainPanel : null;
-            }
-            set
-            {
-                HttpContext ctx = HttpContext.Current;
-                if (ctx != null && ctx.Session != null)
-                    ctx.Session[MainPanelSessionKey] = value;
-            }
+            get { return SessionPanelStore.Get<MainPanel>(MainPanelSessionKey); }
+            set { SessionPanelStore.Set(MainPanelSessionKey, value); }
         }
 
         private const string MainPanelSessionKey = "UserControlService.MainPanel";
