@@ -521,8 +521,6 @@ namespace Cytebex.POC.DM.OCMServerUIService
                 OCMCriteriaDO criteriaDO = dataAccessor.LoadQuery<OCMCriteriaDO>(MergeOption.OverwriteChanges).
                     Where(n => n.ID == criteriaId).FirstOrDefault();
                 dto = CompetencyCriteriaConverter.DOtoDTODetail(criteriaDO);
-                // In use means that the profile link collection holds at least one link.
-                dto.IsInUse = criteriaDO.OCMCriteriaByProfiles != null && criteriaDO.OCMCriteriaByProfiles.Any();
 
                 // Elements are rebuilt from the subcategory's attribute definitions so every
                 // attribute appears, then filled with any stored values; definitions without a
