@@ -108,7 +108,14 @@ namespace Cytebex.POC.DM.UserManagement
         public string ResetPassword(MembershipUser user)
         {
             // no answer is asked (requiresQuestionAndAnswer false), but Mono's provider hashes the one it is handed: an empty one, not null
-            return user.ResetPassword(string.Empty);
+            string password = user.ResetPassword(string.Empty);
+            // a generated password can hold a character a login refuses, such as a comma, which the
+            // provider's ChangePassword also refuses as the old password; another one is generated
+            while (!ValidateUserLogin(password))
+            {
+                password = user.ResetPassword(string.Empty);
+            }
+            return password;
         }
 
         /// <summary>
@@ -135,10 +142,6 @@ namespace Cytebex.POC.DM.UserManagement
             if (user != null && !String.IsNullOrEmpty(user.Email))
             {
                 newPassword = ResetPassword(user);
-                while (!UserManager.ValidateUserLogin(newPassword))
-                {
-                    newPassword = ResetPassword(user);
-                }
                 
                 ret = true;
             }
