@@ -74,14 +74,14 @@ namespace Cytebex.POC.Framework
         }
     
         /// <summary>
-        /// The public property is nullable but the backing field is a plain bool.
+        /// The public property is nullable and so is its backing field.
         /// </summary>
         public virtual Nullable<bool> ObserverRequired
         {
             get { return _ObserverRequired; }
-            set { _ObserverRequired = value.Value; }
+            set { _ObserverRequired = value; }
         }
-        private bool _ObserverRequired;
+        private Nullable<bool> _ObserverRequired;
 
         #endregion
     }
