@@ -61,16 +61,16 @@ namespace Cytebex.POC.Framework
 
         public virtual Nullable<DateTimeOffset> CreateTime { get; set; } 
         public virtual string DataType { get; set; } 
-        private bool _Updatable;
+        private Nullable<Boolean> _Updatable = false;
 
         /// <summary>
-        /// The backing field is a plain bool, so reading never yields null, and assigning null
-        /// throws InvalidOperationException from value.Value.
+        /// Starts as false; the backing field is nullable, so a null value is stored and read back
+        /// as null.
         /// </summary>
         public virtual Nullable<Boolean> Updatable
         { 
             get { return _Updatable; }
-            set { _Updatable = value.Value; }
+            set { _Updatable = value; }
         }
 
 
