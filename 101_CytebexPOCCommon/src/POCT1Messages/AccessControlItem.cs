@@ -49,7 +49,10 @@ namespace Cytebex.POC.Common.POCT1Messages
                 }
             }
 
-            valid |= this.Password.Validate();
+            if (!string.IsNullOrEmpty(this.Password.Data))
+            {
+                valid &= this.Password.Validate();
+            }
             valid &= base.Validate();
 
             return valid;
