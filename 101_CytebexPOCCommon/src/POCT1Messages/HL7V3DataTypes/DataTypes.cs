@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using System.Xml;
 using System.Collections.Generic;
 using System.Xml.Schema;
+using System.Globalization;
 
 namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
 {
@@ -549,8 +550,8 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
         }
 
         /// <summary>
-        /// Cache used by the V getter and setter. The getter rebuilds it from the limits only for
-        /// whichever limits are set.
+        /// Cache used by the V getter and setter. The getter rebuilds it from the limits whenever
+        /// either limit is set.
         /// </summary>
         string valueString = null;
         public string V
@@ -566,9 +567,11 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                     else
                         valueString = "]-inf;";
                 }
+                else if (UpperLimit != null)
+                    valueString = "]-inf;";
 
-                // With no lower limit, the cached string from the last set or get is the prefix
-                // here, not an empty one.
+                // A missing limit is written as the matching infinity, so one-sided output keeps
+                // its separator.
                 if (UpperLimit != null)
                 {
                     // Single.MaxValue stands for plus infinity, written as "+inf[".
@@ -577,6 +580,8 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                     else
                         valueString = valueString + "+inf[";
                 }
+                else if (LowerLimit != null)
+                    valueString = valueString + "+inf[";
                 
                 return valueString;
             }
@@ -747,10 +752,10 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
 
         public override void WriteXml(XmlWriter writer)
         {
-            // V and base attributes must be written before the part elements, but base.WriteXml
-            // here comes after them. XmlWriter throws when it is asked to add an attribute after a
-            // child element has started.
+            // V and base attributes must be written before the part elements. XmlWriter throws
+            // when it is asked to add an attribute after a child element has started.
             writer.WriteAttributeString("V", V);
+            base.WriteXml(writer);
 
             if (!string.IsNullOrEmpty(FAM))
             {
@@ -793,7 +798,6 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                 writer.WriteAttributeString("V", DEL);
                 writer.WriteEndElement();
             }
-            base.WriteXml(writer);
         }
 
         /// <summary>
@@ -954,10 +958,10 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
 
         public override void WriteXml(XmlWriter writer)
         {
-            // float.ToString uses the current culture, and the default format may not round-trip
-            // every value.
+            // The value is written with the invariant culture; the default format may not
+            // round-trip every value.
             if (V > float.MinValue)
-                writer.WriteAttributeString("V", V.ToString());
+                writer.WriteAttributeString("V", V.ToString(CultureInfo.InvariantCulture));
             else
                 writer.WriteAttributeString("NULL", NULL);
             base.WriteXml(writer);
@@ -973,7 +977,7 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                     switch (reader.Name)
                     {
                         case HL7V3CommonDefinitions.VALUE_TAG:
-                            V = float.Parse(reader.Value);
+                            V = float.Parse(reader.Value, CultureInfo.InvariantCulture);
                             break;
                         case HL7V3CommonDefinitions.NULL_TAG:
                             NULL = reader.Value;
@@ -1015,11 +1019,11 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
         public override void WriteXml(XmlWriter writer)
         {
             writer.WriteAttributeString("V", V);
-            // Text is written before base attributes; any non-empty VT or PROB after text makes
-            // XmlWriter throw.
+            base.WriteXml(writer);
+            // Text is written after all attributes, since XmlWriter cannot add attributes after
+            // text.
             if (!string.IsNullOrEmpty(ElementText))
                 writer.WriteString(ElementText);
-            base.WriteXml(writer);
         }
 
         public override void ReadXml(XmlReader reader)
@@ -1086,9 +1090,9 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                 _minute = value.Minute;
                 _second = value.Second;
                 TimeZoneInfo tzi = System.TimeZoneInfo.Local;
-                // Uses the standard offset of the local time zone, ignoring daylight saving, so
-                // summer local times receive the winter offset.
-                _utcOffset = tzi.BaseUtcOffset;
+                // UTC times get a zero offset; other times get the local offset in effect at that
+                // moment, including daylight saving.
+                _utcOffset = value.Kind == DateTimeKind.Utc ? TimeSpan.Zero : tzi.GetUtcOffset(value);
             }
         }
         public DateTimeOffset? NullableV
@@ -1132,10 +1136,10 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
         }
 
         /// <summary>
-        /// This hides the base WriteXml instead of overriding it, so calls made through a
-        /// BaseHL7DataType reference run the base version only.
+        /// This overrides the base WriteXml, so calls made through a BaseHL7DataType reference
+        /// run this version.
         /// </summary>
-        public void WriteXml(XmlWriter writer)
+        public override void WriteXml(XmlWriter writer)
         {
             if (V > DateTime.MinValue)
             {
@@ -1159,9 +1163,9 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
         }
 
         /// <summary>
-        /// Also hides the base ReadXml rather than overriding it.
+        /// Also overrides the base ReadXml.
         /// </summary>
-        public void ReadXml(XmlReader reader)
+        public override void ReadXml(XmlReader reader)
         {
             if (reader.AttributeCount > 0)
             {
