@@ -16,10 +16,10 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         public static void RemoveRecordPatientRef ( List<Framework.TestRecordDO> rds )
         {
             ConnMgr _conmgr = new ConnMgr ( ) ;
-            SqlConnection _conn = _conmgr.GetConnection ( ) ;
+            using ( SqlConnection _conn = _conmgr.GetConnection ( ) )
+            using ( SqlCommand _command = new SqlCommand ("" , _conn ) )
+            {
             _conn.Open ( ) ;
-
-            SqlCommand _command = new SqlCommand ("" , _conn ) ;
 
             foreach ( Framework.TestRecordDO _rd in rds )
             {
@@ -32,6 +32,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 _command.Parameters.AddWithValue ( "@testRecordId" , _tRecordId ) ;
 
                 _command.ExecuteNonQuery ( ) ;
+            }
             }
         }
     }
