@@ -55,10 +55,10 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
             // Add parameters to the command's Parameters collection
             sqlCommand.Parameters.Add
-                        (new SqlParameter("@StartDateTime", startDateTime.ToString()));
-            // DateTime.ToString uses the current culture, so the stored procedure receives dates
-            // formatted in the machine's locale.
-            sqlCommand.Parameters.Add(new SqlParameter("@EndDateTime", endTime.ToString()));
+                        (new SqlParameter("@StartDateTime", startDateTime));
+            // The dates are passed as typed values, so the machine's locale does not affect how
+            // the stored procedure receives them.
+            sqlCommand.Parameters.Add(new SqlParameter("@EndDateTime", endTime));
 
             // Run the command
             sqlCommand.ExecuteNonQuery();
@@ -93,6 +93,12 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             {
                 while (rdr.Read())
                 {
+                    if (rdr.IsDBNull(0) || rdr.IsDBNull(1))
+                    {
+                        //Nothing found and hence nothing to update.
+                        rdr.Close();
+                        return;
+                    }
                     startTime = Convert.ToDateTime(rdr[0]);
                     endTime = Convert.ToDateTime(rdr[1]);
                 }
