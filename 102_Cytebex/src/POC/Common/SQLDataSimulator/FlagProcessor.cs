@@ -63,10 +63,10 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             {
                 i++;
 
-                // Because i is incremented before this check, the loop stops on the count-th
-                // record without touching it, so at most count - 1 records are altered; with count
-                // 5 and 10 records, only records 1 to 4 are flagged.
-                if (i == count)
+                // Because i is incremented before this check, the loop stops after the count-th
+                // record, so at most count records are altered; with count 5 and 10 records,
+                // records 1 to 5 are flagged.
+                if (i > count)
                     break;
 
                 // Records without test items are skipped but still use up one of the count slots.
@@ -189,10 +189,11 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 }
             }
 
-            // Only the item flags collected in objs are passed here; the record flags gathered in
-            // tfr_objs are not saved by this method, and counter stays at zero, so the return
-            // value is always 0.
+            // The item flags collected in objs and the record flags gathered in tfr_objs are
+            // saved here, and the return value is the number of item flags created.
             _DataAccessor.SaveChanges(objs);
+            _DataAccessor.SaveChanges(tfr_objs);
+            counter = objs.Count;
 
             return counter;
         }
