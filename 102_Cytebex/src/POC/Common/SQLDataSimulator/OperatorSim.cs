@@ -117,10 +117,11 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         private static Random _Random = new Random();
 
         /// <summary>
-        /// Filled once by _Init. Before that it is null.
+        /// Filled by _Init for the facility name it was last given. Before that it is null.
         /// </summary>
         private static  LocationDO[] _DeptLocs = null;
         private static bool _INITED = false;
+        private static string _InitedFacility = null;
 
         /// <summary>
         /// creating random operator set.
@@ -353,9 +354,8 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
         private static void _Init(DataAccessor da, string facilityName)
         {
-            // Runs only once per process. The department list from the first call is kept for
-            // every later call, whatever facility name is passed then.
-            if (_INITED) return;
+            // The department list is kept until a call passes a different facility name.
+            if (_INITED && _InitedFacility == facilityName) return;
 
             _DeptLocs = da.LoadQuery<LocationDO>().Where(c => c.LocationType.Name == "Dept").ToArray();
             if (!string.IsNullOrEmpty(facilityName))
@@ -365,6 +365,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 _DeptLocs = _DeptLocs.Where(c => c.LocationParent.Name == facilityName).ToArray();
             }
             
+            _InitedFacility = facilityName;
             _INITED = true;
         }
 
