@@ -39,9 +39,8 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             Stopwatch w = Stopwatch.StartNew();
             TSRecordQCSource rs = new TSRecordQCSource(da, false);
 
-            // Always asks for 10 records regardless of count, so count only affects the printed
-            // line.
-            var toBePersisted = rs.CreateFailedQCRecords(10);
+            // Asks for the requested number of records.
+            var toBePersisted = rs.CreateFailedQCRecords(count);
             if (toBePersisted.Count > 0)
             {
                 da.SaveChanges(toBePersisted);
