@@ -69,7 +69,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             else
                 aRec = aDataSource.GetRecord(TestConstants.TESTTYPE_ISTAT, 1, null, dtStartRange, dtEndRange, enableADT, deviceToPanelMapping);
 
-            if (setFailed)
+            if (setFailed && null != aRec)
             {
                 aRec.Failed = true;
             }
