@@ -120,14 +120,14 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 _Views.Add(row1[0].ToString());
             }
 
-            // This filters on a different catalog than the earlier queries. Column 0 of ROUTINES
-            // is the catalog rather than the routine name.
-            cmd = "select * from information_schema.ROUTINES where ROUTINE_CATALOG=N'IVIS' and ROUTINE_TYPE='PROCEDURE'";
+            // This filters on the same catalog as the earlier queries and reads the routine name
+            // column.
+            cmd = "select * from information_schema.ROUTINES where ROUTINE_CATALOG=N'IVIS2' and ROUTINE_TYPE='PROCEDURE'";
             var routes = LoadTable(cmd);
             foreach (var row in routes.Rows)
             {
                 DataRow row1 = (DataRow)row;
-                _Routines.Add(row1[0].ToString());
+                _Routines.Add(row1["ROUTINE_NAME"].ToString());
             }
         }
 
