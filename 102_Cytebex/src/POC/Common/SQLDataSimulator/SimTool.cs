@@ -26,13 +26,12 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                     xml = item.AppliedAnalyteRangeLimit;
                     //AppliedAnalyteRangeLimit
                     AppliedAnalyteRangeLimit range = TestRecordUtil.Deserialize<AppliedAnalyteRangeLimit>(xml);
-                    item.RefCLow = range.LowString;
+                    item.RefLow = range.LowString;
                     item.RefHigh = range.HighString;
 
-                    // These overwrite the normal low and high just set, so RefCLow and RefHigh end
-                    // up with the critical limits.
+                    // These set the critical low and high limits.
                     item.RefCLow = range.CriticalLowString;
-                    item.RefHigh = range.CriticalHighString;
+                    item.RefCHigh = range.CriticalHighString;
 
                     item.RefMLow = range.MeasurableLowString;
                     item.RefMHigh = range.MeasurableHighString;
