@@ -16,14 +16,14 @@ namespace Cytebex.POC.DM.IntervalManagement
     /// </summary>
     public sealed class IntervalMgr
     {
-        IntervalMgr _intervalMgr;
+        static IntervalMgr _intervalMgr;
         Dictionary<SysConfigValueDO, string> _commands;
         Dictionary<SysConfigValueDO, DateTime> _commandsProcessedToday;
 
         DateTime _today;
 
         //Singleton
-        public IntervalMgr GetInstance()
+        public static IntervalMgr GetInstance()
         {
             if (_intervalMgr == null)
                 _intervalMgr = new IntervalMgr();
@@ -60,6 +60,7 @@ namespace Cytebex.POC.DM.IntervalManagement
             //We'll manage one timer to check for daily operations based on times.
             ThreadStart timerThread = new ThreadStart((WatchTimeIntervals));
             Thread awaitAnyValue = new Thread(timerThread);
+            awaitAnyValue.Start();
         }
 
         /// <summary>
@@ -83,6 +84,7 @@ namespace Cytebex.POC.DM.IntervalManagement
                 if (now.Year != _today.Year || now.Month != _today.Month || now.Day != _today.Day)
                 {
                     _commandsProcessedToday.Clear();
+                    _today = now;
                 }
 
                 foreach (var kvp in _commands)
