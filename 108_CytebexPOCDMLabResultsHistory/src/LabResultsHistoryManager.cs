@@ -169,7 +169,10 @@ namespace Cytebex.POC.DM.LabResultsHistory
             var ord = (from c in dataAccess.LoadQuery<OrderDO>(MergeOption.OverwriteChanges)
                        where c.AccessionNum.Equals(orderid)
                        select c).FirstOrDefault();
-            searchResults.Order = ord;
+            if (searchResults != null)
+            {
+                searchResults.Order = ord;
+            }
 
             return searchResults;
         }
