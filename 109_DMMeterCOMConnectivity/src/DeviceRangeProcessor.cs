@@ -106,10 +106,10 @@ namespace DM.MeterCOMConnectivity
         
                     long defaultProfilePKid = dataAccessor.LoadQuery<ConfigProfileDO>().Where(c => c.DeviceModel.Name == deviceModelName
                             && c.IsFactoryDefault == true).FirstOrDefault().ID;//factory default
-                    // Either default lookup throws if no matching profile row exists, because .ID
+                    // The factory default lookup throws if no matching profile row exists, because .ID
                     // is read from FirstOrDefault().
                     long? orgProfilePKid = dataAccessor.LoadQuery<ConfigProfileDO>().Where(c => c.DeviceModel.Name == deviceModelName
-                            && c.IsOrganizationDefault == true).FirstOrDefault().ID;//organization default
+                            && c.IsOrganizationDefault == true).Select(c => (long?)c.ID).FirstOrDefault();//organization default
                     
                     DeviceDO device = dataAccessor.LoadQuery<DeviceDO>().Where(c => c.SerialID == serialNum).FirstOrDefault();
 
