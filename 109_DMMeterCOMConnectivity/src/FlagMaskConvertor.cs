@@ -195,7 +195,7 @@ namespace DM.MeterCOMConnectivity
             flagMask = maskList.Where(c => c.PropName == PatientIDValidatedStr).FirstOrDefault();
             if (flagMask != null)
             {
-                record.PatientIDVerified = new bool?(!flagMask.bitValue);
+                record.PatientIDVerified = new bool?(flagMask.bitValue);
             }
         }
 
