@@ -75,7 +75,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
                 }
 
                 string sql = GetAuditSQL() + "  where  apocdmaudittrail.audittrailpkid >" + (_LastAuditID);
-                _returnedAuditData = GetAuditData(sql);
+                _returnedAuditData = GetAuditData(sql) ?? "";
                 return _returnedAuditData;
             }
             finally
@@ -179,6 +179,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
 
         protected static List<ExpMsgItem> ExecuteCmd(string cmdString)
         {
+            SqlDataReader drTmp = null;
 
             try
             {
@@ -187,7 +188,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
                 objCmd.Connection = _Conn;
                 objCmd.CommandText = cmdString;
 
-                SqlDataReader drTmp = objCmd.ExecuteReader();
+                drTmp = objCmd.ExecuteReader();
 
                 List<ExpMsgItem> expList = new List<ExpMsgItem>();
                 while (drTmp.Read())
@@ -200,9 +201,13 @@ namespace Cytebex.POC.DM.DiagnosticApp
                         objName = drTmp["ObjectName"].ToString();
                     }
 
-                    // The time shown is when this row was read here, not the CreateTime column
-                    // selected by GetSQL.
+                    // The time shown is the CreateTime column selected by GetSQL, or the time the
+                    // row was read here when that column is NULL.
                     DateTime errorTime = DateTime.Now;
+                    if (drTmp["CreateTime"] != System.DBNull.Value)
+                    {
+                        errorTime = ((DateTimeOffset)drTmp["CreateTime"]).LocalDateTime;
+                    }
                     string functionType = "";
                     if (drTmp["FuncType"] != System.DBNull.Value)
                     {
@@ -211,9 +216,9 @@ namespace Cytebex.POC.DM.DiagnosticApp
 
                     
 
-                    // Column 4 is the Detail alias of exp.Annotation. Unlike the other columns, a
-                    // NULL here is not mapped to an empty string.
-                    string errorDiscription = drTmp.GetSqlString(4).Value;
+                    // Column 4 is the Detail alias of exp.Annotation. Like the other columns, a
+                    // NULL here is mapped to an empty string.
+                    string errorDiscription = drTmp.IsDBNull(4) ? "" : drTmp.GetSqlString(4).Value;
 
                     expList.Add(new ExpMsgItem()
                     {
@@ -225,7 +230,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
 
                     });
 
-                    _LastExpID = id;
+                    _LastExpID = Math.Max(_LastExpID, id);
 
                 }
                 drTmp.Close();
@@ -236,6 +241,13 @@ namespace Cytebex.POC.DM.DiagnosticApp
             {
                 Console.WriteLine(ex.ToString());
 
+            }
+            finally
+            {
+                if (drTmp != null)
+                {
+                    drTmp.Close();
+                }
             }
             // Reached only after a SqlException; FormatErrorData turns null into an empty string.
             return null;
