@@ -24,9 +24,8 @@ namespace Cytebex.POC.DM.TestSetupManagement
 
         public void DeleteRange(string deviceModelName, ref AnalyteRangeDO rangeSet, AnalyteRangeLimitDO range)
         {
-            // Deletion matches on RangeType alone, while UpdateRange also requires the analyte
-            // name to match.
-            AnalyteRangeLimitDO oldRange = rangeSet.AnalyteRangeLimits.Where(c => c.RangeType == range.RangeType).FirstOrDefault();
+            // Deletion matches on the analyte name and the RangeType, as UpdateRange does.
+            AnalyteRangeLimitDO oldRange = rangeSet.AnalyteRangeLimits.Where(c => c.RangeType == range.RangeType && c.Analyte?.Name == range.Analyte?.Name).FirstOrDefault();
             if (oldRange != null)
             {
                 rangeSet.AnalyteRangeLimits.Remove(oldRange);
