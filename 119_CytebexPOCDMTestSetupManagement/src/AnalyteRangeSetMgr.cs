@@ -229,7 +229,7 @@ namespace Cytebex.POC.DM.TestSetupManagement
             // limits matches rangeType; the default rangeType is "Normal".
             if (rangeLimits.Count() > 0)
             {
-                rangeLimit = rangeLimits.Where(c => c.Name == rangeType).FirstOrDefault();
+                rangeLimit = rangeLimits.Where(c => c.RangeType == rangeType).FirstOrDefault();
             }
 
             return rangeLimit;
