@@ -15,10 +15,13 @@ namespace Cytebex.POC.DM.TestSetupManagement
             UnitDO duplicated = analyteUnitSet.Units.Where(c => c.Name == analyteUnit.Name).FirstOrDefault();
             if (duplicated == null)  //no duplicate, safe to add
             {
-                // _CopyUnitDO returns null when the source analyte name is empty, and that null is
-                // still added to Units.
+                // _CopyUnitDO returns null when the source analyte name is empty, and then nothing
+                // is added to Units.
                 UnitDO newUnit = _CopyUnitDO(analyteUnit);
-                analyteUnitSet.Units.Add(newUnit);
+                if (newUnit != null)
+                {
+                    analyteUnitSet.Units.Add(newUnit);
+                }
             }
         }
 
