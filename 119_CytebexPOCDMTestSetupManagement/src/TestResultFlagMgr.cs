@@ -31,10 +31,9 @@ namespace Cytebex.POC.DM.TestSetupManagement
         public void Add(string deviceModelName, FlagDO testResultFlag)
         {
 
-            // The duplicate check matches on ID, while the error message refers to the name. A new
-            // flag with the default ID is matched against any stored flag that has that same ID.
+            // The duplicate check matches on the name, as the error message refers to the name.
             var leverage = from c in LoadQuery<FlagDO>()
-                           where c.ID == testResultFlag.ID
+                           where c.Name == testResultFlag.Name
                            select c;
 
             FlagDO flag = leverage.FirstOrDefault();
