@@ -372,8 +372,8 @@ namespace Cytebex.POC.Common.SQLDataAccess
             // be found is skipped without any error.
             if (cont.TryGetObjectByKey(key, out originalBaseDO))
              {
-                 // Deletes baseDO itself, not the instance that was found.
-                 cont.DeleteObject(baseDO);
+                 // Deletes the instance that was found, which may be baseDO itself.
+                 cont.DeleteObject(originalBaseDO);
 
                  if (!isMarkOnly)
                  {
