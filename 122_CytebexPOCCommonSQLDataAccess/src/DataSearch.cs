@@ -261,14 +261,14 @@ namespace Cytebex.POC.Common.SQLDataAccess
 
                     if (isSearchEx)
                     {
-                        // The extended search adds an equality test for every non-null public
+                        // The extended search adds an equality test for every non-null string
                         // property, except excluded fields and navigation properties, reached
                         // through the navigation property on T that points to this object's type.
                         PropertyInfo[] propertyInfos = deviceObject.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
                         foreach (PropertyInfo propertyInfo in propertyInfos)
                         {
                             object propValue = propertyInfo.GetValue(deviceObject, null);
-                            if (propValue != null)
+                            if (propValue is string)
                             {
                                 string fieldName = propertyInfo.Name;
                                 if (!FIELD_TO_EXCLUDE.Contains(fieldName) && !EntitySetProcessor.IsNavigationProperty(fieldName, EntitySetProcessor.GetEntityTypeByDOType(deviceObject.GetType(), Context)))
