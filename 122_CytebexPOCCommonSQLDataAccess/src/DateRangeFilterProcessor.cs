@@ -58,9 +58,9 @@ namespace Cytebex.POC.Common.SQLDataAccess
                 offset -= daylightTime.Delta;
             }
 
-            string strOffset = offset.ToString();
+            string strOffset = (offset < TimeSpan.Zero ? "" : "+") + offset.ToString();
 
-            // The seconds part is removed. For example, "02:00:00" becomes "02:00", and
+            // The seconds part is removed. For example, "+02:00:00" becomes "+02:00", and
             // "-05:00:00" becomes "-05:00".
             return strOffset.Substring(0, strOffset.LastIndexOf(":"));
         }
