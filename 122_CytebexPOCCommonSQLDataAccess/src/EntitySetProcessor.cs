@@ -162,11 +162,9 @@ namespace Cytebex.POC.Common.SQLDataAccess
         {
             foreach (NavigationProperty np in entityType.NavigationProperties)
             {
-                // The end member name is treated as an entity set name here, so a lookup fails
-                // when the two differ.
-                string tableName = np.ToEndMember.Name;
-
-                var referingEntityType = GetEntityTypeFromTableName(tableName, context);
+                // The entity type is read from the end member's reference type, so it does not
+                // depend on the role name matching an entity set name.
+                var referingEntityType = ((RefType)np.ToEndMember.TypeUsage.EdmType).ElementType;
 
                 if (referingEntityType.KeyMembers.Contains(fieldName))
                 {
