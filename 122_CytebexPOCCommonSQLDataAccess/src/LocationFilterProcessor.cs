@@ -36,12 +36,12 @@ namespace Cytebex.POC.Common.SQLDataAccess
                 else if (loc.LocationType.IsBase)
                 {
                     inDOs.Add(loc);
-                    return inDOs;
+                    continue;
                 }
                 else if (loc.LocationChildren == null || loc.LocationChildren.Count == 0)
                 {
                     inDOs.Add(loc);
-                    return inDOs;
+                    continue;
                 }
 
                 /* composite location -> leaf nodes */
