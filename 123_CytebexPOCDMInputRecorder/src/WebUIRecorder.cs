@@ -36,6 +36,11 @@ namespace Cytebex.POC.DM.InputRecorder
                 .FirstOrDefault();
 
             string fileName = "";
+            if (sysVersion == null)
+            {
+                accessor.Dispose();
+                return;
+            }
             var date = sysVersion.CreateTime.Value;
             accessor.Dispose();
             // Parts are not zero-padded, so month 1 day 12 and month 11 day 2 both give "112"
