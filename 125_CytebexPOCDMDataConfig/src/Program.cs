@@ -221,9 +221,17 @@ namespace Cytebex.POC.DM.DataConfig
             if (folder.Exists)
             {
                 // The configuration folder sits four levels above the script path, e.g.
-                // C:\a\b\c\d\e gives C:\a\configuration; a shallower path makes Parent null and
-                // throws NullReferenceException.
-                _ConfPath = folder.Parent.Parent.Parent.Parent.FullName + "\\configuration";
+                // C:\a\b\c\d\e gives C:\a\configuration; a shallower path throws IOException.
+                DirectoryInfo root = folder;
+                for (int i = 0; i < 4 && root != null; i++)
+                {
+                    root = root.Parent;
+                }
+                if (root == null)
+                {
+                    throw new IOException(string.Format("the script file: {0} is not a valid path. ", scriptPath));
+                }
+                _ConfPath = root.FullName + "\\configuration";
                 Console.WriteLine("current configuration path = " + _ConfPath);
             }
 
