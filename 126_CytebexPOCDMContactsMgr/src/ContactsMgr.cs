@@ -40,9 +40,9 @@ namespace Cytebex.POC.DM.ContactsMgr
                 // colon in a piece is dropped; a piece with no colon makes index 1 throw.
                 string[] subStrSplit = subStr[i].Split(':');
                 string key = subStrSplit[0];
-                key = re.Replace(key, string.Empty);
+                key = re.Replace(key, string.Empty).Trim();
                 string val = subStrSplit[1];
-                val = re.Replace(val, string.Empty);
+                val = re.Replace(val, string.Empty).Trim();
                 // When a key appears more than once, the last value wins; keys match ignoring case
                 // because of the dictionary's comparer.
                 if (retStore.ContainsKey(key))
