@@ -35,17 +35,21 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
             get
             {
                 // A lower limit at float.MinValue is written as the open bound "]-inf;". Any other
-                // value is written closed with "[", whatever LowerLimitIndicator holds.
+                // value is written with "[", or with "]" when LowerLimitIndicator is ">".
                 if (LowerLimit != null)
                 {
                     if (LowerLimit > float.MinValue && LowerLimit != null)
                     {
-                        valueString = "[" + LowerLimit.ToString() + ";";
+                        valueString = (LowerLimitIndicator == ">" ? "]" : "[") + LowerLimit.ToString() + ";";
                     }
                     else
                     {
                         valueString = "]-inf;";
                     }
+                }
+                else if (UpperLimit != null)
+                {
+                    valueString = string.Empty;
                 }
 
                 // A limit at float.MaxValue is written as "+inf[". For example, LowerLimit 5 and
@@ -54,7 +58,7 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
                 {
                     if (UpperLimit < float.MaxValue && UpperLimit != null)
                     {
-                        valueString += UpperLimit.ToString() + "]";
+                        valueString += UpperLimit.ToString() + (UpperLimitIndicator == "<" ? "[" : "]");
                     }
                     else
                     {
@@ -67,8 +71,8 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
 
             set
             {
-                // The raw text is kept first, so the getter starts from it when LowerLimit is
-                // null.
+                // The raw text is kept first, so the getter returns it when neither limit is
+                // set.
                 valueString = value;
 
                 if (!string.IsNullOrEmpty(value))
