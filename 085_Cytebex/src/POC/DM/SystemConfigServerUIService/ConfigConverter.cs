@@ -47,8 +47,8 @@ namespace Cytebex.POC.DM.SystemConfigServerUIService
             dto.Tooltip = UILocalizationRS.Localize(configdo.Tooltip);
             dto.DataType = configdo.DataType;
             dto.Module = configdo.SysConfig.ModuleName;
-            // Throws if Updatable has no value; the client receives "1" or "0".
-            dto.Updatable = (configdo.Updatable.Value == true) ? "1" : "0";
+            // A value with no Updatable is sent as "0"; the client receives "1" or "0".
+            dto.Updatable = (configdo.Updatable == true) ? "1" : "0";
 
             List<Cytebex.POC.DM.Framework.DropdownInformationDTO> ValueListDTO = new List<Cytebex.POC.DM.Framework.DropdownInformationDTO>();
 
