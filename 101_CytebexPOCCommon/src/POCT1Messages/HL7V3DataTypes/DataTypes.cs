@@ -563,7 +563,7 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                 if (LowerLimit != null)
                 {
                     if (LowerLimit > Single.MinValue)
-                        valueString = "[" + LowerLimit.ToString() + ";";
+                        valueString = "[" + LowerLimit.Value.ToString(CultureInfo.InvariantCulture) + ";";
                     else
                         valueString = "]-inf;";
                 }
@@ -576,7 +576,7 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                 {
                     // Single.MaxValue stands for plus infinity, written as "+inf[".
                     if (UpperLimit < Single.MaxValue)
-                        valueString = valueString + UpperLimit.ToString() + "]";
+                        valueString = valueString + UpperLimit.Value.ToString(CultureInfo.InvariantCulture) + "]";
                     else
                         valueString = valueString + "+inf[";
                 }
@@ -599,11 +599,11 @@ namespace Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes
                     if (tempstring[0] == "-inf")
                         LowerLimit = Single.MinValue;
                     else
-                        LowerLimit = float.Parse(tempstring[0]);
+                        LowerLimit = float.Parse(tempstring[0], CultureInfo.InvariantCulture);
                     if (tempstring[1] == "+inf")
                         UpperLimit = Single.MaxValue;
                     else
-                    UpperLimit = float.Parse(tempstring[1]);
+                    UpperLimit = float.Parse(tempstring[1], CultureInfo.InvariantCulture);
                 }
             }
         }
