@@ -1,6 +1,7 @@
 namespace Cytebex.POC.Common.HL7V3DataTypes
 {
     using System;
+    using System.Globalization;
     using System.Xml.Serialization;
     using Cytebex.POC.DM.Utilities;
 
@@ -21,7 +22,8 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
         /// </summary>
         public HL7V3_IVLPQ()
         {
-            // Both limits start unset. The getter only adds a part for a limit that has a value.
+            // Both limits start unset. The getter writes a missing limit as its infinity when the
+            // other one has a value.
             LowerLimit = null;
             UpperLimit = null;
         }
@@ -40,7 +42,7 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
                 {
                     if (LowerLimit > float.MinValue && LowerLimit != null)
                     {
-                        valueString = (LowerLimitIndicator == ">" ? "]" : "[") + LowerLimit.ToString() + ";";
+                        valueString = (LowerLimitIndicator == ">" ? "]" : "[") + LowerLimit.Value.ToString(CultureInfo.InvariantCulture) + ";";
                     }
                     else
                     {
@@ -49,7 +51,7 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
                 }
                 else if (UpperLimit != null)
                 {
-                    valueString = string.Empty;
+                    valueString = "]-inf;";
                 }
 
                 // A limit at float.MaxValue is written as "+inf[". For example, LowerLimit 5 and
@@ -58,12 +60,16 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
                 {
                     if (UpperLimit < float.MaxValue && UpperLimit != null)
                     {
-                        valueString += UpperLimit.ToString() + (UpperLimitIndicator == "<" ? "[" : "]");
+                        valueString += UpperLimit.Value.ToString(CultureInfo.InvariantCulture) + (UpperLimitIndicator == "<" ? "[" : "]");
                     }
                     else
                     {
                         valueString += "+inf[";
                     }
+                }
+                else if (LowerLimit != null)
+                {
+                    valueString += "+inf[";
                 }
 
                 return valueString;
