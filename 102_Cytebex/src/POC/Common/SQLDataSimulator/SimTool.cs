@@ -44,9 +44,9 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                     xml = item.AppliedQCAnalyteRangeLimit;
                     //AppliedQCAnalyteRangeLimit
                     AppliedQCAnalyteRangeLimit qcRange = TestRecordUtil.Deserialize<AppliedQCAnalyteRangeLimit>(xml);
-                    // When a QC range exists too, its expected limits overwrite RefCLow and
+                    // When a QC range exists too, its expected limits overwrite RefLow and
                     // RefHigh again.
-                    item.RefCLow = qcRange.ExpectedLimitLowString;
+                    item.RefLow = qcRange.ExpectedLimitLowString;
                     item.RefHigh = qcRange.ExpectedLimitHighString;
                     item.SetState(DOState.MODIFIED, true);
                     // An item holding both ranges is added to the list twice.
