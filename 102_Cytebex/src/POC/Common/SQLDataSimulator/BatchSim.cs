@@ -139,10 +139,10 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
             // Add parameters to the command's Parameters collection
             sqlCommand.Parameters.Add
-                        (new SqlParameter("@StartDateTime", _dateTimeStart.ToString()));
+                        (new SqlParameter("@StartDateTime", _dateTimeStart));
             // This uses the same configured range as the test records, so audit creation times
             // fall in the same window.
-            sqlCommand.Parameters.Add(new SqlParameter("@EndDateTime", _dateTimeEnd.ToString()));
+            sqlCommand.Parameters.Add(new SqlParameter("@EndDateTime", _dateTimeEnd));
 
             // Run the command
             sqlCommand.ExecuteNonQuery();
