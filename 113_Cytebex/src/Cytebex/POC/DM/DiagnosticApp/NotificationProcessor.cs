@@ -94,6 +94,8 @@ namespace Cytebex.POC.DM.DiagnosticApp
         }
 
         private static string GetAuditData(string sql) {
+            SqlDataReader drTmp = null;
+
             try
             {
                 NotificationProcessor.OpenConnection();
@@ -101,7 +103,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
                 objCmd.Connection = _Conn;
                 objCmd.CommandText = sql;
 
-                SqlDataReader drTmp = objCmd.ExecuteReader();
+                drTmp = objCmd.ExecuteReader();
 
                 List<AuditTrailDTO> auditList = new List<AuditTrailDTO>();
                 while (drTmp.Read())
@@ -164,6 +166,13 @@ namespace Cytebex.POC.DM.DiagnosticApp
             {
                 Console.WriteLine(ex.ToString());
 
+            }
+            finally
+            {
+                if (drTmp != null)
+                {
+                    drTmp.Close();
+                }
             }
             // Reached only after a SqlException. Callers treat null like an empty result.
             return null;
@@ -276,6 +285,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
                
             string cmdTxt = "select " + ID + " ID from torrelix" + tableBaseName + " where " + ID + ">" + currentID;
             NotificationProcessor.OpenConnection();
+            SqlDataReader drTmp = null;
             try
             {
                 NotificationProcessor.OpenConnection();
@@ -283,7 +293,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
                 objCmd.Connection = _Conn;
                 objCmd.CommandText = cmdTxt;
 
-                SqlDataReader drTmp = objCmd.ExecuteReader();
+                drTmp = objCmd.ExecuteReader();
                 Boolean isThereNewData = false;
                 while (drTmp.Read())
                 {
@@ -299,6 +309,13 @@ namespace Cytebex.POC.DM.DiagnosticApp
                 Console.WriteLine(ex.ToString());
                 // A failed check reports no new data, so that poll shows nothing.
                 return false;
+            }
+            finally
+            {
+                if (drTmp != null)
+                {
+                    drTmp.Close();
+                }
             }
         }
 
