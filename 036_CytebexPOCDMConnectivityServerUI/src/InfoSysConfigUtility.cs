@@ -35,9 +35,9 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
             {
                 var split = refStr[i].Split(':');
                 var key = split[0];
-                key = rgx.Replace(key, string.Empty);
+                key = rgx.Replace(key, string.Empty).Trim();
                 var val = split[1];
-                val = rgx.Replace(val, string.Empty);
+                val = rgx.Replace(val, string.Empty).Trim();
                 // Keys are compared case-insensitively, and a repeated key keeps its last value.
                 if (result.ContainsKey(key))
                 {
