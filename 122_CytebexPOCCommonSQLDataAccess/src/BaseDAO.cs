@@ -557,10 +557,9 @@ namespace Cytebex.POC.Common.SQLDataAccess
         {
             foreach (NavigationProperty navigationProperty in entityType.NavigationProperties)
             {
-                // The name of the navigation end is used as a set name; GetEntityTypeFromTableName
-                // throws when the two differ.
-                string tableName = navigationProperty.ToEndMember.Name;
-                EntityType navigatableEntityType = GetEntityTypeFromTableName(tableName);
+                // The entity type is read from the end member's reference type, so it does not
+                // depend on the role name matching an entity set name.
+                EntityTypeBase navigatableEntityType = ((RefType)navigationProperty.ToEndMember.TypeUsage.EdmType).ElementType;
                 if (navigatableEntityType.KeyMembers.Contains(fieldName))
                     return true;
             }
