@@ -1,6 +1,7 @@
 namespace Cytebex.POC.Common.HL7V3DataTypes
 {
     using System;
+    using System.Globalization;
     using System.Xml.Serialization;
     using Cytebex.POC.DM.Utilities;
 
@@ -21,7 +22,8 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
         /// </summary>
         public HL7V3_IVLPQ()
         {
-            // Both limits start unset. The getter only adds a part for a limit that has a value.
+            // Both limits start unset. The getter writes a missing limit as its infinity when the
+            // other one has a value.
             LowerLimit = null;
             UpperLimit = null;
         }
@@ -35,17 +37,21 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
             get
             {
                 // A lower limit at float.MinValue is written as the open bound "]-inf;". Any other
-                // value is written closed with "[", whatever LowerLimitIndicator holds.
+                // value is written with "[", or with "]" when LowerLimitIndicator is ">".
                 if (LowerLimit != null)
                 {
                     if (LowerLimit > float.MinValue && LowerLimit != null)
                     {
-                        valueString = "[" + LowerLimit.ToString() + ";";
+                        valueString = (LowerLimitIndicator == ">" ? "]" : "[") + LowerLimit.Value.ToString(CultureInfo.InvariantCulture) + ";";
                     }
                     else
                     {
                         valueString = "]-inf;";
                     }
+                }
+                else if (UpperLimit != null)
+                {
+                    valueString = "]-inf;";
                 }
 
                 // A limit at float.MaxValue is written as "+inf[". For example, LowerLimit 5 and
@@ -54,12 +60,16 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
                 {
                     if (UpperLimit < float.MaxValue && UpperLimit != null)
                     {
-                        valueString += UpperLimit.ToString() + "]";
+                        valueString += UpperLimit.Value.ToString(CultureInfo.InvariantCulture) + (UpperLimitIndicator == "<" ? "[" : "]");
                     }
                     else
                     {
                         valueString += "+inf[";
                     }
+                }
+                else if (LowerLimit != null)
+                {
+                    valueString += "+inf[";
                 }
 
                 return valueString;
@@ -67,8 +77,8 @@ namespace Cytebex.POC.Common.HL7V3DataTypes
 
             set
             {
-                // The raw text is kept first, so the getter starts from it when LowerLimit is
-                // null.
+                // The raw text is kept first, so the getter returns it when neither limit is
+                // set.
                 valueString = value;
 
                 if (!string.IsNullOrEmpty(value))
