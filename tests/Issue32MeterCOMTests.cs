@@ -20,9 +20,9 @@ namespace Cytebex.Tests
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
         }
 
-        static WSResponseDTO Send(string resultId, string serial, string patientId) => new MeterCOMService().RequestWS(26, new WSRequestDTO { RequestType = RequestID.NewResults,
+        internal static WSResponseDTO Send(string resultId, string serial, string patientId, int testFlags = 0) => new MeterCOMService().RequestWS(26, new WSRequestDTO { RequestType = RequestID.NewResults,
             TestResults = new TestResultWSDTO { Results = new List<ResultDTO> { new ResultDTO { ResultID = resultId, InstrumentType = "Pegasus", SerialNumber = serial,
-                TestType = "P", TestDTT = DateTime.Now, OperatorID = "OP1", PatientID = patientId, Gender = 'F', AssayType = "G", UnitofMM = "mg/dL", Result = "95" } } } });
+                TestType = "P", TestDTT = DateTime.Now, OperatorID = "OP1", PatientID = patientId, Gender = 'F', AssayType = "G", UnitofMM = "mg/dL", Result = "95", TestFlags = testFlags } } } });
 
         // The translator's device is not stored: the record sent before is found under the stored
         // device of the meter's serial number, and the resend is acknowledged.

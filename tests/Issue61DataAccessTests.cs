@@ -13,14 +13,12 @@ namespace Cytebex.Tests
     // (DateRangeFilterProcessor).
     public class Issue61DataAccessTests
     {
-        static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
-
         // A device loaded by one accessor and marked Delete is deleted through another.
         [Fact]
         public void ARecordLoadedByOneAccessorIsDeletedThroughAnother()
         {
             var da = DataAccessor.GetInstance();
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus").ID,
+            var device = new DeviceDO { Name = Issue24SeedTests.Unique("dev"), SerialID = Issue24SeedTests.Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus").ID,
                 LocationPKID = da.LoadQuery<LocationDO>().First(c => c.Name == "Unassigned").ID };
             da.SaveChanges(device);
             DeviceDO loaded = new DataAccessor().LoadQuery<DeviceDO>().Single(d => d.ID == device.ID);
@@ -38,11 +36,11 @@ namespace Cytebex.Tests
         {
             var da = DataAccessor.GetInstance();
             LocationTypeDO facilityType = da.LoadQuery<LocationTypeDO>().First(t => t.Name == "Facility");
-            var facilities = new[] { new LocationDO { Name = Unique("fac"), LocationType = facilityType }, new LocationDO { Name = Unique("fac"), LocationType = facilityType } };
+            var facilities = new[] { new LocationDO { Name = Issue24SeedTests.Unique("fac"), LocationType = facilityType }, new LocationDO { Name = Issue24SeedTests.Unique("fac"), LocationType = facilityType } };
             da.SaveChanges(facilities.Cast<BaseDO>().ToList());
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus").ID, LocationPKID = facilities[0].ID };
+            var device = new DeviceDO { Name = Issue24SeedTests.Unique("dev"), SerialID = Issue24SeedTests.Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus").ID, LocationPKID = facilities[0].ID };
             da.SaveChanges(device);
-            var records = facilities.Select(f => new TestRecordDO { DevicePKID = device.ID, LocationPKID = f.ID, RecordKey = Unique("key"), MeasureEndTime = DateTimeOffset.Now }).ToList();
+            var records = facilities.Select(f => new TestRecordDO { DevicePKID = device.ID, LocationPKID = f.ID, RecordKey = Issue24SeedTests.Unique("key"), MeasureEndTime = DateTimeOffset.Now }).ToList();
             da.SaveChanges(records.Cast<BaseDO>().ToList());
 
             var request = new DataRequest<TestRecordDO> { SelectedType = new TestRecordDO(), StartDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(2) };

@@ -5,8 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Cytebex.POC.Common.DataProvider;
-using Cytebex.POC.DM.MeterCOM.Common;
-using Cytebex.POC.DM.ZendaTia;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -22,13 +20,12 @@ namespace Cytebex.Tests
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Configuration");
         }
 
-        // A Pegasus patient result sent by a MeterCOM server (RequestWS NewResults), as stored.
+        // A Pegasus patient result sent by a MeterCOM server (RequestWS NewResults) with the given
+        // test flag word, as stored.
         static TestRecordDO SentAndStored(int testFlags)
         {
             string serial = Issue24SeedTests.Unique("MS"), patientId = "P" + serial;
-            new MeterCOMService().RequestWS(61, new WSRequestDTO { RequestType = RequestID.NewResults,
-                TestResults = new TestResultWSDTO { Results = new List<ResultDTO> { new ResultDTO { ResultID = serial + "-1", InstrumentType = "Pegasus", SerialNumber = serial,
-                    TestType = "P", TestDTT = DateTime.Now, OperatorID = "OP1", PatientID = patientId, Gender = 'F', AssayType = "G", UnitofMM = "mg/dL", Result = "95", TestFlags = testFlags } } } });
+            Issue32MeterCOMTests.Send(serial + "-1", serial, patientId, testFlags);
             return DataAccessor.GetInstance().LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.PatientID == patientId);
         }
 

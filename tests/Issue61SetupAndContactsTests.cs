@@ -18,14 +18,12 @@ namespace Cytebex.Tests
     {
         static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
 
-        static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
-
         // The test setup screen adds a flag, then another of the same name: the second is refused
         // and one flag of that name is stored.
         [Fact]
         public void ASecondFlagOfTheSameNameIsRefused()
         {
-            string name = Unique("flg");
+            string name = Issue24SeedTests.Unique("flg");
             Func<int, ResponseDO> add = code => DispatcherTests.DispatchAs("admin", "TestSetup", "Add", "Type", "TestResultFlag", "Model", "",
                 "Data", Json.Serialize(new { FlagCode = code, Flag = "F", Description = name, Type = "Record" }));
 
@@ -41,7 +39,7 @@ namespace Cytebex.Tests
         [Fact]
         public void AStoredRangeSetsLimitIsFoundByItsRangeType()
         {
-            string set = Unique("rs");
+            string set = Issue24SeedTests.Unique("rs");
             var rangeSet = new AnalyteRangeDO { Name = set, AnalyteRangeLimits = new Collection<AnalyteRangeLimitDO>() };
             rangeSet.AnalyteRangeLimits.Add(new AnalyteRangeLimitDO { RangeType = "Critical", Low = 40, High = 400, Analyte = new AnalyteDO { Name = "GLU" }, Unit = new UnitDO { Name = "mg/dL" } });
             rangeSet.AnalyteRangeLimits.Add(new AnalyteRangeLimitDO { RangeType = "Normal", Low = 70, High = 110, Analyte = new AnalyteDO { Name = "GLU" }, Unit = new UnitDO { Name = "mg/dL" } });
@@ -62,7 +60,7 @@ namespace Cytebex.Tests
         [Fact]
         public void AContactSentAsFormattedJsonKeepsItsFields()
         {
-            string last = Unique("Lee");
+            string last = Issue24SeedTests.Unique("Lee");
             ResponseDO response = DispatcherTests.DispatchAs("admin", "ContactsMgrUI", "ContactAdd",
                 "DataInput", "{\"FirstName\": \"Ann\", \"LastName\": \"" + last + "\", \"Email\": \"ann@mail.example\"}", "FuncType", "QC");
             Assert.False(response.Error, response.Data as string);

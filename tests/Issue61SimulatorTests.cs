@@ -16,8 +16,6 @@ namespace Cytebex.Tests
     // alerts on as many patient tests as it is asked for.
     public class Issue61SimulatorTests
     {
-        static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
-
         public Issue61SimulatorTests()
         {
             ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
@@ -25,9 +23,8 @@ namespace Cytebex.Tests
 
         static TestRecordDO StoredPatientTest(DeviceDO device, long patientType)
         {
-            var record = new TestRecordDO { Device = device, TestTypePKID = patientType, RecordKey = Unique("key"), PatientID = Unique("pid"), MeasureEndTime = DateTimeOffset.Now,
-                TestAnnotations = new List<TestAnnotationDO>(), Operator = new OperatorDO(), CartridgeType = new CartridgeTypeDO(), CartridgeLot = new CartridgeLotDO() };
-            record.TestItems = new[] { new TestItemDO { Analyte = new AnalyteDO { Name = Unique("Glu") }, QualityValue = "140", QuantityValue = 140m, UnitLabel = "mg/dL" } }.ToList<TestItemDO>();
+            var record = PatientTestRecordMgrTests.NewTest(device, patientType, Issue24SeedTests.Unique("pid"), DateTimeOffset.Now, 140m);
+            record.TestItems.Single().QualityValue = "140";
             return new PatientTestRecordMgr().Add(record);
         }
 
@@ -36,7 +33,7 @@ namespace Cytebex.Tests
         [Fact]
         public void TheOutOfRangeAlertStepFlagsAsManyTestsAsAskedFor()
         {
-            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" },
+            var device = new DeviceDO { Name = Issue24SeedTests.Unique("dev"), SerialID = Issue24SeedTests.Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" },
                 LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
             DataAccessor.GetInstance().SaveChanges(device);
             long patientType = DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID;
