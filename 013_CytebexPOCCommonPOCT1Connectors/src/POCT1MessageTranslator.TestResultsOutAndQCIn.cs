@@ -8,7 +8,7 @@ using Cytebex.POC.Common.Diagnostics;
 using Cytebex.POC.Common.POCT1Messages.HL7V3DataTypes;
 
 /**
- * @file        POCT1MessageTranslator.cs
+ * @file        POCT1MessageTranslator.TestResultsOutAndQCIn.cs
  * @ingroup     Connectors
  * @brief       This file contains POCT1MessageTranslator class
  */
