@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Cytebex.POC.DM.ConnectivityManagement;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 32: turning the i-STAT/DE link on or off in the web app (085 UpdateConfigHandler,
+    // setting iSTATDEEnabled) reaches the running connectivity manager (035, in 111).
+    public class DELinkSettingTests
+    {
+        // 085 publishes the setting's change as DMSysConfigChangeEvent named "ISTATDE", Add for 1
+        // and Delete for 0; the manager adds and removes the link of DM.ConnectivityManager.config.xml
+        // by that name (the seeded setting is 0, so the added link is not connected).
+        [Fact]
+        public void TheSettingsEventAddsAndRemovesTheConfiguredDELink()
+        {
+            const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+            var mgr = new ConnectivityMgr();
+            var links = new List<IISConnectivity>();
+            typeof(ConnectivityMgr).GetField("_isConnectivityList", hidden).SetValue(mgr, links);
+            typeof(ConnectivityMgr).GetField("_messageRouter", hidden).SetValue(mgr, new MessageRouter(links));
+            Assert.NotEmpty(ConnectivityConfigMgr.ConnectivityConfigList); // read as at the manager's start
+            MethodInfo onChange = typeof(ConnectivityMgr).GetMethod("_OnDMSysConfigChangeEvent", hidden);
+
+            onChange.Invoke(mgr, new object[] { new DMSysConfigChangeEvent { ConfigName = "ISTATDE", ConfigValue = "1", Action = "Add" } });
+            Assert.Equal("DM.iStatDEConnectivity", Assert.Single(links).ConfigDO.TypeName);
+
+            onChange.Invoke(mgr, new object[] { new DMSysConfigChangeEvent { ConfigName = "ISTATDE", ConfigValue = "0", Action = "Delete" } });
+            Assert.Empty(links);
+        }
+    }
+}

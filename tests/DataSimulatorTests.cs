@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.PatientTestResultsManagement;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 61: the data simulator (102, as the build installs it in out/bin) makes out-of-range
+    // alerts on as many patient tests as it is asked for.
+    public class DataSimulatorTests
+    {
+        public DataSimulatorTests()
+        {
+            ConfigurationPath.Path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Configuration");
+        }
+
+        static TestRecordDO StoredPatientTest(DeviceDO device, long patientType)
+        {
+            var record = PatientTestRecordMgrTests.NewTest(device, patientType, SeededReferenceRowsTests.Unique("pid"), DateTimeOffset.Now, 140m);
+            record.TestItems.Single().QualityValue = "140";
+            return new PatientTestRecordMgr().Add(record);
+        }
+
+        // Asked for two of three patient tests, the simulator's alert step flags the first two,
+        // each with the record's OutOfRange flag, and leaves the third as it was.
+        [Fact]
+        public void TheOutOfRangeAlertStepFlagsAsManyTestsAsAskedFor()
+        {
+            var device = new DeviceDO { Name = SeededReferenceRowsTests.Unique("dev"), SerialID = SeededReferenceRowsTests.Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" },
+                LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            DataAccessor.GetInstance().SaveChanges(device);
+            long patientType = DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID;
+            List<long> ids = Enumerable.Range(0, 3).Select(i => StoredPatientTest(device, patientType).ID).ToList();
+
+            Type alertSim = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "bin", "Cytebex.POC.Common.SQLDataSimulator.exe"))
+                .GetType("Cytebex.POC.Common.SQLDataSimulator.AlertSim");
+            object sim = Activator.CreateInstance(alertSim);
+            var da = (DataAccessor)alertSim.GetProperty("_DataAccessor").GetValue(sim, null);
+            List<TestRecordDO> records = ids.Select(id => da.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.ID == id)).ToList();
+            MethodInfo flag = alertSim.GetMethod("PostProcessOutOfRangeFlags", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(List<TestRecordDO>), typeof(int) }, null);
+
+            Assert.Equal(2, (int)flag.Invoke(sim, new object[] { records, 2 }));
+            var flags = new DataAccessor().LoadQuery<TestRecordFlagDO>(MergeOption.OverwriteChanges).Where(f => ids.Contains(f.TestRecord.ID) && f.Flag.Name == "OutOfRange")
+                .Select(f => f.TestRecord.ID).ToList();
+            Assert.Equal(ids.Take(2), flags.OrderBy(id => id));
+        }
+    }
+}

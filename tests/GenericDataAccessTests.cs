@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 61: the generic data access (122) deletes a record that another accessor loaded
+    // (BaseDAO), and a result search by several locations within a date range filters on every
+    // location (LocationFilterProcessor) and takes the date range in any zone, UTC too
+    // (DateRangeFilterProcessor).
+    public class GenericDataAccessTests
+    {
+        // A device loaded by one accessor and marked Delete is deleted through another.
+        [Fact]
+        public void ARecordLoadedByOneAccessorIsDeletedThroughAnother()
+        {
+            var da = DataAccessor.GetInstance();
+            var device = new DeviceDO { Name = SeededReferenceRowsTests.Unique("dev"), SerialID = SeededReferenceRowsTests.Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus").ID,
+                LocationPKID = da.LoadQuery<LocationDO>().First(c => c.Name == "Unassigned").ID };
+            da.SaveChanges(device);
+            DeviceDO loaded = new DataAccessor().LoadQuery<DeviceDO>().Single(d => d.ID == device.ID);
+
+            loaded.SetState(DOState.Delete, true);
+            new DataAccessor().SaveChanges(loaded);
+
+            Assert.Empty(new DataAccessor().LoadQuery<DeviceDO>().Where(d => d.ID == device.ID));
+        }
+
+        // Two facilities hold a result each, stored today: a result search by both facilities from
+        // yesterday to the day after tomorrow finds both results.
+        [Fact]
+        public void AResultSearchBySeveralLocationsWithinADateRangeFindsTheResultsOfEach()
+        {
+            var da = DataAccessor.GetInstance();
+            LocationTypeDO facilityType = da.LoadQuery<LocationTypeDO>().First(t => t.Name == "Facility");
+            var facilities = new[] { new LocationDO { Name = SeededReferenceRowsTests.Unique("fac"), LocationType = facilityType }, new LocationDO { Name = SeededReferenceRowsTests.Unique("fac"), LocationType = facilityType } };
+            da.SaveChanges(facilities.Cast<BaseDO>().ToList());
+            var device = new DeviceDO { Name = SeededReferenceRowsTests.Unique("dev"), SerialID = SeededReferenceRowsTests.Unique("sn"), DeviceModelPKID = da.LoadQuery<DeviceModelDO>().First(m => m.Name == "Pegasus").ID, LocationPKID = facilities[0].ID };
+            da.SaveChanges(device);
+            var records = facilities.Select(f => new TestRecordDO { DevicePKID = device.ID, LocationPKID = f.ID, RecordKey = SeededReferenceRowsTests.Unique("key"), MeasureEndTime = DateTimeOffset.Now }).ToList();
+            da.SaveChanges(records.Cast<BaseDO>().ToList());
+
+            var request = new DataRequest<TestRecordDO> { SelectedType = new TestRecordDO(), StartDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(2) };
+            request.AddFilterValues(facilities.Select(f => (BaseDO)new LocationDO { ID = f.ID }).ToList());
+            List<TestRecordDO> found = new DataAccessor().Search(request);
+
+            Assert.Equal(records.Select(r => r.ID).OrderBy(id => id), found.Select(r => r.ID).OrderBy(id => id));
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 39: the HL7 LIS link sends an item's value in OBX-5, as the ASTM link does in R.4, also
+    // when the item keeps it as text only (piccolo, Dragonfly, MeterCOM, Accu-Chek items have no
+    // reported quantity), and its abnormal flag in OBX-8, as the ASTM link does in R.7.
+    public class HL7ItemValueTests
+    {
+        [Fact]
+        public void AnItemsTextValueIsSentInOBX5()
+        {
+            var da = DataAccessor.GetInstance();
+            string key = Guid.NewGuid().ToString("N");
+            var record = new TestRecordDO { Device = new DeviceDO { Name = key, SerialID = key, CreateTime = DateTimeOffset.Now, DeviceModel = da.LoadQuery<DeviceModelDO>().Single(m => m.Name == "piccolo xpress"),
+                    LocationPKID = da.LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID }, TestTypePKID = da.LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID,
+                PatientID = key, RecordKey = key, MeasureEndTime = DateTimeOffset.Now, TestAnnotations = new List<TestAnnotationDO>(),
+                TestItems = new List<TestItemDO> { new TestItemDO { Analyte = new AnalyteDO { Name = "K+" + key }, QualityValue = "5.6", ReportedQualityValue = "5.6", ReportedUnitLabel = "mmol/L", Interpretation = "H" } } };
+            record.LocationPKID = record.Device.LocationPKID;
+            da.SaveChanges(record);
+
+            string oru = SentORU(record.ID);
+            Assert.Contains("||5.6|mmol/L||H|", oru);
+        }
+
+        // The HL7 result message (ORU^R30) that the LIS link sends for a stored record.
+        internal static string SentORU(long recordID)
+        {
+            TestRecordsISMessageDO sent = new Cytebex.POC.DM.LISConnectivity.MessageBuilder().BuildConnectorTestResultMessage(recordID);
+            return new HL7MessageBuilder().BuildMessage(new TestRecordISMessageDO { TestResult = sent.TestResults[0], MessageType = "ORUR30", UniqueID = "1" });
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.IO;
+using System.Linq;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.FileIODataMangement;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 56, part 048 (file IO): a quoted CSV cell with a comma stays one cell, and a location
+    // file that lists a department before its facility stores both.
+    public class LocationFileUploadTests
+    {
+        static LocationDO Stored(string name)
+        {
+            return new DataAccessor().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).FirstOrDefault(l => l.Name == name);
+        }
+
+        [Fact]
+        public void AQuotedFacilityNameWithACommaIsUploadedWhole()
+        {
+            string facility = SeededReferenceRowsTests.Unique("fac") + ", North", dept = SeededReferenceRowsTests.Unique("dep");
+            string path = Path.Combine(Path.GetTempPath(), SeededReferenceRowsTests.Unique("up") + ".csv");
+            File.WriteAllLines(path, new[] { "LocationDO", "Facility,Department,Location", "\"" + facility + "\"," + dept + ",Bay 1" });
+            List<string> messages;
+            bool loaded;
+            new UIHandler().ParseCommaDelimitedCSVFile("upload.csv", path, new List<string>(), out messages, out loaded);
+
+            Assert.Equal(facility, Stored(dept).LocationParent.Name);
+        }
+
+        [Fact]
+        public void ADepartmentListedBeforeItsFacilityIsLoadedUnderIt()
+        {
+            string facility = SeededReferenceRowsTests.Unique("fac"), dept = SeededReferenceRowsTests.Unique("dep");
+            string facSeq = Guid.NewGuid().ToString(), deptSeq = Guid.NewGuid().ToString();
+            string[] lines = { "LocationDO\t1\tLocationLoader", "Name\tDescription\tSequenceNum\tLocationType\tParentSequenceNum\tInfo\tAllowDelete\tADTLocationName",
+                dept + "\t" + dept + "\t" + deptSeq + "\tDept\t" + facSeq + "\t\t1\t", facility + "\t" + facility + "\t" + facSeq + "\tFacility\t\t\t1\t" };
+
+            new LocationLoader().Load(new TextDataProcessor().Process(lines, "Locations.txt"));
+
+            Assert.Equal(facility, Stored(dept).LocationParent.Name);
+        }
+    }
+}

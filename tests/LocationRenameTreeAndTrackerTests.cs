@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.Linq;
+using System.Web.Script.Serialization;
+using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.LocationManagement;
+using Cytebex.POC.DM.OCMManagement;
+using Cytebex.POC.Framework;
+using Xunit;
+
+namespace Cytebex.Tests
+{
+    // Issue 59: the location screen's rename (060), the filtered location tree (059) and the
+    // operator's default competencies (063 TrackerMgr).
+    public class LocationRenameTreeAndTrackerTests
+    {
+        // A facility renamed to the name of another facility is refused, and no rename is audited.
+        [Fact]
+        public void ARefusedRenameIsNotAudited()
+        {
+            LocationDO first = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            LocationDO second = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            string edited = new JavaScriptSerializer().Serialize(new { Name = second.Name, ID = first.ID.ToString(), Description = first.Name, Address = new { City = "Ottawa" } });
+
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "Location", "Update", "Parent", "Organization", "LocationOldName", first.Name,
+                "LocationNewName", second.Name, "UserID", "admin", "Location", edited);
+
+            Assert.True(response.Error);
+            Assert.DoesNotContain(DataAccessor.GetInstance().LoadQuery<AuditTrailDO>(MergeOption.OverwriteChanges)
+                .Where(a => a.EventName == "Configuration_EditLocation").ToList(), a => a.Detail != null && a.Detail.Contains(first.Name));
+        }
+
+        // A location added under a ward has no type; the device location tree still shows the
+        // ward, without the untyped child.
+        [Fact]
+        public void TheLocationTreeSkipsAnUntypedChildOfAWard()
+        {
+            var organization = new LocationDO { Name = "Home", Active = true, LocationType = new LocationTypeDO { Name = "Organization" } };
+            var ward = new LocationDO { Name = "Ward 4", Active = true, LocationType = new LocationTypeDO { Name = "Ward" }, LocationParent = organization };
+            ward.LocationChildren = new List<LocationDO> { new LocationDO { Name = "Bed 1", Active = true, LocationParent = ward } };
+            organization.LocationChildren = new List<LocationDO> { ward };
+
+            LocationNodeDTO tree = Converter.LocationDOtoDTOWithCondition(organization, new List<string> { "Organization", "Facility", "Dept", "Ward" }, new List<string> { "Organization", "Facility" });
+
+            Assert.Null(Assert.Single(tree.LocationChildren).LocationChildren);
+        }
+
+        // An operator whose home department has defaults for two models, and another model with
+        // only an organization default: the two keep the department default as their source.
+        [Fact]
+        public void ModelsWithADepartmentDefaultAreStoredAsDepartmentDefault()
+        {
+            DataAccessor da = DataAccessor.GetInstance();
+            LocationDO home = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            var models = Enumerable.Range(0, 3).Select(i => new DeviceModelDO { Name = SeededReferenceRowsTests.Unique("dm"), Description = "i-STAT", Type = "Meter", Managed = true, Active = true, CreateTime = DateTimeOffset.Now }).ToList();
+            foreach (DeviceModelDO model in models)
+            {
+                var profile = new OCMProfileDO { Name = SeededReferenceRowsTests.Unique("tp"), DeviceModel = model, IsOrganizationDefault = model == models[0],
+                    CertPhase = CertificationPhase.InitialCertification.ToString(), CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now };
+                da.SaveChanges(profile);
+                if (model != models[0])
+                    da.SaveChanges(new LocationOCMProfileDO { LocationPKID = home.ID, DeviceModelPKID = model.ID, InitOCMProfilePKID = profile.ID, CreateTime = DateTimeOffset.Now });
+            }
+            var op = new OperatorDO { Code = SeededReferenceRowsTests.Unique("tk"), FirstName = "Ann", LastName = "Lee", Active = "Y", HomelocationPKID = home.ID };
+            da.SaveChanges(op);
+
+            new TrackerMgr().UpdateDefaultOprCmpForSingleOperator("admin", op.ID);
+
+            var stored = da.LoadQuery<OCMOperatorCompetencyDO>(MergeOption.OverwriteChanges).Where(c => c.OperatorPKID == op.ID).ToList();
+            Assert.Equal(TrackerProfileSource.OrganizationDefault, stored.Single(c => c.DeviceModelPKID == models[0].ID).ProfileSource);
+            Assert.All(models.Skip(1), m => Assert.Equal(TrackerProfileSource.DepartmentDefault, stored.Single(c => c.DeviceModelPKID == m.ID).ProfileSource));
+        }
+    }
+}
