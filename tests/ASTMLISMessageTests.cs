@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56: the LIS's ASTM messages are parsed (014) and the DM's results go out to the LIS
+    // The LIS's ASTM messages are parsed (014) and the DM's results go out to the LIS
     // in frames (020).
     public class ASTMLISMessageTests
     {

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 21: an ASTM session (105) ends with none of its threads left to log through its closed
+    // An ASTM session (105) ends with none of its threads left to log through its closed
     // logger; the Backup/Restore screen's progress and backup file names; 080's unmanaged-device monitor.
     public class ASTMSessionBackupAndMonitorTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56: an application log whose name has no underscore goes on in a new file at its size
+    // An application log whose name has no underscore goes on in a new file at its size
     // limit instead of throwing.
     public class AppLogRolloverTests
     {
@@ -14,7 +14,7 @@ namespace Cytebex.Tests
         {
             var logger = new DMLogger();
             logger.Initialize(new DMLoggerConfigDTO { MaxFileSize = 1 }, "Service", DMLoggerType.AppLog);
-            logger.LogFileFolder = Path.Combine(Path.GetTempPath(), SeededReferenceRowsTests.Unique("issue56log"));
+            logger.LogFileFolder = Path.Combine(Path.GetTempPath(), SeededReferenceRowsTests.Unique("applog"));
             logger.Open();
 
             logger.LogContent(new string('x', 1100));

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59, part 098 (web reports): an audit entry whose text holds two '&' is shown in the
+    // Part 098 (web reports): an audit entry whose text holds two '&' is shown in the
     // audit trail report and on the audit trail screen, and the LIS summary counts only the
     // results its combo filter picks.
     public class AuditTrailAndLISSummaryTests
@@ -35,7 +35,7 @@ namespace Cytebex.Tests
         }
 
         // The audit trail screen opens such an entry's detail (029's CreateDetailList, the same
-        // fault as issue 59's mend of 098's CommonLogicMgr).
+        // fault as 098's CommonLogicMgr had).
         [Fact]
         public void TheAuditTrailScreenOpensAnEntryWhoseTextHasTwoAmpersands()
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 32: an IVIS-Hem device's session with 032's Bulldog connectivity (over 002's continuous
+    // An IVIS-Hem device's session with 032's Bulldog connectivity (over 002's continuous
     // connector) on the device channel manager's port, as 111 makes a managed device's.
     public class BulldogSessionTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59, part 099 (framework): a cartridge lot with no Active value is stored and the
+    // Part 099 (framework): a cartridge lot with no Active value is stored and the
     // inventory screen still lists lots; the data layer's mapping error keeps the severity it
     // was raised with.
     public class CartridgeLotAndMappingErrorTests

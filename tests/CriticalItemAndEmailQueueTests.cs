@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56: a grouped result's items keep their critical flag in the record's detail (049
+    // A grouped result's items keep their critical flag in the record's detail (049
     // TestItemDTO's copy), and e-mails sent without a function type are answered as queued (046).
     public class CriticalItemAndEmailQueueTests
     {

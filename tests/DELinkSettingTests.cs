@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 32: turning the i-STAT/DE link on or off in the web app (085 UpdateConfigHandler,
+    // Turning the i-STAT/DE link on or off in the web app (085 UpdateConfigHandler,
     // setting iSTATDEEnabled) reaches the running connectivity manager (035, in 111).
     public class DELinkSettingTests
     {

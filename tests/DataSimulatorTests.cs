@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 61: the data simulator (102, as the build installs it in out/bin) makes out-of-range
+    // The data simulator (102, as the build installs it in out/bin) makes out-of-range
     // alerts on as many patient tests as it is asked for.
     public class DataSimulatorTests
     {

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 39: the device screen's Delete retires a device (and DeleteDeviceModel a model) by
+    // The device screen's Delete retires a device (and DeleteDeviceModel a model) by
     // keeping its row inactive, as the device list's requests reach it through the dispatcher.
     public class DeviceDeleteTests
     {

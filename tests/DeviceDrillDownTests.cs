@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 43: the disconnected devices' one-device drill-down (DeviceDetailControl1.ascx?ID=-N)
+    // The disconnected devices' one-device drill-down (DeviceDetailControl1.ascx?ID=-N)
     // reads the device's location and model after 092 DeviceDisconnectDS has loaded it.
     public class DeviceDrillDownTests
     {

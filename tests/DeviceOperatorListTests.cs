@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 35: the operator list a managed device is sent (124's POCT1 and 032's Bulldog
+    // The operator list a managed device is sent (124's POCT1 and 032's Bulldog
     // connectivity, each on its channel as 111 makes it) holds the operators certified on its model
     // whose link to its department stands: not one linked to another department, nor one whose link
     // was removed.

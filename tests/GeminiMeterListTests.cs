@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 39: a Gemini meter of a facility a MeterCOM server serves is in the hub's instrument list
+    // A Gemini meter of a facility a MeterCOM server serves is in the hub's instrument list
     // (109 InstMgr) with the seeded default configuration profile of its model, which the hub's
     // profile list serves; a deleted meter leaves the list; the reagent list answers.
     public class GeminiMeterListTests

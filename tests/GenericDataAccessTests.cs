@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 61: the generic data access (122) deletes a record that another accessor loaded
+    // The generic data access (122) deletes a record that another accessor loaded
     // (BaseDAO), and a result search by several locations within a date range filters on every
     // location (LocationFilterProcessor) and takes the date range in any zone, UTC too
     // (DateRangeFilterProcessor).

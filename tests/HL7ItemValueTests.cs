@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 39: the HL7 LIS link sends an item's value in OBX-5, as the ASTM link does in R.4, also
+    // The HL7 LIS link sends an item's value in OBX-5, as the ASTM link does in R.4, also
     // when the item keeps it as text only (piccolo, Dragonfly, MeterCOM, Accu-Chek items have no
     // reported quantity), and its abnormal flag in OBX-8, as the ASTM link does in R.7.
     public class HL7ItemValueTests

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The setup and inventory jobs of issue 27 (items 6-10), as the web app's handlers run them.
+    // The setup and inventory jobs, as the web app's handlers run them.
     public class InventoryAndLinkSetupTests
     {
         static readonly JavaScriptSerializer Json = new JavaScriptSerializer();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 43: a patient test that another program holds for the grace period (103 stores the
+    // A patient test that another program holds for the grace period (103 stores the
     // MeterCOM results and runs no release) is released to the LIS by the release 111 runs, once.
     public class LISReleaseTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56, part 048 (file IO): a quoted CSV cell with a comma stays one cell, and a location
+    // Part 048 (file IO): a quoted CSV cell with a comma stays one cell, and a location
     // file that lists a department before its facility stores both.
     public class LocationFileUploadTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59: the location screen's rename (060), the filtered location tree (059) and the
+    // The location screen's rename (060), the filtered location tree (059) and the
     // operator's default competencies (063 TrackerMgr).
     public class LocationRenameTreeAndTrackerTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The views of issue 43 (items 4 and 8) as their readers use them: the inventory's facility
+    // The views as their readers use them: the inventory's facility
     // filter (DM_V_CartridgeLot) and the i-STAT/DE operator list (DM_V_OperatorCert4Instr).
     public class LotFilterAndDEOperatorListTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 61: a MeterCOM patient result through the hub (109) keeps the meter's patient-ID
+    // A MeterCOM patient result through the hub (109) keeps the meter's patient-ID
     // validated bit and takes the factory default profile when the model has no organization
     // default; the error viewer (113) lists an exception with no annotation at its audit time.
     public class MeterCOMHubAndErrorViewerTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 35: a MeterCOM hub's instrument list (109 InstMgr over 081's DM_VCon_DeviceAndProfileMap)
+    // A MeterCOM hub's instrument list (109 InstMgr over 081's DM_VCon_DeviceAndProfileMap)
     // holds the Pegasus meters of the facilities a MeterCOM server serves, each with its facility as
     // the patient reference ID under which 109's patient list groups that facility's admissions.
     public class MeterCOMInstrumentListTests

@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 32: a meter's result sent again (103/104 NewResults) is the record stored before.
-    // Issue 47: a meter's result goes to an HL7 LIS with its unit in OBX-6.
+    // A meter's result sent again (103/104 NewResults) is the record stored before.
+    // A meter's result goes to an HL7 LIS with its unit in OBX-6.
     public class MeterCOMResultTests
     {
         public MeterCOMResultTests()

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59: an operator's certification with no lockout flag yet is locked (066's
+    // An operator's certification with no lockout flag yet is locked (066's
     // UpdateLockOut), an operator's deactivation is audited as such, from Yes to No (067's
     // OperatorActiveUpdateHandler), and an admitted patient with no gender shows its details with
     // the unknown gender (069's PatientDTOConverter), as the web app's handlers run them.

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 31: the operator detail's locations and the assignment of competency profiles, as the
+    // The operator detail's locations and the assignment of competency profiles, as the
     // web app's handlers run them.
     public class OperatorAssignmentTests
     {

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The IVISDM views and the procedure of issue 24 as their readers use them: the operator list
+    // The IVISDM views and the procedure as their readers use them: the operator list
     // (DM_V_OperatorCertification), the Levey-Jennings chart's filters (DM_V_LJQCRecordDDO) and the
     // archive retrieve (spRetrieveArchiveRecords).
     public class OperatorListChartAndArchiveTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 35: the operator lists that 035's DeviceConnectivityMgr pushes to a connected IVIS-Hem
+    // The operator lists that 035's DeviceConnectivityMgr pushes to a connected IVIS-Hem
     // device (032's Bulldog connectivity), as its operator update command and timers run them.
     public class OperatorListPushTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 61, 101's POCT1-A data types as the hub connectors' translator (013) sends and reads
+    // 101's POCT1-A data types as the hub connectors' translator (013) sends and reads
     // them: a result whose reference range has only a high limit goes out as an interval the
     // reader takes back, and a device's range is read the same under a comma-decimal culture.
     public class POCT1DataTypesTests

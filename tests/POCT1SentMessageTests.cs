@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56: the bytes a POCT1 connector state hands to its transport channel.
+    // The bytes a POCT1 connector state hands to its transport channel.
     public class POCT1SentMessageTests
     {
         class Channel : ITCPIPTransportChannel

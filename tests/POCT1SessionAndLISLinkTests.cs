@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 27: a managed POCT1 device's observation and session end (111 over 013's synchronous
+    // A managed POCT1 device's observation and session end (111 over 013's synchronous
     // connector), the LIS link's send status and HL7 header, and the running-program check.
     public class POCT1SessionAndLISLinkTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59: a panel added through the test setup keeps the description it was given (091
+    // A panel added through the test setup keeps the description it was given (091
     // PanelConverter), and a cartridge type's measured analyte is stored as measured (091
     // CartridgeTypeConverter, the inverse of AnalyteConverter's IsCalculated).
     public class PanelAndCartridgeTypeSetupTests

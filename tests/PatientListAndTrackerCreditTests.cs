@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The views of issue 30 (items 4 and 5) as their readers use them: the patient list of a facility
+    // The views as their readers use them: the patient list of a facility
     // (DM_V_PatientADTDDO) and the competency tracker's credits (DM_V_OCMOprCmpTracker).
     public class PatientListAndTrackerCreditTests
     {

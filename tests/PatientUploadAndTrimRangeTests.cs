@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56: the patient upload to the LIS/HIS link (035) and the data trim page's range (040).
+    // The patient upload to the LIS/HIS link (035) and the data trim page's range (040).
     public class PatientUploadAndTrimRangeTests
     {
         // A patient stored without a birth date is sent with the others.

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 56: the device screen's mends, as its requests reach them through the dispatcher.
+    // The device screen's Add and Edit, as its requests reach them through the dispatcher.
     public class PhysicalDeviceEditTests
     {
         // A Physical device comes back from Add with the numeric reporting type; saved again by

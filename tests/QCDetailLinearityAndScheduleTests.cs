@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59: the QC result detail (073), the linearity plot (075) and the daily schedule of the
+    // The QC result detail (073), the linearity plot (075) and the daily schedule of the
     // scheduling screen (079), as their requests reach them through the dispatcher.
     public class QCDetailLinearityAndScheduleTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 43: the QC search fills a record's control lot, level and expiry from its QC file
+    // The QC search fills a record's control lot, level and expiry from its QC file
     // definition (081 FillQCFileData on QCFileDefPKID), so the QC screen's detail shows them.
     public class QCLotDetailTests
     {

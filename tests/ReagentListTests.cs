@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 43: the seeded MeterCOM strips are linked to their analytes, which the hub's reagent
+    // The seeded MeterCOM strips are linked to their analytes, which the hub's reagent
     // list (109 ReagentMgr) sends with each strip lot.
     public class ReagentListTests
     {

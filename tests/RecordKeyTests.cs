@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 39: a record key holds each part of the test time padded, so one piccolo's results at
+    // A record key holds each part of the test time padded, so one piccolo's results at
     // 10:01:15 and 10:11:05 of one day get keys of their own (unpadded both were ..._2026121510115,
     // and 105 skipped the second as a duplicate).
     public class RecordKeyTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 30 item 2 on the result screen: an item's flag as the record detail (DM_V_TestItem) shows it.
+    // On the result screen: an item's flag as the record detail (DM_V_TestItem) shows it.
     public class ResultItemFlagTests
     {
         // A piccolo record of these result records, sent by a piccolo over ASTM, as it is stored.

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59: a result's LIS state when sent again, its item list and an acknowledgement's
+    // A result's LIS state when sent again, its item list and an acknowledgement's
     // audit (089), and the settings screen's device model lists (085), as the pages' requests and
     // a piccolo's session reach them.
     public class ResultPersistAndSettingsListTests

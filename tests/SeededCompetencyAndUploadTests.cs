@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Jobs of issue 30 (items 1, 2, 3, 6) that rest on seeded rows: the competency upload
+    // Jobs that rest on seeded rows: the competency upload
     // (OperatorIDMaxLength) of an imported operator and the setting's save, a piccolo result's item
     // flag and its record's alert, a location file with areas (Ward) and the 305 template's competencies.
     public class SeededCompetencyAndUploadTests

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // The setup screens' jobs of issue 19: locations, test setup, settings, e-mail, the competency
+    // The setup screens' jobs: locations, test setup, settings, e-mail, the competency
     // tracker and the dashboard's operator counts, as the signed-in admin sends them.
     public class SetupScreensTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 61, part 099 (framework): a configuration value with no Updatable flag is stored,
+    // Part 099 (framework): a configuration value with no Updatable flag is stored,
     // read back as null, and the settings screen still lists its module's settings.
     public class SysConfigValueTests
     {

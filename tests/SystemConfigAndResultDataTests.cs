@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 59: a deleted label takes only its own links from the results (084 SystemConfigMgr), a
+    // A deleted label takes only its own links from the results (084 SystemConfigMgr), a
     // stored network path keeps its leading backslashes on the settings screen (084
     // FilePathConverter), a record's CpPtTemp annotation gives its temperature (081
     // CartridgeAnalyteGroupMgr), and a QC lot text filters on every lot that holds it (081

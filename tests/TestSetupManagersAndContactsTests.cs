@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 61, parts 119 (test setup managers) and 126 (contacts): a second test result flag of a
+    // Parts 119 (test setup managers) and 126 (contacts): a second test result flag of a
     // name already stored is refused, a stored range set's limit is found by its range type, and
     // a contact sent as JSON with a space after each colon and comma keeps its fields.
     public class TestSetupManagersAndContactsTests

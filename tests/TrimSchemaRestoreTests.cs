@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 43: a database keeps the schemas it holds (the trim's IVISDM<n>) in its backup and restore,
+    // A database keeps the schemas it holds (the trim's IVISDM<n>) in its backup and restore,
     // as SQL Server does, on the stand-in.
     public class TrimSchemaRestoreTests
     {

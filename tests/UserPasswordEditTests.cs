@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Issue 43: the user screen's edit with a new password (094 UserRoleMgr.UpdateUser) unlocks the
+    // The user screen's edit with a new password (094 UserRoleMgr.UpdateUser) unlocks the
     // user and stores the password.
     public class UserPasswordEditTests
     {
