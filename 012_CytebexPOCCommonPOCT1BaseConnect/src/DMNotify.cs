@@ -55,8 +55,8 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
             // A missing device context or device gives an alert with an empty serial number and
             // model name.
-            DeviceManager.CreateDeviceAlert((context.DeviceContext == null || ((DeviceContextDTO)context.DeviceContext).Device == null) ? string.Empty : ((DeviceContextDTO)context.DeviceContext).Device.SerialID,
-                  (context.DeviceContext == null || ((DeviceContextDTO)context.DeviceContext).Device == null) ? string.Empty : ((DeviceContextDTO)context.DeviceContext).Device.ModelName,
+            DeviceManager.CreateDeviceAlert((context.DeviceContext == null || context.DeviceContext.Device == null) ? string.Empty : context.DeviceContext.Device.SerialID,
+                  (context.DeviceContext == null || context.DeviceContext.Device == null) ? string.Empty : context.DeviceContext.Device.ModelName,
                    alert_type, errorNoteLogFile, ERR_ACTION);
         }
         #endregion

@@ -46,7 +46,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         {
             errorNote = "";
             DeviceManager device = new DeviceManager();
-            bool retVal = device.UpdateUploadEventDTT((DeviceContextDTO)deviceContext, uploadTopicName, out errorNote);
+            bool retVal = device.UpdateUploadEventDTT(deviceContext, uploadTopicName, out errorNote);
 
             return retVal;
         }
@@ -56,7 +56,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             errorNote = "";
             DeviceManager device = new DeviceManager();
 
-            bool retVal = device.PersistDeviceEvents(deviceEvents, ((DeviceContextDTO)deviceContext).Device.ID, out errorNote);
+            bool retVal = device.PersistDeviceEvents(deviceEvents, deviceContext.Device.ID, out errorNote);
 
             return retVal;
         }

@@ -120,7 +120,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             string serialNum = string.Empty;
             if (_connContext.DeviceContext != null)
             {
-                serialNum = ((DeviceContextDTO)_connContext.DeviceContext).Device.SerialID;
+                serialNum = _connContext.DeviceContext.Device.SerialID;
             }
 
 

@@ -368,22 +368,22 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                     // An update time that is present but cannot be parsed becomes null rather than
                     // an error.
                     if (deviceStatusMessage.DeviceStatus.ObservationsUpdateTime != null)
-                        deviceStatus.OBSUpdateDTT = (DateTimeOffset?)_ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.ObservationsUpdateTime);
+                        deviceStatus.OBSUpdateDTT = _ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.ObservationsUpdateTime);
 
                     if (deviceStatusMessage.DeviceStatus.EventsUpdateTime != null)
-                        deviceStatus.EventUpdateDTT = (DateTimeOffset?)_ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.EventsUpdateTime);
+                        deviceStatus.EventUpdateDTT = _ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.EventsUpdateTime);
 
                     if (deviceStatusMessage.DeviceStatus.TorrelixDFEUpdateTime != null)
-                        deviceStatus.DFEUpdateDTT = (DateTimeOffset?)_ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.TorrelixDFEUpdateTime);
+                        deviceStatus.DFEUpdateDTT = _ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.TorrelixDFEUpdateTime);
 
                     if (deviceStatusMessage.DeviceStatus.PatientsUpdateTime != null)
-                        deviceStatus.PatientUpdateDTT = (DateTimeOffset?)_ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.PatientsUpdateTime);
+                        deviceStatus.PatientUpdateDTT = _ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.PatientsUpdateTime);
 
                     if (deviceStatusMessage.DeviceStatus.TorrelixLotListUpdateTime != null)
-                        deviceStatus.ReagentLotListUpdateDTT = (DateTimeOffset?)_ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.TorrelixLotListUpdateTime);
+                        deviceStatus.ReagentLotListUpdateDTT = _ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.TorrelixLotListUpdateTime);
 
                     if (deviceStatusMessage.DeviceStatus.OperatorsUpdateTime != null)
-                        deviceStatus.OperatorUpdateDTT = (DateTimeOffset?)_ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.OperatorsUpdateTime);
+                        deviceStatus.OperatorUpdateDTT = _ConvertDateTimeStringToObject(deviceStatusMessage.DeviceStatus.OperatorsUpdateTime);
 
                     if (deviceStatusMessage.DeviceStatus.TorrelixOpCRC != null)
                         deviceStatus.OprIDCRC = deviceStatusMessage.DeviceStatus.TorrelixOpCRC.V;
@@ -1470,7 +1470,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                         if (serviceItem.TorrelixQCCDesc != null)
                             result.QCCDescription = serviceItem.TorrelixQCCDesc.V;
                         if (serviceItem.Calibration.CalVerRepetition != null)
-                            result.CalVerRepeat = (int)serviceItem.Calibration.CalVerRepetition.V;
+                            result.CalVerRepeat = serviceItem.Calibration.CalVerRepetition.V;
                         result.Notes = notes;
 
                         results.Add(result);
