@@ -280,7 +280,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
     private static PatientDO CopyPatient(PatientDO inPatient)
     {
 			PatientDO patient = new PatientDO();
-      ((BaseDO)patient).ID = inPatient.ID;
+      patient.ID = inPatient.ID;
       patient.FirstName = inPatient.FirstName;
       patient.LastName = inPatient.LastName;
       patient.MiddleName = inPatient.MiddleName;

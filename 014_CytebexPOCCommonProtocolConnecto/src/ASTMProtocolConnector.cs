@@ -615,7 +615,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
 
                 _uninitializing = false;
 
-                _transportChannel = new ASTMTransportChannel((ASTMConfigurationDO)astmConfigDO);
+                _transportChannel = new ASTMTransportChannel(astmConfigDO);
                 _transportChannel.Initialize(new TransportChannelDO());
 
                 _transportChannel.MessageReceivedEvent += _TransportChannelMessageReceivedEvent;
