@@ -461,19 +461,19 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
                 // the mapper unchanged.
                 if (loinc == "TRUE" && snomed == "TRUE")//check for Loinc and Snomed conditions
                 {
-                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, (Int32)i);  //pass t.Name as Analyte_Name
+                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, i);  //pass t.Name as Analyte_Name
                 }
                 else if (snomed == "TRUE" && loinc == "FALSE")//check for snomed only condition
                 {
-                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, (Int32)i);
+                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, i);
                 }
                 else if (snomed == null && loinc == "TRUE")//check for loinc only condition
                 {
-                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, (Int32)i);
+                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, i);
                 }
                 else //loinc == "FALSE or loinc == null and snomed == "FALSE" or snomed == null"
                 {
-                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, (Int32)i);
+                    _mapper.Map(obx, t, messageType, out resultMapped, loinc, t.Name, snomed, specimen_type, i);
                 }
 
                 List<MappingFields> testMapped = null;
