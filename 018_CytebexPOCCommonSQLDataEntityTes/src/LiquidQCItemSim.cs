@@ -29,7 +29,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             Random rd = new Random();
             double curRate = rd.NextDouble();
             value = (decimal)((double)((decimal)range.ExpectedLimitLow)
-                  + ((double)curRate)
+                  + curRate
                     * ((double)((decimal)range.ExpectedLimitHigh - (decimal)range.ExpectedLimitLow)));
             // Halving only forces a low failure when the low limit is above zero and the drawn
             // value is under twice the low limit; a range of 0 to 10 stays in range.

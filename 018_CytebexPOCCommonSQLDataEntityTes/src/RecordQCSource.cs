@@ -128,7 +128,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
 
             PanelDO panel = null;
             String deviceModelName = string.Empty;
-            deviceModelName = Record.Device.DeviceModel.Name as string;
+            deviceModelName = Record.Device.DeviceModel.Name;
             // IVIS-Hem and i-STAT models use fixed panels that must exist in the database, since
             // First throws when none match.
             if (deviceModelName.Equals("IVIS-Hem"))

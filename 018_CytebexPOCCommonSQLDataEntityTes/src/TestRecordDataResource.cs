@@ -225,8 +225,8 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             // DAY_HIGH are never drawn themselves.
             DateTimeOffset d = new DateTimeOffset(new DateTime(2013, random.Next(TestConstants.MONTH_LOW, TestConstants.MONTH_HIGH), random.Next(TestConstants.DAY_LOW, TestConstants.DAY_HIGH)));
             //generate device
-            DeviceDO dev = (DeviceDO)devices[DrawRandom(0, devices.Count() - 1)];
-            row.Device = (DeviceDO)dev;
+            DeviceDO dev = devices[DrawRandom(0, devices.Count() - 1)];
+            row.Device = dev;
             //get panel
             PanelDO panel = null;
             string deviceModelStr = "";
@@ -274,7 +274,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
                 }
                 row.TestAnnotations.Add(_CreateTestAnnotation(commentCode, comment, flagForReview, d));
             }
-            row.Location = (LocationDO)row.Device.Location;
+            row.Location = row.Device.Location;
             // Indexes 0 to 2 stand for a missing operator, so the first three loaded operators are
             // never assigned and at least four must be loaded.
             int iVal = DrawRandom(0, operators.Count() - 1);
@@ -292,12 +292,12 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             }
             else
             {
-                row.Operator = (OperatorDO)operators[iVal];
+                row.Operator = operators[iVal];
                 row.OperatorCertified = true;
                 row.InvalidOperator = false;
                 row.OriginalOperatorID = row.Operator.Code;
             }
-            row.Order = (OrderDO)orders[DrawRandom(0, orders.Count() - 1)];
+            row.Order = orders[DrawRandom(0, orders.Count() - 1)];
             int iPatientVal = DrawRandom(0, patients.Count() - 1);
             // Indexes 0 to 4 leave the record without a patient, so the first five patients are
             // never used.
