@@ -112,7 +112,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
                 udExpDT = pDO.UDExpirationDate.Value.DateTime;
             }
 
-            CachedItemDTO cacheDTO = (CachedItemDTO)
+            CachedItemDTO cacheDTO =
                                      new CachedCartridgeLotDTO(pDO.ID,
                                                             pDO.CartridgeType == null ? "" : pDO.CartridgeType.Name,
                                                             pDO.LotNum,

@@ -73,7 +73,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         {
             CartridgeTypeDO pDO =  baseDO as CartridgeTypeDO;
             // The third and fourth constructor arguments are always empty strings for this type.
-            CachedItemDTO cacheDTO = (CachedItemDTO)new CachedCartridgeTypeDTO(pDO.ID, pDO.Name,"","", pDO.LocalizeName);
+            CachedItemDTO cacheDTO = new CachedCartridgeTypeDTO(pDO.ID, pDO.Name,"","", pDO.LocalizeName);
             return cacheDTO;
         }
 

@@ -72,7 +72,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         {
             ConfigStatusDO pDO = baseDO as ConfigStatusDO;
             // Only the ID and Name of the status are carried into the cached entry.
-            CachedItemDTO cacheDTO = (CachedItemDTO)new CachedConfigStatusDTO(pDO.ID,pDO.Name);
+            CachedItemDTO cacheDTO = new CachedConfigStatusDTO(pDO.ID,pDO.Name);
             return cacheDTO;
         }
 

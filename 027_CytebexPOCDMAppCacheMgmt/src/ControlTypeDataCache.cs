@@ -106,7 +106,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         {
             ControlTypeDO pDO = baseDO as ControlTypeDO;
             // RSKey and Level are copied as they stand, with no null check.
-            CachedItemDTO cacheDTO = (CachedItemDTO)new CachedControlTypeDTO(pDO.ID, pDO.Name,pDO.RSKey,pDO.Level);
+            CachedItemDTO cacheDTO = new CachedControlTypeDTO(pDO.ID, pDO.Name,pDO.RSKey,pDO.Level);
             return cacheDTO;
         }
     }

@@ -74,7 +74,7 @@ namespace Cytebex.POC.DM.AppCacheMgmt
             // DeviceModel and Location are dereferenced without a null check, so a device missing
             // either one throws NullReferenceException, and during _Load that stops the rest of
             // the load.
-            CachedItemDTO cacheDTO = (CachedItemDTO)
+            CachedItemDTO cacheDTO =
                                      new CachedDeviceDTO(pDO.ID.ToString(),pDO.Name,
                                                          pDO.SerialID, pDO.DeviceModel.Name,
                                                          pDO.DeviceModel.Description, pDO.WorkStatus,
