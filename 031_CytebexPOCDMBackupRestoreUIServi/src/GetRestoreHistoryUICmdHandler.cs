@@ -19,7 +19,7 @@ namespace Cytebex.POC.DM.BackupRestoreUIService
                 response.RequestGuid = request.RequestGuid;
                 response.RequestType = request.RequestType;
                 response.Command = request.Command;
-                response.Data = (List<object>)DMRestore.Instance.GetRestoreHistory();
+                response.Data = DMRestore.Instance.GetRestoreHistory();
             }, "ErrUnableToRetrieveRestoreHistory", exceptionStatus);
             if (!exceptionStatus.Success)
             {
