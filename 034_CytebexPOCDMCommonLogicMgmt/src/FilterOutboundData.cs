@@ -1111,7 +1111,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
             List<string> serialIdValues = new List<string>();
             foreach (var item in rawData)
             {
-                DeviceDO itemTemp = (DeviceDO)item;
+                DeviceDO itemTemp = item;
                 // The Contains check on a List is linear, so cost grows with the square of the
                 // device count. Null serials are kept once.
                 if (!serialIdValues.Contains(itemTemp.SerialID))
