@@ -63,7 +63,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
             IASTMRecord astmRecordObj = Activator.CreateInstance(type) as ASTMBaseRecordDTO;
               
             // mapping property
-            MapProperities(recordFields, mappingItems, astmRecordObj, delimiters);
+            MapProperties(recordFields, mappingItems, astmRecordObj, delimiters);
             // return astmRecordObj
             return astmRecordObj;
         }
@@ -75,7 +75,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
         /// <param name="mappingItems">XML node value</param>
         /// <param name="astmRecordObj">ASTM message DTO object</param>
         /// <param name="delimiters">Delimiters</param>
-        private void MapProperities(string[] recordFields, IList<XElement> mappingItems, IASTMRecord astmRecordObj, ASTMMessageDelimiter delimiters)
+        private void MapProperties(string[] recordFields, IList<XElement> mappingItems, IASTMRecord astmRecordObj, ASTMMessageDelimiter delimiters)
         {
             // Fills record properties from the fields at each item's 1-based PosIndex and recurses
             // into SubItem entries for repeat and component values.
@@ -177,7 +177,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                         // With a repeat delimiter of a backslash, "A\B" becomes ["A","B"] and
                         // SubItem PosIndex 1 and 2 address them.
                         var repeatItems = fieldValue.Split(delimiters.RepeatDeliminiter);
-                        MapProperities(repeatItems, subItems, astmRecordObj ,delimiters);
+                        MapProperties(repeatItems, subItems, astmRecordObj ,delimiters);
                     }
                     if (!hasRepeatValue)
                     {
@@ -186,7 +186,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                             // Component values are only split when the field is not a repeat
                             // field; a field marked as both is split only on repeats.
                             var componentItems = fieldValue.Split(delimiters.ComponentDeliminitor);
-                            MapProperities(componentItems, subItems, astmRecordObj, delimiters);
+                            MapProperties(componentItems, subItems, astmRecordObj, delimiters);
                         }
                     }
                 }

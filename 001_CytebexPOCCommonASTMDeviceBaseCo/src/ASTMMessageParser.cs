@@ -147,10 +147,10 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                 };
 
                 // Group all the recordDTOs
-                List<List<IASTMRecord>> papaientBlocks = GetPatientGroups(recordDtOs);
+                List<List<IASTMRecord>> patientBlocks = GetPatientGroups(recordDtOs);
                 Logger.LogContent("Get Patient Groups is done");
                 // Parse each group
-                foreach (var block in papaientBlocks)
+                foreach (var block in patientBlocks)
                 {
                     var patientResultGrpDTO = new ASTMPatientResultGroupDTO();
                     ASTMResultDTO resultDTO = null;
@@ -320,7 +320,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
             var numsToTake = recordDtos.Count - 2;
 
 
-            List<List<IASTMRecord>> PapaientBlocks = new List<List<IASTMRecord>>();
+            List<List<IASTMRecord>> patientBlocks = new List<List<IASTMRecord>>();
             foreach (var sIdx in patSeqIdxes)
             {
                 startIndex = sIdx;
@@ -330,7 +330,7 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                     {
                         numsToTake = eIdx - sIdx;
                         var patientBlock = recordDtos.Skip(sIdx).Take(numsToTake).ToList();
-                        PapaientBlocks.Add(patientBlock);
+                        patientBlocks.Add(patientBlock);
                         break;
                     }
                 }
@@ -340,8 +340,8 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
             // patient block; for 10 records with the last P at 5 this takes records 5 to 8.
             numsToTake = EndIndex - startIndex;
             var lastPatientBlock = recordDtos.Skip(startIndex).Take(numsToTake).ToList();
-            PapaientBlocks.Add(lastPatientBlock);
-            return PapaientBlocks;
+            patientBlocks.Add(lastPatientBlock);
+            return patientBlocks;
         }
         #endregion
     }

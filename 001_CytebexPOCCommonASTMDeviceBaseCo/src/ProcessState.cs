@@ -73,11 +73,11 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                 if (currentRecord.EndsWith("\r", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Remove <CR>
-                    string fomattedRecord = currentRecord.TrimEnd(Convert.ToChar(0x0D));
+                    string formattedRecord = currentRecord.TrimEnd(Convert.ToChar(0x0D));
                     // Records that come before any H record are dropped.
                     if (onePage != null)
                     {
-                        onePage.Add(fomattedRecord);
+                        onePage.Add(formattedRecord);
                     }
                 }
                 else
