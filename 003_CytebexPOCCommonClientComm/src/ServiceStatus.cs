@@ -224,10 +224,10 @@ namespace Cytebex.POC.Common.ClientComm
 
             var myNetTcpBinding = new CustomNetTcpBinding(SecurityMode.None);
 
-            var endpointAdress1 = new EndpointAddress(_communicatorConfigDO.SubscriptionServiceAddress);
-            var endpointAdress2 = new EndpointAddress(_communicatorConfigDO.PublishServiceAddress);
+            var endpointAddress1 = new EndpointAddress(_communicatorConfigDO.SubscriptionServiceAddress);
+            var endpointAddress2 = new EndpointAddress(_communicatorConfigDO.PublishServiceAddress);
 
-            _subscriptionServiceClient = new MessageSubscriptionServiceClient(context, myNetTcpBinding, endpointAdress1);
+            _subscriptionServiceClient = new MessageSubscriptionServiceClient(context, myNetTcpBinding, endpointAddress1);
 
         }
 
