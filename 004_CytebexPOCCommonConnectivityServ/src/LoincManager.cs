@@ -95,7 +95,7 @@ namespace Cytebex.POC.Common.ConnectivityServicesEx
         /// <summary>
         /// Returns an empty string without querying when no model key is given.
         /// </summary>
-        private static string _GetLOINCCode(long? modelPKID, string analtyeName, string specimenName)
+        private static string _GetLOINCCode(long? modelPKID, string analyteName, string specimenName)
         {
             string PKID = null;
             if (modelPKID != null)
@@ -118,7 +118,7 @@ namespace Cytebex.POC.Common.ConnectivityServicesEx
             filters.Add(filter);
 
             filter = fltDef.AnalyteName;
-            filter.ItemValues = analtyeName;
+            filter.ItemValues = analyteName;
             filters.Add(filter);
 
             filter = fltDef.SpecimenTypeName;
