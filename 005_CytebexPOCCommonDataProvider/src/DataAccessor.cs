@@ -189,9 +189,9 @@ namespace Cytebex.POC.Common.DataProvider
         /// </summary>
         /// <typeparam name="T">数据类型</typeparam>
         /// <returns></returns>
-        public IQueryable<T> LoadQuery<T>(MergeOption mergeOption, int commandeTimeout) where T : BaseDO
+        public IQueryable<T> LoadQuery<T>(MergeOption mergeOption, int commandTimeout) where T : BaseDO
         {
-            return GetDAO(typeof(T)).LoadQuery<T>(mergeOption, commandeTimeout);
+            return GetDAO(typeof(T)).LoadQuery<T>(mergeOption, commandTimeout);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Cytebex.POC.Common.DataProvider
         /// or lookups throw KeyNotFoundException.
         /// </summary>
         private String _DefaultDOType = "Cytebex.POC.Framework.BaseDO";
-        private List<AssemblyItem> _Assebmlys = new List<AssemblyItem>();
+        private List<AssemblyItem> _Assemblies = new List<AssemblyItem>();
         private Dictionary<String, EntityItem> _EntityItemMap = new Dictionary<String, EntityItem>();
         private static string _DefaultConfigPath = "";
         private ResourceMgr()
@@ -202,7 +202,7 @@ namespace Cytebex.POC.Common.DataProvider
 
         private void LoadEntityItems()
         {
-            // Mapping entries resolve their AssemblyItem from _Assebmlys, so this must run after
+            // Mapping entries resolve their AssemblyItem from _Assemblies, so this must run after
             // LoadPlatformInfo.
             string objectMapping = DefaultConfigPath + @"\mappings.xml";
 
@@ -250,7 +250,7 @@ namespace Cytebex.POC.Common.DataProvider
                     string assemblyName = childNode.InnerText.Trim();
                     // An assembly name that is not in Platform.xml also leaves
                     // AssemblyItemInstance null.
-                    odItem.AssemblyItemInstance = _Assebmlys.Where(c => c.DAAssemblyName == assemblyName).FirstOrDefault();
+                    odItem.AssemblyItemInstance = _Assemblies.Where(c => c.DAAssemblyName == assemblyName).FirstOrDefault();
                 }
                 // For duplicate DO names the first entry wins. An entry with no first child has a
                 // null DOName, and ContainsKey throws ArgumentNullException.
@@ -266,7 +266,7 @@ namespace Cytebex.POC.Common.DataProvider
 
         private Assembly GetAssemblyInstanceByName(string name)
         {
-            AssemblyItem ai = _Assebmlys.Where(c => c.DAAssemblyName == name).FirstOrDefault();
+            AssemblyItem ai = _Assemblies.Where(c => c.DAAssemblyName == name).FirstOrDefault();
             if (ai != null)
             {
                 return ai.DAAssemblyInstance;
@@ -292,7 +292,7 @@ namespace Cytebex.POC.Common.DataProvider
         {
             // The order matters: the assemblies must be loaded before the entity items link to
             // them.
-            _Assebmlys = LoadPlatformInfo();
+            _Assemblies = LoadPlatformInfo();
             LoadEntityItems();
         }
     }
