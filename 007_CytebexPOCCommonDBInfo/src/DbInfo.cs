@@ -73,9 +73,9 @@ namespace Cytebex.POC.Common.DBInfo
                 txtWrite.WriteLine("Disgnostic Section name: Disk Space");
                 txtWrite.WriteLine("Output date time: {0}", DateTime.Now.ToString());
 
-                foreach (string strDisksapce in lsDiskspaces)
+                foreach (string strDiskspace in lsDiskspaces)
                 {
-                    txtWrite.WriteLine(strDisksapce);
+                    txtWrite.WriteLine(strDiskspace);
                 }
 
                 txtWrite.Flush();
