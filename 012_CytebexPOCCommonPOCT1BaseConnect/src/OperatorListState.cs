@@ -279,11 +279,11 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
         private string _GetFullOperatorListLogMessage(OperatorDownloadOutputDTO operatorDto)
         {
-            var opratorCount = operatorDto.InsertList == null ? 0 : operatorDto.InsertList.Count;
+            var operatorCount = operatorDto.InsertList == null ? 0 : operatorDto.InsertList.Count;
 
-            var logMessageText = string.Format(_msgFullOperatorListSend, opratorCount);
+            var logMessageText = string.Format(_msgFullOperatorListSend, operatorCount);
 
-            if (ConnectorContext.LoggerConfigDO.Verbose && opratorCount > 0)
+            if (ConnectorContext.LoggerConfigDO.Verbose && operatorCount > 0)
             {
                 logMessageText += _GetOperatorIDListString(operatorDto.InsertList);
             }
@@ -293,19 +293,19 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
         private string _GetIncrementalOperatorListLogMessage(OperatorDownloadOutputDTO operatorDto)
         {
-            var insertedOpratorCount = operatorDto.InsertList == null ? 0 : operatorDto.InsertList.Count;
-            var deletedOpratorCount = operatorDto.DeleteList == null ? 0 : operatorDto.DeleteList.Count;
+            var insertedOperatorCount = operatorDto.InsertList == null ? 0 : operatorDto.InsertList.Count;
+            var deletedOperatorCount = operatorDto.DeleteList == null ? 0 : operatorDto.DeleteList.Count;
 
-            var logMessageText = string.Format(_msgIncrementalOperatorListSend, insertedOpratorCount, deletedOpratorCount);
+            var logMessageText = string.Format(_msgIncrementalOperatorListSend, insertedOperatorCount, deletedOperatorCount);
 
             if (ConnectorContext.LoggerConfigDO.Verbose)
             {
-                if (insertedOpratorCount > 0)
+                if (insertedOperatorCount > 0)
                 {
                     logMessageText += "\r\n      Inserted Operators:";
                     logMessageText += _GetOperatorIDListString(operatorDto.InsertList);
                 }
-                if (deletedOpratorCount > 0)
+                if (deletedOperatorCount > 0)
                 {
                     logMessageText += "\r\n      Deleted Operators:";
                     logMessageText += _GetOperatorIDListString(operatorDto.DeleteList);

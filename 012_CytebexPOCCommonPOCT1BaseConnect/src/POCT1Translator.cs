@@ -203,12 +203,12 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                         deviceEvent.EventTime = _ConvertDateTimeStringToObject(eventItem.EventTime) ?? DateTimeOffset.MinValue;
                         deviceEvent.SeverityCode = eventItem.SeverityCode.V;
 
-                        char[] inputDilimiter = { ':' };
+                        char[] inputDelimiter = { ':' };
 
                         // Get EventType and message from description
                         if (!string.IsNullOrEmpty(deviceEvent.Description))
                         {
-                            string[] event_info = deviceEvent.Description.Split(inputDilimiter);
+                            string[] event_info = deviceEvent.Description.Split(inputDelimiter);
                             // The description is split into type and text only when it holds
                             // exactly one colon. "Error:Low battery" gives type "Error" and text
                             // "Low battery", while "A:B:C" and text with no colon are kept whole
@@ -1256,11 +1256,11 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         /// </summary>
         public static string NonPatientObservationToXml(DFQCTestInputDTO observation)
         {
-            OBSR02Message outObservationMessgae = new OBSR02Message();
+            OBSR02Message outObservationMessage = new OBSR02Message();
 
             string messageID = Guid.NewGuid().ToString();
-            outObservationMessgae.Header = _CreateMessageHeader(messageID, "OBS.R02");
-            outObservationMessgae.Services = new List<QCServiceItem>();
+            outObservationMessage.Header = _CreateMessageHeader(messageID, "OBS.R02");
+            outObservationMessage.Services = new List<QCServiceItem>();
             // Test types outside the four QC kinds are sent with role code "UNK", which the reader
             // maps back to UnknownResult.
             string actClassCode = "UNK";
@@ -1356,14 +1356,14 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             if (observation.Notes != null && observation.Notes.Count > 0)
                 serviceItem.Notes = _TranslateNotesToNoteItems(observation.Notes);
 
-            outObservationMessgae.Services.Add(serviceItem);
+            outObservationMessage.Services.Add(serviceItem);
 
             MemoryStream memoryStream = new MemoryStream();
             XmlWriter writer = _CreateXmlWriter(memoryStream);
             XmlSerializer ser = new XmlSerializer(typeof(OBSR02Message));
             // This serializer call passes no namespace map, so the default xsi and xsd
             // declarations appear on the root, unlike every other message built here.
-            ser.Serialize(writer, outObservationMessgae);
+            ser.Serialize(writer, outObservationMessage);
             writer.Close();
 
             UTF8Encoding encoder = new UTF8Encoding(true);

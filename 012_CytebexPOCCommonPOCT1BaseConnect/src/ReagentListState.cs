@@ -12,7 +12,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
     public class ReagentListState : BaseState
     {
         #region "log message"
-        const string _msgReagenttListSent = "Reagent list sent. Number of Reagents: {0}.";
+        const string _msgReagentListSent = "Reagent list sent. Number of Reagents: {0}.";
         const string _msgNoReagentsToSend = "No reagent to send.";
         #endregion
 
@@ -102,7 +102,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         private string _GetReagentListLogMessage(Framework.ReagentDownloadOutputDTO reagentDTO)
         {
             int reagentCount = reagentDTO.InsertList == null ? 0 : reagentDTO.InsertList.Count;
-            string logMsg = string.Format(_msgReagenttListSent, reagentCount);
+            string logMsg = string.Format(_msgReagentListSent, reagentCount);
             if (ConnectorContext.LoggerConfigDO.Verbose && reagentCount > 0)
             {
                 string strReagentLotList = _msgNewLineIndent;
