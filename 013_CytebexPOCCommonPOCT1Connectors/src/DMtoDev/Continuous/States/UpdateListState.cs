@@ -56,18 +56,18 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States
         {
             // The message is sent whatever its type. Only patient or operator list messages also
             // start listening, so any other type returns the send result with no handler attached.
-            bool stateEnterred = base.Send(message);
+            bool stateEntered = base.Send(message);
             if (message is PTLR01Message
                 || message is PTLR02Message
                 || message is OPLR01Message
                 || message is OPLR02Message)
             {
-                if (stateEnterred)
+                if (stateEntered)
                 {
                     TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 }
             }
-            return stateEnterred;
+            return stateEntered;
         }
 
         /// <summary>

@@ -37,13 +37,13 @@ namespace Cytebex.POC.Common.POCT1Connectors.DevtoDM.Synchronous.States
             // Each call adds another subscription to OnMessageArrived, so a second Enter without
             // an Exit makes the handler run twice per message. Without a transport channel nothing
             // is subscribed and false is returned.
-            var isStateInitalized = false;
+            var isStateInitialized = false;
             if (TransportChannel != null)
             {
                 TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                isStateInitalized = true;
+                isStateInitialized = true;
             }
-            return isStateInitalized;
+            return isStateInitialized;
         }
 
         /// <summary>
