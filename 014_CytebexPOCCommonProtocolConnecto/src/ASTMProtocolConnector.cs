@@ -782,8 +782,8 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
         /// <param name="level">Trace verbosity level</param>
         private void _InitializeTraceLog(VerbosityLevel level = VerbosityLevel.Informational)
         {
-            string assemmblyFile = Assembly.GetExecutingAssembly().CodeBase;
-            UriBuilder uri = new UriBuilder(assemmblyFile);
+            string assemblyFile = Assembly.GetExecutingAssembly().CodeBase;
+            UriBuilder uri = new UriBuilder(assemblyFile);
             string path = Uri.UnescapeDataString(uri.Path);
 
             ITraceLog traceLog = CommonObjectFactory.CreateObject(TraceLog.Name) as ITraceLog;
