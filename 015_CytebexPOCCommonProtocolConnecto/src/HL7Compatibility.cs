@@ -66,11 +66,11 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
             var one18 = root.Element(ORU_OBR).Element(OBR18).Element(OBR18_2).Value;
             var pid = root.Element(ORU_PID);
 
-            var oridinalCount = pid.Elements().Count();
+            var originalCount = pid.Elements().Count();
             // Pads PID with empty fields up to PID.18 so that field exists to receive OBR.18.2; a
             // PID with 14 children gains PID.15 to PID.18. Assumes existing children are PID.1 to
             // PID.n in order.
-            for (int i = oridinalCount; i < 18; i++)
+            for (int i = originalCount; i < 18; i++)
             {
                 pid.Add(new XElement(ORU_PID + "." + (i + 1), ""));
             }
