@@ -17,7 +17,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
         /// </summary>
         private static Random _Random = new Random();
         private double _LowestValue = double.MaxValue;
-        private double _HihgestValue = double.MinValue;
+        private double _HighestValue = double.MinValue;
 
         public AnalyteRangeLimitProcessor(string rangeName, AnalyteDO analytte)
         {
@@ -79,7 +79,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
                 if (range != null)
                 {
                     _LowestValue = (double)range.Low.Value;
-                    _HihgestValue = (double)range.High.Value;
+                    _HighestValue = (double)range.High.Value;
                 }
             }
         }

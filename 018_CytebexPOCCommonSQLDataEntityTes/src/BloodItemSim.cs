@@ -253,7 +253,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
 
             // Random.Next excludes its upper bound, so with a level of 0.05 this picks an integer
             // from 95 to 104 and the factor ranges from 0.95 to 1.04 in steps of 0.01.
-            int randN = _Random.Next((int)(100*(1.0-_FluctulationLevel)), (int)(100*(1.0+_FluctulationLevel)));
+            int randN = _Random.Next((int)(100*(1.0-_FluctuationLevel)), (int)(100*(1.0+_FluctuationLevel)));
             rt = randN / 100.0;
 
             return rt;
@@ -262,7 +262,7 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
         /// <summary>
         /// The allowed fluctuation is ±5%, applied as a multiplier in _DrawAllowedFluc.
         /// </summary>
-        private static double _FluctulationLevel = 0.05;
+        private static double _FluctuationLevel = 0.05;
 
         /// <summary>
         /// This runs after the biological rule, so the strings reflect the adjusted values. PLT is

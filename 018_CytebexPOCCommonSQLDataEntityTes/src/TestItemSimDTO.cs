@@ -20,16 +20,16 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             }
         }
 
-        private int _DeciamlFormat = 2;
+        private int _DecimalFormat = 2;
         public int DecimalFormat
         {
             get
             {
-                return _DeciamlFormat;
+                return _DecimalFormat;
             }
             set
             {
-                _DeciamlFormat = value;
+                _DecimalFormat = value;
             }
         }
 
