@@ -19,7 +19,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
         /// state for all callers.
         /// </summary>
         private static DMLoggerConfigMgr _instance = new DMLoggerConfigMgr();
-        private static Dictionary<string, DMLoggerConfigDTO> _configDTODirctionary = new Dictionary<string, DMLoggerConfigDTO>();
+        private static Dictionary<string, DMLoggerConfigDTO> _configDTODictionary = new Dictionary<string, DMLoggerConfigDTO>();
 
         private static ContentWatcher _contentWatcher;
         private string _contentWatcherRef;
@@ -34,7 +34,7 @@ namespace Cytebex.POC.Common.Utilities.Logger
 
         public static void ReleaseInstance()
         {
-            _configDTODirctionary.Clear();
+            _configDTODictionary.Clear();
             _StopContentWatcher();
         }
 
@@ -53,14 +53,14 @@ namespace Cytebex.POC.Common.Utilities.Logger
             int index = configFilename.IndexOf(".");
             string tmpKey = configFilename.Substring(0, index);
 
-            if (_configDTODirctionary.ContainsKey(tmpKey))
+            if (_configDTODictionary.ContainsKey(tmpKey))
             {
-                configDTO = _configDTODirctionary[tmpKey];
+                configDTO = _configDTODictionary[tmpKey];
             }
             else
             {
                 configDTO = _ReadConfiguration(configFilename);
-                _configDTODirctionary.Add(tmpKey, configDTO);
+                _configDTODictionary.Add(tmpKey, configDTO);
                 // The watcher starts only the first time a config file is loaded.
                 _StartContentWatcher(configDTO);
             }
