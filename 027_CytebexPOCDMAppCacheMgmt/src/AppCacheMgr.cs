@@ -595,9 +595,9 @@ namespace Cytebex.POC.DM.AppCacheMgmt
 
             var da = new DataAccessor();
             var trackStats = da.LoadQuery<RCMTrackingStatusDO>(MergeOption.OverwriteChanges);
-            foreach (var tratckStat in trackStats)
+            foreach (var trackStat in trackStats)
             {
-                CachedRCMTrackingStatusDTO dto = new CachedRCMTrackingStatusDTO(tratckStat.ID, tratckStat.Name, tratckStat.RSKey, tratckStat.Code);
+                CachedRCMTrackingStatusDTO dto = new CachedRCMTrackingStatusDTO(trackStat.ID, trackStat.Name, trackStat.RSKey, trackStat.Code);
 
                 // Statuses with an empty name are left out of the name map.
                 if (!_RCMTrackingStatus2CachedItem.ContainsKey(dto.Name) && !string.IsNullOrEmpty(dto.Name))

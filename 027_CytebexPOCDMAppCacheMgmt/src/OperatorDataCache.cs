@@ -35,16 +35,16 @@ namespace Cytebex.POC.DM.AppCacheMgmt
         /// <returns></returns>
         public List<CachedOperatorDTO> GetCachedOperatorDTOList()
         {
-            List<CachedOperatorDTO> releventOperators = new List<CachedOperatorDTO>();
+            List<CachedOperatorDTO> relevantOperators = new List<CachedOperatorDTO>();
 
             // Returns null rather than an empty list when the dictionary was never created.
             if (_CacheDic == null)
                 return null;
             foreach (var value in _CacheDic.Values)
             {
-                releventOperators.Add((CachedOperatorDTO)value);
+                relevantOperators.Add((CachedOperatorDTO)value);
             }
-            return releventOperators;
+            return relevantOperators;
         }
 
         /// <summary>
