@@ -123,10 +123,10 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
             if (!functionname.Equals("All"))
             {
                 trailDef = new AuditTrailFilterDef();
-                FilterDO funcTyleDO = trailDef.FunctionType;
-                funcTyleDO.ItemValues = functionname;
+                FilterDO funcTypeDO = trailDef.FunctionType;
+                funcTypeDO.ItemValues = functionname;
 
-                eventFilterList = new List<BaseDO>() { funcTyleDO };
+                eventFilterList = new List<BaseDO>() { funcTypeDO };
                 queryDataRequest.AddFilterValues(eventFilterList);
             }
 
@@ -214,10 +214,10 @@ namespace Cytebex.POC.DM.AudiTrailMgmt
             if (!functionname.Equals("All"))
             {
                 trailDef = new AuditTrailFilterDef();
-                FilterDO funcTyleDO = trailDef.FunctionType;
-                funcTyleDO.ItemValues = functionname;
+                FilterDO funcTypeDO = trailDef.FunctionType;
+                funcTypeDO.ItemValues = functionname;
 
-                filterDOList = new List<BaseDO>() { funcTyleDO };
+                filterDOList = new List<BaseDO>() { funcTypeDO };
                 queryDataRequest.AddFilterValues(filterDOList);
 
             }
