@@ -19,10 +19,10 @@ namespace Cytebex.POC.DM.BackupAndRestore
             FileInfo fi1 = new FileInfo((string)a);
             FileInfo fi2 = new FileInfo((string)b);
 
-            DateTime fi4 = fi1.LastWriteTime;
-            DateTime fi3 = fi2.LastWriteTime;
+            DateTime time1 = fi1.LastWriteTime;
+            DateTime time2 = fi2.LastWriteTime;
 
-            return DateTime.Compare(fi4, fi3);
+            return DateTime.Compare(time1, time2);
         }
     }
 }
