@@ -777,7 +777,7 @@ namespace Cytebex.POC.DM.BulldogDevice
             {
                 TraceLog.LogInfo(LOG_TITLE, "Process Hello message from POCT1 device: " + _deviceDO.ComputerName);
 
-                bool connectedToRigthDevice = (helloMessage.Device.SerialID == _deviceDO.SerialID);
+                bool connectedToRightDevice = (helloMessage.Device.SerialID == _deviceDO.SerialID);
                 bool preregisteredDevice = _deviceDO.SerialID.Contains(TEMPORARY_SERIAL);
 
                 // There are three cases. A pre-registered temporary device, or a device whose
@@ -785,7 +785,7 @@ namespace Cytebex.POC.DM.BulldogDevice
                 // then terminated. A matching serial is activated and acknowledged. The last else
                 // branch cannot be reached, because its condition is the negation of the first two
                 // combined.
-                if (preregisteredDevice || !connectedToRigthDevice)
+                if (preregisteredDevice || !connectedToRightDevice)
                 {
                     // this means that the device being pre-registered is not the same as this one
                     // connectivity will be created for the IP Address only
@@ -794,7 +794,7 @@ namespace Cytebex.POC.DM.BulldogDevice
                         TraceLog.LogInfo(LOG_TITLE, "Temporary device being processed: " + _deviceDO.SerialID);
                     }
 
-                    if (!connectedToRigthDevice && !preregisteredDevice)
+                    if (!connectedToRightDevice && !preregisteredDevice)
                     {
                         // ok.. by now if we're in this area, then the serial number of the device pre-registered is incorrect 
                         // OR the serial number of the device sending the hello is different (which means either network
@@ -815,7 +815,7 @@ namespace Cytebex.POC.DM.BulldogDevice
                     }
                     sendTermination = true;
                 }
-                else if (connectedToRigthDevice)
+                else if (connectedToRightDevice)
                 {
                     // activate the device as its serial is confirmed to be the one being connected
                     // future: confirmation and activation should always be confirmation because not going
