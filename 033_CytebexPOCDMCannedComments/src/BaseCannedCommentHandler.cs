@@ -198,7 +198,7 @@ namespace Cytebex.POC.DM.CannedComments
                 // Insert record
                 else
                 {
-                    var newcannedCommenttDO = new SysConfigValueOptionDO()
+                    var newCannedCommentDO = new SysConfigValueOptionDO()
                     {
                         Value = commentEnteredByUser.Substring(0, commentEnteredByUser.Length > MAX_LENGTH ? MAX_LENGTH : commentEnteredByUser.Length),
                         CreateTime = DateTime.Now,
@@ -206,9 +206,9 @@ namespace Cytebex.POC.DM.CannedComments
                     };
 
                     sysConfigValueDO.SetState(DOState.Modified, true);
-                    sysConfigValueDO.SysConfigValueOptions.Add(newcannedCommenttDO);
+                    sysConfigValueDO.SysConfigValueOptions.Add(newCannedCommentDO);
 
-                    dataAccessor.SaveChanges(newcannedCommenttDO);
+                    dataAccessor.SaveChanges(newCannedCommentDO);
                 }
 
                 // Remove too old comments history

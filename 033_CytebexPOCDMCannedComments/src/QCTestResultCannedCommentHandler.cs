@@ -59,7 +59,7 @@ namespace Cytebex.POC.DM.CannedComments
                     .Where(t => t.ID == recordPkid)
                     .FirstOrDefault<TestRecordDO>();
 
-            TestAnnotationDO newCommment = new TestAnnotationDO()
+            TestAnnotationDO newComment = new TestAnnotationDO()
                                     {
                                         Description = description,
                                         Name = "DM",
@@ -71,8 +71,8 @@ namespace Cytebex.POC.DM.CannedComments
                                     };
             // The object must be marked Created before SaveChanges, or it is not inserted as a new
             // row.
-            newCommment.SetState(DOState.Created);
-            da.SaveChanges(newCommment);
+            newComment.SetState(DOState.Created);
+            da.SaveChanges(newComment);
             return testRecord;
         }
 

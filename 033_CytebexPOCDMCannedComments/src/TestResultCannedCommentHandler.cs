@@ -51,7 +51,7 @@ namespace Cytebex.POC.DM.CannedComments
                     .Where(t => t.ID == recordPkid)
                     .FirstOrDefault<TestRecordDO>();
 
-            TestAnnotationDO newCommment = new TestAnnotationDO()
+            TestAnnotationDO newComment = new TestAnnotationDO()
             {
                 Description = description,                
                 Name = "DM",
@@ -63,8 +63,8 @@ namespace Cytebex.POC.DM.CannedComments
             };
             // The object must be marked Created before SaveChanges so that it is inserted as a new
             // annotation.
-            newCommment.SetState(DOState.Created);
-            da.SaveChanges(newCommment);
+            newComment.SetState(DOState.Created);
+            da.SaveChanges(newComment);
             return testRecord;
         }
 
