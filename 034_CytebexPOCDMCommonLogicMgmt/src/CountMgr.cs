@@ -269,9 +269,9 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
                 vDataRequest.FilterList.Add(new List<BaseDO> { vStatusFilter });
                 vDataRequest.LoginName = userid;
 
-                FilterDO vOperatiorStatus = vFilter.OperatorStatus;
-                vOperatiorStatus.ItemValues = "Y";
-                vDataRequest.FilterList.Add(new List<BaseDO> { vOperatiorStatus });
+                FilterDO vOperatorStatus = vFilter.OperatorStatus;
+                vOperatorStatus.ItemValues = "Y";
+                vDataRequest.FilterList.Add(new List<BaseDO> { vOperatorStatus });
                 count = vDataAccessor.SearchCount<OperatorCertificationDDO>(vDataRequest);
                 return count;
             }
