@@ -10,8 +10,7 @@ namespace Cytebex.POC.DM.BackupRestoreUIService
         public ResponseDO Process(RequestDO request)
         {
             var cmdHandler = CmdTypeToHandler.Lookup(request.Command);
-            var response = cmdHandler.Process(request);
-            return response;
+            return cmdHandler.Process(request);
         }
     }
 
