@@ -13,8 +13,7 @@ namespace Cytebex.POC.DM.CannedComments
         {
             // Lookup never returns null; unknown commands get InvalidCmdHandler.
             IClientCmdHandler handler = CmdTypeToHandler.Lookup(request.Command);
-            var resp = handler.Process(request);
-            return resp;
+            return handler.Process(request);
         }
         #endregion
     }
