@@ -36,8 +36,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
 
         public int GetSuccessfulPatientTestsCount(string userId, int LocationPKID, DateTime StartDate, DateTime EndDate, long DeviceModelID)
         {
-            int count = SuccessfulCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
-            return count;
+            return SuccessfulCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
         }
 
         /// <summary>
@@ -84,21 +83,18 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         public int GetIncompletePatientTestsCount(string userId, int LocationPKID, DateTime startDate, DateTime EndDate, long DeviceModelID)
         {
             string testType = "PATIENT";
-            int count = QCCTestCount(userId, LocationPKID, startDate, EndDate, testType, DeviceModelID);
-            return count;
+            return QCCTestCount(userId, LocationPKID, startDate, EndDate, testType, DeviceModelID);
         }
 
         public int GetFailedQCTestsCount(string userId, int LocationPKID, DateTime StartDate, DateTime EndDate, long DeviceModelID)
         {
-            int count = UnackFailedQCRecordsCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
-            return count;
+            return UnackFailedQCRecordsCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
         }
 
         public int GetIncompleteQCTestsCount(string userId, int LocationPKID, DateTime startDate, DateTime EndDate, long DeviceModelID)
         {
             string testType = "QC";
-            int count = QCCTestCount(userId, LocationPKID, startDate, EndDate, testType, DeviceModelID);
-            return count;
+            return QCCTestCount(userId, LocationPKID, startDate, EndDate, testType, DeviceModelID);
         }
 
         /// <summary>
@@ -138,8 +134,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
 
         public int GetAllQCTestsCount(string userId, int LocationPKID, DateTime StartDate, DateTime EndDate, long DeviceModelID)
         {
-            int count = AllQCCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
-            return count;
+            return AllQCCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
         }
 
         /// <summary>
