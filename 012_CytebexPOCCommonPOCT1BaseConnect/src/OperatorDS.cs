@@ -4,6 +4,7 @@ using System.Linq;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.OperatorManagement;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.MeterCOM.Common;
 
 namespace Cytebex.POC.Common.POCT1BaseConnector
 {
@@ -74,7 +75,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 foreach (DeviceOperatorDDO oper in DB_RecordsLst)
                 {
                     //If operstor CUD = Delete then don't send operator to connectivity, as connectivity will be in sync with Control Tower.
-                    if(oper.OprLocationCUDCode != 3 && oper.OprCUDCode != 3)
+                    if(oper.OprLocationCUDCode != CUDConstant.CUD_DEL && oper.OprCUDCode != CUDConstant.CUD_DEL)
                     operators.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                 }
 
@@ -112,12 +113,12 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 {
                     // A record whose CUD code matches no branch is dropped from the batch without
                     // a warning.
-                    if (oper.OprLocationCUDCode == 1 || oper.OprLocationCUDCode == 2)
+                    if (oper.OprLocationCUDCode == CUDConstant.CUD_NEW || oper.OprLocationCUDCode == CUDConstant.CUD_UPD)
                     {
 
                         addOrUpdateOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
-                    else if (oper.OprLocationCUDCode == 3)
+                    else if (oper.OprLocationCUDCode == CUDConstant.CUD_DEL)
                     {
                         deleteOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
@@ -125,16 +126,16 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
                 foreach (DeviceOperatorDDO oper in operCert)
                 {
-                    if (oper.CertCUDCode == 1)
+                    if (oper.CertCUDCode == CUDConstant.CUD_NEW)
                     {
 
                         addOrUpdateOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
-                    else if (oper.CertCUDCode == 3)
+                    else if (oper.CertCUDCode == CUDConstant.CUD_DEL)
                     {
                         deleteOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
-                    else if (oper.CertCUDCode == 2)
+                    else if (oper.CertCUDCode == CUDConstant.CUD_UPD)
                     {
                         addOrUpdateOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
@@ -142,12 +143,12 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
                 foreach (DeviceOperatorDDO oper in operStd)
                 {
-                    if (oper.OprCUDCode == 2 || oper.OprCUDCode == 1)
+                    if (oper.OprCUDCode == CUDConstant.CUD_UPD || oper.OprCUDCode == CUDConstant.CUD_NEW)
                     {
 
                         addOrUpdateOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
-                    else if (oper.OprCUDCode == 3)
+                    else if (oper.OprCUDCode == CUDConstant.CUD_DEL)
                     {
                         deleteOper.Add(new OperatorInputDTO(oper.OperatorID, oper.FirstName, oper.MiddleName, oper.LastName, oper.ActiveDate, oper.ExpirationDate, oper.Permission.Trim(), ""));
                     }
