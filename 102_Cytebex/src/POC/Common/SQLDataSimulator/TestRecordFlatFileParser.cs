@@ -136,7 +136,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                         // The offset is taken for DateTime's default value, a winter date, so
                         // standard time applies all year.
                         TimeSpan ts = TimeZoneInfo.FindSystemTimeZoneById("Central Standard Time").GetUtcOffset(new DateTime());  
-                        record.TestTime = (DateTimeOffset)new DateTimeOffset(dt, ts);
+                        record.TestTime = new DateTimeOffset(dt, ts);
                         break;
                     case "Status":
                         // Only "1" sets the flag; any other value clears it.
