@@ -63,7 +63,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
                     dtReturn.TableName = tableName == null ? rec.ToString() : tableName;
                     // The columns come from the runtime type of the first row. Later rows of a
                     // different subtype must still have those properties, or GetValue throws.
-                    oProps = ((Type)rec.GetType()).GetProperties();
+                    oProps = rec.GetType().GetProperties();
                     foreach (PropertyInfo pi in oProps)
                     {
                         Type colType = pi.PropertyType;
