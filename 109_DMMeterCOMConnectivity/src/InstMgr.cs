@@ -77,7 +77,7 @@ namespace DM.MeterCOMConnectivity
             {
                 InstrumentDTO dto = new InstrumentDTO()
                 {
-                    UpdateType = 65,
+                    UpdateType = (int)UpdateType.UpdateAll,
                     InstrumentType = GetDeviceNameByPKID(map.DeviceModelPKID),
                     SerialNumber = map.SerialID,
                     UpdateDTT = DateTime.Now
