@@ -9,9 +9,7 @@ namespace Cytebex.POC.DM.AlertUIService
         /// </summary>
         public override ResponseDO Process(RequestDO request)
         {
-            ResponseDO response = CreateResponseDO(request);
-            
-            return response;
+            return CreateResponseDO(request);
         }
     }
 }
