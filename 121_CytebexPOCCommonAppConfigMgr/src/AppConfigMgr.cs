@@ -37,8 +37,7 @@ namespace Cytebex.POC.Common.AppConfigMgr
         {
             get
             {
-                string result = GetAppValueFromConfigFile("AppCode");         
-                return result;
+                return GetAppValueFromConfigFile("AppCode");
             }
         }
 
@@ -68,8 +67,7 @@ namespace Cytebex.POC.Common.AppConfigMgr
                 {
                     // A relative path is joined to ConfigurationPath.Path with a backslash, e.g.
                     // "C:\cfg" and "log.config" give "C:\cfg\log.config".
-                    var newPath = $"{ConfigurationPath.Path}\\{path}";
-                    return newPath;
+                    return $"{ConfigurationPath.Path}\\{path}";
                 }
             }
         }
@@ -90,8 +88,7 @@ namespace Cytebex.POC.Common.AppConfigMgr
                            ;
             // FirstOrDefault runs the query twice; when two keys differ only by case, the first in
             // AppSettings order wins. A missing key gives an empty string, never null.
-            string ret = results.FirstOrDefault() == null ? string.Empty : results.FirstOrDefault();         
-            return ret;
+            return results.FirstOrDefault() == null ? string.Empty : results.FirstOrDefault();
         }
 
         #endregion
