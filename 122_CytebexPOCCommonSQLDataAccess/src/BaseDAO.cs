@@ -306,9 +306,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
 
             string entitySetName = DAOConstants.ENTITY_CONTEXT_INSTANCE_NAME + "." + setName;
 
-            string sqlLoadCmd = "select value c from " + entitySetName + " as c ";
-
-            return sqlLoadCmd;
+            return "select value c from " + entitySetName + " as c ";
         }
 
         /// <summary>
@@ -321,8 +319,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
         {
             string typeName = ob.GetType().Name;
             // Example: with alias "c" and type "AttributeDO", the result is "c.AttributeID".
-            string idString = alias + "." + typeName.Substring(0, typeName.Count() - 2) + "ID";
-            return idString;
+            return alias + "." + typeName.Substring(0, typeName.Count() - 2) + "ID";
         }
 
         /// <summary>
@@ -505,8 +502,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
 
         public IEnumerable<EntitySet> GetEntitySets()
         {
-            IEnumerable<EntitySet> entitySets = Context.MetadataWorkspace.GetItems<EntityContainer>(DataSpace.CSpace).SelectMany(container => container.BaseEntitySets.OfType<EntitySet>(), (container, set) => set);
-            return entitySets;
+            return Context.MetadataWorkspace.GetItems<EntityContainer>(DataSpace.CSpace).SelectMany(container => container.BaseEntitySets.OfType<EntitySet>(), (container, set) => set);
         }
         /// <summary>
         /// Returns the entity type for a specified table name
@@ -516,8 +512,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
         public EntityType GetEntityTypeFromTableName(string tableName)
         {
             // Throws InvalidOperationException when no entity set has this name.
-            EntityType entityType = GetEntitySets().Where(entityset => entityset.Name.Equals(tableName)).Select(entityset => entityset.ElementType).First();
-            return entityType;
+            return GetEntitySets().Where(entityset => entityset.Name.Equals(tableName)).Select(entityset => entityset.ElementType).First();
         }
         /// <summary>
         /// returns the columns for a table name.
@@ -593,8 +588,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
             string entityContextName = Context.ToString();
             // Keeps only the text after the last '.'; for example "A.B.EntityContext" becomes
             // "EntityContext".
-            string entityContextShortName = entityContextName.Substring(entityContextName.LastIndexOf(".") + 1);
-            return entityContextShortName;
+            return entityContextName.Substring(entityContextName.LastIndexOf(".") + 1);
         }
         /// <summary>
         /// Given a DO class, it search the property of the class to check if the type is a foreign key

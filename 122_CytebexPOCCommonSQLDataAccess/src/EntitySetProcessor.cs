@@ -201,9 +201,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
         public static string GetEntityContextShortName(ObjectContext ec)
         {
             string fullEntityContextName = ec.ToString();
-            string shortName = fullEntityContextName.Substring(fullEntityContextName.LastIndexOf(".") + 1);
-
-            return shortName;
+            return fullEntityContextName.Substring(fullEntityContextName.LastIndexOf(".") + 1);
         }
 
         public static string GetForeignKeyNavigationPropertyNameByDOType(Type doType, EntityType entityType)
