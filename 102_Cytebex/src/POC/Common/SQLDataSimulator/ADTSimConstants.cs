@@ -12,8 +12,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             {
                 // The key must be present in app.config, because a missing key makes ToString
                 // throw.
-                string result = ConfigurationManager.AppSettings["ADT_SIM_INPUT_FILE_ROOT"].ToString();
-                return result;
+                return ConfigurationManager.AppSettings["ADT_SIM_INPUT_FILE_ROOT"].ToString();
             }
         }
 

@@ -319,8 +319,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         /// </summary>
         private static int _GetIndex (LocationDO[] locs)
         {
-            var result =_Random.Next(0, locs.Length);
-            return result;
+            return _Random.Next(0, locs.Length);
         }
 
         private static RoleDO GetARole(IList<RoleDO> roles)

@@ -193,8 +193,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
         int DrawRandom(int first, int second)
         {
-            var randomW = random.Next(first, second);
-            return randomW;
+            return random.Next(first, second);
         }
     }
 }

@@ -27,35 +27,30 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             // Random.Next excludes its upper bound, so the index runs from 0 to Length-1. An empty
             // array makes the indexing throw.
             int randomIndex = _random.Next(0, _patientADTIDs.Length);
-            long id = _patientADTIDs[randomIndex];
-            return id;
+            return _patientADTIDs[randomIndex];
         }
 
         public long getRandomOperatorID()
         {
             int randomIndex = _random.Next(0, _operatorIDs.Length);
-            long id = _operatorIDs[randomIndex];
-            return id;
+            return _operatorIDs[randomIndex];
         }
 
         public long getRandomDeviceID()
         {
             int randomIndex = _random.Next(0, _deviceIDs.Length);
-            long id = _deviceIDs[randomIndex];
-            return id;
+            return _deviceIDs[randomIndex];
         }
 
         public long getRandomSeedTestRecordID()
         {
             int randomIndex = _random.Next(0, _seedTestRecordIDs.Length);
-            long id = _seedTestRecordIDs[randomIndex];
-            return id;
+            return _seedTestRecordIDs[randomIndex];
         }
         public long getRandomSeedAuditTrailRecordID()
         {
             int randomIndex = _random.Next(0, _seedAuditTrailRecordIDs.Length);
-            long id = _seedAuditTrailRecordIDs[randomIndex];
-            return id;
+            return _seedAuditTrailRecordIDs[randomIndex];
         }
 
         //Privates
