@@ -280,24 +280,24 @@ namespace Cytebex.POC.Common.InformationSysMgr
             }
         }
 
-        public void StartConnection(int connectivitytId)
+        public void StartConnection(int connectivityId)
         {
             CommunicatorEventReceiver evtReceiver = new CommunicatorEventReceiver();
 
             StartConnectivityEvent startConnEvent = new StartConnectivityEvent();
-            startConnEvent.ConnectivityPKID = (long)connectivitytId;
+            startConnEvent.ConnectivityPKID = (long)connectivityId;
 
             evtReceiver.PublishEvent(startConnEvent, CommunicatorConfigFiles.Event,
                 CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
 
         }
 
-        public void StopConnection(int connectivitytId)
+        public void StopConnection(int connectivityId)
         {
             CommunicatorEventReceiver evtReceiver = new CommunicatorEventReceiver();
 
             StopConnectivityEvent stopConnEvent = new StopConnectivityEvent();
-            stopConnEvent.ConnectivityPKID = (long)connectivitytId;
+            stopConnEvent.ConnectivityPKID = (long)connectivityId;
             evtReceiver.PublishEvent(stopConnEvent, CommunicatorConfigFiles.Event,
                 CommunicatorConfigFiles.Command, CommunicatorConfigFiles.Config);
         }
@@ -927,17 +927,17 @@ namespace Cytebex.POC.Common.InformationSysMgr
                 return string.Empty;
             }
         }
-        private static string _TranslateProtocolType(string protcolTypeValue)
+        private static string _TranslateProtocolType(string protocolTypeValue)
         {
-            if (protcolTypeValue == null)
+            if (protocolTypeValue == null)
             {
                 return string.Empty;
             }
-            if (protcolTypeValue.Contains("HL7"))
+            if (protocolTypeValue.Contains("HL7"))
             {
                 return "HL7";
             }
-            else if (protcolTypeValue.Contains("ASTM"))
+            else if (protocolTypeValue.Contains("ASTM"))
             {
                 return "ASTM";
             }
