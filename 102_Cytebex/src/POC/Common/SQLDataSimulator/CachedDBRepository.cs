@@ -14,7 +14,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         //
         // The repositories are singleton.
         //
-        private static CachedDBRepository _cachedDBRepostory;
+        private static CachedDBRepository _cachedDBRepository;
 
         //
         // The patientADTs have been stored.
@@ -38,10 +38,10 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         { 
             get
             {
-                if (_cachedDBRepostory == null)
-                    _cachedDBRepostory = new CachedDBRepository();
+                if (_cachedDBRepository == null)
+                    _cachedDBRepository = new CachedDBRepository();
                 
-                return _cachedDBRepostory;
+                return _cachedDBRepository;
             }
         }
 

@@ -157,7 +157,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
             // Both the create time and the update time are set to the same moment, taken when this
             // call runs.
-            _CreateADTAsHISSource_CutomizedCreatepdateTime(count, locationCountList, DateTimeOffset.Now, DateTimeOffset.Now);
+            _CreateADTAsHISSource_CustomizedCreateUpdateTime(count, locationCountList, DateTimeOffset.Now, DateTimeOffset.Now);
         }
 
         public static void CreateADTAsHISSource(int count)
@@ -197,7 +197,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
                 int fNameRindex = _Rand.Next(_fNameList.Count);
                 int lnameRindex = _Rand.Next(_lnameList.Count);
-                int mnmaeRindex = _Rand.Next(_mnameList.Count);
+                int mnameRindex = _Rand.Next(_mnameList.Count);
                 int GenderRindex = _Rand.Next(_GenderSetInput.Count);
                 int DOBRindex = _Rand.Next(_DOBList.Count);
 
@@ -216,7 +216,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 {
                     FirstName = !string.IsNullOrEmpty(_fNameList[fNameRindex]) ? _fNameList[fNameRindex] + count : "",
                     LastName = _lnameList[lnameRindex] + count,
-                    MiddleName = _mnameList[mnmaeRindex],
+                    MiddleName = _mnameList[mnameRindex],
                     BirthDate = _DOBList[DOBRindex],
                     Gender = _GenderSetInput[GenderRindex],
                     DeptLocationName = locContent.Dept,
@@ -304,7 +304,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             da.Dispose();           
         }
 
-        private static void _CreateADTAsHISSource_CutomizedCreatepdateTime(int adtCount, List<LocationContent> locList, DateTimeOffset createTime, DateTimeOffset updateTime)
+        private static void _CreateADTAsHISSource_CustomizedCreateUpdateTime(int adtCount, List<LocationContent> locList, DateTimeOffset createTime, DateTimeOffset updateTime)
         {
             System.Diagnostics.Stopwatch stopwatch = Stopwatch.StartNew();
             _Init();
@@ -326,7 +326,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
                 int fNameRindex = _Rand.Next(_fNameList.Count);
                 int lnameRindex = _Rand.Next(_lnameList.Count);
-                int mnmaeRindex = _Rand.Next(_mnameList.Count);
+                int mnameRindex = _Rand.Next(_mnameList.Count);
                 int GenderRindex = _Rand.Next(_GenderSetInput.Count);
                 int DOBRindex = _Rand.Next(_DOBList.Count);
 
@@ -341,7 +341,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 {
                     FirstName = !string.IsNullOrEmpty(_fNameList[fNameRindex]) ? _fNameList[fNameRindex] + count : "",
                     LastName = _lnameList[lnameRindex] + count,
-                    MiddleName = _mnameList[mnmaeRindex],
+                    MiddleName = _mnameList[mnameRindex],
                     BirthDate = _DOBList[DOBRindex],
                     Gender = _GenderSetInput[GenderRindex],
                     DeptLocationName = locContent.Dept,
