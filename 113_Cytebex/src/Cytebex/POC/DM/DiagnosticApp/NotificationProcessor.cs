@@ -227,7 +227,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
 
                     // Column 4 is the Detail alias of exp.Annotation. Like the other columns, a
                     // NULL here is mapped to an empty string.
-                    string errorDiscription = drTmp.IsDBNull(4) ? "" : drTmp.GetSqlString(4).Value;
+                    string errorDescription = drTmp.IsDBNull(4) ? "" : drTmp.GetSqlString(4).Value;
 
                     expList.Add(new ExpMsgItem()
                     {
@@ -235,7 +235,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
                         AssemblyAndClassName=objName,
                         FuncName=functionType,
                         DateTimeString=errorTime.ToString(),
-                        ErrorDetail=errorDiscription
+                        ErrorDetail=errorDescription
 
                     });
 
