@@ -447,8 +447,8 @@ namespace Cytebex.POC.DM.HISConnectivity
         /// </summary>
         private T _ConvertEscapeSeqChar2SpecialChar<T>(T inputObj) where T: BaseDO
         {
-            PropertyInfo[] propeties = typeof(T).GetProperties();
-            foreach (PropertyInfo propertyInfo in propeties)
+            PropertyInfo[] properties = typeof(T).GetProperties();
+            foreach (PropertyInfo propertyInfo in properties)
             {
                 if (propertyInfo.PropertyType == typeof(string) && propertyInfo.CanWrite)
                 {
