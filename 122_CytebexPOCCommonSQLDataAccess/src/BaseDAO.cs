@@ -727,7 +727,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
             Logger.Log(message, logLevel, source, System.Environment.MachineName);
         }
 
-        protected void SaveChanges(ObjectContext context, bool entableProxy=true, bool enableLazyLoad=true)
+        protected void SaveChanges(ObjectContext context, bool enableProxy=true, bool enableLazyLoad=true)
         {
             // The connection is opened outside the try block, so a failure to open is thrown to
             // the caller and never dispatched.

@@ -225,13 +225,13 @@ namespace Cytebex.POC.Common.SQLDataAccess
             {
                 PropertyInfo[] cntProps = cont.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
 
-                var entitySetPropertyes = from p in cntProps
+                var entitySetProperties = from p in cntProps
                                           where p.PropertyType.IsGenericType && p.PropertyType.GetGenericArguments()[0].ToString() == typeof(T).ToString()
                                           select p;
 
                 // "as" yields null when the property is not an ObjectSet<T>. A missing property is
                 // caught below and also returns null.
-                return entitySetPropertyes.First().GetValue(cont, null) as ObjectSet<T>;
+                return entitySetProperties.First().GetValue(cont, null) as ObjectSet<T>;
             }
             catch (System.Exception ex)
             {
@@ -246,11 +246,11 @@ namespace Cytebex.POC.Common.SQLDataAccess
             {
                 PropertyInfo[] cntProps = cont.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
 
-                var entitySetPropertyes = from p in cntProps
+                var entitySetProperties = from p in cntProps
                                           where p.PropertyType.IsGenericType && p.PropertyType.GetGenericArguments()[0].ToString() == obType.ToString()
                                           select p;
 
-                object objSet = entitySetPropertyes.First().GetValue(cont, null);
+                object objSet = entitySetProperties.First().GetValue(cont, null);
 
                 // A null result from "as" makes ToList throw, and that exception is logged below
                 // before null is returned.
