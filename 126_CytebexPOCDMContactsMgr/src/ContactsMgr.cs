@@ -115,7 +115,7 @@ namespace Cytebex.POC.DM.ContactsMgr
 
         public void Add(string funcType, Dictionary<string, string> dictValues)
         {
-            DataAccessor dataAcessor = DataAccessor.GetInstance();
+            DataAccessor dataAccessor = DataAccessor.GetInstance();
             ContactDO contact = new ContactDO();
             string firstName=string.Empty;
             string midName = string.Empty;
@@ -145,12 +145,12 @@ namespace Cytebex.POC.DM.ContactsMgr
             contact.WorkPhone = workPhone;
             contact.MobilePhone = mobilePhone;
             contact.SetState(DOState.Created);
-            dataAcessor.SaveChanges(contact);
+            dataAccessor.SaveChanges(contact);
         }
 
         public void Update(Dictionary<string, string> dictValues)
         {
-            DataAccessor dataAcessor = DataAccessor.GetInstance();
+            DataAccessor dataAccessor = DataAccessor.GetInstance();
             ContactDO contact = null;
             string firstName = string.Empty;
             string midName = string.Empty;
@@ -190,7 +190,7 @@ namespace Cytebex.POC.DM.ContactsMgr
                 contact.WorkPhone = workPhone;
                 contact.MobilePhone = mobilePhone;
                 contact.SetState(DOState.Updated);
-                dataAcessor.SaveChanges(contact);
+                dataAccessor.SaveChanges(contact);
             }
         }
 
