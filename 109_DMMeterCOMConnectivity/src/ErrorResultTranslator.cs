@@ -37,7 +37,7 @@ namespace DM.MeterCOMConnectivity
             PersistOperator(record);
             PersistDevice(record);
 
-            PrcoessDeviceEvents(dto);
+            ProcessDeviceEvents(dto);
 
             return record;
         }
@@ -102,7 +102,7 @@ namespace DM.MeterCOMConnectivity
         /// Logs one device event for the error, but only if the meter is already known; an unknown
         /// serial number logs nothing.
         /// </summary>
-        private void PrcoessDeviceEvents(ResultDTO dto)
+        private void ProcessDeviceEvents(ResultDTO dto)
         {
             List<DeviceEventDTO> deviceEvents = new List<DeviceEventDTO>();
 
