@@ -5,7 +5,7 @@ namespace Cytebex.POC.DM.DeviceProfileUIService
 {
     public class DeviceProfileCmdHandler : IClientCmdHandler
     {
-        string _DevcieModelISTAT = "iSTAT";
+        string _DeviceModelISTAT = "iSTAT";
         string _DeviceModelIVIS = "IVIS-Hem";
 
         public ResponseDO Process(RequestDO request)
@@ -25,7 +25,7 @@ namespace Cytebex.POC.DM.DeviceProfileUIService
             // iSTAT comes first and IVIS-Hem second.
             DeviceConfigURL[] confURLObject = new DeviceConfigURL[]
             {
-            new DeviceConfigURL {DeviceModelName =_DevcieModelISTAT  , URL =  URL_iSTAT },
+            new DeviceConfigURL {DeviceModelName =_DeviceModelISTAT  , URL =  URL_iSTAT },
              new DeviceConfigURL {DeviceModelName = _DeviceModelIVIS, URL = URL_iVis}
             };
 
