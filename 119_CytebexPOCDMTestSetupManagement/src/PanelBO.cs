@@ -45,9 +45,9 @@ namespace Cytebex.POC.DM.TestSetupManagement
 
             // Keyed by analyte name, so two entries with the same name make Add throw.
             Dictionary<string, AnalyteByPanelDO> analyteUpdateMap = new Dictionary<string, AnalyteByPanelDO>();
-            foreach (AnalyteByPanelDO analyeByPanel in updatePanelDO.AnalyteByPanels)
+            foreach (AnalyteByPanelDO analyteByPanel in updatePanelDO.AnalyteByPanels)
             {
-                analyteUpdateMap.Add(analyeByPanel.Analyte.Name, analyeByPanel);
+                analyteUpdateMap.Add(analyteByPanel.Analyte.Name, analyteByPanel);
             }
 
             this._UpdatePanelAnalytes(originalDO, analyteUpdateMap);
@@ -63,24 +63,24 @@ namespace Cytebex.POC.DM.TestSetupManagement
         {
             // ToList takes a snapshot, so removing from the live collection does not break the
             // loop.
-            foreach (AnalyteByPanelDO analyeByPanel in original.AnalyteByPanels.ToList())
+            foreach (AnalyteByPanelDO analyteByPanel in original.AnalyteByPanels.ToList())
             {
-                if (analyteUpdateMap.ContainsKey(analyeByPanel.Analyte.Name))
+                if (analyteUpdateMap.ContainsKey(analyteByPanel.Analyte.Name))
                 {
-                    analyeByPanel.Active = analyteUpdateMap[analyeByPanel.Analyte.Name].Active;
+                    analyteByPanel.Active = analyteUpdateMap[analyteByPanel.Analyte.Name].Active;
                     // Removing the match leaves only the names not yet stored, which the loop
                     // below adds.
-                    analyteUpdateMap.Remove(analyeByPanel.Analyte.Name);
+                    analyteUpdateMap.Remove(analyteByPanel.Analyte.Name);
                 }
                 else
                 {
-                    original.AnalyteByPanels.Remove(analyeByPanel);
+                    original.AnalyteByPanels.Remove(analyteByPanel);
                 }
             }
 
-            foreach (AnalyteByPanelDO analyeByPanel in analyteUpdateMap.Values)
+            foreach (AnalyteByPanelDO analyteByPanel in analyteUpdateMap.Values)
             {
-                original.AnalyteByPanels.Add(analyeByPanel);
+                original.AnalyteByPanels.Add(analyteByPanel);
             }
         }
 
