@@ -122,8 +122,8 @@ namespace Cytebex.POC.Common.POCT1Messages
                     // Unknown children are skipped and logged, not thrown. An acknowledgement from
                     // a device with extra fields is still accepted.
                     default:
-                        string uknownMessage = this.ReadUnknownElement(reader);
-                        TraceLog.LogWarning("Alert", "Unknown POCT1 message segment received in Acknowledgement item: " + uknownMessage);
+                        string unknownMessage = this.ReadUnknownElement(reader);
+                        TraceLog.LogWarning("Alert", "Unknown POCT1 message segment received in Acknowledgement item: " + unknownMessage);
                         break;
                 }
             }

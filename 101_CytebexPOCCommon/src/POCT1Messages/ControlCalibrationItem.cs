@@ -233,8 +233,8 @@ namespace Cytebex.POC.Common.POCT1Messages
                     // Unknown children are consumed and logged rather than thrown, so extra vendor
                     // fields do not stop the parse.
                     default:
-                        string uknownMessage = this.ReadUnknownElement(reader);
-                        TraceLog.LogWarning("Alert", "Unknown POCT1 message segment received in Control Calibration item: " + uknownMessage);
+                        string unknownMessage = this.ReadUnknownElement(reader);
+                        TraceLog.LogWarning("Alert", "Unknown POCT1 message segment received in Control Calibration item: " + unknownMessage);
                         break;
                 }
             }
