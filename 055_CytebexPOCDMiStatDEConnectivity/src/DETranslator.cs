@@ -688,9 +688,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
 
             foreach (DataRow extraRow in test)
             {
-                string label = (string)extraRow.Field<string>("Label");
-                string interfaceLabel = (string)extraRow.Field<string>("InterfaceLabel");
-                string value = (string)extraRow.Field<string>("Value");
+                string label = extraRow.Field<string>("Label");
+                string interfaceLabel = extraRow.Field<string>("InterfaceLabel");
+                string value = extraRow.Field<string>("Value");
 
                 ExtraItemDO eItems = new ExtraItemDO
                 {
@@ -719,9 +719,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
 
             foreach (DataRow extraRow in test)
             {
-                string label = (string)extraRow.Field<string>("Label");
-                string interfaceLabel = (string)extraRow.Field<string>("InterfaceLabel");
-                string value = (string)extraRow.Field<string>("Value");
+                string label = extraRow.Field<string>("Label");
+                string interfaceLabel = extraRow.Field<string>("InterfaceLabel");
+                string value = extraRow.Field<string>("Value");
 
                 if (_IsSTATNotesItem(interfaceLabel))
                 {

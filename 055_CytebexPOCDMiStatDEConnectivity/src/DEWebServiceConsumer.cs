@@ -341,7 +341,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             {
                 if (_IsAsyncErrorFree(e, waitType, e.Result))
                 {
-                    OnGetNumAllTestRecordsCompleted((int)e.Result);
+                    OnGetNumAllTestRecordsCompleted(e.Result);
                 }
             }
             catch (Exception ex)
@@ -358,7 +358,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             {
                 if (_IsAsyncErrorFree(e, waitType, e.Result))
                 {
-                    OnGetNumUnsentTestRecordsCompleted((int)e.Result);
+                    OnGetNumUnsentTestRecordsCompleted(e.Result);
                 }
             }
             catch (Exception ex)
@@ -374,7 +374,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             {
                 if (_IsAsyncErrorFree(e, waitType, e.Result))
                 {
-                    OnGetNumPendingTestRecordsCompleted((int)e.Result);
+                    OnGetNumPendingTestRecordsCompleted(e.Result);
                 }
             }
             catch (Exception ex)
@@ -965,7 +965,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             if (GetNumPendingTestRecordsCompleted != null)
             {
-                GetNumPendingTestRecordsCompleted((int)count);
+                GetNumPendingTestRecordsCompleted(count);
             }
         }
         /// <summary>

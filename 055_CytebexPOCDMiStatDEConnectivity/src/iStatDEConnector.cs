@@ -351,7 +351,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
                 else if (queryISMsg.DataType == "Records")
                 {
                     // "Count" must be present and hold a boxed int, otherwise the cast throws.
-                    int count = (int)(queryISMsg.Parameters as CDictionary<string, object>)["Count"];
+                    int count = (int)queryISMsg.Parameters["Count"];
                     _testResultOperation.Start(TestResultOperation.FetchMode.SpecificQty, count);
                 }
             }
@@ -404,7 +404,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             //read timestamp of last patient upload
             var dataDownloads = DataAccessor.GetInstance().LoadQuery<DataDownLoadDO>(MergeOption.OverwriteChanges);
-            DataDownLoadDO patientDataDownload = dataDownloads.Where(c => c.Type == "iSTATDEPatient").FirstOrDefault() as DataDownLoadDO;
+            DataDownLoadDO patientDataDownload = dataDownloads.Where(c => c.Type == "iSTATDEPatient").FirstOrDefault();
 
             var sysConfigMgr = new Cytebex.POC.DM.SystemConfigManagement.SystemConfigMgr();
             SysConfigValueDO patientIntervalSysConfigDO = null;
