@@ -106,7 +106,7 @@ namespace Cytebex.POC.DM.DeviceServerUIService
             }
 
             // A missing TestCount shows as 0, so "no count" and "zero tests" look the same.
-            deviceDTO.TestCount = (long?)deviceDDO.TestCount == null ? 0 : (long)deviceDDO.TestCount.Value;
+            deviceDTO.TestCount = deviceDDO.TestCount == null ? 0 : deviceDDO.TestCount.Value;
             deviceDTO.DeviceID = (int)deviceDDO.ID;
 
             deviceDTO.ConnectionStatus = _getConnectionStatus(deviceDDO.Connected);
@@ -181,15 +181,15 @@ namespace Cytebex.POC.DM.DeviceServerUIService
             deviceDTO.LocationID = deviceDO.LocationPKID.HasValue ? (long)deviceDO.LocationPKID : 0;
             // Only null gives -1 here. An empty string is passed to short.Parse and throws, unlike
             // the IsNullOrEmpty check in DDOtoDTO.
-            deviceDTO.Port = (string)deviceDO.Port == null ? (short)-1 : short.Parse((string)deviceDO.Port);
+            deviceDTO.Port = deviceDO.Port == null ? (short)-1 : short.Parse(deviceDO.Port);
             deviceDTO.HostName = deviceDO.ComputerName;
             deviceDTO.OperationStatus = deviceDO.OperationStatus;
             deviceDTO.WorkStatus = deviceDO.WorkStatus;
             bool flag = !string.IsNullOrEmpty(deviceDTO.OperationStatus) && deviceDTO.OperationStatus == DeviceCondition.Locked.ToString();
             deviceDTO.IsLocked = flag;
-            deviceDTO.TestCount = !deviceDO.DeviceTestCount.HasValue ? 0 : (long)deviceDO.DeviceTestCount.Value;
+            deviceDTO.TestCount = !deviceDO.DeviceTestCount.HasValue ? 0 : deviceDO.DeviceTestCount.Value;
             deviceDTO.ConnectivityType = deviceDO.ConnectivityType;
-            deviceDTO.Managed = deviceDO.DeviceModel.Managed.HasValue ? (bool)deviceDO.DeviceModel.Managed.Value : false;
+            deviceDTO.Managed = deviceDO.DeviceModel.Managed.HasValue ? deviceDO.DeviceModel.Managed.Value : false;
             deviceDTO.InProduction = deviceDO.InProduction;
             var deviceManagement = new DeviceManager();
 
@@ -331,9 +331,9 @@ namespace Cytebex.POC.DM.DeviceServerUIService
             deviceDTO.WorkStatus = deviceDO.WorkStatus;
             bool flag = !string.IsNullOrEmpty(deviceDTO.OperationStatus) && deviceDTO.OperationStatus == DeviceCondition.Locked.ToString();
             deviceDTO.IsLocked = flag;
-            deviceDTO.TestCount = !deviceDO.DeviceTestCount.HasValue ? 0 : (long)deviceDO.DeviceTestCount.Value;
+            deviceDTO.TestCount = !deviceDO.DeviceTestCount.HasValue ? 0 : deviceDO.DeviceTestCount.Value;
             deviceDTO.ConnectivityType = deviceDO.ConnectivityType;
-            deviceDTO.Managed = deviceDO.DeviceModel.Managed.HasValue ? (bool)deviceDO.DeviceModel.Managed.Value : false;
+            deviceDTO.Managed = deviceDO.DeviceModel.Managed.HasValue ? deviceDO.DeviceModel.Managed.Value : false;
             deviceDTO.InProduction = deviceDO.InProduction;
             // A missing download record gives an empty string, not a time.
             deviceDTO.OperatorUpdateTime = (OperatorDataDownload != null) ? OperatorDataDownload.UpdateTime.ToString() : string.Empty;
