@@ -14,30 +14,27 @@ namespace Cytebex.POC.DM.LocationManagement
     {
         public void SaveOrganization(Cytebex.POC.Framework.LocationDO org)
         {
-            // The cast yields null if GetInstance returns another type, and the next call then
-            // throws.
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             da.SaveChanges(org);
         }
 
         public Cytebex.POC.Framework.LocationDO FindOrganization(Cytebex.POC.Framework.LocationDO org)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            // The argument is passed as the search template; the result is cast back to
-            // LocationDO, so a different returned type throws.
-            return (LocationDO)da.Find(org);
+            DataAccessor da = DataAccessor.GetInstance();
+            // The argument is passed as the search template.
+            return da.Find(org);
         }   
 
         public Cytebex.POC.Framework.LocationDO FindOrganization(Cytebex.POC.Framework.LocationDO org, long id)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(org, id);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(org, id);
         }
 
         public Cytebex.POC.Framework.LocationDO FindOrganization(Cytebex.POC.Framework.LocationDO org, string name)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(org, name);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(org, name);
         }
 
         /// <summary>
@@ -46,96 +43,96 @@ namespace Cytebex.POC.DM.LocationManagement
         /// </summary>
         public Cytebex.POC.Framework.LocationDO FindFacility(Cytebex.POC.Framework.LocationDO fac)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(fac);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(fac);
         }
 
         public Cytebex.POC.Framework.LocationDO FindFacility(Cytebex.POC.Framework.LocationDO fac, long id)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(fac,id);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(fac,id);
         }
 
         public Cytebex.POC.Framework.LocationDO FindFacility(Cytebex.POC.Framework.LocationDO fac, string name)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(fac, name);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(fac, name);
         }
 
         public Cytebex.POC.Framework.LocationDO FindDepartment(Cytebex.POC.Framework.LocationDO dept)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(dept);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(dept);
         }
 
         public Cytebex.POC.Framework.LocationDO FindDepartment(Cytebex.POC.Framework.LocationDO dept, long id)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(dept, id);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(dept, id);
         }
         public void Savedept(Cytebex.POC.Framework.LocationDO loc)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             da.SaveChanges(loc);
         }
 
         public Cytebex.POC.Framework.LocationDO FindDepartment(Cytebex.POC.Framework.LocationDO dept, string name)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(dept, name);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(dept, name);
         }
 
         public Cytebex.POC.Framework.LocationDO FindLocation(Cytebex.POC.Framework.LocationDO loc)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(loc);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(loc);
         }
 
         public Cytebex.POC.Framework.LocationDO FindLocation(Cytebex.POC.Framework.LocationDO loc, long id)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (LocationDO)da.Find(loc, id);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(loc, id);
         }
 
         public Cytebex.POC.Framework.DeviceDO FindDevice(Cytebex.POC.Framework.DeviceDO device)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (DeviceDO)da.Find(device);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(device);
         }
 
         public Cytebex.POC.Framework.DeviceDO FindDevice(Cytebex.POC.Framework.DeviceDO device, long id)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (DeviceDO)da.Find(device, id);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(device, id);
         }
 
         public Cytebex.POC.Framework.DeviceDO FindDevice(Cytebex.POC.Framework.DeviceDO device, string name)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
-            return (DeviceDO)da.Find(device, name);
+            DataAccessor da = DataAccessor.GetInstance();
+            return da.Find(device, name);
         }
 
         public void SaveFacility(Cytebex.POC.Framework.LocationDO fac)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             da.SaveChanges(fac);
         }
 
         public void SaveDevice(Cytebex.POC.Framework.DeviceDO device)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             da.SaveChanges(device);
         }
 
         public void SaveLocation(Cytebex.POC.Framework.LocationDO loc)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             da.SaveChanges(loc);
         }
 
         public List<Cytebex.POC.Framework.LocationDO> OrgLoad()
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             // Loads every LocationDO, not only organizations, despite the method name.
             return da.Load(new LocationDO());
         }
@@ -147,7 +144,7 @@ namespace Cytebex.POC.DM.LocationManagement
         /// </summary>
         public List<Cytebex.POC.Framework.DeviceDO> DeviceList(string locationFilter, int id)
         {
-            DataAccessor da = DataAccessor.GetInstance() as DataAccessor;
+            DataAccessor da = DataAccessor.GetInstance();
             List<DeviceDO> deviceList = da.Load(new DeviceDO());
             List<DeviceDO> dList = new List<DeviceDO>();
             List<DeviceDO> fList = new List<DeviceDO>();
