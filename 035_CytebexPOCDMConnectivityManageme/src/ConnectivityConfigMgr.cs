@@ -280,7 +280,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                                         {
                                             if (_messageRoutingDictionary.ContainsKey(itemInterfaceName))
                                             {
-                                                List<string> testTypeList = _messageRoutingDictionary[itemInterfaceName] as List<string>;
+                                                List<string> testTypeList = _messageRoutingDictionary[itemInterfaceName];
                                                 testTypeList.Add(itemTestType);
                                             }
                                             else
