@@ -50,7 +50,7 @@ namespace Cytebex.POC.DM.ExceptionManagement
         /// </summary>
         static public void DispatchError(String errorCode, Boolean rethrowException = false)
         {
-            var errorCodeItem = ErrorCodeMapper.Instance.GetErrorCodeItem(errorCode) as ErrorCodeItem;
+            var errorCodeItem = ErrorCodeMapper.Instance.GetErrorCodeItem(errorCode);
 
             if (errorCodeItem == null)
                 return;
