@@ -86,7 +86,7 @@ namespace Cytebex.POC.DM.NotificationMgr
 
                 ISConnectivityStatusIndicator newConnectivityIndicator =
                   (ISConnectivityStatusIndicator)
-                       Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName)) as ISConnectivityStatusIndicator;
+                       Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName));
 
                 // An unknown (null) status is treated as disconnected.
                 newConnectivityIndicator.IsConnected = InformationSysMgr.Instance.GetConnectionStatus(system) ?? false;
@@ -135,7 +135,7 @@ namespace Cytebex.POC.DM.NotificationMgr
             foreach (Type mon in monitors.ToList())
             {
                 ISystemMonitor monitor = (ISystemMonitor)
-                    Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName)) as ISystemMonitor;
+                    Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName));
                 monitor.Process();
             }
         }
