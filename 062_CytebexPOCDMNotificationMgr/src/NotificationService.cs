@@ -35,7 +35,7 @@ namespace Cytebex.POC.DM.NotificationMgr
         /// <summary>
         /// Matched against the upper-cased type name, so this marker must stay in upper case.
         /// </summary>
-        private const string cISConnStatustIndicNameFormat = "CONNECTIVITYSTATUSINDICATOR";
+        private const string cISConnStatusIndicNameFormat = "CONNECTIVITYSTATUSINDICATOR";
         private static string lastSentMessageDescription = string.Empty;
 		/// <summary>
         /// The instance for the NotificationMgr singleton.
@@ -77,12 +77,12 @@ namespace Cytebex.POC.DM.NotificationMgr
                 string cleanName = mon.Name.ToUpper();
                 // Indicator classes whose name lacks the marker, such as MeterCommStatusIndicator,
                 // are skipped and never registered.
-                if (cleanName.IndexOf(cISConnStatustIndicNameFormat) == -1)
+                if (cleanName.IndexOf(cISConnStatusIndicNameFormat) == -1)
                     continue;
 
                 // The system key is the part of the name before the marker. For example,
                 // "ISTATDECONNECTIVITYSTATUSINDICATOR" gives "ISTATDE".
-                string system = cleanName.Substring(0, cleanName.IndexOf(cISConnStatustIndicNameFormat));
+                string system = cleanName.Substring(0, cleanName.IndexOf(cISConnStatusIndicNameFormat));
 
                 ISConnectivityStatusIndicator newConnectivityIndicator =
                   (ISConnectivityStatusIndicator)
