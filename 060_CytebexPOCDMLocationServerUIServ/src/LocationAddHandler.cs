@@ -74,7 +74,7 @@ namespace Cytebex.POC.DM.LocationServerUIService
 
                 IAuditTrailMgr auditTrailMgr = new AuditTrailMgr();
                 auditTrailMgr.SaveAuditTrail(AuditTrailFunctionType.Configuration, AuditTrailEventName.Configuration_AddLocation, false,
-                               UserRoleMgr.GetCurrentLoginUserID(), "", "", LabelMgr.GetParameterizedLabel("Msg_NewLocationAdded_1", (string)locationdto.Name), null);
+                               UserRoleMgr.GetCurrentLoginUserID(), "", "", LabelMgr.GetParameterizedLabel("Msg_NewLocationAdded_1", locationdto.Name), null);
 
                 LocationDataSource locationsource = new LocationDataSource();
                 response.Data = locationsource.LoadData4LocationBarTree(userId);
