@@ -52,9 +52,9 @@ namespace Cytebex.POC.DM.FileIODataMangement
 
                 // Empty date cells give null here, so an empty cell clears the stored date rather
                 // than keeping it.
-                lotDO.LastQCPassDate = (DateTime?)row.LastQCPassDate;
-                lotDO.NextQCDueDate = (DateTime?)row.NextQCDueDate;
-                lotDO.RCMCreditWindowStartDTT = (DateTime?)row.RCMCreditWindowStartDTT;
+                lotDO.LastQCPassDate = row.LastQCPassDate;
+                lotDO.NextQCDueDate = row.NextQCDueDate;
+                lotDO.RCMCreditWindowStartDTT = row.RCMCreditWindowStartDTT;
 
                 lotDO.SetState(DOState.Updated);
                 da.SaveChanges(lotDO);

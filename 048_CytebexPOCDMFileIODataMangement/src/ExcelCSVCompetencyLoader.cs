@@ -206,7 +206,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
 
             foreach (var compItem in currentProfile.CompetencyByPolicyProfiles)
             {
-                bool? iscompleted = CriterialList.Where(c => c.Name == compItem.CompetencyDef.code).Select(c => (bool?)c.Value).FirstOrDefault();
+                bool? iscompleted = CriterialList.Where(c => c.Name == compItem.CompetencyDef.code).Select(c => c.Value).FirstOrDefault();
                 //complete
                 if (iscompleted == true && (compItem.Complete == null || compItem.Complete == false))
                 {
@@ -293,7 +293,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             {
                 var newCPP = new CompetencyByPolicyProfileDO();
                 newCPP.CompetencyDef = criteria.CompetencyDef;
-                bool? iscompleted = CriterialList.Where(c => c.Name == criteria.CompetencyDef.code).Select(c => (bool?)c.Value).FirstOrDefault();
+                bool? iscompleted = CriterialList.Where(c => c.Name == criteria.CompetencyDef.code).Select(c => c.Value).FirstOrDefault();
                 if (iscompleted == true)
                 {
                     newCPP.Complete = true;

@@ -71,7 +71,7 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
             var startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault().Value; //StartDate
             var endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault().Value; //EndDate
             var filterDO = request.Parameters.Where(c => c.Name == "FilterDO").FirstOrDefault();
-            var text = filterDO != null ? (string)filterDO.Value : "";
+            var text = filterDO != null ? filterDO.Value : "";
 
 
             DataAccessor accessor = new DataAccessor();
