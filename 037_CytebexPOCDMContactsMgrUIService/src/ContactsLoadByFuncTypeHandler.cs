@@ -45,7 +45,7 @@ namespace Cytebex.POC.DM.ContactsMgrUIService
                 }
                 // The cast throws if LoadContacts returns anything other than List<object>, and
                 // that is reported as an error.
-                response.Data = new ResponseDataWithNoPatternToLog<List<object>>((List<object>)ContactsMgr.ContactsMgr.Instance.LoadContacts(dataInput.Value));
+                response.Data = new ResponseDataWithNoPatternToLog<List<object>>(ContactsMgr.ContactsMgr.Instance.LoadContacts(dataInput.Value));
             }, status);
 
 
