@@ -156,7 +156,7 @@ namespace Cytebex.POC.DM.OperatorManagement
                 da.SaveChanges(op);
 
                 // Certifications with code 3 are skipped, unlike in SaveOperatorCUDCode.
-                if (op.Certifications.Where(x => x.DeviceModel.Name != "i-STAT500" && x.CUDCode != 3).Count() > 0)
+                if (op.Certifications.Where(x => x.DeviceModel.Name != "i-STAT500" && x.CUDCode != (short)CUDCode.Delete).Count() > 0)
                 {
                     UpdateOperatorChangeDLTime(da);
                 }
@@ -220,7 +220,7 @@ namespace Cytebex.POC.DM.OperatorManagement
 
 
                     // Checks every certification of the operator, not only the saved one.
-                    if (c.Operator.Certifications.Where(x => x.DeviceModel.Name != "i-STAT500" && x.CUDCode != 3).Count() > 0)
+                    if (c.Operator.Certifications.Where(x => x.DeviceModel.Name != "i-STAT500" && x.CUDCode != (short)CUDCode.Delete).Count() > 0)
                     {
                         UpdateOperatorChangeDLTime(da);
                     }
