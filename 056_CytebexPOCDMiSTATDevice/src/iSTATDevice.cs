@@ -65,7 +65,7 @@ namespace Cytebex.POC.DM.iSTATDevice
                 record.TestRecord.Device = _CreateDevicesWhenNecessary(record.TestRecord);
                 // ReportingType 0 (Physical): the result takes the location of the downloader
                 // matched by computer name. Any other value takes the device's own location.
-                if (record.TestRecord.Device.ReportingType == 0)
+                if (record.TestRecord.Device.ReportingType == (int)ReportingType.Physical)
                     record.TestRecord.Location = _GetDownloaderLocation(IpAddress);
                 else
                     record.TestRecord.Location = record.TestRecord.Device.Location;
@@ -288,7 +288,7 @@ namespace Cytebex.POC.DM.iSTATDevice
                 // set current timestamp to override time from device
                 record.CreateTime = new DateTimeOffset(DateTime.Now);
 
-                if (record.Device.ReportingType == 0)
+                if (record.Device.ReportingType == (int)ReportingType.Physical)
                     record.Location = _GetDownloaderLocation(IpAddress);
                 else
                     record.Location = record.Device.Location;
