@@ -10,8 +10,7 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
             // Dispatching on request.Command means the Process of the chosen handler decides all
             // of the response, including errors.
             IClientCmdHandler handler = CmdTypeToHandler.Lookup(request.Command);
-            ResponseDO response = handler.Process(request);
-            return response;
+            return handler.Process(request);
         }
     }
 }
