@@ -10,8 +10,7 @@ namespace Cytebex.POC.DM.ContactsMgrUIService
         {
             // Unknown commands resolve to InvalidCmdHandler, so Lookup never returns null here.
             var action = CmdTypeToHandler.Lookup(request.Command);
-            var response = action.Process(request);
-            return response;
+            return action.Process(request);
         }
         #endregion
     }
