@@ -12,9 +12,7 @@ namespace Cytebex.POC.DM.DataTrimUIService
         {
             IClientCmdHandler handler = CmdTypeToHandler.Lookup(request.Command);
 
-            var response = handler.Process(request);
-
-            return response;
+            return handler.Process(request);
         }
         #endregion
     }
