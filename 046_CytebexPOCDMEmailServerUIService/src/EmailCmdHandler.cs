@@ -9,9 +9,7 @@ namespace Cytebex.POC.DM.EmailServerUIService
         public ResponseDO Process(RequestDO request)
         {
             var cmdHandler = CmdTypeToHandler.Lookup(request.Command);
-            var response = cmdHandler.Process(request);
-
-            return response;
+            return cmdHandler.Process(request);
         }
     }
 }
