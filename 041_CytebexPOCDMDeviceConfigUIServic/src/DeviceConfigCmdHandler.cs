@@ -31,8 +31,7 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
             request = ProcessComboFilterRequests(request);
             
             IClientCmdHandler handler = _HandlerMap[request.Command];
-            ResponseDO returnResponse = handler.Process(request);
-            return returnResponse;
+            return handler.Process(request);
         }
 
         /// <summary>
