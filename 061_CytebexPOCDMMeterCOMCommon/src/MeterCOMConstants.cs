@@ -40,8 +40,7 @@ namespace Cytebex.POC.DM.MeterCOM.Common
         /// </summary>
         public static string ConvertTestType(string evvetiaTestType)
         {
-            var transferValue = _TestTypeConvertor[evvetiaTestType];
-            return transferValue;
+            return _TestTypeConvertor[evvetiaTestType];
         }
 
         public const string QCControlLevelLowCode = "L";
