@@ -494,8 +494,7 @@ namespace Cytebex.POC.DM.LocationManagement
                 .Where(c => c.islocation)
                 .Select(c => c.location);
 
-            List<LocationDO> ll = result.ToList<LocationDO>();
-            return ll;
+            return result.ToList<LocationDO>();
         }
 
         public List<LocationDO> FindLocationlistbyid(long locationid)
