@@ -94,7 +94,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
         public void UnInitialize()
         {
             // The map is cleared without disconnecting its channels.
-            _DestoryChannelMap();
+            _DestroyChannelMap();
             if (_tcpListener != null)
             {
                 _tcpListener.RemoteConnectionAccepted -= new System.Action<string, Socket>(_TcpListenerRemoteConnectionAccepted);
@@ -174,7 +174,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
                 UnknownIPAccepted(remoteIp, channelSocket);
         }
 
-        void _DestoryChannelMap()
+        void _DestroyChannelMap()
         {
             if (_deviceTransportChannelMap != null)
             {
