@@ -190,7 +190,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             da.SaveChanges(newcert);
         }
 
-        private void _UpdateCompetencyWithNewProfile(CertificationDO cert, string devicemoModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
+        private void _UpdateCompetencyWithNewProfile(CertificationDO cert, string deviceModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             // The certification is marked modified so that SaveChanges also stores the profile
             // added to it.
@@ -198,7 +198,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             _CreatePolicyUpdateCompetency(cert, PolicyPKID, CriterialList, da);
             da.SaveChanges(cert);
         }
-        private void _UpdateCompetencywithExistingProfile(CertPolicyProfileDO currentProfile, string devicemoModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
+        private void _UpdateCompetencywithExistingProfile(CertPolicyProfileDO currentProfile, string deviceModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             currentProfile.SetState(DOState.Modified, true);
             bool allchecked = true;
@@ -249,7 +249,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             }
             da.SaveChanges(currentProfile);
         }
-        private void _StartNewCycle(CertificationDO cert, CertPolicyProfileDO currentProfile, string devicemoModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
+        private void _StartNewCycle(CertificationDO cert, CertPolicyProfileDO currentProfile, string deviceModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             cert.SetState(DOState.Modified, true);
             // After the first cycle the certification is no longer the initial one.
