@@ -98,8 +98,8 @@ namespace Cytebex.POC.DM.InventoryUIService
                     result.ControlLiquids.Add(item);
                 }
 
-                result.InitialControlLiquids = _getControTypeDTOByPhase(type, "Initial");
-                result.PeriodicControlLiquids = _getControTypeDTOByPhase(type, "Periodic");
+                result.InitialControlLiquids = _getControlTypeDTOByPhase(type, "Initial");
+                result.PeriodicControlLiquids = _getControlTypeDTOByPhase(type, "Periodic");
 
 
 
@@ -134,7 +134,7 @@ namespace Cytebex.POC.DM.InventoryUIService
             return result;
         }
 
-        private List<ControlTypeDTO> _getControTypeDTOByPhase(CartridgeTypeDO cartridgeType, string rcmPhase)
+        private List<ControlTypeDTO> _getControlTypeDTOByPhase(CartridgeTypeDO cartridgeType, string rcmPhase)
         {
             List<ControlTypeDTO> resultList = new List<ControlTypeDTO>();
             if (cartridgeType != null)
