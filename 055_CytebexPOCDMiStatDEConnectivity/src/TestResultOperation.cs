@@ -37,7 +37,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         private Operation           _currrentState      = Operation.Idle;
         private int                 _maxRecordsEachFetch;
         private int                 _qtyCurrentFetch;        // Could only be the number for specific qty
-        private int                 _qtyUnsentAvailaable;    // Number of Unsent Records returned from DE
+        private int                 _qtyUnsentAvailable;    // Number of Unsent Records returned from DE
         private IDEWebServiceConsumer _deWebServiceConsumer;
         private DETranslator        _deTranslator;
 
@@ -340,10 +340,10 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
                     return;
                 }
             }
-            // _qtyUnsentAvailaable is the count from before this batch. The round restarts with a
+            // _qtyUnsentAvailable is the count from before this batch. The round restarts with a
             // fresh count and ends when that count is 0.
             if (_fetchMode == FetchMode.AllUnsentTestRecords &&
-                _qtyUnsentAvailaable > 0)
+                _qtyUnsentAvailable > 0)
             {
                 _ChangeState(Operation.GetNumUnsent);
                 return;
@@ -372,7 +372,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             _LogUnsentQuantity(count);
 
-            _qtyUnsentAvailaable = count;
+            _qtyUnsentAvailable = count;
             // Zero unsent records ends the run without fetching.
             if (count == 0)
             {
