@@ -423,16 +423,16 @@ namespace Cytebex.POC.DM.OCMServerUIService
             AuditTrailMgr audiTrailMgr = new AuditTrailMgr();
             List<DetailInfoDTO> detailInfos = new List<DetailInfoDTO>();
 
-            CompetencyCriteriaDetailDTO newCrtieraDTO = null;
+            CompetencyCriteriaDetailDTO newCriteriaDTO = null;
 
             using (DataAccessor accessor = new DataAccessor())
             {
-                var newCrtieraDO =
+                var newCriteriaDO =
                     accessor.LoadQuery<OCMCriteriaDO>(MergeOption.OverwriteChanges).Where(n => n.ID == oldCriteriaDTO.ID).FirstOrDefault();
-                newCrtieraDTO = CompetencyCriteriaConverter.DOtoDTODetail(newCrtieraDO);
+                newCriteriaDTO = CompetencyCriteriaConverter.DOtoDTODetail(newCriteriaDO);
             }
 
-            foreach (var att in newCrtieraDTO.Elements)
+            foreach (var att in newCriteriaDTO.Elements)
             {
                 // Attributes are matched by attribute ID; one present only in the new version is
                 // logged with an empty old value. Attributes that existed only in the old version
@@ -448,18 +448,18 @@ namespace Cytebex.POC.DM.OCMServerUIService
             }
             // Description changes are recorded as their own detail row alongside the attribute
             // changes.
-            if (audiTrailMgr.HasUpdateOldToNew(oldCriteriaDTO.Description, newCrtieraDTO.Description))
-                detailInfos.Add(audiTrailMgr.ConstructDetailDTO(CommonBusinessLabel.Description, oldCriteriaDTO.Description, newCrtieraDTO.Description));
+            if (audiTrailMgr.HasUpdateOldToNew(oldCriteriaDTO.Description, newCriteriaDTO.Description))
+                detailInfos.Add(audiTrailMgr.ConstructDetailDTO(CommonBusinessLabel.Description, oldCriteriaDTO.Description, newCriteriaDTO.Description));
 
-            string strDesc = string.Format("{0}/{1}/{2}/{3}", newCrtieraDTO.DisplayName, newCrtieraDTO.Version,
-                newCrtieraDTO.Category.DisplayName, newCrtieraDTO.SubCategory.DisplayName);
+            string strDesc = string.Format("{0}/{1}/{2}/{3}", newCriteriaDTO.DisplayName, newCriteriaDTO.Version,
+                newCriteriaDTO.Category.DisplayName, newCriteriaDTO.SubCategory.DisplayName);
 
             audiTrailMgr.SaveAuditTrail(
             AuditTrailFunctionType.Criteria,
             AuditTrailEventName.Criteria_Updated,
             false,
             userId == null ? UserRoleMgr.GetCurrentLoginUserID() : userId,
-            newCrtieraDTO.ID.ToString(),
+            newCriteriaDTO.ID.ToString(),
             strDesc,
             detailInfos
             );

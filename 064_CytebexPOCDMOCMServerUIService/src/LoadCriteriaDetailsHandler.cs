@@ -22,7 +22,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
                     expStatus.Success = false;
                     expStatus.Message = OCMLabel.OCM.OCM_NotFoundCriteriaID;
                 }
-                _LoadCriterDetailsByID(id, response);
+                _LoadCriteriaDetailsByID(id, response);
             }, expStatus);
 
             if (expStatus.Success)
@@ -38,7 +38,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
             return response;
         }
 
-        private void _LoadCriterDetailsByID(long criteriaId, ResponseDO response)
+        private void _LoadCriteriaDetailsByID(long criteriaId, ResponseDO response)
         {
             CompetencyCriteriaDataSource dataSource = new CompetencyCriteriaDataSource();
             response.Data = dataSource.LoadCriteriaDetailsByID(criteriaId);
