@@ -1,4 +1,4 @@
-namespace DM.WebSite._2._0.UserControls
+namespace DM.WebSite.UserControls
 {
     public partial class ResultTestAlertBody
     {

@@ -14,7 +14,7 @@ using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.DM.UserControlService;
 
 using Cytebex.POC.Framework;
-namespace DM.WebSite._2._0.UserControls
+namespace DM.WebSite.UserControls
 {
     public partial class ResultTestAlertBody : System.Web.UI.UserControl
     {
