@@ -1,4 +1,4 @@
-namespace DM.LISAckConnectivtiy
+namespace DM.LISAckConnectivity
 {
     /// <summary>
     /// Empty entry point; the class takes no part in the connector's behaviour.
