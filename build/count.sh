@@ -1,11 +1,14 @@
 #!/usr/bin/env bash
-# Prints how many first-commit .cs files the build compiles and how many stay out.
+# Prints how many first-commit .cs files the build compiles and how many stay out (a file renamed
+# or moved since is counted under its present path).
 cd "$(dirname "$0")/.."
 first=$(git rev-list --max-parents=0 HEAD | tail -n 1)
 git ls-tree -r --name-only "$first" | grep -E '^[0-9]{3}_.*\.cs$' > /tmp/first-commit-files.txt
+git diff --find-renames --diff-filter=R --name-status "$first" HEAD -- '[0-9]*' | cut -f2,3 > /tmp/first-commit-renames.txt
 python3 - <<'PY'
 import re, os
-files = open('/tmp/first-commit-files.txt').read().split()
+renamed = dict(line.split('\t') for line in open('/tmp/first-commit-renames.txt').read().splitlines())
+files = [renamed.get(f, f) for f in open('/tmp/first-commit-files.txt').read().split()]
 removed = lambda text, base: {os.path.normpath(os.path.join(base, p.replace('$(RepoRoot)', '').replace('\\', '/')))
                               for entry in re.findall(r'<Compile Remove="([^"]*)"', text) for p in entry.split(';')}
 library = removed(open('build/Excluded.props').read(), '')
