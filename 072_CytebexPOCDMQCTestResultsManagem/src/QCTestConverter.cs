@@ -470,11 +470,11 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
                     dto.Cartridge = TestCommonUtils.DashNullOrEmpty(c.CartridgeTypeName);
                 }
 
-                dto.DeviceModel = TestCommonUtils.DashNullOrEmpty(((CommonTestRecordDDO)c).DeviceModelDescription);
+                dto.DeviceModel = TestCommonUtils.DashNullOrEmpty(c.DeviceModelDescription);
 
-                dto.SerialNo = TestCommonUtils.DashNullOrEmpty(((CommonTestRecordDDO)c).SerialID);
+                dto.SerialNo = TestCommonUtils.DashNullOrEmpty(c.SerialID);
                 dto.ResultStatus = TestCommonUtils.DashNullOrEmpty(c.Status);
-                dto.LISStatus = TestCommonUtils.DashNullOrEmpty(((CommonTestRecordDDO)c).TransferStatus);
+                dto.LISStatus = TestCommonUtils.DashNullOrEmpty(c.TransferStatus);
 
                 // The list view takes labels from TestRecordLabelConstants, while the detail view
                 // uses the literal "Yes" and "No".
