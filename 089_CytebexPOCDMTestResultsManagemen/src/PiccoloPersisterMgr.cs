@@ -101,7 +101,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     // saved above, but are not collected for persisting.
                     var baseTR = (BaseTestRecordInputDTO)testRecord;
 
-                    if (((BaseTestRecordInputDTO)baseTR).TestTypeName == TestResultType.PATIENT)
+                    if (baseTR.TestTypeName == TestResultType.PATIENT)
                     {
                         // A direct cast, so a PATIENT record of any other DTO class throws
                         // InvalidCastException.
