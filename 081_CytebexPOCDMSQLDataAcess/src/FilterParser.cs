@@ -282,7 +282,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             {
                 return "";
             }
-            DateTime dt = (DateTime)outDt;
+            DateTime dt = outDt;
             DateTime nextDay = dt;
             return ProcessSingleDTTOffset(nextDay, selectedProp, oprSign);
         }
