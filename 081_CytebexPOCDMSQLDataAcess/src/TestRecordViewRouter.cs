@@ -216,7 +216,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 BaseDO firstCondition = filterLine.First();
                 if (firstCondition.GetType().Equals(new DateRangeFilterDO().GetType()))
                 {
-                    DateRangeFilterDO dateFilter = dateFilter = (DateRangeFilterDO)firstCondition;
+                    DateRangeFilterDO dateFilter = (DateRangeFilterDO)firstCondition;
                     _RequestStartTime = dateFilter.StartDate;
                     _RequestEndTime = dateFilter.EndDate;
                 }
