@@ -24,8 +24,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var collection = _analyteUniversalCodes;
-                return collection;
+                return _analyteUniversalCodes;
             }
             set
             { 
@@ -44,8 +43,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var collection = _specimenTypeByDevicemodels;
-                return collection;
+                return _specimenTypeByDevicemodels;
             }
             set
             { 

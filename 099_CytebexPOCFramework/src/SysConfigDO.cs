@@ -28,8 +28,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var collection = _sysConfigValues;
-                return collection;
+                return _sysConfigValues;
             }
             set
             { 

@@ -80,8 +80,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var item = _sysConfig;
-                return item;
+                return _sysConfig;
             }
             set
             { 
@@ -101,8 +100,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var collection = _sysConfigValueOptions;
-                return collection;
+                return _sysConfigValueOptions;
             }
             set
             { 

@@ -46,8 +46,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var item = _sysConfigValue;
-                return item;
+                return _sysConfigValue;
             }
             set
             { 

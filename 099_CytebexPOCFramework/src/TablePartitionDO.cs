@@ -43,8 +43,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var collection = _aPOCDMPartitionViews;
-                return collection;
+                return _aPOCDMPartitionViews;
             }
             set
             { 

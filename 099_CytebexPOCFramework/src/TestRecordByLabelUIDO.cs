@@ -67,8 +67,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var item = _labelUI;
-                return item;
+                return _labelUI;
             }
             set
             { 
@@ -85,8 +84,7 @@ namespace Cytebex.POC.Framework
         { 
             get
             {
-                var item = _testRecord;
-                return item;
+                return _testRecord;
             }
             set
             { 
