@@ -14,9 +14,7 @@ namespace Cytebex.POC.DM.SchedulingUIService
         {
             IClientCmdHandler handler = CmdTypeToHandler.Lookup(request.Command);
 
-            ResponseDO response = handler.Process(request);
-
-            return response;
+            return handler.Process(request);
         }
 
         #endregion
