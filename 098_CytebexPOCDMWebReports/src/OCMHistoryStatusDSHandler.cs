@@ -16,9 +16,7 @@ namespace Cytebex.POC.DM.WebReports
         /// </summary>
         public Object GetDataSource(List<FilterDO> filters)
         {
-            var model = OperatorList.GetOCMHistoryStatusData(filters);
-
-            return model;
+            return OperatorList.GetOCMHistoryStatusData(filters);
         }
     }
 }

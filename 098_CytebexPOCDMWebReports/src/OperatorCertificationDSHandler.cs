@@ -14,9 +14,7 @@ namespace Cytebex.POC.DM.WebReports
         /// </summary>
         public object GetDataSource(List<FilterDO> filters)
         {
-            var model = OperatorList.GetOperatorCertification(filters);
-
-            return model;
+            return OperatorList.GetOperatorCertification(filters);
         }
     }
 }
