@@ -59,8 +59,7 @@ namespace Cytebex.POC.DM.UserServerUIService
 
 
                 //Process the request using the agreed upon interface
-                ResponseDO foo = activeHandler.Process(request);
-                return foo;
+                return activeHandler.Process(request);
             }
 
             catch (System.Exception ex)
