@@ -276,8 +276,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             JavaScriptSerializer js = new JavaScriptSerializer();
             OperatorRecordFilterConfigDO filterConfigDO = js.Deserialize<OperatorRecordFilterConfigDO>(filterDO);
             filterMgr.SaveMyView<OperatorRecordFilterConfigDO>(viewName, userID, FilterMgr.FilterFunctonType.OperatorInquiry.ToString(), filterConfigDO, AddtoAlert);
-            MyViewHeader[] viewLables = filterMgr.LoadViewHeaders(userID, FilterMgr.FilterFunctonType.OperatorInquiry.ToString());
-            return viewLables;
+            return filterMgr.LoadViewHeaders(userID, FilterMgr.FilterFunctonType.OperatorInquiry.ToString());
         }
 
         public Object getFilterViewList(String userId, String filterViewName)
