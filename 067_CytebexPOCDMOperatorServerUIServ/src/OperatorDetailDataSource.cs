@@ -126,7 +126,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             dto.unassignedLocations = GetUnAssignedLocations(dto.assignedLocations);
             
             dto.WorkLocation = new List<LocationNodeDTO>();
-            foreach (OperatorByLocationDO oldo in opt.OperatorByLocations.Where(x => x.CUDCode != 3 || x.CUDCode == null))
+            foreach (OperatorByLocationDO oldo in opt.OperatorByLocations.Where(x => x.CUDCode != (short)CUDState.D || x.CUDCode == null))
             {
                 LocationNodeDTO ldto = new LocationNodeDTO();
                 ldto.ID = oldo.FacilityLocPKID.ToString();
@@ -151,7 +151,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             var operatorByLocations = op.OperatorByLocations;
             if (operatorByLocations != null && operatorByLocations.Count > 0)
             {
-                foreach (OperatorByLocationDO oplocDO in operatorByLocations.Where(x => x.CUDCode != 3 || x.CUDCode == null))
+                foreach (OperatorByLocationDO oplocDO in operatorByLocations.Where(x => x.CUDCode != (short)CUDState.D || x.CUDCode == null))
                 {
                     _assignedLocations.Add(new OperationLocationDTO()
                     {
