@@ -20,7 +20,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
         /// The error note is always empty and the result always true; failures surface only as
         /// exceptions from the persisters.
         /// </summary>
-        public bool Persist<T>(List<T> dtoList, out string erroNate) where T : BaseTestRecordInputDTO
+        public bool Persist<T>(List<T> dtoList, out string errorNote) where T : BaseTestRecordInputDTO
         {
             
             foreach(T deviceTestReading in dtoList)
@@ -55,7 +55,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                Console.WriteLine("Testrecord persisted with recorkey {0}", id);
             }
 
-            erroNate = "";
+            errorNote = "";
             return true;
 
         }

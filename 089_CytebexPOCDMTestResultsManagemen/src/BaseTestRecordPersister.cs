@@ -11,6 +11,6 @@ namespace Cytebex.POC.DM.TestResultsManagement
         /// <summary>
         /// Returns false and fills the error text when saving fails.
         /// </summary>
-        public abstract bool Persist<T>(List<T> dtoList, out string erroNate) where T : BaseTestRecordInputDTO;
+        public abstract bool Persist<T>(List<T> dtoList, out string errorNote) where T : BaseTestRecordInputDTO;
     }
 }

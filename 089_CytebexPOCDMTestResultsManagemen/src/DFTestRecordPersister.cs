@@ -18,9 +18,9 @@ namespace Cytebex.POC.DM.TestResultsManagement
     /// </summary>
     public class DFTestRecordPersister : BaseTestRecordPersister
     {
-        public override bool Persist<T>(List<T> dtoList, out string erroNate)
+        public override bool Persist<T>(List<T> dtoList, out string errorNote)
         {
-            erroNate = "";
+            errorNote = "";
             bool saved = true;
           
             ExceptionStatusDO exceptionStatusDo = new ExceptionStatusDO();
@@ -107,7 +107,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
             // Success is read only from the exception status; an empty input list gives true.
             if (!exceptionStatusDo.Success)
             {
-                erroNate = "DFTestRecordPersister " + exceptionStatusDo.Message;
+                errorNote = "DFTestRecordPersister " + exceptionStatusDo.Message;
                 saved = false;
             }
 

@@ -18,7 +18,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
         /// Saves each DTO in its own DataAccessor. Records whose key is already stored are skipped.
         /// It always returns true with an empty note, and any exception propagates.
         /// </summary>
-        public bool Persist<T>(List<T> dtoList, out string erroNate) where T : BaseTestRecordInputDTO
+        public bool Persist<T>(List<T> dtoList, out string errorNote) where T : BaseTestRecordInputDTO
         {
             foreach (var dto in dtoList)
             {
@@ -79,7 +79,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                 }
             }
 
-            erroNate = "";
+            errorNote = "";
             return true;
         }
     }

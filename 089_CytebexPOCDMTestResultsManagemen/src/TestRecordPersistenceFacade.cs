@@ -8,10 +8,10 @@ namespace Cytebex.POC.DM.TestResultsManagement
     /// </summary>
     public class TestRecordPersistenceFacade
     {
-        public bool Persist<T>(List<T> dtoList, out string erroNate) where T : BaseTestRecordInputDTO
+        public bool Persist<T>(List<T> dtoList, out string errorNote) where T : BaseTestRecordInputDTO
         {
             var persister = new DFTestRecordPersister();
-            var saved = persister.Persist(dtoList, out erroNate);
+            var saved = persister.Persist(dtoList, out errorNote);
 
             return saved;
         }
