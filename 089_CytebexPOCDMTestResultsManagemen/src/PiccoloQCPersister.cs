@@ -31,10 +31,10 @@ namespace Cytebex.POC.DM.TestResultsManagement
 			// as they stand.
 			List<TestItemDO> testItems = PiccoloTestItemPersister.GetTestItemsDOList(_qcTestRecordInputDTO.TestItems.ToList(),_qcTestRecordInputDTO.TestTime, out testItemsNotes);
 
-			List<TestAnnotationDO> testAnnoations = new List<TestAnnotationDO>();
+			List<TestAnnotationDO> testAnnotations = new List<TestAnnotationDO>();
 			if (_qcTestRecordInputDTO.Notes != null && _qcTestRecordInputDTO.Notes.Count > 0)
 			{
-				testAnnoations = PiccoloServiceNotesPersister.Save(_qcTestRecordInputDTO.Notes,_qcTestRecordInputDTO.TestTime);
+				testAnnotations = PiccoloServiceNotesPersister.Save(_qcTestRecordInputDTO.Notes,_qcTestRecordInputDTO.TestTime);
 
 			}
 
@@ -96,9 +96,9 @@ namespace Cytebex.POC.DM.TestResultsManagement
 			{
 				testRecordDO.TestAnnotations.Add(testItemNotesDO);
 			}
-			foreach (TestAnnotationDO testAnnoation in testAnnoations)
+			foreach (TestAnnotationDO testAnnotation in testAnnotations)
 			{
-				testRecordDO.TestAnnotations.Add(testAnnoation);
+				testRecordDO.TestAnnotations.Add(testAnnotation);
 			}
 			testRecordDO.ExtraItems = extraItem;
 			testRecordDO.SetState(DOState.New);

@@ -14,7 +14,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 		/// </summary>
 		public static List<TestAnnotationDO> Save(List<string> notes,DateTimeOffset testTime)
 		{
-			List<TestAnnotationDO> testAnnoations = new List<TestAnnotationDO>();
+			List<TestAnnotationDO> testAnnotations = new List<TestAnnotationDO>();
 			int i = 0;
 
 			foreach (string note in notes)
@@ -34,10 +34,10 @@ namespace Cytebex.POC.DM.TestResultsManagement
 				testAnnotationDO.Description = "PanelNotes";
 				// Every note gets the test time rather than the time of saving.
 				testAnnotationDO.CreateTime = testTime;
-				testAnnoations.Add(testAnnotationDO);
+				testAnnotations.Add(testAnnotationDO);
 			}
 
-			return testAnnoations;
+			return testAnnotations;
 
 		}
 		

@@ -80,12 +80,12 @@ namespace Cytebex.POC.DM.TestResultsManagement
             {
                 case "Initial":
                     var qDays = Convert.ToInt32(cartLot.CartridgeType.InitialQCTimeWindow);
-                    var latestRcord = da.LoadQuery<RCMQCRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.CartridgeLot.ID == cartLot.ID
+                    var latestRecord = da.LoadQuery<RCMQCRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.CartridgeLot.ID == cartLot.ID
                     && c.CompleteDate == null && c.Credited == null)
                         .OrderByDescending(c => c.QCTestTime).FirstOrDefault();
-                    if (latestRcord != null)
+                    if (latestRecord != null)
                     {
-                        if (rcmQCRecordinputDTO.TestTime.DateTime < latestRcord.QCTestTime && (latestRcord.QCTestTime.Value - rcmQCRecordinputDTO.TestTime.DateTime).Days > qDays)
+                        if (rcmQCRecordinputDTO.TestTime.DateTime < latestRecord.QCTestTime && (latestRecord.QCTestTime.Value - rcmQCRecordinputDTO.TestTime.DateTime).Days > qDays)
                         {
                             return;
                         }
