@@ -914,34 +914,34 @@ namespace Cytebex.POC.DM.PatientManagement
             bool valid = true;
 
             //check Patient ID
-            adt.PatientID = _TruncteStringLenBy2MaxAllowed(adt.PatientID, 200);
+            adt.PatientID = _TruncateStringLenBy2MaxAllowed(adt.PatientID, 200);
 
             //check First Name
-            adt.FirstName = _TruncteStringLenBy2MaxAllowed(adt.FirstName, 50);
+            adt.FirstName = _TruncateStringLenBy2MaxAllowed(adt.FirstName, 50);
 
             //check Middle Name
-            adt.MiddleName = _TruncteStringLenBy2MaxAllowed(adt.MiddleName, 1);
+            adt.MiddleName = _TruncateStringLenBy2MaxAllowed(adt.MiddleName, 1);
 
             //check Last Name
-            adt.LastName = _TruncteStringLenBy2MaxAllowed(adt.LastName, 50);
+            adt.LastName = _TruncateStringLenBy2MaxAllowed(adt.LastName, 50);
 
             //Facility Len
-            adt.FacilityLocationName = _TruncteStringLenBy2MaxAllowed(adt.FacilityLocationName, 200);
+            adt.FacilityLocationName = _TruncateStringLenBy2MaxAllowed(adt.FacilityLocationName, 200);
 
             //DepartMent Len
-            adt.DeptLocationName = _TruncteStringLenBy2MaxAllowed(adt.DeptLocationName, 200);
+            adt.DeptLocationName = _TruncateStringLenBy2MaxAllowed(adt.DeptLocationName, 200);
 
             //Building 
-            adt.BuildingName = _TruncteStringLenBy2MaxAllowed(adt.BuildingName, 200);
+            adt.BuildingName = _TruncateStringLenBy2MaxAllowed(adt.BuildingName, 200);
 
             //Office phone
-            adt.WorkPhone = _TruncteStringLenBy2MaxAllowed(adt.WorkPhone, 250);
+            adt.WorkPhone = _TruncateStringLenBy2MaxAllowed(adt.WorkPhone, 250);
 
             //Mobile phone
-            adt.MobilePhone = _TruncteStringLenBy2MaxAllowed(adt.MobilePhone, 250);
+            adt.MobilePhone = _TruncateStringLenBy2MaxAllowed(adt.MobilePhone, 250);
 
             //House Phone
-            adt.HomePhone = _TruncteStringLenBy2MaxAllowed(adt.HomePhone, 250);
+            adt.HomePhone = _TruncateStringLenBy2MaxAllowed(adt.HomePhone, 250);
 
             return valid;
         }
@@ -951,7 +951,7 @@ namespace Cytebex.POC.DM.PatientManagement
         /// </summary>
         private bool _ExcludeADT(PatientADTDO adt, ref string nakMsg)
         {
-             return _ExcludeADTJunk(adt, ref nakMsg) || _ExccludeByRule(adt);
+             return _ExcludeADTJunk(adt, ref nakMsg) || _ExcludeByRule(adt);
         }
 
         private bool _ExcludeADTJunk(PatientADTDO adt, ref string nakMsg)
@@ -984,7 +984,7 @@ namespace Cytebex.POC.DM.PatientManagement
             
         }
 
-        private bool _ExccludeByRule(PatientADTDO adt)
+        private bool _ExcludeByRule(PatientADTDO adt)
         {
             return false;
         }
@@ -993,7 +993,7 @@ namespace Cytebex.POC.DM.PatientManagement
         /// Null or empty input is returned as is. Otherwise the string is cut to maxLen: "ABCDEF"
         /// with maxLen 4 gives "ABCD".
         /// </summary>
-        private string _TruncteStringLenBy2MaxAllowed(string input, int maxLen)
+        private string _TruncateStringLenBy2MaxAllowed(string input, int maxLen)
         {
             if (string.IsNullOrEmpty(input))
             {
