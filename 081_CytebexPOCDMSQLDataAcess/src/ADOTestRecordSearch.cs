@@ -67,7 +67,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             // if that setting is not a whole number.
             string maxLimitCount = ((object)AppCacheMgmt.AppCacheMgr.GetInstance().GetSysConfigItemValue("RecordDisplayCountLimit")).ToString();
 
-                int saveCounLimit = request.AllowedCountLimit;
+                int savedCountLimit = request.AllowedCountLimit;
 
                 request.AllowedCountLimit = int.Parse(maxLimitCount);
 
@@ -80,9 +80,9 @@ namespace Cytebex.POC.DM.SQLDataAcess
             }
             // A positive limit passed in by the caller wins over both the configured and the
             // report limits. Zero or a negative value means the caller set none.
-            if (saveCounLimit > 0)
+            if (savedCountLimit > 0)
             {
-                request.AllowedCountLimit = saveCounLimit;
+                request.AllowedCountLimit = savedCountLimit;
             }
             DataRequestDecorator.DecorateTestTime<T>(request);
 

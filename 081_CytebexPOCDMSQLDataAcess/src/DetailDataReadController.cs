@@ -103,7 +103,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 _MapDDO2Handlers = new Dictionary<string, List<DetailDataItemHandler>>
                 {
                     {typeof(TestRecordDDO).Name , GetPatientTestHandlers()},
-                    {typeof(QCTestRecordDDO).Name , GetQCHanders()},
+                    {typeof(QCTestRecordDDO).Name , GetQCHandlers()},
                     {typeof(DataLogTestRecordDDO).Name,GetdataLogHandlers()},
                     {typeof(FailedTestRecordDDO).Name,GetFailedTestHandlers()},
                     {typeof(DFFailedTestRecordDDO).Name,GetFailedTestHandlers()}
@@ -157,7 +157,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             return handlers;
         }
 
-        private static List<DetailDataItemHandler> GetQCHanders()
+        private static List<DetailDataItemHandler> GetQCHandlers()
         {
             var handlers = new List<DetailDataItemHandler>
                                             {_TestItemHandler

@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     var recordFilter = aFilter as FilterDO;
                     if (recordFilter.Name == "LastDownloadLocationPKID")
                     {
-                        var filter = TransformDeviceLoastDownloadLocationFilter(recordFilter);
+                        var filter = TransformDeviceLastDownloadLocationFilter(recordFilter);
                         List<BaseDO> tmpLst = new List<BaseDO>() { filter };
                         resultList.Add(tmpLst);
                     }
@@ -44,7 +44,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
         /// Returns a clone whose value is the location ID followed by each child ID, for example
         /// "5" with children 8 and 9 gives "5~8~9".
         /// </summary>
-        private FilterDO TransformDeviceLoastDownloadLocationFilter(FilterDO inputFilter)
+        private FilterDO TransformDeviceLastDownloadLocationFilter(FilterDO inputFilter)
         {
             // based on location id to retrieve all the children ids
             FilterDO result = (FilterDO)inputFilter.Clone();

@@ -39,7 +39,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 {
                     lst += "~";
                 }
-                lst += _ProcessOneFaciltyChildren(loc);
+                lst += _ProcessOneFacilityChildren(loc);
             }
 
             FilterDO cloneFilter = (FilterDO)filter.Clone();
@@ -58,7 +58,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
         /// </summary>
         /// <param name="locDO"></param>
         /// <returns></returns>
-        protected string _ProcessOneFaciltyChildren(LocationDO locDO)
+        protected string _ProcessOneFacilityChildren(LocationDO locDO)
         {
             List<BaseDO> oneLocDOList = new List<BaseDO>() { locDO };
 

@@ -29,11 +29,11 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
         private List<DataView> _AllViews = new List<DataView>();
 
-        public PartitionTable(string schemaName, DateTime startTtestDate, DateTime endTestDate, long startPKID, long endPKID
+        public PartitionTable(string schemaName, DateTime startTestDate, DateTime endTestDate, long startPKID, long endPKID
             ,DateTimeOffset createStartTime, DateTimeOffset createEndTime)
         {
             _SchemaName = schemaName;
-            _StartTestDate = startTtestDate;
+            _StartTestDate = startTestDate;
             _endTestDate = endTestDate;
             _StartPKID = startPKID;
             _EndPKID = endPKID;
