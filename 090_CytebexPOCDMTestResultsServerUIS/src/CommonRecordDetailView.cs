@@ -690,17 +690,17 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
 
             // The load happens here, before any lookup reads _QCCLookupElements.
             _LoadQCCLookupData();
-            var returnSring = inputCode;
+            var returnString = inputCode;
 
 
             var inputStringParts = inputCode.Split('.', '-');
 
             if (inputStringParts.Count() > 1)
             {
-                returnSring = "CODE " + inputStringParts[0];
+                returnString = "CODE " + inputStringParts[0];
             }
 
-            return returnSring;
+            return returnString;
         }
 
         #endregion

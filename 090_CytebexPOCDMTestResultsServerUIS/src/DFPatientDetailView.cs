@@ -377,21 +377,21 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
             {
                 bool patientIDEdiTFlag = _HasPIDEditAlert();
 
-                string weigthSetting = "-";
+                string weightSetting = "-";
                 // Weight is held as a string, so it is tested for emptiness rather than for a
                 // positive value. For example, "70" with "kg" gives "70 kg".
                 if (!string.IsNullOrEmpty(_PatientRecordDDO.Weight))
                 {
                     if (!string.IsNullOrEmpty(_PatientRecordDDO.WeightUnit))
-                        weigthSetting = _PatientRecordDDO.Weight + " " + _PatientRecordDDO.WeightUnit;
+                        weightSetting = _PatientRecordDDO.Weight + " " + _PatientRecordDDO.WeightUnit;
                     else                    
-                        weigthSetting = _PatientRecordDDO.Weight;                    
+                        weightSetting = _PatientRecordDDO.Weight;                    
                 }
 
                 DataElement element = new DataElement()
                 {
                     Label = FilterLabelConstant.PatientWeight_Label,
-                    Value = weigthSetting,
+                    Value = weightSetting,
                     DisplayOrder = 9,
                     GroupNum = 1,
                     Category = "Patient",
