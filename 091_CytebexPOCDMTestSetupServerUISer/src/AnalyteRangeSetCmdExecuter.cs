@@ -140,7 +140,7 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
             _rangeSetMgr.Update(analyteName, valueDO);
         }
 
-        private void _DeleteHandler(RequestDO request, ResponseDO resopnse)
+        private void _DeleteHandler(RequestDO request, ResponseDO response)
         {
             // Currently the new single table UI doesn't know this information.
             string analyteName = string.Empty;

@@ -538,11 +538,11 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
                                 // Range with the same Name overwrites the earlier one. Names
                                 // outside the four cases are ignored. An absent or empty limit
                                 // becomes null, meaning unbounded on that side.
-                                foreach (XElement limiEle in ele.Descendants("Range"))
+                                foreach (XElement rangeEle in ele.Descendants("Range"))
                                 {
-                                    string rangeName = _GetAttributeValue(limiEle, "Name");
-                                    string upLimit = _GetAttributeValue(limiEle, "UpLimit");
-                                    string lowLimit = _GetAttributeValue(limiEle, "LowLimit");
+                                    string rangeName = _GetAttributeValue(rangeEle, "Name");
+                                    string upLimit = _GetAttributeValue(rangeEle, "UpLimit");
+                                    string lowLimit = _GetAttributeValue(rangeEle, "LowLimit");
                                     decimal? high = null;
                                     if (!string.IsNullOrEmpty(upLimit))
                                     {

@@ -87,14 +87,14 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
 
         #endregion
         
-        private void _LoadHandler(RequestDO request, ResponseDO resopnse)
+        private void _LoadHandler(RequestDO request, ResponseDO response)
         {
             // For Load, parameter 1 is the analyte name.
             string analyteName = request.Parameters[1].Value;
 
             List<PanelDO> panels = _panelMgr.LoadAll(analyteName);
             List<PanelDTO> values = _panelConverter.DOs2DTOs(panels);
-            resopnse.Data = values;
+            response.Data = values;
         }
 
         private void _LoadDetailHandler(RequestDO request, ResponseDO response)
