@@ -26,7 +26,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             {
                 newlyAddedOption = param.Value;
             }
-            var resposne = CreateResponseDO(request);
+            var response = CreateResponseDO(request);
             var operatorMgr = new OperatorMgr();
             var locations = operatorMgr.LoadAllOperatorHomeLocations();
             var locationDtos = new List<OperatorLocationDTO>();
@@ -50,8 +50,8 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                 locationDto.Description = CommonLabelConstants.OutputLocationDisplay(location.Name);
                 locationDtos.Add(locationDto);
             }
-            resposne.Data = locationDtos.ToArray();
-            return resposne;
+            response.Data = locationDtos.ToArray();
+            return response;
         }
     }
 }
