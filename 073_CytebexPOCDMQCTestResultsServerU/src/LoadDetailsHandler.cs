@@ -71,8 +71,8 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                 detailDTO.DetailTabsList.DetailTabs = detailTabs;
                 // load test record detai view config and data
                 var recordDetailViewFacade = new TestRecordDetailViewFacade<QCTestRecordDDO>();
-                var testRexordDetailViewDTO = recordDetailViewFacade.GetViewConfigDTO(testRecordDDO);
-                detailDTO.DetailViewDTO = testRexordDetailViewDTO;
+                var testRecordDetailViewDTO = recordDetailViewFacade.GetViewConfigDTO(testRecordDDO);
+                detailDTO.DetailViewDTO = testRecordDetailViewDTO;
 
                 if (deviceModelName == "i-STAT500")
                 {

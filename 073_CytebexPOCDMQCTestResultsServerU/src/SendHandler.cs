@@ -80,8 +80,8 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                             data.TestRecordDTO.DetailTabsList.DetailTabs = detailTabs;
 
                             var recordDetailViewFacade = new TestRecordDetailViewFacade<QCTestRecordDDO>();
-                            var testRexordDetailViewDTO = recordDetailViewFacade.GetViewConfigDTO(testRecordDDO);
-                            data.TestRecordDTO.DetailViewDTO = testRexordDetailViewDTO;
+                            var testRecordDetailViewDTO = recordDetailViewFacade.GetViewConfigDTO(testRecordDDO);
+                            data.TestRecordDTO.DetailViewDTO = testRecordDetailViewDTO;
 
                             if (deviceModelName == "i-STAT500")
                             {
