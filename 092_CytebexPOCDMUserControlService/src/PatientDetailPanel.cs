@@ -97,13 +97,13 @@ namespace Cytebex.POC.DM.UserControlService
 
 
             //Patient ID
-            string patinetID = String.IsNullOrEmpty(record.PatientID) ? UserControlConstants.EmptySeparator : HttpUtility.HtmlEncode(record.PatientID);
+            string patientID = String.IsNullOrEmpty(record.PatientID) ? UserControlConstants.EmptySeparator : HttpUtility.HtmlEncode(record.PatientID);
             if (_isFlaggedInvalidPID)
             {
                 langkeyValueInfoDTOs.Add(new KeyValueInfoDTO()
                 {
                     Key = UserControlLabelConstants.PatientID + UserControlLabelConstants.UIColumnSeparator,
-                    Value = patinetID,
+                    Value = patientID,
                     ControlType = KeyValueInfoDTO.ControlType_textInput,
                     AlertCss="ipidMulti"
                 });
@@ -113,7 +113,7 @@ namespace Cytebex.POC.DM.UserControlService
                 langkeyValueInfoDTOs.Add(new KeyValueInfoDTO()
                 {
                     Key = UserControlLabelConstants.PatientID + UserControlLabelConstants.UIColumnSeparator,
-                    Value = patinetID
+                    Value = patientID
                 });
             }
             
