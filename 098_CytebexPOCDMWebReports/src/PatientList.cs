@@ -276,12 +276,12 @@ namespace Cytebex.POC.DM.WebReports
                 }
                 reportDto.DOB = StringUtilities.FormatEmptyStringWithDash(dob);
                 reportDto.MRN = StringUtilities.FormatEmptyStringWithDash(record.MedicalRecordID);
-                string addmissionTime = null;
+                string admissionTime = null;
                 if (record.AdmissionDate.HasValue)
                 {
-                    addmissionTime = DateUtilities.ConvertToDateString(record.AdmissionDate);
+                    admissionTime = DateUtilities.ConvertToDateString(record.AdmissionDate);
                 }
-                reportDto.AdmissionTime = StringUtilities.FormatEmptyStringWithDash(addmissionTime);
+                reportDto.AdmissionTime = StringUtilities.FormatEmptyStringWithDash(admissionTime);
                 // Gender goes through the shared display helper, with the abbreviated "unknown"
                 // label as the fallback.
                 reportDto.Gender = CommonLabelConstants.OutputGenderDisplay(record.Gender, CommonLabelConstants.Abbreviated_Gender_Unknown);
