@@ -238,8 +238,8 @@ namespace Cytebex.POC.DM.CysaVex
             // a terminate counts as success.
             string receivedMessage = _ReceiveMsg();
             string failureDescription = string.Empty;
-            Cytebex.POC.Framework.DMLMessage.ErrorDetailCode condeCode = Cytebex.POC.Framework.DMLMessage.ErrorDetailCode.Undefined;
-            object parseOutput = POCT1Translator.ParseMessage(receivedMessage, ConnectorContext.ConnectorLogger, ref failureDescription, ref condeCode);
+            Cytebex.POC.Framework.DMLMessage.ErrorDetailCode errorDetailCode = Cytebex.POC.Framework.DMLMessage.ErrorDetailCode.Undefined;
+            object parseOutput = POCT1Translator.ParseMessage(receivedMessage, ConnectorContext.ConnectorLogger, ref failureDescription, ref errorDetailCode);
 
             AcknowledgeDTO ack = parseOutput as AcknowledgeDTO;
             if (ack != null)
