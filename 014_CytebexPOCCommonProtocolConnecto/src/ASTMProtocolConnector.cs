@@ -615,7 +615,7 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
 
                 _uninitializing = false;
 
-                _transportChannel = new ASTMTransportChannel((ASTMConfigurationDO)astmConfigDO);
+                _transportChannel = new ASTMTransportChannel(astmConfigDO);
                 _transportChannel.Initialize(new TransportChannelDO());
 
                 _transportChannel.MessageReceivedEvent += _TransportChannelMessageReceivedEvent;
@@ -782,8 +782,8 @@ namespace Cytebex.POC.Common.ProtocolConnectors.ASTMProtocolConnector
         /// <param name="level">Trace verbosity level</param>
         private void _InitializeTraceLog(VerbosityLevel level = VerbosityLevel.Informational)
         {
-            string assemmblyFile = Assembly.GetExecutingAssembly().CodeBase;
-            UriBuilder uri = new UriBuilder(assemmblyFile);
+            string assemblyFile = Assembly.GetExecutingAssembly().CodeBase;
+            UriBuilder uri = new UriBuilder(assemblyFile);
             string path = Uri.UnescapeDataString(uri.Path);
 
             ITraceLog traceLog = CommonObjectFactory.CreateObject(TraceLog.Name) as ITraceLog;

@@ -190,7 +190,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             da.SaveChanges(newcert);
         }
 
-        private void _UpdateCompetencyWithNewProfile(CertificationDO cert, string devicemoModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
+        private void _UpdateCompetencyWithNewProfile(CertificationDO cert, string deviceModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             // The certification is marked modified so that SaveChanges also stores the profile
             // added to it.
@@ -198,7 +198,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             _CreatePolicyUpdateCompetency(cert, PolicyPKID, CriterialList, da);
             da.SaveChanges(cert);
         }
-        private void _UpdateCompetencywithExistingProfile(CertPolicyProfileDO currentProfile, string devicemoModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
+        private void _UpdateCompetencywithExistingProfile(CertPolicyProfileDO currentProfile, string deviceModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             currentProfile.SetState(DOState.Modified, true);
             bool allchecked = true;
@@ -206,7 +206,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
 
             foreach (var compItem in currentProfile.CompetencyByPolicyProfiles)
             {
-                bool? iscompleted = CriterialList.Where(c => c.Name == compItem.CompetencyDef.code).Select(c => (bool?)c.Value).FirstOrDefault();
+                bool? iscompleted = CriterialList.Where(c => c.Name == compItem.CompetencyDef.code).Select(c => c.Value).FirstOrDefault();
                 //complete
                 if (iscompleted == true && (compItem.Complete == null || compItem.Complete == false))
                 {
@@ -249,7 +249,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             }
             da.SaveChanges(currentProfile);
         }
-        private void _StartNewCycle(CertificationDO cert, CertPolicyProfileDO currentProfile, string devicemoModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
+        private void _StartNewCycle(CertificationDO cert, CertPolicyProfileDO currentProfile, string deviceModelName, int PolicyPKID, List<CompetencyDefinition> CriterialList, DataAccessor da)
         {
             cert.SetState(DOState.Modified, true);
             // After the first cycle the certification is no longer the initial one.
@@ -293,7 +293,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             {
                 var newCPP = new CompetencyByPolicyProfileDO();
                 newCPP.CompetencyDef = criteria.CompetencyDef;
-                bool? iscompleted = CriterialList.Where(c => c.Name == criteria.CompetencyDef.code).Select(c => (bool?)c.Value).FirstOrDefault();
+                bool? iscompleted = CriterialList.Where(c => c.Name == criteria.CompetencyDef.code).Select(c => c.Value).FirstOrDefault();
                 if (iscompleted == true)
                 {
                     newCPP.Complete = true;

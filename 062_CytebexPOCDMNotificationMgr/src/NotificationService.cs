@@ -35,7 +35,7 @@ namespace Cytebex.POC.DM.NotificationMgr
         /// <summary>
         /// Matched against the upper-cased type name, so this marker must stay in upper case.
         /// </summary>
-        private const string cISConnStatustIndicNameFormat = "CONNECTIVITYSTATUSINDICATOR";
+        private const string cISConnStatusIndicNameFormat = "CONNECTIVITYSTATUSINDICATOR";
         private static string lastSentMessageDescription = string.Empty;
 		/// <summary>
         /// The instance for the NotificationMgr singleton.
@@ -77,16 +77,16 @@ namespace Cytebex.POC.DM.NotificationMgr
                 string cleanName = mon.Name.ToUpper();
                 // Indicator classes whose name lacks the marker, such as MeterCommStatusIndicator,
                 // are skipped and never registered.
-                if (cleanName.IndexOf(cISConnStatustIndicNameFormat) == -1)
+                if (cleanName.IndexOf(cISConnStatusIndicNameFormat) == -1)
                     continue;
 
                 // The system key is the part of the name before the marker. For example,
                 // "ISTATDECONNECTIVITYSTATUSINDICATOR" gives "ISTATDE".
-                string system = cleanName.Substring(0, cleanName.IndexOf(cISConnStatustIndicNameFormat));
+                string system = cleanName.Substring(0, cleanName.IndexOf(cISConnStatusIndicNameFormat));
 
                 ISConnectivityStatusIndicator newConnectivityIndicator =
                   (ISConnectivityStatusIndicator)
-                       Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName)) as ISConnectivityStatusIndicator;
+                       Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName));
 
                 // An unknown (null) status is treated as disconnected.
                 newConnectivityIndicator.IsConnected = InformationSysMgr.Instance.GetConnectionStatus(system) ?? false;
@@ -135,7 +135,7 @@ namespace Cytebex.POC.DM.NotificationMgr
             foreach (Type mon in monitors.ToList())
             {
                 ISystemMonitor monitor = (ISystemMonitor)
-                    Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName)) as ISystemMonitor;
+                    Activator.CreateInstance(Type.GetType(mon.AssemblyQualifiedName));
                 monitor.Process();
             }
         }

@@ -1,8 +1,0 @@
-namespace DM.WebSite._2._0.UserControls
-{
-    public partial class ResultTestAlertBody
-    {
-        protected global::System.Web.UI.WebControls.Panel leftHeader;
-        protected global::System.Web.UI.WebControls.Panel rightBody;
-    }
-}
