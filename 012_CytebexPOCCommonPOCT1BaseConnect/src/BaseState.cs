@@ -100,19 +100,19 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
                 // antler XML message may be sent in several packs of bytes, so have to
                 // check if the message was completely received
-                int zz = strAll.Length - 8;
+                int closingTagNameStart = strAll.Length - 8;
 
-                if (zz < 0)
+                if (closingTagNameStart < 0)
                 {
                     // poct1 message incomplete
                     continue;
                 }
 
-                string Str_Temp = strAll.Substring(1, 7);
+                string openingTagName = strAll.Substring(1, 7);
 
-                string Str_Temp2 = strAll.Substring(zz, 7);
+                string closingTagName = strAll.Substring(closingTagNameStart, 7);
 
-                if (Str_Temp == Str_Temp2) break;
+                if (openingTagName == closingTagName) break;
             }
 
             return strAll;
