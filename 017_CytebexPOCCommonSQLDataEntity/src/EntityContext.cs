@@ -319,7 +319,7 @@ namespace Cytebex.POC.Common.SQLDataEntity
         /// <returns>Connection string for the entity framework</returns>
         public static string EnvironmentExpand(string connectionString)
         {
-            bool flag = false;
+            bool overrideApplied = false;
             string connectionString2 = null;
 
             // The argument is resolved through the connection profiles first, so callers pass a
@@ -329,7 +329,7 @@ namespace Cytebex.POC.Common.SQLDataEntity
             // The looked-up value must be a full entity connection string that carries a "provider
             // connection string" part, because the SQL settings are read from that part.
             string s = builder["provider connection string"].ToString();
-            SqlConnectionStringBuilder builder2 = new SqlConnectionStringBuilder(s);
+            SqlConnectionStringBuilder sqlBuilder = new SqlConnectionStringBuilder(s);
             // A user-level BulldogDB setting takes precedence. The machine-level value is read
             // only when the user value is missing or empty.
             string environmentVariable = Environment.GetEnvironmentVariable("BulldogDB", EnvironmentVariableTarget.User);
@@ -341,30 +341,30 @@ namespace Cytebex.POC.Common.SQLDataEntity
             {
                 // A non-empty BulldogDB value replaces the database (Initial Catalog) named in the
                 // profile. All other connection settings are kept.
-                builder2.InitialCatalog = environmentVariable;
-                flag = true;
+                sqlBuilder.InitialCatalog = environmentVariable;
+                overrideApplied = true;
             }
             // BulldogSQLServer is resolved the same way as BulldogDB: user level first, then
             // machine level, and an empty value counts as unset.
-            string str3 = Environment.GetEnvironmentVariable("BulldogSQLServer", EnvironmentVariableTarget.User);
-            if (string.IsNullOrEmpty(str3))
+            string sqlServerName = Environment.GetEnvironmentVariable("BulldogSQLServer", EnvironmentVariableTarget.User);
+            if (string.IsNullOrEmpty(sqlServerName))
             {
-                str3 = Environment.GetEnvironmentVariable("BulldogSQLServer", EnvironmentVariableTarget.Machine);
+                sqlServerName = Environment.GetEnvironmentVariable("BulldogSQLServer", EnvironmentVariableTarget.Machine);
             }
-            if (!string.IsNullOrEmpty(str3))
+            if (!string.IsNullOrEmpty(sqlServerName))
             {
                 // A non-empty BulldogSQLServer value replaces the server (Data Source). It is
                 // independent of the database override, so either, both or neither may apply.
-                builder2.DataSource = str3;
-                flag = true;
+                sqlBuilder.DataSource = sqlServerName;
+                overrideApplied = true;
             }
             // The string is rebuilt only when at least one override applied. Otherwise the profile
             // string is returned exactly as looked up, with no builder round trip.
-            if (flag)
+            if (overrideApplied)
             {
                 // Only the inner SQL Server part is replaced. The metadata and provider parts of
                 // the entity string stay as they came from the profile.
-                builder.ProviderConnectionString = builder2.ToString();
+                builder.ProviderConnectionString = sqlBuilder.ToString();
                 return builder.ToString();
             }
             return connectionString2;
