@@ -37,9 +37,9 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             // A direct context read without an accessor; it is never disposed.
             EntityContext pc = new EntityContext();
             var q = pc.RoleByOperators;
-            List<RoleByOperatorDO> haha = q.ToList();
+            List<RoleByOperatorDO> roleByOperators = q.ToList();
 
-            Console.WriteLine("returned count: {0}",   haha.Count);
+            Console.WriteLine("returned count: {0}",   roleByOperators.Count);
         }
 
         private void ReadDataByAccessor()
@@ -49,9 +49,9 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             IQueryable<RoleByOperatorDO> roleops =
                  data.LoadQuery<RoleByOperatorDO>(MergeOption.OverwriteChanges);
 
-             List<RoleByOperatorDO> haha = roleops.ToList();
+             List<RoleByOperatorDO> roleByOperators = roleops.ToList();
 
-            Console.WriteLine("returned count: {0}",     haha.Count);
+            Console.WriteLine("returned count: {0}",     roleByOperators.Count);
         }
 
 
