@@ -414,8 +414,8 @@ namespace Cytebex.POC.Common.TransportChannels
 						// "<?xml" is kept, with leading NULs and spaces trimmed, as the start of
 						// the next message.
 						completeMessage = _receiveBuffer.Substring(0, msgEndPos + endingMark.Length);
-						var tmp = _receiveBuffer.Substring(msgEndPos + endingMark.Length);
-						_receiveBuffer = tmp.Trim('\0', ' ');
+						var nextMessageStart = _receiveBuffer.Substring(msgEndPos + endingMark.Length);
+						_receiveBuffer = nextMessageStart.Trim('\0', ' ');
 					}
 				}
 				else
@@ -424,8 +424,8 @@ namespace Cytebex.POC.Common.TransportChannels
 					msgEndPos = _receiveBuffer.LastIndexOf(_POCT1_START_STRING);
 					if (msgEndPos > _POCT1_START_STRING.Length)
 					{
-						var tmp2 = _receiveBuffer.Substring(msgEndPos);
-						_receiveBuffer = tmp2.Trim('\0', ' ');
+						var lastMessageStart = _receiveBuffer.Substring(msgEndPos);
+						_receiveBuffer = lastMessageStart.Trim('\0', ' ');
 
 						_LogInfo("Incomplete message received.");
 					}
