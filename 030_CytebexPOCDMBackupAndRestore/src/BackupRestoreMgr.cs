@@ -450,11 +450,11 @@ namespace Cytebex.POC.DM.BackupAndRestore
             DateTimeOffset enddateobj = DateUtilities.ConvertToDateTimeOffsetWithCurrentOffset(endDate, "23:59");
 
             string connString = ConnProfileMgr.DBConnectionStringLookUp("ApplicationServices");
-            string temp = "Catalog=" + restoredArchiveDBName;
+            string archiveCatalog = "Catalog=" + restoredArchiveDBName;
             // The archive connection string is the application one with the catalog swapped. This
             // relies on the text "Catalog=IVISDM" appearing literally; if it does not, the string
             // is unchanged and the procedure runs against the live database.
-            string connString4Archive = connString.Replace("Catalog=IVISDM", temp);
+            string connString4Archive = connString.Replace("Catalog=IVISDM", archiveCatalog);
 
             AuditTrailMgr audit = new AuditTrailMgr();
 
