@@ -92,8 +92,8 @@ namespace Cytebex.POC.DM.CannedComments
             var sysConfigDOs = dataAccessor.LoadQuery<SysConfigDO>(System.Data.Objects.MergeOption.OverwriteChanges);
 
             #region Load the predefined comments by type
-            var s = sysConfigDOs.FirstOrDefault(x => x.Name == "PredefinedComments");
-            SysConfigValueDO sysConfigValueDO = s.SysConfigValues.Where(c => string.Compare(c.Name, predefinedCommentType, true) == 0).FirstOrDefault();
+            var predefinedCommentsConfig = sysConfigDOs.FirstOrDefault(x => x.Name == "PredefinedComments");
+            SysConfigValueDO sysConfigValueDO = predefinedCommentsConfig.SysConfigValues.Where(c => string.Compare(c.Name, predefinedCommentType, true) == 0).FirstOrDefault();
 
             var cannedComments = new List<CannedCommentDTO>();
             if (sysConfigValueDO != null && sysConfigValueDO.SysConfigValueOptions != null)
@@ -111,8 +111,8 @@ namespace Cytebex.POC.DM.CannedComments
             #region Load the recent comments
             var sysConfigDOs1 = dataAccessor.LoadQuery<SysConfigDO>(System.Data.Objects.MergeOption.OverwriteChanges);
             {
-                var s1 = sysConfigDOs1.FirstOrDefault(x => x.Name == "RecentComments");
-                SysConfigValueDO sysConfigValueDO1 = s1.SysConfigValues.Where(c => string.Compare(c.Name, recentCommentType, true) == 0).FirstOrDefault();
+                var recentCommentsConfig = sysConfigDOs1.FirstOrDefault(x => x.Name == "RecentComments");
+                SysConfigValueDO sysConfigValueDO1 = recentCommentsConfig.SysConfigValues.Where(c => string.Compare(c.Name, recentCommentType, true) == 0).FirstOrDefault();
 
                 var history = new List<CannedCommentDTO>();
                 if (sysConfigValueDO1 != null && sysConfigValueDO1.SysConfigValueOptions != null)
@@ -168,8 +168,8 @@ namespace Cytebex.POC.DM.CannedComments
 
                 var sysConfigDOs2 = dataAccessor.LoadQuery<SysConfigDO>(System.Data.Objects.MergeOption.OverwriteChanges);
 
-                var s2 = sysConfigDOs2.FirstOrDefault(s => s.Name == "RecentComments");
-                SysConfigValueDO sysConfigValueDO = s2.SysConfigValues.Where(c => string.Compare(c.Name, recentCommentType, true) == 0).FirstOrDefault();
+                var recentCommentsConfig = sysConfigDOs2.FirstOrDefault(s => s.Name == "RecentComments");
+                SysConfigValueDO sysConfigValueDO = recentCommentsConfig.SysConfigValues.Where(c => string.Compare(c.Name, recentCommentType, true) == 0).FirstOrDefault();
 
                 // If this type of recent comment doesn't exist, create a new one.
                 if (sysConfigValueDO == null)
@@ -177,10 +177,10 @@ namespace Cytebex.POC.DM.CannedComments
                     var sysNewConfigValueDO = new SysConfigValueDO()
                     {
                         Name = "recentcomments" + commentTypeToBeAdded,
-                        SysConfig = s2
+                        SysConfig = recentCommentsConfig
                     };
 
-                    s2.SetState(DOState.Modified, true);
+                    recentCommentsConfig.SetState(DOState.Modified, true);
                     dataAccessor.SaveChanges(sysNewConfigValueDO);
 
                     sysConfigValueDO = sysNewConfigValueDO;
@@ -212,7 +212,7 @@ namespace Cytebex.POC.DM.CannedComments
                 }
 
                 // Remove too old comments history
-                var configForSave = s2.SysConfigValues.Where(c => string.Compare(c.Name, recentCommentType, true) == 0).FirstOrDefault();
+                var configForSave = recentCommentsConfig.SysConfigValues.Where(c => string.Compare(c.Name, recentCommentType, true) == 0).FirstOrDefault();
 
                 if (configForSave != null && configForSave.SysConfigValueOptions != null && configForSave.SysConfigValueOptions.Count() > 0)
                 {
