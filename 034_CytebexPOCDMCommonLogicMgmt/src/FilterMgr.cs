@@ -1203,18 +1203,18 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
 
             foreach (FilterDO Filter in filterslist)
             {
-                string temp = string.Empty;
+                string filterValue = string.Empty;
                 if (Filter.Name == "StartDate" || Filter.Name == "EndDate")
                 {
                     DateTime datetime = DateUtilities.ConvertToDateTime(Filter.ItemValues, "00:00");
-                    temp = datetime.Month + "/" + datetime.Day + "/" + datetime.Year;
+                    filterValue = datetime.Month + "/" + datetime.Day + "/" + datetime.Year;
                 }
                 else
                 {
-                    temp = Filter.ItemValues;
+                    filterValue = Filter.ItemValues;
                 }
 
-                filters += Filter.Name + ":" + temp + ",";
+                filters += Filter.Name + ":" + filterValue + ",";
             }
             return filters;
         }

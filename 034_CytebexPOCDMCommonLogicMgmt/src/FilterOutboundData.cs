@@ -743,23 +743,23 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
                 var userFacilitie = dataAccessor.LoadQuery<UserByFacilityDO>(MergeOption.OverwriteChanges).Where(c => c.LoginID == userID).ToList();
                 foreach (var item in userFacilitie)
                 {
-                    var temp = facility.Where(c => c.ID == item.FacilityPKID).FirstOrDefault();
-                    if (temp != null)
+                    var assignedFacility = facility.Where(c => c.ID == item.FacilityPKID).FirstOrDefault();
+                    if (assignedFacility != null)
                     {
-                        rawData.Add(temp);
+                        rawData.Add(assignedFacility);
                     }
                 }
             }
 
             List<DataElement> result = new List<DataElement>(rawData.Count);
-            string tmp = "";
+            string adtLocationName = "";
             foreach (var item in rawData)
             {
-                tmp = item.ADTLocationName;
+                adtLocationName = item.ADTLocationName;
                 result.Add(new DataElement()
                 {
-                    ID = tmp,
-                    Label = tmp
+                    ID = adtLocationName,
+                    Label = adtLocationName
                 });
             }
             var retVal = result.ToArray();
@@ -1039,10 +1039,10 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
                 var userFacilitie = dataAccessor.LoadQuery<UserByFacilityDO>(MergeOption.OverwriteChanges).Where(c => c.LoginID == userID).ToList();
                 foreach(var item in userFacilitie)
                 {
-                    var temp = facility.Where(c => c.ID == item.FacilityPKID).FirstOrDefault();
-                    if (temp != null)
+                    var assignedFacility = facility.Where(c => c.ID == item.FacilityPKID).FirstOrDefault();
+                    if (assignedFacility != null)
                     {
-                        rawData.Add(temp);
+                        rawData.Add(assignedFacility);
                     }
                 }
             }
