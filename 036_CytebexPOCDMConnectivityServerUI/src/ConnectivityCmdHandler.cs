@@ -95,9 +95,9 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
             // the increment, not the default of 10.
             if ((config = configMgr.GetSysConfig("iStatPatientMinimumUpdateInterval")) != null)
             {
-                int temp = 0;
-                int.TryParse(config.Value, out temp);
-                intervalTime = temp;
+                int configuredInterval = 0;
+                int.TryParse(config.Value, out configuredInterval);
+                intervalTime = configuredInterval;
             }
             // One minute is added to the configured value. For example, a setting of 10 requires
             // 11 whole minutes since the last patient transfer, and after 4 minutes the message
