@@ -31,10 +31,10 @@ namespace Cytebex.POC.DM.DataTrimUIService
             foreach (System.Type type in cmdHandlerTypes.ToList())
             {
                 var obj = System.Activator.CreateInstance(System.Type.GetType(type.AssemblyQualifiedName));
-                var abc = obj as IDataTrimUICmd;
-                if (null != abc && !_map.ContainsKey(abc.CmdName))
+                var cmd = obj as IDataTrimUICmd;
+                if (null != cmd && !_map.ContainsKey(cmd.CmdName))
                 {
-                    _map.Add(abc.CmdName, obj as IClientCmdHandler);
+                    _map.Add(cmd.CmdName, obj as IClientCmdHandler);
                 }
             }
         }
