@@ -132,11 +132,11 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
         {
             #region Parameters
             CommandParameterDO paramCategoryTypeID = request.Parameters.Where(c => c.Name == Constants.request_CategoryTypeID).FirstOrDefault();
-            string value = paramCategoryTypeID != null ? paramCategoryTypeID.Value : null;
-            long categoryTypeID = long.Parse(value);
+            string categoryTypeIDValue = paramCategoryTypeID != null ? paramCategoryTypeID.Value : null;
+            long categoryTypeID = long.Parse(categoryTypeIDValue);
             CommandParameterDO paramDeviceModelID = request.Parameters.Where(c => c.Name == Constants.request_DeviceModelID).FirstOrDefault();
-            string value2 = paramDeviceModelID != null ? paramDeviceModelID.Value : null;
-            long deviceModelID = long.Parse(value2);
+            string deviceModelIDValue = paramDeviceModelID != null ? paramDeviceModelID.Value : null;
+            long deviceModelID = long.Parse(deviceModelIDValue);
             #endregion
 
             DataAccessor da = new DataAccessor();
@@ -251,11 +251,11 @@ namespace Cytebex.POC.DM.DeviceConfigUIService
                     detailValue.InstCode = obj.Value;
                     if (deviceModelConfigItem.DeviceTypeConfigItem.UIType == Constants.uitype_Select)
                     {
-                        var temp2 = deviceModelConfigItem.DeviceTypeConfigItem.ConfigItemOptions.Where(c => c.InstCode == obj.Value).FirstOrDefault();
-                        if (temp2 != null)
+                        var option = deviceModelConfigItem.DeviceTypeConfigItem.ConfigItemOptions.Where(c => c.InstCode == obj.Value).FirstOrDefault();
+                        if (option != null)
                         {
-                            detailValue.DisplayValue = temp2.DisplayName;
-                            detailValue.ConfigItemOption = temp2;
+                            detailValue.DisplayValue = option.DisplayName;
+                            detailValue.ConfigItemOption = option;
                         }
                     }
                 }
