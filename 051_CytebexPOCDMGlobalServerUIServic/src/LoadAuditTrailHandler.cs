@@ -112,7 +112,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
                     functionlist.Sort();
 
                 //hide links and OCMTesting unless OCM is enabled
-                    bool flag=true;
+                    bool ocmEnabled=true;
                     DataAccessor m_DataAccessor = new DataAccessor();
                     // The feature counts as enabled only when OCMEnabled exists and equals exactly
                     // "1"; a missing row or any other value hides the link entries.
@@ -120,13 +120,13 @@ namespace Cytebex.POC.DM.GlobalServerUIService
                     m_DataAccessor.Dispose();
                     if (sysOCMEnabledValueDO == null || sysOCMEnabledValueDO.Value != "1")
                     {
-                        flag = false;
+                        ocmEnabled = false;
                     }
                     foreach (string v2 in functionlist)
                     {
                         // When the feature is off, LinkToMachine, UnLinkingFromMachine and
                         // OCMTesting are dropped; RestoreDatabase is dropped in every case.
-                        if (flag || (v2 != AuditTrailFunctionType.LinkToMachine.ToString()
+                        if (ocmEnabled || (v2 != AuditTrailFunctionType.LinkToMachine.ToString()
                            && v2 != AuditTrailFunctionType.UnLinkingFromMachine.ToString()
                            && v2 != AuditTrailFunctionType.OCMTesting.ToString()))
                         {
