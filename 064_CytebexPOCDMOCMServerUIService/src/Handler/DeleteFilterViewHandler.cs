@@ -21,16 +21,16 @@ namespace Cytebex.POC.DM.OCMServerUIService.Handler
                 switch (dataName)
                 {
                     case "CompetencyCriteria":
-                        var data = new CompetencyCriteriaDataSource();
-                        response.Data = data.DeleteSavedComboFilter(viewId, userName);
+                        var criteriaDataSource = new CompetencyCriteriaDataSource();
+                        response.Data = criteriaDataSource.DeleteSavedComboFilter(viewId, userName);
                         break;
                     case "CompetencyProfile":
-                        var data2 = new CompetencyProfileDataSource();
-                        response.Data = data2.DeleteSavedComboFilter(viewId, userName);
+                        var profileDataSource = new CompetencyProfileDataSource();
+                        response.Data = profileDataSource.DeleteSavedComboFilter(viewId, userName);
                         break;
                     case "CompetencyTracker":
-                        var data3 = new CompetencyTrackerDataSource();
-                        response.Data = data3.DeleteSavedComboFilter(viewId, userName);
+                        var trackerDataSource = new CompetencyTrackerDataSource();
+                        response.Data = trackerDataSource.DeleteSavedComboFilter(viewId, userName);
                         break;
                 }
             }, exceptionStatusDO);
