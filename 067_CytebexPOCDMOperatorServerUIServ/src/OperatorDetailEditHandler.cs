@@ -61,7 +61,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                 return dto.OperatorID;
             }
 
-            OperatorDetailDataSource ds2 = new OperatorDetailDataSource();
+            OperatorDetailDataSource detailDataSource = new OperatorDetailDataSource();
 
             operatorMgr.Update(dto.id, dto.RoleID,
                         dto.HomeLocationID, dto.OperatorManagerID, dto.IsManager,
@@ -71,7 +71,7 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                         dto.WorkLocationIDs,null);
 
             string operPKID = dto.id;
-            OperatorDetailDTO modified = ds2.GetOperatorDetailData(long.Parse(operPKID));
+            OperatorDetailDTO modified = detailDataSource.GetOperatorDetailData(long.Parse(operPKID));
             response.Data = modified;
 
 			return dto.OperatorID;

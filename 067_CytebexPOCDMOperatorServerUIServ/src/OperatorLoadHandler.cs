@@ -42,21 +42,21 @@ namespace Cytebex.POC.DM.OperatorServerUIService
                 {
                     funcType = param.Value;
                 }
-                string name1 = null;
+                string viewName = null;
                 var paramName = request.Parameters.Where(c => c.Name == OperatorConstant.Param_Name).FirstOrDefault();
                 if (paramName != null)
                 {
-                    name1 = paramName.Value;
+                    viewName = paramName.Value;
                 }
                 // With neither a function type nor a name the default grid is loaded; either one
                 // switches to the user-defined filtered load.
-                if (funcType == null && name1 == null)
+                if (funcType == null && viewName == null)
                 {
                     dataContainer.gridData = dataSource.LoadGridData(request);
                 }
                 else
                 {
-                    dataContainer.gridData = dataSource.LoadUserDefinedGridData(userId, funcType, name1, dataContainer);
+                    dataContainer.gridData = dataSource.LoadUserDefinedGridData(userId, funcType, viewName, dataContainer);
                 }
 
                 //to load first oparator detail
