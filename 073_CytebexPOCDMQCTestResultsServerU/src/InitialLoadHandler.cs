@@ -25,11 +25,11 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
        public ResponseDO Execute(RequestDO request)
        {
            ResponseDO response = new ResponseDO() { RequestType = request.RequestType, RequestGuid = request.RequestGuid, Command = request.Command };
-           ExceptionStatusDO ss = _InitialLoadHandler(request, response);
-           if (!ss.Success)
+           ExceptionStatusDO status = _InitialLoadHandler(request, response);
+           if (!status.Success)
            {
                response.Error = true;
-               response.Data = ss.Message;
+               response.Data = status.Message;
            }
            return response;
        }
@@ -40,7 +40,7 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
            QCContentData _qcContentData = new QCContentData();
            _qcContentData.Msg = null;
            _qcContentData.globalFilterDTO = null;
-           ExceptionStatusDO ss = new ExceptionStatusDO();
+           ExceptionStatusDO status = new ExceptionStatusDO();
            DMExceptionMgr.Process(() =>
            {
                string userId = request.Parameters[3].Value;
@@ -98,8 +98,8 @@ namespace Cytebex.POC.DM.QCTestResultsServerUIService
                {
                    response.DetailItem = null;
                }
-           }, ss);
-           return ss;
+           }, status);
+           return status;
        }
 
 
