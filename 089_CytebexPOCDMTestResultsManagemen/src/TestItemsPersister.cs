@@ -37,8 +37,8 @@ namespace Cytebex.POC.DM.TestResultsManagement
                 {
                     // A "PT" note marks a patient-temperature variant, which is stored as its own
                     // analyte named with a "PT" suffix.
-                    string aaa = item.Notes.Where<string>(c => c.Equals("PT")).FirstOrDefault();
-                    if (aaa != null)
+                    string ptNote = item.Notes.Where<string>(c => c.Equals("PT")).FirstOrDefault();
+                    if (ptNote != null)
                     {
                         name = item.Name + "PT";
                     }
@@ -254,15 +254,15 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     }
                     // Matches the "PT" suffix applied in Save, so this Name lines up with the
                     // analyte resolved there.
-                    string aaa = item.Notes.Where<string>(c => c.Equals("PT")).FirstOrDefault();
-                    if (aaa != null)
+                    string ptNote = item.Notes.Where<string>(c => c.Equals("PT")).FirstOrDefault();
+                    if (ptNote != null)
                     {
                         testItem.Name = item.Name + "PT";
                         testItem.DisplayName = item.Name + " (patient temp.)";
                     }
 
-                    string bbb = item.Notes.Where<string>(c => c.Equals("Critical Test")).FirstOrDefault();
-                    if (bbb != null)
+                    string criticalTestNote = item.Notes.Where<string>(c => c.Equals("Critical Test")).FirstOrDefault();
+                    if (criticalTestNote != null)
                     {
                         testItem.CriticalTest = true;
                         // The annotation is keyed by the test item name, so it can be traced back
