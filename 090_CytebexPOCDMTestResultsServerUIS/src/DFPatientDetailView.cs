@@ -767,10 +767,10 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
         {
             bool BiologicalPatientIDAlert = false;
 
-            TestRecordFlagDDO flagRecord1 = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == "INVALID_PATIENTID").FirstOrDefault();
-            TestRecordFlagDDO flagRecord2 = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == TestRecordConstants.FlagName_LISRejected).FirstOrDefault();
+            TestRecordFlagDDO invalidPatientIdFlag = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == "INVALID_PATIENTID").FirstOrDefault();
+            TestRecordFlagDDO lisRejectedFlag = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == TestRecordConstants.FlagName_LISRejected).FirstOrDefault();
 
-            if (flagRecord1 != null || flagRecord2 != null)
+            if (invalidPatientIdFlag != null || lisRejectedFlag != null)
             {
                 // Either flag is enough to get here. A record already sent or waiting to send must
                 // not offer a patient ID edit.

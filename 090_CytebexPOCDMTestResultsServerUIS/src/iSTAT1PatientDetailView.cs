@@ -120,11 +120,11 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                     string markupStyleOverride = string.Empty;
                     // FirstOrDefault takes the first matching flag only, so a later duplicate flag
                     // with a different Acknowledged value is ignored.
-                    var flag = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == "INVALID_PATIENTID").FirstOrDefault();
-                    var flag2 = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == TestRecordConstants.FlagName_LISRejected).FirstOrDefault();
+                    var invalidPatientIdFlag = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == "INVALID_PATIENTID").FirstOrDefault();
+                    var lisRejectedFlag = _PatientRecordDDO.TestRecordFlags.Where(c => c.FlagName == TestRecordConstants.FlagName_LISRejected).FirstOrDefault();
                     // The red bold style needs an unacknowledged flag; once both flags are
                     // acknowledged the box stays editable but plain.
-                    if ((flag2 != null && flag2.Acknowledged == false) || (flag != null && flag.Acknowledged == false))
+                    if ((lisRejectedFlag != null && lisRejectedFlag.Acknowledged == false) || (invalidPatientIdFlag != null && invalidPatientIdFlag.Acknowledged == false))
                     {
                         markupStyleOverride = "color: red; font-weight: bold;";
                     }
