@@ -323,12 +323,12 @@ namespace Cytebex.POC.DM.UserControlService
 
             certAlertEmailTo = GetEmailTODetails(opr);
 
-            HtmlInputHidden hid1 = new HtmlInputHidden() { ID = "certAlertEmailTo", Value = certAlertEmailTo };
-            HtmlInputHidden hid2 = new HtmlInputHidden() { ID = "certAlertEmailSubject", Value = certAlertEmailSubject };
-            HtmlInputHidden hid3 = new HtmlInputHidden() { ID = "certAlertEmailBody", Value = certAlertEmailBody };
-            _RightBodyPanel.Controls.Add(hid1);
-            _RightBodyPanel.Controls.Add(hid2);
-            _RightBodyPanel.Controls.Add(hid3);
+            HtmlInputHidden emailToField = new HtmlInputHidden() { ID = "certAlertEmailTo", Value = certAlertEmailTo };
+            HtmlInputHidden emailSubjectField = new HtmlInputHidden() { ID = "certAlertEmailSubject", Value = certAlertEmailSubject };
+            HtmlInputHidden emailBodyField = new HtmlInputHidden() { ID = "certAlertEmailBody", Value = certAlertEmailBody };
+            _RightBodyPanel.Controls.Add(emailToField);
+            _RightBodyPanel.Controls.Add(emailSubjectField);
+            _RightBodyPanel.Controls.Add(emailBodyField);
         }
 
         /// <summary>

@@ -82,9 +82,9 @@ namespace Cytebex.POC.DM.UserControlService
 
             var dropdownlist = new DropDownList();
             dropdownlist.ID = ControlIDs.AlertItemsID;
-            List<KeyValueInfoDTO> test = _isDisconnectDS.GetAlertHeaderList();
+            List<KeyValueInfoDTO> alertHeaders = _isDisconnectDS.GetAlertHeaderList();
 
-            foreach (var item in test)
+            foreach (var item in alertHeaders)
             {
                 dropdownlist.Items.Add(new ListItem()
                 {

@@ -129,39 +129,39 @@ namespace Cytebex.POC.DM.UserControlService
       {
         TableRow tableRow = new TableRow();
 
-        TableCell t2 = new TableCell();
-        t2.Width = 100;
-        t2.Text = cert.DeviceModel;
+        TableCell deviceModelCell = new TableCell();
+        deviceModelCell.Width = 100;
+        deviceModelCell.Text = cert.DeviceModel;
 
-        tableRow.Cells.Add(t2);
+        tableRow.Cells.Add(deviceModelCell);
 
-        TableCell t3 = new TableCell();
-        t3.Width = 100;
-        t3.Text = cert.Cartridge;
+        TableCell cartridgeCell = new TableCell();
+        cartridgeCell.Width = 100;
+        cartridgeCell.Text = cert.Cartridge;
 
-        tableRow.Cells.Add(t3);
+        tableRow.Cells.Add(cartridgeCell);
 
-        TableCell t6 = new TableCell();
-        t6.Width = 200;
-        t6.Text = cert.StartDate;
+        TableCell startDateCell = new TableCell();
+        startDateCell.Width = 200;
+        startDateCell.Text = cert.StartDate;
 
-        tableRow.Cells.Add(t6);
-
-
-        TableCell t4 = new TableCell();
-        t4.Width = 200;
-        t4.Text = cert.ExpirationDate;
-
-        tableRow.Cells.Add(t4);
+        tableRow.Cells.Add(startDateCell);
 
 
-        TableCell t5 = new TableCell();
-        t5.Width = 100;
-        t5.CssClass = "bordernone";
+        TableCell expirationDateCell = new TableCell();
+        expirationDateCell.Width = 200;
+        expirationDateCell.Text = cert.ExpirationDate;
+
+        tableRow.Cells.Add(expirationDateCell);
+
+
+        TableCell statusCell = new TableCell();
+        statusCell.Width = 100;
+        statusCell.CssClass = "bordernone";
         // Status is deliberately not HTML-encoded, because it may carry font markup for colour.
-        t5.Text = cert.Status;
+        statusCell.Text = cert.Status;
 
-        tableRow.Cells.Add(t5);
+        tableRow.Cells.Add(statusCell);
 
 
 

@@ -85,33 +85,33 @@ namespace Cytebex.POC.DM.UserControlService
                 List<TestItemDTO> wholeTestItem = dataSource.GetTestItems(_Record);
 
 
-                List<TestItemDTO> item1 = new List<TestItemDTO>();
-                List<TestItemDTO> item2 = new List<TestItemDTO>();
-                List<TestItemDTO> item3 = new List<TestItemDTO>();
+                List<TestItemDTO> firstColumnItems = new List<TestItemDTO>();
+                List<TestItemDTO> secondColumnItems = new List<TestItemDTO>();
+                List<TestItemDTO> thirdColumnItems = new List<TestItemDTO>();
 
 
                 for (int i = 0; i < wholeTestItem.Count; i++)
                 {
                     if (i < 6)
                     {
-                        item1.Add(wholeTestItem[i]);
+                        firstColumnItems.Add(wholeTestItem[i]);
                     }
                     else if (i >= 6 && i < 12)
                     {
-                        item2.Add(wholeTestItem[i]);
+                        secondColumnItems.Add(wholeTestItem[i]);
                     }
                     else
                     {
-                        item3.Add(wholeTestItem[i]);
+                        thirdColumnItems.Add(wholeTestItem[i]);
                     }
                 }
 
 
                 // All three lists are always added, so one or two columns may be empty when there
                 // are fewer than 13 items.
-                testItemParts.Add(item1);
-                testItemParts.Add(item2);
-                testItemParts.Add(item3);
+                testItemParts.Add(firstColumnItems);
+                testItemParts.Add(secondColumnItems);
+                testItemParts.Add(thirdColumnItems);
             }
 
 

@@ -109,9 +109,9 @@ namespace Cytebex.POC.DM.UserControlService
             else
             {
                 #region Remove blank first class and add each row
-                var subItemList1 = new List<TestItemDTO>();
-                var subItemList2 = new List<TestItemDTO>();
-                var subItemList3 = new List<TestItemDTO>();
+                var firstColumnItems = new List<TestItemDTO>();
+                var secondColumnItems = new List<TestItemDTO>();
+                var thirdColumnItems = new List<TestItemDTO>();
 
                 List<TestItemDTO> resultItemList = insDS.GetTestItems(_Record);
 
@@ -122,21 +122,21 @@ namespace Cytebex.POC.DM.UserControlService
                 {
                     if (i < 6)
                     {
-                        subItemList1.Add(resultItemList[i]);
+                        firstColumnItems.Add(resultItemList[i]);
                     }
                     else if (i >= 6 && i < 12)
                     {
-                        subItemList2.Add(resultItemList[i]);
+                        secondColumnItems.Add(resultItemList[i]);
                     }
                     else
                     {
-                        subItemList3.Add(resultItemList[i]);
+                        thirdColumnItems.Add(resultItemList[i]);
                     }
                 }
 
-                testItemSubLists.Add(subItemList1);
-                testItemSubLists.Add(subItemList2);
-                testItemSubLists.Add(subItemList3);
+                testItemSubLists.Add(firstColumnItems);
+                testItemSubLists.Add(secondColumnItems);
+                testItemSubLists.Add(thirdColumnItems);
                 #endregion
             }
 
