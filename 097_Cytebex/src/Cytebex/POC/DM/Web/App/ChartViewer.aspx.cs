@@ -63,8 +63,8 @@ namespace Cytebex.POC.DM.Web.App
             foreach (string resource in resources)
             {
                 count++;
-                var ss = base.ClientScript.GetWebResourceUrl(ctrlType.GetType(), resource);
-                base.ClientScript.RegisterClientScriptInclude(resource, ss);
+                var resourceUrl = base.ClientScript.GetWebResourceUrl(ctrlType.GetType(), resource);
+                base.ClientScript.RegisterClientScriptInclude(resource, resourceUrl);
             }
         }
 

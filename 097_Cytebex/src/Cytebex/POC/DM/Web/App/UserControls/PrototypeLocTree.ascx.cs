@@ -40,17 +40,17 @@ namespace Cytebex.POC.DM.Web.App.UserControls
             shtml += "<ul class=\"helpUrl\">";
             shtml += "<li style=\"padding-top: 10px\"><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('',true);\"><span>" + UserControlLabelConstants.OnScreenHelp + "</span></a></li>";
 
-            object strVal = AppCacheMgr.GetInstance().GetSysConfigItemValue("DMUserManualUrl");
-            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + strVal + "');\"><span>" + UserControlLabelConstants.UserGuide + "</span></a></li>";
+            object userManualUrl = AppCacheMgr.GetInstance().GetSysConfigItemValue("DMUserManualUrl");
+            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + userManualUrl + "');\"><span>" + UserControlLabelConstants.UserGuide + "</span></a></li>";
 
-            object strVal1 = AppCacheMgr.GetInstance().GetSysConfigItemValue("DMSpecSheetUrl");
-            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + strVal1 + "');\"><span>" + UserControlLabelConstants.SpecSheet + "</span></a></li>";
+            object specSheetUrl = AppCacheMgr.GetInstance().GetSysConfigItemValue("DMSpecSheetUrl");
+            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + specSheetUrl + "');\"><span>" + UserControlLabelConstants.SpecSheet + "</span></a></li>";
 
-            object strVal2 = AppCacheMgr.GetInstance().GetSysConfigItemValue("DMImplGuideUrl");
-            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + strVal2 + "');\"><span>" + UserControlLabelConstants.ImplGuide + "</span></a></li>";
+            object implGuideUrl = AppCacheMgr.GetInstance().GetSysConfigItemValue("DMImplGuideUrl");
+            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + implGuideUrl + "');\"><span>" + UserControlLabelConstants.ImplGuide + "</span></a></li>";
 
-            object strVal3 = AppCacheMgr.GetInstance().GetSysConfigItemValue("ACMUrl");
-            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + strVal3 + "');\"><span>" + UserControlLabelConstants.CWi + "</span></a></li>";
+            object acmUrl = AppCacheMgr.GetInstance().GetSysConfigItemValue("ACMUrl");
+            shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + acmUrl + "');\"><span>" + UserControlLabelConstants.CWi + "</span></a></li>";
 
             string aboutAppFilePath = "UserDocs/AboutExpress.aspx";
             shtml += "<li><a href=\"javascript:GlobarHeaderBar.OpenHelpUrl('" + aboutAppFilePath + "', false, true);\"><span>" + UserControlLabelConstants.About + "</span></a></li>";
