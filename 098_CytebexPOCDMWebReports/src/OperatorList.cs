@@ -613,7 +613,7 @@ namespace Cytebex.POC.DM.WebReports
                var ids = records.Select(n => n.ID).ToList();
                // The history IDs are joined with "~" into one filter value. For example, IDs 12,
                // 15 and 40 become "12~15~40".
-               var ids1 = string.Join("~", ids.ToList());
+               var joinedIds = string.Join("~", ids.ToList());
                var certHstryFilter = new FilterDO();
                certHstryFilter.Name = "CertificationHstryPKID";
                certHstryFilter.Description = "CertificationHstryPKID";
@@ -622,7 +622,7 @@ namespace Cytebex.POC.DM.WebReports
                // This filter is built in code, not taken from a saved definition, so it does not
                // load outbound data.
                certHstryFilter.LoadOutboudData = false;
-               certHstryFilter.ItemValues = ids1;
+               certHstryFilter.ItemValues = joinedIds;
                profileRequest.FilterList.Add(new List<BaseDO> { certHstryFilter });
 
                // now search for profiles
