@@ -106,7 +106,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
             {
                 _connectivityList = new List<ConnectivityConfigDO>();
             }
-            List<ConnectivityDO> interfaceSettings = informationSysMgr.RetrieiveAllConnectivityRecords();
+            List<ConnectivityDO> interfaceSettings = informationSysMgr.RetrieveAllConnectivityRecords();
 
             // Unfortunate dependency around sending start message, we need iStatDE to present no matter whether information service has configuration or not
             foreach (var dbSetting in interfaceSettings.Where(x => x.Name != "iSTATDE"))

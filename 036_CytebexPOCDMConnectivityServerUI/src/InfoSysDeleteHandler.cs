@@ -40,7 +40,7 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
         // integer; this is reported through status.
         string index = request.Parameters.Where(c => string.Compare(c.Name, "index", true) == 0).FirstOrDefault().Value;
         im.Delete(int.Parse(index));
-        response.Data = InfoSysConfigUtility.ConvertRecsToDTO(im.RetrieiveAllConnectivityRecords());
+        response.Data = InfoSysConfigUtility.ConvertRecsToDTO(im.RetrieveAllConnectivityRecords());
       }, status, null);
 
       // On failure Data carries the error message text instead of the record list.

@@ -45,7 +45,7 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService
                 responseDO.Command = request.Command;
 
                 var infosysMgr = InformationSysMgr.Instance;
-                var data = InfoSysConfigUtility.ConvertRecsToDTO(infosysMgr.RetrieiveAllConnectivityRecords());
+                var data = InfoSysConfigUtility.ConvertRecsToDTO(infosysMgr.RetrieveAllConnectivityRecords());
 
                 var mostRecentPatientADTTime = infosysMgr.GetMostRecentPatientADTDateTime();
                 // A null time becomes an empty string rather than a date. The 12-hour pattern

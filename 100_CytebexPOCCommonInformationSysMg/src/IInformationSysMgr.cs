@@ -25,7 +25,7 @@ namespace Cytebex.POC.Common.InformationSysMgr
         bool? GetiSTATDEConnectionStatus();
         void SetiSTATDEConnectionStatus(bool isConnected);
 
-        List<ConnectivityDO> RetrieiveAllConnectivityRecords();
+        List<ConnectivityDO> RetrieveAllConnectivityRecords();
 
         void LogInfo(string text);
 

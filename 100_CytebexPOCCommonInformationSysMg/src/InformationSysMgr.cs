@@ -530,7 +530,7 @@ namespace Cytebex.POC.Common.InformationSysMgr
             
         }
         
-        public List<ConnectivityDO> RetrieiveAllConnectivityRecords()
+        public List<ConnectivityDO> RetrieveAllConnectivityRecords()
         {
             // This accessor is not disposed, unlike in the other methods.
             DataAccessor da = DataAccessor.GetInstance();
