@@ -305,7 +305,7 @@ namespace Cytebex.POC.DM.PatientManagement
             return patientADTsDDO;
         }
 
-        public List<PatientADTDDO> FindPatientADTDDOsByPatienID(string patientID)
+        public List<PatientADTDDO> FindPatientADTDDOsByPatientID(string patientID)
         {
             DataAccessor da = new DataAccessor();
             var dr = new DataRequest<PatientADTDDO>();

@@ -41,7 +41,7 @@ namespace Cytebex.POC.DM.PatientServerUIService
             PatientMgr mgr = new PatientMgr();
             if (category == "ID")
             {
-                list = DDOsToDTOs(mgr.FindPatientADTDDOsByPatienID(input));
+                list = DDOsToDTOs(mgr.FindPatientADTDDOsByPatientID(input));
             }
             else if (category == "Name")
             {
