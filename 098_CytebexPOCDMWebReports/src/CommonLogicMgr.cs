@@ -112,7 +112,7 @@ namespace Cytebex.POC.DM.WebReports
         /// display name only, departments add their parent, and wards add up to two ancestors. An
         /// unknown ID gives an empty string.
         /// </summary>
-        public static string BuildLocationHirarchy(long? LocationID)
+        public static string BuildLocationHierarchy(long? LocationID)
         {
             string LocationValue = string.Empty;
             DataAccessor dataAccessor = DataAccessor.GetInstance();

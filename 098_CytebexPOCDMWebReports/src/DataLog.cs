@@ -61,7 +61,7 @@ namespace Cytebex.POC.DM.WebReports
 			}
 
 			list = CommonLogicMgr.GetOrganizationContactInfoList();
-			location = CommonLogicMgr.BuildLocationHirarchy(locationId);
+			location = CommonLogicMgr.BuildLocationHierarchy(locationId);
 			IFilterMgr filterManager = new FilterMgr();
 			// The saved filter configuration for this user supplies the combo filters and the date
 			// range object; only those combo filters whose names match an incoming filter are

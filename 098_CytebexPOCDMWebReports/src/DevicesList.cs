@@ -41,7 +41,7 @@ namespace Cytebex.POC.DM.WebReports
 			}
 
 			list = CommonLogicMgr.GetOrganizationContactInfoList();
-			location = CommonLogicMgr.BuildLocationHirarchy(locationId);
+			location = CommonLogicMgr.BuildLocationHierarchy(locationId);
 			IFilterMgr filterManager = new FilterMgr();
 			DeviceRecordFilterConfigDO filterConfigDO = filterManager.LoadFilterConfig<DeviceRecordFilterConfigDO>(userID, FilterMgr.FilterFunctonType.DeviceList.ToString(), false);
 			String ComboFilterLegend = "";

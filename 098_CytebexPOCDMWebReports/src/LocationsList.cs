@@ -54,7 +54,7 @@ namespace Cytebex.POC.DM.WebReports
                 }
             }
             InfoList = CommonLogicMgr.GetOrganizationContactInfoList();
-            GlobalLocationName = CommonLogicMgr.BuildLocationHirarchy(LocationID);
+            GlobalLocationName = CommonLogicMgr.BuildLocationHierarchy(LocationID);
             // With no LocationID filter the parent key stays 0, which is passed to the flat-view
             // load as is.
             if (LocationID != null)

@@ -92,7 +92,7 @@ namespace Cytebex.POC.DM.WebReports
                     var TestFilterDef = new PatientTestRecordFilterDef();
                     long? CurrentDept = null;
                     InfoList = CommonLogicMgr.GetOrganizationContactInfoList();
-                    LocationName = CommonLogicMgr.BuildLocationHirarchy(LocationID);
+                    LocationName = CommonLogicMgr.BuildLocationHierarchy(LocationID);
                     List<MonthlySummaryReportDTO> dtolist = new List<MonthlySummaryReportDTO>();
 
                     if (locFlatView != null && locFlatView.Count() > 0)

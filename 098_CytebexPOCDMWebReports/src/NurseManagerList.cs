@@ -79,7 +79,7 @@ namespace Cytebex.POC.DM.WebReports
 
             // Called even when the location is null, so the location hierarchy lookup must accept
             // null.
-            selectedLocationName = CommonLogicMgr.BuildLocationHirarchy(selectedLocationPKID);
+            selectedLocationName = CommonLogicMgr.BuildLocationHierarchy(selectedLocationPKID);
 
             IFilterMgr filterMgr = new FilterMgr();
             QCRecordFilterConfigDO QCRecordFilter = filterMgr.LoadFilterConfig<QCRecordFilterConfigDO>(Login, FilterMgr.FilterFunctonType.OperatorCertification.ToString(), false);

@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.WebReports
                 }
             }
             lstorgInfo = CommonLogicMgr.GetOrganizationContactInfoList();
-            globallocation = CommonLogicMgr.BuildLocationHirarchy(locationId);
+            globallocation = CommonLogicMgr.BuildLocationHierarchy(locationId);
 
             FilterMgr filterMgr = new FilterMgr();
             // The saved filter setup for this user decides which combo filters can apply. A filter
@@ -168,7 +168,7 @@ namespace Cytebex.POC.DM.WebReports
                 }
             }
             lstorgInfo = CommonLogicMgr.GetOrganizationContactInfoList();
-            globallocation = CommonLogicMgr.BuildLocationHirarchy(locationId);
+            globallocation = CommonLogicMgr.BuildLocationHierarchy(locationId);
             CertificationFilterDef filterDef = new CertificationFilterDef();
             FilterDO locationFilter = filterDef.LocationPKID;
             locationFilter.ItemValues = locationId.ToString();
@@ -353,7 +353,7 @@ namespace Cytebex.POC.DM.WebReports
                 }
             }
             lstorgInfo = CommonLogicMgr.GetOrganizationContactInfoList();
-            globallocation = CommonLogicMgr.BuildLocationHirarchy(locationId);
+            globallocation = CommonLogicMgr.BuildLocationHierarchy(locationId);
             CertificationFilterDef filterDef = new CertificationFilterDef();
             FilterDO locationFilter = filterDef.LocationPKID;
             locationFilter.ItemValues = locationId.ToString();
@@ -550,7 +550,7 @@ namespace Cytebex.POC.DM.WebReports
                 }
             }
             lstorgInfo = CommonLogicMgr.GetOrganizationContactInfoList();
-            globallocation = CommonLogicMgr.BuildLocationHirarchy(locationId);
+            globallocation = CommonLogicMgr.BuildLocationHierarchy(locationId);
             CertificationFilterDef filterDef = new CertificationFilterDef();
             FilterDO locationFilter = filterDef.LocationPKID;
             locationFilter.ItemValues = locationId.ToString();

@@ -66,8 +66,8 @@ namespace Cytebex.POC.DM.WebReports
             // WebReportsCommonLogic FillLocInfo
             comList = CommonLogicMgr.GetOrganizationContactInfoList();
 
-            // LocationMgr BuildLocationHirarchy
-            locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            // LocationMgr BuildLocationHierarchy
+            locationHierarchyName = CommonLogicMgr.BuildLocationHierarchy(locationID);
 
             IFilterMgr filterMgr = new FilterMgr();
             {
@@ -420,8 +420,8 @@ namespace Cytebex.POC.DM.WebReports
             // WebReportsCommonLogic FillLocInfo
             comList = CommonLogicMgr.GetOrganizationContactInfoList();
 
-            // LocationMgr BuildLocationHirarchy
-            locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            // LocationMgr BuildLocationHierarchy
+            locationHierarchyName = CommonLogicMgr.BuildLocationHierarchy(locationID);
 
             IFilterMgr filterMgr = new FilterMgr();
             {
@@ -550,7 +550,7 @@ namespace Cytebex.POC.DM.WebReports
 
             comList = CommonLogicMgr.GetOrganizationContactInfoList();
 
-            string locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            string locationHierarchyName = CommonLogicMgr.BuildLocationHierarchy(locationID);
 
             IFilterMgr filterMgr = new FilterMgr();
             {
@@ -777,8 +777,8 @@ namespace Cytebex.POC.DM.WebReports
             // WebReportsCommonLogic FillLocInfo
             comList = CommonLogicMgr.GetOrganizationContactInfoList();
 
-            // LocationMgr BuildLocationHirarchy
-            locationHierarchyName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            // LocationMgr BuildLocationHierarchy
+            locationHierarchyName = CommonLogicMgr.BuildLocationHierarchy(locationID);
 
             IFilterMgr filterMgr = new FilterMgr();
             {

@@ -74,7 +74,7 @@ namespace Cytebex.POC.DM.WebReports
             // The location hierarchy name is built once from the selected location. Every row
             // shows this same name, whatever location the row itself is grouped by.
             InfoList = CommonLogicMgr.GetOrganizationContactInfoList();
-            locationName = CommonLogicMgr.BuildLocationHirarchy(locationPKID);
+            locationName = CommonLogicMgr.BuildLocationHierarchy(locationPKID);
 
             IFilterMgr filterMgr = new FilterMgr();
             QualityCheckRecordFilterConfigDO qcFilterConfig = 
@@ -400,7 +400,7 @@ namespace Cytebex.POC.DM.WebReports
                 }
             }
             InfoList = CommonLogicMgr.GetOrganizationContactInfoList();
-            locationName = CommonLogicMgr.BuildLocationHirarchy(locationPKID);
+            locationName = CommonLogicMgr.BuildLocationHierarchy(locationPKID);
 
             IFilterMgr filterMgr = new FilterMgr();
             QualityCheckRecordFilterConfigDO qcFilterConfig = 

@@ -60,7 +60,7 @@ namespace Cytebex.POC.DM.WebReports
             }
 
             organizationInfo = CommonLogicMgr.GetOrganizationContactInfoList();
-            locationName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            locationName = CommonLogicMgr.BuildLocationHierarchy(locationID);
             FilterMgr filterSrv = new FilterMgr();
             // Loads the saved QC report filter configuration for this login. Its date range filter
             // object is reused below, so the config must supply one.

@@ -60,7 +60,7 @@ namespace Cytebex.POC.DM.WebReports
 
             OrganizationInfoList = CommonLogicMgr.GetOrganizationContactInfoList();
             // Called with a null locationID when the request has no LocationID filter.
-            locationName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            locationName = CommonLogicMgr.BuildLocationHierarchy(locationID);
             IFilterMgr filterMgr = new FilterMgr();
             // The user's saved quality-check filter configuration supplies the combo filter
             // definitions and the date range object that are filled in below.

@@ -58,7 +58,7 @@ namespace Cytebex.POC.DM.WebReports
 
             OrganizationInfoList = CommonLogicMgr.GetOrganizationContactInfoList();
             // Get Location name for location hirarchy
-            locationName = CommonLogicMgr.BuildLocationHirarchy(locationID);
+            locationName = CommonLogicMgr.BuildLocationHierarchy(locationID);
 
             IFilterMgr filterMgr = new FilterMgr();
             DataLogRecordFilterConfigDO filterConfig = filterMgr.LoadFilterConfig<DataLogRecordFilterConfigDO>(userId, FilterMgr.FilterFunctonType.DataLogRecord.ToString(), false);

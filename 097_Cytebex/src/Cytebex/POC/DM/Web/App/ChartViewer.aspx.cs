@@ -223,7 +223,7 @@ namespace Cytebex.POC.DM.Web.App
             FilterDO locationID = filterslist.Where(x => x.Name == "LocationID").FirstOrDefault();
             if (locationID != null)
             {
-                lblLocationValue.Text = CommonLogicMgr.BuildLocationHirarchy(Convert.ToInt32(locationID.ItemValues));
+                lblLocationValue.Text = CommonLogicMgr.BuildLocationHierarchy(Convert.ToInt32(locationID.ItemValues));
             }
         }
 
