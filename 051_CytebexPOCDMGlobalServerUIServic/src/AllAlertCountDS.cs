@@ -48,7 +48,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             results.Add(new AlertCountDTO() { Name = AlertTypes.INVALID.ToString(), Count = GetInvalidAlertCount() });
             results.Add(new AlertCountDTO() { Name = AlertTypes.OOR.ToString(), Count = GetOORAlertCount() });
             results.Add(new AlertCountDTO() { Name = AlertTypes.REPEAT_TEST.ToString(), Count = GetRepeatTestAlertCount() });
-            results.Add(new AlertCountDTO() { Name = AlertTypes.FAILED_QC.ToString(), Count = GetFaliedQCAlertCount() });
+            results.Add(new AlertCountDTO() { Name = AlertTypes.FAILED_QC.ToString(), Count = GetFailedQCAlertCount() });
             results.Add(new AlertCountDTO() { Name = AlertTypes.CERTIFICATION_EXPIRED.ToString(), Count = GetCertExpiredCount() });
             results.Add(new AlertCountDTO() { Name = AlertTypes.CERTIFICATION_DUE.ToString(), Count = GetCertDueCount() });
             results.Add(new AlertCountDTO() { Name = AlertTypes.DEVICE_ALERT.ToString(), Count = GetDeviceAlertCount() });
@@ -79,7 +79,7 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             return _RepeatTestCount;
         }
 
-        public static int GetFaliedQCAlertCount()
+        public static int GetFailedQCAlertCount()
         {
             return _FailedQCCount;
         }

@@ -16,7 +16,7 @@ namespace DM.WebSite.UserControls
 
             OutOfRangeTestSpan.InnerText = Cytebex.POC.DM.GlobalServerUIService.AllAlertCountDS.GetOORAlertCount().ToString();
 
-            FailedQCSpan.InnerText = Cytebex.POC.DM.GlobalServerUIService.AllAlertCountDS.GetFaliedQCAlertCount().ToString();
+            FailedQCSpan.InnerText = Cytebex.POC.DM.GlobalServerUIService.AllAlertCountDS.GetFailedQCAlertCount().ToString();
 
             ExpiredCertificateSpan.InnerText = Cytebex.POC.DM.GlobalServerUIService.AllAlertCountDS.GetCertExpiredCount().ToString();
 
