@@ -1007,7 +1007,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
             {
 
                 case OutboundDataItemDONameDef.OperatorList:
-                    dataElements = FilterOutboundData.GetOpeatorDataElements();
+                    dataElements = FilterOutboundData.GetOperatorDataElements();
                     break;
                 case OutboundDataItemDONameDef.DeviceModelList:
                     dataElements = FilterOutboundData.GetDeviceModelDataElements();

@@ -71,7 +71,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         /// Operator filter ui data bind value
         /// </summary>
         /// <returns></returns>
-        public static DataElement[] GetOpeatorDataElements()
+        public static DataElement[] GetOperatorDataElements()
         {
             // i is the next free slot. Slot 0 always holds the blank-name entry, so operators
             // start at slot 1.
