@@ -5,7 +5,7 @@ namespace Cytebex.POC.Common.ClientComm
 {
     public static class Common
     {
-        public static void SetMsgDeffaults(ref MessageDO msgIn)
+        public static void SetMsgDefaults(ref MessageDO msgIn)
         {
             // Uses local time, not UTC, so stamps from machines in different time zones do not
             // compare directly.
