@@ -17,7 +17,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
     {
         private static readonly Random _Random = new Random();
 
-        public static void CreateFaileQC(int count)
+        public static void CreateFailedQC(int count)
         {
             new QCSim().CreateFailedQCRecords(count);
         }

@@ -50,7 +50,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
 
 
             System.Console.WriteLine("Load AnalyteByPanel..");
-            cnt = LoadAnalytByPanel();
+            cnt = LoadAnalyteByPanel();
             System.Console.WriteLine("Done with Load AnalyteByPanel count={0}.", cnt);
 
 
@@ -305,7 +305,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             return lines.Count;
         }
 
-        internal static int LoadAnalytByPanel()
+        internal static int LoadAnalyteByPanel()
         {
             string fullFilePath = ConfigurationPath.Path + @"\DBInitData\analytebypanel.txt";
             List<string> lines = ReadLinesFromFile(fullFilePath);

@@ -52,7 +52,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 return DataAccessor.GetInstance().Load(new DeviceDO()).Count;
             }
         }
-        public static void CreateDFDevcieByAPI(int count)
+        public static void CreateDFDeviceByAPI(int count)
         {
             Console.WriteLine("create device for iSTAT500: count ={0} .....", count);
             Random r = new Random();

@@ -201,7 +201,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         // to make sure that same testrecord's item can only be flagged once per range name
         private SortedSet<string> recordFlagTracker = new SortedSet<string>();
 
-        protected bool LookupExixtingRecordFlag(TestRecordDO record, FlagDO flag)
+        protected bool LookupExistingRecordFlag(TestRecordDO record, FlagDO flag)
         {
             TestRecordFlagDO query = _DataAccessor.LoadQuery<TestRecordFlagDO>(MergeOption.OverwriteChanges)
                                      .Where(c => c.TestRecord.ID == record.ID && c.Flag.ID == flag.ID)
@@ -210,7 +210,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             return false;
         }
 
-        protected bool LookupExixtingItemFlag(TestItemDO item, FlagDO flag)
+        protected bool LookupExistingItemFlag(TestItemDO item, FlagDO flag)
         {
             TestItemFlagDO query = _DataAccessor.LoadQuery<TestItemFlagDO>(MergeOption.OverwriteChanges)
                                    .Where(c => c.TestItem.ID == item.ID && c.Flag.ID == flag.ID)

@@ -125,7 +125,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                     DeviceSim.CreateDevice(count, 0);
                     break;
                 case 81:
-                    DeviceSim.CreateDFDevcieByAPI(count);
+                    DeviceSim.CreateDFDeviceByAPI(count);
                     break;
                 case 9:
                     CertificationSim cert = new CertificationSim();
@@ -150,7 +150,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                     qcSim.CreateQCRecords(5, true);
                     break;
                 case 15: //Generating Failed QC with control lot in Decative
-                        AlertSim.CreateFaileQC(10);
+                        AlertSim.CreateFailedQC(10);
                         break;
                 case 16: //Generating wholenumber for SelectedAnalytes
                         AlertSim.SetWholeNumber4SelectedAnalytes();
