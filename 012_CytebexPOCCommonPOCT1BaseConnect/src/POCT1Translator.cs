@@ -1043,10 +1043,10 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 serviceItem.Patient.Observations = _TranslateTestItemInputDTOsToObservationItems(observation.TestItems);
 
             if (observation.InternalSimulators != null && observation.InternalSimulators.Count > 0)
-                serviceItem.Patient.InternalSimulatorChannels = _TranslateIntenalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
+                serviceItem.Patient.InternalSimulatorChannels = _TranslateInternalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
 
             if (observation.OperatorDTO != null && !string.IsNullOrEmpty(observation.OperatorDTO.OperatorID))
-                serviceItem.Operator = _TranslateOperatorInptDTOToOperatorItem(observation.OperatorDTO);
+                serviceItem.Operator = _TranslateOperatorInputDTOToOperatorItem(observation.OperatorDTO);
 
             // The specimen element reuses the test time and carries the specimen type in its id
             // field. With no specimen type there is no specimen element.
@@ -1064,7 +1064,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             // A reagent is written only when its type name is set. An operator is written only
             // when its id is set.
             if (observation.ReagentDTO != null && !string.IsNullOrEmpty(observation.ReagentDTO.TypeName))
-                serviceItem.Reagent = _TranslageReagentInputDTOToReagentItem(observation.ReagentDTO);
+                serviceItem.Reagent = _TranslateReagentInputDTOToReagentItem(observation.ReagentDTO);
 
             if (observation.Environment != null)
                 serviceItem.Environment = _TranslateEnvInputDTOToEnvironmentItem(observation.Environment);
@@ -1339,13 +1339,13 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 serviceItem.Calibration.Observations = _TranslateTestItemInputDTOsToObservationItems(observation.TestItems);
 
             if (observation.InternalSimulators != null && observation.InternalSimulators.Count > 0)
-                serviceItem.Calibration.InternalSimulatorChannels = _TranslateIntenalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
+                serviceItem.Calibration.InternalSimulatorChannels = _TranslateInternalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
 
             if (observation.OperatorDTO != null && !string.IsNullOrEmpty(observation.OperatorDTO.OperatorID))
-                serviceItem.Operator = _TranslateOperatorInptDTOToOperatorItem(observation.OperatorDTO);
+                serviceItem.Operator = _TranslateOperatorInputDTOToOperatorItem(observation.OperatorDTO);
 
             if (observation.ReagentDTO != null && !string.IsNullOrEmpty(observation.ReagentDTO.TypeName))
-                serviceItem.Reagent = _TranslageReagentInputDTOToReagentItem(observation.ReagentDTO);
+                serviceItem.Reagent = _TranslateReagentInputDTOToReagentItem(observation.ReagentDTO);
 
             if (observation.Environment != null)
                 serviceItem.Environment = _TranslateEnvInputDTOToEnvironmentItem(observation.Environment);
@@ -1834,7 +1834,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         /// The caller must pass a non-null list. Optional channel fields are written only when they
         /// are non-empty.
         /// </summary>
-        private static List<InternalSimulatorChannelItem> _TranslateIntenalSimInputDTOsToInternalSimulatorChannelItems(List<InternalSIMInputDTO> internalSimulators)
+        private static List<InternalSimulatorChannelItem> _TranslateInternalSimInputDTOsToInternalSimulatorChannelItems(List<InternalSIMInputDTO> internalSimulators)
         {
             List<InternalSimulatorChannelItem> channelItems = new List<InternalSimulatorChannelItem>();
 
@@ -1877,7 +1877,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             return channelItems;
         }
 
-        private static ReagentItem _TranslageReagentInputDTOToReagentItem(ReagentInputDTO reagentDTO)
+        private static ReagentItem _TranslateReagentInputDTOToReagentItem(ReagentInputDTO reagentDTO)
         {
             ReagentItem reagentItem = new ReagentItem
             {
@@ -2036,7 +2036,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         /// Builds the operator element used inside observation messages, where names are split into
         /// given, middle and family parts.
         /// </summary>
-        private static OperatorItem _TranslateOperatorInptDTOToOperatorItem(OperatorInputDTO operatorDTO)
+        private static OperatorItem _TranslateOperatorInputDTOToOperatorItem(OperatorInputDTO operatorDTO)
         {
             OperatorItem operatorItem = new OperatorItem
             {
@@ -2084,7 +2084,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         /// Builds the operator element used in operator list downloads. The name is sent as one
         /// string, "First Last", with no middle part.
         /// </summary>
-        private static OperatorItem _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(OperatorInputDTO operatorDTO)
+        private static OperatorItem _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(OperatorInputDTO operatorDTO)
         {
             OperatorItem operatorItem = new OperatorItem
             {
@@ -2186,7 +2186,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             {
                 foreach (OperatorInputDTO operatorDTO in operatorGroupList.InsertList)
                 {
-                    OperatorItem operatorItem = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorDTO);
+                    OperatorItem operatorItem = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorDTO);
                     outputMessage.Operators.Add(operatorItem);
                 }
             }
@@ -2260,7 +2260,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
                     foreach (OperatorInputDTO operatorDTO in operatorGroupList.InsertList)
                     {
-                        OperatorItem operatorItem = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorDTO);
+                        OperatorItem operatorItem = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorDTO);
                         actionItem.Operators.Add(operatorItem);
                     }
 
@@ -2274,7 +2274,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
                     foreach (OperatorInputDTO operatorDTO in operatorGroupList.DeleteList)
                     {
-                        OperatorItem operatorItem = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorDTO);
+                        OperatorItem operatorItem = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorDTO);
                         actionItem.Operators.Add(operatorItem);
                     }
 

@@ -132,7 +132,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             if (dfeEntryInput.OperatorInput != null)
             {
                 OperatorInputDTO operatorInput = dfeEntryInput.OperatorInput;
-                dfeEntry.Operator = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorInput);
+                dfeEntry.Operator = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorInput);
             }
 
             if (dfeEntryInput.DFEContentList != null && dfeEntryInput.DFEContentList.Count > 0)
@@ -700,12 +700,12 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 
             if (observation.InternalSimulators != null && observation.InternalSimulators.Count > 0)
             {
-                service.Patient.InternalSimulatorChannels = _TranslateIntenalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
+                service.Patient.InternalSimulatorChannels = _TranslateInternalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
             }
 
             if (observation.OperatorDTO != null && !string.IsNullOrEmpty(observation.OperatorDTO.OperatorID))
             {
-                service.Operator = _TranslateOperatorInptDTOToOperatorItem(observation.OperatorDTO);
+                service.Operator = _TranslateOperatorInputDTOToOperatorItem(observation.OperatorDTO);
             }
 
             if (!string.IsNullOrEmpty(observation.SepcimenType))
@@ -718,7 +718,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 
             if (observation.ReagentDTO != null && !string.IsNullOrEmpty(observation.ReagentDTO.TypeName))
             {
-                service.Reagent = _TranslageReagentInputDTOToReagentItem(observation.ReagentDTO);
+                service.Reagent = _TranslateReagentInputDTOToReagentItem(observation.ReagentDTO);
             }
 
             if (observation.Environment != null)
@@ -836,17 +836,17 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 
             if (observation.InternalSimulators != null && observation.InternalSimulators.Count > 0)
             {
-                service.Calibration.InternalSimulatorChannels = _TranslateIntenalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
+                service.Calibration.InternalSimulatorChannels = _TranslateInternalSimInputDTOsToInternalSimulatorChannelItems(observation.InternalSimulators);
             }
 
             if (observation.OperatorDTO != null && !string.IsNullOrEmpty(observation.OperatorDTO.OperatorID))
             {
-                service.Operator = _TranslateOperatorInptDTOToOperatorItem(observation.OperatorDTO);
+                service.Operator = _TranslateOperatorInputDTOToOperatorItem(observation.OperatorDTO);
             }
 
             if (observation.ReagentDTO != null && !string.IsNullOrEmpty(observation.ReagentDTO.TypeName))
             {
-                service.Reagent = _TranslageReagentInputDTOToReagentItem(observation.ReagentDTO);
+                service.Reagent = _TranslateReagentInputDTOToReagentItem(observation.ReagentDTO);
             }
 
             if (observation.Environment != null)
@@ -2638,7 +2638,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             return observationList;
         }
 
-        private static List<InternalSimulatorChannelItem> _TranslateIntenalSimInputDTOsToInternalSimulatorChannelItems(List<InternalSIMInputDTO> internalSimulators)
+        private static List<InternalSimulatorChannelItem> _TranslateInternalSimInputDTOsToInternalSimulatorChannelItems(List<InternalSIMInputDTO> internalSimulators)
         {
             List<InternalSimulatorChannelItem> internalSimulatorChannels = new List<InternalSimulatorChannelItem>();
             foreach (InternalSIMInputDTO internalSim in internalSimulators)
@@ -2694,9 +2694,9 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
         /// <summary>
         /// Used for the operator in observation messages. It writes the name parts, entry method
         /// and validation code, but no access control. List and DFE messages use
-        /// _TranslateOperatorInptDTOToPOCT1MessageOperatorItem instead.
+        /// _TranslateOperatorInputDTOToPOCT1MessageOperatorItem instead.
         /// </summary>
-        private static OperatorItem _TranslateOperatorInptDTOToOperatorItem(OperatorInputDTO operatorDTO)
+        private static OperatorItem _TranslateOperatorInputDTOToOperatorItem(OperatorInputDTO operatorDTO)
         {
             OperatorItem operatorItem = new OperatorItem() { OperatorId = { V = operatorDTO.OperatorID } };
 
@@ -2744,7 +2744,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
         /// The expiry date is always written, as the NULL flavor "NA" when it is missing. The
         /// validation code defaults to "X".
         /// </summary>
-        private static ReagentItem _TranslageReagentInputDTOToReagentItem(ReagentInputDTO reagentDTO)
+        private static ReagentItem _TranslateReagentInputDTOToReagentItem(ReagentInputDTO reagentDTO)
         {
             ReagentItem reagent = new ReagentItem() { Name = { V = reagentDTO.TypeName }, LotNumber = { V = reagentDTO.LotNum } };
             reagent.ExpirationDate = reagentDTO.ExpiryDate != null ? new HL7V3_TS() { V = ((DateTimeOffset)reagentDTO.ExpiryDate).ToString(TSFormatString) } : new HL7V3_TS() { NULL = "NA" };
@@ -2943,7 +2943,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             {
                 foreach (OperatorInputDTO operatorDTO in operatorGroupList.InsertList)
                 {
-                    opl01Operator = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorDTO);
+                    opl01Operator = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorDTO);
                     opr01Message.Operators.Add(opl01Operator);
                 }
             }
@@ -3014,7 +3014,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                     OperatorItem opl02Operator = null;
                     foreach (OperatorInputDTO operatorDTO in operatorGroupList.InsertList)
                     {
-                        opl02Operator = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorDTO);
+                        opl02Operator = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorDTO);
 
                         opr02OperatorInsertAction.Operators.Add(opl02Operator);
                     }
@@ -3029,7 +3029,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
                     OperatorItem opl02Operator = null;
                     foreach (OperatorInputDTO operatorDTO in operatorGroupList.DeleteList)
                     {
-                        opl02Operator = _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(operatorDTO);
+                        opl02Operator = _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(operatorDTO);
 
                         opr02OperatorDeleteAction.Operators.Add(opl02Operator);
                     }
@@ -3109,7 +3109,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
         /// Used for operator lists and DFE entries. It writes the access control block and a
         /// combined name V of "First Last". The middle initial is never written here.
         /// </summary>
-        private static OperatorItem _TranslateOperatorInptDTOToPOCT1MessageOperatorItem(OperatorInputDTO operatorDTO)
+        private static OperatorItem _TranslateOperatorInputDTOToPOCT1MessageOperatorItem(OperatorInputDTO operatorDTO)
         {
             OperatorItem operatorItem = new OperatorItem() { OperatorId = { V = operatorDTO.OperatorID } };
 
