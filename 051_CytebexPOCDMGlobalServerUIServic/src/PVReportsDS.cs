@@ -20,9 +20,9 @@ namespace Cytebex.POC.DM.GlobalServerUIService
     {
         #region Variables and Constants
 
-        private static string unitSeperator = "\u001F";
-        private static string EqualSeperator = "=";
-        private static string caretSeperator = "^";
+        private static string unitSeparator = "\u001F";
+        private static string EqualSeparator = "=";
+        private static string caretSeparator = "^";
         public static string FullPath = AppDomain.CurrentDomain.BaseDirectory + "PVReports";
         private static Dictionary<string, string> extraItemsStack = new Dictionary<string, string>();
         private static readonly object pvReportsLock = new object();
@@ -275,78 +275,78 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             {
                 var c = accessor.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).FirstOrDefault(x => x.ID == record.ID);
 
-                data += "ID" + EqualSeperator + record.ID;
+                data += "ID" + EqualSeparator + record.ID;
                 PVMethods methodInfo = LookupInfoHQDeviceModel2PVMethods(record.DeviceModelName);
-                data += unitSeperator + "MethodID" + EqualSeperator + methodInfo.MethodID;
-                data += unitSeperator + "MethodName" + EqualSeperator + methodInfo.MethodName;
+                data += unitSeparator + "MethodID" + EqualSeparator + methodInfo.MethodID;
+                data += unitSeparator + "MethodName" + EqualSeparator + methodInfo.MethodName;
                 TestTypes testTypeInfo = LookupInfoHQTestTypes2PVTestTypes(record.TestTypeName);
-                data += unitSeperator + "TestTypeID" + EqualSeperator + testTypeInfo.TestTypeID;
-                data += unitSeperator + "TestType" + EqualSeperator + testTypeInfo.TestTypeName;
+                data += unitSeparator + "TestTypeID" + EqualSeparator + testTypeInfo.TestTypeID;
+                data += unitSeparator + "TestType" + EqualSeparator + testTypeInfo.TestTypeName;
 
                 if (c.CartridgeType != null)
                 {
-                    data += unitSeperator + "PanelID" + EqualSeperator + c.CartridgeType.PanelID;
-                    data += unitSeperator + "PanelName" + EqualSeperator + c.CartridgeType.Name;
-                    data += unitSeperator + "PanelCode" + EqualSeperator + c.CartridgeType.Code;
+                    data += unitSeparator + "PanelID" + EqualSeparator + c.CartridgeType.PanelID;
+                    data += unitSeparator + "PanelName" + EqualSeparator + c.CartridgeType.Name;
+                    data += unitSeparator + "PanelCode" + EqualSeparator + c.CartridgeType.Code;
                 }
                 else
                 {
-                    data += unitSeperator + "PanelID" + EqualSeperator;
-                    data += unitSeperator + "PanelName" + EqualSeperator;
-                    data += unitSeperator + "PanelCode" + EqualSeperator;
+                    data += unitSeparator + "PanelID" + EqualSeparator;
+                    data += unitSeparator + "PanelName" + EqualSeparator;
+                    data += unitSeparator + "PanelCode" + EqualSeparator;
                 }
 
                 if (c.CartridgeLot != null)
                 {
-                    data += unitSeperator + "CartridgeLot" + EqualSeperator + c.CartridgeLot.LotNum;
+                    data += unitSeparator + "CartridgeLot" + EqualSeparator + c.CartridgeLot.LotNum;
                 }
                 else
                 {
-                    data += unitSeperator + "CartridgeLot" + EqualSeperator;
+                    data += unitSeparator + "CartridgeLot" + EqualSeparator;
                 }
 
                 string TimeString = GetFormattedTestTime(record.TestTime);
-                data += unitSeperator + "TestDateTime" + EqualSeperator + TimeString;
-                data += unitSeperator + "SerialNumber" + EqualSeperator + record.SerialID;
-                data += unitSeperator + "PatientID" + EqualSeperator + record.PatientID;
-                data += unitSeperator + "OriginalPatientID" + EqualSeperator + record.OriginalPatientID;
-                data += unitSeperator + "PatientName" + EqualSeperator + record.PatientName;
-                data += unitSeperator + "Sex" + EqualSeperator + record.PatientSex;
-                data += unitSeperator + "LocationCode" + EqualSeperator + record.PhysicalLocation;
-                data += unitSeperator + "LocationName" + EqualSeperator + c.Location.Name;
-                data += unitSeperator + "OperatorID" + EqualSeperator + record.OperatorID;
-                data += unitSeperator + "OriginalOperatorID" + EqualSeperator + c.OriginalOperatorID;
-                data += unitSeperator + "OperatorName" + EqualSeperator + record.OperatorName;
+                data += unitSeparator + "TestDateTime" + EqualSeparator + TimeString;
+                data += unitSeparator + "SerialNumber" + EqualSeparator + record.SerialID;
+                data += unitSeparator + "PatientID" + EqualSeparator + record.PatientID;
+                data += unitSeparator + "OriginalPatientID" + EqualSeparator + record.OriginalPatientID;
+                data += unitSeparator + "PatientName" + EqualSeparator + record.PatientName;
+                data += unitSeparator + "Sex" + EqualSeparator + record.PatientSex;
+                data += unitSeparator + "LocationCode" + EqualSeparator + record.PhysicalLocation;
+                data += unitSeparator + "LocationName" + EqualSeparator + c.Location.Name;
+                data += unitSeparator + "OperatorID" + EqualSeparator + record.OperatorID;
+                data += unitSeparator + "OriginalOperatorID" + EqualSeparator + c.OriginalOperatorID;
+                data += unitSeparator + "OperatorName" + EqualSeparator + record.OperatorName;
                 string operatorCertifiedString = record.OperatorCertified == true ? "1" : "0";
-                data += unitSeperator + "OperatorCertified" + EqualSeperator + operatorCertifiedString;
+                data += unitSeparator + "OperatorCertified" + EqualSeparator + operatorCertifiedString;
 
                 if (c.Operator != null)
                 {
                     if (c.Operator.HomeLocation != null)
                     {
-                        data += unitSeperator + "Department" + EqualSeperator + c.Operator.HomeLocation.Name;
+                        data += unitSeparator + "Department" + EqualSeparator + c.Operator.HomeLocation.Name;
                     }
                     else
                     {
-                        data += unitSeperator + "Department" + EqualSeperator;
+                        data += unitSeparator + "Department" + EqualSeparator;
                     }
                 }
                 else
                 {                   
-                    data += unitSeperator + "Department" + EqualSeperator;
+                    data += unitSeparator + "Department" + EqualSeparator;
                 }
 
-                data += unitSeperator + "OrderNumber" + EqualSeperator + record.OrderNumber;
-                data += unitSeperator + "CDSComment" + EqualSeperator + record.Comment;
-                data += unitSeperator + "LISComment" + EqualSeperator + record.TransferMsg;
-                data += unitSeperator + "ReceiveDelta" + EqualSeperator + "0";
-                data += unitSeperator + "DownloadComplied" + EqualSeperator + "1";
+                data += unitSeparator + "OrderNumber" + EqualSeparator + record.OrderNumber;
+                data += unitSeparator + "CDSComment" + EqualSeparator + record.Comment;
+                data += unitSeparator + "LISComment" + EqualSeparator + record.TransferMsg;
+                data += unitSeparator + "ReceiveDelta" + EqualSeparator + "0";
+                data += unitSeparator + "DownloadComplied" + EqualSeparator + "1";
 
                 if (c.TestItems != null)
                 {
                     foreach (var item in c.TestItems)
                     {
-                        data += unitSeperator + item.Analyte.Name + EqualSeperator + item.QualityValue.Trim() + caretSeperator + item.UnitLabel;
+                        data += unitSeparator + item.Analyte.Name + EqualSeparator + item.QualityValue.Trim() + caretSeparator + item.UnitLabel;
                     }
                 }
 
@@ -379,96 +379,96 @@ namespace Cytebex.POC.DM.GlobalServerUIService
             {
                 var c = accessor.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).FirstOrDefault(x => x.ID == record.ID);
 
-                data += "ID" + EqualSeperator + record.ID;
+                data += "ID" + EqualSeparator + record.ID;
                 PVMethods methodInfo = LookupInfoHQDeviceModel2PVMethods(record.DeviceModelName);
-                data += unitSeperator + "MethodID" + EqualSeperator + methodInfo.MethodID;
-                data += unitSeperator + "MethodName" + EqualSeperator + methodInfo.MethodName;
+                data += unitSeparator + "MethodID" + EqualSeparator + methodInfo.MethodID;
+                data += unitSeparator + "MethodName" + EqualSeparator + methodInfo.MethodName;
                 TestTypes testTypeInfo = LookupInfoHQTestTypes2PVTestTypes(record.TestTypeName);
-                data += unitSeperator + "TestTypeID" + EqualSeperator + testTypeInfo.TestTypeID;
-                data += unitSeperator + "TestType" + EqualSeperator + testTypeInfo.TestTypeName;
+                data += unitSeparator + "TestTypeID" + EqualSeparator + testTypeInfo.TestTypeID;
+                data += unitSeparator + "TestType" + EqualSeparator + testTypeInfo.TestTypeName;
 
                 if (c.CartridgeType != null)
                 {
-                    data += unitSeperator + "PanelID" + EqualSeperator + c.CartridgeType.PanelID;
-                    data += unitSeperator + "PanelName" + EqualSeperator + c.CartridgeType.Name;
-                    data += unitSeperator + "PanelCode" + EqualSeperator + c.CartridgeType.Code;
+                    data += unitSeparator + "PanelID" + EqualSeparator + c.CartridgeType.PanelID;
+                    data += unitSeparator + "PanelName" + EqualSeparator + c.CartridgeType.Name;
+                    data += unitSeparator + "PanelCode" + EqualSeparator + c.CartridgeType.Code;
                 }
                 else
                 {
-                    data += unitSeperator + "PanelID" + EqualSeperator;
-                    data += unitSeperator + "PanelName" + EqualSeperator;
-                    data += unitSeperator + "PanelCode" + EqualSeperator;
+                    data += unitSeparator + "PanelID" + EqualSeparator;
+                    data += unitSeparator + "PanelName" + EqualSeparator;
+                    data += unitSeparator + "PanelCode" + EqualSeparator;
                 }
 
                 if (c.CartridgeLot != null)
                 {
-                    data += unitSeperator + "CartridgeLot" + EqualSeperator + c.CartridgeLot.LotNum;
+                    data += unitSeparator + "CartridgeLot" + EqualSeparator + c.CartridgeLot.LotNum;
                 }
                 else
                 {
-                    data += unitSeperator + "CartridgeLot" + EqualSeperator;
+                    data += unitSeparator + "CartridgeLot" + EqualSeparator;
                 }
 
                 if (c.QCFileDef != null)
                 {
-                    data += unitSeperator + "ControlLot" + EqualSeperator + c.QCFileDef.LotNum;
+                    data += unitSeparator + "ControlLot" + EqualSeparator + c.QCFileDef.LotNum;
                 }
                 else
                 {
-                    data += unitSeperator + "ControlLot" + EqualSeperator;
+                    data += unitSeparator + "ControlLot" + EqualSeparator;
                 }               
 
                 if (record.TestTypeName == "CALVER_CONTROL" && record.DeviceModelName == "i-STAT300")
                 {
-                    data += unitSeperator + "Level-Run" + EqualSeperator + record.QCLevel;
+                    data += unitSeparator + "Level-Run" + EqualSeparator + record.QCLevel;
                 }
                 else
                 {
-                    data += unitSeperator + "Level" + EqualSeperator + record.QCLevel;
+                    data += unitSeparator + "Level" + EqualSeparator + record.QCLevel;
                 }
 
                 string TimeString = GetFormattedTestTime(record.TestTime);
-                data += unitSeperator + "TestDateTime" + EqualSeperator + TimeString;
-                data += unitSeperator + "SerialNumber" + EqualSeperator + record.SerialID;
-                data += unitSeperator + "PatientID" + EqualSeperator;
-                data += unitSeperator + "OriginalPatientID" + EqualSeperator;
-                data += unitSeperator + "PatientName" + EqualSeperator;
-                data += unitSeperator + "Sex" + EqualSeperator;
-                data += unitSeperator + "LocationCode" + EqualSeperator + record.PhysicalLocation;
-                data += unitSeperator + "LocationName" + EqualSeperator + c.Location.Name;
-                data += unitSeperator + "OperatorID" + EqualSeperator + record.OperatorID;
-                data += unitSeperator + "OriginalOperatorID" + EqualSeperator + c.OriginalOperatorID;
-                data += unitSeperator + "OperatorName" + EqualSeperator + record.OperatorName; 
+                data += unitSeparator + "TestDateTime" + EqualSeparator + TimeString;
+                data += unitSeparator + "SerialNumber" + EqualSeparator + record.SerialID;
+                data += unitSeparator + "PatientID" + EqualSeparator;
+                data += unitSeparator + "OriginalPatientID" + EqualSeparator;
+                data += unitSeparator + "PatientName" + EqualSeparator;
+                data += unitSeparator + "Sex" + EqualSeparator;
+                data += unitSeparator + "LocationCode" + EqualSeparator + record.PhysicalLocation;
+                data += unitSeparator + "LocationName" + EqualSeparator + c.Location.Name;
+                data += unitSeparator + "OperatorID" + EqualSeparator + record.OperatorID;
+                data += unitSeparator + "OriginalOperatorID" + EqualSeparator + c.OriginalOperatorID;
+                data += unitSeparator + "OperatorName" + EqualSeparator + record.OperatorName; 
                 string operatorCertifiedString = record.OperatorCertified == true ? "1" : "0";
-                data += unitSeperator + "OperatorCertified" + EqualSeperator + operatorCertifiedString;
+                data += unitSeparator + "OperatorCertified" + EqualSeparator + operatorCertifiedString;
 
                 if (c.Operator != null)
                 {
                     if (c.Operator.HomeLocation != null)
                     {
-                        data += unitSeperator + "Department" + EqualSeperator + c.Operator.HomeLocation.Name;
+                        data += unitSeparator + "Department" + EqualSeparator + c.Operator.HomeLocation.Name;
                     }
                     else
                     {
-                        data += unitSeperator + "Department" + EqualSeperator;
+                        data += unitSeparator + "Department" + EqualSeparator;
                     }
                 }
                 else
                 {
-                    data += unitSeperator + "Department" + EqualSeperator;
+                    data += unitSeparator + "Department" + EqualSeparator;
                 }
 
-                data += unitSeperator + "OrderNumber" + EqualSeperator + record.OrderNumber;
-                data += unitSeperator + "CDSComment" + EqualSeperator + record.Comment;
-                data += unitSeperator + "LISComment" + EqualSeperator + record.TransferMsg;
-                data += unitSeperator + "ReceiveDelta" + EqualSeperator + "0";
-                data += unitSeperator + "DownloadComplied" + EqualSeperator + "0";
+                data += unitSeparator + "OrderNumber" + EqualSeparator + record.OrderNumber;
+                data += unitSeparator + "CDSComment" + EqualSeparator + record.Comment;
+                data += unitSeparator + "LISComment" + EqualSeparator + record.TransferMsg;
+                data += unitSeparator + "ReceiveDelta" + EqualSeparator + "0";
+                data += unitSeparator + "DownloadComplied" + EqualSeparator + "0";
 
                 if (c.TestItems != null)
                 {
                     foreach (var item in c.TestItems)
                     {
-                        data += unitSeperator + item.Analyte.Name + EqualSeperator + item.QualityValue.Trim() + caretSeperator + item.UnitLabel;
+                        data += unitSeparator + item.Analyte.Name + EqualSeparator + item.QualityValue.Trim() + caretSeparator + item.UnitLabel;
                     }
                 }
 
@@ -640,11 +640,11 @@ namespace Cytebex.POC.DM.GlobalServerUIService
 
             if (extraItemsStack.ContainsKey(item))
             {
-                result = !string.IsNullOrEmpty(label) ? unitSeperator + label + EqualSeperator + extraItemsStack[item] : unitSeperator + item + EqualSeperator + extraItemsStack[item];
+                result = !string.IsNullOrEmpty(label) ? unitSeparator + label + EqualSeparator + extraItemsStack[item] : unitSeparator + item + EqualSeparator + extraItemsStack[item];
             }
             else
             {
-                result = !string.IsNullOrEmpty(label) ? unitSeperator + label + EqualSeperator : unitSeperator + item + EqualSeperator;
+                result = !string.IsNullOrEmpty(label) ? unitSeparator + label + EqualSeparator : unitSeparator + item + EqualSeparator;
             }
 
             return result;
