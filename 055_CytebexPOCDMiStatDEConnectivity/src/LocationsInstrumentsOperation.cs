@@ -23,7 +23,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         private string _lastOperationError;
 
         // operation state variable
-        private Operation _currrentState;
+        private Operation _currentState;
 
         #endregion
 
@@ -34,9 +34,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             set { _lastOperationError = value; }
         }
 
-        public Operation CurrrentState
+        public Operation CurrentState
         {
-            get { return _currrentState; }
+            get { return _currentState; }
         }
         #endregion
 
@@ -51,13 +51,13 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             _locationMgr = lMgr;
 
             // init operation state
-            _currrentState = Operation.Idle;
+            _currentState = Operation.Idle;
 
             // store deConsumer and state change handler
             _deWebServiceConsumer = deConsumer;
 
             // rollout clear state
-            _ChangeState(_currrentState);
+            _ChangeState(_currentState);
 
             if (_deWebServiceConsumer != null)
             {
@@ -95,9 +95,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             try
             {
-                _currrentState = newState;
+                _currentState = newState;
 
-                switch (_currrentState)
+                switch (_currentState)
                 {
                     case Operation.Idle:
                         _Clear();
@@ -126,7 +126,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             {
                 // This dereferences the consumer, so a failure while it is null (after
                 // UnInitialize) throws out of this handler.
-                _deWebServiceConsumer.HandleOperationException(ex, _currrentState);
+                _deWebServiceConsumer.HandleOperationException(ex, _currentState);
             }
         }
      
@@ -245,7 +245,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             try
             {
                 // start execution
-                if (_currrentState == Operation.Idle)
+                if (_currentState == Operation.Idle)
                 {
                     _ChangeState(Operation.SetLocationsInstruments);
                 }
@@ -265,7 +265,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         public void Stop()
         {
             // save current state and change to idle state
-            Operation stopState = _currrentState;
+            Operation stopState = _currentState;
 
             // fire stop event for next operation to start
             _FireOperationStoppedEvent(stopState);

@@ -27,7 +27,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         private static bool _isStartup = true;
 
         // Operation state variable
-        private Operation _currrentState;
+        private Operation _currentState;
 
         //Operator OBJ managing operator
         private Cytebex.POC.DM.Framework.ILocationMgr _locationMgr;
@@ -44,9 +44,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
 
         #region Properties
 
-        public Operation CurrrentState
+        public Operation CurrentState
         {
-            get { return _currrentState; }
+            get { return _currentState; }
         }
 
         public string LastOperationError
@@ -69,13 +69,13 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             _operatorMgr = opMgr;
 
             // Init operation state
-            _currrentState = Operation.Idle;
+            _currentState = Operation.Idle;
 
             // store deConsumer and state change handler
             _deWebServiceConsumer = deConsumer;
 
             // rollout clear state
-            _ChangeState(_currrentState);
+            _ChangeState(_currentState);
 
             if (_deWebServiceConsumer != null)
             {
@@ -112,9 +112,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             try
             {
-                _currrentState = newState;
+                _currentState = newState;
 
-                switch (_currrentState)
+                switch (_currentState)
                 {
                     case Operation.Idle:
                         _Clear();
@@ -145,7 +145,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             catch (Exception ex)
             {
                 // Uses the consumer even if UnInitialize has set it to null.
-                _deWebServiceConsumer.HandleOperationException(ex, _currrentState);
+                _deWebServiceConsumer.HandleOperationException(ex, _currentState);
             }
         }
 
@@ -395,7 +395,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             try
             {
                 // start execution
-                if (_currrentState == Operation.Idle)
+                if (_currentState == Operation.Idle)
                 {
                     if (isManual)
                     {
@@ -416,7 +416,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         public void Stop()
         {
             // save current state and change to idle state
-            Operation stopState = _currrentState;
+            Operation stopState = _currentState;
 
             // fire stop event for next operation to start
             _FireOperationStoppedEvent(stopState);

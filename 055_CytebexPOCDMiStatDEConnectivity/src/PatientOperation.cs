@@ -17,8 +17,8 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
     {
         private ILocationMgr    _locationMgr;
         private IPatientMgr     _patientMgr;
-        private Operation       _currrentState = Operation.Idle;
-        public Operation CurrrentState { get { return _currrentState; } }
+        private Operation       _currentState = Operation.Idle;
+        public Operation CurrentState { get { return _currentState; } }
         private IDEWebServiceConsumer _deWebServiceConsumer;
 
         public event Action<Operation> OperationStoppedEvent;
@@ -38,9 +38,9 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             _locationMgr   = lMgr;
             _patientMgr    = pMgr;
-            _currrentState = Operation.Idle;
+            _currentState = Operation.Idle;
             _deWebServiceConsumer = deConsumer;
-            _ChangeState(_currrentState);
+            _ChangeState(_currentState);
             
             if (_deWebServiceConsumer != null)
             {
@@ -74,8 +74,8 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             try
             {
-                _currrentState = newState;
-                switch (_currrentState)
+                _currentState = newState;
+                switch (_currentState)
                 {
                     case Operation.Idle:
                         _Clear();
@@ -99,7 +99,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             }
             catch (Exception e)
             {
-                _deWebServiceConsumer.HandleOperationException(e, _currrentState);
+                _deWebServiceConsumer.HandleOperationException(e, _currentState);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             // Run State Machine
             try
             {
-                if (_currrentState == Operation.Idle)
+                if (_currentState == Operation.Idle)
                 {
                     _ChangeState(Operation.SetPatients);
                 }
@@ -201,7 +201,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
 
         public void Stop()
         {
-            Operation stopState = _currrentState;
+            Operation stopState = _currentState;
             _FireOperationStoppedEvent(stopState);
             _ChangeState(Operation.Idle);
         }

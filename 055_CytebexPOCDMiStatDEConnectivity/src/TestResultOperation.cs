@@ -22,7 +22,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         /// unsent. SpecificQty fetches a single batch of the requested size.
         /// </summary>
         public enum FetchMode { AllUnsentTestRecords, SpecificQty }
-        public Operation            CurrrentState {get { return _currrentState; }}
+        public Operation            CurrentState {get { return _currentState; }}
         #endregion end of Public Data  
         #region Private Data
 
@@ -34,7 +34,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
 
 
         private FetchMode           _fetchMode          = FetchMode.AllUnsentTestRecords;
-        private Operation           _currrentState      = Operation.Idle;
+        private Operation           _currentState      = Operation.Idle;
         private int                 _maxRecordsEachFetch;
         private int                 _qtyCurrentFetch;        // Could only be the number for specific qty
         private int                 _qtyUnsentAvailable;    // Number of Unsent Records returned from DE
@@ -74,10 +74,10 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             _deTranslator = new DETranslator();
             _maxRecordsEachFetch = maxRecordsEachFetch;
-            _currrentState = Operation.Idle;
+            _currentState = Operation.Idle;
             _deWebServiceConsumer = deConsumer;
 
-            _ChangeState(_currrentState);
+            _ChangeState(_currentState);
             
             if (_deWebServiceConsumer != null)
             {
@@ -117,8 +117,8 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
 
             try
             {
-                _currrentState = newState;
-                switch (_currrentState)
+                _currentState = newState;
+                switch (_currentState)
                 {
                     case Operation.Idle:
                         _Clear();
@@ -189,7 +189,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
             }
             catch (Exception e)
             {
-                _deWebServiceConsumer.HandleOperationException(e, _currrentState);
+                _deWebServiceConsumer.HandleOperationException(e, _currentState);
             }
         }
 
@@ -202,7 +202,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             try
             {
-                if (_currrentState == Operation.Idle)
+                if (_currentState == Operation.Idle)
                 {
                     _fetchMode       = mode;
                     _qtyCurrentFetch = qty;
@@ -230,7 +230,7 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         private void _Stop()
         {
             // Captured before the switch to Idle so listeners learn which state the run ended in.
-            Operation stopState = _currrentState;
+            Operation stopState = _currentState;
 
             // Set operation state and then announce completion to listeners
             _FireOperationStoppedEvent(stopState);

@@ -29,10 +29,10 @@ namespace Cytebex.POC.DM.iStatDEConnectivity
         {
             // Work is dispatched only while all four operations are stopped, so at most one upload
             // or fetch runs at a time. If any operation is running, this call starts nothing.
-            if (_testResultOperation.CurrrentState == Operation.Idle
-                && _operatorOperation.CurrrentState == Operation.Idle
-                && _locationsInstrumentsOperation.CurrrentState == Operation.Idle
-                && _patientOperation.CurrrentState == Operation.Idle)
+            if (_testResultOperation.CurrentState == Operation.Idle
+                && _operatorOperation.CurrentState == Operation.Idle
+                && _locationsInstrumentsOperation.CurrentState == Operation.Idle
+                && _patientOperation.CurrentState == Operation.Idle)
             {
                 switch (operation)
                 {

@@ -11,7 +11,7 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
     public class AutoMateVHxStates : AutoMateBase
     {
         protected bool _receivedEventForZeroRecords;
-        private Operation _currrentState;
+        private Operation _currentState;
         private String _lastOperationError;
 
         public AutoMateVHxStates()
@@ -44,9 +44,9 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
         {
             base.Initialize(null);
 
-            _currrentState = Operation.Idle;
+            _currentState = Operation.Idle;
 
-            _ChangeState(_currrentState);
+            _ChangeState(_currentState);
         }
 
         /// <summary>
@@ -67,8 +67,8 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
         /// </summary>
         private void _ChangeState(Operation newState)
         {
-            _currrentState = newState;
-            switch (_currrentState)
+            _currentState = newState;
+            switch (_currentState)
             {
                 case Operation.Idle:
                     _Clear();
@@ -87,7 +87,7 @@ namespace Cytebex.POC.Common.Utilities.DataFeeds
         {
             try
             {
-                if (_currrentState == Operation.Idle)
+                if (_currentState == Operation.Idle)
                 {
                     _ChangeState(Operation.GetVersion);
                 }
