@@ -18,7 +18,7 @@ namespace Cytebex.POC.DM.Framework
         /// </summary>
         List<AuditTrailDDO> LoadSystemAuditTrail( string username, string eventname, string functionname, string time, string appID,string objectID, out bool IsOverLimit, out string Msg );
         List<AuditTrailDDO> LoadSystemAuditTrail( string username, string eventname, string functionname, string startDate, string endDate, string appID, string objectID, out bool IsOverLimit, out string Msg );
-        void SaveAuditTrail( IList<AuditTrailDTO> adutitrails, string userId );
+        void SaveAuditTrail( IList<AuditTrailDTO> trails, string userId );
         void Log2File( string detail, AuditTrailFunctionType funcType );
         void SaveDeviceAuditTrail( AuditTrailDO auditData );
         /// <summary>

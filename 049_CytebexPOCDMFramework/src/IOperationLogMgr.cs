@@ -12,7 +12,7 @@ namespace Cytebex.POC.DM.Framework
         /// <summary>
         /// Called for each user operation on a device.
         /// </summary>
-        void Add(OperationLogDO opetarionLog);
+        void Add(OperationLogDO operationLog);
         /// <summary>
         /// The device ID is an int here, consistent with IDeviceMgr.GetOperationLogsByDeviceID.
         /// </summary>

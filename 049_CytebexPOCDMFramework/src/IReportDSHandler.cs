@@ -11,6 +11,6 @@ namespace Cytebex.POC.DM.Framework
         /// <summary>
         /// Takes a list of filters.
         /// </summary>
-        object GetDataSource(List<FilterDO> fitlers);
+        object GetDataSource(List<FilterDO> filters);
     }
 }
