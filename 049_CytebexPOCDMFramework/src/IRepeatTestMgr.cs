@@ -57,7 +57,7 @@ namespace Cytebex.POC.DM.Framework
         /// <summary>
         /// Returns a bool for the send-last setting.
         /// </summary>
-        bool IsConfiguedToSendLast();
+        bool IsConfiguredToSendLast();
         /// <summary>
         /// Returns the wait mode as an int.
         /// </summary>

@@ -219,7 +219,7 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
             }
         }
 
-        public bool IsConfiguedToSendLast()
+        public bool IsConfiguredToSendLast()
         {
             // The value must be greater than 1, so a configured 0 or 1 both mean "not send last".
             return (this._TimeoutValue("AutoReleaseDefaultRecord") > 1);
@@ -907,7 +907,7 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
             tracelogvalue = "REPEATTEST keyword: " + _SysConfigValue("RepeatTestKeyword");
             TraceLog.LogInfo("REPEATTEST", tracelogvalue);
 
-            tracelogvalue = "REPEATTEST sendlast: " + IsConfiguedToSendLast();
+            tracelogvalue = "REPEATTEST sendlast: " + IsConfiguredToSendLast();
             TraceLog.LogInfo("REPEATTEST", tracelogvalue);
 
             tracelogvalue = "REPEATTEST quickdetect: " + _IsQuickDetectEnabled();
