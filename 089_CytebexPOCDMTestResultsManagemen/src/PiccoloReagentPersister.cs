@@ -80,7 +80,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 		/// <summary>
 		/// Always false, so cartridge mapping is never skipped for this device.
 		/// </summary>
-		public override bool ExcludeCatridgeMapping(TestRecordDO toRec, TestRecordDO fromRec)
+		public override bool ExcludeCartridgeMapping(TestRecordDO toRec, TestRecordDO fromRec)
 		{
 			return false;
 		}

@@ -180,7 +180,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
             return cachedcartridgetypedto;
         }
 
-        public override bool ExcludeCatridgeMapping(TestRecordDO toRec, TestRecordDO fromRec)
+        public override bool ExcludeCartridgeMapping(TestRecordDO toRec, TestRecordDO fromRec)
         {
             return false;
         }

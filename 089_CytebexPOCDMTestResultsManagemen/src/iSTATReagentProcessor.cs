@@ -42,7 +42,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
             // Failed tests with a lot number may still be kept off the lot by their QCC code.
             if (fromRec.Failed ?? false)
             {
-                var isExcluded = ExcludeCatridgeMapping(toRec, fromRec);
+                var isExcluded = ExcludeCartridgeMapping(toRec, fromRec);
                 if (isExcluded)
                 {
                     toRec.CartridgeLotPKID = null;
@@ -116,7 +116,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
         /// <summary>
         /// Unfortunately device REALLY doesn't know what reagent sensor is used so I have to hardcode the ones not listed in the Cytebex iStat by Test Menu sheet
         /// </summary>
-        public virtual bool ExcludeCatridgeMapping(TestRecordDO toRec, TestRecordDO fromRec)
+        public virtual bool ExcludeCartridgeMapping(TestRecordDO toRec, TestRecordDO fromRec)
         {
             // Needs both the failed flag and a non-empty status; otherwise nothing is cleared.
             if ((fromRec.Failed ?? false) && !String.IsNullOrEmpty(fromRec.Status))
