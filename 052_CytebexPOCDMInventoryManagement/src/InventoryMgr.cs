@@ -876,10 +876,10 @@ namespace Cytebex.POC.DM.InventoryManagement
                     // rows are saved before the cartridge type.
                     _saveControlTypes(rcmSetupDOs, cartridgeTypeDo, auditTrail, da, baseDOList, detailInfoDTOs);
 
-                    string oldfrequncy = getQCfrequncy(cartridgeTypeDo.RCMSchedule);
+                    string oldfrequncy = getQCfrequency(cartridgeTypeDo.RCMSchedule);
                     // Both schedules are compared through their frequency text, so serialisation
                     // differences that do not change the frequency are not saved.
-                    string newfrequency = getQCfrequncy(Serializer.SerializeToString(configureDTO.QCFrequency));
+                    string newfrequency = getQCfrequency(Serializer.SerializeToString(configureDTO.QCFrequency));
                     if (auditTrail.HasUpdateOldToNew(oldfrequncy, newfrequency))
                     {
                         cartridgeTypeDo.RCMSchedule = Serializer.SerializeToString(configureDTO.QCFrequency);
@@ -925,9 +925,9 @@ namespace Cytebex.POC.DM.InventoryManagement
             return cartridgeTypeDo.ID;
         }
 
-        public static string getQCfrequncy(string RCMSchedule)
+        public static string getQCfrequency(string RCMSchedule)
         {
-            return RCMQCRecordPersister.getQCfrequncy(RCMSchedule);
+            return RCMQCRecordPersister.getQCfrequency(RCMSchedule);
         }
 
         /// <summary>

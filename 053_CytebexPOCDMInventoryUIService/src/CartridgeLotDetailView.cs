@@ -650,7 +650,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                 {
                     // The frequency comes from the cartridge type's schedule, not from the lot
                     // itself.
-                    QCfrequency = InventoryMgr.getQCfrequncy(_record.CartridgeType.RCMSchedule);
+                    QCfrequency = InventoryMgr.getQCfrequency(_record.CartridgeType.RCMSchedule);
                 }
                  return new DataElement() { 
                         Label = InventoryLabelConstants.QCFrequency,

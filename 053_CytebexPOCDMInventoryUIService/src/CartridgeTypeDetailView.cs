@@ -327,7 +327,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                 // input.
                 if (!string.IsNullOrEmpty(_record.RCMSchedule))
                 {
-                    val = InventoryManagement.InventoryMgr.getQCfrequncy(_record.RCMSchedule);
+                    val = InventoryManagement.InventoryMgr.getQCfrequency(_record.RCMSchedule);
                 }
                 return new DataElement() { Label = InventoryLabelConstants.QCFrequency, Value = val, DisplayOrder = StartOrder++, GroupNum = 3, Category = "PeriodicQCCriteria", CategoryDisplayOrder = 4, CategoryLabel = LabelMgr.GetRuntimeLabel("PeriodicQCCriteria") };
             }

@@ -103,7 +103,7 @@ namespace Cytebex.POC.DM.InventoryUIService
                         {
                             // Schedule text is turned into a frequency label; an empty schedule
                             // gives an empty frequency.
-                            string qcfrequency = InventoryMgr.getQCfrequncy(profileentry.RCMSchedule);
+                            string qcfrequency = InventoryMgr.getQCfrequency(profileentry.RCMSchedule);
 
                             profiledto.QCFrequency = qcfrequency;
                         }

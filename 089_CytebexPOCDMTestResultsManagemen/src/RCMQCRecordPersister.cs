@@ -103,7 +103,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                             history.Phase = phase;
                             history.DeviceModelPKID = _rcmQCRecordinputDTO.DeviceModelPKID;
                             history.CreateTime = now;
-                            history.Frequency = getQCfrequncy(cartLot.CartridgeType.RCMSchedule);
+                            history.Frequency = getQCfrequency(cartLot.CartridgeType.RCMSchedule);
                             history.CreditWindow = cartLot.CartridgeType.InitialQCTimeWindow;
                             history.GracePeriod = cartLot.CartridgeType.GracePeriodHours;
                             history.SequenceNum = Guid.NewGuid();
@@ -334,7 +334,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     Phase = phase,
                     DeviceModelPKID = _rcmQCRecordinputDTO.DeviceModelPKID,
                     CreateTime = now,
-                    Frequency = getQCfrequncy(cartLot.CartridgeType.RCMSchedule),
+                    Frequency = getQCfrequency(cartLot.CartridgeType.RCMSchedule),
                     CreditWindow = phase == "Initial" ? cartLot.CartridgeType.InitialQCTimeWindow : cartLot.CartridgeType.QCDueWarning,
                     GracePeriod = cartLot.CartridgeType.GracePeriodHours,
                     SequenceNum = Guid.NewGuid()
@@ -446,7 +446,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
             return date.Value.DateTime.AddDays((dayOfWeek < date.Value.DateTime.DayOfWeek ? 7 : 0) + dayOfWeek - date.Value.DateTime.DayOfWeek);
         }
 
-        public static string getQCfrequncy(string RCMSchedule)
+        public static string getQCfrequency(string RCMSchedule)
         {
             string frequency = "";
             if (!string.IsNullOrEmpty(RCMSchedule))

@@ -499,7 +499,7 @@ namespace Cytebex.POC.DM.WebReports
                             // The schedule is deserialized here, but the frequency text is derived
                             // from the raw schedule string.
                             RCMSchedular scheduler = Serializer.SerializeFromString<RCMSchedular>(profileentry.RCMSchedule);
-                            string QCfrqncy = InventoryMgr.getQCfrequncy(profileentry.RCMSchedule);
+                            string QCfrqncy = InventoryMgr.getQCfrequency(profileentry.RCMSchedule);
                             qcTracking.QCFrequency = StringUtilities.FormatEmptyStringWithDash(QCfrqncy);
                         }
                         else{
