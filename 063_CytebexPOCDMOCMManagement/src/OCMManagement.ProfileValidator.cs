@@ -99,7 +99,7 @@ namespace Cytebex.POC.DM.OCMManagement
             }
         }
 
-        public static void IsExsiting(long profileId, ValidationResult result)
+        public static void IsExisting(long profileId, ValidationResult result)
         {
             // An ID of -1 is skipped, so it reports no error for a profile that has no stored row
             // to check.
@@ -124,7 +124,7 @@ namespace Cytebex.POC.DM.OCMManagement
         /// <summary>
         /// For a profile already loaded by the caller; only a null reference is treated as missing.
         /// </summary>
-        public static void IsExsiting(OCMProfileDO profile, ValidationResult result)
+        public static void IsExisting(OCMProfileDO profile, ValidationResult result)
         {
             if (profile == null)
             {

@@ -10,7 +10,7 @@ namespace Cytebex.POC.DM.OCMManagement
 {
     public static class TrackerValidator
     {
-        public static void IsOprExsiting(long operatorId, ValidationResult result)
+        public static void IsOprExisting(long operatorId, ValidationResult result)
         {
             using (DataAccessor dataAccessor = new DataAccessor())
             {

@@ -472,7 +472,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
             TrackerMgr mgr = new TrackerMgr();
             currentProfileDO = mgr.GetOcmProfileById(profileId);
 
-            ProfileValidator.IsExsiting(currentProfileDO, vr);
+            ProfileValidator.IsExisting(currentProfileDO, vr);
 
             List<DetailInfoDTO> additionalInformation = new List<DetailInfoDTO>();
 

@@ -571,7 +571,7 @@ namespace Cytebex.POC.DM.OCMServerUIService
         {
             ValidationResult retVal = new ValidationResult();
 
-            ProfileValidator.IsExsiting(grpAssignProfileToOpr.ProfileId, retVal);
+            ProfileValidator.IsExisting(grpAssignProfileToOpr.ProfileId, retVal);
             if (retVal.Invalid)
             {
                 return retVal;
