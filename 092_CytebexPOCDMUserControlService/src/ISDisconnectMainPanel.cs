@@ -106,7 +106,7 @@ namespace Cytebex.POC.DM.UserControlService
         public void Build(Panel inputPanel, long recordID)
         {
             ISDisconnectDS res = new ISDisconnectDS();
-            ConnectivityConfigDO infoSystem = res.GetCurrentConnectity();
+            ConnectivityConfigDO infoSystem = res.GetCurrentConnectivity();
 
             var headerDetailPanel = new ISDisconnectHeaderDetailPanel(infoSystem);
 

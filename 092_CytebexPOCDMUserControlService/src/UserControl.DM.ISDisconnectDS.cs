@@ -43,7 +43,7 @@ namespace Cytebex.POC.DM.UserControlService
         #region Public Methods
 
         /// <summary>
-        /// This always returns 0, so GetCurrentConnectity always returns null.
+        /// This always returns 0, so GetCurrentConnectivity always returns null.
         /// </summary>
         public int AlertCount
         {
@@ -60,7 +60,7 @@ namespace Cytebex.POC.DM.UserControlService
             return _LoadAllAlerts();
         }
 
-        public ConnectivityConfigDO GetCurrentConnectity()
+        public ConnectivityConfigDO GetCurrentConnectivity()
         {
             ConnectivityConfigDO configDO = null;
             if (AlertCount > 0)
