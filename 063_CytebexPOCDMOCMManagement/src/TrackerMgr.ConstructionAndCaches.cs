@@ -301,7 +301,7 @@ namespace Cytebex.POC.DM.OCMManagement
                    });
             return query.ToList();
         }
-        private void _InitilizeOprCmp(long deviceModelId)
+        private void _InitializeOprCmp(long deviceModelId)
         {
             // Runs under a lock so that concurrent calls for the same device model cannot both
             // insert blank records.

@@ -382,7 +382,7 @@ namespace Cytebex.POC.DM.OCMManagement
             // update, and every other phase uses recertification.
             if (profile.IsOrganizationDefault == true)
             {
-                _InitilizeOprCmp(profile.DeviceModelPKID);
+                _InitializeOprCmp(profile.DeviceModelPKID);
                 if (profile.CertPhase == CertificationPhase.QualificationAssessment.ToString())
                 {
                     _UpdateOprCmpWithOrgDefaultInitCert(userId, profile);

@@ -62,7 +62,7 @@ namespace Cytebex.POC.DM.OCMManagement
                         // nothing to do.
                         if (updatedProfile.InitOCMProfile != null)
                         {
-                            _InitilizeOprCmp(updatedProfile.InitOCMProfile.DeviceModelPKID);
+                            _InitializeOprCmp(updatedProfile.InitOCMProfile.DeviceModelPKID);
                         }
                         _UpdateDepDefaultInitOprCmp(userId, updatedProfile.InitOCMProfile, ddUpdateDto.LocationId);
                     }
@@ -70,7 +70,7 @@ namespace Cytebex.POC.DM.OCMManagement
                     {
                         if (updatedProfile.RecertOCMProfile != null)
                         {
-                            _InitilizeOprCmp(updatedProfile.RecertOCMProfile.DeviceModelPKID);
+                            _InitializeOprCmp(updatedProfile.RecertOCMProfile.DeviceModelPKID);
                         }
                         _UpdateDepDefaultRecertOprCmp(userId, updatedProfile.RecertOCMProfile, ddUpdateDto.LocationId);
                     }
