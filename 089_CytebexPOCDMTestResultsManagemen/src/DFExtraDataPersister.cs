@@ -96,12 +96,12 @@ namespace Cytebex.POC.DM.TestResultsManagement
 
 
         //Result ID
-        public static List<ExtraItemDO> SaveResultID(List<string> annotatioNotes)
+        public static List<ExtraItemDO> SaveResultID(List<string> annotationNotes)
         {
             var extraItemDOs = new List<ExtraItemDO>();
-            if (annotatioNotes != null)
+            if (annotationNotes != null)
             {
-                foreach (var note in annotatioNotes)
+                foreach (var note in annotationNotes)
                 {    
                     var seps = new[] { " " };
                     // Takes the second word of the note, e.g. "ID 4711" gives "4711". Repeated

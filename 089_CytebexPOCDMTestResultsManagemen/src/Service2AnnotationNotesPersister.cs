@@ -10,12 +10,12 @@ namespace Cytebex.POC.DM.TestResultsManagement
         /// Each note is split on spaces and its second word is stored as the ResultID value; a null
         /// list gives an empty list.
         /// </summary>
-        public static List<TestAnnotationDO> Save(List<string> annotatioNotes)
+        public static List<TestAnnotationDO> Save(List<string> annotationNotes)
         {
             List<TestAnnotationDO> datalist = new List<TestAnnotationDO>();
-            if (annotatioNotes != null)
+            if (annotationNotes != null)
             {
-                foreach (string rdto in annotatioNotes)
+                foreach (string rdto in annotationNotes)
                 {
                     string[] splitstr = { " " };
                     string[] strarr = rdto.Split(splitstr, StringSplitOptions.RemoveEmptyEntries);
