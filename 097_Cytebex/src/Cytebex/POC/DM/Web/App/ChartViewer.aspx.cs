@@ -63,8 +63,8 @@ namespace Cytebex.POC.DM.Web.App
             foreach (string resource in resources)
             {
                 count++;
-                var ss = base.ClientScript.GetWebResourceUrl(ctrlType.GetType(), resource);
-                base.ClientScript.RegisterClientScriptInclude(resource, ss);
+                var resourceUrl = base.ClientScript.GetWebResourceUrl(ctrlType.GetType(), resource);
+                base.ClientScript.RegisterClientScriptInclude(resource, resourceUrl);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Cytebex.POC.DM.Web.App
             FilterDO locationID = filterslist.Where(x => x.Name == "LocationID").FirstOrDefault();
             if (locationID != null)
             {
-                lblLocationValue.Text = CommonLogicMgr.BuildLocationHirarchy(Convert.ToInt32(locationID.ItemValues));
+                lblLocationValue.Text = CommonLogicMgr.BuildLocationHierarchy(Convert.ToInt32(locationID.ItemValues));
             }
         }
 
