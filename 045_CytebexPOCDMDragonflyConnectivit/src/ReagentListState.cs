@@ -14,7 +14,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
         #region Private Variables
 
         // Used for input messages          
-        private const string _msgReagenttListSent = "Reagent list sent. Number of Reagents: {0}.";
+        private const string _msgReagentListSent = "Reagent list sent. Number of Reagents: {0}.";
         private const string _msgNoReagentsToSend = "No reagent to send.";
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
 
             // Only inserts are counted and logged. Deletes are not shown.
             int totalProcessed = reagentDTO.InsertList == null ? 0 : reagentDTO.InsertList.Count;
-            string logMsg = string.Format(_msgReagenttListSent, totalProcessed);
+            string logMsg = string.Format(_msgReagentListSent, totalProcessed);
 
             if (ConnectorContext.LoggerConfigDO.Verbose && totalProcessed > 0)
             {

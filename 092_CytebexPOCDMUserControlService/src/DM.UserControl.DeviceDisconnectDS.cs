@@ -202,14 +202,14 @@ namespace Cytebex.POC.DM.UserControlService
             }
         }
 
-        private void _SaveDeviceComment(DeviceDO device, string newCommment)
+        private void _SaveDeviceComment(DeviceDO device, string newComment)
         {
             using (var accessor = new DataAccessor())
             {
                 DeviceCommentDO comment = new DeviceCommentDO
                 {
                     Device = device,
-                    UserComment = newCommment,
+                    UserComment = newComment,
                     LoginName = "Mr. NeedsLoginName"
                 };
 
