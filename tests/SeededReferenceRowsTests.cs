@@ -20,7 +20,8 @@ namespace Cytebex.Tests
     // Jobs that rest on the seeded reference rows: the operator (CDS) and location uploads as the
     // upload pages run them, the result screens' alert filter, the patient list, the first recent comment
     // of a type, the registration form's countries, a competency criterion made as the criteria page
-    // makes it and the competency template export (305) of the seeded i-STAT500 policy.
+    // makes it (and one edited into another's name, refused with its values kept) and the competency
+    // template export (305) of the seeded i-STAT500 policy.
     public class SeededReferenceRowsTests
     {
         internal static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -155,6 +156,25 @@ namespace Cytebex.Tests
 
             Assert.False(response.Error, response.Data as string);
             Assert.Contains(((ActionValidationContentData<CompetencyCriteriaDTO>)response.Data).GridData, c => c.Name == name && c.Version == "1");
+        }
+
+        [Fact]
+        public void ACriterionEditedIntoAnotherKeepsItsValues()
+        {
+            CriteriaEditorContentData editor = ((CriteriaContentData)DispatcherTests.DispatchAs("admin", "OCMCompetency", "LoadCompetencyCriteria", "UserID", "admin").Data).CriteriaEditorContentData;
+            CompetencyCriteriaCategoryDTO category = editor.Categories.First(c => c.SubCategories.Count > 0);
+            CompetencyCriteriaSubcategoryDTO sub = category.SubCategories.First();
+            Func<string, string, ResponseDO> save = (command, dto) => DispatcherTests.DispatchAs("admin", "OCMCompetency", command, "UserID", "admin", "CriteriaDTO", dto);
+            Func<long, string, string> criterion = (id, name) => new JavaScriptSerializer().Serialize(new { ID = id, Description = "criterion", Updater = "admin", Category = new { category.ID },
+                SubCategory = new { sub.ID }, DeviceModel = new { editor.DeviceModel.ID }, Elements = sub.DataItems.Select(a => new { a.AttributeID, a.Name, Value = a.Name == "Name" ? name : a.Name == "Revision" ? "1" : "" }) });
+            string taken = Unique("cr"), own = Unique("cr");
+            save("AddCompetencyCriteria", criterion(0, taken));
+            long ownID = ((ActionValidationContentData<CompetencyCriteriaDTO>)save("AddCompetencyCriteria", criterion(0, own)).Data).GridData.Single(c => c.Name == own).ID;
+
+            var refused = (ActionValidationContentData<CompetencyCriteriaDTO>)save("UpdateCompetencyCriteria", criterion(ownID, taken)).Data;
+
+            Assert.True(refused.ValidationResult.Invalid);
+            Assert.Equal(sub.DataItems.Count, new DataAccessor().LoadQuery<OCMCriteriaAttributeValueDO>(MergeOption.OverwriteChanges).Count(v => v.CriteriaPKID == ownID));
         }
 
         [Fact]

@@ -230,6 +230,18 @@ namespace Cytebex.POC.DM.OCMServerUIService
                 // and new values.
                 OCMCriteriaDO oldCriteriaDo = dataAccessor.LoadQuery<OCMCriteriaDO>(MergeOption.OverwriteChanges).Where(n => n.ID == newCriteriaDTO.ID).FirstOrDefault();
                 CompetencyCriteriaDetailDTO oldCriteriaDTO = CompetencyCriteriaConverter.DOtoDTODetail(oldCriteriaDo);
+
+                //Update existing record to reference new category/subcategory
+                OCMCriteriaDO newCriteriaDo = CompetencyCriteriaConverter.DTOtoDO(newCriteriaDTO);
+
+                // The duplication check runs before the old attribute rows are deleted, so an
+                // invalid result returns with the stored criteria and its values unchanged.
+                CriteriaValidator.CheckCriteriaDuplication(newCriteriaDo, validationResult);
+                if (validationResult.Invalid)
+                {
+                    return validationResult;
+                }
+
                 List<OCMCriteriaAttributeValueDO> attributes = oldCriteriaDo.OCMCriteriaAttributeValues.ToList();
                 for (int i = 0; i < attributes.Count; i++)
                 {
@@ -239,18 +251,6 @@ namespace Cytebex.POC.DM.OCMServerUIService
                         att.SetState(DOState.Deleted);
                         dataAccessor.SaveChanges(att);
                     }
-                }
-
-                //Update existing record to reference new category/subcategory
-                OCMCriteriaDO newCriteriaDo = CompetencyCriteriaConverter.DTOtoDO(newCriteriaDTO);
-
-                // The duplication check runs after the old attribute rows have already been
-                // deleted and saved, so an invalid result returns with those deletions kept and no
-                // replacement rows written.
-                CriteriaValidator.CheckCriteriaDuplication(newCriteriaDo, validationResult);
-                if (validationResult.Invalid)
-                {
-                    return validationResult;
                 }
 
                 newCriteriaDo.SetState(DOState.Modified, true);
