@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.OperatorManagement;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -13,7 +14,7 @@ namespace Cytebex.Tests
     // The operator list a managed device is sent (124's POCT1 and 032's Bulldog
     // connectivity, each on its channel as 111 makes it) holds the operators certified on its model
     // whose link to its department stands: not one linked to another department, nor one whose link
-    // was removed.
+    // was removed. An ID that matches no device has no operator IDs.
     public class DeviceOperatorListTests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -71,6 +72,12 @@ namespace Cytebex.Tests
                 DeviceSessionTests.WaitFor(() => connectivity.ConnectivityStatus == ConnectionStatus.Disconnected ? line : null);
             });
             Assert.Equal(linked.OrderBy(c => c), listed.OrderBy(c => c));
+        }
+
+        [Fact]
+        public void AnIDOfNoDeviceHasNoOperatorIDs()
+        {
+            Assert.Empty(new OperatorMgr().GetOperatorIDList(-1));
         }
     }
 }

@@ -55,9 +55,13 @@ namespace Cytebex.POC.DM.OperatorManagement
             List<DeviceOperatorIDDDO> ddoList = null;
             var filter = new OperatorCert4InstrFilterDef();
 
-            // Throws on the next line if no device has this ID, since FirstOrDefault returns null
-            // and device is dereferenced without a check.
+            // An ID that matches no device gives an empty list.
             var device = da.LoadQuery<DeviceDO>(MergeOption.OverwriteChanges).Where(c => c.ID == id).FirstOrDefault();
+            if (device == null)
+            {
+                da.Dispose();
+                return new List<DeviceOperatorIDDDO>();
+            }
 
             // Operators are selected by the device's facility and device model, and the search
             // runs under the system login rather than the caller's.
