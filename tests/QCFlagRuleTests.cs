@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.Framework;
 using Xunit;
@@ -5,7 +6,7 @@ using Xunit;
 namespace Cytebex.Tests
 {
     // The QC intake (QCTestRecordMgr.Add) gives an i-STAT control test the common pass/fail status
-    // and flags a failed one with the QCFAILED flag.
+    // and flags a failed one with the QCFAILED flag; the ADC rule fails a control reading under its range.
     public class QCFlagRuleTests
     {
         [Fact]
@@ -25,6 +26,15 @@ namespace Cytebex.Tests
             var patient = new TestRecordDO { Status = "FAIL" };
             Assert.False(evaluator.Evaluate(patient, "PATIENT", 7));
             Assert.Equal("FAIL", patient.Status);
+        }
+
+        [Fact]
+        public void AnADCControlReadingZeroUnderItsRangeFailsLow()
+        {
+            var rec = new TestRecordDO { Status = "Unknown", TestItems = new List<TestItemDO> { new TestItemDO { RefLow = "10", RefHigh = "20", QualityValue = "0" } } };
+
+            Assert.True(new ADCQCFlagEvaluator().Evaluate(rec, "CONTROL", 7));
+            Assert.Equal("Failed", rec.Status);
         }
     }
 }

@@ -49,9 +49,8 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
             }
 
             double analyteValue = 0;
-            double.TryParse(item.QualityValue, out analyteValue);
-            // A reading of zero or one that cannot be parsed leaves the status unchanged.
-            if (analyteValue == 0)
+            // A reading that cannot be parsed leaves the status unchanged.
+            if (!double.TryParse(item.QualityValue, out analyteValue))
             {
                 return false;
             }
