@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Objects;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.CommonLogicMgmt;
@@ -97,6 +98,18 @@ namespace Cytebex.Tests
             var page = Assert.IsType<PatientADTResponse>(response.Data);
             Assert.Equal("", page.Msg);
             Assert.Equal(patient.PatientID, Assert.Single(page.gridData).PatientID);
+        }
+
+        // the sub-category list of one model lists its sub-categories, not its categories
+        [Fact]
+        public void TheSubCategoryListOfAModelListsItsSubCategories()
+        {
+            long model = DataAccessor.GetInstance().LoadQuery<DeviceModelDO>().First(m => m.Name == "i-STAT500").ID;
+
+            var list = (DataElement[])typeof(FilterOutboundData).GetMethod("GetCriteriaSubCategory", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(long) }, null).Invoke(null, new object[] { model });
+
+            Assert.Contains(list, e => e.Label == "OCM_ResultQC");
+            Assert.DoesNotContain(list, e => e.Label == "OCM_InstEvt");
         }
 
         [Fact]

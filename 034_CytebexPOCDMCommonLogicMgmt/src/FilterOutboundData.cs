@@ -912,7 +912,7 @@ namespace Cytebex.POC.DM.CommonLogicMgmt
         internal static DataElement[] GetCriteriaSubCategory(long deviceModelId)
         {
             var dataAccessor = new DataAccessor();
-            var retVal = dataAccessor.LoadQuery<OCMCriteriaCategoryDO>(MergeOption.OverwriteChanges).Where(n => n.DeviceModel.ID == deviceModelId).ToList<BaseDO>();
+            var retVal = dataAccessor.LoadQuery<OCMCriteriaSubCategoryDO>(MergeOption.OverwriteChanges).Where(n => n.DeviceModel.ID == deviceModelId).ToList<BaseDO>();
             dataAccessor.Dispose();
 
             return _Convert2DataElementsByName(retVal, false);
