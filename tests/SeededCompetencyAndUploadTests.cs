@@ -66,6 +66,18 @@ namespace Cytebex.Tests
             Assert.Contains("\"<" + op.Code + ">\",\"Noa\",\"Berg\",\"i-STAT500\",\"OCM_ResultQC\",\"ResultQC\"", File.ReadAllText(path));
         }
 
+        // The operator, certificate and criteria exports take a request that names only the location.
+        [Fact]
+        public void TheLocationExportsNeedNoUserOrDates()
+        {
+            string location = new DataAccessor().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID.ToString();
+            var request = new RequestDO { LoginName = "admin", Parameters = new List<CommandParameterDO> { new CommandParameterDO { Name = "LocationID", Value = location } } };
+
+            Assert.NotNull(new OperatorsCSVExportToExcel().LoadData(request));
+            Assert.NotNull(new CertificatesCSVExportToExcel().LoadData(request));
+            Assert.NotNull(new CompetencyCSVExportToExcel().LoadData(request));
+        }
+
         // Saving the longest operator ID on the settings screen moves the shortest one's bound.
         [Fact]
         public void SavingOperatorIDMaxLengthMovesTheMinimumsBound()

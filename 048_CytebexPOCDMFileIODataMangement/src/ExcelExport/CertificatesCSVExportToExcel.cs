@@ -66,11 +66,11 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
         public override List<BaseDO> LoadData(RequestDO request)
         {
             // FirstOrDefault returns null when a parameter is missing, so reading Value then
-            // throws; LocationID, userID, StartDate and EndDate must all be present.
+            // throws; LocationID must be present, userID, StartDate and EndDate may be missing.
             object locationPKID = request.Parameters.Where(c => c.Name == "LocationID").FirstOrDefault().Value;
-            object userID = request.Parameters.Where(c => c.Name == "userID").FirstOrDefault().Value;
-            object startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault().Value;
-            object endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault().Value;
+            object userID = request.Parameters.Where(c => c.Name == "userID").FirstOrDefault()?.Value;
+            object startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault()?.Value;
+            object endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault()?.Value;
             object downloadFilterObj = request.Parameters.Where(c => c.Name == "FilterDO").FirstOrDefault();
             if (downloadFilterObj != null)
             {

@@ -64,12 +64,11 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
         public override List<BaseDO> LoadData(RequestDO request)
         {
             // LocationID must be present, or FirstOrDefault returns null and reading Value throws;
-            // userID, StartDate and EndDate are required in the same way even though only
-            // LocationID is used below.
+            // userID, StartDate and EndDate, which the search does not use, may be missing.
             var facilityId = request.Parameters.Where(c => c.Name == "LocationID").FirstOrDefault().Value;
-            var loginName = request.Parameters.Where(c => c.Name == "userID").FirstOrDefault().Value; ///loginName
-            var startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault().Value; //StartDate
-            var endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault().Value; //EndDate
+            var loginName = request.Parameters.Where(c => c.Name == "userID").FirstOrDefault()?.Value; ///loginName
+            var startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault()?.Value; //StartDate
+            var endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault()?.Value; //EndDate
             var filterDO = request.Parameters.Where(c => c.Name == "FilterDO").FirstOrDefault();
             var text = filterDO != null ? filterDO.Value : "";
 

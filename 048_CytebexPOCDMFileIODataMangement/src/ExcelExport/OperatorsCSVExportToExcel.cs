@@ -102,11 +102,11 @@ namespace Cytebex.POC.DM.FileIODataMangement.ExcelExport
         public override List<BaseDO> LoadData(RequestDO request)
         {
             // FirstOrDefault gives null when a parameter is absent, so .Value throws here;
-            // LocationID, userID, StartDate and EndDate must all be present.
+            // LocationID must be present, userID, StartDate and EndDate may be absent.
             string locationPKID = request.Parameters.Where(c => c.Name == "LocationID").FirstOrDefault().Value;
-            string strLoginName = request.Parameters.Where(c => c.Name == "userID").FirstOrDefault().Value;
-            string startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault().Value;
-            string endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault().Value;
+            string strLoginName = request.Parameters.Where(c => c.Name == "userID").FirstOrDefault()?.Value;
+            string startDate = request.Parameters.Where(c => c.Name == "StartDate").FirstOrDefault()?.Value;
+            string endDate = request.Parameters.Where(c => c.Name == "EndDate").FirstOrDefault()?.Value;
             var filterDO = request.Parameters.Where(c => c.Name == "FilterDO").FirstOrDefault();
             // FilterDO is the only optional parameter and becomes an empty string when missing.
             var activeOnly = filterDO == null ? string.Empty : filterDO.Value;
