@@ -43,5 +43,20 @@ namespace Cytebex.Tests
                 new CommandParameterDO { Name = "DeviceModel", Value = "" });
             Assert.True(response.Error);
         }
+
+        // Switching a type's initial setup on in its QC configuration is audited as a change of that flag.
+        [Fact]
+        public void TurningTheInitialSetupOnIsAudited()
+        {
+            var type = new CartridgeTypeDO { Name = "CG-" + Guid.NewGuid().ToString("N").Substring(0, 8), RCMInitialCriteriaSetupActive = false, RCMPeriodicCriteriaSetupActive = false };
+            DataAccessor.GetInstance().SaveChanges(type);
+
+            ResponseDO response = Dispatch("SaveRCMConfiguration", new CommandParameterDO { Name = "RCMConfigureDTO", Value = "{\"ID\":" + type.ID + ",\"isIntialSetup\":true,\"InitialControlLiquids\":[],\"PeriodicControlLiquids\":[],\"QCFrequency\":{}}" },
+                new CommandParameterDO { Name = "userID", Value = "admin" });
+
+            Assert.False(response.Error, response.Data as string);
+            string id = type.ID.ToString();
+            Assert.Contains(DataAccessor.GetInstance().LoadQuery<AuditTrailDO>().Where(a => a.ObjectID == id && a.EventName == "QCSetup").ToList(), a => a.Detail.Contains("&O=False&N=True"));
+        }
     }
 }

@@ -819,11 +819,8 @@ namespace Cytebex.POC.DM.InventoryManagement
                         }
                     }
 
-                    // The flags are assigned before the change checks below, which compare the
-                    // stored flag with the incoming one.
-                    cartridgeTypeDo.RCMInitialCriteriaSetupActive = configureDTO.isIntialSetup;
-                    cartridgeTypeDo.RCMPeriodicCriteriaSetupActive = configureDTO.isPeriodicSetup;
-
+                    // The change checks compare the stored flag with the incoming one; the flags
+                    // are assigned after them.
                     if (auditTrail.HasUpdateOldToNew(cartridgeTypeDo.RCMInitialCriteriaSetupActive, configureDTO.isIntialSetup))
                     {
                         detailInfoDTOs.Add(auditTrail.ConstructDetailDTO(InventoryLabelConstants.ConfiguredIntialSetup, cartridgeTypeDo.RCMInitialCriteriaSetupActive.ToString(), configureDTO.isIntialSetup.ToString()));
@@ -832,6 +829,8 @@ namespace Cytebex.POC.DM.InventoryManagement
                     {
                         detailInfoDTOs.Add(auditTrail.ConstructDetailDTO(InventoryLabelConstants.ConfiguredPeriodicSetup, cartridgeTypeDo.RCMPeriodicCriteriaSetupActive.ToString(), configureDTO.isPeriodicSetup.ToString()));
                     }
+                    cartridgeTypeDo.RCMInitialCriteriaSetupActive = configureDTO.isIntialSetup;
+                    cartridgeTypeDo.RCMPeriodicCriteriaSetupActive = configureDTO.isPeriodicSetup;
 
                     if (auditTrail.HasUpdateOldToNew(cartridgeTypeDo.TemperatureMonitorRequired, configureDTO.IsRequireTempMonitorPass))
                     {
