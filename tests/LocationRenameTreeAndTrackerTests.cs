@@ -47,6 +47,21 @@ namespace Cytebex.Tests
             Assert.Null(Assert.Single(tree.LocationChildren).LocationChildren);
         }
 
+        // In the device location tree a facility without departments keeps its parent and, as every
+        // facility, no checkbox.
+        [Fact]
+        public void AFacilityWithoutChildrenIsNotSelectableInTheDeviceTree()
+        {
+            var organization = new LocationDO { Name = "Home", Active = true, SequenceNum = Guid.NewGuid(), LocationType = new LocationTypeDO { Name = "Organization" } };
+            organization.LocationChildren = new List<LocationDO> { new LocationDO { Name = "North", Active = true, LocationType = new LocationTypeDO { Name = "Facility" }, LocationParent = organization } };
+
+            JsTreeNode facility = Cytebex.POC.DM.LocationServerUIService.JSTreeDataSource.ConstructData4LocationWidget(organization,
+                new List<string> { "Organization", "Facility", "Dept", "Ward" }, new List<string> { "Organization", "Facility" }).TreeNode.children.Single();
+
+            Assert.Equal("noselect", facility.attr.rel);
+            Assert.Equal(organization.SequenceNum, facility.parent);
+        }
+
         // An operator whose home department has defaults for two models, and another model with
         // only an organization default: the two keep the department default as their source.
         [Fact]

@@ -41,16 +41,15 @@ namespace Cytebex.POC.DM.LocationServerUIService
                 nodeRet.attr.SequenceNum = organization.SequenceNum;
                 nodeRet.attr.originalName = organization.Name;                
                 nodeRet.key = organization.SequenceNum;
+                if (organization.LocationParent != null)
+                {
+                    nodeRet.parent = organization.LocationParent.SequenceNum;
+                }
+                nodeRet.attr.rel = organization.selectable;
 
 
                 if (organization.LocationChildren != null && organization.LocationChildren.Count > 0)
                 {
-                    if (organization.LocationParent != null)
-                    {
-                        nodeRet.parent = organization.LocationParent.SequenceNum;
-                    }
-                    nodeRet.attr.rel = organization.selectable;
-
                     nodeRet.children = new List<JsTreeNode>();
                     foreach (LocationNodeDTO child in organization.LocationChildren)
                     {
