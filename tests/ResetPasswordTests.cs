@@ -14,7 +14,7 @@ namespace Cytebex.Tests
         {
             string login = "r" + Guid.NewGuid().ToString("N").Substring(0, 8);
             MembershipCreateStatus status;
-            Membership.CreateUser(login, "Passw0rd", login + "@mail.example", "What is your favorite pet", "Dog", true, out status);
+            Membership.CreateUser(login, "Passw0rd", login + "@mail.example", null, null, true, out status);
             Assert.Equal(MembershipCreateStatus.Success, status);
 
             string newPassword;

@@ -62,6 +62,15 @@ namespace Cytebex.Tests
             Assert.Equal(UserLabelConst.Password_Complexity, response.Data);
         }
 
+        // The provider asks for no security question (requiresQuestionAndAnswer false): a new user keeps none.
+        [Fact]
+        public void UserCreateUserStoresNoSecurityQuestion()
+        {
+            string login = NewName("u");
+            Assert.False(Dispatch("User", "CreateUser", "LoginID", login, "Password", "Passw0rd", "Role", "Administrator").Error);
+            Assert.Null(System.Web.Security.Membership.GetUser(login).PasswordQuestion);
+        }
+
         // The configuration screen lists the visible settings of a module.
         [Fact]
         public void SystemConfigLoadAllConfigListsTheModulesVisibleSettings()

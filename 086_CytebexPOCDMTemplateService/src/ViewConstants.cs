@@ -695,8 +695,12 @@ namespace Cytebex.POC.DM.TemplateService
         /// </summary>
         public readonly static int Login_MaxLength = 20;
         public const string para_LoginUserName = "LoginUserName";
-        public const string PasswordQuestion = "What is your favorite pet";
-        public const string PasswordAnswer = "Dog";
+        /// <summary>
+        /// No security question or answer is kept (requiresQuestionAndAnswer false), so no account
+        /// shares one that would pass a question-based reset.
+        /// </summary>
+        public const string PasswordQuestion = null;
+        public const string PasswordAnswer = null;
         /// <summary>
         /// Minimum password length; this is a writable static, so the value in effect is whatever
         /// was last assigned.

@@ -223,9 +223,10 @@ namespace Cytebex.POC.DM.UserServerUIService
         {
             MembershipCreateStatus status;
 
-            //Create user
+            //Create user, with no security question or answer: the provider asks for none
             MembershipUser userMember = Membership.CreateUser(
-                user.LoginID, user.Password, user.Email, "What is your favorite pet", "Dog", true, out status);
+                user.LoginID, user.Password, user.Email, TemplateService.UserConstants.PasswordQuestion,
+                TemplateService.UserConstants.PasswordAnswer, true, out status);
 
 
             UserExtension userExt = new UserExtension(user.FullName, user.WorkPhone, user.CellPhone,
