@@ -25,10 +25,10 @@ namespace Cytebex.Tests
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 10);
 
         // The operator form: every control once, the certificates only on create, ObjectID only on edit.
-        static string OperatorForm(string code, string lastName, long roleID, long homeID, string objectID, List<operatorCertDTO> certs)
+        static string OperatorForm(string code, string lastName, long roleID, long homeID, string objectID, List<operatorCertDTO> certs, string password = "")
         {
             var items = new[] { "FirstName", "MiddleName", "HomePhone", "CellPhone", "WorkPhone", "Email", "Password", "InterfaceID", "WorkLocation", "IsManager" }
-                .Select(c => new DataItem { controlName = c, name = c == "IsManager" ? "False" : "" }).ToList();
+                .Select(c => new DataItem { controlName = c, name = c == "IsManager" ? "False" : c == "Password" ? password : "" }).ToList();
             items.Add(new DataItem { controlName = "LastName", name = lastName });
             items.Add(new DataItem { controlName = "NewOperatorID", name = code });
             items.Add(new DataItem { controlName = "HomeLocation", id = homeID });
@@ -65,6 +65,23 @@ namespace Cytebex.Tests
             CertificateDTO read = Assert.Single(detail.Certifications);
             Assert.Equal(model.Description, read.DeviceModelName);
             Assert.Equal("Certified", read.StatusValue);
+        }
+
+        // The detail sent to the page holds no stored password; the edit form sent back as read keeps it.
+        [Fact]
+        public void OperatorDetailHoldsNoPasswordAndAnEditAsReadKeepsIt()
+        {
+            DataAccessor da = DataAccessor.GetInstance();
+            long roleID = da.LoadQuery<RoleDO>().First(c => c.Name == "USER").ID;
+            long homeID = da.LoadQuery<LocationDO>().First(c => c.Name == "Unassigned").ID;
+            string code = Unique("op");
+            Assert.False(Dispatch("Operator", "CreateOperator", "Data", OperatorForm(code, "Lee", roleID, homeID, null, new List<operatorCertDTO>(), "Pin1234")).Error);
+            long id = da.LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).Single(c => c.Code == code).ID;
+
+            var detail = (OperatorDetailDTO)Dispatch("Operator", "DetailRead", "ID", id.ToString()).Data;
+            Assert.DoesNotContain("Pin1234", detail.cell);
+            Assert.False(Dispatch("Operator", "DetailEdit", "Data", OperatorForm(code, "Leigh", roleID, homeID, id.ToString(), null, detail.Password)).Error);
+            Assert.Equal("Pin1234", da.LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).Single(c => c.ID == id).Password);
         }
 
         [Fact]

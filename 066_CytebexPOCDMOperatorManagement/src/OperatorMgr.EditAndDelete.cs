@@ -58,7 +58,8 @@ namespace Cytebex.POC.DM.OperatorManagement
                 dataOP.HomePhone = homePhone;
                 dataOP.Email = email;
                 dataOP.Code = operatorid;
-                dataOP.Password = password;
+                // the detail screen shows a stored password as the mask: the mask sent back keeps it
+                dataOP.Password = password == DM.TemplateService.CommonLabelConstants.PasswordMaskString ? dataOP.Password : password;
                 dataOP.RFID = interfaceid;
                 dataOP.HomeLocation = lcDO;
                 dataOP.IsManager = isMgr;

@@ -105,7 +105,8 @@ namespace Cytebex.POC.DM.OperatorServerUIService
             dto.OperatorIDWithNoSpecialHtmlTagEncoding = opt.Code;
             dto.OperatorID = HTMLTagEncoder.Encode(opt.Code);
             dto.InterfaceID = opt.RFID;
-            dto.Password = opt.Password;
+            // a stored password goes to the page only as the mask, which an edit sent back keeps
+            dto.Password = string.IsNullOrEmpty(opt.Password) ? opt.Password : CommonLabelConstants.PasswordMaskString;
             if (temp != null)
             {
                 dto.Certified = (((temp.ExpirationDate > System.DateTime.Now))) ? "true" : "false";
