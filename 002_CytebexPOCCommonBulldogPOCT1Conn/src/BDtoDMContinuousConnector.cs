@@ -358,12 +358,11 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
                     Name = "BDtoDM Cont. Connector"
                 };
 
-                // The thread is started before the start state is set, so its first loops may see
-                // whatever _newStateObject held before.
-                _connectorThread.Start();
-
-                // Set current state as start state
+                // Set current state as start state, before the thread is started, so its first
+                // loop does not see whatever _newStateObject held before.
                 _SetCurrentState(_startState);
+
+                _connectorThread.Start();
             }
         }
 

@@ -227,11 +227,11 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
             if (_connectorThread == null)
             {
                 _connectorThread = new Thread(_DMtoBDContinuousConnectorThreadProc) { IsBackground=true, Name = "DMtoBD Cont. Connector" };
-                _connectorThread.Start();
-
-                // The thread is started before the start state is set. The loop spins without
-                // blocking until _newStateObject matches one of its branches.
+                // The start state is set before the thread is started, so the loop's first pass
+                // runs it and not a state left from an earlier connection.
                 _SetCurrentState(_startState);
+
+                _connectorThread.Start();
             }
         }
         private void _DMtoBDContinuousConnectorThreadProc()

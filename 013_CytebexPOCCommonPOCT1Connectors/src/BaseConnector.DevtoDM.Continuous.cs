@@ -292,11 +292,11 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 // Background, so a running state loop does not keep the process alive at shutdown.
                 _connectorThread.IsBackground = true;
                 _connectorThread.Name = "DevtoDM Cont. Connector";
-                _connectorThread.Start();
-
-                // Called after Start, so the new thread's loop may spin before the start state is
-                // set; _newStateObject chooses the processor.
+                // Called before Start, so the new thread's first pass runs the start state;
+                // _newStateObject chooses the processor.
                 _SetCurrentState(_startState);
+
+                _connectorThread.Start();
             }
         }
 

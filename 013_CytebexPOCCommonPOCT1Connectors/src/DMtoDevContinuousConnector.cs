@@ -283,12 +283,11 @@ namespace Cytebex.POC.Common.POCT1Connectors {
                     IsBackground = true,
                     Name = "DMtoDev Cont. Connector"
                 };
-                _connectorThread.Start();
-                
-                // The start state is chosen after the thread is started. The thread's first loop
-                // pass may still see whatever _newStateObject was before, and on a fresh
-                // initialize that is already _startState.
+                // The start state is chosen before the thread is started, so the thread's first
+                // loop pass runs it and not whatever _newStateObject was before.
                 _SetCurrentState(_startState);
+                
+                _connectorThread.Start();
             }
         }
 

@@ -321,13 +321,13 @@ namespace Cytebex.POC.Common.POCT1Connectors
                 _connectorThread = new Thread(this._DevtoDMSynchronousConnectorThreadProc);
                 _connectorThread.IsBackground = true;
                 _connectorThread.Name = "DevtoDM Sync. Connector";
-                _connectorThread.Start();
-
                 // Clear the current state object before setting its state to start state.
                 CurrentStateObject = null;
-                // The thread is started before the state is set. The loop spins without waiting
-                // until _newStateObject holds a known state.
+                // The state is set before the thread is started, so its first pass runs the start
+                // state and not a state left from an earlier connection.
                 _SetCurrentState(_startState);
+
+                _connectorThread.Start();
             }
         }
         
