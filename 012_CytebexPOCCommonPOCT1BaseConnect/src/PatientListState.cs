@@ -86,6 +86,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
                 {
                     PatientDownloadOutputDTO tempDownloadPatients = new PatientDownloadOutputDTO();
                     tempDownloadPatients.ActionMode = downloadPatients.ActionMode;
+                    tempDownloadPatients.CRC = downloadPatients.CRC;
                     if (totalInsertPatients > 0)
                     {
                         int insertOffset = index * numberOfPatientsPerMessage;
@@ -171,9 +172,8 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         private bool _SendPatientList(PatientDownloadOutputDTO downloadPatients, string messageID)
         {
             string xml = string.Empty;
-            // The per-chunk object is given a new DTO's CRC here, so _patientListCRC can hold a
-            // different value from the one saved in Enter. The end-of-topic message reads whatever
-            // value is there last.
+            // Each chunk carries the CRC of the whole download, so _patientListCRC keeps the value
+            // saved in Enter for the end-of-topic message.
             _patientListCRC = downloadPatients.CRC;
             if (downloadPatients.ActionMode == DownloadMode.Full)
             {
