@@ -57,6 +57,20 @@ namespace Cytebex.Tests
             Assert.Equal(ErrorDetailCode.RejectRetryMessageSyntaxError, ack.ErrorDetailCode);
         }
 
+        // A QC result sent out as OBS.R02 keeps its status: an override is sent as OVR, not NRM.
+        [Fact]
+        public void AQCResultsStatusIsSentWithItsOwnCode()
+        {
+            var translator = new POCT1MessageTranslator(new POCT1ConnectorConfigDO());
+            var qc = new QCRecordDO { TestRecord = new TestRecordDO { Status = "OVERRIDE", Failed = false, MeasureEndTime = System.DateTimeOffset.Now,
+                Device = new DeviceDO { Name = "M1" }, CartridgeType = new CartridgeTypeDO { Name = "CG4+" }, CartridgeLot = new CartridgeLotDO { LotNum = "L1" },
+                TestItems = new System.Collections.Generic.List<TestItemDO>(), TestAnnotations = new System.Collections.Generic.List<TestAnnotationDO>() } };
+            var message = new QCRecordsISMessageDO();
+            message.QCList.Add(qc);
+
+            Assert.Equal("OVR", Value(Write(translator.ConvertISMessageToPOCT1Message(message)), "SVC.status_cd"));
+        }
+
         // As the connector states send: the message's own WriteXml into UTF-8.
         private static XDocument Write(POCT1Message message)
         {

@@ -153,9 +153,11 @@ namespace Cytebex.POC.Common.POCT1Connectors
                                 service.StatusCode.V = "OVR";   //Incorrectly formatted or invalid data
                             }
                         }
-
-                        //add status offset
-                        service.StatusCode.V = "NRM";
+                        else
+                        {
+                            //add status offset
+                            service.StatusCode.V = "NRM";
+                        }
 
                         //map Reason Code
                         service.ReasonCode.V = "NEW";   //set as fixed value, no data record in sqllite result table
