@@ -1,5 +1,6 @@
 using System;
 using Cytebex.POC.Common.ExceptionHandling;
+using Cytebex.POC.DM.ExceptionManagement;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -38,6 +39,18 @@ namespace Cytebex.Tests
             Assert.Equal(0, result);
             Assert.Equal("30002", handled.ErrorCode);
             Assert.IsType<TimeoutException>(handled.InnerException);
+        }
+
+        // 047's DMExceptionMgr logs a custom exception with its own message; the item of its code
+        // keeps the message it is defined with for every later dispatch of that code.
+        [Fact]
+        public void ACustomExceptionsMessageStaysWithItsOwnDispatch()
+        {
+            string defined = ErrorCodeMapper.Instance.GetErrorCodeItem("ErrUnableToPerformBackup").CustomMsg;
+
+            DMExceptionMgr.DispatchError(new CustomException("Disk D is full", "ErrUnableToPerformBackup", null));
+
+            Assert.Equal(defined, ErrorCodeMapper.Instance.GetErrorCodeItem("ErrUnableToPerformBackup").CustomMsg);
         }
     }
 }

@@ -160,9 +160,10 @@ namespace Cytebex.POC.DM.ExceptionManagement
 
                 if (errorCodeItem != null)
                 {
-                    // The mapper returns shared instances, so this overwrites CustomMsg on that
-                    // item for every later user of the same code.
-                    errorCodeItem.CustomMsg = customException.Message;
+                    // The mapper returns shared instances, so the exception's message goes on a
+                    // copy of the item and later users of the same code keep its own message.
+                    errorCodeItem = new ErrorCodeItem(AppConfigMgr.Instance.AppCode, errorCodeItem.GetReportedErrorCode(), errorCodeItem.ModuleId, customException.Message,
+                                                      errorCodeItem.ReasonCode, errorCodeItem.GetSeverity(), errorCodeItem.Type) { ErrorMessage = errorCodeItem.ErrorMessage };
 
                     var extraInfo = (customException.ExtraInfo == null) ? string.Empty : customException.ExtraInfo.ToString();
 
