@@ -29,6 +29,18 @@ namespace Cytebex.Tests
             Assert.Contains("||5.6|mmol/L||H|", oru);
         }
 
+        // An ACK^R33 is checked against the fields its own section of the mapping table asks for,
+        // which require no MSA control id, not against those of a plain ACK.
+        [Fact]
+        public void AnACKR33IsValidatedByItsOwnSection()
+        {
+            var table = new HL7MessageParser().GetMappingTableRoot();
+            var message = new HL7XmlConverter { XmlMessageTag = "HL7Message", HeaderIdentifier = "MSH", SegmentDelimiter = '\r' }
+                .ConvertToXml("MSH|^~\\&|LIS|L|DM|D|20261215080000||ACK^R33^ACK|M1|P|2.6\rMSA|AA\r").Element("HL7Message");
+
+            Assert.Equal("AA", new HL7MessageValidator(new HL7Mapper(table), table).Validate(message, message.Descendants("MSH.9").First().Value.ToUpper()).TypeCode);
+        }
+
         // The HL7 result message (ORU^R30) that the LIS link sends for a stored record.
         internal static string SentORU(long recordID)
         {

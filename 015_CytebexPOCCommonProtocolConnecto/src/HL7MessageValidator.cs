@@ -45,14 +45,14 @@ namespace Cytebex.POC.Common.ProtocolConnectors.HL7ProtocolConnector
                     messageType = "ADT";
                 }
 
-                else if (messageType.Contains("ACK"))
-                {
-                    messageType = "ACK";
-                }
-
                 else if (messageType.Contains("ACKR33"))
                 {
                     messageType = "ACKR33";
+                }
+
+                else if (messageType.Contains("ACK"))
+                {
+                    messageType = "ACK";
                 }
 
                 else if (messageType.Contains("RSPK21"))
