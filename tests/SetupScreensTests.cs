@@ -155,6 +155,28 @@ namespace Cytebex.Tests
             Assert.Null(read.Login);
         }
 
+        // With the mail's certificate check set to be skipped, it is skipped for that send only:
+        // no accept-all check is left for the process's other connections once the send ends.
+        [Fact]
+        public void SkippedMailCertificateCheckIsNotLeftOnAfterTheSend()
+        {
+            DataAccessor da = Fresh();
+            var skip = new SysConfigValueDO { Name = "SkipSSLCertValidation", Value = "1", Description = "SkipSSLCertValidation", UIType = "Text", SysConfig = da.LoadQuery<SysConfigDO>().First() };
+            da.SaveChanges(skip);
+            var settings = new EmailSettingDTO { From = "dm@mail.example", MailDomain = "mail.example", SmtpServer = "127.0.0.1", EnableSSL = "false", NumberOfRetries = "0", SmtpPort = "1" };
+            Assert.False(Dispatch("Email", "Config", "Data", Json.Serialize(settings)).Error);
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => new Cytebex.POC.Common.EMailService.EMailService().SendEmail("Results", "See the results.", null, "ann@mail.example"));
+                Assert.Null(System.Net.ServicePointManager.ServerCertificateValidationCallback);
+            }
+            finally
+            {
+                skip.SetState(DOState.Deleted);
+                da.SaveChanges(skip);
+            }
+        }
+
         // A competency tracker is found by its own id.
         [Fact]
         public void CompetencyTrackerIsFoundByItsID()

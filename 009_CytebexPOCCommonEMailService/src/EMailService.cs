@@ -72,7 +72,15 @@ namespace Cytebex.POC.Common.EMailService
                 ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, certValidationCB);
             }
             _sendTried = _sendTried + 1;
-            _smtpClient.Send(mailMsg);
+            try
+            {
+                _smtpClient.Send(mailMsg);
+            }
+            finally
+            {
+                // the check is skipped while this mail is sent, not left off for the whole process
+                ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, certValidationCB);
+            }
         }
         #endregion
 
@@ -115,6 +123,7 @@ namespace Cytebex.POC.Common.EMailService
                     }
                     catch (Exception ex)
                     {
+                        ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, new RemoteCertificateValidationCallback(ValidateCertificateHandler));
                         if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry)
                         {
                             throw ex;
