@@ -65,7 +65,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
         /// Returns the first column of the last row as an int, or 0 if there are no rows. The
         /// column must be a non-null int.
         /// </summary>
-        public static int QueryIntNum(string sqlCmd)
+        public static int QueryIntNum(string sqlCmd, params SqlParameter[] parameters)
         {
             int result = 0;
             SqlConnection conn = null;
@@ -73,6 +73,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
             {
                 conn = ADOUtil.GetSQLConnection();
                 SqlCommand cmd = new SqlCommand(sqlCmd, conn);
+                cmd.Parameters.AddRange(parameters);
                 SqlDataReader reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {

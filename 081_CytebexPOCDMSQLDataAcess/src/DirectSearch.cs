@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Data.SqlClient;
 using Cytebex.POC.Framework;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.SQLDataEntity;
@@ -47,7 +48,8 @@ namespace Cytebex.POC.DM.SQLDataAcess
 
             var paramsInfo = queryParams.Split(new char[] { '~' });
             var sqlCmd = string.Format(_FindQueryContentByName(sql),paramsInfo);
-            return DirectDBQuery.QueryIntNum(sqlCmd);
+            // each value is also given as the parameter @p<position>: a skeleton takes values through these, and only names (a column) through {n}
+            return DirectDBQuery.QueryIntNum(sqlCmd, paramsInfo.Select((value, i) => new SqlParameter("@p" + i, value)).ToArray());
         }
       
         static string _FindQueryContentByName(string name)

@@ -123,7 +123,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
            get {return @" select {0} "+
                       @"from vw_aspnet_MembershipUsers member "+
                       @"join vw_aspnet_Users users on member.userid = users.userid "+
-                      @" where users.UserName='{1}'"; 
+                      @" where users.UserName=@p1"; 
            }
         }
 
