@@ -95,7 +95,7 @@ namespace Cytebex.POC.DM.Web.App
         private void MessageBox(String strMsg)
         {
             Label msg = new Label();
-            msg.Text = "<script language='javascript'>" + Environment.NewLine + "window.alert('" + strMsg + "')</script>";
+            msg.Text = "<script language='javascript'>" + Environment.NewLine + "window.alert('" + HttpUtility.JavaScriptStringEncode(strMsg) + "')</script>";
             Page.Controls.Add(msg);
         }
 
