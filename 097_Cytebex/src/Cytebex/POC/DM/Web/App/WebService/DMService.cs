@@ -190,7 +190,10 @@ namespace Cytebex.POC.DM.Web.App.WebService
             char[] delims = new[] { '?' };
             string[] splitcontrolLocation = controlLocation.Split(delims);
 
-            string userControlSourcePath = splitcontrolLocation[0];
+            // only the site's user controls, those in its UserControls folder, are loaded
+            string userControlSourcePath = VirtualPathUtility.ToAppRelative(splitcontrolLocation[0]);
+            if (!userControlSourcePath.StartsWith("~/UserControls/", StringComparison.OrdinalIgnoreCase))
+                throw new HttpException(403, "Only the user controls in ~/UserControls/ are rendered");
             UserControl ctrl = (UserControl)objPageHolder.LoadControl(userControlSourcePath);
 
 
