@@ -163,7 +163,7 @@ namespace Cytebex.Tests
             DataAccessor da = Fresh();
             var skip = new SysConfigValueDO { Name = "SkipSSLCertValidation", Value = "1", Description = "SkipSSLCertValidation", UIType = "Text", SysConfig = da.LoadQuery<SysConfigDO>().First() };
             da.SaveChanges(skip);
-            var settings = new EmailSettingDTO { From = "dm@mail.example", MailDomain = "mail.example", SmtpServer = "127.0.0.1", EnableSSL = "false", NumberOfRetries = "0", SmtpPort = "1" };
+            var settings = new EmailSettingDTO { From = "dm@mail.example", MailDomain = "mail.example", SmtpServer = "127.0.0.1", EnableSSL = "false", NumberOfRetries = "0", SmtpPort = "1", Login = "dm" };
             Assert.False(Dispatch("Email", "Config", "Data", Json.Serialize(settings)).Error);
             try
             {
@@ -175,6 +175,36 @@ namespace Cytebex.Tests
                 skip.SetState(DOState.Deleted);
                 da.SaveChanges(skip);
             }
+        }
+
+        // A mail server saved without a number of retries: a mail it does not take fails, and is not tried again without end.
+        [Fact]
+        public void AMailIsNotRetriedWithoutEndWhenNoRetriesAreSet()
+        {
+            var settings = new EmailSettingDTO { From = "dm@mail.example", MailDomain = "mail.example", SmtpServer = "127.0.0.1", EnableSSL = "false", NumberOfRetries = "", SmtpPort = "1" };
+            Assert.False(Dispatch("Email", "Config", "Data", Json.Serialize(settings)).Error);
+
+            var send = System.Threading.Tasks.Task.Run(() => new Cytebex.POC.Common.EMailService.EMailService().SendMail(new Cytebex.POC.Common.EMailService.EMailDO { ReceivingAddresses = "ann@mail.example", Subject = "Results", Body = "See the results." }));
+
+            Assert.ThrowsAny<Exception>(() => send.Wait(30000));
+        }
+
+        // A mail server saved without a login gives no sender: a mail that can't be made fails, and is not tried again without end.
+        [Fact]
+        public void AMailThatCannotBeMadeIsNotRetriedWithoutEnd()
+        {
+            DataAccessor da = Fresh();
+            foreach (EMailServiceDO row in da.LoadQuery<EMailServiceDO>(MergeOption.OverwriteChanges).ToList())
+            {
+                row.SetState(DOState.Deleted);
+                da.SaveChanges(row);
+            }
+            var settings = new EmailSettingDTO { From = "dm@mail.example", MailDomain = "mail.example", SmtpServer = "127.0.0.1", EnableSSL = "false", NumberOfRetries = "2", SmtpPort = "1" };
+            Assert.False(Dispatch("Email", "Config", "Data", Json.Serialize(settings)).Error);
+
+            var send = System.Threading.Tasks.Task.Run(() => new Cytebex.POC.Common.EMailService.EMailService().SendEmail("Results", "See the results.", null, "ann@mail.example"));
+
+            Assert.ThrowsAny<Exception>(() => send.Wait(30000));
         }
 
         // A competency tracker is found by its own id.

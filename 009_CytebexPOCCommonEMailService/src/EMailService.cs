@@ -124,7 +124,8 @@ namespace Cytebex.POC.Common.EMailService
                     catch (Exception ex)
                     {
                         ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, new RemoteCertificateValidationCallback(ValidateCertificateHandler));
-                        if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry)
+                        // _sendTried counts only the tries that reached the server: a mail that can't even be made fails at once
+                        if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry || _sendTried == 0)
                         {
                             throw ex;
                         }
@@ -241,7 +242,7 @@ namespace Cytebex.POC.Common.EMailService
                         }
                         catch (Exception ex)
                         {
-                            if (_sendTried > _emailServiceDO.Retry && _emailServiceDO.Retry != null)
+                            if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry)
                             {
                                 throw ex;
                             }
