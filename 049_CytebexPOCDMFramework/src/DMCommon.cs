@@ -37,9 +37,9 @@ namespace Cytebex.POC.DM.Framework
 
         public const string AddDeviceEvent = "AddDeviceEvent";
         /// <summary>
-        /// Subscribers match on the value "DeviceDeviceEvent", not on the field name.
+        /// Subscribers match on the value, the published event's type name.
         /// </summary>
-        public const string DeleteDeviceEvent = "DeviceDeviceEvent";
+        public const string DeleteDeviceEvent = "DeleteDeviceEvent";
         public const string ChangeDeviceEvent = "ChangeDeviceEvent";
 
         public const string ChangeStripLotEvent = "ChangeStripLotEvent";
