@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Objects;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.CommonLogicMgmt;
@@ -20,7 +21,8 @@ namespace Cytebex.Tests
     // Jobs that rest on the seeded reference rows: the operator (CDS) and location uploads as the
     // upload pages run them, the result screens' alert filter, the patient list, the first recent comment
     // of a type, the registration form's countries, a competency criterion made as the criteria page
-    // makes it and the competency template export (305) of the seeded i-STAT500 policy.
+    // makes it (and one edited into another's name, refused with its values kept) and the competency
+    // template export (305) of the seeded i-STAT500 policy.
     public class SeededReferenceRowsTests
     {
         internal static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 10);
@@ -98,6 +100,18 @@ namespace Cytebex.Tests
             Assert.Equal(patient.PatientID, Assert.Single(page.gridData).PatientID);
         }
 
+        // the sub-category list of one model lists its sub-categories, not its categories
+        [Fact]
+        public void TheSubCategoryListOfAModelListsItsSubCategories()
+        {
+            long model = DataAccessor.GetInstance().LoadQuery<DeviceModelDO>().First(m => m.Name == "i-STAT500").ID;
+
+            var list = (DataElement[])typeof(FilterOutboundData).GetMethod("GetCriteriaSubCategory", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(long) }, null).Invoke(null, new object[] { model });
+
+            Assert.Contains(list, e => e.Label == "OCM_ResultQC");
+            Assert.DoesNotContain(list, e => e.Label == "OCM_InstEvt");
+        }
+
         [Fact]
         public void TheFirstRecentCommentOfATypeIsKept()
         {
@@ -155,6 +169,25 @@ namespace Cytebex.Tests
 
             Assert.False(response.Error, response.Data as string);
             Assert.Contains(((ActionValidationContentData<CompetencyCriteriaDTO>)response.Data).GridData, c => c.Name == name && c.Version == "1");
+        }
+
+        [Fact]
+        public void ACriterionEditedIntoAnotherKeepsItsValues()
+        {
+            CriteriaEditorContentData editor = ((CriteriaContentData)DispatcherTests.DispatchAs("admin", "OCMCompetency", "LoadCompetencyCriteria", "UserID", "admin").Data).CriteriaEditorContentData;
+            CompetencyCriteriaCategoryDTO category = editor.Categories.First(c => c.SubCategories.Count > 0);
+            CompetencyCriteriaSubcategoryDTO sub = category.SubCategories.First();
+            Func<string, string, ResponseDO> save = (command, dto) => DispatcherTests.DispatchAs("admin", "OCMCompetency", command, "UserID", "admin", "CriteriaDTO", dto);
+            Func<long, string, string> criterion = (id, name) => new JavaScriptSerializer().Serialize(new { ID = id, Description = "criterion", Updater = "admin", Category = new { category.ID },
+                SubCategory = new { sub.ID }, DeviceModel = new { editor.DeviceModel.ID }, Elements = sub.DataItems.Select(a => new { a.AttributeID, a.Name, Value = a.Name == "Name" ? name : a.Name == "Revision" ? "1" : "" }) });
+            string taken = Unique("cr"), own = Unique("cr");
+            save("AddCompetencyCriteria", criterion(0, taken));
+            long ownID = ((ActionValidationContentData<CompetencyCriteriaDTO>)save("AddCompetencyCriteria", criterion(0, own)).Data).GridData.Single(c => c.Name == own).ID;
+
+            var refused = (ActionValidationContentData<CompetencyCriteriaDTO>)save("UpdateCompetencyCriteria", criterion(ownID, taken)).Data;
+
+            Assert.True(refused.ValidationResult.Invalid);
+            Assert.Equal(sub.DataItems.Count, new DataAccessor().LoadQuery<OCMCriteriaAttributeValueDO>(MergeOption.OverwriteChanges).Count(v => v.CriteriaPKID == ownID));
         }
 
         [Fact]

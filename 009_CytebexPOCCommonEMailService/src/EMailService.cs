@@ -72,7 +72,15 @@ namespace Cytebex.POC.Common.EMailService
                 ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, certValidationCB);
             }
             _sendTried = _sendTried + 1;
-            _smtpClient.Send(mailMsg);
+            try
+            {
+                _smtpClient.Send(mailMsg);
+            }
+            finally
+            {
+                // the check is skipped while this mail is sent, not left off for the whole process
+                ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, certValidationCB);
+            }
         }
         #endregion
 
@@ -115,7 +123,9 @@ namespace Cytebex.POC.Common.EMailService
                     }
                     catch (Exception ex)
                     {
-                        if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry)
+                        ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Remove(ServicePointManager.ServerCertificateValidationCallback, new RemoteCertificateValidationCallback(ValidateCertificateHandler));
+                        // _sendTried counts only the tries that reached the server: a mail that can't even be made fails at once
+                        if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry || _sendTried == 0)
                         {
                             throw ex;
                         }
@@ -232,7 +242,7 @@ namespace Cytebex.POC.Common.EMailService
                         }
                         catch (Exception ex)
                         {
-                            if (_sendTried > _emailServiceDO.Retry && _emailServiceDO.Retry != null)
+                            if (_emailServiceDO.Retry == null || _sendTried > _emailServiceDO.Retry)
                             {
                                 throw ex;
                             }
