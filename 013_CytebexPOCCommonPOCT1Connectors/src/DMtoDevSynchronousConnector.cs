@@ -866,7 +866,14 @@ namespace Cytebex.POC.Common.POCT1Connectors
                             if (_currentPendingMessage is ACKR01Message)
                             {
                                 TraceLog.LogInfo(ObjectName.POCT1_TRACE, "Hello state send acknowledgment for the HELR01 message.");
-                                CurrentStateObject.Send(_currentPendingMessage);
+                                // The Waiting state listens before the ACK goes out, so a DSTR01 that
+                                // the device sends at once on it is not lost; the ACK leaves the queue here.
+                                _SetCurrentState(_waitingState);
+                                _ActivateCurrentStateObject();
+                                CurrentStateObject.Enter();
+                                _helloState.Send(_currentPendingMessage);
+                                _currentPendingMessage = null;
+                                _messageQueue.RemoveAt(0);
                             }
                             // for ENDR01 message, because Terminate state will not wait for the ACK, the state with switch immediately.
                             else if (_currentPendingMessage is ENDR01Message)
