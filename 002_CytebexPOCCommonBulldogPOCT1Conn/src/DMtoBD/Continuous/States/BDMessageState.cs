@@ -35,13 +35,13 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors.DMtoBD.Continuous.States
             if (message is BDOrderInfoMessage)
             {
                 _LogInfo("DMtoBD BDMessage state send BDOrderInfoMessage.");
-                isSent = base.Send(message);
-                // Listen only after a successful send. Any other message type returns false and
-                // attaches no handler.
-                if (isSent && (TransportChannel != null))
+                // Listen before the send, so an answer that comes at once is not lost. Any other
+                // message type returns false and attaches no handler.
+                if (TransportChannel != null)
                 {
                     TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 }
+                isSent = base.Send(message);
             }
             return isSent;
         }

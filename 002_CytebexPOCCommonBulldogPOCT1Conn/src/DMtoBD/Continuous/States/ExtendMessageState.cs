@@ -22,16 +22,15 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors.DMtoBD.Continuous.States
         {
             var result = false;
             // Any other type returns false, and nothing is sent or subscribed. The handler is
-            // attached only after a successful send.
+            // attached before the send, so an answer that comes at once is not lost.
             if (message is POCT1ExtMessage || message is RGLR01Message)
             {
                 _LogInfo("DMtoBD Extend Message State send POCT1ExtMessage.");
-                result = base.Send(message);
-
-                if (result && TransportChannel != null)
+                if (TransportChannel != null)
                 {
                     TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 }
+                result = base.Send(message);
             }
             return result;
         }

@@ -58,13 +58,10 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States
             if (message is DTVR01Message ||
                 message is DTVR02Message)
             {
+                // Subscribed before the directive goes out, as in RequestQuedEventState, so an
+                // answer that comes at once is not lost.
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 isEntered = base.Send(message);
-                if (isEntered)
-                {
-                    // Subscribing only after a successful send means a failed send leaves the
-                    // state inactive, and the caller sees false.
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                }
             }
             return isEntered;
         }

@@ -92,11 +92,8 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States
             var canEnter = false;
             if (message is REQR01Message)
             {
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 canEnter = base.Send(message);
-                if (canEnter)
-                {
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;                    
-                }
             }
 
             return canEnter;

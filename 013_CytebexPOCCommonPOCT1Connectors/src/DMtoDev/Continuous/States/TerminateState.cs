@@ -88,12 +88,10 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States
             if (message is ENDR01Message)
             {
                 TerminateByUser = true;
+                // Listening starts before the END goes out, so the device's ACK is not lost when it
+                // comes at once.
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 result = base.Send(message);
-                if (result)
-                {
-                    // Listening starts only after the END went out, to wait for the device's ACK.
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                }
             }
             return result;
         }

@@ -55,18 +55,16 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Continuous.States
         public override bool Enter(POCT1Message message)
         {
             // The message is sent whatever its type. Only patient or operator list messages also
-            // start listening, so any other type returns the send result with no handler attached.
-            bool stateEntered = base.Send(message);
+            // start listening, before they go out so that an ACK that comes at once is not lost;
+            // any other type returns the send result with no handler attached.
             if (message is PTLR01Message
                 || message is PTLR02Message
                 || message is OPLR01Message
                 || message is OPLR02Message)
             {
-                if (stateEntered)
-                {
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                }
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
             }
+            bool stateEntered = base.Send(message);
             return stateEntered;
         }
 

@@ -56,13 +56,10 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
             // subscribing.
             if (message is DTVR01Message || message is DTVR02Message)
             {
+                // Subscribed before the directive goes out, so an answer that comes at once is not
+                // lost.
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 result = Send(message);
-                if (result)
-                {
-                    // Subscribed only after the directive went out, so replies to earlier
-                    // exchanges are not taken as its answer.
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                }
             }
             return result;
         }

@@ -58,13 +58,11 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
             // sending or subscribing.
             if (message is REQR01Message)
             {
+                // Subscribed before the request goes out, so an answer that comes at once is not
+                // lost; it stays subscribed across many messages until the device sends EOT or the
+                // state exits.
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 result = Send(message);
-                if (result)
-                {
-                    // Stays subscribed across many messages until the device sends EOT or the
-                    // state exits.
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                }
             }
             return result;
         }

@@ -12,17 +12,16 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
         public override event Action<POCT1Message> MessageReceived;
 
         /// <summary>
-        /// The REQR01Message request is sent first, and listening starts only once it went out; any
-        /// other message fails entry unsent.
+        /// Listening starts before the REQR01Message request goes out, so an answer that comes at
+        /// once is not lost; any other message fails entry unsent.
         /// </summary>
         public override bool Enter(POCT1Message message)
         {
             var isSucceeded = false;
             if (message is REQR01Message)
             {
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 isSucceeded = base.Send(message);
-                if (isSucceeded)
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
             }
 
             return isSucceeded;

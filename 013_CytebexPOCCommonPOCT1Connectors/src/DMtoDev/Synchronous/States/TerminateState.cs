@@ -39,9 +39,10 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
                 // Cleared before sending, so the first parsed reply to ENDR01Message ends the
                 // state.
                 TerminateByUser = false;
+                // Listening starts before the ENDR01Message goes out, so a reply that comes at once
+                // is not lost.
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
                 isSucceeded = base.Send(message);
-                if (isSucceeded)
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
             }
 
             return isSucceeded;

@@ -13,21 +13,18 @@ namespace Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States
 
         public override bool Send(POCT1Message message)
         {
-            // The message is sent before its type is checked, so any type goes out; the type only
-            // decides subscription and exit.
-            var isSucceeded = base.Send(message);
-            // After a list message (OPLR01Message, OPLR02Message, PTLR01Message, PTLR02Message) is
-            // sent, the device's replies are listened for.
+            // Before a list message (OPLR01Message, OPLR02Message, PTLR01Message, PTLR02Message)
+            // goes out, the device's replies are listened for, so an ACK that comes at once is not
+            // lost.
             if (message is OPLR01Message || message is OPLR02Message || message is PTLR01Message || message is PTLR02Message)
             {
-                if(isSucceeded)
-                {
-                    // once, for the patient list and the operator list that follows it
-                    TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
-                    TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
-                }
+                // once, for the patient list and the operator list that follows it
+                TransportChannel.OnMessageArrived -= _TransportChannelOnMessageArrived;
+                TransportChannel.OnMessageArrived += _TransportChannelOnMessageArrived;
             }
-            else if(message is EOTR01Message)
+            // Any type goes out; the type only decides subscription and exit.
+            var isSucceeded = base.Send(message);
+            if(message is EOTR01Message)
             {
                 // A sent EOTR01Message closes the update; the handler detaches before ExitState
                 // with no message.
