@@ -14,8 +14,8 @@ namespace Cytebex.Tests
     // A deleted label takes only its own links from the results (084 SystemConfigMgr), a
     // stored network path keeps its leading backslashes on the settings screen (084
     // FilePathConverter), a record's CpPtTemp annotation gives its temperature (081
-    // CartridgeAnalyteGroupMgr), and a QC lot text filters on every lot that holds it (081
-    // FilterTransformer).
+    // CartridgeAnalyteGroupMgr), a QC lot text filters on every lot that holds it (081
+    // FilterTransformer), and a date-offset less-than filter keeps the earlier rows (081 FilterParser).
     public class SystemConfigAndResultDataTests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -74,6 +74,17 @@ namespace Cytebex.Tests
             FilterTransformer.TransformQCFileLotNum(filter);
 
             Assert.Equal(new[] { first.ID, second.ID }, filter.ItemValues.Split('~').Select(long.Parse).OrderBy(id => id));
+        }
+
+        // A date-offset less-than filter on 2020-05-03 keeps the rows before that date.
+        [Fact]
+        public void ADateOffsetLessThanFilterKeepsTheRowsBeforeTheDate()
+        {
+            var filter = new FilterDO { Name = "ExpDate", DataType = FilterDataType.DATE_OFFSET_LESS_THAN, ItemValues = "2020-05-03" };
+
+            string clause = new FilterParser().Parse(new List<List<BaseDO>> { new List<BaseDO> { filter } }, "Record", "admin");
+
+            Assert.StartsWith("Record.ExpDate<('2020-05-03 00:00 ", clause.Trim());
         }
     }
 }

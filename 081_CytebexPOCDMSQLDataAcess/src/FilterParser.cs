@@ -100,7 +100,7 @@ namespace Cytebex.POC.DM.SQLDataAcess
                     str = _ComposeDateOffsetInputCmd(filter, FilterOperator.Equal);
                     break;
                 case FilterDataType.DATE_OFFSET_LESS_THAN:  
-                    str = _ComposeDateOffsetInputCmd(filter, FilterOperator.GreaterThan);
+                    str = _ComposeDateOffsetInputCmd(filter, FilterOperator.LessThan);
                     break;
                 case FilterDataType.NTEXT:
                     str = _ComposeNTextCmd(filter);
@@ -398,6 +398,9 @@ namespace Cytebex.POC.DM.SQLDataAcess
                 case FilterOperator.GreaterThan:
                     mark = ">=";
                 break;                
+                case FilterOperator.LessThan:
+                    mark = "<";
+                break;
             }
             cmd = selectedProp + mark + beginStr + " ";
             return cmd;
