@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.SQLDataAccess;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -9,8 +10,8 @@ namespace Cytebex.Tests
 {
     // The generic data access (122) deletes a record that another accessor loaded
     // (BaseDAO), and a result search by several locations within a date range filters on every
-    // location (LocationFilterProcessor) and takes the date range in any zone, UTC too
-    // (DateRangeFilterProcessor).
+    // location (LocationFilterProcessor) and takes the date range in any zone, UTC too, and
+    // on summer time (DateRangeFilterProcessor).
     public class GenericDataAccessTests
     {
         // A device loaded by one accessor and marked Delete is deleted through another.
@@ -48,6 +49,13 @@ namespace Cytebex.Tests
             List<TestRecordDO> found = new DataAccessor().Search(request);
 
             Assert.Equal(records.Select(r => r.ID).OrderBy(id => id), found.Select(r => r.ID).OrderBy(id => id));
+        }
+
+        // A date bound is written with the zone's offset of the moment, summer time included.
+        [Fact]
+        public void ADateBoundTakesTheZonesCurrentOffset()
+        {
+            Assert.EndsWith(" " + DateTimeOffset.Now.ToString("zzz") + "'", DateRangeFilterProcessor.FormatDateTimeOffset(DateTime.Today));
         }
     }
 }

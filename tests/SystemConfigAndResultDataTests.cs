@@ -15,7 +15,8 @@ namespace Cytebex.Tests
     // stored network path keeps its leading backslashes on the settings screen (084
     // FilePathConverter), a record's CpPtTemp annotation gives its temperature (081
     // CartridgeAnalyteGroupMgr), a QC lot text filters on every lot that holds it (081
-    // FilterTransformer), and a date-offset less-than filter keeps the earlier rows (081 FilterParser).
+    // FilterTransformer), a date-offset less-than filter keeps the earlier rows (081 FilterParser), and a date
+    // filter takes the zone's offset on summer time too (081 DateRangeFilterProcessorExt).
     public class SystemConfigAndResultDataTests
     {
         static string Unique(string what) => what + "-" + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -85,6 +86,13 @@ namespace Cytebex.Tests
             string clause = new FilterParser().Parse(new List<List<BaseDO>> { new List<BaseDO> { filter } }, "Record", "admin");
 
             Assert.StartsWith("Record.ExpDate<('2020-05-03 00:00 ", clause.Trim());
+        }
+
+        // A date filter's bound is written with the zone's offset of the moment, summer time included.
+        [Fact]
+        public void ADateFilterTakesTheZonesCurrentOffset()
+        {
+            Assert.Equal(DateTimeOffset.Now.ToString("zzz"), DateRangeFilterProcessorExt.GetCurrentTimeZoneOffset());
         }
     }
 }

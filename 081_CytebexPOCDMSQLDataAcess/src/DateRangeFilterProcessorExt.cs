@@ -78,13 +78,8 @@ namespace Cytebex.POC.DM.SQLDataAcess
             TimeZone localZone = TimeZone.CurrentTimeZone;
 
             // get UTC offset and Daylight Saving Time offset
+            // (the Daylight Saving Time delta is already in it)
             TimeSpan tsUtcOffset = localZone.GetUtcOffset(dtDefault);
-                                    // The DST delta is subtracted so that the standard-time offset
-                                    // is returned even during daylight time.
-                                    System.Globalization.DaylightTime tsDst = localZone.GetDaylightChanges(dtDefault.Year);
-            
-            if (localZone.IsDaylightSavingTime(dtDefault))
-                tsUtcOffset -= tsDst.Delta; // note that tsUtcOffset is already set when dtDefault was established
             // TimeSpan.ToString gives e.g. "-06:00:00", and cutting at the last colon leaves
             // "-06:00".
             string tz = tsUtcOffset.ToString();

@@ -47,16 +47,9 @@ namespace Cytebex.POC.Common.SQLDataAccess
         {
             DateTime currentTime = DateTime.Now;
             TimeZone curTimeZone = TimeZone.CurrentTimeZone;
+            // GetUtcOffset already holds the daylight delta, so during summer time this is the
+            // summer offset.
             TimeSpan offset = curTimeZone.GetUtcOffset(currentTime);
-
-            // This subtracts the daylight delta, so the result is the standard offset even during
-            // summer time.
-            DaylightTime daylightTime = curTimeZone.GetDaylightChanges(currentTime.Year);
-
-            if (curTimeZone.IsDaylightSavingTime(currentTime))
-            {
-                offset -= daylightTime.Delta;
-            }
 
             string strOffset = (offset < TimeSpan.Zero ? "" : "+") + offset.ToString();
 
