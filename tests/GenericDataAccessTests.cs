@@ -9,9 +9,9 @@ using Xunit;
 namespace Cytebex.Tests
 {
     // The generic data access (122) deletes a record that another accessor loaded
-    // (BaseDAO), and a result search by several locations within a date range filters on every
-    // location (LocationFilterProcessor) and takes the date range in any zone, UTC too, and
-    // on summer time (DateRangeFilterProcessor).
+    // (BaseDAO), a search keeps its accessor's own context (DataSearch), and a result search by
+    // several locations within a date range filters on every location (LocationFilterProcessor)
+    // and takes the date range in any zone, UTC too, and on summer time (DateRangeFilterProcessor).
     public class GenericDataAccessTests
     {
         // A device loaded by one accessor and marked Delete is deleted through another.
@@ -49,6 +49,20 @@ namespace Cytebex.Tests
             List<TestRecordDO> found = new DataAccessor().Search(request);
 
             Assert.Equal(records.Select(r => r.ID).OrderBy(id => id), found.Select(r => r.ID).OrderBy(id => id));
+        }
+
+        // One screen's accessor searches results; another searches and is disposed: the first one
+        // searches again on its own context.
+        [Fact]
+        public void AResultSearchKeepsItsOwnContextWhenAnotherAccessorIsDisposed()
+        {
+            var request = new DataRequest<TestRecordDO> { SelectedType = new TestRecordDO(), StartDate = DateTime.Today, EndDate = DateTime.Today.AddDays(1) };
+            var first = new DataAccessor();
+            first.Search(request);
+            using (var second = new DataAccessor())
+                second.Search(request);
+
+            first.Search(request);
         }
 
         // A date bound is written with the zone's offset of the moment, summer time included.

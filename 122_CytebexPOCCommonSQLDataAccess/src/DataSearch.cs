@@ -27,10 +27,10 @@ namespace Cytebex.POC.Common.SQLDataAccess
         /// </summary>
         protected static ObjectContext _Context = null;
         /// <summary>
-        /// Static, so every DataSearch subclass and instance shares one context, and setting
-        /// DAContext on any instance replaces it for all of them.
+        /// Each instance has its own context, and setting DAContext replaces it for that instance
+        /// only.
         /// </summary>
-        private static ObjectContext _EntityContext = null;
+        private ObjectContext _EntityContext = null;
 
         /// <summary>
         /// Each row maps a filter object's type name to the property path compared against its ID.
@@ -75,10 +75,9 @@ namespace Cytebex.POC.Common.SQLDataAccess
         #endregion
 
         /// <summary>
-        /// The shared context is created once, on first use of the type, before any instance
-        /// exists.
+        /// Each instance starts with a context of its own, until DAContext is set.
         /// </summary>
-        static DataSearch()
+        protected DataSearch()
         {
             _EntityContext = new EntityContext();
         }
@@ -112,7 +111,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
             string entitySQLCmd = ComposeEntitySQLCmd(request);
             var query = Context.CreateQuery<T>(entitySQLCmd);
             // OverwriteChanges makes the database values replace any tracked entities in the
-            // shared context, so a repeated search returns current data rather than cached state.
+            // context, so a repeated search returns current data rather than cached state.
             query.MergeOption = MergeOption.OverwriteChanges;
             foreach (T res in query)
             {
