@@ -150,8 +150,8 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             return dt;
         }
         /// <summary>
-        /// Prints each configured connection-string name. The looked-up string is not used, so this
-        /// always returns null, and callers that Open the result throw NullReferenceException.
+        /// Prints each configured connection-string name and returns a new, unopened connection on
+        /// the "ApplicationServices" profile.
         /// </summary>
         public SqlConnection GetConnection()
         {
@@ -163,7 +163,7 @@ namespace Cytebex.POC.Common.SQLDataSimulator
             {
                 Console.WriteLine(cs.Name);
             }
-            DBConnectionProfileMgr.ConnProfileMgr.DBConnectionStringLookUp("ApplicationServices");
+            conn = new SqlConnection(DBConnectionProfileMgr.ConnProfileMgr.DBConnectionStringLookUp("ApplicationServices"));
 
 
             return conn;
