@@ -138,6 +138,45 @@ namespace Cytebex.Tests
             Assert.Contains(page.CountryStateMappingList, c => c.StateList.Count > 0);
         }
 
+        // the analyte code edit screen (SysInfo Load4EditAnalyteLOINC, then SaveEditAnalyteLOINC with the list it got)
+        [Fact]
+        public void AnAnalyteCodeEditKeepsTheCodesTheScreenDoesNotShow()
+        {
+            var da = DataAccessor.GetInstance();
+            var analyte = new AnalyteDO { Name = Unique("an"), NickName = Unique("an"), Active = true };
+            SpecimenTypeDO shown = new SpecimenTypeDO { Name = Unique("sp"), Enable = true }, disabled = new SpecimenTypeDO { Name = Unique("sp"), Enable = false };
+            da.SaveChanges(analyte);
+            da.SaveChanges(shown);
+            da.SaveChanges(disabled);
+            Func<SpecimenTypeDO, string, string, AnalyteUniversalCodeDO> code = (s, type, value) => new AnalyteUniversalCodeDO { Analyte = analyte, SpecimenType = s, SpecimenTypeID = s.ID, Type = type, Code = value, Enable = true };
+            da.SaveChanges(new List<BaseDO> { code(shown, "LOINC", "1-1"), code(disabled, "LOINC", "2-2"), code(shown, "SNOMED", "3-3") });
+
+            var page = (DataCodeDS.DataCodeContainer)DispatcherTests.DispatchAs("admin", "SysInfo", "Load4EditAnalyteLOINC", "analyteID", analyte.ID.ToString()).Data;
+            page.SpecimenList.Single(s => s.ID == shown.ID.ToString()).Value = "1-9";
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "SysInfo", "SaveEditAnalyteLOINC", "DTO", new JavaScriptSerializer().Serialize(page), "CodeType", "LOINC", "userID", "admin");
+
+            Assert.False(response.Error, response.Data as string);
+            var codes = new DataAccessor().LoadQuery<AnalyteUniversalCodeDO>(MergeOption.OverwriteChanges).Where(c => c.Analyte.ID == analyte.ID && c.Code != "").Select(c => c.Code).ToList();
+            Assert.Equal(new[] { "1-9", "2-2", "3-3" }, codes.OrderBy(c => c));
+        }
+
+        // the device model specimen name screen (SysInfo LoadDeviceModelSpecimenType, then SaveDeviceModelSpecimenType with what it got)
+        [Fact]
+        public void ADeviceModelSpecimenNameSaveKeepsTheNamesTheScreenDoesNotShow()
+        {
+            var da = DataAccessor.GetInstance();
+            var disabled = new SpecimenTypeDO { Name = Unique("sp"), Enable = false };
+            da.SaveChanges(disabled);
+            DeviceModelDO model = da.LoadQuery<DeviceModelDO>().First(m => m.Active == true && m.Name != "i-STATDL");
+            da.SaveChanges(new SpecimenTypeByDevicemodelDO { DeviceModelPKID = model.ID, SpecimenTypePKID = disabled.ID, SpecimenTypeName = "kept", CreateTime = DateTimeOffset.Now });
+
+            string page = new JavaScriptSerializer().Serialize(DispatcherTests.DispatchAs("admin", "SysInfo", "LoadDeviceModelSpecimenType").Data);
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "SysInfo", "SaveDeviceModelSpecimenType", "DTO", page, "userID", "admin");
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Single(new DataAccessor().LoadQuery<SpecimenTypeByDevicemodelDO>(MergeOption.OverwriteChanges).Where(c => c.SpecimenType.ID == disabled.ID && c.SpecimenTypeName == "kept"));
+        }
+
         [Fact]
         public void ALocationUploadCreatesTheFacilityAndItsDepartment()
         {

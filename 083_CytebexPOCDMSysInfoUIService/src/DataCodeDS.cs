@@ -218,11 +218,11 @@ namespace Cytebex.POC.DM.SysInfoUIService
             {
                 // One query per enabled specimen type. Specimen types without a code still get a
                 // row with an empty Value, so the client can add one.
-                var entry = da.LoadQuery<AnalyteUniversalCodeDO>().Where(c => c.Analyte.ID == analyteID && c.SpecimenType.ID == specimen.ID).FirstOrDefault();
+                var entry = da.LoadQuery<AnalyteUniversalCodeDO>().Where(c => c.Analyte.ID == analyteID && c.SpecimenType.ID == specimen.ID && c.Type == _LONINCode).FirstOrDefault();
 
                 // Specimen types that are disabled are not listed. SaveEditAnalyteLOINC deletes
-                // every code of the analyte, so codes held for a disabled specimen type do not
-                // come back after an edit.
+                // only the codes listed here, so codes held for a disabled specimen type or of
+                // another type are kept through an edit.
                 container.SpecimenList.Add(new DataElement() { ID = specimen.ID.ToString(), Label = specimen.Name, Value = entry == null ? string.Empty : entry.Code, IsDefault = entry != null && entry.ISDefault == true ? true : false });
             }
 
@@ -253,11 +253,12 @@ namespace Cytebex.POC.DM.SysInfoUIService
             List<DetailInfoDTO> detailList = new List<DetailInfoDTO>();
 
             AnalyteDO analyte = da.LoadQuery<AnalyteDO>().FirstOrDefault(c => c.ID == analyteID);
-            // An edit is a full replace. Every existing code of the analyte, of any Type and
-            // enabled or not, is deleted. Then the client's list is recreated. The audit therefore
+            // An edit is a full replace of what the edit screen lists. Every LOINC code of the
+            // analyte on an enabled specimen type, enabled or not, is deleted. Then the client's
+            // list is recreated. The audit therefore
             // shows each old value against an empty new value, followed by each new value against
             // an empty old value.
-            foreach (var entry in da.LoadQuery<AnalyteUniversalCodeDO>().Where(c => c.Analyte.ID == analyteID))
+            foreach (var entry in da.LoadQuery<AnalyteUniversalCodeDO>().Where(c => c.Analyte.ID == analyteID && c.Type == _LONINCode && c.SpecimenType.Enable == true))
             {
                 string defaultString = string.Empty;
                 if (entry.ISDefault)
@@ -314,9 +315,10 @@ namespace Cytebex.POC.DM.SysInfoUIService
                 {
                     long modelID = long.Parse(model.DeviceModel.ID);
                     DeviceModelDO modelEntry = da.LoadQuery<DeviceModelDO>().FirstOrDefault(c => c.ID == modelID);
-                    // All current names for this model are deleted and rebuilt from the client's
-                    // list. A model that is not sent keeps its names.
-                    var currentSpecimens = da.LoadQuery<SpecimenTypeByDevicemodelDO>().Where(c => c.DeviceModel.ID == modelID);
+                    // All current names for this model on an enabled specimen type, the ones the
+                    // screen lists, are deleted and rebuilt from the client's list. A model that is
+                    // not sent keeps its names.
+                    var currentSpecimens = da.LoadQuery<SpecimenTypeByDevicemodelDO>().Where(c => c.DeviceModel.ID == modelID && c.SpecimenType.Enable == true);
                     foreach (var entry in currentSpecimens)
                     {
                         detailList.Add(auditMgr.ConstructDetailDTO(modelEntry.Description + CommonBusinessLabel.Delimiter_Slash + entry.SpecimenType.Name, entry.SpecimenTypeName, string.Empty));
