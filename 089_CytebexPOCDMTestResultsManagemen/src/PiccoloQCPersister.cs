@@ -70,7 +70,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
 			testRecordDO.PanelName = _qcTestRecordInputDTO.ReagentDTO.TypeName;
 
 			CachedItemDTO SampleItemDTO = null;
-			// Only Q tests get a test type; for any other type SampleItemDTO stays null and the ID
+			// Only QC tests get a test type; for any other type SampleItemDTO stays null and the ID
 			// conversion below throws.
 			if( _qcTestRecordInputDTO.TestTypeName==TestResultType.QC)
 			{
