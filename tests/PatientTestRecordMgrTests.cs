@@ -81,5 +81,30 @@ namespace Cytebex.Tests
             Assert.Equal(sent.PatientID, detail.PatientID);
             Assert.Equal(7.2, Assert.Single(detail.TestItems).QuantityValue);
         }
+
+        [Fact]
+        public void ADeviceCommentOnATestSentAgainIsAddedOnce()
+        {
+            var device = new DeviceDO { Name = Unique("dev"), SerialID = Unique("sn"), DeviceModel = new DeviceModelDO { Name = "IVIS-Hem", Description = "IVIS-Hem" }, LocationPKID = DataAccessor.GetInstance().LoadQuery<LocationDO>().Single(l => l.Name == "Unassigned").ID };
+            DataAccessor.GetInstance().SaveChanges(device);
+            long patientType = DataAccessor.GetInstance().LoadQuery<TestTypeDO>().Single(t => t.Name == "PATIENT").ID;
+            var first = NewTest(device, patientType, Unique("pid"), DateTimeOffset.Now, 5.4m);
+            Func<string, TestAnnotationDO> note = text => new TestAnnotationDO { FromDevice = true, Code = "CMT", Description = text };
+            first.TestAnnotations.Add(note("A"));
+            long id = new PatientTestRecordMgr().Add(first).ID;
+
+            // the device sends the test again with a comment added, twice
+            for (int i = 0; i < 2; i++)
+            {
+                var again = NewTest(device, patientType, first.PatientID, first.MeasureEndTime.Value, 5.4m);
+                again.RecordKey = first.RecordKey;
+                again.TestAnnotations.Add(note("A"));
+                again.TestAnnotations.Add(note("B"));
+                new PatientTestRecordMgr().Add(again);
+            }
+
+            var comments = new DataAccessor().LoadQuery<TestAnnotationDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(c => c.TestRecord.ID == id).Select(c => c.Description).ToList();
+            Assert.Equal(new[] { "A", "B" }, comments.OrderBy(c => c));
+        }
     }
 }

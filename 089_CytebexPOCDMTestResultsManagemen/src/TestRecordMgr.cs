@@ -60,7 +60,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                 }
             }
 
-            bool bLeftManualRecord = false;
+            bool bLeftManualRecord = true;
             foreach (TestAnnotationDO comment in fromRec.TestAnnotations)
             {
                 TestAnnotationDO newComment = new TestAnnotationDO()
@@ -83,7 +83,7 @@ namespace Cytebex.POC.DM.TestResultsManagement
                     //to remove duplicated comments
                     if (bLeftManualRecord)
                     {
-                        //update the existing annotation
+                        //a device comment the record already holds is not added again
                         TestAnnotationDO lastComment = null;
 
                         if (toRec.TestAnnotations.Count > 0)
@@ -91,11 +91,11 @@ namespace Cytebex.POC.DM.TestResultsManagement
                             var manualComments = toRec.TestAnnotations.Where(c => c.FromDevice != false);     
                             if (manualComments.Count() > 0)
                             {
-                                lastComment = manualComments.Last();
+                                lastComment = manualComments.LastOrDefault(c => c.Code == comment.Code && c.Description == comment.Description);
                             }
                         }
 
-                        if (lastComment == null || (!lastComment.Code.Equals(comment.Code) || !lastComment.Description.Equals(comment.Description)))
+                        if (lastComment == null)
                         {
                             toRec.TestAnnotations.Add(newComment);
 
