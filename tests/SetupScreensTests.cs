@@ -107,6 +107,20 @@ namespace Cytebex.Tests
             Assert.False(Fresh().LoadQuery<AnalyteDO>(MergeOption.OverwriteChanges).Any(c => c.ID == id));
         }
 
+        // An analyte text file: its header line, then one analyte a line; each is imported.
+        [Fact]
+        public void EveryAnalyteLineAfterTheHeaderIsImported()
+        {
+            string[] analytes = { Unique("an"), Unique("an") };
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "Name\tNickName\tType\tDescription\tValueType\tInstrumentHigh\tInstrumentLow\tStatus\tAnalyteGroupOrder\tReportName" }
+                .Concat(analytes.Select(a => a + "\t" + a + "\t\t" + a + "\tN\t\t\t1\t\t" + a)));
+
+            Assert.Equal(2, ImportMgr.ImportAnalytesTextFile(file));
+            Assert.All(analytes, a => Assert.True(Fresh().LoadQuery<AnalyteDO>(MergeOption.OverwriteChanges).Any(c => c.Name == a)));
+            System.IO.File.Delete(file);
+        }
+
         // The active device models come with their methods, read after the list is returned.
         [Fact]
         public void DeviceModelListReadsItsMethodsAfterwards()

@@ -613,11 +613,9 @@ namespace Cytebex.POC.DM.TestSetupServerUIService
                 s = sr.ReadLine();
 
                 //From here on collect lines with info
-                s = sr.ReadLine();
-                // The first two lines of every data file are consumed before this loop and are
-                // never returned: one header line and one further line. Lines starting with "#"
-                // are treated as comments and dropped. Blank lines are kept, so callers see them
-                // as a single empty field.
+                // Only the header line is consumed before this loop and is never returned. Lines
+                // starting with "#" are treated as comments and dropped. Blank lines are kept, so
+                // callers see them as a single empty field.
                 while ((s = sr.ReadLine()) != null)
                 {
                     if (!s.StartsWith("#"))
