@@ -11,6 +11,7 @@ using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.PatientServerUIService;
 using Cytebex.POC.DM.PatientTestResultsServerUIService;
 using Cytebex.POC.DM.QCTestResultsServerUIService;
+using Cytebex.POC.DM.UserControlService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Xunit;
@@ -165,6 +166,16 @@ namespace Cytebex.Tests
             Assert.False(response.Error, response.Data as string);
             Assert.Equal("Bob", Assert.Single((List<PatientDTO>)response.Data).ContactFirstName);
             Assert.Empty((List<PatientDTO>)new GetContactsHandler().Process(PatientRequest("GetContacts", Unique("none"))).Data);
+        }
+
+        // A record with no device: its alert detail panels list the detail view's group 1 and
+        // group 2 rows, as for any model other than the i-STAT500.
+        [Fact]
+        public void DetailPanelsAreBuiltForARecordWithNoDevice()
+        {
+            var view = new DetailViewDTO { Elements = new[] { new DataElement { Label = "ID", Value = "P1", GroupNum = 1 }, new DataElement { Label = "SN", Value = "S1", GroupNum = 2 } } };
+            Assert.NotNull(new PatientDetailPanel("PATIENT", null, new TestRecordDO(), view).Build());
+            Assert.NotNull(new DeviceDetailPanel(new TestRecordDO(), view).Build());
         }
     }
 }

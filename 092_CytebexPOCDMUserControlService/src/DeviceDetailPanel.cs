@@ -47,8 +47,7 @@ namespace Cytebex.POC.DM.UserControlService
             if (detailViewDTO != null && detailViewDTO.Elements != null && detailViewDTO.Elements.Count() > 0)
             {
                 List<DataElement> eles = null;
-                // Needs Device.DeviceModel to be non-null, as in the QC panel.
-                if (record.Device.DeviceModel.Name == "i-STAT500")
+                if (record.Device != null && record.Device.DeviceModel != null && record.Device.DeviceModel.Name == "i-STAT500")
                 {
                     // For i-STAT500 the rows are grouped as Device, then Cartridge, then LIS, each
                     // sorted by display order on its own; other models take group 2 sorted as a

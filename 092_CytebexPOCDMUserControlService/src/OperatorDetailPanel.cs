@@ -55,7 +55,7 @@ namespace Cytebex.POC.DM.UserControlService
             if (detailViewDTO != null && detailViewDTO.Elements != null && detailViewDTO.Elements.Count() > 0)
             {
                 List<DataElement> eles = null;
-                if (record.Device.DeviceModel.Name == "i-STAT500")
+                if (record.Device != null && record.Device.DeviceModel != null && record.Device.DeviceModel.Name == "i-STAT500")
                 {
                     eles = detailViewDTO.Elements.Where(c => c.Category == "Operator" && c.Visible == true).OrderBy(c => c.DisplayOrder).ToList();
                 }

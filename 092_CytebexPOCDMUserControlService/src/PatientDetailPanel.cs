@@ -56,7 +56,7 @@ namespace Cytebex.POC.DM.UserControlService
             {
                
                 IEnumerable<DataElement> dataList = null;
-                if (record.Device.DeviceModel.Name == "i-STAT500")
+                if (record.Device != null && record.Device.DeviceModel != null && record.Device.DeviceModel.Name == "i-STAT500")
                 {
                     dataList = detailViewDTO.Elements.Where(c => (c.Category == "Patient" || c.Category == "Alert") && c.Visible == true).OrderBy(c => c.CategoryDisplayOrder).ThenBy(c =>c.DisplayOrder).ToList();
                 }

@@ -49,9 +49,7 @@ namespace Cytebex.POC.DM.UserControlService
             if (detailViewDTO != null && detailViewDTO.Elements != null && detailViewDTO.Elements.Count() > 0)
             {
                 List<DataElement> eles = null;
-                // Dereferences Device and DeviceModel without null checks, so records reaching
-                // this branch must have both loaded.
-                if (record.Device.DeviceModel.Name == "i-STAT500")
+                if (record.Device != null && record.Device.DeviceModel != null && record.Device.DeviceModel.Name == "i-STAT500")
                 {
                     // i-STAT500 elements are selected by category (QCType and Alert) and sorted by
                     // category order, then display order; other models use group 1.
