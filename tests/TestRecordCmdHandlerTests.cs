@@ -7,6 +7,7 @@ using Cytebex.POC.DM.PatientTestResultsManagement;
 using Cytebex.POC.DM.PatientTestResultsServerUIService;
 using Cytebex.POC.DM.QCTestResultsManagement;
 using Cytebex.POC.DM.QCTestResultsServerUIService;
+using Cytebex.POC.DM.TestResultsServerUIService;
 using Cytebex.POC.DM.Utilities;
 using Cytebex.POC.Framework;
 using Xunit;
@@ -68,6 +69,15 @@ namespace Cytebex.Tests
             Assert.Equal(added.ID, Assert.Single(((QCContentData)response.Data).gridData).TestRecordID);
             var detail = (QCTestDetailDTO)response.DetailItem;
             Assert.Single(detail.TestItems);
+        }
+
+        // A failed Gemini result (a MeterCOM "E" result, kept with test type UNKNOWN) gets a
+        // detail view, as an i-STAT one of such a type does.
+        [Fact]
+        public void AGeminiRecordOfATypeWithNoLayoutOfItsOwnGetsADetailView()
+        {
+            var ddo = new FailedTestRecordDDO { TestTypeName = "UNKNOWN", DeviceModelName = "Gemini" };
+            Assert.NotEmpty(new TestRecordDetailViewFacade<FailedTestRecordDDO>().GetViewConfigDTO(ddo).Elements);
         }
     }
 }

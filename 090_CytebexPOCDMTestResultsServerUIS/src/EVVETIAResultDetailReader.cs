@@ -17,8 +17,8 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
 
             CommonRecordDetailView<T> factory = null;
 
-            // The match is exact and case-sensitive; a type name outside these seven leaves
-            // factory null.
+            // The match is exact and case-sensitive; a type name outside these seven (a failed
+            // meter result's UNKNOWN) falls back to the iSTAT1 QCC layout, as in the iSTAT1 reader.
             switch (ddo.TestTypeName)
             {
                 case "PATIENT":
@@ -43,9 +43,11 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                 case "TRAINING":
                     factory = new EVVETIATrainingDetailView<T>(ddo);
                     break;
+                default:
+                    factory = new iSTAT1QCCDetailView<T>(ddo);
+                    break;
             }
 
-            // Throws NullReferenceException when the switch matched nothing.
             dto.Elements = factory.GetDataElements();
             dto.GroupCount = factory.GetGroupCount();
 
