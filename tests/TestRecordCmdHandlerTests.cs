@@ -79,5 +79,12 @@ namespace Cytebex.Tests
             var ddo = new FailedTestRecordDDO { TestTypeName = "UNKNOWN", DeviceModelName = "Gemini" };
             Assert.NotEmpty(new TestRecordDetailViewFacade<FailedTestRecordDDO>().GetViewConfigDTO(ddo).Elements);
         }
+
+        // A failed record may have no measurement end time; it still converts, with no time.
+        [Fact]
+        public void ARecordWithNoEndTimeConvertsWithNoMeasurementTime()
+        {
+            Assert.Null(new TestRecordExDTOConverter().TestRecordExDOtoDTO(new TestRecordDO { Failed = true }).MeasurementStartTime);
+        }
     }
 }

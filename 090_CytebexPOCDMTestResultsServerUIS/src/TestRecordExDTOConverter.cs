@@ -28,9 +28,12 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                     }
                 }
                 
-                // MeasurementStartTime is taken from MeasureEndTime; Value throws
-                // InvalidOperationException when that time is null.
-                exDTO.MeasurementStartTime = record.MeasureEndTime.Value.DateTime;
+                // MeasurementStartTime is taken from MeasureEndTime, the record's only measurement
+                // time; it stays null when that time is null (a failed test may have none).
+                if (record.MeasureEndTime != null)
+                {
+                    exDTO.MeasurementStartTime = record.MeasureEndTime.Value.DateTime;
+                }
                 exDTO.OriginalPatientID = record.OriginalPatientID;
                 exDTO.OriginalOperatorID = record.OriginalOperatorID;
                 exDTO.PatientDataInputType = record.PatientDataInputType;
