@@ -44,5 +44,18 @@ namespace Cytebex.Tests
 
             Assert.Equal(facility, Stored(dept).LocationParent.Name);
         }
+
+        // A row that stops after its Info column (no AllowDelete, no ADT name) is loaded, deletable.
+        [Fact]
+        public void ALocationRowWithSixColumnsIsLoaded()
+        {
+            string facility = SeededReferenceRowsTests.Unique("fac");
+            string[] lines = { "LocationDO\t1\tLocationLoader", "Name\tDescription\tSequenceNum\tLocationType\tParentSequenceNum\tInfo",
+                facility + "\t" + facility + "\t" + Guid.NewGuid() + "\tFacility\t\tnote" };
+
+            new LocationLoader().Load(new TextDataProcessor().Process(lines, "Locations.txt"));
+
+            Assert.True(Stored(facility).AllowDelete);
+        }
     }
 }

@@ -25,8 +25,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
 				string parentSeq = row[4];
 				string info = "";
 				var adtLocationName = string.Empty;
-				// Columns 6 and 8 are optional, but column 7 is read unconditionally, so every row
-				// needs at least seven columns.
+				// Columns 6, 7 and 8 are optional, so every row needs at least five columns.
 				if (row.Count() >= 8)
 				{
 					adtLocationName = row[7];
@@ -35,8 +34,8 @@ namespace Cytebex.POC.DM.FileIODataMangement
 				{
 					info = row[5];
 				}
-				// Only "0" disables deletion; any other value, including empty, allows it.
-				bool allowDelete = (row[6] == "0") ? false : true;
+				// Only "0" disables deletion; any other value, including empty or absent, allows it.
+				bool allowDelete = (row.Count >= 7 && row[6] == "0") ? false : true;
 				LocationDataRow rowData = new LocationDataRow
 				{
 					Name = locName,
