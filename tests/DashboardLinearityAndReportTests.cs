@@ -55,6 +55,24 @@ namespace Cytebex.Tests
             }
         }
 
+        // The dashboard's count of acknowledged failed QC grows with a failed QC result once
+        // acknowledged, and not with a passed one.
+        [Fact]
+        public void OnlyAnAcknowledgedFailedQCResultIsCountedAsAcknowledged()
+        {
+            Func<int> acknowledged = () => ((List<DashboardItemDTO>)DispatcherTests.DispatchAs("admin", "Dashboard", "GetQCData", DashboardParameters()).Data).Single(i => i.id == "AcknowlegedFailedQCTests").count;
+            int before = acknowledged();
+            string serial = "QP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Func<string, char, ResultDTO> qc = (id, range) => new ResultDTO { ResultID = serial + id, InstrumentType = "Pegasus", SerialNumber = serial, TestType = "Q", TestDTT = DateTime.Now,
+                OperatorID = "OP1", AssayType = "G", UnitofMM = "mg/dL", Result = "95", ControlLot = "C" + serial, ControlLevel = 'N', LowerLimit = "80", UpperLimit = "120", RangeQualification = range };
+            new MeterCOMService().RequestWS(26, new WSRequestDTO { RequestType = RequestID.NewResults, TestResults = new TestResultWSDTO { Results = new List<ResultDTO> { qc("-1", 'N'), qc("-2", 'A') } } });
+            Assert.Equal(before, acknowledged());
+
+            long failed = DataAccessor.GetInstance().LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.RecordKey == serial + "-2").ID;
+            new Cytebex.POC.DM.QCTestResultsManagement.QCTestRecordMgr().MarkQCTestAcknowledged((int)failed, "admin", "DM");
+            Assert.Equal(before + 1, acknowledged());
+        }
+
         // A linearity result a meter sends is plotted against its kit's range for its level, and
         // the kit's test type stays the one stored row.
         [Fact]

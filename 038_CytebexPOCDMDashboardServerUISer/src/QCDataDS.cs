@@ -18,16 +18,15 @@ namespace Cytebex.POC.DM.DashboardServerUIService
         public static List<DashboardItemDTO> retrieveQCData(string userId, int LocationPKID, DateTime StartDate, DateTime EndDate, Int64 DeviceModelID)
         {
             CountMgr _countMgr = new CountMgr();
-            // A single query returns failed, passed and total QC counts together, so the three
-            // values come from the same read.
+            // A single query returns the failed and passed QC counts together, so the two values
+            // come from the same read.
             QCCountContent countContent = _countMgr.GetQCCountContent(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
             int failedCount = countContent.ControlFailedCount;
             int passedCount = countContent.ControlPassedCount;
-            int totalCount = countContent.QCCountTotal;
+            // The records flagged as failed QC less those whose flag is still unacknowledged.
+            int ackCount = _countMgr.AllFailedQCRecordsCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID) - _countMgr.UnackFailedQCRecordsCount(userId, LocationPKID, StartDate, EndDate, DeviceModelID);
 
-            // The total is passed in the acknowledged slot, so the third item shows QCCountTotal
-            // under the acknowledged-failed label.
-            return constructQCData(failedCount, passedCount, totalCount);
+            return constructQCData(failedCount, passedCount, ackCount);
         }
 
         /// <summary>
