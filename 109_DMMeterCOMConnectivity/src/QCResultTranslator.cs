@@ -155,8 +155,8 @@ namespace DM.MeterCOMConnectivity
 
 
         /// <summary>
-        /// Returns the record on success and null on any failure; the exception is only written to
-        /// the console, so callers must check for null.
+        /// Returns the record on success; a failure is written to the console and thrown on to the
+        /// caller, as the patient translator's save failure is.
         /// </summary>
         protected TestRecordDO _SaveQCRecord(TestRecordDO record)
         {
@@ -177,7 +177,7 @@ namespace DM.MeterCOMConnectivity
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
-                return null;
+                throw;
             }
         }
     }
