@@ -12,7 +12,7 @@ namespace Cytebex.POC.Framework
         /// The error identifier
         /// </summary>
         [DataMember()]
-        public bool ID { get; set; }
+        public string ID { get; set; }
 
         /// <summary>
         /// The error text
