@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Cytebex.POC.Common.ASTMDeviceBaseConnector;
@@ -52,6 +53,43 @@ namespace Cytebex.Tests
             Assert.True(transferEnded.WaitOne(5000));
             Assert.True(transfer.Status);
             Assert.Equal(new[] { "H|\\^&|||x^piccolo xpress^1.0^SN1\r", "P|1||PID1\r", "L|1\r" }, transfer.ReceivedMessage);
+
+            channel.Uninitialize();
+            accepted.Close();
+            instrument.Close();
+        }
+
+        // A second Initialize of the low-level state machine subscribed its receive handler twice,
+        // so each unit was handled again as empty text and a good frame got a NAK after its ACK.
+        [Fact]
+        public void AStateMachineInitializedTwiceAnswersEachFrameOnce()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var instrument = new TcpClient();
+            instrument.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            Socket accepted = listener.AcceptSocket();
+            listener.Stop();
+
+            var logger = new DMLogger();
+            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
+            var channel = new ASTMServerChannel(logger);
+            ASTMMessageReceivedEventArgs transfer = null;
+            var transferEnded = new ManualResetEvent(false);
+            channel.ASTMMessageReceived += (sender, args) => { transfer = args; transferEnded.Set(); };
+            Assert.True(channel.Initialize(accepted));
+            var stateMachine = (ASTMLowLevelStateMachine)typeof(ASTMServerChannel).GetField("_stateMachine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel);
+            Assert.True(stateMachine.Initialize());
+
+            NetworkStream line = instrument.GetStream();
+            line.ReadTimeout = 5000;
+
+            Assert.Equal(ACK, Exchange(line, ENQ));
+            Assert.Equal(ACK, Exchange(line, STX + "1H|\\^&|||x^piccolo xpress^1.0^SN1\r" + ETX + "FA" + CRLF));
+            Write(line, EOT);
+
+            Assert.True(transferEnded.WaitOne(5000));
+            Assert.Equal(new[] { "H|\\^&|||x^piccolo xpress^1.0^SN1\r" }, transfer.ReceivedMessage);
 
             channel.Uninitialize();
             accepted.Close();

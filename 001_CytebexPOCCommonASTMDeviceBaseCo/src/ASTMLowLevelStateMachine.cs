@@ -114,8 +114,9 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
             try
             {
                 _channel.Logger.LogContent("Initialize ASTM Low-Level state machine.");
-                // Subscribed on every call, so calling Initialize twice makes each received
-                // message handled twice.
+                // Unsubscribed first, so a second Initialize leaves each received message handled
+                // once.
+                _channel.ChannelMessageReceived -= _ChannelMessageReceived;
                 _channel.ChannelMessageReceived += _ChannelMessageReceived;
 
                 // A new timer is created on every call, even when the thread already exists and
