@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
+using Cytebex.POC.Common.BulldogPOCT1Connectors;
 using Cytebex.POC.Common.POCT1Connectors;
 using Cytebex.POC.Common.POCT1Messages;
 using Cytebex.POC.Framework;
@@ -69,6 +70,19 @@ namespace Cytebex.Tests
             message.QCList.Add(qc);
 
             Assert.Equal("OVR", Value(Write(translator.ConvertISMessageToPOCT1Message(message)), "SVC.status_cd"));
+        }
+
+        // A form entry without contents, as the Bulldog translator reads one from a device (its
+        // content list left null), goes out as DFE.R01 instead of failing on the missing list.
+        [Fact]
+        public void ABulldogFormEntryWithoutContentsIsSentOut()
+        {
+            var translator = new BulldogPOCT1MessageTranslator(new POCT1ConnectorConfigDO());
+            var form = new DfeISMessageDO { UniqueID = "6701", CreationTime = System.DateTime.Now };
+            form.DataFormBlockList.Add(new DataFormBlock { SequenceNumber = "1" });
+            form.DataFormBlockList[0].DataFormEntryDataList.Add(new DataFormEntryDataDO { Code = "E1", Status = "DONE" });
+
+            Assert.Equal("E1", Value(Write(translator.ConvertISMessageToPOCT1Message(form)), "ENT.code"));
         }
 
         // As the connector states send: the message's own WriteXml into UTF-8.

@@ -733,9 +733,9 @@ namespace Cytebex.POC.Common.BulldogPOCT1Connectors
                             // The create time is set through NullableV only when present, so an
                             // absent time stays unset and is not turned into a default date.
                             if (entryDO.CreateTime.HasValue) dfeEntry.CreateTime.NullableV = entryDO.CreateTime;
-                            // DataFormContentDatas is enumerated here without a null check, so
-                            // entries sent out must carry a list, even an empty one.
-                            foreach (DataFormContentDataDO contentDO in entryDO.DataFormContentDatas)
+                            // An entry without contents (DataFormContentDatas null, as the inbound
+                            // mapping leaves it) goes out with no contents.
+                            foreach (DataFormContentDataDO contentDO in entryDO.DataFormContentDatas ?? new List<DataFormContentDataDO>())
                             {
                                 DFEContentItem dfeContent = new DFEContentItem();
                                 dfeContent.Prompt.V = contentDO.Description;
