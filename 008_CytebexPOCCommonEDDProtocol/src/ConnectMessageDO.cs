@@ -18,6 +18,6 @@ namespace Cytebex.POC.Common.EDDProtocol
         /// <summary>
         /// Port
         /// </summary>
-        public short Port { get; set; }
+        public int Port { get; set; }
     }
 }

@@ -17,9 +17,8 @@ namespace Cytebex.POC.Common.EDDProtocol
 
       public EDDMessageDO FromMessage(string command, string arguments)
       {
-         // short.Parse throws on empty, non-numeric or out-of-range text, so a port above 32767
-         // cannot be read here.
-         return new ConnectMessageDO() { Port = short.Parse(arguments) };
+         // int.Parse throws on empty or non-numeric text; any port up to 65535 is read.
+         return new ConnectMessageDO() { Port = int.Parse(arguments) };
       }
 
       public string ToMessage(EDDMessageDO messageDO)
