@@ -51,5 +51,21 @@ namespace Cytebex.Tests
                 .Select(f => f.TestRecord.ID).ToList();
             Assert.Equal(ids.Take(2), flags.OrderBy(id => id));
         }
+
+        // 018's i-STAT item simulator keeps the analytes of its type (iSTAT) and makes an item of
+        // each; it compared the analyte's CLR type name, so it kept none.
+        [Fact]
+        public void TheIStatItemSimulatorMakesItemsOfTheIStatAnalytes()
+        {
+            var analyte = new AnalyteDO { Name = SeededReferenceRowsTests.Unique("an"), type = "iSTAT", Active = true };
+            DataAccessor.GetInstance().SaveChanges(analyte);
+            object sim = Activator.CreateInstance(Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "bin", "Cytebex.POC.Common.SQLDataEntity.Test.exe"))
+                .GetType("Cytebex.POC.Common.SQLDataEntity.Test.IStatItemSim"));
+            sim.GetType().GetProperty("_DataAccessor").SetValue(sim, new DataAccessor(), null);
+            var record = new TestRecordDO();
+
+            sim.GetType().GetMethod("FillItems", new[] { typeof(TestRecordDO) }).Invoke(sim, new object[] { record });
+            Assert.Contains(analyte.Name, record.TestItems.Select(i => i.DisplayName));
+        }
     }
 }

@@ -61,10 +61,10 @@ namespace Cytebex.POC.Common.SQLDataEntity.Test
             foreach (AnalyteDO analyte in analytes)
             {
                 AnalyteDO an = analyte;
-                string analyteType = an.GetType().ToString();
+                string analyteType = an.type;
                 string typeName = GetAnalyteType().ToString();
                 // Only add the anslytes of string value 'i-STAT' currently, Or the others analytes will be added. 
-                if (analyteType.Equals(typeName))
+                if (typeName.Equals(analyteType))
                 {
                     _Analytes.Add(an);
                 }
