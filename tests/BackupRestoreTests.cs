@@ -7,6 +7,7 @@ using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.BackupAndRestore;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
+using Microsoft.SqlServer.Management.Smo;
 using Xunit;
 
 namespace Cytebex.Tests
@@ -71,6 +72,36 @@ namespace Cytebex.Tests
                 File.Delete(Path.Combine(archiveFolder, archiveFile.Replace('-', '_').Replace("rko", "bak")));
             }
             Assert.False(server.Databases.Contains(archiveDB));
+        }
+
+        // 030's DMRestore restores the database a backup file names (BACKUP_<database>_FULL_...):
+        // one of another database, or one that fails, leaves IVISDM and its rows standing.
+        [Fact]
+        public void DMRestoreOfAnotherDatabaseOrABadFileLeavesIVISDMStanding()
+        {
+            var location = new LocationDO { Name = "bk-" + Guid.NewGuid().ToString("N").Substring(0, 12), LocationType = new LocationTypeDO { Name = "bk-type" } };
+            DataAccessor.GetInstance().SaveChanges(location);
+            string other = "BkOther" + Guid.NewGuid().ToString("N").Substring(0, 8), folder = BackupRestoreMgr.TryGetBackupDirFolder();
+            string file = "BACKUP_" + other + "_FULL_TEST.bak", bad = "BACKUP_IVISDM_FULL_" + other + ".bak";
+            var server = DBServerConnection.Instance().GetServerConnection();
+            server.Databases["master"].ExecuteNonQuery("CREATE DATABASE " + other);
+            var backup = new Backup { Database = other, Initialize = true };
+            backup.Devices.AddDevice(folder + "\\" + file, DeviceType.File);
+            backup.SqlBackup(server);
+            File.WriteAllText(folder + "\\" + bad, "not a backup");
+            try
+            {
+                DMRestore.Instance.RestoreDB(file, folder);
+                Assert.True(server.Databases.Contains(other));
+                Assert.ThrowsAny<Exception>(() => DMRestore.Instance.RestoreDB(bad, folder));
+                Assert.Equal(location.Name, DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Single(l => l.ID == location.ID).Name);
+            }
+            finally
+            {
+                server.KillDatabase(other);
+                File.Delete(folder + "\\" + file);
+                File.Delete(folder + "\\" + bad);
+            }
         }
     }
 }

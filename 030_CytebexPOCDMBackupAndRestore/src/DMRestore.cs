@@ -465,13 +465,11 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 var bDevice = new BackupDeviceItem(fullFilePath, DeviceType.File);
                 rt.Devices.Add(bDevice);
                 rt.NoRecovery = true;
-                // The database is forced to single user and dropped before the restore, so if the
-                // restore then fails nothing is left of it.
+                // The database the file names is forced to single user and replaced by the
+                // restore, so a restore that fails does not take it away first.
                 var targetDb = _server.Databases[_databaseName];
-                _server.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE", _databaseName));
-                // Because the database is dropped first, the restore always creates it fresh
-                // instead of overwriting it.
-                _server.Databases[_databaseName].Drop();
+                _server.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE", QuoteName(_targetDb)));
+                rt.ReplaceDatabase = true;
                 rt.PercentComplete += CompletionStatus;
                 // Complete is attached only before the differential restore below; the handler
                 // grants access, sets multi-user and logs history for the target and file recorded
@@ -495,8 +493,8 @@ namespace Cytebex.POC.DM.BackupAndRestore
                 rt.Devices.AddDevice(fullFilePath2, DeviceType.File);
                 rt.NoRecovery = true;
                 var targetDb = _server.Databases[_databaseName];
-                _server.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE", _databaseName));
-                _server.Databases[_databaseName].Drop();
+                _server.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET SINGLE_USER with ROLLBACK IMMEDIATE", QuoteName(_targetDb)));
+                rt.ReplaceDatabase = true;
                 rt.NoRecovery = false;
                 rt.PercentComplete += CompletionStatus;
                 rt.Complete += RestoreCompleted;
@@ -544,7 +542,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
             // Static fields carry state between RestoreDB and this event handler, so running two
             // restores at the same time on this class would mix up their history entries.
             AssignSecurityCredentials(_loginName, _password, _databaseName);
-            _server.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET MULTI_USER", _databaseName));
+            _server.Databases["master"].ExecuteNonQuery(string.Format("ALTER DATABASE {0} SET MULTI_USER", QuoteName(_targetDb)));
             AddEntryToHistory(_loginName, _backupType, _targetDb, _dbBackupFile);
         }
     }
