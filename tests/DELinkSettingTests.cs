@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
@@ -30,6 +31,29 @@ namespace Cytebex.Tests
 
             onChange.Invoke(mgr, new object[] { new DMSysConfigChangeEvent { ConfigName = "ISTATDE", ConfigValue = "0", Action = "Delete" } });
             Assert.Empty(links);
+        }
+
+        // Add and Delete events that come together run on pool threads (OnEvent queues them); no
+        // Delete then misses its link or removes one that another Delete removed.
+        [Fact]
+        public void AddAndDeleteEventsThatComeTogetherKeepEveryLinkCounted()
+        {
+            const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+            var mgr = new ConnectivityMgr();
+            var links = new List<IISConnectivity>();
+            typeof(ConnectivityMgr).GetField("_isConnectivityList", hidden).SetValue(mgr, links);
+            typeof(ConnectivityMgr).GetField("_messageRouter", hidden).SetValue(mgr, new MessageRouter(links));
+            Assert.NotEmpty(ConnectivityConfigMgr.ConnectivityConfigList); // read as at the manager's start
+            MethodInfo onChange = typeof(ConnectivityMgr).GetMethod("_OnDMSysConfigChangeEvent", hidden);
+            for (int i = 0; i < 10; i++)
+                onChange.Invoke(mgr, new object[] { new DMSysConfigChangeEvent { ConfigName = "ISTATDE", ConfigValue = "1", Action = "Add" } });
+
+            var done = new CountdownEvent(20);
+            for (int i = 0; i < 20; i++)
+                mgr.QueueToThreadPool<DMSysConfigChangeEvent>(e => { onChange.Invoke(mgr, new object[] { e }); done.Signal(); },
+                    new DMSysConfigChangeEvent { ConfigName = "ISTATDE", ConfigValue = i % 2 == 0 ? "0" : "1", Action = i % 2 == 0 ? "Delete" : "Add" });
+            Assert.True(done.Wait(60000));
+            Assert.Equal(10, links.Count);
         }
     }
 }

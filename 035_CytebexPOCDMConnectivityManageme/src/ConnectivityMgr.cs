@@ -48,6 +48,7 @@ namespace Cytebex.POC.DM.ConnectivityManagement
         public event Action<string> DMExceptionOccurred;
 
         private List<IISConnectivity> _isConnectivityList;
+        private readonly object _queuedEventLock = new object();
 
         private MessageBuilder _messageBuilder;
         private MessageRouter _messageRouter;
@@ -281,13 +282,15 @@ namespace Cytebex.POC.DM.ConnectivityManagement
         /// <summary>
         /// Runs the handler on a pool thread so that OnEvent returns at once. Exceptions escaping
         /// _event would end the process, so every queued handler wraps its work in
-        /// DMExceptionMgr.Process. No ordering is kept between queued events: a Delete queued after
-        /// an Add may run first.
+        /// DMExceptionMgr.Process. The queued handlers run one at a time, as they all change or
+        /// walk the link list, but no ordering is kept between them: a Delete queued after an Add
+        /// may run first.
         /// </summary>
         public void QueueToThreadPool<T>(Event<T> _event, T obj)
         {
             WaitCallback callback = delegate(object o) {
-                _event(obj);
+                lock (_queuedEventLock)
+                    _event(obj);
             };
 
             ThreadPool.QueueUserWorkItem(callback);
