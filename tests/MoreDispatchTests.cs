@@ -122,6 +122,15 @@ namespace Cytebex.Tests
             Assert.Contains("\"Name\":\"" + link.Name + "\"", new JavaScriptSerializer().Serialize(response.Data));
         }
 
+        // The information systems screen's Update without its selectIndex is answered with an error.
+        [Fact]
+        public void InfoSysUpdateWithoutItsIndexAnswersWithAnError()
+        {
+            ResponseDO response = Dispatch("InfoSys", "Update", "key", "k", "value", "v");
+
+            Assert.True(response.Error);
+        }
+
         // An inactive HL7 LIS link with its outbound setting, as the information systems screen saves one.
         internal static ConnectivityDO SaveLISLink()
         {

@@ -43,30 +43,27 @@ namespace Cytebex.POC.DM.ConnectivityServerUIService.Handler
             var responseDO = CreateResponseDO(request);
             var e = new ExceptionStatusDO();
 
-            // Parameters are matched by name, case-insensitively. A missing key, value or
-            // selectIndex throws here, outside the exception wrapper, so the exception propagates
-            // to the caller instead of returning an error response.
-            string key = request.Parameters
-                                .Where(c => string.Compare(c.Name, "key", true) == 0)
-                                .FirstOrDefault().Value;
-
-            string value = request.Parameters
-                                .Where(c => string.Compare(c.Name, "value", true) == 0)
-                                .FirstOrDefault().Value;
-            string valueIndex = request.Parameters
-                                .Where(c => string.Compare(c.Name, "selectIndex", true) == 0)
-                                .FirstOrDefault().Value;
-
-            var infoSysMgr = InformationSysMgr.Instance;
-
-            // The update runs before the wrapper. An exception from int.Parse or from Update
-            // escapes Process and never reaches e.
-            infoSysMgr.Update(key, value, int.Parse(valueIndex));
-
-            // Only the response fields are set inside the wrapper, so "update success" is sent
-            // whenever Update returned normally.
             DMExceptionMgr.Process(() =>
             {
+                // Parameters are matched by name, case-insensitively. A missing key, value or
+                // selectIndex, a selectIndex that is not a number, or a failing Update throws here,
+                // inside the exception wrapper, so an error response is returned.
+                string key = request.Parameters
+                                    .Where(c => string.Compare(c.Name, "key", true) == 0)
+                                    .FirstOrDefault().Value;
+
+                string value = request.Parameters
+                                    .Where(c => string.Compare(c.Name, "value", true) == 0)
+                                    .FirstOrDefault().Value;
+                string valueIndex = request.Parameters
+                                    .Where(c => string.Compare(c.Name, "selectIndex", true) == 0)
+                                    .FirstOrDefault().Value;
+
+                var infoSysMgr = InformationSysMgr.Instance;
+
+                infoSysMgr.Update(key, value, int.Parse(valueIndex));
+
+                // "update success" is sent only when Update returned normally.
                 responseDO.RequestGuid = request.RequestGuid;
                 responseDO.RequestType = request.RequestType;
                 responseDO.Command = request.Command;
