@@ -254,10 +254,9 @@ namespace Cytebex.POC.DM.SysInfoUIService
 
             AnalyteDO analyte = da.LoadQuery<AnalyteDO>().FirstOrDefault(c => c.ID == analyteID);
             // An edit is a full replace of what the edit screen lists. Every LOINC code of the
-            // analyte on an enabled specimen type, enabled or not, is deleted. Then the client's
-            // list is recreated. The audit therefore
-            // shows each old value against an empty new value, followed by each new value against
-            // an empty old value.
+            // analyte on an enabled specimen type is deleted. Then the client's list is recreated.
+            // The audit therefore shows each old value against an empty new value, followed by
+            // each new value against an empty old value.
             foreach (var entry in da.LoadQuery<AnalyteUniversalCodeDO>().Where(c => c.Analyte.ID == analyteID && c.Type == _LONINCode && c.SpecimenType.Enable == true))
             {
                 string defaultString = string.Empty;
