@@ -27,8 +27,8 @@ namespace Cytebex.POC.Common.SQLDataAccess
         /// </summary>
         protected static ObjectContext _Context = null;
         /// <summary>
-        /// Each instance has its own context, and setting DAContext replaces it for that instance
-        /// only.
+        /// Each instance has its own context: the one DAContext sets, or else one of its own made
+        /// on first use. Setting DAContext replaces it for that instance only.
         /// </summary>
         private ObjectContext _EntityContext = null;
 
@@ -55,7 +55,7 @@ namespace Cytebex.POC.Common.SQLDataAccess
         {
             get
             {
-                return _EntityContext;
+                return _EntityContext ?? (_EntityContext = new EntityContext());
             }
             set
             {
@@ -73,14 +73,6 @@ namespace Cytebex.POC.Common.SQLDataAccess
             }           
         }
         #endregion
-
-        /// <summary>
-        /// Each instance starts with a context of its own, until DAContext is set.
-        /// </summary>
-        protected DataSearch()
-        {
-            _EntityContext = new EntityContext();
-        }
 
         #region IDataSearch interface methods
         
