@@ -96,6 +96,38 @@ namespace Cytebex.Tests
             instrument.Close();
         }
 
+        // A second Initialize made a new timer that the state context never used, so the timer
+        // a transfer armed was left running after Uninitialize, to fire on a dropped context.
+        [Fact]
+        public void AStateMachineInitializedTwiceStopsTheTimerOfATransferWhenUninitialized()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var instrument = new TcpClient();
+            instrument.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            Socket accepted = listener.AcceptSocket();
+            listener.Stop();
+
+            var logger = new DMLogger();
+            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
+            var channel = new ASTMServerChannel(logger);
+            Assert.True(channel.Initialize(accepted));
+            var stateMachine = (ASTMLowLevelStateMachine)typeof(ASTMServerChannel).GetField("_stateMachine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel);
+            Assert.True(stateMachine.Initialize());
+
+            NetworkStream line = instrument.GetStream();
+            line.ReadTimeout = 5000;
+            Assert.Equal(ACK, Exchange(line, ENQ));
+            var context = (StateContext)typeof(ASTMLowLevelStateMachine).GetField("_stateContext", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(stateMachine);
+            System.Timers.Timer receiveTimer = context.TimeoutTimer;
+            Assert.True(receiveTimer.Enabled);
+
+            channel.Uninitialize();
+            Assert.False(receiveTimer.Enabled);
+            accepted.Close();
+            instrument.Close();
+        }
+
         private static byte Exchange(NetworkStream line, string text)
         {
             Write(line, text);

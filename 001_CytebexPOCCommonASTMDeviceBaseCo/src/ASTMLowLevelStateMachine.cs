@@ -119,19 +119,17 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
                 _channel.ChannelMessageReceived -= _ChannelMessageReceived;
                 _channel.ChannelMessageReceived += _ChannelMessageReceived;
 
-                // A new timer is created on every call, even when the thread already exists and
-                // the context keeps the old one.
-                StateTimeoutTimer = new System.Timers.Timer();
-                StateTimeoutTimer.Elapsed += _TimeoutTimerElapsed;
-                StateTimeoutTimer.Enabled = false;
-                // One-shot timer: each state arms it again, and the elapsed handler also disables
-                // it.
-                StateTimeoutTimer.AutoReset = false;
-
-                // Guards against starting a second processor thread and re-adding dictionary keys,
-                // which would throw on Add.
+                // Guards against starting a second processor thread, making a second timer that
+                // the context would not use, and re-adding dictionary keys, which would throw on Add.
                 if (StateMachineThread == null)
                 {
+                    StateTimeoutTimer = new System.Timers.Timer();
+                    StateTimeoutTimer.Elapsed += _TimeoutTimerElapsed;
+                    StateTimeoutTimer.Enabled = false;
+                    // One-shot timer: each state arms it again, and the elapsed handler also
+                    // disables it.
+                    StateTimeoutTimer.AutoReset = false;
+
                     // Must run before the thread starts, since the loop waits on _waitHandles
                     // built here.
                     InitializeDictionaries();
