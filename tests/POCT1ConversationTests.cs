@@ -1,6 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using Cytebex.POC.Common.BulldogPOCT1Connectors;
@@ -85,6 +88,38 @@ namespace Cytebex.Tests
             Assert.Equal("E1", Value(Write(translator.ConvertISMessageToPOCT1Message(form)), "ENT.code"));
         }
 
+        // A session the DM ends: the connectivity answers the hello by ending the session, the
+        // device acknowledges the END.R01, and the connector waits in Start for the next hello
+        // without the END's response timer still running to time out there.
+        [Fact]
+        public void ASessionTheDMEndsLeavesNoResponseTimerRunning()
+        {
+            Socket accepted;
+            TcpClient device = Connect(out accepted);
+            var config = new POCT1ConnectorConfigDO();
+            var connector = new DMtoDevSynchronousConnector();
+            Assert.True(connector.Initialize(config));
+            connector.ReceivedMessageEvent += message =>
+            {
+                if (message is HelloDMLDO) connector.SendMessage(new TerminateDMLDO { TerminateReason = TerminateReason.Normal });
+            };
+            ((ITCPIPTransportChannel)connector.TransportChannel).HookToRemoteSocket("127.0.0.1", accepted);
+
+            NetworkStream line = device.GetStream();
+            line.ReadTimeout = 5000;
+            Send(line, Hello);
+            Assert.Contains("</END.R01>", ReadUntil(line, "</END.R01>"));
+            Send(line, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<ACK.R01><HDR><HDR.control_id V=\"4712\"/><HDR.version_id V=\"POCT1\"/>" +
+                "<HDR.creation_dttm V=\"2026-12-15T08:07:10-05:00\"/></HDR><ACK><ACK.type_cd V=\"AA\"/><ACK.ack_control_id V=\"1\"/></ACK></ACK.R01>");
+
+            Thread.Sleep(config.SendResponseTimeout + 1000);
+            Assert.IsType<Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States.StartState>(connector._newStateObject);
+            Assert.False(connector._timeoutEvent.WaitOne(0));
+
+            connector.Uninitialize();
+            device.Close();
+        }
+
         // As the connector states send: the message's own WriteXml into UTF-8.
         private static XDocument Write(POCT1Message message)
         {
@@ -94,6 +129,36 @@ namespace Cytebex.Tests
                 message.WriteXml(writer);
             }
             return XDocument.Parse(Encoding.UTF8.GetString(stream.ToArray()));
+        }
+
+        private static TcpClient Connect(out Socket accepted)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var device = new TcpClient();
+            device.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            accepted = listener.AcceptSocket();
+            listener.Stop();
+            return device;
+        }
+
+        private static void Send(NetworkStream line, string message)
+        {
+            byte[] bytes = new UTF8Encoding(false).GetBytes(message);
+            line.Write(bytes, 0, bytes.Length);
+        }
+
+        private static string ReadUntil(NetworkStream line, string end)
+        {
+            var text = new StringBuilder();
+            var buffer = new byte[4096];
+            while (!text.ToString().Contains(end))
+            {
+                int read = line.Read(buffer, 0, buffer.Length);
+                if (read == 0) break;
+                text.Append(Encoding.UTF8.GetString(buffer, 0, read));
+            }
+            return text.ToString();
         }
 
         private static string Value(XDocument message, string element)

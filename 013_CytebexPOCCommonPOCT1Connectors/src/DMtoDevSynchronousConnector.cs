@@ -1200,6 +1200,9 @@ namespace Cytebex.POC.Common.POCT1Connectors
                     {
                         _exitStateEvent.Reset();
 
+                        // stop the response timeout timer of the terminate message.
+                        _StopResponseTimeoutTimer();
+
                         // switch to start state.
                         _SetCurrentState(_startState);
 
