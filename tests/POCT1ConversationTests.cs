@@ -120,6 +120,54 @@ namespace Cytebex.Tests
             device.Close();
         }
 
+        // A message the device connectivity queues before the device's hello (here the
+        // acknowledgement of a message that came first) waits in the queue; its send event no
+        // longer stays signalled, which made every wait of the Start state return at once.
+        [Fact]
+        public void AMessageQueuedBeforeTheHelloLeavesTheStartStateWaiting()
+        {
+            Socket accepted;
+            TcpClient device = Connect(out accepted);
+            var connector = new DMtoDevSynchronousConnector();
+            Assert.True(connector.Initialize(new POCT1ConnectorConfigDO()));
+            ((ITCPIPTransportChannel)connector.TransportChannel).HookToRemoteSocket("127.0.0.1", accepted);
+
+            Assert.True(connector.SendMessage(new AckDMLDO { AckControlID = "12", TypeCode = AckTypeCode.Ack, ErrorDetailCode = ErrorDetailCode.NoError }));
+            Thread.Sleep(500);
+            Assert.IsType<Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States.StartState>(connector._newStateObject);
+            Assert.False(connector._sendMessageEvent.WaitOne(0));
+
+            connector.Uninitialize();
+            device.Close();
+        }
+
+        // The same in the Terminate state, while the DM's END.R01 waits for the device's reply.
+        [Fact]
+        public void AMessageQueuedWhileTheEndWaitsForItsReplyLeavesTheTerminateStateWaiting()
+        {
+            Socket accepted;
+            TcpClient device = Connect(out accepted);
+            var connector = new DMtoDevSynchronousConnector();
+            Assert.True(connector.Initialize(new POCT1ConnectorConfigDO()));
+            connector.ReceivedMessageEvent += message =>
+            {
+                if (message is HelloDMLDO) connector.SendMessage(new TerminateDMLDO { TerminateReason = TerminateReason.Normal });
+            };
+            ((ITCPIPTransportChannel)connector.TransportChannel).HookToRemoteSocket("127.0.0.1", accepted);
+
+            NetworkStream line = device.GetStream();
+            line.ReadTimeout = 5000;
+            Send(line, Hello);
+            Assert.Contains("</END.R01>", ReadUntil(line, "</END.R01>"));
+            Assert.True(connector.SendMessage(new AckDMLDO { AckControlID = "12", TypeCode = AckTypeCode.Ack, ErrorDetailCode = ErrorDetailCode.NoError }));
+            Thread.Sleep(500);
+            Assert.IsType<Cytebex.POC.Common.POCT1Connectors.DMtoDev.Synchronous.States.TerminateState>(connector._newStateObject);
+            Assert.False(connector._sendMessageEvent.WaitOne(0));
+
+            connector.Uninitialize();
+            device.Close();
+        }
+
         // As the connector states send: the message's own WriteXml into UTF-8.
         private static XDocument Write(POCT1Message message)
         {

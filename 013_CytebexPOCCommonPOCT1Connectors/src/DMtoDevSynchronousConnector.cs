@@ -1096,6 +1096,9 @@ namespace Cytebex.POC.Common.POCT1Connectors
 
                 default:
                     {
+                        // Reset, so that a message queued or a timeout met here is logged once instead
+                        // of ending every later wait at once.
+                        ((ManualResetEvent)_connectorWaitHandles[eventIndex]).Reset();
                         TraceLog.LogWarning(ObjectName.POCT1_TRACE, "Invalid event triggered in Start state.");
                         break;
                     }
@@ -1218,6 +1221,9 @@ namespace Cytebex.POC.Common.POCT1Connectors
 
                 default:
                     {
+                        // Reset, so that a message queued here is logged once instead of ending every
+                        // later wait at once.
+                        ((ManualResetEvent)_connectorWaitHandles[eventIndex]).Reset();
                         TraceLog.LogWarning(ObjectName.POCT1_TRACE, "Invalid event triggered in Terminate state.");
                         break;
                     }
