@@ -182,5 +182,52 @@ namespace Cytebex.Tests
             Assert.Equal("98", item.QualityValue);
             Assert.Equal(98m, item.ReportedQuantityValue);
         }
+        // A device's port that another program holds: the listener can't bind, and says so in the
+        // trace log as an error, as the service's other start failures are, not as information.
+        [Fact]
+        public void AListenerWhosePortIsTakenLogsItsFailureAsAnError()
+        {
+            var taken = new TcpListener(IPAddress.Any, 0);
+            taken.Start();
+            var log = new RecordingLog();
+            var field = typeof(TraceLog).GetField("_Log", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object before = field.GetValue(null);
+            TraceLog.SetLog(log);
+            var channels = new TCPIPChannelMgr { ListeningPort = ((IPEndPoint)taken.LocalEndpoint).Port };
+            try
+            {
+                channels.Initialize();
+                channels.StartListening();
+                for (int i = 0; i < 50 && log.Of("TcpTransportListener").Count < 2; i++)
+                    System.Threading.Thread.Sleep(100);
+            }
+            finally
+            {
+                TraceLog.SetLog((ITraceLog)before);
+                channels.UnInitialize();
+                taken.Stop();
+            }
+            Assert.Equal(new[] { "INFO", "ERROR" }, log.Of("TcpTransportListener").Take(2));
+        }
+
+        // The trace log's levels, by category.
+        class RecordingLog : ITraceLog
+        {
+            readonly List<KeyValuePair<string, string>> _lines = new List<KeyValuePair<string, string>>();
+            public VerbosityLevel Verbosity { get; set; }
+            public List<string> CategoryBlockInfo { get; set; }
+            public bool SaveToDB { get; set; }
+            public event Action<string, string> DataLogged { add { } remove { } }
+            public void Initialize(string configFile, VerbosityLevel verbosity, bool saveToDB) { }
+            public void Initialize(string outputDir, string prefixFileName, string fileExt, VerbosityLevel verbosity) { }
+            public void Uninitialize() { }
+            public void LogInfo(string category, string info) { Add(category, "INFO"); }
+            public void LogInfo(string category, System.Data.DataSet dataSet) { Add(category, "INFO"); }
+            public void LogError(string category, string error) { Add(category, "ERROR"); }
+            public void LogWarning(string category, string warning) { Add(category, "WARNING"); }
+            public void LogException(string category, Exception ex) { }
+            void Add(string category, string level) { lock (_lines) _lines.Add(new KeyValuePair<string, string>(category, level)); }
+            public List<string> Of(string category) { lock (_lines) return _lines.Where(l => l.Key == category).Select(l => l.Value).ToList(); }
+        }
     }
 }

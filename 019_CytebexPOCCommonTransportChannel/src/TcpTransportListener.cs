@@ -146,7 +146,7 @@ namespace Cytebex.POC.Common.TransportChannels
             }
             catch (Exception ex)
             {
-                TraceLog.LogInfo("TcpTransportListener", "ListeningThreadProc exception: " + ex.Message);
+                TraceLog.LogException("TcpTransportListener", ex);
             }
         }
 
