@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.TransportChannels;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.Framework;
@@ -208,6 +209,46 @@ namespace Cytebex.Tests
                 taken.Stop();
             }
             Assert.Equal(new[] { "INFO", "ERROR" }, log.Of("TcpTransportListener").Take(2));
+        }
+
+        // A UTF-16 channel's message whose second read begins inside a character (its high byte,
+        // 0 for the ASCII letters) arrives whole.
+        [Fact]
+        public void AUnicodeMessageSplitInsideACharacterArrivesWhole()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var channel = new TcpTransportChannel("Unicode");
+            channel.Initialize(new TcpIPTransportChannelConfigDO { LocalListeningDataPort = port.ToString() });
+            var arrived = new List<string>();
+            channel.OnMessageArrived += m => { lock (arrived) arrived.Add(m); };
+            channel.StartListening();
+            try
+            {
+                string message = "<ACK.R01><HDR><HDR.control_id V=\"1\"/></HDR></ACK.R01>";
+                byte[] bytes = new UnicodeEncoding(false, false).GetBytes(message);
+                var client = new TcpClient();
+                for (int i = 0; !client.Connected; i++)
+                {
+                    try { client.Connect(IPAddress.Loopback, port); }
+                    catch (SocketException) when (i < 50) { System.Threading.Thread.Sleep(200); }
+                }
+                NetworkStream line = client.GetStream();
+                line.Write(bytes, 0, 19);
+                System.Threading.Thread.Sleep(500);
+                line.Write(bytes, 19, bytes.Length - 19);
+                for (int i = 0; i < 50 && arrived.Count == 0; i++)
+                    System.Threading.Thread.Sleep(100);
+                client.Close();
+                lock (arrived) Assert.Equal(new[] { message }, arrived);
+            }
+            finally
+            {
+                channel.Disconnect();
+                channel.Uninitialize();
+            }
         }
 
         // The trace log's levels, by category.

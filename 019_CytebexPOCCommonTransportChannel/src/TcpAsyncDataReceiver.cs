@@ -113,9 +113,9 @@ namespace Cytebex.POC.Common.TransportChannels
                             if (bytesReceived > 0)
                             {
                                 var xmlString = Encoding.UTF8.GetString(state.Buffer, 0, bytesReceived);
-                                // Chunks starting with a zero byte are skipped but the receive is
-                                // still re-armed.
-                                if (state.Buffer[0] != 0)
+                                // Chunks of zero bytes only are skipped but the receive is still
+                                // re-armed; a UTF-16 chunk may begin with a character's zero byte.
+                                if (Array.FindIndex(state.Buffer, 0, bytesReceived, b => b != 0) >= 0)
                                 {
                                     // The copy holds only the bytes received, e.g. 120 bytes from
                                     // the 65000-byte buffer, so the event never sees stale data
