@@ -182,5 +182,14 @@ namespace Cytebex.Tests
             Assert.Equal("98", item.QualityValue);
             Assert.Equal(98m, item.ReportedQuantityValue);
         }
+
+        // A single test record the device's connector hands on passes the POCT1 device's mapper
+        // as itself, as a batch of records does.
+        [Fact]
+        public void ASingleTestRecordIsUnwrappedAsItself()
+        {
+            var record = new TestRecordISMessageDO();
+            Assert.Same(record, new Cytebex.POC.DM.POCT1Device.ISAndDMLMapper().UnwrapISMessageDO(record));
+        }
     }
 }

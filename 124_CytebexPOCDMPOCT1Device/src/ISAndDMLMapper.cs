@@ -186,9 +186,7 @@ namespace Cytebex.POC.DM.POCT1Device
                         break;
                     case "TopicEscapeDMLDO":
                         break;
-                    // This case name is spelled differently from the TestRecordISMessageDO type,
-                    // so a single test record does not match it and returns null.
-                    case "TestRecordISMesageDO":
+                    case "TestRecordISMessageDO":
                         isMessageDO = poct1Message;
                         break;
                     case "TestRecordsISMessageDO":
