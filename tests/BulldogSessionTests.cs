@@ -66,6 +66,29 @@ namespace Cytebex.Tests
             Assert.Single(new DataAccessor().LoadQuery<TestRecordDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(r => r.DevicePKID == device.ID && r.PatientID == patientId).ToList());
         }
 
+        // An event the device sends after its results is logged with the device's computer name,
+        // as the device is stored, and not with a copy that lost it.
+        [Fact]
+        public void AnEventIsLoggedWithTheDevicesComputerName()
+        {
+            string serial = Unique("sn"), what = Unique("event");
+            DeviceDO device = Session(serial, line =>
+            {
+                DeviceSessionTests.Write(line, Hello(serial, ""));
+                Next(line, "ACK.R01");
+                DeviceSessionTests.Write(line, POCT1SessionAndLISLinkTests.Message("DST.R01", 2, "<DST><DST.new_observations_qty V=\"0\"/><DST.condition_cd V=\"R\"/></DST>"));
+                Next(line, "REQ.R01");
+                DeviceSessionTests.Write(line, POCT1SessionAndLISLinkTests.Message("EOT.R01", 3, "<EOT><EOT.topic_cd V=\"OBS\"/></EOT>"));
+                Next(line, "REQ.R01");
+                DeviceSessionTests.Write(line, POCT1SessionAndLISLinkTests.Message("EVS.R01", 4, "<EVT><EVT.description V=\"" + what + "\"/><EVT.event_dttm V=\"2026-12-15T07:55:00-05:00\"/>" +
+                    "<EVT.severity_cd V=\"N\"/><OPR><OPR.operator_id V=\"OP1\"/></OPR></EVT>"));
+                Assert.Contains("<ACK.ack_control_id V=\"4\"", Next(line, "ACK.R01"));
+            });
+            string id = device.ID.ToString();
+            AuditTrailDO logged = Assert.Single(new DataAccessor().LoadQuery<AuditTrailDO>(System.Data.Objects.MergeOption.OverwriteChanges).Where(a => a.ObjectID == id && a.Detail.Contains(what)).ToList());
+            Assert.Contains("Computer Name 127.0.0.1,", logged.Detail);
+        }
+
         // A device of manufacturer CYTEBEX POINT OF CARE that says hello under another serial than
         // the stored one is registered anew, and its session ends as abnormal (ABN).
         [Fact]

@@ -1719,15 +1719,17 @@ namespace Cytebex.POC.DM.BulldogDevice
                 if (deviceDO != null)
                 {
                     // Replaces the cached device with a fresh, partial copy rebuilt from the
-                    // database row. Only the serial, ID, model (ID and name), name, location type
-                    // and location (ID, name, its type and its parent, which the operator list is
-                    // selected by) are copied. Fields such as ComputerName, Active, SWVersion and
-                    // Connected fall back to their defaults. Code that reads other members of
+                    // database row. Only the serial, ID, computer name, active flag, model (ID and
+                    // name), name, location type and location (ID, name, its type and its parent,
+                    // which the operator list is selected by) are copied. Fields such as SWVersion
+                    // and Connected fall back to their defaults. Code that reads other members of
                     // _deviceDO after this call sees those defaults, not the stored values.
                     this._deviceDO = new DeviceDO()
                     {
                         SerialID = deviceDO.SerialID,
                         ID = deviceDO.ID,
+                        ComputerName = deviceDO.ComputerName,
+                        Active = deviceDO.Active,
                         DeviceModel = new DeviceModelDO()
                         {
                             ID = deviceDO.DeviceModel.ID,
