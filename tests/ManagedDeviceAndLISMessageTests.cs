@@ -183,6 +183,7 @@ namespace Cytebex.Tests
             Assert.Equal("98", item.QualityValue);
             Assert.Equal(98m, item.ReportedQuantityValue);
         }
+
         // A device's port that another program holds: the listener can't bind, and says so in the
         // trace log as an error, as the service's other start failures are, not as information.
         [Fact]
@@ -269,6 +270,15 @@ namespace Cytebex.Tests
             public void LogException(string category, Exception ex) { }
             void Add(string category, string level) { lock (_lines) _lines.Add(new KeyValuePair<string, string>(category, level)); }
             public List<string> Of(string category) { lock (_lines) return _lines.Where(l => l.Key == category).Select(l => l.Value).ToList(); }
+        }
+
+        // A single test record the device's connector hands on passes the POCT1 device's mapper
+        // as itself, as a batch of records does.
+        [Fact]
+        public void ASingleTestRecordIsUnwrappedAsItself()
+        {
+            var record = new TestRecordISMessageDO();
+            Assert.Same(record, new Cytebex.POC.DM.POCT1Device.ISAndDMLMapper().UnwrapISMessageDO(record));
         }
     }
 }
