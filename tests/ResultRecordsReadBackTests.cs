@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.LabResultsHistory;
 using Cytebex.POC.DM.MeterCOM.Common;
 using Cytebex.POC.DM.PatientManagement;
 using Cytebex.POC.DM.PatientServerUIService;
@@ -16,8 +17,9 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // Result records as the result screens read them back: a record's detail by its ID, a
-    // MeterCOM result's patient and profile, the patient screen's Add then Update, the QC export.
+    // Result records as the result screens read them back: a record's detail by its ID, a lab
+    // history result by an ID past 32767, a MeterCOM result's patient and profile, the patient
+    // screen's Add then Update, the QC export.
     public class ResultRecordsReadBackTests
     {
         static string Unique(string what) => what + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -52,6 +54,14 @@ namespace Cytebex.Tests
             List<TestRecordDDO> detail = new PatientTestRecordMgr().LoadTestRecordDetail((int)older, null);
             Assert.All(detail, d => Assert.Equal(older, d.ID));
             Assert.Equal(newest, Assert.Single(new PatientTestRecordMgr().LoadTestRecordDetail((int)newest, null)).ID);
+        }
+
+        // A lab history result is looked up by an ID past 32767 (here one no record has) and is
+        // answered, not refused with an overflow.
+        [Fact]
+        public void ALabHistoryResultIsLookedUpByAnIDPast32767()
+        {
+            Assert.Null(new LabResultsHistoryManager().GetTestResult("3000000000", Unique("acc")));
         }
 
         // MeterCOM patient results of two new meters are stored with the patient's names, gender

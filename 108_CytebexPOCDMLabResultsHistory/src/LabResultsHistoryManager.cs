@@ -158,9 +158,9 @@ namespace Cytebex.POC.DM.LabResultsHistory
         {
             var dataAccess = DataAccessor.GetInstance();
 
-            // Convert.ToInt16 throws FormatException for non-numeric text and OverflowException
-            // outside -32768 to 32767. A null id converts to 0.
-            short testresultidint = System.Convert.ToInt16(testresultid);
+            // Convert.ToInt64 throws FormatException for non-numeric text and OverflowException
+            // outside the range of a record ID. A null id converts to 0.
+            long testresultidint = System.Convert.ToInt64(testresultid);
             var searchResults = (from c in dataAccess.LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges)
                                 where c.ID.Equals(testresultidint)
                                 select c).FirstOrDefault();
