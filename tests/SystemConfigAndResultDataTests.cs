@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Cytebex.Tests
 {
-    // A deleted label takes only its own links from the results (084 SystemConfigMgr), a
-    // stored network path keeps its leading backslashes on the settings screen (084
+    // A deleted label takes only its own links from the results and an edit of a label that is
+    // gone changes nothing (084 SystemConfigMgr), a stored network path keeps its leading backslashes on the settings screen (084
     // FilePathConverter), a record's CpPtTemp annotation gives its temperature (081
     // CartridgeAnalyteGroupMgr), a QC lot text filters on every lot that holds it (081
     // FilterTransformer), a date-offset less-than filter keeps the earlier rows (081 FilterParser), and a date
@@ -38,6 +38,17 @@ namespace Cytebex.Tests
             Assert.False(response.Error, response.Data as string);
             TestRecordDO after = new DataAccessor().LoadQuery<TestRecordDO>(MergeOption.OverwriteChanges).Single(r => r.ID == stored.ID);
             Assert.Equal(new[] { kept.ID }, after.TestRecordByLabelUIs.Select(m => m.LabelUI.ID));
+        }
+
+        // The label page edits a label that another user has just deleted: nothing is changed and
+        // the page is answered, as for a delete of a label that is gone.
+        [Fact]
+        public void EditingALabelThatIsGoneChangesNothingAndAnswers()
+        {
+            LabelUIDO gone = new SystemConfigMgr().AddLabel(Unique("lbl"), "AD1400", "admin");
+            new SystemConfigMgr().DeleteLabel((int)gone.ID, "admin");
+
+            Assert.Null(new SystemConfigMgr().EditLabel((int)gone.ID, Unique("lbl"), "AD1400", "admin"));
         }
 
         // The settings screen shows a stored network folder (its separators doubled) as a network

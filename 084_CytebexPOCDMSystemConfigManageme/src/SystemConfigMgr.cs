@@ -735,8 +735,8 @@ namespace Cytebex.POC.DM.SystemConfigManagement
         }
 
         /// <summary>
-        /// A label id of 0 or below, or an unknown id, leaves labelUI null, and the audit step then
-        /// dereferences it. Listeners are notified even when nothing changed.
+        /// A label id of 0 or below, or an unknown id, changes nothing and returns null, with no
+        /// audit entry, as DeleteLabel does. Listeners are notified even when nothing changed.
         /// </summary>
         public LabelUIDO EditLabel(int labelID, string labelText, string labelColor, string userId)
         {
@@ -791,6 +791,8 @@ namespace Cytebex.POC.DM.SystemConfigManagement
             }
             var changedLabel = new CachedLabelDTO(labelID, null);
             OnLabelEdited(changedLabel);
+            if (labelUI == null)
+                return null;
             // save AuditTrail
             auditTrailDTO.ObjectID = labelUI.ID.ToString();
             auditTrailDTO.ObjectName = string.Empty;
