@@ -4,6 +4,7 @@ using System.Linq;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.DM.Scheduling;
 using Cytebex.POC.Framework;
+using Microsoft.SqlServer.Management.Smo.Agent;
 using Xunit;
 
 namespace Cytebex.Tests
@@ -12,6 +13,7 @@ namespace Cytebex.Tests
     // scheduling and backup handlers through the web dispatcher; SQL Server Agent is the
     // stand-in of stubs/SMO, which keeps jobs in the SQL Server stand-in's msdb.
     // ScheduleNewBackupJob files its job under the default category, UnknownJobCat.
+    // A monthly relative schedule keeps its day's relative code (078 DBScheduler).
     public class SchedulingTests
     {
         [Fact]
@@ -42,6 +44,20 @@ namespace Cytebex.Tests
             // the schedule, now without a job, can go too
             Assert.False(DispatcherTests.Dispatch("DBSchedulerUI", "DeleteSchedule", "ScheduleIds", scheduleId.ToString()).Error);
             Assert.False(DBScheduler.Instance.HasExistingJobSchedule(schedule));
+        }
+
+        // A monthly schedule on the first Wednesday keeps Wednesday's relative day code, not the
+        // weekly bit of Wednesday (8, the code of any day).
+        [Fact]
+        public void AMonthlyRelativeScheduleOnWednesdayKeepsWednesday()
+        {
+            string schedule = "mr" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            int scheduleId = DBScheduler.Instance.CreateReOccurringJobScheduleMonthlyRelativeOccurence(schedule, true, DateTime.Today.AddDays(1), new DateTime(9999, 12, 31), new TimeSpan(2, 30, 0), new List<string> { "Wednesday" });
+
+            JobSchedule stored;
+            Assert.True(DBScheduler.Instance.GetJobSchedule(scheduleId, out stored));
+            Assert.Equal((int)MonthlyRelativeWeekDays.Wednesday, stored.FrequencyInterval);
+            Assert.False(DispatcherTests.Dispatch("DBSchedulerUI", "DeleteSchedule", "ScheduleIds", scheduleId.ToString()).Error);
         }
     }
 }

@@ -1311,8 +1311,9 @@ namespace Cytebex.POC.DM.Scheduling
         }
       
         /// <summary>
-        /// Runs every month with a recurrence factor of 1. The days go through the weekly bit
-        /// encoder, and no relative interval is set here.
+        /// Runs every month with a recurrence factor of 1. The one day named (a week day, Day,
+        /// Weekday or Weekend) becomes its MonthlyRelativeWeekDays code; several days throw, as
+        /// one monthly relative schedule holds one code. No relative interval is set here.
         /// </summary>
         public int CreateReOccurringJobScheduleMonthlyRelativeOccurence(string scheduleName, bool isEnabled, DateTime activeStartDate, DateTime activeEndDate, TimeSpan activeStartTimeOfDay, List<string> reOcurringDays)
         {
@@ -1322,7 +1323,7 @@ namespace Cytebex.POC.DM.Scheduling
             js.ActiveEndDate = activeEndDate;//date is only allowed.
             js.IsEnabled = isEnabled;
             js.FrequencyRecurrenceFactor = 1;
-            js.FrequencyInterval = FrequencyBitWiseEncoder(reOcurringDays);
+            js.FrequencyInterval = _FrequenceyIntervalRelativeMonthly[reOcurringDays.Single().ToUpper()];
             js.ActiveStartTimeOfDay = activeStartTimeOfDay;
 
             js.Create();
