@@ -52,6 +52,22 @@ namespace Cytebex.Tests
             Assert.Equal(ids.Take(2), flags.OrderBy(id => id));
         }
 
+        // Asked for random operators of a facility with no department beneath it, the simulator
+        // makes them all, with no department to give them as home.
+        [Fact]
+        public void RandomOperatorsOfAFacilityWithNoDepartmentAreMade()
+        {
+            string facility = SeededReferenceRowsTests.Unique("fac");
+            OperatorAssignmentTests.AddLocation("Organization", facility);
+            Type operatorSim = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "bin", "Cytebex.POC.Common.SQLDataSimulator.exe"))
+                .GetType("Cytebex.POC.Common.SQLDataSimulator.OperatorSim");
+            Func<int> count = () => new DataAccessor().LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).Count();
+            int before = count();
+
+            operatorSim.GetMethod("CreateRandomOperators").Invoke(null, new[] { Enum.Parse(operatorSim.GetNestedType("DeviceModel"), "BullDog"), 2, facility });
+            Assert.Equal(before + 2, count());
+        }
+
         // 018's i-STAT item simulator keeps the analytes of its type (iSTAT) and makes an item of
         // each; it compared the analyte's CLR type name, so it kept none.
         [Fact]

@@ -62,8 +62,8 @@ namespace Cytebex.POC.Common.SQLDataSimulator
         }
 
         /// <summary>
-        /// Creates operators with role PKID 1, random home departments and facility links, then
-        /// saves them in one batch.
+        /// Creates operators with role PKID 1, random home departments and facility links (none
+        /// when the facility has no department), then saves them in one batch.
         /// </summary>
         public static void CreateRandomOperators(DeviceModel inputDeviceModel, int count, string facility)
         {
@@ -158,9 +158,10 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 newRole.CUDCode = (short)CUD.Add;
                 newRole.Email = newRole.FirstName + "." + newRole.LastName + "@bigcity.com";
                 var ind = _GetIndex(_DeptLocs);
-                // If no department matched, _DeptLocs is empty, _GetIndex returns 0 and this
-                // indexing throws.
-                newRole.HomeLocation = _DeptLocs[ind];
+                // If no department matched, _DeptLocs is empty and the operator gets no home
+                // location, as the other methods here then add no facility link.
+                if (_DeptLocs.Length > 0)
+                    newRole.HomeLocation = _DeptLocs[ind];
 
                 newRole.UpdateTime = dt;
                 newRole.IncrIndicatorTime = dt;
@@ -171,11 +172,14 @@ namespace Cytebex.POC.Common.SQLDataSimulator
                 newRole.RoleByOperators.Add(opRole);
 
                 // The facility link is the parent of the randomly picked home department.
-                var opLocDO = new OperatorByLocationDO { Operator = newRole, FacilityLocation = newRole.HomeLocation.LocationParent };
-                opLocDO.UpdateTime = dt.DateTime;
-                opLocDO.CUDCode = (short)CUD.Add;
-                newRole.OperatorByLocations = new List<OperatorByLocationDO>();
-                newRole.OperatorByLocations.Add(opLocDO);
+                if (newRole.HomeLocation != null)
+                {
+                    var opLocDO = new OperatorByLocationDO { Operator = newRole, FacilityLocation = newRole.HomeLocation.LocationParent };
+                    opLocDO.UpdateTime = dt.DateTime;
+                    opLocDO.CUDCode = (short)CUD.Add;
+                    newRole.OperatorByLocations = new List<OperatorByLocationDO>();
+                    newRole.OperatorByLocations.Add(opLocDO);
+                }
                 
                 // make sure it is being cleared because DOState constructor doesn't initialize stateList
                 newRole.SetState(DOState.CreatedUnchanged, true);
