@@ -55,6 +55,26 @@ namespace Cytebex.Tests
             Assert.Equal(110m, normal.High);
         }
 
+        // A range set stored with a Normal limit of GLU is updated with a Normal limit of Ketone:
+        // the Ketone limit is added beside the GLU one.
+        [Fact]
+        public void AnUpdateAddsTheNormalLimitOfASecondAnalyte()
+        {
+            string set = SeededReferenceRowsTests.Unique("rs");
+            var rangeSet = new AnalyteRangeDO { Name = set, AnalyteRangeLimits = new Collection<AnalyteRangeLimitDO>() };
+            rangeSet.AnalyteRangeLimits.Add(new AnalyteRangeLimitDO { RangeType = "Normal", Low = 70, High = 110, Analyte = new AnalyteDO { Name = "GLU" }, Unit = new UnitDO { Name = "mg/dL" } });
+            var mgr = new AnalyteRangeSetMgr();
+            mgr.Add("Pegasus", rangeSet);
+            long id = mgr.LoadAll("Pegasus").Single(c => c.Name == set).ID;
+
+            var update = new AnalyteRangeDO { ID = id, AnalyteRangeLimits = new Collection<AnalyteRangeLimitDO>() };
+            update.AnalyteRangeLimits.Add(new AnalyteRangeLimitDO { RangeType = "Normal", Low = 1, High = 6, Analyte = new AnalyteDO { Name = "Ketone" }, Unit = new UnitDO { Name = "mg/dL" } });
+            new AnalyteRangeSetMgr().Update("", update);
+
+            var stored = new DataAccessor().LoadQuery<AnalyteRangeLimitDO>(MergeOption.OverwriteChanges).Where(c => c.AnalyteRange.ID == id).Select(c => c.Analyte.Name).ToList();
+            Assert.Equal(new[] { "GLU", "Ketone" }, stored.OrderBy(n => n));
+        }
+
         // The contacts screen adds a contact whose JSON has a space after each colon and comma:
         // each field is stored as sent.
         [Fact]

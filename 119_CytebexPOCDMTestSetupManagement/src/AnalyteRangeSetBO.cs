@@ -10,9 +10,9 @@ namespace Cytebex.POC.DM.TestSetupManagement
 
         public void AddRange(string deviceModelName, ref AnalyteRangeDO rangeSet, AnalyteRangeLimitDO range)
         {
-            // Range limits are unique per RangeType within a set; a second limit of the same type
-            // is silently ignored.
-            AnalyteRangeLimitDO dup = rangeSet.AnalyteRangeLimits.Where(c => c.RangeType == range.RangeType).FirstOrDefault();
+            // Range limits are unique per analyte and RangeType within a set; a second limit of the
+            // same analyte and type is silently ignored.
+            AnalyteRangeLimitDO dup = rangeSet.AnalyteRangeLimits.Where(c => c.RangeType == range.RangeType && c.Analyte?.Name == range.Analyte?.Name).FirstOrDefault();
             if (dup == null)
             {
                 // A detached copy is added, so the stored Analyte and Unit carry only a name and
