@@ -75,6 +75,28 @@ namespace Cytebex.Tests
             Assert.Equal(new[] { "GLU", "Ketone" }, stored.OrderBy(n => n));
         }
 
+        // A range set stored with a Normal limit of GLU is updated with a Critical one: the new
+        // limit is of the stored GLU and is found by it.
+        [Fact]
+        public void AnUpdatesNewLimitIsOfTheStoredAnalyte()
+        {
+            string set = SeededReferenceRowsTests.Unique("rs");
+            var rangeSet = new AnalyteRangeDO { Name = set, AnalyteRangeLimits = new Collection<AnalyteRangeLimitDO>() };
+            rangeSet.AnalyteRangeLimits.Add(new AnalyteRangeLimitDO { RangeType = "Normal", Low = 70, High = 110, Analyte = new AnalyteDO { Name = "GLU" }, Unit = new UnitDO { Name = "mg/dL" } });
+            var mgr = new AnalyteRangeSetMgr();
+            mgr.Add("Pegasus", rangeSet);
+            long id = mgr.LoadAll("Pegasus").Single(c => c.Name == set).ID;
+
+            var update = new AnalyteRangeDO { ID = id, AnalyteRangeLimits = new Collection<AnalyteRangeLimitDO>() };
+            update.AnalyteRangeLimits.Add(new AnalyteRangeLimitDO { RangeType = "Critical", Low = 40, High = 400, Analyte = new AnalyteDO { Name = "GLU" }, Unit = new UnitDO { Name = "mg/dL" } });
+            new AnalyteRangeSetMgr().Update("", update);
+
+            var da = new DataAccessor();
+            AnalyteDO glu = da.LoadQuery<AnalyteDO>(MergeOption.OverwriteChanges).Where(c => c.Name == "GLU").OrderBy(c => c.ID).First();
+            AnalyteRangeDO stored = da.LoadQuery<AnalyteRangeDO>(MergeOption.OverwriteChanges).Single(c => c.ID == id);
+            Assert.NotNull(new AnalyteRangeSetMgr().FindAnalyteRangeLimit(stored, glu, "Critical"));
+        }
+
         // The contacts screen adds a contact whose JSON has a space after each colon and comma:
         // each field is stored as sent.
         [Fact]

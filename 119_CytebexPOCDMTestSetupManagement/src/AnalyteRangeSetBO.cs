@@ -15,8 +15,8 @@ namespace Cytebex.POC.DM.TestSetupManagement
             AnalyteRangeLimitDO dup = rangeSet.AnalyteRangeLimits.Where(c => c.RangeType == range.RangeType && c.Analyte?.Name == range.Analyte?.Name).FirstOrDefault();
             if (dup == null)
             {
-                // A detached copy is added, so the stored Analyte and Unit carry only a name and
-                // do not share the caller's objects.
+                // A copy is added; it refers to the caller's Analyte and Unit, which the manager has
+                // made the stored rows of those names.
                 AnalyteRangeLimitDO newRange = _CopyRangeLimitDO(range);
                 rangeSet.AnalyteRangeLimits.Add(newRange);
             }
@@ -62,11 +62,11 @@ namespace Cytebex.POC.DM.TestSetupManagement
             rangeDO.High = limitDO.High;
             if (limitDO.Analyte != null)
             {
-                rangeDO.Analyte = new AnalyteDO() { Name = limitDO.Analyte.Name };
+                rangeDO.Analyte = limitDO.Analyte;
             }
             if (limitDO.Unit != null)
             {
-                rangeDO.Unit = new UnitDO() { Name = limitDO.Unit.Name };
+                rangeDO.Unit = limitDO.Unit;
             }
             return rangeDO;
         }

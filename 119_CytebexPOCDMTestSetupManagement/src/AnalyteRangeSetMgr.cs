@@ -165,6 +165,11 @@ namespace Cytebex.POC.DM.TestSetupManagement
                     bool isAnalyteRangeLimitUpdated = _rangeSetBO.UpdateRange(methodName, ref existingRangeSet, analyteRangeLimit);
                     if (!isAnalyteRangeLimitUpdated)
                     {
+                        // As in Add, the new limit refers to the stored unit and analyte of its names.
+                        string unitName = analyteRangeLimit.Unit?.Name;
+                        analyteRangeLimit.Unit = base.LoadQuery<UnitDO>().Where(c => c.Name == unitName).FirstOrDefault();
+                        string analyteName = analyteRangeLimit.Analyte.Name;
+                        analyteRangeLimit.Analyte = base.LoadQuery<AnalyteDO>().Where(c => c.Name == analyteName).FirstOrDefault();
                         _rangeSetBO.AddRange(methodName, ref existingRangeSet, analyteRangeLimit);
                     }
                 }
