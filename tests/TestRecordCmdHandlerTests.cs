@@ -86,5 +86,15 @@ namespace Cytebex.Tests
         {
             Assert.Null(new TestRecordExDTOConverter().TestRecordExDOtoDTO(new TestRecordDO { Failed = true }).MeasurementStartTime);
         }
+
+        // A record converted with its details, with the operator's comment and no annotations,
+        // shows that comment as its first comment.
+        [Fact]
+        public void ARecordsCommentWithNoAnnotationsIsItsFirstComment()
+        {
+            var dto = new TestRecordDTO();
+            new TestRecordDTOConverter { ConvertDetails = true }.TestRecordDOtoDTO(dto, new TestRecordDO { Comment = "Recheck", TestItems = new List<TestItemDO>(), TestAnnotations = new List<TestAnnotationDO>() });
+            Assert.Equal("Recheck", dto.FirstDeviceComment);
+        }
     }
 }

@@ -242,18 +242,6 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                         }
                     }
 
-                    //*) getting the first device comment 
-                    if (dto.OperatorComments.Count > 0)
-                    {
-                        dto.FirstDeviceComment = dto.OperatorComments[0].Comment;
-                        // A trailing "..." shows that more comments exist than the one displayed.
-                        if (dto.OperatorComments.Count > 1)
-                        { 
-                            string ending = "...";
-                            dto.FirstDeviceComment = dto.OperatorComments[0].Comment + ending;
-                        }
-                    }
-
                     foreach (var comment in record.TestAnnotations)
                     {
                         //*) not from device and a non-empty comment 
@@ -266,6 +254,18 @@ namespace Cytebex.POC.DM.TestResultsServerUIService
                             }
                             dto.ReviewComments.Add(commentInfo);                    
                         }
+                    }
+                }
+
+                //*) getting the first device comment 
+                if (dto.OperatorComments.Count > 0)
+                {
+                    dto.FirstDeviceComment = dto.OperatorComments[0].Comment;
+                    // A trailing "..." shows that more comments exist than the one displayed.
+                    if (dto.OperatorComments.Count > 1)
+                    { 
+                        string ending = "...";
+                        dto.FirstDeviceComment = dto.OperatorComments[0].Comment + ending;
                     }
                 }
 			}
