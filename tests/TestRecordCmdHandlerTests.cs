@@ -71,6 +71,21 @@ namespace Cytebex.Tests
             Assert.Single(detail.TestItems);
         }
 
+        // A patient test stored with the operator's comment and no annotations shows that comment
+        // as the detail's first comment.
+        [Fact]
+        public void APatientTestsCommentWithNoAnnotationsIsItsDetailsFirstComment()
+        {
+            var rec = NewTest("i-STAT300", "PATIENT", 5.4m);
+            rec.Comment = "Recheck";
+            var added = new PatientTestRecordMgr().Add(rec);
+
+            ResponseDO response = InitialLoad("Patient", added.Device.LocationPKID.Value);
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Equal("Recheck", ((DetailDataDTO)response.DetailItem).HistoryList.First().FirstDeviceComment);
+        }
+
         // A failed Gemini result (a MeterCOM "E" result, kept with test type UNKNOWN) gets a
         // detail view, as an i-STAT one of such a type does.
         [Fact]

@@ -367,15 +367,6 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                         }
                     }
 
-                    // With two or more comments, "..." is appended to the first to show that more
-                    // exist. A single comment is shown as is.
-                    if (dto.OperatorComments.Count > 0)
-                    {
-                        dto.FirstDeviceComment = dto.OperatorComments[0].Comment;
-                        if (dto.OperatorComments.Count > 1)
-                            dto.FirstDeviceComment = dto.OperatorComments[0].Comment + "...";
-                    }
-
                     foreach (TestAnnotationDDO item in record.TestAnnotations)
                     {
                         // Review comments are the annotations that did not come from the device
@@ -390,6 +381,15 @@ namespace Cytebex.POC.DM.PatientTestResultsManagement
                             dto.ReviewComments.Add(annotation);
                         }
                     }
+                }
+
+                // With two or more comments, "..." is appended to the first to show that more
+                // exist. A single comment is shown as is.
+                if (dto.OperatorComments.Count > 0)
+                {
+                    dto.FirstDeviceComment = dto.OperatorComments[0].Comment;
+                    if (dto.OperatorComments.Count > 1)
+                        dto.FirstDeviceComment = dto.OperatorComments[0].Comment + "...";
                 }
 
                 dto.ResultStatus = record.HasAlert ? "Yes" : "No";
