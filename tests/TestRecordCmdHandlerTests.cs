@@ -86,6 +86,20 @@ namespace Cytebex.Tests
             Assert.Equal("Recheck", ((DetailDataDTO)response.DetailItem).HistoryList.First().FirstDeviceComment);
         }
 
+        // The same for a control test on the QC screen.
+        [Fact]
+        public void AControlTestsCommentWithNoAnnotationsIsItsDetailsFirstComment()
+        {
+            var rec = NewTest("i-STAT300", "CONTROL", 140m);
+            rec.Comment = "Recheck";
+            new QCTestRecordMgr().Add(new QCRecordDO { TestRecord = rec, QCSampleSource = "L1" });
+
+            ResponseDO response = InitialLoad("QC", rec.Device.LocationPKID.Value);
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Equal("Recheck", ((QCTestDetailDTO)response.DetailItem).FirstDeviceComment);
+        }
+
         // A failed Gemini result (a MeterCOM "E" result, kept with test type UNKNOWN) gets a
         // detail view, as an i-STAT one of such a type does.
         [Fact]

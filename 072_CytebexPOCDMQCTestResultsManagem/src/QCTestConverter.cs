@@ -259,19 +259,6 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
                             }
                         }
 
-                        // FirstDeviceComment is the first entry of OperatorComments, which is
-                        // record.Comment when it is set. With more than one entry, "..." is
-                        // appended, e.g. "Recheck" plus one device note gives "Recheck...".
-                        if (dto.OperatorComments.Count > 0)//get the first Operator Comment to display
-                        {
-                            dto.FirstDeviceComment = dto.OperatorComments[0].Comment;
-                            if (dto.OperatorComments.Count > 1)
-                            {
-                                string ell = "...";
-                                dto.FirstDeviceComment = dto.OperatorComments[0].Comment + ell;
-                            }
-                        }
-
                         // Only non-device annotations with text become review comments. The author
                         // and time suffix is added only when CommentatorName is set, e.g.
                         // "Transferred (Smith, <time>)"; otherwise the bare description is used.
@@ -341,6 +328,19 @@ namespace Cytebex.POC.DM.QCTestResultsManagement
                                 Value = !String.IsNullOrEmpty(env.Value) ? env.Value : "-"
                             };
                             dto.Env.Add(dtoEnv);
+                        }
+                    }
+
+                    // FirstDeviceComment is the first entry of OperatorComments, which is
+                    // record.Comment when it is set. With more than one entry, "..." is
+                    // appended, e.g. "Recheck" plus one device note gives "Recheck...".
+                    if (dto.OperatorComments.Count > 0)//get the first Operator Comment to display
+                    {
+                        dto.FirstDeviceComment = dto.OperatorComments[0].Comment;
+                        if (dto.OperatorComments.Count > 1)
+                        {
+                            string ell = "...";
+                            dto.FirstDeviceComment = dto.OperatorComments[0].Comment + ell;
                         }
                     }
                 }                                
