@@ -88,7 +88,7 @@ namespace Cytebex.POC.DM.Web.App.UserControls
 
                 txtR1C1.InnerText = model + _currentDevice.DeviceModel.Name;
                 txtR1C2.InnerText = serialNo + _currentDevice.SerialID;
-                txtR1C3.InnerText = status + _currentDevice.DeviceModel.Name;
+                txtR1C3.InnerText = status + _currentDevice.WorkStatus;
                 txtR2C1.InnerText = location + _currentDevice.Location.Name;
                 txtR3C1.InnerText = lastDLTime + DateTime.Now.Subtract(new TimeSpan(5, 03, 05)).ToString();
                 txtR3C2.InnerText = lastLocationDL + _currentDevice.Location.Name;
