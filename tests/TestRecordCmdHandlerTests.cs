@@ -71,6 +71,35 @@ namespace Cytebex.Tests
             Assert.Single(detail.TestItems);
         }
 
+        // A patient test stored with the operator's comment and no annotations shows that comment
+        // as the detail's first comment.
+        [Fact]
+        public void APatientTestsCommentWithNoAnnotationsIsItsDetailsFirstComment()
+        {
+            var rec = NewTest("i-STAT300", "PATIENT", 5.4m);
+            rec.Comment = "Recheck";
+            var added = new PatientTestRecordMgr().Add(rec);
+
+            ResponseDO response = InitialLoad("Patient", added.Device.LocationPKID.Value);
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Equal("Recheck", ((DetailDataDTO)response.DetailItem).HistoryList.First().FirstDeviceComment);
+        }
+
+        // The same for a control test on the QC screen.
+        [Fact]
+        public void AControlTestsCommentWithNoAnnotationsIsItsDetailsFirstComment()
+        {
+            var rec = NewTest("i-STAT300", "CONTROL", 140m);
+            rec.Comment = "Recheck";
+            new QCTestRecordMgr().Add(new QCRecordDO { TestRecord = rec, QCSampleSource = "L1" });
+
+            ResponseDO response = InitialLoad("QC", rec.Device.LocationPKID.Value);
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.Equal("Recheck", ((QCTestDetailDTO)response.DetailItem).FirstDeviceComment);
+        }
+
         // A failed Gemini result (a MeterCOM "E" result, kept with test type UNKNOWN) gets a
         // detail view, as an i-STAT one of such a type does.
         [Fact]
@@ -85,6 +114,16 @@ namespace Cytebex.Tests
         public void ARecordWithNoEndTimeConvertsWithNoMeasurementTime()
         {
             Assert.Null(new TestRecordExDTOConverter().TestRecordExDOtoDTO(new TestRecordDO { Failed = true }).MeasurementStartTime);
+        }
+
+        // A record converted with its details, with the operator's comment and no annotations,
+        // shows that comment as its first comment.
+        [Fact]
+        public void ARecordsCommentWithNoAnnotationsIsItsFirstComment()
+        {
+            var dto = new TestRecordDTO();
+            new TestRecordDTOConverter { ConvertDetails = true }.TestRecordDOtoDTO(dto, new TestRecordDO { Comment = "Recheck", TestItems = new List<TestItemDO>(), TestAnnotations = new List<TestAnnotationDO>() });
+            Assert.Equal("Recheck", dto.FirstDeviceComment);
         }
     }
 }
