@@ -115,6 +115,23 @@ namespace Cytebex.Tests
             Assert.Equal(new[] { "Bay 1", "Bay 2" }, areas.OrderBy(n => n));
         }
 
+        // An operator file with a three-level hierarchy of new operators (ExcelOperatorLoader) stores
+        // the middle manager under the top one.
+        [Fact]
+        public void ANewManagerWhoseManagerIsNewInTheSameFileIsStoredUnderThatManager()
+        {
+            string top = Unique("OP"), middle = Unique("OP"), report = Unique("OP");
+            var entity = new FileEntity(Path.Combine(Path.GetTempPath(), Unique("ops") + ".csv"));
+            entity.AddLine(new List<string> { "Ann", "Top", "", top, "", "", "", "Unassigned" });
+            entity.AddLine(new List<string> { "Ben", "Middle", "", middle, "", "", top, "Unassigned" });
+            entity.AddLine(new List<string> { "Cy", "Report", "", report, "", "", middle, "Unassigned" });
+
+            new ExcelOperatorLoader().ExcelLoad(entity);
+
+            var stored = new DataAccessor().LoadQuery<OperatorDO>(MergeOption.OverwriteChanges).Where(o => o.Code == top || o.Code == middle).ToList();
+            Assert.Equal(stored.Single(o => o.Code == top).ID, stored.Single(o => o.Code == middle).ManagerPKID);
+        }
+
         // The 305 template of the i-STAT500 policy, filled in for an operator, completes the
         // competency marked 1 in a new certification's policy profile and leaves the other open.
         [Fact]

@@ -144,7 +144,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
             // pass are not added to the map, so the update pass still treats them as new and skips
             // them.
             var updateRows = rows.Where(r => !_DicDBTable.ContainsKey(r.Code)); 
-            List<OperatorInformationDTO> operators = new List<OperatorInformationDTO>();
+            List<BaseDO> operators = new List<BaseDO>();
             int successfulCount = 0;
             OperatorDO tempManager;
             LocationDO tempLocation;
@@ -173,11 +173,13 @@ namespace Cytebex.POC.DM.FileIODataMangement
                     tempOpDTO.HomeLocationID = tempLocation.ID;
                     // Every imported operator gets role 1, on both add and update.
                     tempOpDTO.RoleID = 1;
-                    operators.Add(tempOpDTO);
+                    // Each operator is saved as it is read, so a later row that names it as its
+                    // manager finds it.
+                    operators.Add(opMrg.Add(tempOpDTO, da));
                 }
             }
-            // All valid new rows are added in one call, which also happens when the list is empty.
-            opMrg.AddOperators(operators.Select(o => (BaseDO)opMrg.Add(o, da)).ToList(), da, UserRoleMgr.GetCurrentLoginUserID());
+            // The saved rows are passed on in one call, which also happens when the list is empty.
+            opMrg.AddOperators(operators, da, UserRoleMgr.GetCurrentLoginUserID());
             return successfulCount;
         }
 
