@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.Framework;
+using Cytebex.POC.DM.UserControlService;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -54,6 +56,18 @@ namespace Cytebex.Tests
                     new DMSysConfigChangeEvent { ConfigName = "ISTATDE", ConfigValue = i % 2 == 0 ? "0" : "1", Action = i % 2 == 0 ? "Delete" : "Add" });
             Assert.True(done.Wait(60000));
             Assert.Equal(10, links.Count);
+        }
+
+        // The information systems' disconnected alert (092 ISDisconnectDS) leaves the DE link that
+        // the seeded setting keeps off as it found it.
+        [Fact]
+        public void TheInformationSystemsAlertDoesNotTurnTheDisabledDELinkOn()
+        {
+            Assert.False(ConnectivityConfigMgr.ConnectivityConfigList.Single(c => c.Name == "ISTATDE").Enabled);
+
+            new ISDisconnectDS();
+
+            Assert.False(ConnectivityConfigMgr.ConnectivityConfigList.Single(c => c.Name == "ISTATDE").Enabled);
         }
     }
 }

@@ -117,24 +117,25 @@ namespace Cytebex.POC.DM.UserControlService
         }
 
         /// <summary>
-        /// This sets Enabled on the shared configuration object as a side effect, and returns the
-        /// new value.
+        /// Only the name decides whether a system is listed; Enabled on the shared configuration
+        /// object is left as it is.
         /// </summary>
         private bool _CheckSystemInformationStatus(ConnectivityConfigDO configDO)
         {
             bool blnEnabled = false;
+            bool listed;
 
             //Exclude Bulldog and POCT1 from the list as they are not disconnected
             if ((configDO.Name == "Bulldog") || (configDO.Name == "POCT1Device"))
             {
-                configDO.Enabled = false;
+                listed = false;
             }
             else
             {
-                configDO.Enabled = true;
+                listed = true;
             }
 
-            if (configDO.Enabled)
+            if (listed)
             {
                 blnEnabled = true;
             }
