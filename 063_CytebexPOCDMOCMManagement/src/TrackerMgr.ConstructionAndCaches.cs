@@ -61,7 +61,7 @@ namespace Cytebex.POC.DM.OCMManagement
                     }
                     if (this._auditMgr.HasUpdateOldToNew(ddo.RecertProfileSource, tracker.RecertProfileSource))
                     {
-                        detailInfoList.Add(this._auditMgr.ConstructDetailDTO(OCMLabel.OCM.OCM_ProfileSource, GlobalMgr.Localize(ddo.RecertProfileSource), GlobalMgr.Localize(tracker.RecertProfileSource)));
+                        detailInfoList.Add(this._auditMgr.ConstructDetailDTO(OCMLabel.OCM.OCM_RecertProfileSource, GlobalMgr.Localize(ddo.RecertProfileSource), GlobalMgr.Localize(tracker.RecertProfileSource)));
                     }
                     AuditTrailDTO detailDto = new AuditTrailDTO
                     {
