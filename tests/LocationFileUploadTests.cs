@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data.Objects;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Cytebex.POC.Common.DataProvider;
 using Cytebex.POC.DM.FileIODataMangement;
+using Cytebex.POC.DM.TemplateService;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -56,6 +58,23 @@ namespace Cytebex.Tests
             new LocationLoader().Load(new TextDataProcessor().Process(lines, "Locations.txt"));
 
             Assert.True(Stored(facility).AllowDelete);
+        }
+
+        // The upload page's handler for its page (FileUploadControl.aspx?ID=...), reading a tab-delimited file.
+        class PageUpload : UIHandler
+        {
+            public PageUpload(string pageID) : base(pageID) { }
+            public List<string> Parse(string path) => ParseTabDelimitedUnicodeFile("upload.txt", path, new List<string>());
+        }
+
+        // A location template uploaded on the Devices page is refused as the wrong template.
+        [Fact]
+        public void ALocationTemplateUploadedOnTheDevicesPageIsRefusedAsTheWrongTemplate()
+        {
+            string path = Path.Combine(Path.GetTempPath(), SeededReferenceRowsTests.Unique("up") + ".txt");
+            File.WriteAllLines(path, new[] { "Facility\tDepartment", "LocationDO\tExcelLocationLoader", "1\t0", "", SeededReferenceRowsTests.Unique("fac") + "\tdep" }, Encoding.UTF8);
+
+            Assert.Contains(LabelMgr.GetParameterizedLabel("Msg_TemplateError_1", LabelMgr.GetRuntimeLabel("Devices")), new PageUpload("Devices").Parse(path));
         }
     }
 }

@@ -13,6 +13,11 @@ namespace Cytebex.POC.DM.FileIODataMangement
 	{
 		private String _PageID = "";
 
+		public UIHandler(string pageID = "")
+		{
+			_PageID = pageID;
+		}
+
 		protected List<string> ParseTabDelimitedUnicodeFile(string originalFileName, string filePath, List<string> message)
 		{
 			try

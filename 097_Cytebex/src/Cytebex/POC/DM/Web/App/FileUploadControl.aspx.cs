@@ -71,7 +71,7 @@ namespace Cytebex.POC.DM.Web.App
                 {
                     bool formatError = false;
 
-                    UIHandler uiHandler = new UIHandler();
+                    UIHandler uiHandler = new UIHandler(_PageID);
 
                     List<String> displayOutputList = new List<string>();
 

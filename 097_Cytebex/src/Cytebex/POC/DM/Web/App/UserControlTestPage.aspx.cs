@@ -69,7 +69,7 @@ namespace Cytebex.POC.DM.Web.App
                     // This stores the file into /LogFiles
                     FileUpload1.SaveAs(targetFullPath);
                     FileUpload1.Dispose();
-                    UIHandler handler = new UIHandler();
+                    UIHandler handler = new UIHandler(_PageID);
                     bool fileformatError = false;
                     List<string> innerMsgs = new List<string>();
                     errorList = handler.ParseCommaDelimitedCSVFile(FileUpload1.FileName, targetFullPath, errorList, out innerMsgs, out fileformatError);
