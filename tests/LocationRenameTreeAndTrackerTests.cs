@@ -87,5 +87,27 @@ namespace Cytebex.Tests
             Assert.Equal(TrackerProfileSource.OrganizationDefault, stored.Single(c => c.DeviceModelPKID == models[0].ID).ProfileSource);
             Assert.All(models.Skip(1), m => Assert.Equal(TrackerProfileSource.DepartmentDefault, stored.Single(c => c.DeviceModelPKID == m.ID).ProfileSource));
         }
+
+        // A recert profile given to an operator who has an initial one: the tracker's audit names
+        // the change as a recert profile source change, not as a profile source change.
+        [Fact]
+        public void ARecertProfileSourceChangeIsAuditedAsSuch()
+        {
+            DataAccessor da = DataAccessor.GetInstance();
+            var model = new DeviceModelDO { Name = SeededReferenceRowsTests.Unique("dm"), Description = "i-STAT", Type = "Meter", Managed = true, Active = true, CreateTime = DateTimeOffset.Now };
+            var profiles = new[] { CertificationPhase.InitialCertification, CertificationPhase.Recertification }.Select(phase => new OCMProfileDO { Name = SeededReferenceRowsTests.Unique("tp"),
+                DeviceModel = model, CertPhase = phase.ToString(), CertInterval = 12, UpdateTime = DateTimeOffset.Now, CreateTime = DateTimeOffset.Now }).ToList();
+            var op = new OperatorDO { Code = SeededReferenceRowsTests.Unique("tk"), FirstName = "Ann", LastName = "Lee", Active = "Y" };
+            da.SaveChanges(new List<BaseDO> { profiles[0], profiles[1], op });
+            string tracker = (op.ID * 100000 + model.ID).ToString();
+
+            foreach (OCMProfileDO profile in profiles)
+                Assert.False(DispatcherTests.DispatchAs("admin", "OCMCompetency", "SaveCmpProfileToOperator", "UserID", "admin", "AssignProfileDTO",
+                    new JavaScriptSerializer().Serialize(new { DeviceModel = new { model.ID }, TrackerIds = new[] { tracker }, ProfileId = profile.ID })).Error);
+
+            string detail = da.LoadQuery<AuditTrailDO>(MergeOption.OverwriteChanges).Where(a => a.ObjectID == tracker).OrderByDescending(a => a.ID).First().Detail;
+            Assert.Contains("OCM_RecertProfileSource", detail);
+            Assert.DoesNotContain("OCM_ProfileSource", detail);
+        }
     }
 }

@@ -60,9 +60,6 @@ namespace Cytebex.POC.DM.SQLDataAcess {
             return "select count(" + GetFromClauseAlias() + ".ID)";
         }
 
-        /// <summary>
-        /// RecertProfilePKID appears twice in this list, so it is requested twice from the view.
-        /// </summary>
         protected override SelectCmd[] GetSelectedColDef()
         {
             SelectCmd[] arrSelectCmd =
@@ -92,7 +89,7 @@ namespace Cytebex.POC.DM.SQLDataAcess {
                 new SelectCmd() { ColName = "TrackingEndDate", ColType = ColTypeDef.DTOFFSET},
                 new SelectCmd() { ColName = "RecertProfilePKID", ColType = ColTypeDef.BIGINT},
                 new SelectCmd() { ColName = "ProfileSource", ColType = ColTypeDef.ST},
-                new SelectCmd() { ColName = "RecertProfilePKID", ColType = ColTypeDef.BIGINT},
+                new SelectCmd() { ColName = "RecertProfileSource", ColType = ColTypeDef.ST},
                 new SelectCmd() { ColName = "CertificationPKID", ColType = ColTypeDef.BIGINT},
                 new SelectCmd() { ColName = "CertExpirationDate", ColType = ColTypeDef.DTOFFSET},
                 new SelectCmd() { ColName = "CertPhase", ColType = ColTypeDef.ST},
