@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.TransportChannels;
 using Cytebex.POC.DM.ConnectivityManagement;
 using Cytebex.POC.DM.DeviceServerUIService;
 using Cytebex.POC.DM.Framework;
@@ -181,6 +182,103 @@ namespace Cytebex.Tests
             TestItemDO item = Assert.Single(Assert.Single(message.TestResults).TestItems);
             Assert.Equal("98", item.QualityValue);
             Assert.Equal(98m, item.ReportedQuantityValue);
+        }
+
+        // A device's port that another program holds: the listener can't bind, and says so in the
+        // trace log as an error, as the service's other start failures are, not as information.
+        [Fact]
+        public void AListenerWhosePortIsTakenLogsItsFailureAsAnError()
+        {
+            var taken = new TcpListener(IPAddress.Any, 0);
+            taken.Start();
+            var log = new RecordingLog();
+            var field = typeof(TraceLog).GetField("_Log", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object before = field.GetValue(null);
+            TraceLog.SetLog(log);
+            var channels = new TCPIPChannelMgr { ListeningPort = ((IPEndPoint)taken.LocalEndpoint).Port };
+            try
+            {
+                channels.Initialize();
+                channels.StartListening();
+                for (int i = 0; i < 50 && log.Of("TcpTransportListener").Count < 2; i++)
+                    System.Threading.Thread.Sleep(100);
+            }
+            finally
+            {
+                TraceLog.SetLog((ITraceLog)before);
+                channels.UnInitialize();
+                taken.Stop();
+            }
+            Assert.Equal(new[] { "INFO", "ERROR" }, log.Of("TcpTransportListener").Take(2));
+        }
+
+        // A UTF-16 channel's message whose second read begins inside a character (its high byte,
+        // 0 for the ASCII letters) arrives whole.
+        [Fact]
+        public void AUnicodeMessageSplitInsideACharacterArrivesWhole()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var channel = new TcpTransportChannel("Unicode");
+            channel.Initialize(new TcpIPTransportChannelConfigDO { LocalListeningDataPort = port.ToString() });
+            var arrived = new List<string>();
+            channel.OnMessageArrived += m => { lock (arrived) arrived.Add(m); };
+            channel.StartListening();
+            try
+            {
+                string message = "<ACK.R01><HDR><HDR.control_id V=\"1\"/></HDR></ACK.R01>";
+                byte[] bytes = new UnicodeEncoding(false, false).GetBytes(message);
+                var client = new TcpClient();
+                for (int i = 0; !client.Connected; i++)
+                {
+                    try { client.Connect(IPAddress.Loopback, port); }
+                    catch (SocketException) when (i < 50) { System.Threading.Thread.Sleep(200); }
+                }
+                NetworkStream line = client.GetStream();
+                line.Write(bytes, 0, 19);
+                System.Threading.Thread.Sleep(500);
+                line.Write(bytes, 19, bytes.Length - 19);
+                for (int i = 0; i < 50 && arrived.Count == 0; i++)
+                    System.Threading.Thread.Sleep(100);
+                client.Close();
+                lock (arrived) Assert.Equal(new[] { message }, arrived);
+            }
+            finally
+            {
+                channel.Disconnect();
+                channel.Uninitialize();
+            }
+        }
+
+        // The trace log's levels, by category.
+        class RecordingLog : ITraceLog
+        {
+            readonly List<KeyValuePair<string, string>> _lines = new List<KeyValuePair<string, string>>();
+            public VerbosityLevel Verbosity { get; set; }
+            public List<string> CategoryBlockInfo { get; set; }
+            public bool SaveToDB { get; set; }
+            public event Action<string, string> DataLogged { add { } remove { } }
+            public void Initialize(string configFile, VerbosityLevel verbosity, bool saveToDB) { }
+            public void Initialize(string outputDir, string prefixFileName, string fileExt, VerbosityLevel verbosity) { }
+            public void Uninitialize() { }
+            public void LogInfo(string category, string info) { Add(category, "INFO"); }
+            public void LogInfo(string category, System.Data.DataSet dataSet) { Add(category, "INFO"); }
+            public void LogError(string category, string error) { Add(category, "ERROR"); }
+            public void LogWarning(string category, string warning) { Add(category, "WARNING"); }
+            public void LogException(string category, Exception ex) { }
+            void Add(string category, string level) { lock (_lines) _lines.Add(new KeyValuePair<string, string>(category, level)); }
+            public List<string> Of(string category) { lock (_lines) return _lines.Where(l => l.Key == category).Select(l => l.Value).ToList(); }
+        }
+
+        // A single test record the device's connector hands on passes the POCT1 device's mapper
+        // as itself, as a batch of records does.
+        [Fact]
+        public void ASingleTestRecordIsUnwrappedAsItself()
+        {
+            var record = new TestRecordISMessageDO();
+            Assert.Same(record, new Cytebex.POC.DM.POCT1Device.ISAndDMLMapper().UnwrapISMessageDO(record));
         }
     }
 }
