@@ -123,19 +123,13 @@ namespace Cytebex.POC.DM.UserControlService
         private bool _CheckSystemInformationStatus(ConnectivityConfigDO configDO)
         {
             bool blnEnabled = false;
-            bool listed;
 
             //Exclude Bulldog and POCT1 from the list as they are not disconnected
             if ((configDO.Name == "Bulldog") || (configDO.Name == "POCT1Device"))
             {
-                listed = false;
+                blnEnabled = false;
             }
             else
-            {
-                listed = true;
-            }
-
-            if (listed)
             {
                 blnEnabled = true;
             }
