@@ -1,4 +1,3 @@
-using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
@@ -21,16 +20,9 @@ namespace Cytebex.Tests
         [Fact]
         public void TransferIsAcknowledgedFrameByFrameAndABadChecksumIsRefused()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var instrument = new TcpClient();
-            instrument.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-            Socket accepted = listener.AcceptSocket();
-            listener.Stop();
-
-            var logger = new DMLogger();
-            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
-            var channel = new ASTMServerChannel(logger);
+            TcpClient instrument;
+            Socket accepted;
+            ASTMServerChannel channel = Channel(out instrument, out accepted);
             ASTMMessageReceivedEventArgs transfer = null;
             var transferEnded = new ManualResetEvent(false);
             channel.ASTMMessageReceived += (sender, args) => { transfer = args; transferEnded.Set(); };
@@ -64,22 +56,14 @@ namespace Cytebex.Tests
         [Fact]
         public void AStateMachineInitializedTwiceAnswersEachFrameOnce()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var instrument = new TcpClient();
-            instrument.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-            Socket accepted = listener.AcceptSocket();
-            listener.Stop();
-
-            var logger = new DMLogger();
-            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
-            var channel = new ASTMServerChannel(logger);
+            TcpClient instrument;
+            Socket accepted;
+            ASTMServerChannel channel = Channel(out instrument, out accepted);
             ASTMMessageReceivedEventArgs transfer = null;
             var transferEnded = new ManualResetEvent(false);
             channel.ASTMMessageReceived += (sender, args) => { transfer = args; transferEnded.Set(); };
             Assert.True(channel.Initialize(accepted));
-            var stateMachine = (ASTMLowLevelStateMachine)typeof(ASTMServerChannel).GetField("_stateMachine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel);
-            Assert.True(stateMachine.Initialize());
+            ASTMLowLevelStateMachine stateMachine = InitializedAgain(channel);
 
             NetworkStream line = instrument.GetStream();
             line.ReadTimeout = 5000;
@@ -101,19 +85,11 @@ namespace Cytebex.Tests
         [Fact]
         public void AStateMachineInitializedTwiceStopsTheTimerOfATransferWhenUninitialized()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var instrument = new TcpClient();
-            instrument.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-            Socket accepted = listener.AcceptSocket();
-            listener.Stop();
-
-            var logger = new DMLogger();
-            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
-            var channel = new ASTMServerChannel(logger);
+            TcpClient instrument;
+            Socket accepted;
+            ASTMServerChannel channel = Channel(out instrument, out accepted);
             Assert.True(channel.Initialize(accepted));
-            var stateMachine = (ASTMLowLevelStateMachine)typeof(ASTMServerChannel).GetField("_stateMachine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel);
-            Assert.True(stateMachine.Initialize());
+            ASTMLowLevelStateMachine stateMachine = InitializedAgain(channel);
 
             NetworkStream line = instrument.GetStream();
             line.ReadTimeout = 5000;
@@ -126,6 +102,23 @@ namespace Cytebex.Tests
             Assert.False(receiveTimer.Enabled);
             accepted.Close();
             instrument.Close();
+        }
+
+        // The DM's channel (not yet initialized) on one end of a line whose other end the instrument holds.
+        private static ASTMServerChannel Channel(out TcpClient instrument, out Socket accepted)
+        {
+            instrument = POCT1ConversationTests.Connect(out accepted);
+            var logger = new DMLogger();
+            logger.Initialize(new DMLoggerConfigDTO(), "ASTMFramingTests", DMLoggerType.ConnectorSession);
+            return new ASTMServerChannel(logger);
+        }
+
+        // The initialized channel's low-level state machine, initialized a second time.
+        private static ASTMLowLevelStateMachine InitializedAgain(ASTMServerChannel channel)
+        {
+            var stateMachine = (ASTMLowLevelStateMachine)typeof(ASTMServerChannel).GetField("_stateMachine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel);
+            Assert.True(stateMachine.Initialize());
+            return stateMachine;
         }
 
         private static byte Exchange(NetworkStream line, string text)

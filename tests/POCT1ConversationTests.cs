@@ -179,7 +179,7 @@ namespace Cytebex.Tests
             return XDocument.Parse(Encoding.UTF8.GetString(stream.ToArray()));
         }
 
-        private static TcpClient Connect(out Socket accepted)
+        internal static TcpClient Connect(out Socket accepted)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
