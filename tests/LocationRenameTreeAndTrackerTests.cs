@@ -32,6 +32,19 @@ namespace Cytebex.Tests
                 .Where(a => a.EventName == "Configuration_EditLocation").ToList(), a => a.Detail != null && a.Detail.Contains(first.Name));
         }
 
+        // Deleting a facility with two departments deactivates the facility and both departments.
+        [Fact]
+        public void DeletingALocationDeactivatesItAndAllItsChildren()
+        {
+            LocationDO facility = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            LocationDO first = OperatorAssignmentTests.AddLocation(facility.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("dep"));
+            LocationDO second = OperatorAssignmentTests.AddLocation(facility.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("dep"));
+
+            new LocationMgr().DeleteDataChildren(facility);
+
+            Assert.All(new[] { facility, first, second }, l => Assert.False(new LocationMgr().FindLocationbyid(l.ID).Active));
+        }
+
         // A location added under a ward has no type; the device location tree still shows the
         // ward, without the untyped child.
         [Fact]

@@ -705,11 +705,11 @@ namespace Cytebex.POC.DM.LocationManagement
             LocationDO currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.SequenceNum == child.SequenceNum).FirstOrDefault();
             if (childlist.Count() > 0)
             {
-                currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.LocationParent.ID == currentlocation.ID).FirstOrDefault();
-
-                this.DeleteDataChildren(currentlocation);
+                foreach (LocationDO data in childlist.ToList())
+                {
+                    this.DeleteDataChildren(data);
+                }
             }
-            else
             {
                 var deleteData = da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationType.ID).FirstOrDefault();
                 LocationDO parent = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationParent.ID).FirstOrDefault();
