@@ -45,6 +45,21 @@ namespace Cytebex.Tests
             Assert.All(new[] { facility, first, second }, l => Assert.False(new LocationMgr().FindLocationbyid(l.ID).Active));
         }
 
+        // A ward chosen as an operator's home location reloads the work locations of its facility,
+        // two levels up, not of its department.
+        [Fact]
+        public void AWardsWorkLocationsAreThoseOfItsFacility()
+        {
+            LocationDO facility = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            LocationDO dept = OperatorAssignmentTests.AddLocation(facility.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("dep"));
+            LocationDO ward = OperatorAssignmentTests.AddLocation(dept.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("wrd"));
+
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "Operator", "ReloadWorkLocations", "prevHomeLocSelId", dept.ID.ToString(), "currHomeLocSelId", ward.ID.ToString());
+
+            Assert.Equal("Ward", ward.LocationType.Name);
+            Assert.Equal(facility.ID.ToString(), ((List<string>)response.Data)[1]);
+        }
+
         // A location added under a ward has no type; the device location tree still shows the
         // ward, without the untyped child.
         [Fact]

@@ -464,14 +464,14 @@ namespace Cytebex.POC.DM.LocationManagement
         }
 
         /// <summary>
-        /// A location with a grandparent is replaced by its parent. For example, a department under
-        /// facility F under the organization returns F. An ID that does not exist makes location
-        /// null here.
+        /// A location with a grandparent is replaced by its parent until it has none. For example, a
+        /// department or a ward under facility F under the organization returns F. An ID that does
+        /// not exist makes location null here.
         /// </summary>
         public LocationDO FindFacilitybyid(long locationid)
         {
             LocationDO location = DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == locationid).FirstOrDefault();
-            if (location.LocationParent != null && location.LocationParent.LocationParent != null)
+            while (location.LocationParent != null && location.LocationParent.LocationParent != null)
             {
                 location = FindLocationdobyid(location.LocationParent.ID);
             }
