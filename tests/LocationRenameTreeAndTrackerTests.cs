@@ -45,6 +45,13 @@ namespace Cytebex.Tests
             Assert.All(new[] { facility, first, second }, l => Assert.False(new LocationMgr().FindLocationbyid(l.ID).Active));
         }
 
+        // The seeded organization has no info text: its organization info reads as empty fields.
+        [Fact]
+        public void OrganizationInfoWithoutFieldsReadsAsEmpty()
+        {
+            Assert.Equal("", new LocationMgr().GetOrganizationInfo().WebAddress);
+        }
+
         // A ward chosen as an operator's home location reloads the work locations of its facility,
         // two levels up, not of its department.
         [Fact]

@@ -65,10 +65,10 @@ namespace Cytebex.POC.DM.LocationManagement
             }
             
             // Info is read as '~'-separated fields in the fixed order name, address, phone, fax
-            // and web address, so it needs at least five fields. For example,
-            // "Org~Street~555~556~site" gives five.
+            // and web address; a field that is missing, as all are when Info is empty, reads as empty.
+            // For example, "Org~Street" gives an empty phone, fax and web address.
             char[] separator = new char[] { '~' };
-            string[] info = locInfo.Split(separator);
+            string[] info = ((locInfo ?? "") + "~~~~").Split(separator);
 
             LocationInfoDTO locationInfo = new LocationInfoDTO
             {
