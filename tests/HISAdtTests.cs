@@ -27,20 +27,23 @@ namespace Cytebex.Tests
             return Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
         }
 
-        [Fact]
-        public void AdmitIsStoredAndAcknowledgedAndAMessageWithoutPatientIdIsAnError()
+        // the connectivity service opens the ADT log once, at its start
+        static HISAdtTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            // the connectivity service opens the ADT log at its start
             var logConfig = ((DMLoggerConfigMgr)DMLoggerFactory.Create(DMLoggerObjectType.DMLoggerconfigMgr)).LoadDMLoggerConfiguration("PatientADT.LogConfig.xml");
             var adtLog = (DMLogger)DMLoggerFactory.Create(DMLoggerObjectType.DMLogger);
             adtLog.Initialize(logConfig, "PatientADT_test", DMLoggerType.CSVFile);
             adtLog.LogFileFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PatientADT"); // not tests/Bin, which MONO_IOMAP takes for tests/bin
             PatientADTLog.InitializeLogger(adtLog);
+        }
+
+        // opens an inbound link on a free port, hands talk the HIS side of it, and removes the link
+        static void OverAnInboundLink(Action<NetworkStream, DataAccessor, int> talk)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
 
             DataAccessor da = DataAccessor.GetInstance();
             var link = new ConnectivityDO { Name = "HIS " + port, ISType = "HIS", Protocol = "HL7", LinkType = "Network", Active = true };
@@ -62,6 +65,24 @@ namespace Cytebex.Tests
                 {
                     NetworkStream stream = client.GetStream();
                     stream.ReadTimeout = 20000;
+                    talk(stream, da, port);
+                }
+            }
+            finally
+            {
+                his.Uninitialize();
+                setting.SetState(DOState.Deleted, true);
+                da.SaveChanges(setting);
+                link.SetState(DOState.Deleted, true);
+                da.SaveChanges(link);
+            }
+        }
+
+        [Fact]
+        public void AdmitIsStoredAndAcknowledgedAndAMessageWithoutPatientIdIsAnError()
+        {
+            OverAnInboundLink((stream, da, port) =>
+            {
                     string id = "P" + port;
                     string reply = Exchange(stream, "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^A01|A" + port + "|P|2.6\rEVN|A01|20240101120000\r" +
                         "PID|1||" + id + "||Doe^Jane||19800101|F||||||||||MRN" + port + "\rPV1|1|I|ICU^12^1^General\r");
@@ -74,16 +95,21 @@ namespace Cytebex.Tests
 
                     reply = Exchange(stream, "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^A01|B" + port + "|P|2.6\rPID|1||||Roe^Jim\r");
                     Assert.Contains("MSA|AE|B" + port, reply);
-                }
-            }
-            finally
+            });
+        }
+
+        // a transfer to another room of the facility the patient is already in (no open stay elsewhere)
+        [Fact]
+        public void ATransferWithinTheFacilityStoresTheNewRoom()
+        {
+            OverAnInboundLink((stream, da, port) =>
             {
-                his.Uninitialize();
-                setting.SetState(DOState.Deleted, true);
-                da.SaveChanges(setting);
-                link.SetState(DOState.Deleted, true);
-                da.SaveChanges(link);
-            }
+                    string id = "T" + port, msh = "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^";
+                    Assert.Contains("MSA|AA|A" + port, Exchange(stream, msh + "A01|A" + port + "|P|2.6\rPID|1||" + id + "||Doe^Jane\rPV1|1|I|ICU^12^1^General\r"));
+                    Assert.Contains("MSA|AA|B" + port, Exchange(stream, msh + "A02|B" + port + "|P|2.6\rPID|1||" + id + "||Doe^Jane\rPV1|1|I|ICU^14^2^General\r"));
+
+                    Assert.Equal("14", da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).Single(p => p.PatientID == id).Room);
+            });
         }
     }
 }

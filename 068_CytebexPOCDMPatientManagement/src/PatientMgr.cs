@@ -622,7 +622,7 @@ namespace Cytebex.POC.DM.PatientManagement
 
         /// <summary>
         /// Transfer (A02). Looks for an open ADT for the same patient at a different facility. If
-        /// there is none, nothing is saved here and only the row from _UpdateADTInfo remains.
+        /// there is none, only the row from _UpdateADTInfo is saved, with the fields copied onto it.
         /// Otherwise the incoming row is reopened as a create and the old one is discharged now,
         /// both in one SaveChanges call.
         /// </summary>
@@ -635,7 +635,13 @@ namespace Cytebex.POC.DM.PatientManagement
             PatientADTDO currentAdt = access.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).Where(c => c.PatientID == transferredInputADT.PatientID
                 && c.PatientID == transferredInputADT.PatientID && c.FacilityLocationName != transferredInputADT.FacilityLocationName 
                 && c.DischargeDate == null).FirstOrDefault();
-            if (currentAdt == null) return;//no current ADT
+            if (currentAdt == null)//no current ADT
+            {
+                inputADT.UpdateTime = DateTime.Now;
+                inputADT.SetState(DOState.UPDATED);
+                access.SaveChanges(inputADT);
+                return;
+            }
 
             List<BaseDO> changedADTs = new List<BaseDO>();
             
