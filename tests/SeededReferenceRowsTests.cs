@@ -160,6 +160,26 @@ namespace Cytebex.Tests
             Assert.Equal(new[] { "1-9", "2-2", "3-3" }, codes.OrderBy(c => c));
         }
 
+        // the analyte code edit screen's row edit (SysInfo UpdateDataCodeInformation) of the default code, sent with flag 0
+        [Fact]
+        public void AnAnalyteCodeRowEditAuditsTheDefaultItKeeps()
+        {
+            var da = DataAccessor.GetInstance();
+            var analyte = new AnalyteDO { Name = Unique("an"), NickName = Unique("an"), Active = true };
+            var specimen = new SpecimenTypeDO { Name = Unique("sp"), Enable = true };
+            da.SaveChanges(new List<BaseDO> { analyte, specimen });
+            var row = new AnalyteUniversalCodeDO { Analyte = analyte, SpecimenType = specimen, SpecimenTypeID = specimen.ID, Type = "LOINC", Code = "1-1", Enable = true, ISDefault = true };
+            da.SaveChanges(row);
+
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "SysInfo", "UpdateDataCodeInformation", "ID", row.ID.ToString(), "Code", "1-1", "Property", "mass", "IsDefault", "0");
+
+            Assert.False(response.Error, response.Data as string);
+            Assert.True(new DataAccessor().LoadQuery<AnalyteUniversalCodeDO>(MergeOption.OverwriteChanges).Single(c => c.ID == row.ID).ISDefault);
+            string analyteID = analyte.ID.ToString();
+            string[] detail = new DataAccessor().LoadQuery<AuditTrailDO>(MergeOption.OverwriteChanges).Single(a => a.ObjectID == analyteID && a.EventName == "MEDICAL_REASON_FLOW_PROPERTY").Detail.Split('&');
+            Assert.Equal(detail[1].Substring(2), detail[2].Substring(2));
+        }
+
         // the device model specimen name screen (SysInfo LoadDeviceModelSpecimenType, then SaveDeviceModelSpecimenType with what it got)
         [Fact]
         public void ADeviceModelSpecimenNameSaveKeepsTheNamesTheScreenDoesNotShow()

@@ -85,14 +85,14 @@ namespace Cytebex.POC.DM.SysInfoUIService
             AnalyteUniversalCodeDO entry = da.LoadQuery<AnalyteUniversalCodeDO>().FirstOrDefault(c => c.ID == pkid);
 
             // The audit detail is built before any field changes, so the old side reflects the
-            // stored row. The new side comes straight from the parameters. With code null, the row
-            // keeps its stored code but the audit shows an empty new code.
+            // stored row. The new side is what is stored below: with code null the row keeps its
+            // stored code, and only isDefault "1" changes the default flag.
             string oldDefault = entry.ISDefault ? CommonBusinessLabel.Delimiter_Slash + CommonLabelConstants.Default : string.Empty;
-            string newDefault = isDefault == "1" ? CommonBusinessLabel.Delimiter_Slash + CommonLabelConstants.Default : string.Empty;
+            string newDefault = isDefault == "1" || entry.ISDefault ? CommonBusinessLabel.Delimiter_Slash + CommonLabelConstants.Default : string.Empty;
 
             // Key format is "<analyte display name>/<specimen name>". A default row gets
             // "/<Default label>" appended to its code on either side.
-            detailList.Add(auditMgr.ConstructDetailDTO(_OutputAnalyteDisplayName(entry.Analyte.NickName) + CommonBusinessLabel.Delimiter_Slash + entry.SpecimenType.Name, entry.Code + oldDefault, code + newDefault));
+            detailList.Add(auditMgr.ConstructDetailDTO(_OutputAnalyteDisplayName(entry.Analyte.NickName) + CommonBusinessLabel.Delimiter_Slash + entry.SpecimenType.Name, entry.Code + oldDefault, (code ?? entry.Code) + newDefault));
 
             if (property != null)
             {
