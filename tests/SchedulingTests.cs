@@ -59,5 +59,27 @@ namespace Cytebex.Tests
             Assert.Equal((int)MonthlyRelativeWeekDays.Wednesday, stored.FrequencyInterval);
             Assert.False(DispatcherTests.Dispatch("DBSchedulerUI", "DeleteSchedule", "ScheduleIds", scheduleId.ToString()).Error);
         }
+
+        // A job on a daily schedule whose window opened yesterday runs again at midnight, so its
+        // category has a job waiting, due then.
+        [Fact]
+        public void AJobOnADailyScheduleStartedYesterdayIsStillInTheQueue()
+        {
+            string name = "dq" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            int scheduleId = DBScheduler.Instance.CreateReOccurringJobScheduleDaily(name, DateTime.Today.AddDays(-1), new DateTime(9999, 12, 31), TimeSpan.Zero);
+            DBScheduler.Instance.AddJob(name, "SELECT 1", AgentSubSystem.TransactSql, EnumJobCategory.Scheduling);
+            Assert.True(DBScheduler.Instance.AssignJobToSchedule(name, scheduleId));
+            try
+            {
+                DateTime? pending;
+                Assert.True(DBScheduler.Instance.HasExistingScheduledJobsInQueue(EnumJobCategory.Scheduling, out pending));
+                Assert.Equal(DateTime.Today.AddDays(1), pending);
+            }
+            finally
+            {
+                Assert.False(DispatcherTests.Dispatch("DBSchedulerUI", "DeleteJob", "JobName", name).Error);
+                Assert.False(DispatcherTests.Dispatch("DBSchedulerUI", "DeleteSchedule", "ScheduleIds", scheduleId.ToString()).Error);
+            }
+        }
     }
 }

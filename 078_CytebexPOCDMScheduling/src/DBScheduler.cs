@@ -224,10 +224,9 @@ namespace Cytebex.POC.DM.Scheduling
        }
        /// <summary>
        /// Returns true when an enabled job of the category is executing; pendingScheduleDT stays
-       /// null in that case. Otherwise it returns true when one of the job's enabled schedules
-       /// starts, as start date plus start time of day, at or after now. The start of the active
-       /// window is used, not the next occurrence. A schedule starting at 14:30 today counts until
-       /// 14:30, and a recurring schedule whose window opened yesterday does not count.
+       /// null in that case. Otherwise it returns true when the job has an enabled schedule and its
+       /// next run, as the Agent keeps it, is at or after now; a recurring schedule whose window
+       /// opened before today counts while it still has a run left.
        /// </summary>
        public bool HasExistingScheduledJobsInQueue(EnumJobCategory jobCategory, out DateTime? pendingScheduleDT)
        {
@@ -248,7 +247,7 @@ namespace Cytebex.POC.DM.Scheduling
                        {
                            if (js.IsEnabled)
                            {
-                               DateTime nextRunDT = js.ActiveStartDate.Add(js.ActiveStartTimeOfDay);
+                               DateTime nextRunDT = jx.NextRunDate;
                                if (nextRunDT >= currentTime)
                                {
                                    pendingScheduleDT = nextRunDT;

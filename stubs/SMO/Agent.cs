@@ -145,6 +145,17 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
         }
 
         public JobScheduleCollection JobSchedules { get { return new JobScheduleCollection(_server, this); } }
+
+        /// <summary>The earliest next run the Agent keeps for the job's enabled schedules, or DateTime.MinValue where none is left.</summary>
+        public DateTime NextRunDate
+        {
+            get
+            {
+                return _server.Query("SELECT js.next_run_date, js.next_run_time FROM dbo.sysjobschedules js JOIN dbo.sysschedules s ON s.schedule_id = js.schedule_id " +
+                    "WHERE js.job_id = @p0 AND s.enabled = 1 AND js.next_run_date > 0", JobID).Rows.Cast<DataRow>()
+                    .Select(r => JobServer.IntDate(Convert.ToInt32(r["next_run_date"])).Add(JobServer.IntTime(Convert.ToInt32(r["next_run_time"])))).DefaultIfEmpty(DateTime.MinValue).Min();
+            }
+        }
         public bool HasSchedule { get { return JobSchedules.Count > 0; } }
         public bool HasStep { get { return JobSteps.Count > 0; } }
         internal JobServer Server { get { return _server; } }
