@@ -229,7 +229,7 @@ namespace Cytebex.POC.DM.BackupAndRestore
             string cmdString = " USE IVISDM ";
             cmdString += "IF NOT EXISTS(  select loginname from master.dbo.syslogins where name = 'IVISDM' ) ";
             cmdString += " BEGIN ";
-            cmdString += " CREATE USER IVISDM ";
+            cmdString += string.Format(" CREATE LOGIN IVISDM WITH PASSWORD = '{0}' ", EscapeLiteral(_password));
             cmdString += " END "; 
             cmdString += " IF NOT EXISTS(SELECT name FROM sys.database_principals WHERE name = 'IVISDM') ";
             cmdString += " BEGIN CREATE USER IVISDM FOR LOGIN IVISDM END ";
