@@ -431,10 +431,9 @@ namespace Cytebex.POC.DM.BackupAndRestore
             }
             while (DBScheduler.Instance.HasExistingJob(jobName) && DBScheduler.Instance.HasExistingJobSchedule(jobScheduleName));
             DBScheduler.Instance.AddJob(jobName, cmd, AgentSubSystem.TransactSql, EnumJobCategory.Restore);
-            var nextDateTime = DateTime.Now;
-            // Minute + 1 reaches 60 at the top of the hour. TimeSpan carries it into the hour
-            // (10:59:30 becomes 11:00:30), but at 23:59 the result is 24:00:30 on the same date.
-            var oneTimeScheduleId = DBScheduler.Instance.CreateOneTimeJobSchedule(jobScheduleName, new DateTime(nextDateTime.Year, nextDateTime.Month, nextDateTime.Day), new TimeSpan(nextDateTime.Hour, nextDateTime.Minute + 1, nextDateTime.Second));
+            // One minute from now, on the date it falls on (at 23:59:30 that is 00:00:30 tomorrow).
+            var nextDateTime = DateTime.Now.AddMinutes(1);
+            var oneTimeScheduleId = DBScheduler.Instance.CreateOneTimeJobSchedule(jobScheduleName, new DateTime(nextDateTime.Year, nextDateTime.Month, nextDateTime.Day), new TimeSpan(nextDateTime.Hour, nextDateTime.Minute, nextDateTime.Second));
             DBScheduler.Instance.AssignJobToSchedule(jobName, oneTimeScheduleId);
             LastScheduledRestoreDateTime = DateTime.Now;
         }
