@@ -350,11 +350,11 @@ namespace Cytebex.POC.DM.BackupAndRestore
                                                    AgentSubSystem.TransactSql, Scheduling.EnumJobCategory.Backup);
 
             /// Create a one-time schedule
-            DateTime now = DateTime.Now;
-            // The start time is now plus one minute. The minute is not rolled over, so at minute
-            // 59 the TimeSpan holds 60 minutes, which it normalizes into the next hour.
+            // The start time is one minute from now, on the date it falls on (at 23:59:30 that is
+            // 00:00:30 tomorrow).
+            DateTime startTime = DateTime.Now.AddMinutes(1);
             int scheduleId = Scheduling.DBScheduler.Instance.CreateOneTimeJobSchedule(
-                scheduleName, new DateTime(now.Year, now.Month, now.Day), new TimeSpan(now.Hour, now.Minute + 1, now.Second));
+                scheduleName, new DateTime(startTime.Year, startTime.Month, startTime.Day), new TimeSpan(startTime.Hour, startTime.Minute, startTime.Second));
 
             /// Now we want it to happen right away!
             Scheduling.DBScheduler.Instance.AssignJobToSchedule(DatabaseJobName, scheduleId);
