@@ -3,6 +3,7 @@ using System.Data.Objects;
 using System.Linq;
 using System.Web.Script.Serialization;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.DM.FileIODataMangement;
 using Cytebex.POC.DM.Framework;
 using Cytebex.POC.Framework;
 using Xunit;
@@ -11,7 +12,8 @@ namespace Cytebex.Tests
 {
     // A panel added through the test setup keeps the description it was given (091
     // PanelConverter), and a cartridge type's measured analyte is stored as measured (091
-    // CartridgeTypeConverter, the inverse of AnalyteConverter's IsCalculated).
+    // CartridgeTypeConverter, the inverse of AnalyteConverter's IsCalculated). A cartridge type
+    // settings file (048 CartridgeTypeUpdater) with an empty number cell stores no number.
     public class PanelAndCartridgeTypeSetupTests
     {
         static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
@@ -45,6 +47,22 @@ namespace Cytebex.Tests
 
             CartridgeTypeDO type = new DataAccessor().LoadQuery<CartridgeTypeDO>(MergeOption.OverwriteChanges).Single(c => c.Name == cartridge);
             Assert.True(Assert.Single(type.AnalyteByCartridgeTypes).IsMeasured);
+        }
+
+        [Fact]
+        public void AnEmptyNumberCellInACartridgeTypeFileStoresNoNumber()
+        {
+            string name = Unique("ct");
+            DataAccessor.GetInstance().SaveChanges(new CartridgeTypeDO { Name = name, DeviceModel = new DeviceModelDO { Name = Unique("model"), Description = "meter", Type = "Meter", Managed = true }, Active = true, GracePeriodHours = 5 });
+            string[] lines = { "CartridgeTypeDO\t1\tCartridgeTypeUpdater", "Name\tInitialQCTimeWindow\tQCDueWarning\tGracePeriodHours\tAfterInitPassOption\tTestingDueTime\tRCMInitialCriteriaSetupActive\tRCMPeriodicCriteriaSetupActive\tRCMSchedule",
+                name + "\t24\t12\t\tNone\t08:00\t1\t0\tDaily" };
+            FileEntity entity = new TextDataProcessor().Process(lines, "CartridgeTypes.txt");
+
+            Assert.Equal(1, entity.Handler.Load(entity));
+
+            CartridgeTypeDO type = new DataAccessor().LoadQuery<CartridgeTypeDO>(MergeOption.OverwriteChanges).Single(c => c.Name == name);
+            Assert.Null(type.GracePeriodHours);
+            Assert.Equal(24, type.InitialQCTimeWindow);
         }
     }
 }

@@ -57,8 +57,7 @@ namespace Cytebex.POC.DM.FileIODataMangement
         }
         
         /// <summary>
-        /// Columns 1 to 3 must be whole numbers, or int.Parse throws; an empty cell throws too,
-        /// even though the target is nullable.
+        /// Columns 1 to 3 must be whole numbers, or int.Parse throws; an empty cell gives null.
         /// </summary>
         private void _FillInputData(List<List<string>> data)
         {
@@ -67,9 +66,9 @@ namespace Cytebex.POC.DM.FileIODataMangement
             {
                 row = new CartridgeType();
                 row.Name = dr[0];
-                row.InitialQCTimeWindow = int.Parse(dr[1]);
-                row.QCDueWarning = int.Parse(dr[2]);
-                row.GracePeriodHours = int.Parse(dr[3]);
+                row.InitialQCTimeWindow = string.IsNullOrEmpty(dr[1]) ? (int?)null : int.Parse(dr[1]);
+                row.QCDueWarning = string.IsNullOrEmpty(dr[2]) ? (int?)null : int.Parse(dr[2]);
+                row.GracePeriodHours = string.IsNullOrEmpty(dr[3]) ? (int?)null : int.Parse(dr[3]);
                 row.AfterInitPassOption = dr[4];
                 row.TestingDueTime = dr[5];
                 // Only the exact text "1" means true; "true", "yes" or "1 " all give false.
