@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Cytebex.POC.Common.DataProvider;
+using Cytebex.POC.Common.DBConnectionProfileMgr;
 using Cytebex.POC.Framework;
 using Xunit;
 
@@ -79,6 +80,30 @@ namespace Cytebex.Tests
             string shown = (string)viewer.GetMethod("GetErrorIncData").Invoke(null, null);
 
             Assert.Contains("ClassName: " + name + "\n ErrorTime: " + created.LocalDateTime + "\n", shown);
+        }
+
+        // With the database out of reach a poll shows nothing, as a failed read does, and the next
+        // one tries again.
+        [Fact]
+        public void TheErrorViewerShowsNothingWhileTheDatabaseIsOutOfReach()
+        {
+            Type viewer = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "bin", "Cytebex.POC.DM.DiagnosticApp.exe"))
+                .GetType("Cytebex.POC.DM.DiagnosticApp.NotificationProcessor");
+            var profiles = (Dictionary<string, string>)typeof(ConnProfileMgr).GetField("DBConnProfilesDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            string reachable = ConnProfileMgr.DBConnectionStringLookUp("ApplicationServices");
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            profiles["ApplicationServices"] = new System.Data.SqlClient.SqlConnectionStringBuilder(reachable) { DataSource = "127.0.0.1," + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port }.ConnectionString;
+            probe.Stop();
+            (viewer.GetField("_Conn", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) as System.Data.SqlClient.SqlConnection)?.Close();
+            try
+            {
+                Assert.Equal("", (string)viewer.GetMethod("GetErrorIncData").Invoke(null, null));
+            }
+            finally
+            {
+                profiles["ApplicationServices"] = reachable;
+            }
         }
     }
 }

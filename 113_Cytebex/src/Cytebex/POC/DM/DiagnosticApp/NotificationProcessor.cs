@@ -284,10 +284,10 @@ namespace Cytebex.POC.DM.DiagnosticApp
             }
                
             string cmdTxt = "select " + ID + " ID from torrelix" + tableBaseName + " where " + ID + ">" + currentID;
-            NotificationProcessor.OpenConnection();
             SqlDataReader drTmp = null;
             try
             {
+                NotificationProcessor.OpenConnection();
                 NotificationProcessor.OpenConnection();
                 SqlCommand objCmd = new SqlCommand();
                 objCmd.Connection = _Conn;
@@ -321,8 +321,8 @@ namespace Cytebex.POC.DM.DiagnosticApp
 
         /// <summary>
         /// Reuses the shared connection only while it is open; otherwise a new one replaces it. An
-        /// open failure is only written to the console, and the next call tries again with a fresh
-        /// connection.
+        /// open failure is written to the console and rethrown to the caller's SqlException catch,
+        /// and the next call tries again with a fresh connection.
         /// </summary>
         public static void OpenConnection()
         {
@@ -340,6 +340,7 @@ namespace Cytebex.POC.DM.DiagnosticApp
             catch (SqlException ex)
             {
                 Console.WriteLine(ex.ToString());
+                throw;
             }
 
         }
