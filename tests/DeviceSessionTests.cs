@@ -117,6 +117,32 @@ namespace Cytebex.Tests
             }
         }
 
+        // A port that another program holds: 112 can't listen there, and its log says why.
+        [Fact]
+        public void ADragonflyListenerWhosePortIsTakenLogsWhy()
+        {
+            Assert.True(Cytebex.POC.DM.CommonLogicMgmt.LicenseMgr.GetInstance("UICaller").Licensed());
+            var taken = new TcpListener(IPAddress.Any, 0);
+            taken.Start();
+            try
+            {
+                var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                    ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "112_CytebexPOCDMDFConnectivityManage", "App.config") };
+                AppDomain domain = AppDomain.CreateDomain("112_CytebexPOCDMDFConnectivityManage", null, setup);
+                domain.SetData("port", ((IPEndPoint)taken.LocalEndpoint).Port);
+                domain.DoCallBack(_StartDF);
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("log", Path.Combine(DMLoggerSingleton.Instance.LogFileFolder, DMLoggerSingleton.Instance.LogFileName + ".txt")));
+                using (var log = new StreamReader(new FileStream((string)domain.GetData("log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                {
+                    Assert.Contains(new SocketException((int)SocketError.AddressAlreadyInUse).Message, log.ReadToEnd());
+                }
+            }
+            finally
+            {
+                taken.Stop();
+            }
+        }
+
         internal static string Message(string type, int id, string body)
         {
             return "<" + type + "><HDR><HDR.message_type V=\"" + type + "\"/><HDR.control_id V=\"" + id + "\"/><HDR.version_id V=\"POCT1\"/>" +

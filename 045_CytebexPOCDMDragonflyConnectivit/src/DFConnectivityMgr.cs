@@ -92,8 +92,8 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             }
             catch (Exception exp)
             {
-                // Only the stack trace is logged, not the exception message.
-                DMLoggerSingleton.Instance.LogError(exp.StackTrace.Substring(0, exp.StackTrace.Length), DateTime.Now);
+                // The exception is logged whole, its message (e.g. a port already in use) with its stack trace.
+                DMLoggerSingleton.Instance.LogError(exp.ToString(), DateTime.Now);
             }
         }
 
