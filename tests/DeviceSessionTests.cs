@@ -117,25 +117,35 @@ namespace Cytebex.Tests
             }
         }
 
-        // A port that another program holds: 112 can't listen there, and its log says why.
+        // A port that another program holds: 112 and 105 can't listen there, and their logs say why.
         [Fact]
-        public void ADragonflyListenerWhosePortIsTakenLogsWhy()
+        public void AListenerWhosePortIsTakenLogsWhy()
         {
             Assert.True(Cytebex.POC.DM.CommonLogicMgmt.LicenseMgr.GetInstance("UICaller").Licensed());
+            ListenerWhosePortIsTakenLogsWhy(_StartDF, "112_CytebexPOCDMDFConnectivityManage");
+            ListenerWhosePortIsTakenLogsWhy(_StartASTM, "105_CytebexPOCDMASTMDeviceConnectivi");
+        }
+
+        private static void ListenerWhosePortIsTakenLogsWhy(CrossAppDomainDelegate start, string program)
+        {
             var taken = new TcpListener(IPAddress.Any, 0);
             taken.Start();
             try
             {
                 var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                    ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "112_CytebexPOCDMDFConnectivityManage", "App.config") };
-                AppDomain domain = AppDomain.CreateDomain("112_CytebexPOCDMDFConnectivityManage", null, setup);
+                    ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", program, "App.config") };
+                AppDomain domain = AppDomain.CreateDomain(program, null, setup);
                 domain.SetData("port", ((IPEndPoint)taken.LocalEndpoint).Port);
-                domain.DoCallBack(_StartDF);
+                domain.DoCallBack(start);
                 domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("log", Path.Combine(DMLoggerSingleton.Instance.LogFileFolder, DMLoggerSingleton.Instance.LogFileName + ".txt")));
+                string text;
                 using (var log = new StreamReader(new FileStream((string)domain.GetData("log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
-                    Assert.Contains(new SocketException((int)SocketError.AddressAlreadyInUse).Message, log.ReadToEnd());
+                    text = log.ReadToEnd();
                 }
+                // the log's name comes again in a later run, which must not find this one's lines
+                File.Delete((string)domain.GetData("log"));
+                Assert.Contains(new SocketException((int)SocketError.AddressAlreadyInUse).Message, text);
             }
             finally
             {

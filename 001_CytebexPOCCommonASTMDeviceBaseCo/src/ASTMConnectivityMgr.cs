@@ -74,8 +74,8 @@ namespace Cytebex.POC.Common.ASTMDeviceBaseConnector
             }
             catch (Exception ex)
             {
-                string trace = ex.StackTrace ?? string.Empty;
-                // Logs at most the first 500 characters of the stack trace.
+                string trace = ex.ToString();
+                // Logs at most the first 500 characters of the exception, its message (e.g. a port already in use) first.
                 DMLoggerSingleton.Instance.LogError(trace.Substring(0, Math.Min(500, trace.Length)), DateTime.Now);
             }
         }

@@ -63,7 +63,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
         /// <summary>
         /// Blocks the calling thread inside the accept loop until Uninitialize is called; a startup
-        /// failure is only logged, using at most 500 characters of the stack trace.
+        /// failure is only logged, using at most 500 characters of the exception, its message first.
         /// </summary>
         public void Initialize(int listeningPort)
         {
@@ -74,7 +74,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             }
             catch (Exception ex)
             {
-                string stackTrace = ex.StackTrace ?? string.Empty;
+                string stackTrace = ex.ToString();
                 DMLoggerSingleton.Instance.LogError(stackTrace.Substring(0, Math.Min(stackTrace.Length, 500)), DateTime.Now);
             }
         }
