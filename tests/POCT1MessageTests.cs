@@ -33,6 +33,21 @@ namespace Cytebex.Tests
             Assert.Throws<Exception>(() => ReadAsTheHubDoes("<?xml version=\"1.0\"?><DST.R01><DST/></DST.R01>"));
         }
 
+        // An escape the meter connectors send names the message it escapes, and reads back,
+        // through the serializer and reader their ParseMessage uses, with that id as the escaped one.
+        [Fact]
+        public void MeterEscapeNamesTheMessageItEscapes()
+        {
+            string xml = POCT1Translator.EscapeToXml(new EscapeDTO { MessageID = "21", TopicRequestMessageID = "17", Detail = "100" });
+
+            var serializer = new XmlSerializer(typeof(Meter.ESCR01Message), new XmlRootAttribute { ElementName = "ESC.R01", IsNullable = false });
+            object message = serializer.Deserialize(new StringReader(xml.TrimStart('\uFEFF')));
+            string errorNote = null;
+            var escape = POCT1Translator.XmlToEscape(message, ref errorNote);
+            Assert.Equal("21", escape.MessageID);
+            Assert.Equal("17", escape.TopicRequestMessageID);
+        }
+
         // As the connectors' translator does: skip whitespace, read the declaration and the root.
         private static Hub.DSTR01Message ReadAsTheHubDoes(string xml)
         {

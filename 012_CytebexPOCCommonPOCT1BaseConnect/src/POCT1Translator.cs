@@ -727,8 +727,8 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
         #region Escape
 
         /// <summary>
-        /// Builds an ESC.R01 message. The escape control id is filled with this message's own
-        /// MessageID.
+        /// Builds an ESC.R01 message. The escape control id names the escaped message,
+        /// TopicRequestMessageID, as XmlToEscape reads it back.
         /// </summary>
         public static string EscapeToXml(EscapeDTO escape)
         {
@@ -736,7 +736,7 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
 
             escapeMessage.Header = _CreateMessageHeader(escape.MessageID, "ESC.R01");
             escapeMessage.Escape = new EscapeItem();
-            escapeMessage.Escape.EscapeControlId.V = escape.MessageID;
+            escapeMessage.Escape.EscapeControlId.V = escape.TopicRequestMessageID;
 
             if (!string.IsNullOrEmpty(escape.Note))
             {
