@@ -6,6 +6,7 @@ using Cytebex.POC.Common.POCT1BaseConnector;
 using Xunit;
 using Hub = Cytebex.POC.Common.POCT1Messages;
 using Meter = Cytebex.POC.Common.POCT1BaseConnector.POCT1Messages;
+using Dragonfly = Cytebex.POC.DM.DragonflyConnectivity;
 
 namespace Cytebex.Tests
 {
@@ -33,19 +34,26 @@ namespace Cytebex.Tests
             Assert.Throws<Exception>(() => ReadAsTheHubDoes("<?xml version=\"1.0\"?><DST.R01><DST/></DST.R01>"));
         }
 
-        // An escape the meter connectors send names the message it escapes, and reads back,
-        // through the serializer and reader their ParseMessage uses, with that id as the escaped one.
+        // An escape the meter and Dragonfly connectors send names the message it escapes, and reads
+        // back, through the serializer and reader their ParseMessage uses, with that id as the escaped one.
         [Fact]
         public void MeterEscapeNamesTheMessageItEscapes()
         {
-            string xml = POCT1Translator.EscapeToXml(new EscapeDTO { MessageID = "21", TopicRequestMessageID = "17", Detail = "100" });
-
-            var serializer = new XmlSerializer(typeof(Meter.ESCR01Message), new XmlRootAttribute { ElementName = "ESC.R01", IsNullable = false });
-            object message = serializer.Deserialize(new StringReader(xml.TrimStart('\uFEFF')));
             string errorNote = null;
-            var escape = POCT1Translator.XmlToEscape(message, ref errorNote);
+            var escape = POCT1Translator.XmlToEscape(ReadEscape(POCT1Translator.EscapeToXml(
+                new EscapeDTO { MessageID = "21", TopicRequestMessageID = "17", Detail = "100" })), ref errorNote);
             Assert.Equal("21", escape.MessageID);
             Assert.Equal("17", escape.TopicRequestMessageID);
+
+            var dragonflyEscape = Dragonfly.POCT1Translator.XmlToEscape(ReadEscape(Dragonfly.POCT1Translator.EscapeToXml(
+                new Dragonfly.EscapeDTO { MessageID = "21", TopicRequestMessageID = "17", Detail = "100" })), ref errorNote);
+            Assert.Equal("17", dragonflyEscape.TopicRequestMessageID);
+        }
+
+        private static object ReadEscape(string xml)
+        {
+            var serializer = new XmlSerializer(typeof(Meter.ESCR01Message), new XmlRootAttribute { ElementName = "ESC.R01", IsNullable = false });
+            return serializer.Deserialize(new StringReader(xml.TrimStart('\uFEFF')));
         }
 
         // As the connectors' translator does: skip whitespace, read the declaration and the root.

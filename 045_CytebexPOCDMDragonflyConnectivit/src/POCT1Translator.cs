@@ -459,8 +459,8 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
         }
 
         /// <summary>
-        /// Builds an ESC.R01 message. EscapeControlId is set to the same MessageID used in the
-        /// header. On read, that field goes into TopicRequestMessageID.
+        /// Builds an ESC.R01 message. EscapeControlId names the escaped message,
+        /// TopicRequestMessageID, as XmlToEscape reads it back.
         /// </summary>
         public static string EscapeToXml(EscapeDTO escape)
         {
@@ -469,7 +469,7 @@ namespace Cytebex.POC.DM.DragonflyConnectivity
             escapeMessage.Header = _CreateMessageHeader(escape.MessageID, "ESC.R01");
 
             escapeMessage.Escape = new EscapeItem();
-            escapeMessage.Escape.EscapeControlId.V = escape.MessageID;
+            escapeMessage.Escape.EscapeControlId.V = escape.TopicRequestMessageID;
 
             if (!string.IsNullOrEmpty(escape.Note))
             {
