@@ -32,6 +32,41 @@ namespace Cytebex.Tests
                 .Where(a => a.EventName == "Configuration_EditLocation").ToList(), a => a.Detail != null && a.Detail.Contains(first.Name));
         }
 
+        // Deleting a facility with two departments deactivates the facility and both departments.
+        [Fact]
+        public void DeletingALocationDeactivatesItAndAllItsChildren()
+        {
+            LocationDO facility = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            LocationDO first = OperatorAssignmentTests.AddLocation(facility.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("dep"));
+            LocationDO second = OperatorAssignmentTests.AddLocation(facility.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("dep"));
+
+            new LocationMgr().DeleteDataChildren(facility);
+
+            Assert.All(new[] { facility, first, second }, l => Assert.False(new LocationMgr().FindLocationbyid(l.ID).Active));
+        }
+
+        // The seeded organization has no info text: its organization info reads as empty fields.
+        [Fact]
+        public void OrganizationInfoWithoutFieldsReadsAsEmpty()
+        {
+            Assert.Equal("", new LocationMgr().GetOrganizationInfo().WebAddress);
+        }
+
+        // A ward chosen as an operator's home location reloads the work locations of its facility,
+        // two levels up, not of its department.
+        [Fact]
+        public void AWardsWorkLocationsAreThoseOfItsFacility()
+        {
+            LocationDO facility = OperatorAssignmentTests.AddLocation("Organization", SeededReferenceRowsTests.Unique("fac"));
+            LocationDO dept = OperatorAssignmentTests.AddLocation(facility.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("dep"));
+            LocationDO ward = OperatorAssignmentTests.AddLocation(dept.SequenceNum.ToString(), SeededReferenceRowsTests.Unique("wrd"));
+
+            ResponseDO response = DispatcherTests.DispatchAs("admin", "Operator", "ReloadWorkLocations", "prevHomeLocSelId", dept.ID.ToString(), "currHomeLocSelId", ward.ID.ToString());
+
+            Assert.Equal("Ward", ward.LocationType.Name);
+            Assert.Equal(facility.ID.ToString(), ((List<string>)response.Data)[1]);
+        }
+
         // A location added under a ward has no type; the device location tree still shows the
         // ward, without the untyped child.
         [Fact]

@@ -65,10 +65,10 @@ namespace Cytebex.POC.DM.LocationManagement
             }
             
             // Info is read as '~'-separated fields in the fixed order name, address, phone, fax
-            // and web address, so it needs at least five fields. For example,
-            // "Org~Street~555~556~site" gives five.
+            // and web address; a field that is missing, as all are when Info is empty, reads as empty.
+            // For example, "Org~Street" gives an empty phone, fax and web address.
             char[] separator = new char[] { '~' };
-            string[] info = locInfo.Split(separator);
+            string[] info = ((locInfo ?? "") + "~~~~").Split(separator);
 
             LocationInfoDTO locationInfo = new LocationInfoDTO
             {
@@ -464,14 +464,14 @@ namespace Cytebex.POC.DM.LocationManagement
         }
 
         /// <summary>
-        /// A location with a grandparent is replaced by its parent. For example, a department under
-        /// facility F under the organization returns F. An ID that does not exist makes location
-        /// null here.
+        /// A location with a grandparent is replaced by its parent until it has none. For example, a
+        /// department or a ward under facility F under the organization returns F. An ID that does
+        /// not exist makes location null here.
         /// </summary>
         public LocationDO FindFacilitybyid(long locationid)
         {
             LocationDO location = DataAccessor.GetInstance().LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == locationid).FirstOrDefault();
-            if (location.LocationParent != null && location.LocationParent.LocationParent != null)
+            while (location.LocationParent != null && location.LocationParent.LocationParent != null)
             {
                 location = FindLocationdobyid(location.LocationParent.ID);
             }
@@ -705,11 +705,11 @@ namespace Cytebex.POC.DM.LocationManagement
             LocationDO currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.SequenceNum == child.SequenceNum).FirstOrDefault();
             if (childlist.Count() > 0)
             {
-                currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.LocationParent.ID == currentlocation.ID).FirstOrDefault();
-
-                this.DeleteDataChildren(currentlocation);
+                foreach (LocationDO data in childlist.ToList())
+                {
+                    this.DeleteDataChildren(data);
+                }
             }
-            else
             {
                 var deleteData = da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationType.ID).FirstOrDefault();
                 LocationDO parent = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationParent.ID).FirstOrDefault();
