@@ -288,7 +288,6 @@ namespace Cytebex.POC.DM.DiagnosticApp
             try
             {
                 NotificationProcessor.OpenConnection();
-                NotificationProcessor.OpenConnection();
                 SqlCommand objCmd = new SqlCommand();
                 objCmd.Connection = _Conn;
                 objCmd.CommandText = cmdTxt;
