@@ -703,29 +703,25 @@ namespace Cytebex.POC.DM.LocationManagement
             DataAccessor da = new DataAccessor();
             var childlist = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.LocationParent.ID == child.ID);
             LocationDO currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.SequenceNum == child.SequenceNum).FirstOrDefault();
-            if (childlist.Count() > 0)
+            foreach (LocationDO data in childlist.ToList())
             {
-                foreach (LocationDO data in childlist.ToList())
-                {
-                    this.DeleteDataChildren(data);
-                }
+                this.DeleteDataChildren(data);
             }
+
+            var deleteData = da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationType.ID).FirstOrDefault();
+            LocationDO parent = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationParent.ID).FirstOrDefault();
+            currentlocation.LocationType = deleteData;
+            currentlocation.LocationParent = parent;
+            currentlocation.Active = false;
+            if (currentlocation.Address != null)
             {
-                var deleteData = da.LoadQuery<LocationTypeDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationType.ID).FirstOrDefault();
-                LocationDO parent = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.LocationParent.ID).FirstOrDefault();
-                currentlocation.LocationType = deleteData;
-                currentlocation.LocationParent = parent;
-                currentlocation.Active = false;
-                if (currentlocation.Address != null)
-                {
-                    AddressDO address = da.LoadQuery<AddressDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.Address.ID).FirstOrDefault();
-                    address.SetState(DOState.Deleted);
-                    da.SaveChanges(address);
-                }
-                currentlocation.SetState(DOState.Updated);
-                da.SaveChanges(currentlocation);
-                currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == parent.ID).FirstOrDefault();
+                AddressDO address = da.LoadQuery<AddressDO>(MergeOption.OverwriteChanges).Where(c => c.ID == currentlocation.Address.ID).FirstOrDefault();
+                address.SetState(DOState.Deleted);
+                da.SaveChanges(address);
             }
+            currentlocation.SetState(DOState.Updated);
+            da.SaveChanges(currentlocation);
+            currentlocation = da.LoadQuery<LocationDO>(MergeOption.OverwriteChanges).Where(c => c.ID == parent.ID).FirstOrDefault();
         }
 
         /// <summary>
