@@ -74,8 +74,8 @@ namespace Cytebex.POC.Common.POCT1BaseConnector
             }
             catch (Exception ex)
             {
-                string stackTrace = ex.ToString();
-                DMLoggerSingleton.Instance.LogError(stackTrace.Substring(0, Math.Min(stackTrace.Length, 500)), DateTime.Now);
+                string error = ex.ToString();
+                DMLoggerSingleton.Instance.LogError(error.Substring(0, Math.Min(error.Length, 500)), DateTime.Now);
             }
         }
 
