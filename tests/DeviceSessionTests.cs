@@ -132,19 +132,16 @@ namespace Cytebex.Tests
             taken.Start();
             try
             {
-                var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                    ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", program, "App.config") };
-                AppDomain domain = AppDomain.CreateDomain(program, null, setup);
-                domain.SetData("port", ((IPEndPoint)taken.LocalEndpoint).Port);
+                AppDomain domain = ProgramDomain(program, ((IPEndPoint)taken.LocalEndpoint).Port);
                 domain.DoCallBack(start);
                 domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("log", Path.Combine(DMLoggerSingleton.Instance.LogFileFolder, DMLoggerSingleton.Instance.LogFileName + ".txt")));
-                string text;
-                using (var log = new StreamReader(new FileStream((string)domain.GetData("log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                string path = (string)domain.GetData("log"), text;
+                using (var log = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     text = log.ReadToEnd();
                 }
                 // the log's name comes again in a later run, which must not find this one's lines
-                File.Delete((string)domain.GetData("log"));
+                File.Delete(path);
                 Assert.Contains(new SocketException((int)SocketError.AddressAlreadyInUse).Message, text);
             }
             finally
@@ -213,16 +210,23 @@ namespace Cytebex.Tests
         // in it) and gives the port.
         internal static int Host(CrossAppDomainDelegate start, string program)
         {
-            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", program, "App.config") };
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            AppDomain domain = AppDomain.CreateDomain(program, null, setup);
-            domain.SetData("port", port);
+            AppDomain domain = ProgramDomain(program, port);
             new Thread(() => { try { domain.DoCallBack(start); } catch (AppDomainUnloadedException) { } }) { IsBackground = true }.Start();
             return port;
+        }
+
+        // An application domain with the program's App.config, given the port to listen on.
+        private static AppDomain ProgramDomain(string program, int port)
+        {
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", program, "App.config") };
+            AppDomain domain = AppDomain.CreateDomain(program, null, setup);
+            domain.SetData("port", port);
+            return domain;
         }
 
         // An analyzer's session with a hosted 105 (a new one, or the one on port): ENQ, each record

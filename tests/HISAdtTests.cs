@@ -83,18 +83,18 @@ namespace Cytebex.Tests
         {
             OverAnInboundLink((stream, da, port) =>
             {
-                    string id = "P" + port;
-                    string reply = Exchange(stream, "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^A01|A" + port + "|P|2.6\rEVN|A01|20240101120000\r" +
-                        "PID|1||" + id + "||Doe^Jane||19800101|F||||||||||MRN" + port + "\rPV1|1|I|ICU^12^1^General\r");
-                    Assert.Contains("MSA|AA|A" + port, reply);
+                string id = "P" + port;
+                string reply = Exchange(stream, "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^A01|A" + port + "|P|2.6\rEVN|A01|20240101120000\r" +
+                    "PID|1||" + id + "||Doe^Jane||19800101|F||||||||||MRN" + port + "\rPV1|1|I|ICU^12^1^General\r");
+                Assert.Contains("MSA|AA|A" + port, reply);
 
-                    PatientADTDO stored = da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).First(p => p.PatientID == id);
-                    Assert.Equal("Doe", stored.LastName);
-                    Assert.Equal("General", stored.FacilityLocationName);
-                    Assert.Equal("MRN" + port, stored.MedicalRecordID);
+                PatientADTDO stored = da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).First(p => p.PatientID == id);
+                Assert.Equal("Doe", stored.LastName);
+                Assert.Equal("General", stored.FacilityLocationName);
+                Assert.Equal("MRN" + port, stored.MedicalRecordID);
 
-                    reply = Exchange(stream, "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^A01|B" + port + "|P|2.6\rPID|1||||Roe^Jim\r");
-                    Assert.Contains("MSA|AE|B" + port, reply);
+                reply = Exchange(stream, "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^A01|B" + port + "|P|2.6\rPID|1||||Roe^Jim\r");
+                Assert.Contains("MSA|AE|B" + port, reply);
             });
         }
 
@@ -104,11 +104,11 @@ namespace Cytebex.Tests
         {
             OverAnInboundLink((stream, da, port) =>
             {
-                    string id = "T" + port, msh = "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^";
-                    Assert.Contains("MSA|AA|A" + port, Exchange(stream, msh + "A01|A" + port + "|P|2.6\rPID|1||" + id + "||Doe^Jane\rPV1|1|I|ICU^12^1^General\r"));
-                    Assert.Contains("MSA|AA|B" + port, Exchange(stream, msh + "A02|B" + port + "|P|2.6\rPID|1||" + id + "||Doe^Jane\rPV1|1|I|ICU^14^2^General\r"));
+                string id = "T" + port, msh = "MSH|^~\\&|HIS|H|DM|D|20240101120000||ADT^";
+                Assert.Contains("MSA|AA|A" + port, Exchange(stream, msh + "A01|A" + port + "|P|2.6\rPID|1||" + id + "||Doe^Jane\rPV1|1|I|ICU^12^1^General\r"));
+                Assert.Contains("MSA|AA|B" + port, Exchange(stream, msh + "A02|B" + port + "|P|2.6\rPID|1||" + id + "||Doe^Jane\rPV1|1|I|ICU^14^2^General\r"));
 
-                    Assert.Equal("14", da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).Single(p => p.PatientID == id).Room);
+                Assert.Equal("14", da.LoadQuery<PatientADTDO>(MergeOption.OverwriteChanges).Single(p => p.PatientID == id).Room);
             });
         }
     }
